@@ -36,7 +36,7 @@ namespace OblaLio
                 // curve frame. The angular, arc-length and radial paths default it to null
                 // instead.
                 double? insideT = new double?(0.5);
-                double? num = null;
+                double? outsideT = null;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
@@ -45,16 +45,16 @@ namespace OblaLio
                     // The result of TryGetInsideAndOutsideParameters is ignored. The inside and
                     // outside values are whatever it writes to the out parameters, and they
                     // replace the 0.5 default even when it fails.
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out num);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out outsideT);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                 }
-                Point3D? point3D;
-                Point3D? point3D2;
-                Point3D? point3D3;
+                Point3D? leftShoulderPoint;
+                Point3D? centerShoulderPoint;
+                Point3D? rightShoulderPoint;
                 // Only the shoulder position is read back from the inner call. The three trailing
                 // point outputs are discarded, and the updated shoulder data is not written back
                 // to the frame.
-                PlanarDimensionDisplayHelper.MakeBaseLineDimensionDisplay(plane, dimensionData.MeasurementStartPoint, dimensionData.MeasurementEndPoint, dimensionData.GetJogUpdatedStartPoint(startJogData), dimensionData.GetJogUpdatedEndPoint(endJogData), dimensionData.EndExtensionDirection, dimensionData.Geometry.MeasurementDirection, ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(1), dimensionData.StartPointToCurveDistance, leaderTerminatorPosition, enforceDimensionLine, dimensionData.Geometry.ExtensionDirection, note, insideT, num, startJogData, endJogData, endVectorPositions, useCommonDimensionLine, rotateText, ordinateJogPoints, lineChains, dimensionCurveChains, startExtensionLineChain, endExtensionLineChain, arrowHeads, ref dimensionShoulderData, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                PlanarDimensionDisplayHelper.MakeBaseLineDimensionDisplay(plane, dimensionData.MeasurementStartPoint, dimensionData.MeasurementEndPoint, dimensionData.GetJogUpdatedStartPoint(startJogData), dimensionData.GetJogUpdatedEndPoint(endJogData), dimensionData.EndExtensionDirection, dimensionData.Geometry.MeasurementDirection, ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(1), dimensionData.StartPointToCurveDistance, leaderTerminatorPosition, enforceDimensionLine, dimensionData.Geometry.ExtensionDirection, note, insideT, outsideT, startJogData, endJogData, endVectorPositions, useCommonDimensionLine, rotateText, ordinateJogPoints, lineChains, dimensionCurveChains, startExtensionLineChain, endExtensionLineChain, arrowHeads, ref dimensionShoulderData, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 // Only notes with a dimension-curve frame record the computed shoulder position.
                 // Notes without one are still drawn, but nothing about their shoulder is kept.
                 if (dimensionCurveNoteFrame != null)
@@ -87,7 +87,7 @@ namespace OblaLio
             foreach (INote note in notes)
             {
                 double? insideT = null;
-                double? num = null;
+                double? outsideT = null;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 // This defaults to the nominal text box unless the note's frame says otherwise.
@@ -95,14 +95,14 @@ namespace OblaLio
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
                 if (dimensionCurveNoteFrame != null)
                 {
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out num);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out outsideT);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
-                Point3D? point3D;
-                Point3D? point3D2;
-                Point3D? point3D3;
-                PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, num, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                Point3D? leftShoulderPoint;
+                Point3D? centerShoulderPoint;
+                Point3D? rightShoulderPoint;
+                PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 if (dimensionCurveNoteFrame != null)
                 {
                     dimensionCurveNoteFrame.DefaultShoulderPosition = dimensionShoulderPosition;
@@ -121,27 +121,27 @@ namespace OblaLio
             foreach (INote note in notes)
             {
                 double? insideT = null;
-                double? num = null;
+                double? outsideT = null;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 bool useNominalTextBox = true;
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
                 if (dimensionCurveNoteFrame != null)
                 {
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out num);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out outsideT);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
-                Point3D? point3D;
-                Point3D? point3D2;
-                Point3D? point3D3;
+                Point3D? leftShoulderPoint;
+                Point3D? centerShoulderPoint;
+                Point3D? rightShoulderPoint;
                 if (angDisplay.Geometry.IsLinear)
                 {
-                    PlanarDimensionDisplayHelper.MakeArcLengthDimensionDisplay(angDisplay.OrthogonalDistance, angDisplay.Geometry.StartRadialExtensionLine, angDisplay.Geometry.EndRadialExtensionLine, plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, num, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                    PlanarDimensionDisplayHelper.MakeArcLengthDimensionDisplay(angDisplay.OrthogonalDistance, angDisplay.Geometry.StartRadialExtensionLine, angDisplay.Geometry.EndRadialExtensionLine, plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 }
                 else
                 {
-                    PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, num, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                    PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 }
                 if (dimensionCurveNoteFrame != null)
                 {
@@ -159,43 +159,43 @@ namespace OblaLio
             currentLeaderTerminatorPosition = new LeaderTerminatorPosition?(LeaderTerminatorPosition.Inside);
             foreach (INote note in notes)
             {
-                double? num = null;
-                double? num2 = null;
-                Point3D point3D = Point3D.Origin;
+                double? insideParameter = null;
+                double? outsideParameter = null;
+                Point3D notePoint = Point3D.Origin;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
                 bool useNominalTextBox = true;
                 if (dimensionCurveNoteFrame != null)
                 {
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out num, out num2);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideParameter, out outsideParameter);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
                 // The inside parameter takes precedence over the outside one. If the frame
                 // supplies neither, the note point stays at Point3D.Origin.
-                if (num != null)
+                if (insideParameter != null)
                 {
-                    point3D = dimCurve.EvalProportion(num.Value).Point;
+                    notePoint = dimCurve.EvalProportion(insideParameter.Value).Point;
                 }
-                else if (num2 != null)
+                else if (outsideParameter != null)
                 {
                     // The outside parameter is added to the span of the curve's interval and
                     // passed to Evaluate as a raw parameter, not as a proportion. The result
                     // therefore lies past the span by that amount, unlike the inside branch, which
                     // maps 0..1 onto the curve.
-                    point3D = dimCurve.Evaluate(dimCurve.Interval.Span + num2.Value).Point;
+                    notePoint = dimCurve.Evaluate(dimCurve.Interval.Span + outsideParameter.Value).Point;
                 }
                 // A note point that equals the center yields no direction for the diameter line,
                 // so that note draws nothing and its frame's DefaultShoulderPosition is left
                 // untouched. This also covers a note without a frame when the center lies at the
                 // origin.
-                if (point3D != ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint)
+                if (notePoint != ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint)
                 {
-                    Point3D? point3D2;
-                    Point3D? point3D3;
-                    Point3D? point3D4;
-                    PlanarDimensionDisplayHelper.MakeDiameterDimensionDisplay(plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.Geometry.Radius, point3D, leaderTerminatorPosition, enforceDimensionLine, oneLeaderTerminator, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D2, out point3D3, out point3D4);
+                    Point3D? leftShoulderPoint;
+                    Point3D? centerShoulderPoint;
+                    Point3D? rightShoulderPoint;
+                    PlanarDimensionDisplayHelper.MakeDiameterDimensionDisplay(plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.Geometry.Radius, notePoint, leaderTerminatorPosition, enforceDimensionLine, oneLeaderTerminator, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                     if (dimensionCurveNoteFrame != null)
                     {
                         dimensionCurveNoteFrame.DefaultShoulderPosition = dimensionShoulderPosition;
@@ -213,40 +213,40 @@ namespace OblaLio
             currentLeaderTerminatorPosition = new LeaderTerminatorPosition?(LeaderTerminatorPosition.Inside);
             foreach (INote note in notes)
             {
-                double? num = null;
-                double? num2 = null;
-                Point3D point3D = Point3D.Origin;
+                double? insideParameter = null;
+                double? outsideParameter = null;
+                Point3D notePoint = Point3D.Origin;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 bool useNominalTextBox = true;
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
                 if (dimensionCurveNoteFrame != null)
                 {
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out num, out num2);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideParameter, out outsideParameter);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
-                if (num != null)
+                if (insideParameter != null)
                 {
-                    point3D = dimCurve.EvalProportion(num.Value).Point;
+                    notePoint = dimCurve.EvalProportion(insideParameter.Value).Point;
                 }
-                else if (num2 != null)
+                else if (outsideParameter != null)
                 {
-                    point3D = dimCurve.Evaluate(dimCurve.Interval.Span + num2.Value).Point;
+                    notePoint = dimCurve.Evaluate(dimCurve.Interval.Span + outsideParameter.Value).Point;
                 }
-                Point3D? point3D2;
-                Point3D? point3D3;
-                Point3D? point3D4;
+                Point3D? leftShoulderPoint;
+                Point3D? centerShoulderPoint;
+                Point3D? rightShoulderPoint;
                 // The foreshortened form needs exactly two positions. A null array or any other
                 // length falls back to the ordinary radial display without warning, and jogArray
                 // and foreshortenedCenter are then ignored.
                 if (foreshorten && positionArray != null && positionArray.Length == 2)
                 {
-                    PlanarDimensionDisplayHelper.MakeForeshortenedRadiusDimensionDisplay(foreshortenedCenter, positionArray, jogArray, plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.DrawThroughPoint, point3D, false, true, leaderTerminatorPosition, enforceDimensionLine, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D2, out point3D3, out point3D4);
+                    PlanarDimensionDisplayHelper.MakeForeshortenedRadiusDimensionDisplay(foreshortenedCenter, positionArray, jogArray, plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.DrawThroughPoint, notePoint, false, true, leaderTerminatorPosition, enforceDimensionLine, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 }
                 else
                 {
-                    PlanarDimensionDisplayHelper.MakeRadialDimensionDisplay(plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.DrawThroughPoint, point3D, false, true, leaderTerminatorPosition, enforceDimensionLine, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D2, out point3D3, out point3D4);
+                    PlanarDimensionDisplayHelper.MakeRadialDimensionDisplay(plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.DrawThroughPoint, notePoint, false, true, leaderTerminatorPosition, enforceDimensionLine, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 }
                 // This runs once per note against the shared arrowHeads and lineChains. The
                 // arrowheads and lines added by earlier notes are therefore passed through it

@@ -282,9 +282,9 @@ namespace OblaLio.Annotations
 			}
 			this.datumFeatureSymbol = datumFeatureSymbol;
 			this.letterHeight = datumFeatureSymbol.Label.Paragraphs[0].Lines[0].Ascent * ((IAnnotation)datumFeatureSymbol).TransformToModelScale;
-			double? num = leaderShoulderLength;
+			double? givenShoulderLength = leaderShoulderLength;
 			// With no shoulder length given, it defaults to one letter height.
-			this.leaderShoulderLength = (num.HasValue ? ((double?)num) : ((double?)this.letterHeight)).GetValueOrDefault();
+			this.leaderShoulderLength = (givenShoulderLength.HasValue ? ((double?)givenShoulderLength) : ((double?)this.letterHeight)).GetValueOrDefault();
 			this.datumFeatureSymbolLeader = datumFeatureSymbolLeader ?? this.MakeDatumFeatureSymbolLeader();
 			this.text = OblaLio.Annotations.Text.MakeText((IEvaluationProvider<IEvaluation>)this, false, true);
 			this.text.SetFontProperties(new FontProperties(new FontProperties(label.WholeTextIParagraphProperties.TextProperties)));
@@ -508,25 +508,25 @@ namespace OblaLio.Annotations
 					}
 					else
 					{
-						Direction direction2 = Vector.Cross(((IAnnotation)this.datumFeatureSymbol).Frame.DirZ, direction).Direction;
+						Direction baseDirection = Vector.Cross(((IAnnotation)this.datumFeatureSymbol).Frame.DirZ, direction).Direction;
 						// When the frame normal is parallel to the leader, the cross product
 						// vanishes, so any perpendicular is used to spread the triangle's base.
-						if (direction2.IsZero)
+						if (baseDirection.IsZero)
 						{
-							direction2 = direction.ArbitraryPerpendicular;
+							baseDirection = direction.ArbitraryPerpendicular;
 						}
 						// The triangle's half-base is letterHeight / sin(60°) / 2, and its apex
 						// sits letterHeight back along the leader. For example, a letterHeight of
 						// 3 gives a half-base of about 1.732 and a base of about 3.46.
-						double num = this.LetterHeight / Math.Sin(1.0471975511965976) / 2.0;
+						double halfBase = this.LetterHeight / Math.Sin(1.0471975511965976) / 2.0;
 						Point3D vertex = this.Leader.EndPoint - this.LetterHeight * direction;
-						Point3D point3D = this.Leader.EndPoint - num * direction2;
-						Point3D point3D2 = this.Leader.EndPoint + num * direction2;
+						Point3D baseStart = this.Leader.EndPoint - halfBase * baseDirection;
+						Point3D baseEnd = this.Leader.EndPoint + halfBase * baseDirection;
 						this.triangleFanVertices = new Point3D[]
 						{
 							vertex,
-							point3D,
-							point3D2
+							baseStart,
+							baseEnd
 						};
 					}
 				}
@@ -580,20 +580,20 @@ namespace OblaLio.Annotations
 			// height tall, centred on the local origin. The width never drops below the height, so
 			// a short label still gets a square frame. For example, a label 2 wide with a letter
 			// height of 3 gives 5 by 6, which is widened to 6 by 6.
-			double num = this.datumFeatureSymbol.Label.Width;
+			double frameWidth = this.datumFeatureSymbol.Label.Width;
 			// LetterHeight is in model scale; converting it back to local units keeps the frame in
 			// the same space as the label width.
-			double num2 = this.LetterHeight * ((IAnnotation)this.datumFeatureSymbol).TransformFromModelScale;
-            num += num2;
-            num2 *= 2.0;
-			if (num < num2)
+			double frameHeight = this.LetterHeight * ((IAnnotation)this.datumFeatureSymbol).TransformFromModelScale;
+            frameWidth += frameHeight;
+            frameHeight *= 2.0;
+			if (frameWidth < frameHeight)
 			{
-				num = num2;
+				frameWidth = frameHeight;
 			}
-			double num3 = num / 2.0;
-			double num4 = num2 / 2.0;
-			this.leftBottom = Point3D.Origin - num3 * Direction.DirX - num4 * Direction.DirY;
-			this.rightTop = Point3D.Origin + num3 * Direction.DirX + num4 * Direction.DirY;
+			double halfWidth = frameWidth / 2.0;
+			double halfHeight = frameHeight / 2.0;
+			this.leftBottom = Point3D.Origin - halfWidth * Direction.DirX - halfHeight * Direction.DirY;
+			this.rightTop = Point3D.Origin + halfWidth * Direction.DirX + halfHeight * Direction.DirY;
 			this.cornersReady = true;
 		}
 
@@ -674,72 +674,72 @@ namespace OblaLio.Annotations
 						// circle's centre, while that circle's centre and axis are kept.
 						if (circle != null && !box.Contains(circle.Origin))
 						{
-							Point3D point3D;
+							Point3D nearerBoxCorner;
 							if ((box.Max - circle.Origin).Magnitude < (box.Min - circle.Origin).Magnitude)
 							{
-								point3D = box.Max;
+								nearerBoxCorner = box.Max;
 							}
 							else
 							{
-								point3D = box.Min;
+								nearerBoxCorner = box.Min;
 							}
-							Plane plane2 = new Plane(point3D, frame.DirX, frame.DirY);
-							ICircle circle2 = cone.Intersect(plane2) as ICircle;
-							if (circle2 != null)
+							Plane cornerPlane = new Plane(nearerBoxCorner, frame.DirX, frame.DirY);
+							ICircle cornerCircle = cone.Intersect(cornerPlane) as ICircle;
+							if (cornerCircle != null)
 							{
-								circle = new Circle(circle.Origin, circle.Direction, circle2.Radius);
+								circle = new Circle(circle.Origin, circle.Direction, cornerCircle.Radius);
 							}
 						}
 					}
 				}
 				else if (datumFeature is IConicalSurfaceDatumFeature)
 				{
-					Plane plane3 = new Plane(frame.Origin, frame.DirX, frame.DirY);
-					circle = ((geometry as ICone).Intersect(plane3) as ICircle);
+					Plane framePlane = new Plane(frame.Origin, frame.DirX, frame.DirY);
+					circle = ((geometry as ICone).Intersect(framePlane) as ICircle);
 				}
-				Point3D point3D2 = (circle == null) ? geometry.ProjectPoint(frame.Origin) : circle.ProjectPoint(frame.Origin).Point;
-				Direction direction = (this.RightBottomFrameCorner - this.LeftBottomFrameCorner).Direction;
-				Direction direction2 = (this.LeftTopFrameCorner - this.LeftBottomFrameCorner).Direction;
-				double num = (this.LeftBottomFrameCorner - this.RightBottomFrameCorner).Magnitude;
-				double num2 = (this.LeftBottomFrameCorner - this.LeftTopFrameCorner).Magnitude;
+				Point3D projectedOrigin = (circle == null) ? geometry.ProjectPoint(frame.Origin) : circle.ProjectPoint(frame.Origin).Point;
+				Direction bottomEdgeDirection = (this.RightBottomFrameCorner - this.LeftBottomFrameCorner).Direction;
+				Direction leftEdgeDirection = (this.LeftTopFrameCorner - this.LeftBottomFrameCorner).Direction;
+				double frameWidth = (this.LeftBottomFrameCorner - this.RightBottomFrameCorner).Magnitude;
+				double frameHeight = (this.LeftBottomFrameCorner - this.LeftTopFrameCorner).Magnitude;
 
                 // These are the edge midpoints in the order bottom, left, top, right, and each
-                // array2 entry pushes the matching midpoint outward by the shoulder length.
-                Point3D[] array = new Point3D[]
+                // shoulderPoints entry pushes the matching midpoint outward by the shoulder length.
+                Point3D[] edgeMidpoints = new Point3D[]
 				{
-					this.LeftBottomFrameCorner + num / 2.0 * direction,
-					this.LeftBottomFrameCorner + num2 / 2.0 * direction2,
-					this.LeftTopFrameCorner + num / 2.0 * direction,
-					this.RightBottomFrameCorner + num2 / 2.0 * direction2
+					this.LeftBottomFrameCorner + frameWidth / 2.0 * bottomEdgeDirection,
+					this.LeftBottomFrameCorner + frameHeight / 2.0 * leftEdgeDirection,
+					this.LeftTopFrameCorner + frameWidth / 2.0 * bottomEdgeDirection,
+					this.RightBottomFrameCorner + frameHeight / 2.0 * leftEdgeDirection
 				};
-				Point3D[] array2 = new Point3D[]
+				Point3D[] shoulderPoints = new Point3D[]
 				{
-					array[0] - this.LeaderShoulderLength * direction2,
-					array[1] - this.LeaderShoulderLength * direction,
-					array[2] + this.LeaderShoulderLength * direction2,
-					array[3] + this.LeaderShoulderLength * direction
+					edgeMidpoints[0] - this.LeaderShoulderLength * leftEdgeDirection,
+					edgeMidpoints[1] - this.LeaderShoulderLength * bottomEdgeDirection,
+					edgeMidpoints[2] + this.LeaderShoulderLength * leftEdgeDirection,
+					edgeMidpoints[3] + this.LeaderShoulderLength * bottomEdgeDirection
 				};
 				// When the symbol is attached to a leader, the connection stays on the bottom edge
 				// midpoint (index 0). Otherwise the edge whose shoulder point lies nearest the
 				// projected datum geometry is chosen.
-				int num3 = 0;
+				int nearestEdge = 0;
 				if (!datumFeatureSymbol.AttachedToLeader)
 				{
-					double num4 = double.MaxValue;
-					for (int i = 0; i < array.Length; i++)
+					double nearestDistance = double.MaxValue;
+					for (int i = 0; i < edgeMidpoints.Length; i++)
 					{
-						double i2 = (array2[i] - point3D2).Magnitude;
+						double distance = (shoulderPoints[i] - projectedOrigin).Magnitude;
 						// A candidate replaces the current best only when it is shorter by more
 						// than the length tolerance, so on a near tie the earlier edge wins.
-						if (Accuracy.LengthIsPositive(num4 - i2))
+						if (Accuracy.LengthIsPositive(nearestDistance - distance))
 						{
-							num4 = i2;
-							num3 = i;
+							nearestDistance = distance;
+							nearestEdge = i;
 						}
 					}
 				}
-				Point3D point3D3 = (circle == null) ? geometry.ProjectPoint(array2[num3]) : circle.ProjectPoint(array2[num3]).Point;
-				result = new DatumFeatureSymbolLeader(datumFeatureSymbol.DatumFeature, frame, array[num3], array2[num3], point3D3, datumFeatureSymbol.FilledTriangle, datumFeatureSymbol.AttachedToLeader);
+				Point3D projectedShoulderPoint = (circle == null) ? geometry.ProjectPoint(shoulderPoints[nearestEdge]) : circle.ProjectPoint(shoulderPoints[nearestEdge]).Point;
+				result = new DatumFeatureSymbolLeader(datumFeatureSymbol.DatumFeature, frame, edgeMidpoints[nearestEdge], shoulderPoints[nearestEdge], projectedShoulderPoint, datumFeatureSymbol.FilledTriangle, datumFeatureSymbol.AttachedToLeader);
 			}
 			return result;
 		}
