@@ -144,60 +144,60 @@ namespace OblaLio.Display
 
             // Each Set call returns the previous state, which is restored at the end in reverse
             // order, so the caller's device state is unchanged after the draw.
-            int index1 = Gx.Device.SetDepthState(state.EnableDepthBuffer ? Device.DepthState2 : Device.DepthState0);
+            int previousDepthState = Gx.Device.SetDepthState(state.EnableDepthBuffer ? Device.DepthState2 : Device.DepthState0);
             handle = Gx.Device.SetBlendState(handle);
             effectHandle = Gx.Device.SetProgram(effectHandle);
             Gx.Device.SetFillColor(state.FillColor);
             Gx.Device.BeginProgram();
-            int num1 = 0;
-            int start1 = start;
+            int countBefore = 0;
+            int startElement = start;
             // Buffers are filled to the staging array length, so the element index maps to a
             // buffer and an offset. For example, with a length of 1000, start 2500 gives buffer 2
             // at offset 500.
-            int num2 = start1 / SceneGraphCache.pointVertexArray.Length;
-            int start2 = start1 % SceneGraphCache.pointVertexArray.Length;
-            if (num2 < this.buffers.Length)
+            int bufferIndex = startElement / SceneGraphCache.pointVertexArray.Length;
+            int bufferOffset = startElement % SceneGraphCache.pointVertexArray.Length;
+            if (bufferIndex < this.buffers.Length)
             {
                 // If the offset lies past the end of the last, shorter buffer, nothing is drawn,
                 // but the state is still restored.
-                if (start2 < this.buffers[num2].Size / PositionIndexed.StrideSize)
+                if (bufferOffset < this.buffers[bufferIndex].Size / PositionIndexed.StrideSize)
                 {
-                    int index4 = 0;
+                    int runIndex = 0;
                     PointCache.Run run = new PointCache.Run();
-                    // Finds the first run whose cumulative end reaches start. num1 holds the
+                    // Finds the first run whose cumulative end reaches start. countBefore holds the
                     // number of elements in the runs before it.
-                    while (index4 < this.runs.Length)
+                    while (runIndex < this.runs.Length)
                     {
-                        run = this.runs[index4];
-                        if (run.count + num1 >= start)
+                        run = this.runs[runIndex];
+                        if (run.count + countBefore >= start)
                             break;
-                        num1 += run.count;
-                        ++index4;
+                        countBefore += run.count;
+                        ++runIndex;
                     }
 
-                    if (index4 < this.runs.Length)
+                    if (runIndex < this.runs.Length)
                     {
                         // The run's absolute start is rebased so the run begins at the requested
                         // offset. Its count shrinks by the number of skipped elements.
-                        int num3 = run.buffr * SceneGraphCache.pointVertexArray.Length + run.start;
-                        run.start = start2;
-                        run.count -= start2 - num3;
-                        run.buffr = num2;
-                        int num4 = 0;
+                        int runStart = run.buffr * SceneGraphCache.pointVertexArray.Length + run.start;
+                        run.start = bufferOffset;
+                        run.count -= bufferOffset - runStart;
+                        run.buffr = bufferIndex;
+                        int drawnCount = 0;
                         while (true)
                         {
-                            int count1 = run.count;
+                            int chunkCount = run.count;
                             // The last chunk is trimmed so the total drawn never exceeds count.
-                            if (count1 + num4 > count)
-                                count1 = count - num4;
-                            Gx.Device.DrawPoints(run.buffr, run.start, count1, this.buffers,
+                            if (chunkCount + drawnCount > count)
+                                chunkCount = count - drawnCount;
+                            Gx.Device.DrawPoints(run.buffr, run.start, chunkCount, this.buffers,
                                 PositionIndexed.StrideSize);
-                            num4 += count1;
-                            if (num4 < count)
+                            drawnCount += chunkCount;
+                            if (drawnCount < count)
                             {
-                                ++index4;
-                                if (index4 < this.runs.Length)
-                                    run = this.runs[index4];
+                                ++runIndex;
+                                if (runIndex < this.runs.Length)
+                                    run = this.runs[runIndex];
                                 else
                                     break;
                             }
@@ -211,7 +211,7 @@ namespace OblaLio.Display
             Gx.Device.EndProgram();
             Gx.Device.SetProgram(effectHandle);
             Gx.Device.SetBlendState(handle);
-            Gx.Device.SetDepthState(index1);
+            Gx.Device.SetDepthState(previousDepthState);
         }
 
         /// <summary>
