@@ -127,7 +127,7 @@ namespace OblaLio.Display
 
             // Each Set call returns the previous state, which is restored after EndProgram in
             // reverse order.
-            int index1 = Gx.Device.SetDepthState(state.EnableDepthBuffer ? Device.DepthState2 : Device.DepthState0);
+            int previousDepthState = Gx.Device.SetDepthState(state.EnableDepthBuffer ? Device.DepthState2 : Device.DepthState0);
             handle = Gx.Device.SetBlendState(handle);
             effectHandle = Gx.Device.SetProgram(effectHandle);
             Gx.Device.SetLineColorLSA(new Vector4(1f, 1f, 0.0f, 1f));
@@ -136,55 +136,55 @@ namespace OblaLio.Display
             // The negated half width is passed as given to the device.
             Gx.Device.SetLineWidth(-state.LineWidth / 2f);
             Gx.Device.BeginProgram();
-            int num1 = 2;
-            int num2 = 2;
-            int num3 = 0;
-            // num1 is the number of vertices per segment. For example, segment start 700 becomes
+            int verticesPerSegment = 2;
+            int verticesPerStartSegment = 2;
+            int countBefore = 0;
+            // verticesPerSegment is the number of vertices per segment. For example, segment start 700 becomes
             // vertex 1400; with an array length of 1000 that is buffer 1, vertex 400.
-            int start1 = start * num1;
-            int num4 = start1 / SceneGraphCache.lineVertexArray.Length;
-            int start2 = start1 % SceneGraphCache.lineVertexArray.Length;
-            if (num4 < this.buffers.Length)
+            int startVertex = start * verticesPerSegment;
+            int bufferIndex = startVertex / SceneGraphCache.lineVertexArray.Length;
+            int bufferVertexOffset = startVertex % SceneGraphCache.lineVertexArray.Length;
+            if (bufferIndex < this.buffers.Length)
             {
-                if (start2 < this.buffers[num4].Size / PositionOnly.StrideSize)
+                if (bufferVertexOffset < this.buffers[bufferIndex].Size / PositionOnly.StrideSize)
                 {
                     // The vertex offset is turned back into a segment offset within the buffer,
                     // here 200.
-                    int num5 = start2 / num1;
-                    int index4 = 0;
+                    int bufferSegmentOffset = bufferVertexOffset / verticesPerSegment;
+                    int runIndex = 0;
                     LineCache.Run run = new LineCache.Run();
-                    while (index4 < this.runs.Length)
+                    while (runIndex < this.runs.Length)
                     {
-                        run = this.runs[index4];
-                        if (run.count + num3 >= start)
+                        run = this.runs[runIndex];
+                        if (run.count + countBefore >= start)
                             break;
-                        num3 += run.count;
-                        ++index4;
+                        countBefore += run.count;
+                        ++runIndex;
                     }
 
-                    if (index4 < this.runs.Length)
+                    if (runIndex < this.runs.Length)
                     {
                         // The run's absolute segment start uses segments per buffer (array length
                         // / 2). Its count is then reduced by the segments skipped.
-                        int num6 = run.buffr * SceneGraphCache.lineVertexArray.Length / num1 + run.start;
-                        run.start = num5;
-                        run.count -= num4 * SceneGraphCache.lineVertexArray.Length / num1 + num5 - num6;
-                        run.buffr = num4;
-                        int num7 = 0;
+                        int runStart = run.buffr * SceneGraphCache.lineVertexArray.Length / verticesPerSegment + run.start;
+                        run.start = bufferSegmentOffset;
+                        run.count -= bufferIndex * SceneGraphCache.lineVertexArray.Length / verticesPerSegment + bufferSegmentOffset - runStart;
+                        run.buffr = bufferIndex;
+                        int drawnCount = 0;
                         while (true)
                         {
-                            int count1 = run.count;
-                            if (count1 + num7 > count)
-                                count1 = count - num7;
+                            int chunkCount = run.count;
+                            if (chunkCount + drawnCount > count)
+                                chunkCount = count - drawnCount;
                             // Segment start and count are converted to vertices before drawing.
-                            Gx.Device.DrawCurves(run.buffr, run.start * num2, count1 * num1, this.buffers,
+                            Gx.Device.DrawCurves(run.buffr, run.start * verticesPerStartSegment, chunkCount * verticesPerSegment, this.buffers,
                                 PositionOnly.StrideSize);
-                            num7 += count1;
-                            if (num7 < count)
+                            drawnCount += chunkCount;
+                            if (drawnCount < count)
                             {
-                                ++index4;
-                                if (index4 < this.runs.Length)
-                                    run = this.runs[index4];
+                                ++runIndex;
+                                if (runIndex < this.runs.Length)
+                                    run = this.runs[runIndex];
                                 else
                                     break;
                             }
@@ -198,7 +198,7 @@ namespace OblaLio.Display
             Gx.Device.EndProgram();
             Gx.Device.SetProgram(effectHandle);
             Gx.Device.SetBlendState(handle);
-            Gx.Device.SetDepthState(index1);
+            Gx.Device.SetDepthState(previousDepthState);
         }
 
         /// <summary>
