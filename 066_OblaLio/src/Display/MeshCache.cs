@@ -63,7 +63,7 @@ namespace OblaLio.Display
             Run run;
             run.input = bufferList.Count;
             run.start = vertexIndex / 3;
-            int num1 = 0;
+            int vertexCount = 0;
             foreach (T t in vertices)
             {
                 vertexArray[vertexIndex++] = t;
@@ -77,13 +77,13 @@ namespace OblaLio.Display
                     vertexIndex = 0;
                 }
 
-                ++num1;
+                ++vertexCount;
             }
 
             // Any leftover vertices that do not make a whole triangle count toward no element, but
             // they still stay in the buffer.
-            this.elemCnt += num1 / 3;
-            run.count = num1 / 3;
+            this.elemCnt += vertexCount / 3;
+            run.count = vertexCount / 3;
             runList.Add(run);
         }
 
@@ -170,23 +170,23 @@ namespace OblaLio.Display
             Texture texture,
             TextureStyleInternal textureInfo)
         {
-            int index1 = Gx.Device.SetBlendState(Device.BlendStateNoBlendDoWrite);
-            int index2 = Gx.Device.SetDepthState(state.EnableDepthBuffer ? Device.DepthState3 : Device.DepthState0);
+            int previousBlendState = Gx.Device.SetBlendState(Device.BlendStateNoBlendDoWrite);
+            int previousDepthState = Gx.Device.SetDepthState(state.EnableDepthBuffer ? Device.DepthState3 : Device.DepthState0);
             // Opaque meshes use a depth bias with a slope factor, which keeps them behind the
             // lines and points drawn on top of them.
-            int index3 = Gx.Device.SetRenderState(state.EnableCulling
+            int previousRenderState = Gx.Device.SetRenderState(state.EnableCulling
                 ? Device.RenderStateBias64Slope5Cullcw
                 : Device.RenderStateBias64Slope5Cullnone);
             EffectHandle effectHandle = Gx.Device.SetProgram(shader);
             int handle = 0;
-            Texture texture1 = (Texture) null;
+            Texture previousTexture = (Texture) null;
             if (texture != null)
             {
                 // This sampler is the default when no texture style is given. Texture and sampler
                 // are replaced only when a texture is present, and they are restored after drawing
                 // under the same condition.
                 handle = Device.SamplerStateUwVwFlA8;
-                texture1 = Gx.Device.SetTexture(0, texture);
+                previousTexture = Gx.Device.SetTexture(0, texture);
                 if (textureInfo != null)
                 {
                     handle = Gx.SamplerState(textureInfo.mapU, textureInfo.mapV);
@@ -204,13 +204,13 @@ namespace OblaLio.Display
             Gx.Device.SetProgram(effectHandle);
             if (texture != null)
             {
-                Gx.Device.SetTexture(0, texture1);
+                Gx.Device.SetTexture(0, previousTexture);
                 Gx.Device.SetSamplerState(0, handle);
             }
 
-            Gx.Device.SetBlendState(index1);
-            Gx.Device.SetDepthState(index2);
-            Gx.Device.SetRenderState(index3);
+            Gx.Device.SetBlendState(previousBlendState);
+            Gx.Device.SetDepthState(previousDepthState);
+            Gx.Device.SetRenderState(previousRenderState);
         }
 
         private void RenderTransparent(
@@ -227,27 +227,27 @@ namespace OblaLio.Display
             int handle = Device.TechniqueInternal == Technique.Flat
                 ? Device.BlendStateNoBlendDoWrite
                 : Device.BlendStateDoBlendDoWrite;
-            int index1 = Gx.Device.SetBlendState(handle);
-            int index2 = Gx.Device.SetDepthState(state.EnableDepthBuffer ? Device.DepthState2 : Device.DepthState0);
-            int index3 = Gx.Device.SetRenderState(state.EnableCulling
+            int previousBlendState = Gx.Device.SetBlendState(handle);
+            int previousDepthState = Gx.Device.SetDepthState(state.EnableDepthBuffer ? Device.DepthState2 : Device.DepthState0);
+            int previousRenderState = Gx.Device.SetRenderState(state.EnableCulling
                 ? Device.RenderStateBias0Slope0Cullcw
                 : Device.RenderStateDefault);
             EffectHandle effectHandle = Gx.Device.SetProgram(shader);
-            int handle1 = 0;
-            Texture texture1 = (Texture) null;
+            int samplerHandle = 0;
+            Texture previousTexture = (Texture) null;
             if (texture != null)
             {
-                handle1 = Device.SamplerStateUwVwFlA8;
-                texture1 = Gx.Device.SetTexture(0, texture);
+                samplerHandle = Device.SamplerStateUwVwFlA8;
+                previousTexture = Gx.Device.SetTexture(0, texture);
                 if (textureInfo != null)
                 {
-                    handle1 = Gx.SamplerState(textureInfo.mapU, textureInfo.mapV);
+                    samplerHandle = Gx.SamplerState(textureInfo.mapU, textureInfo.mapV);
                     Gx.Device.SetTexInfo(ref textureInfo.texturedInfo);
                 }
                 else
                     Gx.Device.SetTexInfo(ref TexturedInfo.Default);
 
-                handle1 = Gx.Device.SetSamplerState(0, handle1);
+                samplerHandle = Gx.Device.SetSamplerState(0, samplerHandle);
             }
 
             Gx.Device.BeginProgram();
@@ -256,13 +256,13 @@ namespace OblaLio.Display
             Gx.Device.SetProgram(effectHandle);
             if (texture != null)
             {
-                Gx.Device.SetTexture(0, texture1);
-                Gx.Device.SetSamplerState(0, handle1);
+                Gx.Device.SetTexture(0, previousTexture);
+                Gx.Device.SetSamplerState(0, samplerHandle);
             }
 
-            Gx.Device.SetBlendState(index1);
-            Gx.Device.SetDepthState(index2);
-            Gx.Device.SetRenderState(index3);
+            Gx.Device.SetBlendState(previousBlendState);
+            Gx.Device.SetDepthState(previousDepthState);
+            Gx.Device.SetRenderState(previousRenderState);
         }
 
         private void DrawRuns(IGraphics render, int start, int count)
@@ -271,23 +271,23 @@ namespace OblaLio.Display
             // vertex 4500, which is buffer 1 at vertex 1500, or triangle 500.
             if (start + count > this.elemCnt)
                 count = this.elemCnt - start;
-            int num1 = 0;
-            int num2 = start * 3;
-            int buffr = num2 / this.bufferSize;
-            int start1 = num2 % this.bufferSize;
+            int countBefore = 0;
+            int startVertex = start * 3;
+            int buffr = startVertex / this.bufferSize;
+            int bufferOffset = startVertex % this.bufferSize;
             if (buffr < this.buffers.Length)
             {
-                if (start1 < this.buffers[buffr].Size / this.stride)
+                if (bufferOffset < this.buffers[buffr].Size / this.stride)
                 {
-                    start1 /= 3;
+                    bufferOffset /= 3;
                     int index = 0;
                     Run run = new Run();
                     while (index < this.runs.Length)
                     {
                         run = this.runs[index];
-                        if (run.count + num1 >= start)
+                        if (run.count + countBefore >= start)
                             break;
-                        num1 += run.count;
+                        countBefore += run.count;
                         ++index;
                     }
 
@@ -295,21 +295,21 @@ namespace OblaLio.Display
                     {
                         // The run's absolute start is built in vertex units from bufferSize plus
                         // the triangle offset converted to vertices, matching the requested start.
-                        int num3 = run.input * this.bufferSize + run.start * 3;
-                        run.start = start1;
-                        run.count -= (num2 - num3) / 3;
+                        int runStart = run.input * this.bufferSize + run.start * 3;
+                        run.start = bufferOffset;
+                        run.count -= (startVertex - runStart) / 3;
                         run.input = buffr;
-                        int num4 = 0;
+                        int drawnCount = 0;
                         while (true)
                         {
-                            int count1 = run.count;
-                            if (count1 + num4 > count)
-                                count1 = count - num4;
+                            int chunkCount = run.count;
+                            if (chunkCount + drawnCount > count)
+                                chunkCount = count - drawnCount;
                             // Triangle offsets and counts are converted to vertex units for the
                             // buffer-walking overload.
-                            this.DrawRuns(run.input, run.start * 3, count1 * 3, this.buffers, this.stride);
-                            num4 += count1;
-                            if (num4 < count)
+                            this.DrawRuns(run.input, run.start * 3, chunkCount * 3, this.buffers, this.stride);
+                            drawnCount += chunkCount;
+                            if (drawnCount < count)
                             {
                                 ++index;
                                 if (index < this.runs.Length)
@@ -338,22 +338,22 @@ namespace OblaLio.Display
         {
             int index = buffr;
             int startVertex = start;
-            int num1 = this.buffers[index].Size / this.stride - startVertex;
+            int verticesLeftInBuffer = this.buffers[index].Size / this.stride - startVertex;
             while (true)
             {
                 Gx.Device.SetVertexBuffer(0, this.buffers[index], 0, this.stride);
-                if (count <= num1)
+                if (count <= verticesLeftInBuffer)
                 {
                     // The counts passed here are vertex counts, as computed by the caller.
                     Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, startVertex, count);
                     break;
                 }
 
-                count -= num1;
-                Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, startVertex, num1);
+                count -= verticesLeftInBuffer;
+                Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, startVertex, verticesLeftInBuffer);
                 // Moving to the next buffer assumes the requested range does not run past the last
                 // buffer.
-                num1 = this.buffers[++index].Size / this.stride;
+                verticesLeftInBuffer = this.buffers[++index].Size / this.stride;
                 startVertex = 0;
             }
         }
