@@ -63,8 +63,8 @@ namespace OblaLio.Sketch
                 case 1:
                     {
                         ICurveEvaluation curveEvaluation = this.curves[0].ProjectPoint(point);
-                        Point3D point2 = curveEvaluation.Point;
-                        Vector vector = point - point2;
+                        Point3D projected = curveEvaluation.Point;
+                        Vector offset = point - projected;
 
                         if (curves[0].IsGeometry<ILine>())
                         {
@@ -72,12 +72,12 @@ namespace OblaLio.Sketch
                             // line the point is on; XOR with inside flips which side counts as
                             // allowed, so an allowed point is returned as is and any other is
                             // snapped onto the line.
-                            if ((Vector.Dot(Vector.Cross(this.dirZ, ((ILine)curves[0].Curve).Direction), vector) > 0.0) ^ this.inside)
+                            if ((Vector.Dot(Vector.Cross(this.dirZ, ((ILine)curves[0].Curve).Direction), offset) > 0.0) ^ this.inside)
                             {
                                 return point;
                             }
 
-                            return point2;
+                            return projected;
 
                         }
                         else if (curves[0].IsGeometry<ICircle>())
@@ -95,23 +95,23 @@ namespace OblaLio.Sketch
                     }
                 case 2:
                     {
-                        ICurveEvaluation curveEvaluation = this.curves[0].ProjectPoint(point);
-                        ICurveEvaluation curveEvaluation2 = this.curves[1].ProjectPoint(point);
-                        Point3D point2 = curveEvaluation.Point;
-                        Point3D point3 = curveEvaluation2.Point;
-                        Vector vector = point - point2;
-                        Vector vector2 = point - point3;
+                        ICurveEvaluation firstEvaluation = this.curves[0].ProjectPoint(point);
+                        ICurveEvaluation secondEvaluation = this.curves[1].ProjectPoint(point);
+                        Point3D firstProjected = firstEvaluation.Point;
+                        Point3D secondProjected = secondEvaluation.Point;
+                        Vector firstOffset = point - firstProjected;
+                        Vector secondOffset = point - secondProjected;
                         // When the projections onto the two curves lie on opposite sides of the
                         // point, the dot product is negative and the point is between them. XOR
                         // with inside turns this into a violation test, and the nearer curve wins
                         // the snap.
-                        if ((Vector.Dot(vector, vector2) < 0.0) ^ this.inside)
+                        if ((Vector.Dot(firstOffset, secondOffset) < 0.0) ^ this.inside)
                         {
-                            if (vector.Magnitude < vector2.Magnitude)
+                            if (firstOffset.Magnitude < secondOffset.Magnitude)
                             {
-                                return point2;
+                                return firstProjected;
                             }
-                            return point3;
+                            return secondProjected;
                         }
                         // With two curves and no violation the point falls through to the
                         // unchanged return below.
@@ -134,10 +134,10 @@ namespace OblaLio.Sketch
         /// </summary>
         public ITrimmedCurve GetViolatedCurve(Point3D point)
         {
-            Point3D point2 = this.Evaluate(point);
+            Point3D clamped = this.Evaluate(point);
             foreach (ITrimmedCurve trimmedCurve in this.curves)
             {
-                if (trimmedCurve.ContainsPoint(point2))
+                if (trimmedCurve.ContainsPoint(clamped))
                 {
                     return trimmedCurve;
                 }
@@ -215,9 +215,9 @@ namespace OblaLio.Sketch
             {
                 return null;
             }
-            Point3D point = circle.Origin + Vector.Cross(circle.DirZ, direction).Direction * (circle.Radius - Double.Epsilon);
-            Point3D point2 = circle.Origin + Vector.Cross(direction, circle.DirZ).Direction * (circle.Radius - Double.Epsilon);
-            return new DragBoundary(line.Origin, TrimmedCurve.Create(new Line(point, direction)), TrimmedCurve.Create(new Line(point2, direction)), true, dirZ);
+            Point3D firstTangentPoint = circle.Origin + Vector.Cross(circle.DirZ, direction).Direction * (circle.Radius - Double.Epsilon);
+            Point3D secondTangentPoint = circle.Origin + Vector.Cross(direction, circle.DirZ).Direction * (circle.Radius - Double.Epsilon);
+            return new DragBoundary(line.Origin, TrimmedCurve.Create(new Line(firstTangentPoint, direction)), TrimmedCurve.Create(new Line(secondTangentPoint, direction)), true, dirZ);
         }
 
         public override bool Equals(object obj)
