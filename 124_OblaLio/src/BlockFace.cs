@@ -274,40 +274,40 @@ namespace OblaLio
                 // The stride through a loop is 1 for a structured face and numSweep for a swept
                 // one. Only one sweep layer is walked: the last (numSweep - 1) for a top face,
                 // otherwise the first (0). With numSweep 3, a top face reads entries 2, 5, 8, ...
-                int num1 = this.structured ? 1 : this.numSweep;
-                int num2 = this.loopVerts.Length;
-                int num3 = this.TopFace ? num1 - 1 : 0;
-                int num4 = num3 + 1;
-                for (int index1 = 0; index1 < num2; ++index1)
+                int stride = this.structured ? 1 : this.numSweep;
+                int loopCount = this.loopVerts.Length;
+                int firstLayer = this.TopFace ? stride - 1 : 0;
+                int endLayer = firstLayer + 1;
+                for (int loopIndex = 0; loopIndex < loopCount; ++loopIndex)
                 {
                     // Integer division: a loop whose length is not a multiple of the stride has
                     // its trailing entries ignored.
-                    int num5 = this.loopVerts[index1].Length / num1;
-                    for (int index2 = num3; index2 < num4; ++index2)
+                    int cornerCount = this.loopVerts[loopIndex].Length / stride;
+                    for (int layer = firstLayer; layer < endLayer; ++layer)
                     {
-                        for (int index3 = 0; index3 < num5; ++index3)
+                        for (int corner = 0; corner < cornerCount; ++corner)
                         {
                             // First pass clears the Marked flag on every edge touching the walked
                             // vertices, so the second pass adds each edge only once even when
                             // several loop sides reach it. Marked is shared state on the edges, so
                             // another walk over the same edges must not run at the same time.
-                            foreach (IBlockEdge blockEdge in this.loopVerts[index1][index3 * num1 + index2].BlockEdges)
+                            foreach (IBlockEdge blockEdge in this.loopVerts[loopIndex][corner * stride + layer].BlockEdges)
                                 blockEdge.Marked = false;
                         }
                     }
                 }
-                for (int index4 = 0; index4 < num2; ++index4)
+                for (int loopIndex = 0; loopIndex < loopCount; ++loopIndex)
                 {
-                    int num6 = this.loopVerts[index4].Length / num1;
-                    for (int index5 = num3; index5 < num4; ++index5)
+                    int cornerCount = this.loopVerts[loopIndex].Length / stride;
+                    for (int layer = firstLayer; layer < endLayer; ++layer)
                     {
-                        for (int number = 0; number < num6; ++number)
+                        for (int corner = 0; corner < cornerCount; ++corner)
                         {
-                            IBlockVertex blockVertex1 = this.loopVerts[index4][number * num1 + index5];
+                            IBlockVertex cornerVertex = this.loopVerts[loopIndex][corner * stride + layer];
                             // The modulo wraps the last corner back to the first, closing the
                             // loop. With 4 corners, corner 3 pairs with corner 0.
-                            IBlockVertex blockVertex2 = this.loopVerts[index4][(number + 1) % num6 * num1 + index5];
-                            foreach (IBlockEdge blockEdge in blockVertex1.BlockEdges)
+                            IBlockVertex nextCornerVertex = this.loopVerts[loopIndex][(corner + 1) % cornerCount * stride + layer];
+                            foreach (IBlockEdge blockEdge in cornerVertex.BlockEdges)
                             {
                                 if (!blockEdge.Marked)
                                 {
@@ -316,7 +316,7 @@ namespace OblaLio
                                     // is shared and the other vertex's HexaNumber equals the
                                     // edge's Mid1VertexNumber, so an edge split by a mid vertex is
                                     // still found from each half.
-                                    if (blockVertex1 == blockEdge.StartVertex && (blockVertex2 == blockEdge.EndVertex || blockVertex2.HexaNumber == blockEdge.Mid1VertexNumber) || blockVertex1 == blockEdge.EndVertex && (blockVertex2 == blockEdge.StartVertex || blockVertex2.HexaNumber == blockEdge.Mid1VertexNumber) || blockVertex2 == blockEdge.StartVertex && (blockVertex1 == blockEdge.EndVertex || blockVertex1.HexaNumber == blockEdge.Mid1VertexNumber) || blockVertex2 == blockEdge.EndVertex && (blockVertex1 == blockEdge.StartVertex || blockVertex1.HexaNumber == blockEdge.Mid1VertexNumber))
+                                    if (cornerVertex == blockEdge.StartVertex && (nextCornerVertex == blockEdge.EndVertex || nextCornerVertex.HexaNumber == blockEdge.Mid1VertexNumber) || cornerVertex == blockEdge.EndVertex && (nextCornerVertex == blockEdge.StartVertex || nextCornerVertex.HexaNumber == blockEdge.Mid1VertexNumber) || nextCornerVertex == blockEdge.StartVertex && (cornerVertex == blockEdge.EndVertex || cornerVertex.HexaNumber == blockEdge.Mid1VertexNumber) || nextCornerVertex == blockEdge.EndVertex && (cornerVertex == blockEdge.StartVertex || cornerVertex.HexaNumber == blockEdge.Mid1VertexNumber))
                                     {
                                         blockEdgeCollection.Add(blockEdge);
                                         blockEdge.Marked = true;
@@ -379,34 +379,34 @@ namespace OblaLio
         /// <param name="blkEdge">The block edge that is checked for block face.</param>
         public bool ContainsEdge(IBlockEdge blkEdge, bool checkSwept = false)
         {
-            int num1 = this.structured ? 1 : this.numSweep;
-            int loop = this.loopVerts.Length;
-            int num2 = this.TopFace ? num1 - 1 : 0;
-            int num3 = num2 + 1;
+            int stride = this.structured ? 1 : this.numSweep;
+            int loopCount = this.loopVerts.Length;
+            int firstLayer = this.TopFace ? stride - 1 : 0;
+            int endLayer = firstLayer + 1;
             // With checkSwept, every sweep layer is walked, not only the top or bottom one, and
-            // the vertical edge between layer index2-1 and index2 of each corner is also tested.
+            // the vertical edge between layer-1 and layer of each corner is also tested.
             if (checkSwept)
             {
-                num2 = 0;
-                num3 = num1;
+                firstLayer = 0;
+                endLayer = stride;
             }
-            for (int index1 = 0; index1 < loop; ++index1)
+            for (int loopIndex = 0; loopIndex < loopCount; ++loopIndex)
             {
-                int num4 = this.loopVerts[index1].Length / num1;
-                for (int index2 = num2; index2 < num3; ++index2)
+                int cornerCount = this.loopVerts[loopIndex].Length / stride;
+                for (int layer = firstLayer; layer < endLayer; ++layer)
                 {
-                    for (int index3 = 0; index3 < num4; ++index3)
+                    for (int corner = 0; corner < cornerCount; ++corner)
                     {
-                        IBlockVertex startVertex = this.loopVerts[index1][index3 * num1 + index2];
-                        IBlockVertex endVertex = this.loopVerts[index1][(index3 + 1) % num4 * num1 + index2];
+                        IBlockVertex startVertex = this.loopVerts[loopIndex][corner * stride + layer];
+                        IBlockVertex endVertex = this.loopVerts[loopIndex][(corner + 1) % cornerCount * stride + layer];
                         if (startVertex == blkEdge.StartVertex && endVertex == blkEdge.EndVertex || endVertex == blkEdge.StartVertex && startVertex == blkEdge.EndVertex)
                             return true;
                         // The vertical edge test starts at layer 1 because layer 0 has no layer
                         // below it.
-                        if (checkSwept && index2 > 0)
+                        if (checkSwept && layer > 0)
                         {
-                            startVertex = this.loopVerts[index1][index3 * num1 + index2];
-                            endVertex = this.loopVerts[index1][index3 * num1 + (index2 - 1)];
+                            startVertex = this.loopVerts[loopIndex][corner * stride + layer];
+                            endVertex = this.loopVerts[loopIndex][corner * stride + (layer - 1)];
                             if (startVertex == blkEdge.StartVertex && endVertex == blkEdge.EndVertex || endVertex == blkEdge.StartVertex && startVertex == blkEdge.EndVertex)
                                 return true;
                         }
@@ -420,32 +420,32 @@ namespace OblaLio
         /// <param name="blkEdge">The block edge that is checked for block face.</param>
         public bool IsEmbeddedEdge(IBlockEdge blkEdge, bool checkSwept = false)
         {
-            int num1 = this.structured ? 1 : this.numSweep;
-            int loop = this.loopVerts.Length;
-            int num2 = this.TopFace ? num1 - 1 : 0;
-            int num3 = num2 + 1;
+            int stride = this.structured ? 1 : this.numSweep;
+            int loopCount = this.loopVerts.Length;
+            int firstLayer = this.TopFace ? stride - 1 : 0;
+            int endLayer = firstLayer + 1;
             if (checkSwept)
             {
-                num2 = 0;
-                num3 = num1;
+                firstLayer = 0;
+                endLayer = stride;
             }
             // Starting at 1 skips the outer loop, so only edges of inner loops count. A face with
             // a single loop always returns false.
-            for (int index1 = 1; index1 < loop; ++index1)
+            for (int loopIndex = 1; loopIndex < loopCount; ++loopIndex)
             {
-                int num4 = this.loopVerts[index1].Length / num1;
-                for (int index2 = num2; index2 < num3; ++index2)
+                int cornerCount = this.loopVerts[loopIndex].Length / stride;
+                for (int layer = firstLayer; layer < endLayer; ++layer)
                 {
-                    for (int index3 = 0; index3 < num4; ++index3)
+                    for (int corner = 0; corner < cornerCount; ++corner)
                     {
-                        IBlockVertex startVertex = this.loopVerts[index1][index3 * num1 + index2];
-                        IBlockVertex endVertex = this.loopVerts[index1][(index3 + 1) % num4 * num1 + index2];
+                        IBlockVertex startVertex = this.loopVerts[loopIndex][corner * stride + layer];
+                        IBlockVertex endVertex = this.loopVerts[loopIndex][(corner + 1) % cornerCount * stride + layer];
                         if (startVertex == blkEdge.StartVertex && endVertex == blkEdge.EndVertex || endVertex == blkEdge.StartVertex && startVertex == blkEdge.EndVertex)
                             return true;
-                        if (checkSwept && index2 > 0)
+                        if (checkSwept && layer > 0)
                         {
-                            startVertex = this.loopVerts[index1][index3 * num1 + index2];
-                            endVertex = this.loopVerts[index1][index3 * num1 + (index2 - 1)];
+                            startVertex = this.loopVerts[loopIndex][corner * stride + layer];
+                            endVertex = this.loopVerts[loopIndex][corner * stride + (layer - 1)];
                             if (startVertex == blkEdge.StartVertex && endVertex == blkEdge.EndVertex || endVertex == blkEdge.StartVertex && startVertex == blkEdge.EndVertex)
                                 return true;
                         }
@@ -535,15 +535,15 @@ namespace OblaLio
                     };
                     // A fixed exchange sort over exactly four entries; SmallFaceCorners must hold
                     // at least four values.
-                    for (int index1 = 0; index1 < 3; ++index1)
+                    for (int i = 0; i < 3; ++i)
                     {
-                        for (int index2 = index1 + 1; index2 < 4; ++index2)
+                        for (int j = i + 1; j < 4; ++j)
                         {
-                            if (numArray[index2] < numArray[index1])
+                            if (numArray[j] < numArray[i])
                             {
-                                int num = numArray[index1];
-                                numArray[index1] = numArray[index2];
-                                numArray[index2] = num;
+                                int swap = numArray[i];
+                                numArray[i] = numArray[j];
+                                numArray[j] = swap;
                             }
                         }
                     }
@@ -624,21 +624,21 @@ namespace OblaLio
           out IFrame frame,
           out Transformations transformations)
         {
-            Vector vector1 = new Vector(0.0, 0.0, 0.0);
+            Vector normalSum = new Vector(0.0, 0.0, 0.0);
             // Facets are read as triangles, three points each. The summed cross products give an
             // area-weighted normal for the face; leftover points past a multiple of three are
             // ignored.
             for (int index = 0; index < this.facets.Length / 3; ++index)
             {
-                Vector vector2 = this.facets[index * 3] - this.facets[index * 3 + 1];
-                Vector vector3 = this.facets[index * 3] - this.facets[index * 3 + 2];
-                Vector other = Vector.Cross(vector2, vector3);
-                vector1 += other;
+                Vector edge1 = this.facets[index * 3] - this.facets[index * 3 + 1];
+                Vector edge2 = this.facets[index * 3] - this.facets[index * 3 + 2];
+                Vector other = Vector.Cross(edge1, edge2);
+                normalSum += other;
             }
-            Direction direction = vector1.Direction;
-            Point3D centroid1 = Point3D.GetCentroid(this.facets);
-            Point3D centroid2 = centroid1;
-            double num = double.MaxValue;
+            Direction direction = normalSum.Direction;
+            Point3D centroid = Point3D.GetCentroid(this.facets);
+            Point3D origin = centroid;
+            double nearestDistance = double.MaxValue;
             // The frame origin is the centroid projected onto the nearest facet plane, so it lies
             // on the face. Degenerate triangles give no plane and are skipped; if none has a
             // plane, the raw centroid is used.
@@ -647,16 +647,16 @@ namespace OblaLio
                 Plane plane = Plane.Create(this.facets[index * 3], this.facets[index * 3 + 1], this.facets[index * 3 + 2]);
                 if (plane != null)
                 {
-                    Point3D point = plane.ProjectPoint(centroid1).Point;
-                    double distanceOfTwoPoints = Point3D.GetDistanceOfTwoPoints(centroid1, point);
-                    if (distanceOfTwoPoints < num)
+                    Point3D point = plane.ProjectPoint(centroid).Point;
+                    double distanceOfTwoPoints = Point3D.GetDistanceOfTwoPoints(centroid, point);
+                    if (distanceOfTwoPoints < nearestDistance)
                     {
-                        num = distanceOfTwoPoints;
-                        centroid2 = point;
+                        nearestDistance = distanceOfTwoPoints;
+                        origin = point;
                     }
                 }
             }
-            Point3D point3D1 = centroid2;
+            Point3D frameOrigin = origin;
             // Only the first live, active volume is checked. When the normal points toward that
             // volume's box center, the direction is flipped, so the frame normal points away from
             // the volume.
@@ -667,15 +667,15 @@ namespace OblaLio
                     if (blockVolume != null && !blockVolume.IsDeleted && blockVolume.IsActive)
                     {
                         Point3D center = ((IBounded)blockVolume).GetBoundingBox(Matrix.Identity).Center;
-                        Vector vector2 = new Vector(point3D1, center);
-                        if (!(Vector.Dot(vector1, vector2) > 0.0))
+                        Vector toVolumeCenter = new Vector(frameOrigin, center);
+                        if (!(Vector.Dot(normalSum, toVolumeCenter) > 0.0))
                             break;
                         direction = -direction;
                         break;
                     }
                 }
             }
-            frame = (IFrame)new Frame(point3D1, direction);
+            frame = (IFrame)new Frame(frameOrigin, direction);
             // Transformations is given -1 here, with every bit set.
             transformations = (Transformations)(-1);
             return true;
@@ -699,26 +699,26 @@ namespace OblaLio
             get
             {
                 IBlockVertex[][] sweptLoops = this.SweptLoops;
-                int length1 = sweptLoops.Length;
-                int num1 = this.NumSweep;
+                int loopCount = sweptLoops.Length;
+                int sweepCount = this.NumSweep;
                 // A face with no sweep layers has no top face vertices, and null is returned in
                 // that case.
-                if (num1 == 0)
+                if (sweepCount == 0)
                     return (IBlockVertex[])null;
                 IList<IBlockVertex> blockVertexList = (IList<IBlockVertex>)new List<IBlockVertex>();
-                int num3 = this.TopFace ? 1 : 0;
-                for (int index = 0; index < length1; ++index)
+                int topLayer = this.TopFace ? 1 : 0;
+                for (int index = 0; index < loopCount; ++index)
                 {
-                    int num4 = sweptLoops[index].Length / num1;
-                    for (int index2 = 0; index2 < num4; ++index2)
+                    int cornerCount = sweptLoops[index].Length / sweepCount;
+                    for (int corner = 0; corner < cornerCount; ++corner)
                     {
                         // Picks the last sweep layer for a top face and the first otherwise, in
                         // the same way BlockEdges chooses its layer. Only super nodes are kept, so
                         // mid vertices along a loop drop out.
-                        int index3 = index2 * num1 + num3 * (num1 - 1);
-                        IBlockVertex blockVertex2 = sweptLoops[index][index3];
-                        if (blockVertex2.SuperNode)
-                            blockVertexList.Add(blockVertex2);
+                        int vertexIndex = corner * sweepCount + topLayer * (sweepCount - 1);
+                        IBlockVertex vertex = sweptLoops[index][vertexIndex];
+                        if (vertex.SuperNode)
+                            blockVertexList.Add(vertex);
                     }
                 }
                 return CollectionHelper.ToArray<IBlockVertex>((ICollection<IBlockVertex>)blockVertexList);
