@@ -737,14 +737,14 @@ namespace OblaLio.SessionCore
 					newRecoveryPointUsed = SessionCore.recoveryPoint.Recover();
 				}
 				SessionCore.recoveryPoint.Clear();
-				bool flag = UndoManagerBase.Instance.RecoverToStart();
+				bool recoveredToStart = UndoManagerBase.Instance.RecoverToStart();
 				if (newRecoveryPointUsed)
 				{
 					UndoManagerBase.Instance.RemoveFutureSteps(null);
 				}
 				// True when either recovery path changed something, which tells the caller to
 				// update the world.
-				result = (flag || newRecoveryPointUsed);
+				result = (recoveredToStart || newRecoveryPointUsed);
 			}
 			finally
 			{
@@ -761,8 +761,8 @@ namespace OblaLio.SessionCore
 
 		public bool CompleteCommand(bool updateWorld = false, bool addToLastCommand = false)
 		{
-			bool flag;
-			return this.CompleteCommand(updateWorld, addToLastCommand, out flag);
+			bool undoStepAdded;
+			return this.CompleteCommand(updateWorld, addToLastCommand, out undoStepAdded);
 		}
 
 		/// <summary>
@@ -791,10 +791,10 @@ namespace OblaLio.SessionCore
 			{
 				SessionCore.recoveryPoint.Mark();
 			}
-			bool flag = this.PlayCommand(this.CurrentCommand, CommandActions.Complete, updateWorld, false);
+			bool succeeded = this.PlayCommand(this.CurrentCommand, CommandActions.Complete, updateWorld, false);
 			CommandCommittedEventArgs commandCommittedEventArgs;
 			ICommand originalCommand;
-			if (flag)
+			if (succeeded)
 			{
 				CancelEventArgs cancelEventArgs = new CancelEventArgs();
 				this.OnBeforeCommitChanges(cancelEventArgs);
@@ -828,7 +828,7 @@ namespace OblaLio.SessionCore
 			// The command is kept before CurrentCommand is cleared, because the reports and events
 			// below still need it.
 			originalCommand = this.CurrentCommand;
-			this.CurrentCommand.Finally(flag);
+			this.CurrentCommand.Finally(succeeded);
 			this.CommittedCommand = this.CurrentCommand;
 			this.CurrentCommand = null;
 			SessionCore.recoveryPoint.Clear();
@@ -838,13 +838,13 @@ namespace OblaLio.SessionCore
 				this.ReportCommandResultToStatus(originalCommand);
 			}
 			this.OnCommandCompleted(commandCommittedEventArgs);
-			if (flag)
+			if (succeeded)
 			{
 				this.OnCommandFinalized(new CommandFinalizedEventArgs(originalCommand, commandCommittedEventArgs.UndoStepAdded));
 			}
 			CommittedCommand = null;
 			undoStepAdded = commandCommittedEventArgs.UndoStepAdded;
-			return flag;
+			return succeeded;
 		}
 
 		protected abstract void ReportCommandResultToStatus(ICommand command);
@@ -980,20 +980,20 @@ namespace OblaLio.SessionCore
 			try
 			{
 				instance.DebugAssertOnAddUndoAction = false;
-				bool flag = forceUpdateWorld;
+				bool updateWorld = forceUpdateWorld;
 				StringBuilder stringBuilder = null;
 				if (DebugKeys.ContainsKey(DebugKeys.DebugTrackSessionUpdates))
 				{
 					stringBuilder = new StringBuilder();
-					stringBuilder.AppendFormat("changesWereAlreadyMade={0}, initial updateWorld={1}", changesWereAlreadyMade, flag);
+					stringBuilder.AppendFormat("changesWereAlreadyMade={0}, initial updateWorld={1}", changesWereAlreadyMade, updateWorld);
 				}
 				SessionUpdateState sessionUpdateStateBeforeCommand = this.CurrentSessionUpdateState;
-				bool flag2 = this.CallCommand(command, actions);
+				bool succeeded = this.CallCommand(command, actions);
 				if (stringBuilder != null)
 				{
-					stringBuilder.AppendFormat(", succeeded={0}", flag2);
+					stringBuilder.AppendFormat(", succeeded={0}", succeeded);
 				}
-				if (flag2)
+				if (succeeded)
 				{
 					ICommandWithNominalBodyTracking commandWithNominalBodyTracking = command as ICommandWithNominalBodyTracking;
 					if (commandWithNominalBodyTracking != null && commandWithNominalBodyTracking.NominalBodyTracker != null)
@@ -1008,48 +1008,48 @@ namespace OblaLio.SessionCore
 						{
 							if (document.NeedsUpdate)
 							{
-								flag = true;
+								updateWorld = true;
 								break;
 							}
 						}
 					}
 					else
 					{
-						bool flag3;
-						if (this.TryUpdateDocuments(stringBuilder, out flag3, true))
+						bool docsWereChanged;
+						if (this.TryUpdateDocuments(stringBuilder, out docsWereChanged, true))
 						{
-							if (flag3)
+							if (docsWereChanged)
 							{
-								flag = true;
+								updateWorld = true;
 							}
 						}
 						else
 						{
-							flag2 = false;
+							succeeded = false;
 						}
 					}
 				}
 				// A failed command whose changes were already made has still changed the model, so
 				// the world is updated anyway.
-				if (!flag2 && changesWereAlreadyMade)
+				if (!succeeded && changesWereAlreadyMade)
 				{
-					flag = true;
+					updateWorld = true;
 				}
 				// If a nested command was cancelled, the session update state moved even though
 				// this command failed, so the world is refreshed to match.
-				if (!flag && !flag2 && this.CurrentSessionUpdateState != sessionUpdateStateBeforeCommand && !instance.IsRolling)
+				if (!updateWorld && !succeeded && this.CurrentSessionUpdateState != sessionUpdateStateBeforeCommand && !instance.IsRolling)
 				{
 					if (stringBuilder != null)
 					{
 						stringBuilder.AppendFormat(", re-updating world because a nested command was cancelled", new object[0]);
 					}
-					flag = true;
+					updateWorld = true;
 				}
-				if (this.WorldNeedsUpdate(flag) && !this.UpdateWorld())
+				if (this.WorldNeedsUpdate(updateWorld) && !this.UpdateWorld())
 				{
-					flag2 = false;
+					succeeded = false;
 				}
-				result = flag2;
+				result = succeeded;
 			}
 			finally
 			{
@@ -1222,32 +1222,32 @@ namespace OblaLio.SessionCore
 				{
 					return true;
 				}
-				bool flag = true;
+				bool isOutermost = true;
 				if (this.NestingLevel > 0)
 				{
-					flag = false;
+					isOutermost = false;
 				}
 				int nestingLevel = this.NestingLevel;
 				this.NestingLevel = nestingLevel + 1;
-				bool flag2 = true;
+				bool journaledBeforeExecuted = true;
 				try
 				{
 					IJournalCommand journalCommand = command as IJournalCommand;
 					if (journalCommand != null)
 					{
-						flag2 = journalCommand.IsJournaledBeforeExecuted;
+						journaledBeforeExecuted = journalCommand.IsJournaledBeforeExecuted;
 					}
-					bool flag3 = (actions & CommandActions.Prepare) != CommandActions.None;
-					bool flag4 = (actions & CommandActions.Apply) != CommandActions.None;
-					bool flag5 = (actions & CommandActions.Complete) != CommandActions.None;
+					bool prepare = (actions & CommandActions.Prepare) != CommandActions.None;
+					bool apply = (actions & CommandActions.Apply) != CommandActions.None;
+					bool complete = (actions & CommandActions.Complete) != CommandActions.None;
 					// A command journaled before execution is written at the outermost level
 					// before Complete runs; others are written after a successful Complete (see
 					// below). Nested commands are never journaled on their own.
-					if (flag5 && flag && flag2)
+					if (complete && isOutermost && journaledBeforeExecuted)
 					{
 						SessionCore.SessionHelper.DoJournalCommand(command);
 					}
-					if (flag4)
+					if (apply)
 					{
 						this.deferredStatus = null;
 					}
@@ -1259,16 +1259,16 @@ namespace OblaLio.SessionCore
 						{
 							throw CommandException.Create(Resources.CommandTerminated);
 						}
-						if (flag3)
+						if (prepare)
 						{
 							command.Prepare();
 						}
-						if (flag4)
+						if (apply)
 						{
 							this.OnBeforeApplyCommand(EventArgs.Empty);
 							command.Apply();
 						}
-						if (flag5)
+						if (complete)
 						{
 							command.Complete();
 							this.OnInnerCommandCompleted(new CommandCompletedEventArgs(command));
@@ -1277,18 +1277,18 @@ namespace OblaLio.SessionCore
 						{
 							throw CommandException.Create(Resources.CommandTerminated);
 						}
-						if (flag5 && flag && !flag2)
+						if (complete && isOutermost && !journaledBeforeExecuted)
 						{
 							SessionCore.SessionHelper.DoJournalCommand(command);
 						}
-						if (flag5 && this.deferredStatus != null)
+						if (complete && this.deferredStatus != null)
 						{
 							SessionCore.SessionHelper.OnCommandStatus(this.deferredStatus);
 							this.deferredStatus = null;
 						}
 						// Retiring unused documents can fail only at the outermost level; a
 						// failure is turned into a termination so the command is rolled back.
-						if (flag5 && this.NestingLevel == 1 && !instance.IsRolling && !DocManager.Instance.RetireUnusedDocuments(true, true))
+						if (complete && this.NestingLevel == 1 && !instance.IsRolling && !DocManager.Instance.RetireUnusedDocuments(true, true))
 						{
 							throw CommandException.Create(Resources.CommandTerminated);
 						}
@@ -1303,7 +1303,7 @@ namespace OblaLio.SessionCore
 						IRepeatedApplyCommand repeatedApplyCommand = command as IRepeatedApplyCommand;
 						// A repeated Apply with no Prepare keeps its status instead of reporting
 						// it, so only the status left when Complete runs is shown.
-						if (!flag3 && flag4 && repeatedApplyCommand != null && repeatedApplyCommand.DeferStatus)
+						if (!prepare && apply && repeatedApplyCommand != null && repeatedApplyCommand.DeferStatus)
 						{
 							this.deferredStatus = e;
 						}
@@ -1319,7 +1319,7 @@ namespace OblaLio.SessionCore
 						{
 							throw;
 						}
-						if (flag4)
+						if (apply)
 						{
 							this.isJournalApplySuccessful = false;
 						}
@@ -2013,7 +2013,7 @@ namespace OblaLio.SessionCore
 				{
 					FilePackageDatabase.ValidatePackage(package);
 				}
-				bool flag = false;
+				bool replayInPackage = false;
 				// When a command line script exists and the package carries a journal, background
 				// loading is turned off so the replay sees fully loaded geometry.
 				if (!String.IsNullOrEmpty(SessionHelper.CommandLineScript) &&
@@ -2026,12 +2026,12 @@ namespace OblaLio.SessionCore
 					{
 						if (p != null && p.Storages != null && p.Storages.Count > 0)
 						{
-							flag = true;
+							replayInPackage = true;
 						}
 					}
 				}
 				IEvalContext evalContext = null;
-				if (flag)
+				if (replayInPackage)
 				{
 					using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true))
 					{
