@@ -207,36 +207,36 @@ namespace OblaLio.Geometry
 
 			private NewtonResult Calculate(double[] x, double[] fvec, double[,] fjac, bool tight)
 			{
-				ICurveEvaluation curveEvaluation = this.curve1.Evaluate(x[0]);
-				ICurveEvaluation curveEvaluation2 = this.curve2.Evaluate(x[1]);
-				double magnitude = curveEvaluation.Derivative.Magnitude;
-				double magnitude2 = curveEvaluation2.Derivative.Magnitude;
-				Vector vector = Vector.Cross(curveEvaluation.Derivative, curveEvaluation2.Derivative);
+				ICurveEvaluation evaluation1 = this.curve1.Evaluate(x[0]);
+				ICurveEvaluation evaluation2 = this.curve2.Evaluate(x[1]);
+				double speed1 = evaluation1.Derivative.Magnitude;
+				double speed2 = evaluation2.Derivative.Magnitude;
+				Vector derivativeCross = Vector.Cross(evaluation1.Derivative, evaluation2.Derivative);
 				// First equation: the two derivatives are parallel. Second: the chord between the
 				// points is parallel to the first curve's derivative. Together they make the chord
 				// a common tangent.
-				fvec[0] = vector.MagnitudeSquared * 10000000000.0;
-				fjac[0, 0] = 2.0 * Vector.Dot(vector, Vector.Cross(curveEvaluation.Derivative2, curveEvaluation2.Derivative)) * 10000000000.0;
-				fjac[0, 1] = 2.0 * Vector.Dot(vector, Vector.Cross(curveEvaluation.Derivative, curveEvaluation2.Derivative2)) * 10000000000.0;
-				Vector vector2 = curveEvaluation.Point - curveEvaluation2.Point;
-				Vector vector3 = Vector.Cross(vector2, curveEvaluation.Derivative);
-				fvec[1] = vector3.MagnitudeSquared * 10000000000.0;
-				fjac[1, 0] = 2.0 * Vector.Dot(vector3, Vector.Cross(vector2, curveEvaluation.Derivative2)) * 10000000000.0;
+				fvec[0] = derivativeCross.MagnitudeSquared * 10000000000.0;
+				fjac[0, 0] = 2.0 * Vector.Dot(derivativeCross, Vector.Cross(evaluation1.Derivative2, evaluation2.Derivative)) * 10000000000.0;
+				fjac[0, 1] = 2.0 * Vector.Dot(derivativeCross, Vector.Cross(evaluation1.Derivative, evaluation2.Derivative2)) * 10000000000.0;
+				Vector chord = evaluation1.Point - evaluation2.Point;
+				Vector chordCross = Vector.Cross(chord, evaluation1.Derivative);
+				fvec[1] = chordCross.MagnitudeSquared * 10000000000.0;
+				fjac[1, 0] = 2.0 * Vector.Dot(chordCross, Vector.Cross(chord, evaluation1.Derivative2)) * 10000000000.0;
 				// The second residual has a nonzero partial in x[1], through the second point, but
 				// zero is used here.
 				fjac[1, 1] = 0.0;
-				if (Accuracy.LengthIsPositive(magnitude) && Accuracy.LengthIsPositive(magnitude2) && Accuracy.LengthIsPositive(vector2.Magnitude))
+				if (Accuracy.LengthIsPositive(speed1) && Accuracy.LengthIsPositive(speed2) && Accuracy.LengthIsPositive(chord.Magnitude))
 				{
-					double num = Accuracy.AngleAccuracy;
+					double limit = Accuracy.AngleAccuracy;
 					if (tight)
 					{
-						num /= 10.0;
+						limit /= 10.0;
 					}
 					// Cross magnitude squared divided by both speeds, a size-independent measure
 					// of how far the derivatives are from parallel; the tight mode uses a tenfold
 					// smaller limit.
-					double num2 = Math.Abs(fvec[0] / magnitude) / magnitude2;
-					if (num2 > num)
+					double deviation = Math.Abs(fvec[0] / speed1) / speed2;
+					if (deviation > limit)
 					{
 						return NewtonResult.NewtonDiverged;
 					}
@@ -405,15 +405,15 @@ namespace OblaLio.Geometry
 			{
 				return false;
 			}
-			double num = (circle.Origin - circle2.Origin).Magnitude;
+			double centerDistance = (circle.Origin - circle2.Origin).Magnitude;
 			// If the centre distance does not exceed the radius difference, one circle lies inside
 			// or touches the other and no outer tangent exists, so no tangent line is reported.
-			if (!Accuracy.LengthIsPositive(num - Math.Abs(circle.Radius - circle2.Radius)))
+			if (!Accuracy.LengthIsPositive(centerDistance - Math.Abs(circle.Radius - circle2.Radius)))
 			{
 				return false;
 			}
-			double d = Vector.Dot(circle.DirZ, circle2.DirZ);
-			if (!Accuracy.EqualLengths(Math.Abs(d), 1.0))
+			double normalsDot = Vector.Dot(circle.DirZ, circle2.DirZ);
+			if (!Accuracy.EqualLengths(Math.Abs(normalsDot), 1.0))
 			{
 				return false;
 			}
@@ -421,50 +421,50 @@ namespace OblaLio.Geometry
 			{
 				return false;
 			}
-			// When the normals are opposite, num2 is -1 and flips the sense of the second circle's
+			// When the normals are opposite, sign is -1 and flips the sense of the second circle's
 			// parameter, so each candidate keeps the same tangent line on both circles.
-			int num2 = Math.Sign(d);
-			List<Pair<double, double>> list = new List<Pair<double, double>>(4);
+			int sign = Math.Sign(normalsDot);
+			List<Pair<double, double>> candidates = new List<Pair<double, double>>(4);
 			// Angle between the centre line and the radius to an outer (same-side) tangent point.
 			// For example, radii 3 and 1 with centres 4 apart give Acos(0.5), 60 degrees, on the
 			// first circle and Acos(-0.5), 120 degrees, on the second.
-			double radians = AngleHelper.Acos((circle.Radius - circle2.Radius) / num);
-			double radians2 = AngleHelper.Acos((circle2.Radius - circle.Radius) / num);
-			double value = circle.ProjectPoint(circle2.Origin).Param;
-			double value2 = circle2.ProjectPoint(circle.Origin).Param;
+			double outerAngle1 = AngleHelper.Acos((circle.Radius - circle2.Radius) / centerDistance);
+			double outerAngle2 = AngleHelper.Acos((circle2.Radius - circle.Radius) / centerDistance);
+			double towardSecond = circle.ProjectPoint(circle2.Origin).Param;
+			double towardFirst = circle2.ProjectPoint(circle.Origin).Param;
 			// A candidate is dropped when a ticket already holds a tangent direction that the
 			// candidate would reverse; a direction of 0 allows every candidate.
-			if (ticket1.TangentDirection != -1 && ticket2.TangentDirection != num2)
+			if (ticket1.TangentDirection != -1 && ticket2.TangentDirection != sign)
 			{
-				list.Add(new Pair<double, double>(value + radians, value2 - num2 * radians2));
+				candidates.Add(new Pair<double, double>(towardSecond + outerAngle1, towardFirst - sign * outerAngle2));
 			}
-			if (ticket1.TangentDirection != 1 && ticket2.TangentDirection != -num2)
+			if (ticket1.TangentDirection != 1 && ticket2.TangentDirection != -sign)
 			{
-				list.Add(new Pair<double, double>(value - radians, value2 + num2 * radians2));
+				candidates.Add(new Pair<double, double>(towardSecond - outerAngle1, towardFirst + sign * outerAngle2));
 			}
 			// Inner (crossing) tangents exist only when the circles are apart by more than the sum
 			// of their radii.
-			if (Accuracy.LengthIsPositive(num - (circle.Radius + circle2.Radius)))
+			if (Accuracy.LengthIsPositive(centerDistance - (circle.Radius + circle2.Radius)))
 			{
-				double radians3 = AngleHelper.Acos((circle.Radius + circle2.Radius) / num);
-				if (ticket1.TangentDirection != -1 && ticket2.TangentDirection != -num2)
+				double innerAngle = AngleHelper.Acos((circle.Radius + circle2.Radius) / centerDistance);
+				if (ticket1.TangentDirection != -1 && ticket2.TangentDirection != -sign)
 				{
-					list.Add(new Pair<double, double>(value + radians3, value2 + num2 * radians3));
+					candidates.Add(new Pair<double, double>(towardSecond + innerAngle, towardFirst + sign * innerAngle));
 				}
-				if (ticket1.TangentDirection != 1 && ticket2.TangentDirection != num2)
+				if (ticket1.TangentDirection != 1 && ticket2.TangentDirection != sign)
 				{
-					list.Add(new Pair<double, double>(value - radians3, value2 - num2 * radians3));
+					candidates.Add(new Pair<double, double>(towardSecond - innerAngle, towardFirst - sign * innerAngle));
 				}
 			}
-			if (list.Count == 0)
+			if (candidates.Count == 0)
 			{
 				return false;
 			}
-			double param = ticket1.Param;
-			double param2 = ticket2.Param;
-			list.Sort(GetComparison(param, param2));
-			ticket1.ResultParam = AngleHelper.ClampMin(list[0].First, 0.0);
-			ticket2.ResultParam = AngleHelper.ClampMin(list[0].Second, 0.0);
+			double initial1 = ticket1.Param;
+			double initial2 = ticket2.Param;
+			candidates.Sort(GetComparison(initial1, initial2));
+			ticket1.ResultParam = AngleHelper.ClampMin(candidates[0].First, 0.0);
+			ticket2.ResultParam = AngleHelper.ClampMin(candidates[0].Second, 0.0);
 			return true;
 		}
 
@@ -475,50 +475,50 @@ namespace OblaLio.Geometry
 			{
 				return tangentPositionCircles.Value;
 			}
-			double[] array = new double[2]
+			double[] parameters = new double[2]
 			{
 				ticket1.ResultParam = ticket1.Param,
 				ticket2.ResultParam = ticket2.Param
 			};
 			TwoCurveHelper twoCurveHelper = new TwoCurveHelper(ticket1.curve, ticket2.curve);
-			NewtonResult newtonResult = Newton.Solve(twoCurveHelper, array);
+			NewtonResult newtonResult = Newton.Solve(twoCurveHelper, parameters);
 			// A solve that ends without an exact root is still taken when the looser angle check
 			// passes.
-			if (newtonResult != 0 && twoCurveHelper.ConveredAcceptably(array) == 0)
+			if (newtonResult != 0 && twoCurveHelper.ConveredAcceptably(parameters) == 0)
 			{
 				newtonResult = NewtonResult.NewtonConverged;
 			}
 			if (newtonResult == NewtonResult.NewtonConverged)
 			{
-				ticket1.ResultParam = array[0];
-				ticket2.ResultParam = array[1];
+				ticket1.ResultParam = parameters[0];
+				ticket2.ResultParam = parameters[1];
 			}
-			Point3D point = ticket2.curve.Evaluate(array[1]).Point;
-			Point3D point2 = ticket1.curve.Evaluate(array[0]).Point;
-			NewtonResult newtonResult2 = NewtonResult.NewtonDiverged;
+			Point3D secondPoint = ticket2.curve.Evaluate(parameters[1]).Point;
+			Point3D firstPoint = ticket1.curve.Evaluate(parameters[0]).Point;
+			NewtonResult retryResult = NewtonResult.NewtonDiverged;
 			// Retry only if the first solve failed or either end runs the wrong way; each
 			// parameter that fails its direction check is reflected through the projection of the
 			// other curve's point.
-			if (newtonResult != 0 || !ticket1.CheckTangentDirection(array[0]) || !ticket2.CheckTangentDirection(array[1]))
+			if (newtonResult != 0 || !ticket1.CheckTangentDirection(parameters[0]) || !ticket2.CheckTangentDirection(parameters[1]))
 			{
-				if (!ticket1.CheckTangentDirection(array[0]))
+				if (!ticket1.CheckTangentDirection(parameters[0]))
 				{
-					array[0] = 2.0 * ticket1.curve.ProjectPointToCurve(point).Param - array[0];
+					parameters[0] = 2.0 * ticket1.curve.ProjectPointToCurve(secondPoint).Param - parameters[0];
 				}
-				if (!ticket2.CheckTangentDirection(array[1]))
+				if (!ticket2.CheckTangentDirection(parameters[1]))
 				{
-					array[1] = 2.0 * ticket2.curve.ProjectPointToCurve(point2).Param - array[1];
+					parameters[1] = 2.0 * ticket2.curve.ProjectPointToCurve(firstPoint).Param - parameters[1];
 				}
-				newtonResult2 = Newton.Solve(twoCurveHelper, array);
-				if (newtonResult2 != 0 && twoCurveHelper.ConveredAcceptably(array) == 0)
+				retryResult = Newton.Solve(twoCurveHelper, parameters);
+				if (retryResult != 0 && twoCurveHelper.ConveredAcceptably(parameters) == 0)
 				{
-					newtonResult2 = NewtonResult.NewtonConverged;
+					retryResult = NewtonResult.NewtonConverged;
 				}
 			}
-			if (newtonResult2 == NewtonResult.NewtonConverged)
+			if (retryResult == NewtonResult.NewtonConverged)
 			{
-				ticket1.ResultParam = array[0];
-				ticket2.ResultParam = array[1];
+				ticket1.ResultParam = parameters[0];
+				ticket2.ResultParam = parameters[1];
 				return true;
 			}
 			if (newtonResult == NewtonResult.NewtonConverged)
@@ -530,39 +530,39 @@ namespace OblaLio.Geometry
 
 		public static IList<Point3D> GetCircleTangentPoints(ICircle circle, Point3D point)
 		{
-			IList<Point3D> list = new List<Point3D>();
+			IList<Point3D> tangentPoints = new List<Point3D>();
 			double radius = circle.Radius;
-			Vector vector = circle.Origin - point;
+			Vector toCenter = circle.Origin - point;
 			// Works only in the XY plane at the point's Z. A negative value means the point lies
 			// inside the circle's projection, so no tangent exists and the list stays empty.
-			double num = vector.X * vector.X + vector.Y * vector.Y - radius * radius;
-			if (num < 0.0)
+			double discriminant = toCenter.X * toCenter.X + toCenter.Y * toCenter.Y - radius * radius;
+			if (discriminant < 0.0)
 			{
-				return list;
+				return tangentPoints;
 			}
-			double num2 = vector.Y * Math.Sqrt(num);
-			double num3 = vector.X * vector.X + vector.Y * vector.Y;
-			double value = ((0.0 - radius) * vector.X + num2) / num3;
-			double value2 = ((0.0 - radius) * vector.X - num2) / num3;
-			double num4 = AngleHelper.Acos(value);
-			double num5 = AngleHelper.Acos(value2);
-			double item = 0.0 - num4;
-			double item2 = 0.0 - num5;
+			double root = toCenter.Y * Math.Sqrt(discriminant);
+			double distanceSquared = toCenter.X * toCenter.X + toCenter.Y * toCenter.Y;
+			double cos1 = ((0.0 - radius) * toCenter.X + root) / distanceSquared;
+			double cos2 = ((0.0 - radius) * toCenter.X - root) / distanceSquared;
+			double angle1 = AngleHelper.Acos(cos1);
+			double angle2 = AngleHelper.Acos(cos2);
+			double negatedAngle1 = 0.0 - angle1;
+			double negatedAngle2 = 0.0 - angle2;
 			// Each of the two Acos values gives two angles of opposite sign; only those whose
 			// chord runs parallel to the circle's tangent are kept.
-			foreach (double item3 in Walk.Over(num4, num5, item, item2))
+			foreach (double angle in Walk.Over(angle1, angle2, negatedAngle1, negatedAngle2))
 			{
-				double x = vector.X + radius * Math.Cos(item3) + point.X;
-				double y = vector.Y + radius * Math.Sin(item3) + point.Y;
-				Point3D point2 = new Point3D(x, y, point.Z);
-				Direction direction = circle.ProjectPoint(point2).Tangent;
-				Direction direction2 = (point2 - point).Direction;
-				if (!direction2.IsZero && direction.IsParallelTo(direction2))
+				double x = toCenter.X + radius * Math.Cos(angle) + point.X;
+				double y = toCenter.Y + radius * Math.Sin(angle) + point.Y;
+				Point3D candidate = new Point3D(x, y, point.Z);
+				Direction circleTangent = circle.ProjectPoint(candidate).Tangent;
+				Direction chordDirection = (candidate - point).Direction;
+				if (!chordDirection.IsZero && circleTangent.IsParallelTo(chordDirection))
 				{
-					list.Add(point2);
+					tangentPoints.Add(candidate);
 				}
 			}
-			return list;
+			return tangentPoints;
 		}
 	}
 }
