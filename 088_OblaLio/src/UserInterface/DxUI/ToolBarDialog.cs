@@ -245,36 +245,36 @@ namespace OblaLio.UserInterface.DxUI
 		{
 			if (!e.Handled && this.Parent.Visible && this.Visible && !ApplicationHelper.IsJournalRunning && e.KeyCode == Keys.Tab)
 			{
-				List<ToolBarButton> list = new List<ToolBarButton>();
-				ToolBarButton toolBarButton = null;
+				List<ToolBarButton> enabledButtons = new List<ToolBarButton>();
+				ToolBarButton checkedButton = null;
 				foreach (ToolBarButtonGroup toolBarButtonGroup in this.ButtonGroups)
 				{
-					foreach (ToolBarButton toolBarButton2 in toolBarButtonGroup.Buttons)
+					foreach (ToolBarButton button in toolBarButtonGroup.Buttons)
 					{
 						// The last checked button in group order wins if several report checked.
-						if (toolBarButton2.Command.Checked)
+						if (button.Command.Checked)
 						{
-							toolBarButton = toolBarButton2;
+							checkedButton = button;
 						}
-						if (toolBarButton2.Command.Enabled)
+						if (button.Command.Enabled)
 						{
-							list.Add(toolBarButton2);
+							enabledButtons.Add(button);
 						}
 					}
 				}
-				if (toolBarButton != null && list.Count > 1)
+				if (checkedButton != null && enabledButtons.Count > 1)
 				{
 					string commandName;
 					// With enabled buttons [A, B*, C], Tab runs C; with [A, B, C*] it wraps to A.
 					// If the checked button is not enabled, IndexOf returns -1 and the first entry
 					// runs.
-					if (list.IndexOf(toolBarButton) != list.Count - 1)
+					if (enabledButtons.IndexOf(checkedButton) != enabledButtons.Count - 1)
 					{
-						commandName = list[list.IndexOf(toolBarButton) + 1].Command.CommandName;
+						commandName = enabledButtons[enabledButtons.IndexOf(checkedButton) + 1].Command.CommandName;
 					}
 					else
 					{
-						commandName = list[0].Command.CommandName;
+						commandName = enabledButtons[0].Command.CommandName;
 					}
 					UICommandManager.Instance.ExecuteUICommand(commandName);
 					InteractionWindow.ActiveWindow.SetHandleCursor();
@@ -463,36 +463,36 @@ namespace OblaLio.UserInterface.DxUI
 			{
 				Rectangle clientRectangle = this.Parent.ClientRectangle;
 				ToolBarDialog.Layout layout = (CollectionHelper.GetFirstMember<ToolBarButton>(CollectionHelper.GetFirstMember<ToolBarButtonGroup>(this.ButtonGroups).Buttons).ButtonSize == ToolBarButtonSize.Small || CollectionHelper.GetFirstMember<ToolBarButton>(CollectionHelper.GetFirstMember<ToolBarButtonGroup>(this.ButtonGroups).Buttons).ButtonSize == ToolBarButtonSize.SmallBlankBg) ? ToolBarDialog.Layout.SmallLayoutMinimal : ToolBarDialog.Layout.BigLayoutMinimal;
-				int num = 0;
-				int num2 = layout.TopMargin;
+				int maxWidth = 0;
+				int groupTop = layout.TopMargin;
 				// Reset to the origin so each group's Location is relative to the dialog while the
 				// groups are measured.
 				base.Location = new Point(0, 0);
 				foreach (ToolBarButtonGroup toolBarButtonGroup in this.ButtonGroups)
 				{
-					toolBarButtonGroup.Location = new Point(layout.LeftMargin, num2);
+					toolBarButtonGroup.Location = new Point(layout.LeftMargin, groupTop);
 					toolBarButtonGroup.LayOut(layout);
-					num = Math.Max(toolBarButtonGroup.Size.Width, num);
-					num2 += toolBarButtonGroup.Size.Height + layout.GroupSpacing;
+					maxWidth = Math.Max(toolBarButtonGroup.Size.Width, maxWidth);
+					groupTop += toolBarButtonGroup.Size.Height + layout.GroupSpacing;
 				}
 				// Height is the sum of group heights plus one GroupSpacing per group, so the
 				// trailing spacing acts as the bottom margin.
-				int num3 = num2 - layout.TopMargin;
-				base.Size = new Size(num + 2 * layout.LeftMargin, num3 + layout.TopMargin);
-				Point point = this.lastMousePoint;
+				int height = groupTop - layout.TopMargin;
+				base.Size = new Size(maxWidth + 2 * layout.LeftMargin, height + layout.TopMargin);
+				Point mappedPoint = this.lastMousePoint;
 				ToolGuidePosition toolGuidePosition = UserSettings.Default.ToolGuidePosition;
 				// Maps the last mouse point into the mirrored or transposed frame used for the
 				// current ToolGuidePosition.
 				switch (toolGuidePosition)
 				{
 				case ToolGuidePosition.TopLeft:
-					point = new Point(base.Size.Width - this.lastMousePoint.X, this.lastMousePoint.Y);
+					mappedPoint = new Point(base.Size.Width - this.lastMousePoint.X, this.lastMousePoint.Y);
 					break;
 				case ToolGuidePosition.BottomRight:
-					point = new Point(base.Size.Width - this.lastMousePoint.Y, this.lastMousePoint.X);
+					mappedPoint = new Point(base.Size.Width - this.lastMousePoint.Y, this.lastMousePoint.X);
 					break;
 				case ToolGuidePosition.BottomLeft:
-					point = new Point(this.lastMousePoint.Y, this.lastMousePoint.X);
+					mappedPoint = new Point(this.lastMousePoint.Y, this.lastMousePoint.X);
 					break;
 				}
 				foreach (ToolBarButtonGroup toolBarButtonGroup2 in this.ButtonGroups)
@@ -504,11 +504,11 @@ namespace OblaLio.UserInterface.DxUI
 						// square at its top-left.
 						if (toolBarButton != this.bigButton && ((Control)toolBarButton).Enabled)
 						{
-							int x = point.X - ((Control)toolBarButton).Location.X;
-							int y = point.Y - ((Control)toolBarButton).Location.Y;
-							bool flag = x >= 0 && x < layout.PreHighLightSize;
-							bool flag2 = y >= 0 && y < layout.PreHighLightSize;
-							if (flag && flag2)
+							int x = mappedPoint.X - ((Control)toolBarButton).Location.X;
+							int y = mappedPoint.Y - ((Control)toolBarButton).Location.Y;
+							bool insideX = x >= 0 && x < layout.PreHighLightSize;
+							bool insideY = y >= 0 && y < layout.PreHighLightSize;
+							if (insideX && insideY)
 							{
 								((Control)toolBarButton).Size = new Size(layout.PreHighLightSize, layout.PreHighLightSize);
 							}
@@ -521,49 +521,49 @@ namespace OblaLio.UserInterface.DxUI
 				{
 					foreach (ToolBarButtonGroup toolBarButtonGroup3 in this.ButtonGroups)
 					{
-						int num4 = 0;
+						int buttonIndex = 0;
 						foreach (ToolBarButton toolBarButton2 in toolBarButtonGroup3.Buttons)
 						{
-							if (num4 % 2 == 0)
+							if (buttonIndex % 2 == 0)
 							{
 								((Control)toolBarButton2).Location = new Point(((Control)toolBarButton2).Location.X, ((Control)toolBarButton2).Location.Y - toolBarButton2.Height / 2);
 							}
-							num4++;
+							buttonIndex++;
 						}
 					}
 				}
 				// Fixed offsets stack the child toolbars; Panels sits at the right edge and
 				// TopLevel and Display are centred.
-				int num5 = layout.TopMargin + 8;
-				base.Location = new Point(0, num5);
+				int baseTop = layout.TopMargin + 8;
+				base.Location = new Point(0, baseTop);
 				switch (this.dialogType)
 				{
 				case ToolBarDialogConfig.Sketch:
-					base.Location = new Point(79, num5);
+					base.Location = new Point(79, baseTop);
 					break;
 				case ToolBarDialogConfig.SketchLastUsed:
-					base.Location = new Point(71, num5);
+					base.Location = new Point(71, baseTop);
 					break;
 				case ToolBarDialogConfig.Edit:
-					base.Location = new Point(79, num5 + 37);
+					base.Location = new Point(79, baseTop + 37);
 					break;
 				case ToolBarDialogConfig.EditLastUsed:
-					base.Location = new Point(71, num5 + 74);
+					base.Location = new Point(71, baseTop + 74);
 					break;
 				case ToolBarDialogConfig.Setup:
-					base.Location = new Point(79, num5 + 111);
+					base.Location = new Point(79, baseTop + 111);
 					break;
 				case ToolBarDialogConfig.SetupLastUsed:
-					base.Location = new Point(71, num5 + 148);
+					base.Location = new Point(71, baseTop + 148);
 					break;
 				case ToolBarDialogConfig.Learn:
-					base.Location = new Point(79, num5 + 185);
+					base.Location = new Point(79, baseTop + 185);
 					break;
 				case ToolBarDialogConfig.LearnLastUsed:
-					base.Location = new Point(71, num5 + 222);
+					base.Location = new Point(71, baseTop + 222);
 					break;
 				case ToolBarDialogConfig.Panels:
-					base.Location = new Point(clientRectangle.Width - base.Size.Width, num5);
+					base.Location = new Point(clientRectangle.Width - base.Size.Width, baseTop);
 					break;
 				case ToolBarDialogConfig.TopLevel:
 					base.Location = new Point(clientRectangle.Width / 2 - base.Size.Width / 2, -5);
