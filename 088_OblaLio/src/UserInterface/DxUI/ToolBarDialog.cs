@@ -160,8 +160,7 @@ namespace OblaLio.UserInterface.DxUI
 		{
 			try
 			{
-				bool flag = disposing;
-				if (flag)
+				if (disposing)
 				{
 					this.RemoveHandlers();
 					this.Parent.Host.VisibleChanged -= this.parent_VisibleChanged;
