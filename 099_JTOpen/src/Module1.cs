@@ -22,8 +22,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleaseHandle(NativeHandle* i)
 	{
-		bool flag = *(long*)i != 0L;
-		if (flag)
+		if (*(long*)i != 0L)
 		{
 			Module1.DestroyNativeObject(*(long*)i);
 		}
@@ -473,8 +472,7 @@ internal partial class Module1
 	internal unsafe static char* GetBufferPointer(StringBase* i)
 	{
 		char* result = (char*)i;
-		bool flag = Module1.IsLargeBuffer(i);
-		if (flag)
+		if (Module1.IsLargeBuffer(i))
 		{
 			result = Module1.AsCharPointer((char*)*(long*)i);
 		}
@@ -542,8 +540,7 @@ internal partial class Module1
 	internal unsafe static char* ReadBufferPointer(StringBase* i)
 	{
 		char* result = (char*)i;
-		bool flag = Module1.IsLargeBuffer(i);
-		if (flag)
+		if (Module1.IsLargeBuffer(i))
 		{
 			result = Module1.AsCharPointer((char*)*(long*)i);
 		}
@@ -598,9 +595,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong* MinPointer(ulong* _Left, ulong* _Right)
 	{
-		bool flag = (ulong)(*(long*)_Right) < (ulong)(*(long*)_Left);
 		ulong* result;
-		if (flag)
+		if ((ulong)(*(long*)_Right) < (ulong)(*(long*)_Left))
 		{
 			result = _Right;
 		}
@@ -631,9 +627,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong* MaxPointer(ulong* _Left, ulong* _Right)
 	{
-		bool flag = (ulong)(*(long*)_Left) < (ulong)(*(long*)_Right);
 		ulong* result;
-		if (flag)
+		if ((ulong)(*(long*)_Left) < (ulong)(*(long*)_Right))
 		{
 			result = _Right;
 		}
@@ -662,8 +657,7 @@ internal partial class Module1
 	internal static ulong SaturatingDoubleCount(ulong _Count)
 	{
 		ulong result = _Count * 2UL;
-		bool flag = 9223372036854775807UL < _Count;
-		if (flag)
+		if (9223372036854775807UL < _Count)
 		{
 			result = ulong.MaxValue;
 		}
@@ -760,17 +754,15 @@ internal partial class Module1
 	internal static string StripExtention(string fullName)
 	{
 		int num = fullName.LastIndexOf(".x_t", StringComparison.OrdinalIgnoreCase);
-		bool flag = num != -1;
 		string result;
-		if (flag)
+		if (num != -1)
 		{
 			result = fullName.Substring(0, num);
 		}
 		else
 		{
 			num = fullName.LastIndexOf(".x_b", StringComparison.OrdinalIgnoreCase);
-			bool flag2 = num != -1;
-			if (flag2)
+			if (num != -1)
 			{
 				result = fullName.Substring(0, num);
 			}
@@ -819,8 +811,7 @@ internal partial class Module1
 		{
 			char value = name[i];
 			int num = Convert.ToInt32(value, CultureInfo.InvariantCulture);
-			bool flag = num < 0 || num > 255;
-			if (flag)
+			if (num < 0 || num > 255)
 			{
 				return false;
 			}
@@ -839,9 +830,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool DeleteFile(string name)
 	{
-		bool flag = File.Exists(name);
 		bool result;
-		if (flag)
+		if (File.Exists(name))
 		{
 			File.Delete(name);
 			result = true;
@@ -860,9 +850,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool MoveFile(string source, string dest)
 	{
-		bool flag = !string.IsNullOrEmpty(source) && !string.IsNullOrEmpty(dest) && File.Exists(source) && string.Compare(source, dest, true) != 0;
 		bool result;
-		if (flag)
+		if (!string.IsNullOrEmpty(source) && !string.IsNullOrEmpty(dest) && File.Exists(source) && string.Compare(source, dest, true) != 0)
 		{
 			Module1.DeleteFile(dest);
 			File.Move(source, dest);
@@ -905,8 +894,7 @@ internal partial class Module1
 			currentDomain = AppDomain.CurrentDomain;
 			text2 = Path.GetFullPath(currentDomain.BaseDirectory + "..\\..\\");
 			path = Path.Combine(text2, "OblaLio.exe");
-			bool flag = !File.Exists(path);
-			if (flag)
+			if (!File.Exists(path))
 			{
 				Trace.WriteLine(string.Format("Could not locate OblaLio at: {0}", path));
 			}
@@ -965,7 +953,6 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsClosedSurface([MarshalAs(UnmanagedType.U1)] bool dir_u, int nu, int nv, IList<double> vertices, double tol)
 	{
-		bool flag;
 		if (dir_u)
 		{
 			for (int i = 0; i < nv; i++)
@@ -978,8 +965,7 @@ internal partial class Module1
 				int num2 = num + nv * (nu - 1) * 3;
 				Point3D rhs = new Point3D(vertices[num2], vertices[num2 + 1], vertices[num2 + 2]);
 				double distanceOfTwoPoints = Point3D.GetDistanceOfTwoPoints(lhs, rhs);
-				bool flag2 = distanceOfTwoPoints > tol;
-				if (flag2)
+				if (distanceOfTwoPoints > tol)
 				{
 					return false;
 				}
@@ -996,14 +982,12 @@ internal partial class Module1
 				int num4 = num3 + (nv - 1) * 3;
 				Point3D rhs2 = new Point3D(vertices[num4], vertices[num4 + 1], vertices[num4 + 2]);
 				double distanceOfTwoPoints2 = Point3D.GetDistanceOfTwoPoints(lhs2, rhs2);
-				bool flag3 = distanceOfTwoPoints2 > tol;
-				if (flag3)
+				if (distanceOfTwoPoints2 > tol)
 				{
 					return false;
 				}
 			}
 		}
-		flag = true;
-		return flag;
+		return true;
 	}
 }
