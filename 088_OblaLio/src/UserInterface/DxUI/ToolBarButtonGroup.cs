@@ -64,8 +64,7 @@ namespace OblaLio.UserInterface.DxUI
 		{
 			try
 			{
-				bool flag = disposing;
-				if (flag)
+				if (disposing)
 				{
 					foreach (ToolBarButton toolBarButton in this.Buttons)
 					{
