@@ -250,7 +250,7 @@ namespace DraveVia
             IntPtr p2 = Translator.PointerOf(en);
             IntPtr p3 = Translator.PointerOf(vn);
 
-            if (!(cast(DCM_add_v_to_e(this.ds, p1, p2, p3))))
+            if (!cast(DCM_add_v_to_e(this.ds, p1, p2, p3)))
             {
                 // On native failure the handle p1 is removed from the translator only when it was
                 // added here.
@@ -319,7 +319,7 @@ namespace DraveVia
             IntPtr p2 = Translator.PointerOf(en);
             IntPtr p3 = Translator.PointerOf(pn);
 
-            if (!(cast(DCM_add_p_to_e(this.ds, p1, p2, p3))))
+            if (!cast(DCM_add_p_to_e(this.ds, p1, p2, p3)))
             {
                 // On native failure the handle p1 is removed from the translator only when it was
                 // added here.
