@@ -49,9 +49,9 @@ namespace OblaLio.Fonts
                 {
                     return false;
                 }
-                double num = Math.Abs(x1 - x2);
-                double num2 = Math.Abs(y1 - y2);
-                return 0.000004d > num * num + num2 * num2;
+                double dx = Math.Abs(x1 - x2);
+                double dy = Math.Abs(y1 - y2);
+                return 0.000004d > dx * dx + dy * dy;
             }
 
             /// <summary>
@@ -66,16 +66,16 @@ namespace OblaLio.Fonts
                 {
                     return;
                 }
-                double num = (minIncX - original_inc_x) * 0.5d;
+                double shift = (minIncX - original_inc_x) * 0.5d;
                 inc_x = minIncX;
                 glyphVertices = new double[original_glyphVertices.Length];
-                int num2 = 0;
+                int vertexIndex = 0;
                 // Only x of MoveTo, LineTo and Curve3 points is shifted; a flag byte with a
                 // direction or close bit set matches no case and keeps its x.
                 for (int i = 0; i < glyphFlags.Length; i++)
                 {
-                    glyphVertices[num2] = original_glyphVertices[num2];
-                    glyphVertices[num2 + 1] = original_glyphVertices[num2 + 1];
+                    glyphVertices[vertexIndex] = original_glyphVertices[vertexIndex];
+                    glyphVertices[vertexIndex + 1] = original_glyphVertices[vertexIndex + 1];
                     switch ((PathCommands)glyphFlags[i])
                     {
                         case PathCommands.PathCmdMoveTo:
@@ -83,12 +83,12 @@ namespace OblaLio.Fonts
                         case PathCommands.PathCmdCurve3:
                             {
                                 double[] array = glyphVertices;
-                                int num3 = num2;
-                                array[num3] += num;
+                                int num3 = vertexIndex;
+                                array[num3] += shift;
                                 break;
                             }
                     }
-                    num2 += 2;
+                    vertexIndex += 2;
                 }
             }
 
@@ -118,11 +118,11 @@ namespace OblaLio.Fonts
             internal Glyph(double normScale, List<List<double>> glyph, double vertShift, double incX, bool italic)
             {
                 // 0.267949192 is tan 15°, so italic slants x by 15 degrees per unit of height.
-                double num = 0.267949192d;
-                double num2 = 10000000.0d;
-                double num3 = -10000000.0d;
-                double num4 = 10000000.0d;
-                double num5 = -10000000.0d;
+                double italicSlant = 0.267949192d;
+                double minX = 10000000.0d;
+                double maxX = -10000000.0d;
+                double minY = 10000000.0d;
+                double maxY = -10000000.0d;
                 // An empty glyph, such as a space, still gets a width and advance of normScale *
                 // incX.
                 if (glyph.Count == 0)
@@ -134,49 +134,49 @@ namespace OblaLio.Fonts
                     this.inc_x = (this.original_inc_x = this.width);
                     return;
                 }
-                int num6 = 0;
-                foreach (List<double> current in glyph)
+                int pointCount = 0;
+                foreach (List<double> contour in glyph)
                 {
-                    num6 += current.Count;
+                    pointCount += contour.Count;
                 }
-                num6 /= 2;
-                this.glyphFlags = new byte[num6 + 1];
-                this.glyphVertices = (this.original_glyphVertices = new double[2 * (num6 + 1)]);
-                int num7 = 0;
-                foreach (List<double> current2 in glyph)
+                pointCount /= 2;
+                this.glyphFlags = new byte[pointCount + 1];
+                this.glyphVertices = (this.original_glyphVertices = new double[2 * (pointCount + 1)]);
+                int pointIndex = 0;
+                foreach (List<double> contour in glyph)
                 {
-                    for (int i = 0; i < current2.Count; i += 2)
+                    for (int i = 0; i < contour.Count; i += 2)
                     {
                         // The first pair of each contour starts a new path, the rest draw lines
                         // from it.
-                        this.glyphFlags[num7] = (i == 0) ? (byte)1 : (byte)2;
-                        double num8 = normScale * current2[i];
-                        num2 = Math.Min(num2, num8);
-                        num3 = Math.Max(num3, num8);
-                        this.glyphVertices[2 * num7] = num8;
-                        double num9 = normScale * (current2[i + 1] + vertShift);
-                        num4 = Math.Min(num4, num9);
-                        num5 = Math.Max(num5, num9);
-                        this.glyphVertices[2 * num7 + 1] = num9;
+                        this.glyphFlags[pointIndex] = (i == 0) ? (byte)1 : (byte)2;
+                        double x = normScale * contour[i];
+                        minX = Math.Min(minX, x);
+                        maxX = Math.Max(maxX, x);
+                        this.glyphVertices[2 * pointIndex] = x;
+                        double y = normScale * (contour[i + 1] + vertShift);
+                        minY = Math.Min(minY, y);
+                        maxY = Math.Max(maxY, y);
+                        this.glyphVertices[2 * pointIndex + 1] = y;
                         if (italic)
                         {
                             // Slant uses y after scaling and shifting, but the bounds were taken
                             // before it, so width ignores the slant.
-                            this.glyphVertices[2 * num7] += num * this.glyphVertices[2 * num7 + 1];
+                            this.glyphVertices[2 * pointIndex] += italicSlant * this.glyphVertices[2 * pointIndex + 1];
                         }
-                        num7++;
+                        pointIndex++;
                     }
                 }
                 // One extra Stop entry with a zero vertex ends the path, which is why the arrays
                 // hold count + 1.
-                this.glyphFlags[num7] = 0;
-                this.glyphVertices[2 * num7] = 0.0d;
-                this.glyphVertices[2 * num7 + 1] = 0.0d;
+                this.glyphFlags[pointIndex] = 0;
+                this.glyphVertices[2 * pointIndex] = 0.0d;
+                this.glyphVertices[2 * pointIndex + 1] = 0.0d;
                 this.origin_x = 0.0d;
                 // Origin y is the top of the glyph, the largest scaled y.
-                this.origin_y = num5;
-                this.width = num3 - num2;
-                this.height = num5 - num4;
+                this.origin_y = maxY;
+                this.width = maxX - minX;
+                this.height = maxY - minY;
                 this.inc_x = (this.original_inc_x = normScale * incX);
                 this.inc_y = 0.0d;
                 // Width never falls below the advance, so narrow glyphs still take their full
