@@ -82,9 +82,7 @@ namespace OblaLio.Fonts
                         case PathCommands.PathCmdLineTo:
                         case PathCommands.PathCmdCurve3:
                             {
-                                double[] array = glyphVertices;
-                                int num3 = vertexIndex;
-                                array[num3] += shift;
+                                glyphVertices[vertexIndex] += shift;
                                 break;
                             }
                     }
