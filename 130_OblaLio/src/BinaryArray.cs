@@ -24,12 +24,12 @@ namespace OblaLio
 			{
 				return BinaryArrayType.NotBinary;
 			}
-			int num = data.IndexOf("BINARY_ARRAY_TYPE", StringComparison.InvariantCulture);
-			if (num < 0)
+			int typeIndex = data.IndexOf("BINARY_ARRAY_TYPE", StringComparison.InvariantCulture);
+			if (typeIndex < 0)
 			{
 				return BinaryArrayType.NotBinary;
 			}
-			char c = data[num + "BINARY_ARRAY_TYPE".Length];
+			char c = data[typeIndex + "BINARY_ARRAY_TYPE".Length];
 			switch (c)
 			{
 			case 'i':
@@ -84,15 +84,15 @@ namespace OblaLio
 			using (MemoryStream input = new MemoryStream(bytes))
 			using (BinaryReader binaryReader = new BinaryReader(input))
 			{
-				int num = binaryReader.ReadInt32();
-				if (num < 0 || num > (input.Length - input.Position) / sizeof(int))
+				int count = binaryReader.ReadInt32();
+				if (count < 0 || count > (input.Length - input.Position) / sizeof(int))
 				{
-					throw new FormatException($"Invalid binary array length {num}.");
+					throw new FormatException($"Invalid binary array length {count}.");
 				}
-				array = new int[num];
-				for (int num2 = 0; num2 < num; num2++)
+				array = new int[count];
+				for (int i = 0; i < count; i++)
 				{
-					array[num2] = binaryReader.ReadInt32();
+					array[i] = binaryReader.ReadInt32();
 				}
 			}
 			return new MaterialIntegerBinaryArray(array);
@@ -112,15 +112,15 @@ namespace OblaLio
 			using (MemoryStream input = new MemoryStream(bytes))
 			using (BinaryReader binaryReader = new BinaryReader(input))
 			{
-				int num = binaryReader.ReadInt32();
-				if (num < 0 || num > (input.Length - input.Position) / sizeof(float))
+				int count = binaryReader.ReadInt32();
+				if (count < 0 || count > (input.Length - input.Position) / sizeof(float))
 				{
-					throw new FormatException($"Invalid binary array length {num}.");
+					throw new FormatException($"Invalid binary array length {count}.");
 				}
-				array = new float[num];
-				for (int num2 = 0; num2 < num; num2++)
+				array = new float[count];
+				for (int i = 0; i < count; i++)
 				{
-					array[num2] = binaryReader.ReadSingle();
+					array[i] = binaryReader.ReadSingle();
 				}
 			}
 			return new MaterialFloatBinaryArray(array);
@@ -140,15 +140,15 @@ namespace OblaLio
 			using (MemoryStream input = new MemoryStream(bytes))
 			using (BinaryReader binaryReader = new BinaryReader(input))
 			{
-				int num = binaryReader.ReadInt32();
-				if (num < 0 || num > (input.Length - input.Position) / sizeof(double))
+				int count = binaryReader.ReadInt32();
+				if (count < 0 || count > (input.Length - input.Position) / sizeof(double))
 				{
-					throw new FormatException($"Invalid binary array length {num}.");
+					throw new FormatException($"Invalid binary array length {count}.");
 				}
-				array = new double[num];
-				for (int num2 = 0; num2 < num; num2++)
+				array = new double[count];
+				for (int i = 0; i < count; i++)
 				{
-					array[num2] = binaryReader.ReadDouble();
+					array[i] = binaryReader.ReadDouble();
 				}
 			}
 			return new MaterialDoubleBinaryArray(array);
@@ -168,18 +168,18 @@ namespace OblaLio
 			using (MemoryStream input = new MemoryStream(bytes))
 			using (BinaryReader binaryReader = new BinaryReader(input))
 			{
-				int num = binaryReader.ReadInt32();
-				if (num < 0 || num > (input.Length - input.Position) / (3 * sizeof(float)))
+				int count = binaryReader.ReadInt32();
+				if (count < 0 || count > (input.Length - input.Position) / (3 * sizeof(float)))
 				{
-					throw new FormatException($"Invalid binary array length {num}.");
+					throw new FormatException($"Invalid binary array length {count}.");
 				}
-				array = new MaterialColor[num];
-				for (int num2 = 0; num2 < num; num2++)
+				array = new MaterialColor[count];
+				for (int i = 0; i < count; i++)
 				{
 					float red = binaryReader.ReadSingle();
 					float green = binaryReader.ReadSingle();
 					float blue = binaryReader.ReadSingle();
-					array[num2] = new MaterialColor(red, green, blue);
+					array[i] = new MaterialColor(red, green, blue);
 				}
 			}
 			return new MaterialColorBinaryArray(array);
