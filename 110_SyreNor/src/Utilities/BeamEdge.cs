@@ -27,15 +27,15 @@ namespace SyreNor.Utilities
         /// </summary>
         public static IEnumerable<ICollection<IBeam>> WalkConnectedBeams(ICollection<IBeam> beams)
         {
-            int num = beams.Count;
+            int beamCount = beams.Count;
             if (beams.Count == 0)
             {
                 yield break;
             }
             else
             {
-                List<BeamEdge> list = new List<BeamEdge>(num);
-                List<BeamVertex> list2 = new List<BeamVertex>(num * 2);
+                List<BeamEdge> edges = new List<BeamEdge>(beamCount);
+                List<BeamVertex> vertices = new List<BeamVertex>(beamCount * 2);
                 foreach (IBeam item in beams)
                 {
                     BeamEdge beamEdge = new BeamEdge(item);
@@ -56,35 +56,35 @@ namespace SyreNor.Utilities
                         BeamVertex beamVertex = new BeamVertex(beamEdge, startPoint);
                         beamEdge.StartVertex = beamVertex;
                         beamEdge.EndVertex = beamVertex;
-                        list2.Add(beamVertex);
+                        vertices.Add(beamVertex);
                     }
                     else
                     {
                         BeamVertex beamVertex2 = new BeamVertex(beamEdge, startPoint);
                         beamEdge.StartVertex = beamVertex2;
-                        list2.Add(beamVertex2);
+                        vertices.Add(beamVertex2);
                         BeamVertex beamVertex3 = new BeamVertex(beamEdge, endPoint);
                         beamEdge.EndVertex = beamVertex3;
-                        list2.Add(beamVertex3);
+                        vertices.Add(beamVertex3);
                     }
-                    list.Add(beamEdge);
+                    edges.Add(beamEdge);
                 }
                 // Sorting places vertices at equal points next to each other, so one pass over
                 // neighbours can merge them.
-                list2.Sort();
-                for (int i = 1; i < list2.Count; i++)
+                vertices.Sort();
+                for (int i = 1; i < vertices.Count; i++)
                 {
-                    if (list2[i - 1].Point == list2[i].Point)
+                    if (vertices[i - 1].Point == vertices[i].Point)
                     {
                         // Each vertex absorbs its predecessor, so a run of equal points collapses
                         // into the last vertex of the run.
-                        list2[i].Consume(list2[i - 1]);
+                        vertices[i].Consume(vertices[i - 1]);
                     }
                 }
                 // Beams already yielded in a group are skipped, so each beam appears in exactly
                 // one collection.
-                Set<IBeam> done = new Set<IBeam>(list.Count);
-                foreach (BeamEdge edge in list)
+                Set<IBeam> done = new Set<IBeam>(edges.Count);
+                foreach (BeamEdge edge in edges)
                 {
                     if (!done.Contains(edge.Beam))
                     {
