@@ -232,20 +232,20 @@ namespace OblaLio.Modeler
                 {
                     return true;
                 }
-                int count2 = targetBody.Faces.Count;
+                int faceCount = targetBody.Faces.Count;
                 // When every face of the body is a repair face, no other face would remain to
                 // choose which groups to keep, so the call fails.
-                if (count2 == count)
+                if (faceCount == count)
                 {
                     return false;
                 }
                 // The non-repair faces are collected before the repair, because the repair
                 // replaces the repair faces and they could no longer be told apart afterwards.
-                Set<IFace> set = new Set<IFace>(count2);
-                set.AddRange(targetBody.Faces);
+                Set<IFace> nonRepairFaces = new Set<IFace>(faceCount);
+                nonRepairFaces.AddRange(targetBody.Faces);
                 foreach (IFace face in repairFaces)
                 {
-                    set.Remove(face);
+                    nonRepairFaces.Remove(face);
                 }
                 if (!targetBody.RepairSelfIntersections(repairFaces, tracker))
                 {
@@ -257,39 +257,39 @@ namespace OblaLio.Modeler
                 {
                     return false;
                 }
-                List<IFace> list = new List<IFace>(targetBody.Faces.Count);
-                list.AddRange(targetBody.Faces);
+                List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
+                faces.AddRange(targetBody.Faces);
                 // Groups are built from the faces present after the repair.
-                List<ManifoldConnectedGroup> list2 = CombineHelper.ListManifoldConnectedGroups(list);
-                int num = list2.Count;
-                List<ManifoldConnectedGroup> list3 = new List<ManifoldConnectedGroup>();
-                List<ManifoldConnectedGroup> list4 = new List<ManifoldConnectedGroup>();
-                foreach (ManifoldConnectedGroup manifoldConnectedGroup in list2)
+                List<ManifoldConnectedGroup> groups = CombineHelper.ListManifoldConnectedGroups(faces);
+                int groupCount = groups.Count;
+                List<ManifoldConnectedGroup> keptGroups = new List<ManifoldConnectedGroup>();
+                List<ManifoldConnectedGroup> groupsToDelete = new List<ManifoldConnectedGroup>();
+                foreach (ManifoldConnectedGroup manifoldConnectedGroup in groups)
                 {
-                    bool flag = false;
+                    bool hasNonRepairFace = false;
                     Set<IFace> groupFaces = manifoldConnectedGroup.GroupFaces;
                     // A group is kept as soon as it contains one face that was not a repair face;
                     // groups made only of repaired sheet pieces go to the delete list.
-                    foreach (IFace face2 in set)
+                    foreach (IFace nonRepairFace in nonRepairFaces)
                     {
-                        if (groupFaces.Contains(face2))
+                        if (groupFaces.Contains(nonRepairFace))
                         {
-                            flag = true;
+                            hasNonRepairFace = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (hasNonRepairFace)
                     {
-                        list3.Add(manifoldConnectedGroup);
+                        keptGroups.Add(manifoldConnectedGroup);
                     }
                     else
                     {
-                        list4.Add(manifoldConnectedGroup);
+                        groupsToDelete.Add(manifoldConnectedGroup);
                     }
                 }
                 // Groups are deleted before the manifold check because the leftover pieces are
                 // what would make the body non-manifold.
-                if (!CombineHelper.DeleteBodyGroups(targetBody, list4, tracker))
+                if (!CombineHelper.DeleteBodyGroups(targetBody, groupsToDelete, tracker))
                 {
                     return false;
                 }
