@@ -363,17 +363,17 @@ namespace OblaLio.ConstraintSolver
             this.numRowElements = new int[this.constraints.Count];
             this.columnIndices = new int[nCol];
             this.StateParameters = new Set<Parameter>();
-            int num2 = 0;
+            int columnIndex = 0;
             for (int i = 0; i < this.constraints.Count; i++)
             {
-                int num1 = 0;
+                int rowElementCount = 0;
                 foreach (Parameter parameter in this.constraints[i].DependentParameters())
                 {
-                    num1++;
-                    this.columnIndices[num2] = this.parameterIndexMap[parameter];
-                    num2++;
+                    rowElementCount++;
+                    this.columnIndices[columnIndex] = this.parameterIndexMap[parameter];
+                    columnIndex++;
                 }
-                this.numRowElements[i] = num1;
+                this.numRowElements[i] = rowElementCount;
                 foreach (Parameter item in this.constraints[i].StateParameters())
                 {
                     this.StateParameters.Add(item);
