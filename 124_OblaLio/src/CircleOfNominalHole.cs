@@ -214,18 +214,18 @@ namespace OblaLio
                 double holeDiameter = hole.HoleDiameter;
                 // A missing countersink or counterbore counts as zero, so it never beats the hole
                 // diameter in the Max below.
-                double num1 = hole.CountersinkDiameter.HasValue ? hole.CountersinkDiameter.Value : 0.0;
-                double num2 = hole.CounterboreDiameter.HasValue ? hole.CounterboreDiameter.Value : 0.0;
+                double countersinkDiameter = hole.CountersinkDiameter.HasValue ? hole.CountersinkDiameter.Value : 0.0;
+                double counterboreDiameter = hole.CounterboreDiameter.HasValue ? hole.CounterboreDiameter.Value : 0.0;
                 // The outermost diameter bounds the hole opening. Example: hole 6, counterbore 11,
                 // no countersink gives 11, which is radius 5.5.
-                double num3 = Math.Max(holeDiameter, Math.Max(num2, num1));
+                double outerDiameter = Math.Max(holeDiameter, Math.Max(counterboreDiameter, countersinkDiameter));
                 // A zero diameter would give a degenerate circle.
-                if (Accuracy.LengthIsZero(num3))
+                if (Accuracy.LengthIsZero(outerDiameter))
                     return false;
                 ILine axis = ((IHasAxis) hole).Axis;
                 if (axis == null)
                     return false;
-                circle = (ICircle) new OblaLio.Geometry.Circle(((IHasOrigin) axis).Origin, ((IHasDirection) axis).Direction, num3 / 2.0);
+                circle = (ICircle) new OblaLio.Geometry.Circle(((IHasOrigin) axis).Origin, ((IHasDirection) axis).Direction, outerDiameter / 2.0);
                 return true;
             }
             return false;
