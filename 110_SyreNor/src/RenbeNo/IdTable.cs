@@ -358,17 +358,17 @@ namespace RenbeNo
         /// </summary>
         private uint GetNewId(uint idBase)
         {
-            uint num;
-            bool flag1;
-            bool flag2;
-            for (num = idBase; ; ++num)
+            uint id;
+            bool inOldTable;
+            bool inNewTable;
+            for (id = idBase; ; ++id)
             {
-                flag1 = oldTableIds.Contains(num);
-                flag2 = newTableIds.Contains(num);
-                if (!flag1 && !flag2)
+                inOldTable = oldTableIds.Contains(id);
+                inNewTable = newTableIds.Contains(id);
+                if (!inOldTable && !inNewTable)
                     break;
             }
-            return num;
+            return id;
         }
 
         public ushort GetJointId(ISpotWeldJoint joint)
