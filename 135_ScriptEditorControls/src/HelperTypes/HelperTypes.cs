@@ -133,22 +133,22 @@ namespace ScriptEditorControls.HelperTypes
             endOffset2 = Math.Min(text.Length, endOffset2);
             if (startOffset == endOffset2)
                 return new Tuple<string, TextRange>(string.Empty, new TextRange(startOffset, endOffset2));
-            string text2 = text.Substring(startOffset, endOffset2 - startOffset);
+            string word = text.Substring(startOffset, endOffset2 - startOffset);
             // Leading non-word characters are removed from the text and the start offset is moved
             // forward by the same count, so text and range stay aligned.
-            Match match = Regex.Match(text2, "^\\W+");
+            Match match = Regex.Match(word, "^\\W+");
             if (match.Success)
             {
-                text2 = text2.Substring(match.Value.Length);
+                word = word.Substring(match.Value.Length);
                 startOffset += match.Value.Length;
             }
 
             // Trailing non-word characters are removed and the end offset is moved back by the
             // same count.
-            match = Regex.Match(text2, "\\W+$");
+            match = Regex.Match(word, "\\W+$");
             if (match.Success)
             {
-                text2 = text2.Substring(0, text2.Length - match.Value.Length);
+                word = word.Substring(0, word.Length - match.Value.Length);
                 endOffset2 -= match.Value.Length;
             }
 
@@ -158,7 +158,7 @@ namespace ScriptEditorControls.HelperTypes
             // that case.
             if (startOffset > endOffset2)
                 return null;
-            return new Tuple<string, TextRange>(text2, new TextRange(startOffset, endOffset2));
+            return new Tuple<string, TextRange>(word, new TextRange(startOffset, endOffset2));
         }
 
         public static int GetOffset(this ISourceLocation location, IEditorView view)
