@@ -223,8 +223,8 @@ namespace OblaLio.Commands
       // cylinder at the side nearest the pick.
       if (dictionary.Count == 1 && collection.Count == 1)
       {
-        KeyValuePair<IDesignFace, Point3D> firstEntry2 = DictionaryHelper.GetFirstEntry(dictionary);
-        ICylinder surface = firstEntry2.Key.ModelerFace.GetSurface<ICylinder>();
+        KeyValuePair<IDesignFace, Point3D> firstEntry = DictionaryHelper.GetFirstEntry(dictionary);
+        ICylinder surface = firstEntry.Key.ModelerFace.GetSurface<ICylinder>();
         IPlane iPlane = collection.First();
         // The plane normal must be perpendicular to the cylinder axis. Otherwise the four side
         // offsets below would not lie on the cylinder.
@@ -234,28 +234,28 @@ namespace OblaLio.Commands
           // These are four candidate radial offsets, ±normal and ±(axis × normal), each scaled by
           // the radius. For radius 5 and normal +X, the candidates are (±5,0,0) and the matching
           // ±5 offsets along axis × normal.
-          Vector[] array = new Vector[4]
+          Vector[] offsets = new Vector[4]
           {
             iPlane.Direction * surface.Radius,
             -iPlane.Direction * surface.Radius,
             direction * surface.Radius,
             -direction * surface.Radius
           };
-          double num = 0.0;
-          Vector? vector = null;
-          Vector[] array2 = array;
-          foreach (Vector value in array2)
+          double nearestDistance = 0.0;
+          Vector? nearestOffset = null;
+          Vector[] candidates = offsets;
+          foreach (Vector offset in candidates)
           {
-            double num2 = (firstEntry2.Value - (surface.Origin + value)).Magnitude;
-            if (!vector.HasValue || num2 < num)
+            double distance = (firstEntry.Value - (surface.Origin + offset)).Magnitude;
+            if (!nearestOffset.HasValue || distance < nearestDistance)
             {
-              num = num2;
-              vector = value;
+              nearestDistance = distance;
+              nearestOffset = offset;
             }
           }
           // The origin is the pick projected onto the axis, plus the nearest offset. The normal
           // points radially, so the plane touches the cylinder there.
-          return new Plane(surface.Axis.ProjectPoint(firstEntry2.Value).Point + vector.Value, vector.Value.Direction);
+          return new Plane(surface.Axis.ProjectPoint(firstEntry.Value).Point + nearestOffset.Value, nearestOffset.Value.Direction);
         }
       }
       else if (dictionary.Count == 2)
