@@ -243,8 +243,7 @@ namespace OblaLio.Commands
           };
           double nearestDistance = 0.0;
           Vector? nearestOffset = null;
-          Vector[] candidates = offsets;
-          foreach (Vector offset in candidates)
+          foreach (Vector offset in offsets)
           {
             double distance = (firstEntry.Value - (surface.Origin + offset)).Magnitude;
             if (!nearestOffset.HasValue || distance < nearestDistance)
