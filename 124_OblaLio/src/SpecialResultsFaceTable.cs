@@ -162,12 +162,12 @@ namespace OblaLio
 			}
 
 			IEvaluation body = master.Parent;
-			bool flag = false;
+			bool tableRefreshed = false;
 			IDictionary<IEvaluation, uint> dictionary;
 			if (!table.FaceTable.TryGetValue(body, out dictionary))
 			{
 				table.Definition.UpdateTable();
-				flag = true;
+				tableRefreshed = true;
 				if (!table.FaceTable.TryGetValue(body, out dictionary))
 				{
 					CaptionHelper.GetCaption(body);
@@ -176,15 +176,15 @@ namespace OblaLio
 			}
 			if (!dictionary.TryGetValue(master, out id))
 			{
-				// If flag is set, the table was already refreshed above, so it is not refreshed a
+				// If tableRefreshed is set, the table was already refreshed above, so it is not refreshed a
 				// second time.
-				bool flag2 = true;
-				if (!flag)
+				bool notFound = true;
+				if (!tableRefreshed)
 				{
 					table.Definition.UpdateTable();
 					if (table.FaceTable[body].TryGetValue(master, out id))
 					{
-						flag2 = false;
+						notFound = false;
 					}
 					else
 					{
@@ -195,13 +195,13 @@ namespace OblaLio
 							if (Occurrence.GetMaster(item.Key) == master)
 							{
 								id = item.Value;
-								flag2 = false;
+								notFound = false;
 								break;
 							}
 						}
 					}
 				}
-				if (flag2)
+				if (notFound)
 				{
 					CaptionHelper.GetCaption(master);
 					return false;
