@@ -543,16 +543,13 @@ namespace OblaLio
             if (location1 == null)
                 return;
             bool? nullable = location1.IsReversedFrom(oldEdgeLocation);
-            bool flag1 = true;
-            // Same as nullable == true.
-            if (nullable.GetValueOrDefault() == flag1 & nullable.HasValue)
+            if (nullable == true)
             {
                 EdgeLocation location2 = this.GetLocation(true);
                 if (location2 == null)
                     return;
                 nullable = location2.IsReversedFrom(oldEdgeLocation);
-                bool flag2 = true;
-                if (!(nullable.GetValueOrDefault() == flag2 & nullable.HasValue))
+                if (nullable != true)
                     return;
                 this.Definition.IsReversed = !this.Definition.IsReversed;
             }
