@@ -21,44 +21,44 @@ namespace OblaLio.Sketch
                 while (enumerator.MoveNext())
                 {
                     DragBoundary dragBoundary = enumerator.Current;
-                    Vector vector = dragBoundary.Evaluate(translation);
+                    Vector clamped = dragBoundary.Evaluate(translation);
                     // The first boundary that changes the translation decides the result. Later
                     // boundaries are only checked against that clamped vector.
-                    if (vector != translation)
+                    if (clamped != translation)
                     {
-                        using (IEnumerator<DragBoundary> enumerator2 = base.GetEnumerator())
+                        using (IEnumerator<DragBoundary> otherEnumerator = base.GetEnumerator())
                         {
-                            while (enumerator2.MoveNext())
+                            while (otherEnumerator.MoveNext())
                             {
-                                DragBoundary dragBoundary2 = enumerator2.Current;
+                                DragBoundary otherBoundary = otherEnumerator.Current;
                                 // The clamped vector still breaks a second boundary, so the corner
                                 // where the two boundary curves meet is used.
-                                if (dragBoundary2 != dragBoundary && dragBoundary2.Evaluate(vector) != vector)
+                                if (otherBoundary != dragBoundary && otherBoundary.Evaluate(clamped) != clamped)
                                 {
-                                    ParamPoint paramPoint = dragBoundary.GetViolatedParamPoint(vector);
-                                    ParamPoint paramPoint2 = dragBoundary2.GetViolatedParamPoint(vector);
-                                    if (paramPoint != null && paramPoint2 != null)
+                                    ParamPoint paramPoint = dragBoundary.GetViolatedParamPoint(clamped);
+                                    ParamPoint otherParamPoint = otherBoundary.GetViolatedParamPoint(clamped);
+                                    if (paramPoint != null && otherParamPoint != null)
                                     {
-                                        if (dragBoundary.StartPoint != dragBoundary2.StartPoint)
+                                        if (dragBoundary.StartPoint != otherBoundary.StartPoint)
                                         {
                                             // Each boundary measures from its own start point. The
                                             // second curve is shifted by the difference so that
                                             // both curves share one frame before they are
                                             // intersected.
-                                            Matrix trans = Matrix.CreateTranslation(dragBoundary.StartPoint - dragBoundary2.StartPoint);
-                                            paramPoint2.TrimmedCurveOwner = TrimmedCurve.Create(paramPoint2.TrimmedCurveOwner, trans);
+                                            Matrix trans = Matrix.CreateTranslation(dragBoundary.StartPoint - otherBoundary.StartPoint);
+                                            otherParamPoint.TrimmedCurveOwner = TrimmedCurve.Create(otherParamPoint.TrimmedCurveOwner, trans);
                                         }
-                                        IIntersectionPoint intersectionPoint = TrimHelper.Intersect(paramPoint, paramPoint2);
+                                        IIntersectionPoint intersectionPoint = TrimHelper.Intersect(paramPoint, otherParamPoint);
                                         if (intersectionPoint == null)
                                         {
                                             // If the curves don't intersect, a clamp by the second
                                             // boundary is accepted only when the first boundary
                                             // leaves it unchanged; otherwise the conflict cannot
                                             // be resolved here and an exception is thrown.
-                                            Vector vector2 = dragBoundary2.Evaluate(vector);
-                                            if (dragBoundary.Evaluate(vector2) == vector2)
+                                            Vector otherClamped = otherBoundary.Evaluate(clamped);
+                                            if (dragBoundary.Evaluate(otherClamped) == otherClamped)
                                             {
-                                                return vector2;
+                                                return otherClamped;
                                             }
                                             throw new Exception();
                                         }
@@ -70,7 +70,7 @@ namespace OblaLio.Sketch
                                 }
                             }
                         }
-                        return vector;
+                        return clamped;
                     }
                 }
             }
@@ -79,7 +79,7 @@ namespace OblaLio.Sketch
 
         public List<Point3D[]> GetPolyline(int quality, Vector translation)
         {
-            List<Point3D[]> list = new List<Point3D[]>();
+            List<Point3D[]> polylines = new List<Point3D[]>();
             using (IEnumerator<DragBoundary> enumerator = base.GetEnumerator())
             {
                 while (enumerator.MoveNext())
@@ -87,7 +87,7 @@ namespace OblaLio.Sketch
                     Point3D[] polyline = enumerator.Current.GetPolyline(quality, translation);
                     if (polyline.Length != 0)
                     {
-                        list.Add(polyline);
+                        polylines.Add(polyline);
                     }
                 }
             }
