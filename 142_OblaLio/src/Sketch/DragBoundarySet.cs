@@ -91,7 +91,7 @@ namespace OblaLio.Sketch
                     }
                 }
             }
-            return list;
+            return polylines;
         }
 
         /// <summary>
