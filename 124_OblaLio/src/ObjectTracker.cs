@@ -69,10 +69,10 @@ namespace OblaLio
 		/// </summary>
 		public void Initialize()
 		{
-			List<TEvaluation> list = new List<TEvaluation>();
-			List<TEvaluation> list2 = new List<TEvaluation>();
-			List<TEvaluation> list3 = new List<TEvaluation>();
-			GetChanges(list, list2, list3);
+			List<TEvaluation> added = new List<TEvaluation>();
+			List<TEvaluation> deleted = new List<TEvaluation>();
+			List<TEvaluation> changed = new List<TEvaluation>();
+			GetChanges(added, deleted, changed);
 		}
 
 		/// <summary>
