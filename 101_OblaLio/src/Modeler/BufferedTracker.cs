@@ -116,14 +116,14 @@ namespace OblaLio.Modeler
                     SplitFaceEvent splitFaceEvent = current as SplitFaceEvent;
                     if (splitFaceEvent.Fragments.Contains(item as IFace))
                     {
-                        var list = (ICollection<IFace>) new List<IFace>(splitFaceEvent.Fragments);
-                        list.Remove(item as IFace);
+                        var remainingFragments = (ICollection<IFace>) new List<IFace>(splitFaceEvent.Fragments);
+                        remainingFragments.Remove(item as IFace);
                         trackerEvents.Remove(current);
                         IFace iFace = null;
-                        if (list.Count > 0 && (!CollectionHelper.TryGetSingleMember(list, out iFace) ||
+                        if (remainingFragments.Count > 0 && (!CollectionHelper.TryGetSingleMember(remainingFragments, out iFace) ||
                                                (iFace != (IFace) splitFaceEvent.Original)))
                         {
-                            trackerEvents.Add(new SplitFaceEvent(splitFaceEvent.Original, list));
+                            trackerEvents.Add(new SplitFaceEvent(splitFaceEvent.Original, remainingFragments));
                         }
 
                         return true;
@@ -135,14 +135,14 @@ namespace OblaLio.Modeler
                     SplitEdgeEvent splitEdgeEvent = current as SplitEdgeEvent;
                     if (splitEdgeEvent.Fragments.Contains(item as IEdge))
                     {
-                        var list2 = (ICollection<IEdge>)new List<IEdge>(splitEdgeEvent.Fragments);
-                        list2.Remove(item as IEdge);
+                        var remainingFragments = (ICollection<IEdge>)new List<IEdge>(splitEdgeEvent.Fragments);
+                        remainingFragments.Remove(item as IEdge);
                         trackerEvents.Remove(current);
                         IEdge iEdge = null;
-                        if (list2.Count > 0 && (!CollectionHelper.TryGetSingleMember(list2, out iEdge) ||
+                        if (remainingFragments.Count > 0 && (!CollectionHelper.TryGetSingleMember(remainingFragments, out iEdge) ||
                                                 (iEdge != (IEdge) splitEdgeEvent.Original)))
                         {
-                            trackerEvents.Add(new SplitEdgeEvent(splitEdgeEvent.Original, list2));
+                            trackerEvents.Add(new SplitEdgeEvent(splitEdgeEvent.Original, remainingFragments));
                         }
 
                         return true;
