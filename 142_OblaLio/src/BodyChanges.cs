@@ -69,31 +69,31 @@ namespace OblaLio {
             {
                 return true;
             }
-            Set<INominalFace> set = new Set<INominalFace>();
+            Set<INominalFace> affectedFaces = new Set<INominalFace>();
             foreach (IBodyChange change in changes)
             {
-                set.AddRange(change.AffectedFaces);
+                affectedFaces.AddRange(change.AffectedFaces);
             }
             // All affected faces must share one non-null part; otherwise nothing is applied and
             // false is returned.
-            if (!CollectionHelper.TryGetCommonNonNullValue(set, GetFacePart, out IPart part))
+            if (!CollectionHelper.TryGetCommonNonNullValue(affectedFaces, GetFacePart, out IPart part))
             {
                 return false;
             }
-            List<IBodyChange> list = new List<IBodyChange>();
-            MultiValueDictionary<INominalBody, NominalFaceGeometry> multiValueDictionary = new MultiValueDictionary<INominalBody, NominalFaceGeometry>();
-            MultiValueDictionary<INominalBody, KeyValuePair<INominalFace, Matrix>> multiValueDictionary2 = new MultiValueDictionary<INominalBody, KeyValuePair<INominalFace, Matrix>>();
-            foreach (IBodyChange change2 in changes)
+            List<IBodyChange> directChanges = new List<IBodyChange>();
+            MultiValueDictionary<INominalBody, NominalFaceGeometry> replacements = new MultiValueDictionary<INominalBody, NominalFaceGeometry>();
+            MultiValueDictionary<INominalBody, KeyValuePair<INominalFace, Matrix>> moves = new MultiValueDictionary<INominalBody, KeyValuePair<INominalFace, Matrix>>();
+            foreach (IBodyChange change in changes)
             {
                 Matrix matrix;
                 bool directModify;
-                ICollection<NominalFaceGeometry> replacement = change2.GetReplacement(out matrix, out directModify);
+                ICollection<NominalFaceGeometry> replacement = change.GetReplacement(out matrix, out directModify);
                 // Replacement faces from UV sketch curves are not extended.
-                if (change2 is UVChange)
+                if (change is UVChange)
                 {
-                    foreach (NominalFaceGeometry item in replacement)
+                    foreach (NominalFaceGeometry geometry in replacement)
                     {
-                        item.ExtendFlag = false;
+                        geometry.ExtendFlag = false;
                     }
                 }
 
@@ -101,7 +101,7 @@ namespace OblaLio {
                 // applied.
                 if (directModify)
                 {
-                    list.Add(change2);
+                    directChanges.Add(change);
                 }
                 else
                 {
@@ -110,34 +110,34 @@ namespace OblaLio {
                     // to geometry replacement.
                     if (replacement.Count == 0 && matrix != null)
                     {
-                        foreach (INominalFace affectedFace in change2.AffectedFaces)
+                        foreach (INominalFace affectedFace in change.AffectedFaces)
                         {
-                            KeyValuePair<INominalFace, Matrix> value = new KeyValuePair<INominalFace, Matrix>(affectedFace, matrix);
-                            multiValueDictionary2.Add(change2.Body, value);
+                            KeyValuePair<INominalFace, Matrix> move = new KeyValuePair<INominalFace, Matrix>(affectedFace, matrix);
+                            moves.Add(change.Body, move);
                         }
                     }
                     else
                     {
-                        multiValueDictionary.AddRange(change2.Body, replacement);
+                        replacements.AddRange(change.Body, replacement);
                     }
                 }
             }
             // Face relationships are watched only while the moves and replacements below run;
             // trimming of directly modified faces happens after this scope closes.
-            using (new WatchFaceRelationships(part, set, options.MaintainMirrorRelationships))
+            using (new WatchFaceRelationships(part, affectedFaces, options.MaintainMirrorRelationships))
             {
-                Set<INominalBody> set2 = null;
-                foreach (KeyValuePair<INominalBody, ICollection<KeyValuePair<INominalFace, Matrix>>> item2 in multiValueDictionary2)
+                Set<INominalBody> knownBodies = null;
+                foreach (KeyValuePair<INominalBody, ICollection<KeyValuePair<INominalFace, Matrix>>> bodyMoves in moves)
                 {
                     // The body snapshot is taken once, from the first body's parent, before any
                     // edit, so bodies created by any later transform or replacement count as new.
-                    if (set2 == null)
+                    if (knownBodies == null)
                     {
-                        set2 = new Set<INominalBody>(item2.Key.Parent.Bodies);
+                        knownBodies = new Set<INominalBody>(bodyMoves.Key.Parent.Bodies);
                     }
-                    BodyAppearanceHelper bodyAppearanceHelper = new BodyAppearanceHelper(item2.Key);
+                    BodyAppearanceHelper bodyAppearanceHelper = new BodyAppearanceHelper(bodyMoves.Key);
                     TransformCommandOptions options = new TransformCommandOptions(copy, false, true, this.options);
-                    ModificationResult modificationResult = FaceRelationship.TransformFaces(item2.Key, options, item2.Value, out ICollection<INominalBody> affectedBodies);
+                    ModificationResult modificationResult = FaceRelationship.TransformFaces(bodyMoves.Key, options, bodyMoves.Value, out ICollection<INominalBody> affectedBodies);
                     Session.Current.StatusQueue.ReportStatus(modificationResult);
                     // Each result is reported before it is checked; on the first failure the
                     // method returns false, leaving earlier edits in place and later ones
@@ -150,56 +150,56 @@ namespace OblaLio {
                     // A body missing from the snapshot was created by this edit; it gets the
                     // source body's appearance unless the command already listed it as affected,
                     // and is then recorded so a later edit does not restyle it.
-                    foreach (INominalBody body in item2.Key.Parent.Bodies)
+                    foreach (INominalBody body in bodyMoves.Key.Parent.Bodies)
                     {
-                        if (!set2.Contains(body))
+                        if (!knownBodies.Contains(body))
                         {
                             if (!affectedBodies.Contains(body))
                             {
                                 bodyAppearanceHelper.Apply(body);
                             }
-                            set2.Add(body);
+                            knownBodies.Add(body);
                         }
                     }
                 }
-                foreach (KeyValuePair<INominalBody, ICollection<NominalFaceGeometry>> item3 in multiValueDictionary)
+                foreach (KeyValuePair<INominalBody, ICollection<NominalFaceGeometry>> bodyReplacements in replacements)
                 {
-                    if (set2 == null)
+                    if (knownBodies == null)
                     {
-                        set2 = new Set<INominalBody>(item3.Key.Parent.Bodies);
+                        knownBodies = new Set<INominalBody>(bodyReplacements.Key.Parent.Bodies);
                     }
-                    List<NominalFaceGeometry> list2 = new List<NominalFaceGeometry>();
-                    foreach (NominalFaceGeometry item4 in item3.Value)
+                    List<NominalFaceGeometry> liveGeometries = new List<NominalFaceGeometry>();
+                    foreach (NominalFaceGeometry geometry in bodyReplacements.Value)
                     {
                         // Faces deleted by the earlier transforms are dropped, so only live faces
                         // reach the replacement call.
-                        if (!item4.Face.IsDeleted)
+                        if (!geometry.Face.IsDeleted)
                         {
-                            list2.Add(item4);
+                            liveGeometries.Add(geometry);
                         }
                     }
-                    BodyAppearanceHelper bodyAppearanceHelper2 = new BodyAppearanceHelper(item3.Key);
-                    ModificationResult modificationResult2 = FaceRelationship.ReplaceFaceGeometry(item3.Key, list2, true, options, out ICollection<INominalBody> replaced);
-                    Session.Current.StatusQueue.ReportStatus(modificationResult2);
-                    if (!modificationResult2.Success)
+                    BodyAppearanceHelper bodyAppearanceHelper = new BodyAppearanceHelper(bodyReplacements.Key);
+                    ModificationResult modificationResult = FaceRelationship.ReplaceFaceGeometry(bodyReplacements.Key, liveGeometries, true, options, out ICollection<INominalBody> replaced);
+                    Session.Current.StatusQueue.ReportStatus(modificationResult);
+                    if (!modificationResult.Success)
                     {
                         return false;
                     }
-                    bodyAppearanceHelper2.Apply(replaced);
-                    foreach (INominalBody body2 in item3.Key.Parent.Bodies)
+                    bodyAppearanceHelper.Apply(replaced);
+                    foreach (INominalBody body in bodyReplacements.Key.Parent.Bodies)
                     {
-                        if (!set2.Contains(body2))
+                        if (!knownBodies.Contains(body))
                         {
-                            if (!replaced.Contains(body2))
+                            if (!replaced.Contains(body))
                             {
-                                bodyAppearanceHelper2.Apply(body2);
+                                bodyAppearanceHelper.Apply(body);
                             }
-                            set2.Add(body2);
+                            knownBodies.Add(body);
                         }
                     }
                 }
             }
-            foreach (IBodyChange directChange in list)
+            foreach (IBodyChange directChange in directChanges)
             {
                 directChange.TrimFaces();
             }
