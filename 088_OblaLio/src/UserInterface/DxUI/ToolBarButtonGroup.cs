@@ -95,21 +95,21 @@ namespace OblaLio.UserInterface.DxUI
 		private static IEnumerable<int> WalkIndices(int max, bool reverse)
 		{
 			int i;
-			int num;
+			int previous;
 			if (reverse)
 			{
-				for (i = max - 1; i >= 0; i = num - 1)
+				for (i = max - 1; i >= 0; i = previous - 1)
 				{
 					yield return i;
-					num = i;
+					previous = i;
 				}
 			}
 			else
 			{
-				for (i = 0; i < max; i = num + 1)
+				for (i = 0; i < max; i = previous + 1)
 				{
 					yield return i;
-					num = i;
+					previous = i;
 				}
 			}
 			yield break;
@@ -118,37 +118,37 @@ namespace OblaLio.UserInterface.DxUI
 		
 		public void LayOut(ToolBarDialog.Layout layout)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
+			int x = 0;
+			int y = 0;
+			int maxWidth = 0;
 			ToolGuidePosition toolGuidePosition = UserSettings.Default.ToolGuidePosition;
 			for (int i = 0; i < this.ButtonsHigh; i++)
 			{
-				int num4 = 0;
+				int rowHeight = 0;
 				// For TopLeft and BottomRight, columns are walked right to left so each row is
 				// mirrored.
 				bool reverse = this.ButtonsWide > 1 && (toolGuidePosition == ToolGuidePosition.TopLeft || toolGuidePosition == ToolGuidePosition.BottomRight);
 				foreach (int index in WalkIndices(this.ButtonsWide, reverse))
 				{
-					int num5 = index + this.ButtonsWide * i;
-					if (num5 < this.Buttons.Count)
+					int buttonIndex = index + this.ButtonsWide * i;
+					if (buttonIndex < this.Buttons.Count)
 					{
-						ToolBarButton toolBarButton = this.Buttons[num5];
-						int num6 = 0;
-						((Control)toolBarButton).Location = new Point(num + base.Location.X, num2 + base.Location.Y - num6);
-						int num7 = toolBarButton.ButtonSize == ToolBarButtonSize.Large ? layout.BigButtonSize : layout.SmallButtonSize;
-						((Control)toolBarButton).Size = new Size(num7, num7);
-						num4 = Math.Max(num4, num7);
-						num += toolBarButton.Width + layout.ButtonSpacing;
+						ToolBarButton toolBarButton = this.Buttons[buttonIndex];
+						int yOffset = 0;
+						((Control)toolBarButton).Location = new Point(x + base.Location.X, y + base.Location.Y - yOffset);
+						int buttonSize = toolBarButton.ButtonSize == ToolBarButtonSize.Large ? layout.BigButtonSize : layout.SmallButtonSize;
+						((Control)toolBarButton).Size = new Size(buttonSize, buttonSize);
+						rowHeight = Math.Max(rowHeight, buttonSize);
+						x += toolBarButton.Width + layout.ButtonSpacing;
 					}
 				}
-				num3 = Math.Max(num3, num);
-				num = 0;
-				num2 += num4 + layout.ButtonSpacing;
+				maxWidth = Math.Max(maxWidth, x);
+				x = 0;
+				y += rowHeight + layout.ButtonSpacing;
 			}
 			// The trailing ButtonSpacing after the last row is removed; width keeps the spacing
 			// after the widest row.
-			base.Size = new Size(num3, num2 - layout.ButtonSpacing);
+			base.Size = new Size(maxWidth, y - layout.ButtonSpacing);
 		}
 	}
 }
