@@ -346,15 +346,15 @@ namespace OblaLio
 			if (refA == null || refB == null)
 				return false;
 
-			IDerivedGeometry obj0;
-			if (!refA.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out obj0))
+			IDerivedGeometry copyA;
+			if (!refA.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out copyA))
 				return false;
-			IDerivedGeometry obj1;
-			if (!refB.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out obj1))
+			IDerivedGeometry copyB;
+			if (!refB.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out copyB))
 				return false;
 
-			ptcA = obj0 as IDerivedProjectedTrimmedCurve;
-			ptcB = obj1 as IDerivedProjectedTrimmedCurve;
+			ptcA = copyA as IDerivedProjectedTrimmedCurve;
+			ptcB = copyB as IDerivedProjectedTrimmedCurve;
 			if (ptcA == null || ptcB == null)
 				return false;
 
@@ -373,15 +373,15 @@ namespace OblaLio
 		{
 			copy = null;
 
-			IDerivedGeometry obj0;
-			if (!refA.TryCreateRemappedCopy(remapDelegate, out obj0))
+			IDerivedGeometry copyA;
+			if (!refA.TryCreateRemappedCopy(remapDelegate, out copyA))
 				return false;
-			IDerivedGeometry obj1;
-			if (!refB.TryCreateRemappedCopy(remapDelegate, out obj1))
+			IDerivedGeometry copyB;
+			if (!refB.TryCreateRemappedCopy(remapDelegate, out copyB))
 				return false;
 
-			IDerivedProjectedTrimmedCurve ptcA = obj0 as IDerivedProjectedTrimmedCurve;
-			IDerivedProjectedTrimmedCurve ptcB = obj1 as IDerivedProjectedTrimmedCurve;
+			IDerivedProjectedTrimmedCurve ptcA = copyA as IDerivedProjectedTrimmedCurve;
+			IDerivedProjectedTrimmedCurve ptcB = copyB as IDerivedProjectedTrimmedCurve;
 			if (ptcA == null || ptcB == null)
 				return false;
 
