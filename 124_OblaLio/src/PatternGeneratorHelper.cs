@@ -171,12 +171,12 @@ namespace OblaLio
 			{
 				return OblaLioGeometry.TrimmedCurve.Create(nomEdge.ModelerEdge, transFromMaster);
 			});
-			List<OblaLio.INominalEdge> list3 = new List<OblaLio.INominalEdge>();
+			List<OblaLio.INominalEdge> innerNominalEdges = new List<OblaLio.INominalEdge>();
 			foreach (ICollection<IEdge> innerEdges in collections)
 			{
-				list3.AddRange(NominalHelper.GetNominalEdges(master.Parent, innerEdges));
+				innerNominalEdges.AddRange(NominalHelper.GetNominalEdges(master.Parent, innerEdges));
 			}
-			innerTrimmedCurves = list3.ConvertAll<OblaLioGeometry.ITrimmedCurve>(delegate (OblaLio.INominalEdge nomEdge)
+			innerTrimmedCurves = innerNominalEdges.ConvertAll<OblaLioGeometry.ITrimmedCurve>(delegate (OblaLio.INominalEdge nomEdge)
 			{
 				return OblaLioGeometry.TrimmedCurve.Create(nomEdge.ModelerEdge, transFromMaster);
 			});
@@ -472,44 +472,44 @@ namespace OblaLio
 
 		public static ICollection<OblaLio.IPatternMemberBase> GetSelectedPatternMembers(ICollection<IEvaluation> selection)
 		{
-			Collections.Set<OblaLio.IPatternMemberBase> set = new Collections.Set<OblaLio.IPatternMemberBase>();
+			Collections.Set<OblaLio.IPatternMemberBase> members = new Collections.Set<OblaLio.IPatternMemberBase>();
 			if (LegacyHelper.UpselectPatternMembers)
 			{
 				foreach (OblaLio.IPatternMember member in Collections.Walk.Filter<OblaLio.IPatternMember>(selection))
 				{
-					set.Add(member);
+					members.Add(member);
 				}
-				foreach (OblaLio.ICompositeFaceObject obj2 in Collections.Walk.Filter<OblaLio.ICompositeFaceObject>(selection))
+				foreach (OblaLio.ICompositeFaceObject compositeFaceObject in Collections.Walk.Filter<OblaLio.ICompositeFaceObject>(selection))
 				{
-					foreach (OblaLio.INominalFace face in obj2.Faces)
+					foreach (OblaLio.INominalFace face in compositeFaceObject.Faces)
 					{
-						OblaLio.IPatternMember member2;
-						int num;
-						if (OblaLio.Pattern.TryGetMember(face.GetParent<OblaLio.IPart>(), face, out member2, out num))
+						OblaLio.IPatternMember member;
+						int memberIndex;
+						if (OblaLio.Pattern.TryGetMember(face.GetParent<OblaLio.IPart>(), face, out member, out memberIndex))
 						{
-							set.Add(member2);
+							members.Add(member);
 						}
 					}
 				}
 				foreach (OblaLio.SheetMetal.ISheetMetalTab tab in Collections.Walk.Filter<OblaLio.SheetMetal.ISheetMetalTab>(selection))
 				{
-					foreach (OblaLio.INominalFace face2 in tab.Faces)
+					foreach (OblaLio.INominalFace face in tab.Faces)
 					{
-						OblaLio.IPatternMember member3;
-						int num2;
-						if (OblaLio.Pattern.TryGetMember(face2.GetParent<OblaLio.IPart>(), face2, out member3, out num2))
+						OblaLio.IPatternMember member;
+						int memberIndex;
+						if (OblaLio.Pattern.TryGetMember(face.GetParent<OblaLio.IPart>(), face, out member, out memberIndex))
 						{
 							// AddUnique is called on the set here, the same as Add.
-							Collections.CollectionHelper.AddUnique<OblaLio.IPatternMemberBase>(set, member3);
+							Collections.CollectionHelper.AddUnique<OblaLio.IPatternMemberBase>(members, member);
 						}
 					}
 				}
-				foreach (OblaLio.INominalFace face3 in Collections.Walk.Filter<OblaLio.INominalFace>(selection))
+				foreach (OblaLio.INominalFace face in Collections.Walk.Filter<OblaLio.INominalFace>(selection))
 				{
-					OblaLio.IPatternMemberBase item = TryGetMember(face3.Parent);
-					if (item != null)
+					OblaLio.IPatternMemberBase memberBase = TryGetMember(face.Parent);
+					if (memberBase != null)
 					{
-						set.Add(item);
+						members.Add(memberBase);
 					}
 				}
 			}
@@ -518,86 +518,86 @@ namespace OblaLio
 				// From here on the expanded selection is used, including by the checks after this
 				// branch.
 				selection = ExpandSelection(selection);
-				foreach (OblaLio.INominalFace face4 in Collections.Walk.Filter<OblaLio.INominalFace>(selection))
+				foreach (OblaLio.INominalFace face in Collections.Walk.Filter<OblaLio.INominalFace>(selection))
 				{
-					OblaLio.IPatternMember member4;
-					int num3;
-					if (OblaLio.Pattern.TryGetMember(face4.GetParent<OblaLio.IPart>(), face4, out member4, out num3))
+					OblaLio.IPatternMember member;
+					int memberIndex;
+					if (OblaLio.Pattern.TryGetMember(face.GetParent<OblaLio.IPart>(), face, out member, out memberIndex))
 					{
-						set.Add(member4);
+						members.Add(member);
 					}
 					else
 					{
-						OblaLio.IPatternMemberBase base3 = TryGetMember(face4.Parent);
-						if (base3 != null)
+						OblaLio.IPatternMemberBase memberBase = TryGetMember(face.Parent);
+						if (memberBase != null)
 						{
-							set.Add(base3);
+							members.Add(memberBase);
 						}
 					}
 				}
 			}
 			foreach (IEvaluation evaluation in selection)
 			{
-				OblaLio.IPatternMemberBase base4 = TryGetMember(evaluation);
-				if (base4 != null)
+				OblaLio.IPatternMemberBase memberBase = TryGetMember(evaluation);
+				if (memberBase != null)
 				{
-					set.Add(base4);
+					members.Add(memberBase);
 				}
 			}
-			foreach (OblaLio.IComponentPatternMember member5 in Collections.Walk.Filter<OblaLio.IComponentPatternMember>(selection))
+			foreach (OblaLio.IComponentPatternMember member in Collections.Walk.Filter<OblaLio.IComponentPatternMember>(selection))
 			{
-				set.Add(member5);
+				members.Add(member);
 			}
-			foreach (OblaLio.IPointPatternMember member6 in Collections.Walk.Filter<OblaLio.IPointPatternMember>(selection))
+			foreach (OblaLio.IPointPatternMember member in Collections.Walk.Filter<OblaLio.IPointPatternMember>(selection))
 			{
-				set.Add(member6);
+				members.Add(member);
 			}
 			foreach (OblaLio.IEvaluationPattern pattern in Collections.Walk.Filter<OblaLio.IEvaluationPattern>(selection))
 			{
 				if (pattern.IsLightweight)
 				{
-					foreach (OblaLio.Commands.IEvaluationPatternMember member7 in pattern.Members)
+					foreach (OblaLio.Commands.IEvaluationPatternMember member in pattern.Members)
 					{
-						foreach (IEvaluation evaluation2 in member7.Evaluations)
+						foreach (IEvaluation evaluation in member.Evaluations)
 						{
 							// A member is added once it has any live evaluation; the set keeps
 							// repeat adds from duplicating it.
-							if ((evaluation2 != null) && !evaluation2.IsDeleted)
+							if ((evaluation != null) && !evaluation.IsDeleted)
 							{
-								set.Add(member7);
+								members.Add(member);
 							}
 						}
 					}
 				}
 			}
 			IDictionary<IEvaluation, OblaLio.Commands.IEvaluationPatternMember> patternMap = GetEvaluationPatternMap(selection);
-			foreach (IEvaluation evaluation3 in selection)
+			foreach (IEvaluation evaluation in selection)
 			{
-				if ((evaluation3 != null) && patternMap.ContainsKey(evaluation3))
+				if ((evaluation != null) && patternMap.ContainsKey(evaluation))
 				{
-					set.Add(patternMap[evaluation3]);
+					members.Add(patternMap[evaluation]);
 				}
 			}
-			foreach (OblaLio.IPattern pattern2 in Collections.Walk.Filter<OblaLio.IPattern>(selection))
+			foreach (OblaLio.IPattern pattern in Collections.Walk.Filter<OblaLio.IPattern>(selection))
 			{
-				if (pattern2 != null)
+				if (pattern != null)
 				{
-					set.AddRange<OblaLio.IPatternMember>(pattern2.Members);
+					members.AddRange<OblaLio.IPatternMember>(pattern.Members);
 				}
 			}
-			return set;
+			return members;
 		}
 
 		public static Collections.IMultiValueDictionary<IGeometric, OblaLio.IPatternMemberBase> GetPatternMap(OblaLio.IPart part)
 		{
 			Collections.IMultiValueDictionary<OblaLio.INominalFace, OblaLio.IPatternMember> faceToMemberTable = OblaLio.Pattern.GetFaceToMemberTable(part);
 			IDictionary<IEvaluation, OblaLio.Commands.IEvaluationPatternMember> evaluationPatternMap = GetEvaluationPatternMap(part);
-			Collections.IMultiValueDictionary<IGeometric, OblaLio.IPatternMemberBase> dictionary2 = new Collections.MultiValueDictionary<IGeometric, OblaLio.IPatternMemberBase>();
+			Collections.IMultiValueDictionary<IGeometric, OblaLio.IPatternMemberBase> patternMap = new Collections.MultiValueDictionary<IGeometric, OblaLio.IPatternMemberBase>();
 			foreach (OblaLio.INominalFace face in faceToMemberTable.Keys)
 			{
 				foreach (OblaLio.IPatternMember member in faceToMemberTable.GetValues(face))
 				{
-					dictionary2.Add(face, member);
+					patternMap.Add(face, member);
 				}
 			}
 			foreach (IEvaluation evaluation in evaluationPatternMap.Keys)
@@ -605,10 +605,10 @@ namespace OblaLio
 				IGeometric geometric = evaluation as IGeometric;
 				if (geometric != null)
 				{
-					dictionary2.Add(geometric, evaluationPatternMap[evaluation]);
+					patternMap.Add(geometric, evaluationPatternMap[evaluation]);
 				}
 			}
-			return dictionary2;
+			return patternMap;
 		}
 
 		public static IDictionary<IEvaluation, OblaLio.Commands.IEvaluationPatternMember> GetEvaluationPatternMap(OblaLio.IPatternContainer patternContainer)
