@@ -84,63 +84,63 @@ namespace DxWrapper
         /// </summary>
         public ColorValueDx(float r, float g, float b, float a)
         {
-            uint num;
-            uint num2; 
-            uint num3;
-            uint num4; 
+            uint alpha;
+            uint green; 
+            uint blue;
+            uint red; 
             if (r >= 1f)
             {
-                num4 = 0xffu;
+                red = 0xffu;
             }
             else
             {
-                int none; 
+                int scaled; 
                 if (r <= 0f)
-                    none = 0x0;
+                    scaled = 0x0;
                 else
-                    none = (int)(uint)(r * 255d + 0.5);
-                num4 = (uint) none;
+                    scaled = (int)(uint)(r * 255d + 0.5);
+                red = (uint) scaled;
             }
 
             if (g >= 1)
-                num2 = 0xFFu;
+                green = 0xFFu;
             else
             {
-                int none; 
+                int scaled; 
                 if (g <= 0)
-                    none = 0x0;
+                    scaled = 0x0;
                 else
-                    none = (int)(uint)(g * 255d + 0.5);
-                num2 = (uint) none;
+                    scaled = (int)(uint)(g * 255d + 0.5);
+                green = (uint) scaled;
             }
 
 
             if (b >= 1)
-                num3 = 0xFF;
+                blue = 0xFF;
             else
             {
-                int none; 
+                int scaled; 
                 if (b <= 0)
-                    none = 0x0;
+                    scaled = 0x0;
                 else
-                    none = (int)(uint)(b * 255d + 0.5);
-                num3 = (uint) none;
+                    scaled = (int)(uint)(b * 255d + 0.5);
+                blue = (uint) scaled;
             }
 
 
             if (a >= 1)
-                num = 255u;
+                alpha = 255u;
             else
             {
-                int none; 
+                int scaled; 
                 if (a <= 0)
-                    none = 0x0;
+                    scaled = 0x0;
                 else
-                    none = (int)(uint)(a * 255d + 0.5);
-                num = (uint) none;
+                    scaled = (int)(uint)(a * 255d + 0.5);
+                alpha = (uint) scaled;
             }
 
-            this.m_color = ((((num << 8) | num4) << 8) | num2) << 8 | num3;
+            this.m_color = ((((alpha << 8) | red) << 8) | green) << 8 | blue;
         }
 
         /// <summary>
@@ -481,10 +481,10 @@ namespace DxWrapper.Direct3D
                 get
                 {
                     // Bit 20 of the capability word.
-                    bool flag2 = (uint)((this.m_caps >> 20) & 1) != 0;
+                    bool supported = (uint)((this.m_caps >> 20) & 1) != 0;
                     bool result;
 
-                    if (flag2)
+                    if (supported)
                     {
                         result = true;
                     }
@@ -502,10 +502,10 @@ namespace DxWrapper.Direct3D
                 get
                 {
                     // Bit 16 (0x10) of the capability word.
-                    bool flag2 = (uint)((this.m_caps >> 0x10) & 1) != 0;
+                    bool supported = (uint)((this.m_caps >> 0x10) & 1) != 0;
                     bool result;
 
-                    if (flag2)
+                    if (supported)
                     {
                         result = true;
                     }
