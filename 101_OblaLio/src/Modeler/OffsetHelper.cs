@@ -341,19 +341,19 @@ namespace OblaLio.Modeler
       Direction dirZ, out IList<ChainOrientation> orientations )
     {
       CurveChain best = null;
-      double num = 0;
+      double bestMismatch = 0;
       orientations = new List<ChainOrientation>();
       foreach( CurveChain item in chains )
       {
         ChainOrientation orientation;
-        double? num2 = TryGetChainOrientation( distance, item, checkPoint, dirZ, out orientation );
-        if( num2.HasValue )
+        double? mismatch = TryGetChainOrientation( distance, item, checkPoint, dirZ, out orientation );
+        if( mismatch.HasValue )
         {
           // Lower mismatch counts as better, and ties keep the earlier chain.
-          if( best == null || Accuracy.CompareLength( num2.Value, num ) == -1 )
+          if( best == null || Accuracy.CompareLength( mismatch.Value, bestMismatch ) == -1 )
           {
             best = item;
-            num = num2.Value;
+            bestMismatch = mismatch.Value;
           }
           orientations.Add( orientation );
         }
@@ -373,25 +373,25 @@ namespace OblaLio.Modeler
       Direction left = Direction.Zero;
       Direction offsetDirection = Direction.Zero;
       Box bounds = Box.Empty;
-      foreach( Pair<ITrimmedCurve, bool> local1 in list.WalkCurvesAndFlags() )
+      foreach( Pair<ITrimmedCurve, bool> curveAndFlag in list.WalkCurvesAndFlags() )
       {
-        bounds += local1.First.GetBoundingBox( Matrix.Identity );
+        bounds += curveAndFlag.First.GetBoundingBox( Matrix.Identity );
         if( offsetDirection.IsZero )
         {
-          point = local1.First.StartPoint;
-          left = local1.First.EvalProportion( 0 ).Tangent;
+          point = curveAndFlag.First.StartPoint;
+          left = curveAndFlag.First.EvalProportion( 0 ).Tangent;
           offsetDirection = OblaLio.Geometry.Vector.Cross( left, dirZ ).Direction;
-          if( local1.Second )
+          if( curveAndFlag.Second )
           {
             offsetDirection = -offsetDirection;
           }
         }
       }
-      Point3D point22 = point + ( distance * offsetDirection );
-      double num = ( point22 - bounds.Center ).Magnitude;
+      Point3D offsetPoint = point + ( distance * offsetDirection );
+      double offsetPointDistance = ( offsetPoint - bounds.Center ).Magnitude;
       // This is the opposite-side point, the offset point mirrored back through the start point.
-      double num2 = ( ( point22 - ( 2d * ( point22 - point ) ) ) - bounds.Center ).Magnitude;
-      double num3 = ( point - bounds.Center ).Magnitude;
+      double mirroredPointDistance = ( ( offsetPoint - ( 2d * ( offsetPoint - point ) ) ) - bounds.Center ).Magnitude;
+      double startPointDistance = ( point - bounds.Center ).Magnitude;
       // When the two offset directions are perpendicular their dot product tells nothing, so the
       // tangent is compared instead.
       if( offsetDirection.IsPerpendicularTo( otherOrientation.OffsetDirection ) )
@@ -401,7 +401,7 @@ namespace OblaLio.Modeler
       bool otherWay;
       // Without a known inside/outside answer, or when both sides are equally far from the centre,
       // the side follows the other chain's offset direction.
-      if( !otherOrientation.Outside.HasValue || Accuracy.EqualLengths( num, num2 ) )
+      if( !otherOrientation.Outside.HasValue || Accuracy.EqualLengths( offsetPointDistance, mirroredPointDistance ) )
       {
         otherWay = OblaLio.Geometry.Vector.Dot( offsetDirection, otherOrientation.OffsetDirection ) < Accuracy.LengthAccuracy;
       }
@@ -409,7 +409,7 @@ namespace OblaLio.Modeler
       {
         // Otherwise the side is chosen so this chain keeps the same inside or outside sense as the
         // other chain.
-        otherWay = otherOrientation.Outside.Value ^ Accuracy.LengthIsNegative( num3 - num );
+        otherWay = otherOrientation.Outside.Value ^ Accuracy.LengthIsNegative( startPointDistance - offsetPointDistance );
       }
       return new ChainOrientation( otherWay, otherOrientation.Outside, otherOrientation.OffsetDirection );
     }
@@ -420,33 +420,33 @@ namespace OblaLio.Modeler
       Pair<ITrimmedCurve, bool> pair;
       pair = default(Pair<ITrimmedCurve, bool>);
       ICurveEvaluation evaluation = null;
-      Vector vector2 = Vector.Zero;
-      double? num = 0;
-      foreach( var pair2 in curves.WalkCurvesAndFlags() )
+      Vector bestOffset = Vector.Zero;
+      double? bestMismatch = 0;
+      foreach( var curveAndFlag in curves.WalkCurvesAndFlags() )
       {
-        ICurveEvaluation evaluation2;
+        ICurveEvaluation candidate;
         // Edges use ProjectPoint and other curves use ProjectPointToCurve.
-        if( pair2.First is IEdge )
+        if( curveAndFlag.First is IEdge )
         {
-          evaluation2 = pair2.First.ProjectPoint( checkPoint );
+          candidate = curveAndFlag.First.ProjectPoint( checkPoint );
         }
         else
         {
-          evaluation2 = pair2.First.ProjectPointToCurve( checkPoint );
+          candidate = curveAndFlag.First.ProjectPointToCurve( checkPoint );
         }
-        Vector vector = checkPoint - evaluation2.Point;
+        Vector offset = checkPoint - candidate.Point;
         // The mismatch is how far the check point's distance from this curve differs from the
         // offset distance. Zero means the check point lies exactly on the wanted offset.
-        double num2 = Math.Abs( vector.Magnitude - Math.Abs( distance ) );
-        if( ( evaluation == null ) || ( Accuracy.CompareDoubles( num2, num.Value ) == -1 ) )
+        double mismatch = Math.Abs( offset.Magnitude - Math.Abs( distance ) );
+        if( ( evaluation == null ) || ( Accuracy.CompareDoubles( mismatch, bestMismatch.Value ) == -1 ) )
         {
-          pair = pair2;
-          evaluation = evaluation2;
-          vector2 = vector;
-          num = num2;
+          pair = curveAndFlag;
+          evaluation = candidate;
+          bestOffset = offset;
+          bestMismatch = mismatch;
         }
         // An exact match cannot be beaten, so the search stops.
-        if( Accuracy.EqualDoubles( num2, 0 ) )
+        if( Accuracy.EqualDoubles( mismatch, 0 ) )
         {
           break;
         }
@@ -463,28 +463,28 @@ namespace OblaLio.Modeler
       // The distance from the closest curve to the box centre, relative to the box diagonal,
       // measures whether the centre can tell the sides apart.
       double uncheckedCoincidenceFactor = ( pair.First.ProjectPoint( unchecked_extents.Center ).Point - unchecked_extents.Center ).Magnitude / unchecked_extents.Size.Magnitude;
-      bool? nullable;
+      bool? isOutside;
       if( Accuracy.CompareDoubles( uncheckedCoincidenceFactor, 0.05 ) == -1 )
       {
         // the closest curve passes within 5% of the bounding box center, we can't tell
-        nullable = null;
+        isOutside = null;
       }
       else
       {
-        double num4 = ( checkPoint - unchecked_extents.Center ).Magnitude;
-        // checkPoint - 2*vector2 is the check point mirrored across the curve. If both are equally
+        double checkPointDistance = ( checkPoint - unchecked_extents.Center ).Magnitude;
+        // checkPoint - 2*bestOffset is the check point mirrored across the curve. If both are equally
         // far from the centre, inside and outside are ambiguous.
-        double num5 = ( checkPoint - ( 2d * vector2 ) - unchecked_extents.Center ).Magnitude;
-        double num6 = ( evaluation.Point - unchecked_extents.Center ).Magnitude;
-        if( Accuracy.EqualLengths( num4, num5 ) )
+        double mirroredDistance = ( checkPoint - ( 2d * bestOffset ) - unchecked_extents.Center ).Magnitude;
+        double curvePointDistance = ( evaluation.Point - unchecked_extents.Center ).Magnitude;
+        if( Accuracy.EqualLengths( checkPointDistance, mirroredDistance ) )
         {
-          nullable = null;
+          isOutside = null;
         }
         else
         {
           // Outside is true when the check point is farther from the centre than its closest curve
           // point.
-          nullable = new bool?( Accuracy.LengthIsNegative( num6 - num4 ) );
+          isOutside = new bool?( Accuracy.LengthIsNegative( curvePointDistance - checkPointDistance ) );
         }
       }
       // This normal is on the right of the tangent and is flipped for segments walked in reverse,
@@ -496,10 +496,10 @@ namespace OblaLio.Modeler
       }
       // OtherWay is set when the check point is not on the side of that normal, which makes the
       // kernel offset negative.
-      bool otherWay = OblaLio.Geometry.Vector.Dot( vector2.Direction, left ) < Accuracy.DoubleAccuracy;
-      orientation = new ChainOrientation( otherWay, nullable, vector2.Direction );
+      bool otherWay = OblaLio.Geometry.Vector.Dot( bestOffset.Direction, left ) < Accuracy.DoubleAccuracy;
+      orientation = new ChainOrientation( otherWay, isOutside, bestOffset.Direction );
       // The returned mismatch lets callers rank chains, and null means the chain had no curves.
-      return num;
+      return bestMismatch;
     }
 
     public static IList<ITrimmedCurve> OffsetSingleChain( IList<ITrimmedCurve> curvesToOffset,
