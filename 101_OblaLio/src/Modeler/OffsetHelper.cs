@@ -53,13 +53,13 @@ namespace OblaLio.Modeler
           // The angle of the point around the polygon's own axes picks the boundary point that
           // lies on the ray from the centre through the point.
           double dot1 = Vector.Dot( ( point - polygon.Origin ).Direction, polygon.DirX );
-          double dot2 = Math.Atan2( Vector.Dot( ( point - polygon.Origin ).Direction, polygon.DirY ), dot1 );
-          Point3D closest = polygon.Evaluate( dot2 ).Point;
+          double angle = Math.Atan2( Vector.Dot( ( point - polygon.Origin ).Direction, polygon.DirY ), dot1 );
+          Point3D closest = polygon.Evaluate( angle ).Point;
           // The new radius scales the old one by how far the point lies from the centre compared
           // with the polygon boundary in that same direction. For example, radius 10, point 6 from
           // the centre and boundary 8 from the centre along that ray gives a new radius of 7.5.
-          double num = polygon.Radius * ( point - polygon.Origin ).Magnitude / ( closest - polygon.Origin ).Magnitude;
-          IPolygon newPolygon = new Polygon( polygon.Origin, polygon.DirX, polygon.DirY, num, polygon.NumSides );
+          double newRadius = polygon.Radius * ( point - polygon.Origin ).Magnitude / ( closest - polygon.Origin ).Magnitude;
+          IPolygon newPolygon = new Polygon( polygon.Origin, polygon.DirX, polygon.DirY, newRadius, polygon.NumSides );
           return ListHelper.Create<ITrimmedCurve>( new TrimmedCurve( newPolygon, trimmedCurve.Interval ) );
         }
 
@@ -100,12 +100,12 @@ namespace OblaLio.Modeler
           // sign keeps a positive distance on the same side as for the line case.
           if( Vector.Dot( circle.DirZ, section.DirZ ) < 0 )
             distance = -distance;
-          double num = circle.Radius + distance;
+          double newRadius = circle.Radius + distance;
           // A radius at or below zero cannot be built. For example, radius 5 with distance -5
           // gives 0 and an empty result.
-          if( !Accuracy.LengthIsPositive( num ) )
+          if( !Accuracy.LengthIsPositive( newRadius ) )
             return EmptyList<ITrimmedCurve>.Default;
-          ICircle newCircle = new Circle( circle.Origin, circle.DirX, circle.DirY, num );
+          ICircle newCircle = new Circle( circle.Origin, circle.DirX, circle.DirY, newRadius );
           return ListHelper.Create<ITrimmedCurve>( new TrimmedCurve( newCircle, trimmedCurve.Interval ) );
         }
 
@@ -116,10 +116,10 @@ namespace OblaLio.Modeler
           // result here too.
           if( Vector.Dot( polygon.DirZ, section.DirZ ) < 0 )
             distance = -distance;
-          double num = polygon.Radius + distance;
-          if( !Accuracy.LengthIsPositive( num ) )
+          double newRadius = polygon.Radius + distance;
+          if( !Accuracy.LengthIsPositive( newRadius ) )
             return EmptyList<ITrimmedCurve>.Default;
-          IPolygon newPolygon = new Polygon( polygon.Origin, polygon.DirX, polygon.DirY, num, polygon.NumSides );
+          IPolygon newPolygon = new Polygon( polygon.Origin, polygon.DirX, polygon.DirY, newRadius, polygon.NumSides );
           return ListHelper.Create<ITrimmedCurve>( new TrimmedCurve( newPolygon, trimmedCurve.Interval ) );
         }
 
