@@ -470,63 +470,63 @@ namespace OblaLio.Modeler
         /// </summary>
         private IList<MappingCurve> GetMappingCurves(IList<LoftSectionLoop> pipe)
         {
-            IList<MappingCurve> list = new List<MappingCurve>();
+            IList<MappingCurve> mappingCurves = new List<MappingCurve>();
             if (pipe == null || pipe.Count < 2)
             {
-                return list;
+                return mappingCurves;
             }
-            int? num = null;
+            int? pointCount = null;
             foreach (LoftSectionLoop loftSectionLoop in pipe)
             {
-                if (num == null)
+                if (pointCount == null)
                 {
-                    num = loftSectionLoop.Points.Count;
+                    pointCount = loftSectionLoop.Points.Count;
                 }
-                else if (num.Value != loftSectionLoop.Points.Count)
+                else if (pointCount.Value != loftSectionLoop.Points.Count)
                 {
-                    num = null;
+                    pointCount = null;
                     break;
                 }
             }
-            if (num != null)
+            if (pointCount != null)
             {
-                for (int i = 0; i < num.Value; i++)
+                for (int i = 0; i < pointCount.Value; i++)
                 {
-                    IList<BlendPoint> list2 = new List<BlendPoint>();
-                    foreach (LoftSectionLoop loftSectionLoop2 in pipe)
+                    IList<BlendPoint> blendPoints = new List<BlendPoint>();
+                    foreach (LoftSectionLoop loftSectionLoop in pipe)
                     {
-                        BlendPoint blendPoint = loftSectionLoop2.Points[i];
-                        BlendPoint item = new BlendPoint(blendPoint.Point, blendPoint.Type);
+                        BlendPoint blendPoint = loftSectionLoop.Points[i];
+                        BlendPoint movedPoint = new BlendPoint(blendPoint.Point, blendPoint.Type);
                         // Points are moved into world space by the loop matrix so all mapping
                         // curves use the identity matrix.
-                        if (loftSectionLoop2.Matrix != Geoms.Matrix.Identity)
+                        if (loftSectionLoop.Matrix != Geoms.Matrix.Identity)
                         {
-                            item.Point = loftSectionLoop2.Matrix * item.Point;
+                            movedPoint.Point = loftSectionLoop.Matrix * movedPoint.Point;
                         }
-                        list2.Add(item);
+                        blendPoints.Add(movedPoint);
                     }
-                    list.Add(new MappingCurve(list2, Geoms.Matrix.Identity, Geoms.Accuracy.LengthAccuracy));
+                    mappingCurves.Add(new MappingCurve(blendPoints, Geoms.Matrix.Identity, Geoms.Accuracy.LengthAccuracy));
                 }
             }
             Collects.Set<LoftSectionLoop> pipeSet = new Collects.Set<LoftSectionLoop>(pipe);
             foreach (KeyValuePair<Geoms.ITrimmedCurve, ICollection<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>> pair in this.guideXLoops)
             {
-                Collects.Set<LoftSectionLoop> set = new Collects.Set<LoftSectionLoop>();
-                IList<Geoms.Point3D> list3 = new List<Geoms.Point3D>();
-                foreach (Collects.Pair<LoftSectionLoop, Geoms.Point3D> pair2 in (IEnumerable<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>)pair.Value)
+                Collects.Set<LoftSectionLoop> touchedLoops = new Collects.Set<LoftSectionLoop>();
+                IList<Geoms.Point3D> guidePoints = new List<Geoms.Point3D>();
+                foreach (Collects.Pair<LoftSectionLoop, Geoms.Point3D> loopAndPoint in (IEnumerable<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>)pair.Value)
                 {
-                    set.Add(pair2.First);
-                    list3.Add(pair2.Second);
+                    touchedLoops.Add(loopAndPoint.First);
+                    guidePoints.Add(loopAndPoint.Second);
                 }
                 // A guide that misses any loop in this pipe belongs to another pipe and is left
                 // out.
-                Collects.Set<LoftSectionLoop> set2 = pipeSet - set;
-                if (0 == set2.Count)
+                Collects.Set<LoftSectionLoop> missedLoops = pipeSet - touchedLoops;
+                if (0 == missedLoops.Count)
                 {
-                    list.Add(new MappingCurve(pair.Key, list3, Geoms.Matrix.Identity, this.guideTolerance));
+                    mappingCurves.Add(new MappingCurve(pair.Key, guidePoints, Geoms.Matrix.Identity, this.guideTolerance));
                 }
             }
-            return list;
+            return mappingCurves;
         }
 
         /// <summary>
