@@ -540,28 +540,28 @@ namespace OblaLio.Modeler
             {
                 return Collects.CollectionHelper.GetFirstMember<Geoms.ITrimmedCurve>(guide);
             }
-            IList<double> list = null;
-            Geoms.ITrimmedCurve trimmedCurve = DefaultModeler.Modeler.MergeTrimmedCurvesSmooth(guide, precision, out list);
+            IList<double> jointAngles = null;
+            Geoms.ITrimmedCurve trimmedCurve = DefaultModeler.Modeler.MergeTrimmedCurvesSmooth(guide, precision, out jointAngles);
             // One angle per joint is expected; any other count means the merge did not reach the
             // joints and no fallback is tried.
-            if (trimmedCurve == null && list != null && list.Count == guide.Count - 1)
+            if (trimmedCurve == null && jointAngles != null && jointAngles.Count == guide.Count - 1)
             {
-                bool flag = false;
-                foreach (double num in list)
+                bool hasSharpJoint = false;
+                foreach (double angle in jointAngles)
                 {
-                    if (Geoms.UIAccuracy.AngularThreshold < num)
+                    if (Geoms.UIAccuracy.AngularThreshold < angle)
                     {
-                        flag = true;
+                        hasSharpJoint = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!hasSharpJoint)
                 {
-                    double num2 = -1.0;
-                    trimmedCurve = DefaultModeler.Modeler.MergeTrimmedCurvesApproximately(guide, out num2);
+                    double error = -1.0;
+                    trimmedCurve = DefaultModeler.Modeler.MergeTrimmedCurvesApproximately(guide, out error);
                     // A negative error means none was reported and is treated as failure, like one
                     // above the larger of fit tolerance and precision.
-                    if (trimmedCurve != null && (num2 < 0.0 || num2 > Math.Max(Geoms.Accuracy.FitTolerance, precision)))
+                    if (trimmedCurve != null && (error < 0.0 || error > Math.Max(Geoms.Accuracy.FitTolerance, precision)))
                     {
                         trimmedCurve = null;
                     }
@@ -582,72 +582,72 @@ namespace OblaLio.Modeler
             xguideTolerance = 0.0;
             foreach (NewLoftSection section in sections)
             {
-                bool flag = false;
-                Geoms.Point3D right = Geoms.Point3D.Origin;
-                Geoms.Point3D point3D = Geoms.Point3D.Origin;
-                double num = 10000000000.0;
+                bool found = false;
+                Geoms.Point3D guidePoint = Geoms.Point3D.Origin;
+                Geoms.Point3D profilePoint = Geoms.Point3D.Origin;
+                double gap = 10000000000.0;
                 foreach (LoftSectionLoop loftSectionLoop in section.Loops)
                 {
                     foreach (Geoms.ITrimmedCurve trimmedCurve in loftSectionLoop.MasterProfiles)
                     {
-                        Geoms.ITrimmedCurve trimmedCurve2 = trimmedCurve;
+                        Geoms.ITrimmedCurve placedProfile = trimmedCurve;
                         if (loftSectionLoop.Matrix != Geoms.Matrix.Identity)
                         {
-                            trimmedCurve2 = Geoms.TrimmedCurve.Create(trimmedCurve, loftSectionLoop.Matrix);
+                            placedProfile = Geoms.TrimmedCurve.Create(trimmedCurve, loftSectionLoop.Matrix);
                         }
-                        Geoms.Point3D right2 = Geoms.Point3D.Origin;
-                        Geoms.Point3D point3D2 = Geoms.Point3D.Origin;
-                        bool flag2 = DefaultModeler.Modeler.TryGetClosestSpan(guide, trimmedCurve2, out right2, out point3D2, out num);
+                        Geoms.Point3D candidateGuidePoint = Geoms.Point3D.Origin;
+                        Geoms.Point3D candidateProfilePoint = Geoms.Point3D.Origin;
+                        bool hasSpan = DefaultModeler.Modeler.TryGetClosestSpan(guide, placedProfile, out candidateGuidePoint, out candidateProfilePoint, out gap);
                         // Nearness allows 1% of the profile length, at least xTolerance; e.g. a
                         // 50-unit profile allows 0.5.
-                        double num4 = Math.Max(trimmedCurve2.Length * 0.01, xTolerance);
-                        if (flag2 && num < num4)
+                        double nearTolerance = Math.Max(placedProfile.Length * 0.01, xTolerance);
+                        if (hasSpan && gap < nearTolerance)
                         {
-                            right = right2;
-                            point3D = point3D2;
-                            if (!Geoms.TrimmedCurve.IsPeriodic(trimmedCurve2))
+                            guidePoint = candidateGuidePoint;
+                            profilePoint = candidateProfilePoint;
+                            if (!Geoms.TrimmedCurve.IsPeriodic(placedProfile))
                             {
-                                double val = Geoms.Point3D.GetDistanceOfTwoPoints(point3D, trimmedCurve2.StartPoint);
-                                double val2 = Geoms.Point3D.GetDistanceOfTwoPoints(point3D, trimmedCurve2.EndPoint);
+                                double startDistance = Geoms.Point3D.GetDistanceOfTwoPoints(profilePoint, placedProfile.StartPoint);
+                                double endDistance = Geoms.Point3D.GetDistanceOfTwoPoints(profilePoint, placedProfile.EndPoint);
                                 // Close hits are pulled onto the ends of open curves, so the guide
                                 // meets profile vertices exactly.
-                                if (val < num4)
+                                if (startDistance < nearTolerance)
                                 {
-                                    point3D = trimmedCurve2.StartPoint;
+                                    profilePoint = placedProfile.StartPoint;
                                 }
-                                else if (val2 < num4)
+                                else if (endDistance < nearTolerance)
                                 {
-                                    point3D = trimmedCurve2.EndPoint;
+                                    profilePoint = placedProfile.EndPoint;
                                 }
                             }
                             if (!Geoms.TrimmedCurve.IsPeriodic(guide))
                             {
-                                double val3 = Geoms.Point3D.GetDistanceOfTwoPoints(right, guide.StartPoint);
-                                double val4 = Geoms.Point3D.GetDistanceOfTwoPoints(right, guide.EndPoint);
-                                if (val3 < num4)
+                                double guideStartDistance = Geoms.Point3D.GetDistanceOfTwoPoints(guidePoint, guide.StartPoint);
+                                double guideEndDistance = Geoms.Point3D.GetDistanceOfTwoPoints(guidePoint, guide.EndPoint);
+                                if (guideStartDistance < nearTolerance)
                                 {
-                                    right = guide.StartPoint;
+                                    guidePoint = guide.StartPoint;
                                 }
-                                else if (val4 < num4)
+                                else if (guideEndDistance < nearTolerance)
                                 {
-                                    right = guide.EndPoint;
+                                    guidePoint = guide.EndPoint;
                                 }
                             }
-                            double distanceOfTwoPoints = Geoms.Point3D.GetDistanceOfTwoPoints(point3D, right);
+                            double distanceOfTwoPoints = Geoms.Point3D.GetDistanceOfTwoPoints(profilePoint, guidePoint);
                             // The measured gap is widened to the distance after endpoint snapping,
                             // which may exceed the raw span distance.
-                            num = Math.Max(num, distanceOfTwoPoints);
-                            flag = true;
-                            xLoops.Add(new Collects.Pair<LoftSectionLoop, Geoms.Point3D>(loftSectionLoop, right));
-                            xguideTolerance = Math.Max(xguideTolerance, num + Geoms.Accuracy.LengthAccuracy);
+                            gap = Math.Max(gap, distanceOfTwoPoints);
+                            found = true;
+                            xLoops.Add(new Collects.Pair<LoftSectionLoop, Geoms.Point3D>(loftSectionLoop, guidePoint));
+                            xguideTolerance = Math.Max(xguideTolerance, gap + Geoms.Accuracy.LengthAccuracy);
                             if (!loftSectionLoop.Independent)
                             {
                                 foreach (Collects.Pair<IEdge, IFace> pair in loftSectionLoop.TangentEdgeFacePairs)
                                 {
                                     if (pair.First == trimmedCurve)
                                     {
-                                        Geoms.ISurfaceEvaluation surfaceEvaluation = pair.Second.ProjectPointToSurface(point3D);
-                                        Geoms.ICurveEvaluation curveEvaluation = guide.ProjectPointToCurve(right);
+                                        Geoms.ISurfaceEvaluation surfaceEvaluation = pair.Second.ProjectPointToSurface(profilePoint);
+                                        Geoms.ICurveEvaluation curveEvaluation = guide.ProjectPointToCurve(guidePoint);
                                         Geoms.Direction normal = surfaceEvaluation.Normal;
                                         Geoms.Vector unitVector = normal.UnitVector;
                                         Geoms.Vector derivative = curveEvaluation.Derivative;
@@ -666,12 +666,12 @@ namespace OblaLio.Modeler
                         }
                     }
                 }
-                if (!flag)
+                if (!found)
                 {
                     return false;
                 }
-                xPointsOnGuide.Add(right);
-                xPointsOnProfile.Add(point3D);
+                xPointsOnGuide.Add(guidePoint);
+                xPointsOnProfile.Add(profilePoint);
             }
             return true;
         }
@@ -711,16 +711,16 @@ namespace OblaLio.Modeler
                     }
                     else
                     {
-                        bool flag = true;
+                        bool containsAllPoints = true;
                         for (int i = 1; i < xPointsOnGuide.Count - 1; i++)
                         {
                             if (!trimmedCurve2.ContainsPoint(xPointsOnGuide[i]))
                             {
-                                flag = false;
+                                containsAllPoints = false;
                                 break;
                             }
                         }
-                        if (flag)
+                        if (containsAllPoints)
                         {
                             trimmedCurve = trimmedCurve2;
                         }
@@ -753,27 +753,27 @@ namespace OblaLio.Modeler
             }
             double param3 = guide.ProjectPoint(Collects.CollectionHelper.GetFirstMember<Geoms.Point3D>(xPointsOnGuide)).Param;
             Geoms.ITrimmedCurve trimmedCurve4 = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(param3, param3 + guide.Parameterization.Period));
-            double num = double.MaxValue;
-            Geoms.Vector vector = Geoms.Vector.Zero;
-            Geoms.Point3D point3D = Geoms.Point3D.Origin;
+            double shortestStep = double.MaxValue;
+            Geoms.Vector shortestVector = Geoms.Vector.Zero;
+            Geoms.Point3D stepStart = Geoms.Point3D.Origin;
             // The nearest pair of consecutive hits, wrapping last to first, gives the direction
             // the guide should run.
             for (int j = 0; j < xPointsOnGuide.Count; j++)
             {
-                int num2 = (j + 1 < xPointsOnGuide.Count) ? (j + 1) : 0;
-                Geoms.Vector vector2 = xPointsOnGuide[num2] - xPointsOnGuide[j];
-                if (vector2.Magnitude < num)
+                int next = (j + 1 < xPointsOnGuide.Count) ? (j + 1) : 0;
+                Geoms.Vector step = xPointsOnGuide[next] - xPointsOnGuide[j];
+                if (step.Magnitude < shortestStep)
                 {
-                    num = vector2.Magnitude;
-                    vector = vector2;
-                    point3D = xPointsOnGuide[j];
+                    shortestStep = step.Magnitude;
+                    shortestVector = step;
+                    stepStart = xPointsOnGuide[j];
                 }
             }
-            Geoms.Point3D point3D2 = point3D + vector / 2.0;
-            double param4 = trimmedCurve4.ProjectPoint(point3D2).Param;
+            Geoms.Point3D midPoint = stepStart + shortestVector / 2.0;
+            double param4 = trimmedCurve4.ProjectPoint(midPoint).Param;
             // The midpoint tangent opposing that step means the curve runs backwards, so it is
             // reversed.
-            if (Geoms.Vector.Dot(guide.Evaluate(param4).Tangent, vector.Direction) < 0.0)
+            if (Geoms.Vector.Dot(guide.Evaluate(param4).Tangent, shortestVector.Direction) < 0.0)
             {
                 trimmedCurve4 = Geoms.TrimmedCurve.ReverseTrimmedCurve(trimmedCurve4);
             }
