@@ -383,7 +383,7 @@ namespace OblaLio
 
         private static bool MergeAnalyticFaces(bool preview, INominalBody commonBody, ICollection<INominalEdge> edges)
         {
-            bool flag = true;
+            bool succeeded = true;
             HashSet<INominalFace> source = new HashSet<INominalFace>(from e in edges
                                                                      where e.IsAlive()
                                                                      from face in e.Faces
@@ -391,85 +391,85 @@ namespace OblaLio
 
             INominalBody master = commonBody.GetMaster();
             ICollection<INominalFace> masters = source.GetMasters();
-            IList<IFace> list2 = new List<IFace>(masters.GetModelerFaces());
-            ISurface surface = GetCommonSurface(list2);
-            ISurface surface2;
+            IList<IFace> masterFaces = new List<IFace>(masters.GetModelerFaces());
+            ISurface surface = GetCommonSurface(masterFaces);
+            ISurface targetSurface;
 
             if (surface == null)
             {
-                IPlane geometry = TryReplaceFacesWithCommonPlane(list2);
+                IPlane geometry = TryReplaceFacesWithCommonPlane(masterFaces);
                 // Faces that do not already share one surface get a least-squares plane first,
                 // then a best-fit cone or cylinder.
-                surface2 = (geometry) ?? TryReplaceFacesWithCommonCone(list2);
+                targetSurface = (geometry) ?? TryReplaceFacesWithCommonCone(masterFaces);
             }
             else
             {
-                surface2 = surface;
+                targetSurface = surface;
             }
 
-            ISurface surface3;
-            flag = surface2 != null;
-            if (!preview && (surface3 = surface2) != null)
+            ISurface newSurface;
+            succeeded = targetSurface != null;
+            if (!preview && (newSurface = targetSurface) != null)
             {
-                ICollection<IVertex> collection = new List<IVertex>();
+                ICollection<IVertex> endVertices = new List<IVertex>();
                 using (Transaction transaction = new Transaction())
                 {
-                    ICollection<IFaceGeometry> collection2 = new List<IFaceGeometry>();
-                    ICollection<IEdgeGeometry> collection3 = new List<IEdgeGeometry>();
-                    ICollection<IVertexGeometry> collection4 = new List<IVertexGeometry>();
-                    ICollection<IEdge> collection5 = new List<IEdge>();
-                    ICollection<IEdge> edges2 = new List<IEdge>();
+                    ICollection<IFaceGeometry> faceGeometries = new List<IFaceGeometry>();
+                    ICollection<IEdgeGeometry> edgeGeometries = new List<IEdgeGeometry>();
+                    ICollection<IVertexGeometry> vertexGeometries = new List<IVertexGeometry>();
+                    ICollection<IEdge> smoothEdges = new List<IEdge>();
+                    ICollection<IEdge> removedEdges = new List<IEdge>();
                     foreach (INominalEdge edge in edges)
                     {
                         if (!edge.IsDeleted)
                         {
                             IEdge modelerEdge = edge.ModelerEdge;
-                            edges2.Add(modelerEdge);
+                            removedEdges.Add(modelerEdge);
                             if (modelerEdge.Start != null)
                             {
-                                collection.AddUnique(modelerEdge.Start);
-                                collection.AddUnique(modelerEdge.End);
+                                endVertices.AddUnique(modelerEdge.Start);
+                                endVertices.AddUnique(modelerEdge.End);
                             }
                         }
                     }
 
-                    foreach (IFace item in list2)
+                    foreach (IFace modelerFace in masterFaces)
                     {
-                        ISurfaceEvaluation proportion = item.EvalProportion(0.5, 0.5);
+                        ISurfaceEvaluation proportion = modelerFace.EvalProportion(0.5, 0.5);
                         Point3D point = proportion.Point;
                         Direction normal = proportion.Normal;
-                        ISurfaceEvaluation evalResult = surface3.ProjectPoint(point);
+                        ISurfaceEvaluation evalResult = newSurface.ProjectPoint(point);
                         // The new face keeps its outward side when the old normal at the face
                         // midpoint and the fitted surface normal agree. The XOR with the face's
                         // own reversal flips the sense for faces already stored reversed.
-                        bool isReversed = Vector.Dot(normal, evalResult.Normal) < 0.0 ^ item.IsReversed;
-                        FaceGeometry item2 = new FaceGeometry(item, surface3, isReversed);
-                        collection2.Add(item2);
-                        foreach (IEdge edge2 in item.Edges)
+                        bool isReversed = Vector.Dot(normal, evalResult.Normal) < 0.0 ^ modelerFace.IsReversed;
+                        FaceGeometry faceGeometry = new FaceGeometry(modelerFace, newSurface, isReversed);
+                        faceGeometries.Add(faceGeometry);
+                        foreach (IEdge faceEdge in modelerFace.Edges)
                         {
                             // Smooth edges that are not being removed get their own curves
                             // re-applied, so they stay tangent-continuous once the faces move onto
                             // the new surface.
-                            if (!edges2.Contains(edge2) && edge2.IsSmooth)
+                            if (!removedEdges.Contains(faceEdge) && faceEdge.IsSmooth)
                             {
-                                collection5.AddUnique(edge2);
+                                smoothEdges.AddUnique(faceEdge);
                             }
                         }
                     }
 
-                    ICollection<IVertex> collection6 = new List<IVertex>();
-                    foreach (IEdge item3 in collection5)
+                    ICollection<IVertex> smoothEdgeVertices = new List<IVertex>();
+                    foreach (IEdge smoothEdge in smoothEdges)
                     {
-                        IEdgeGeometry item4 = new EdgeGeometry(item3, item3.Curve, item3.IsReversed, true);
-                        collection3.Add(item4);
-                        collection6.AddUnique(item3.Start);
-                        collection6.AddUnique(item3.End);
+                        IEdgeGeometry edgeGeometry = new EdgeGeometry(smoothEdge, smoothEdge.Curve, smoothEdge.IsReversed, true);
+                        edgeGeometries.Add(edgeGeometry);
+                        smoothEdgeVertices.AddUnique(smoothEdge.Start);
+                        smoothEdgeVertices.AddUnique(smoothEdge.End);
                     }
 
-                    foreach (IVertex item5 in collection6)
+                    foreach (IVertex vertex in smoothEdgeVertices)
                     {
-                        VertexGeometry item6 = new VertexGeometry(item5, item5.Position, true);
-                        collection4.Add(item6);
+                        VertexGeometry vertexGeometry = new VertexGeometry(vertex, vertex.Position, true);
+                        vertexGeometries.Add(vertexGeometry);
                     }
 
                     BodyTracker modelerTracker = new BodyTracker(master);
@@ -482,8 +482,8 @@ namespace OblaLio
                     // Remote face-face checks and self-intersection repair are turned off, so the
                     // replacement has to succeed on the supplied geometry alone. The transaction
                     // commits only when the replacement succeeds.
-                    flag = master.Form.Body.ReplaceFaceGeometry(collection2, collection3, collection4, null, modelerOptions, modelerTracker);
-                    if (flag)
+                    succeeded = master.Form.Body.ReplaceFaceGeometry(faceGeometries, edgeGeometries, vertexGeometries, null, modelerOptions, modelerTracker);
+                    if (succeeded)
                     {
                         transaction.Commit();
                     }
@@ -492,9 +492,9 @@ namespace OblaLio
                 // Vertices that ended the removed edges now join exactly two edges and may be
                 // merge points. Each one gets its own transaction, kept only if the vertex was
                 // actually deleted, so one failed merge does not undo the others.
-                if (flag && collection.Count > 0)
+                if (succeeded && endVertices.Count > 0)
                 {
-                    foreach (IVertex v in collection)
+                    foreach (IVertex v in endVertices)
                     {
                         if (!v.IsDeleted && v.Edges.Count == 2)
                         {
@@ -516,13 +516,13 @@ namespace OblaLio
 
                 // Replacing the geometry in place failed, but a surface was fitted, so the faces
                 // are detached, re-surfaced one by one and fused back.
-                if (!flag && surface3 != null)
+                if (!succeeded && newSurface != null)
                 {
-                    flag = SimplifyByUnhookAndStitch(masters, surface3);
+                    succeeded = SimplifyByUnhookAndStitch(masters, newSurface);
                 }
             }
 
-            return flag;
+            return succeeded;
         }
 
         public static bool IsCoaxialGeometries(ICollection<INominalFace> nomFaces)
@@ -532,72 +532,72 @@ namespace OblaLio
                 return false;
             }
             
-            bool flag2 = true;
-            bool flag3 = true;
+            bool allCones = true;
+            bool allCylinders = true;
             foreach (INominalFace nomFace in nomFaces)
             {
                 if (!nomFace.ModelerFace.IsAnalytic)
                 {
-                    flag2 = false;
-                    flag3 = false;
+                    allCones = false;
+                    allCylinders = false;
                     break;
                 }
 
                 if (nomFace.ModelerFace.SurfaceType != SurfaceType.Cylinder)
                 {
-                    flag3 = false;
+                    allCylinders = false;
                 }
 
                 if (nomFace.ModelerFace.SurfaceType != SurfaceType.Cone)
                 {
-                    flag2 = false;
+                    allCones = false;
                 }
             }
 
-            if (!flag2 && !flag3)
+            if (!allCones && !allCylinders)
             {
                 return false;
             }
 
             // The position and radius tolerances are fixed at 1e-5 model units, independent of the
             // repair tolerance.
-            double num = 1e-05;
-            double num2 = 1e-05;
-            double num3 = UIAccuracy.AngularThreshold;
-            if (flag2)
+            double positionTolerance = 1e-05;
+            double radiusTolerance = 1e-05;
+            double angleTolerance = UIAccuracy.AngularThreshold;
+            if (allCones)
             {
-                bool flag4 = true;
+                bool conesCoaxial = true;
                 ICone cone = CollectionHelper.GetFirstMember(nomFaces).ModelerFace.GetGeometry<ICone>();
                 ILine axis = cone.Axis;
                 Direction direction = cone.Axis.Direction;
                 double radius = cone.Radius;
                 double halfAngle = cone.HalfAngle;
-                foreach (INominalFace nomFace2 in nomFaces)
+                foreach (INominalFace otherFace in nomFaces)
                 {
-                    ICone geometry = nomFace2.ModelerFace.GetGeometry<ICone>();
+                    ICone geometry = otherFace.ModelerFace.GetGeometry<ICone>();
                     ILine axis2 = geometry.Axis;
                     double radius2 = geometry.Radius;
                     Direction direction2 = geometry.Axis.Direction;
-                    if (direction2.IsParallelTo(direction, num3))
+                    if (direction2.IsParallelTo(direction, angleTolerance))
                     {
-                        if ((axis.ProjectPoint(axis2.Origin).Point - axis2.Origin).Magnitude < num)
+                        if ((axis.ProjectPoint(axis2.Origin).Point - axis2.Origin).Magnitude < positionTolerance)
                         {
                             // The expected radius at the other cone's origin is this cone's radius
                             // plus the axial offset times tan of the half-angle. For example,
                             // radius 10, offset 2 and half-angle 45 degrees give 12.
-                            double num4 = ((axis.Origin == axis2.Origin) ? radius : (radius + axis.ProjectPoint(axis2.Origin).Param * Math.Tan(halfAngle)));
-                            if (Math.Abs(num4 - radius2) < num2)
+                            double expectedRadius = ((axis.Origin == axis2.Origin) ? radius : (radius + axis.ProjectPoint(axis2.Origin).Param * Math.Tan(halfAngle)));
+                            if (Math.Abs(expectedRadius - radius2) < radiusTolerance)
                             {
                                 // A cone whose axis points the opposite way describes the same
                                 // surface when its half-angle has the opposite sign.
                                 if (Vector.Dot(direction, axis2.Direction) < 0.0)
                                 {
-                                    if (Math.Abs(halfAngle + geometry.HalfAngle) < num3)
+                                    if (Math.Abs(halfAngle + geometry.HalfAngle) < angleTolerance)
                                     {
                                         continue;
                                     }
                                 }
-                                else if (Math.Abs(halfAngle - geometry.HalfAngle) < num3)
+                                else if (Math.Abs(halfAngle - geometry.HalfAngle) < angleTolerance)
                                 {
                                     continue;
                                 }
@@ -605,40 +605,40 @@ namespace OblaLio
                         }
                     }
 
-                    flag4 = false;
+                    conesCoaxial = false;
                     break;
                 }
 
-                if (flag4)
+                if (conesCoaxial)
                 {
                     return true;
                 }
             }
 
-            if (flag3)
+            if (allCylinders)
             {
-                bool flag5 = true;
+                bool cylindersCoaxial = true;
                 ICylinder cylinder = CollectionHelper.GetFirstMember(nomFaces).ModelerFace.GetGeometry<ICylinder>();
                 ILine axis3 = cylinder.Axis;
                 Direction direction3 = cylinder.Axis.Direction;
                 double radius3 = cylinder.Radius;
-                foreach (INominalFace nomFace3 in nomFaces)
+                foreach (INominalFace otherFace in nomFaces)
                 {
-                    ICylinder geometry2 = nomFace3.ModelerFace.GetGeometry<ICylinder>();
+                    ICylinder geometry2 = otherFace.ModelerFace.GetGeometry<ICylinder>();
                     Point3D origin = geometry2.Axis.Origin;
-                    if (geometry2.Axis.Direction.IsParallelTo(direction3, num3))
+                    if (geometry2.Axis.Direction.IsParallelTo(direction3, angleTolerance))
                     {
-                        if ((axis3.ProjectPoint(origin).Point - origin).Magnitude < num && Math.Abs(geometry2.Radius - radius3) < num2)
+                        if ((axis3.ProjectPoint(origin).Point - origin).Magnitude < positionTolerance && Math.Abs(geometry2.Radius - radius3) < radiusTolerance)
                         {
                             continue;
                         }
                     }
 
-                    flag5 = false;
+                    cylindersCoaxial = false;
                     break;
                 }
 
-                if (flag5)
+                if (cylindersCoaxial)
                 {
                     return true;
                 }
@@ -649,34 +649,34 @@ namespace OblaLio
 
         public static bool SimplifyByUnhookAndStitch(ICollection<INominalFace> nomFaces, ISurface surf)
         {
-            Set<INominalBody> set = new Set<INominalBody>();
+            Set<INominalBody> masterBodies = new Set<INominalBody>();
             foreach (INominalFace nomFace in nomFaces)
             {
                 // Faces from more than one master body cannot be re-fused into a single body, so
                 // that case fails straight away.
-                set.Add(nomFace.Parent.GetMaster());
+                masterBodies.Add(nomFace.Parent.GetMaster());
             }
 
-            if (set.Count != 1)
+            if (masterBodies.Count != 1)
             {
                 return false;
             }
 
             using (Transaction transaction = new Transaction())
             {
-                INominalBody firstMember = CollectionHelper.GetFirstMember(set);
-                IList<INominalBody> list = new List<INominalBody>();
-                bool flag = true;
-                bool flag2 = false;
+                INominalBody firstMember = CollectionHelper.GetFirstMember(masterBodies);
+                IList<INominalBody> pieces = new List<INominalBody>();
+                bool succeeded = true;
+                bool keptSingleFaceBody = false;
                 foreach (INominalFace nomFace in nomFaces)
                 {
                     // The only face of a single-face body cannot be detached from it. That body is
-                    // put first in the list and used directly, and flag2 later skips the final
+                    // put first in the list and used directly, and keptSingleFaceBody later skips the final
                     // fuse back into it.
                     if (firstMember.Faces.Count == 1 && CollectionHelper.GetFirstMember(firstMember.Faces) == nomFace)
                     {
-                        list.Insert(0, firstMember);
-                        flag2 = true;
+                        pieces.Insert(0, firstMember);
+                        keptSingleFaceBody = true;
                         continue;
                     }
 
@@ -688,60 +688,60 @@ namespace OblaLio
                     INominalBody nominalBody = NominalBody.Create(firstMember.Parent, solidBody);
                     using (ReusableLabelTracker tracker2 = new ReusableLabelTracker(true, firstMember))
                     {
-                        flag = firstMember.Form.Body.DeleteFaces(CollectionHelper.Create(modelerFace), tracker2);
+                        succeeded = firstMember.Form.Body.DeleteFaces(CollectionHelper.Create(modelerFace), tracker2);
                     }
 
-                    if (!flag)
+                    if (!succeeded)
                     {
                         break;
                     }
 
-                    list.Add(nominalBody);
+                    pieces.Add(nominalBody);
                 }
 
-                if (flag)
+                if (succeeded)
                 {
-                    foreach (INominalBody item in list)
+                    foreach (INominalBody piece in pieces)
                     {
-                        IFace modelerFace2 = CollectionHelper.GetFirstMember(item.Faces).ModelerFace;
+                        IFace pieceFace = CollectionHelper.GetFirstMember(piece.Faces).ModelerFace;
                         ICollection<IFaceGeometry> collection = new List<IFaceGeometry>();
-                        FaceGeometry item2 = new FaceGeometry(modelerFace2, surf, FaceGeometry.MidPoint(modelerFace2));
-                        collection.Add(item2);
+                        FaceGeometry faceGeometry = new FaceGeometry(pieceFace, surf, FaceGeometry.MidPoint(pieceFace));
+                        collection.Add(faceGeometry);
                         ModelerStatus status = new ModelerStatus(false);
-                        using ReusableLabelTracker tracker3 = new ReusableLabelTracker(item);
-                        if (!item.Form.Body.ReplaceFaceGeometry(collection, EmptyCollection<IEdgeGeometry>.Default, null, null, null, tracker3, status))
+                        using ReusableLabelTracker tracker3 = new ReusableLabelTracker(piece);
+                        if (!piece.Form.Body.ReplaceFaceGeometry(collection, EmptyCollection<IEdgeGeometry>.Default, null, null, null, tracker3, status))
                         {
-                            flag = false;
+                            succeeded = false;
                             break;
                         }
                     }
 
-                    if (flag)
+                    if (succeeded)
                     {
-                        INominalBody firstMember2 = CollectionHelper.GetFirstMember(list);
+                        INominalBody fuseTarget = CollectionHelper.GetFirstMember(pieces);
                         // The first body in the list is the fuse target and the rest are tools.
                         // This assumes at least one body, because an empty list gives a negative
                         // array size.
-                        INominalBody[] array = new INominalBody[list.Count - 1];
-                        int num = 0;
-                        foreach (INominalBody item3 in list)
+                        INominalBody[] tools = new INominalBody[pieces.Count - 1];
+                        int index = 0;
+                        foreach (INominalBody piece in pieces)
                         {
-                            if (num > 0)
+                            if (index > 0)
                             {
-                                array[num - 1] = item3;
+                                tools[index - 1] = piece;
                             }
 
-                            num++;
+                            index++;
                         }
 
-                        using (ReusableLabelTracker tracker4 = new ReusableLabelTracker(firstMember2, array))
+                        using (ReusableLabelTracker tracker4 = new ReusableLabelTracker(fuseTarget, tools))
                         {
-                            INominalBody[] array2 = array;
-                            foreach (INominalBody nominalBody2 in array2)
+                            INominalBody[] toolArray = tools;
+                            foreach (INominalBody tool in toolArray)
                             {
-                                ISolidBody body = nominalBody2.Form.Body;
-                                flag = firstMember2.Form.Body.Fuse(CollectionHelper.Create(body), false, false, true, tracker4);
-                                if (!flag)
+                                ISolidBody body = tool.Form.Body;
+                                succeeded = fuseTarget.Form.Body.Fuse(CollectionHelper.Create(body), false, false, true, tracker4);
+                                if (!succeeded)
                                 {
                                     break;
                                 }
@@ -749,26 +749,26 @@ namespace OblaLio
 
                             // Merges the seams between the fused pieces, which now lie on one
                             // common surface.
-                            firstMember2.Form.Body.DeleteMergeableEdges(firstMember2.Form.Body.Edges, tracker4);
+                            fuseTarget.Form.Body.DeleteMergeableEdges(fuseTarget.Form.Body.Edges, tracker4);
                         }
 
-                        if (flag && !flag2)
+                        if (succeeded && !keptSingleFaceBody)
                         {
-                            using ReusableLabelTracker tracker5 = new ReusableLabelTracker(true, firstMember, firstMember2);
-                            flag = firstMember.Form.Body.Fuse(CollectionHelper.Create(firstMember2.Form.Body), false, false, true, tracker5);
-                            if (flag)
+                            using ReusableLabelTracker tracker5 = new ReusableLabelTracker(true, firstMember, fuseTarget);
+                            succeeded = firstMember.Form.Body.Fuse(CollectionHelper.Create(fuseTarget.Form.Body), false, false, true, tracker5);
+                            if (succeeded)
                             {
                                 // Any separate bodies left after fusing back mean the result split
                                 // into pieces, so the whole transaction is dropped.
-                                ICollection<INominalBody> list2 = tracker5.SeparateBodies();
-                                if (list2.Count > 0)
+                                ICollection<INominalBody> separateBodies = tracker5.SeparateBodies();
+                                if (separateBodies.Count > 0)
                                 {
-                                    flag = false;
+                                    succeeded = false;
                                 }
                             }
                         }
 
-                        if (flag)
+                        if (succeeded)
                         {
                             transaction.Commit();
 
