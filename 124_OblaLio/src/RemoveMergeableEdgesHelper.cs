@@ -736,8 +736,7 @@ namespace OblaLio
 
                         using (ReusableLabelTracker tracker4 = new ReusableLabelTracker(fuseTarget, tools))
                         {
-                            INominalBody[] toolArray = tools;
-                            foreach (INominalBody tool in toolArray)
+                            foreach (INominalBody tool in tools)
                             {
                                 ISolidBody body = tool.Form.Body;
                                 succeeded = fuseTarget.Form.Body.Fuse(CollectionHelper.Create(body), false, false, true, tracker4);
