@@ -135,31 +135,31 @@ namespace DxWrapper.Direct3D
 		{
 			// Each array ends with VertexDeclarationEnd; the native declaration relies on that
 			// terminator, so it must stay the last element of every layout.
-			VertexElement[] array = new VertexElement[]
+			VertexElement[] positionElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.Position = new VertexDeclaration(this, array);
+			this.Position = new VertexDeclaration(this, positionElements);
 			// Offsets are byte positions within the stream: a Float3 position takes 12 bytes, so
 			// the packed color starts at 12 and a vertex is 16 bytes.
-			VertexElement[] array2 = new VertexElement[]
+			VertexElement[] positionColoredElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Color, DeclarationMethod.Default, DeclarationUsage.Color, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionColored = new VertexDeclaration(this, array2);
-			VertexElement[] array3 = new VertexElement[]
+			this.PositionColored = new VertexDeclaration(this, positionColoredElements);
+			VertexElement[] positionTexturedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Float2, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionTextured = new VertexDeclaration(this, array3);
+			this.PositionTextured = new VertexDeclaration(this, positionTexturedElements);
 			// Four texture-coordinate pairs follow the position at 12, 20, 28 and 36, each Float2
 			// taking 8 bytes, for a 44-byte vertex.
-			VertexElement[] array4 = new VertexElement[]
+			VertexElement[] positionTextured4Elements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Float2, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
@@ -168,33 +168,33 @@ namespace DxWrapper.Direct3D
 				new VertexElement(0, 36, DeclarationType.Float2, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 3),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionTextured4 = new VertexDeclaration(this, array4);
-			VertexElement[] array5 = new VertexElement[]
+			this.PositionTextured4 = new VertexDeclaration(this, positionTextured4Elements);
+			VertexElement[] positionNormalElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Normal, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionNormal = new VertexDeclaration(this, array5);
-			VertexElement[] array6 = new VertexElement[]
+			this.PositionNormal = new VertexDeclaration(this, positionNormalElements);
+			VertexElement[] positionNormalTexturedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Normal, 0),
 				new VertexElement(0, 24, DeclarationType.Float2, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionNormalTextured = new VertexDeclaration(this, array6);
+			this.PositionNormalTextured = new VertexDeclaration(this, positionNormalTexturedElements);
 			// Position, normal and the single float come from streams 0, 1 and 2, each at offset
 			// 0, so three separate vertex buffers must be bound when this layout is used.
-			VertexElement[] array7 = new VertexElement[]
+			VertexElement[] positionNormalTextured2Elements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(1, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Normal, 0),
 				new VertexElement(2, 0, DeclarationType.Float1, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionNormalTextured2 = new VertexDeclaration(this, array7);
-			VertexElement[] array8 = new VertexElement[]
+			this.PositionNormalTextured2 = new VertexDeclaration(this, positionNormalTextured2Elements);
+			VertexElement[] positionNormalColoredTexturedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Normal, 0),
@@ -202,10 +202,10 @@ namespace DxWrapper.Direct3D
 				new VertexElement(0, 28, DeclarationType.Float2, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionNormalColoredTextured = new VertexDeclaration(this, array8);
+			this.PositionNormalColoredTextured = new VertexDeclaration(this, positionNormalColoredTexturedElements);
 			// Position alone sits in stream 0; normal, color and texture coordinate are packed in
 			// stream 1 at 0, 12 and 16, a 24-byte second-stream vertex.
-			VertexElement[] array9 = new VertexElement[]
+			VertexElement[] positionNormalColoredTextured2Elements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(1, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Normal, 0),
@@ -213,35 +213,35 @@ namespace DxWrapper.Direct3D
 				new VertexElement(1, 16, DeclarationType.Float2, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionNormalColoredTextured2 = new VertexDeclaration(this, array9);
+			this.PositionNormalColoredTextured2 = new VertexDeclaration(this, positionNormalColoredTextured2Elements);
 			// The "Indexed" layouts carry one Float1 as texture coordinate 0 after the other
 			// attributes; for this one it sits at 24, giving a 28-byte vertex.
-			VertexElement[] array10 = new VertexElement[]
+			VertexElement[] positionNormalIndexedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Normal, 0),
 				new VertexElement(0, 24, DeclarationType.Float1, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionNormalIndexed = new VertexDeclaration(this, array10);
-			VertexElement[] array11 = new VertexElement[]
+			this.PositionNormalIndexed = new VertexDeclaration(this, positionNormalIndexedElements);
+			VertexElement[] positionIndexedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Float1, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionIndexed = new VertexDeclaration(this, array11);
-			VertexElement[] array12 = new VertexElement[]
+			this.PositionIndexed = new VertexDeclaration(this, positionIndexedElements);
+			VertexElement[] positionColoredIndexedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Color, DeclarationMethod.Default, DeclarationUsage.Color, 0),
 				new VertexElement(0, 16, DeclarationType.Float1, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.PositionColoredIndexed = new VertexDeclaration(this, array12);
+			this.PositionColoredIndexed = new VertexDeclaration(this, positionColoredIndexedElements);
 			// Stream 0 holds only positions while stream 1 carries four Float3 coordinate sets at
 			// 0, 12, 24 and 36, a 48-byte second-stream element.
-			VertexElement[] array13 = new VertexElement[]
+			VertexElement[] bodyFlatIndexedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(1, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
@@ -250,10 +250,10 @@ namespace DxWrapper.Direct3D
 				new VertexElement(1, 36, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 3),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.BodyFlatIndexed = new VertexDeclaration(this, array13);
+			this.BodyFlatIndexed = new VertexDeclaration(this, bodyFlatIndexedElements);
 			// Same second stream as BodyFlatIndexed, but stream 0 also carries a normal at 12,
 			// making its vertex 24 bytes instead of 12.
-			VertexElement[] array14 = new VertexElement[]
+			VertexElement[] bodyPhongIndexedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Position, 0),
 				new VertexElement(0, 12, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.Normal, 0),
@@ -263,31 +263,31 @@ namespace DxWrapper.Direct3D
 				new VertexElement(1, 36, DeclarationType.Float3, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 3),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.BodyPhongIndexed = new VertexDeclaration(this, array14);
+			this.BodyPhongIndexed = new VertexDeclaration(this, bodyPhongIndexedElements);
 			// PositionTransformed uses four floats (16 bytes), so the following attribute starts
 			// at 16 rather than 12 as in the untransformed layouts.
-			VertexElement[] array15 = new VertexElement[]
+			VertexElement[] transformedColoredElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float4, DeclarationMethod.Default, DeclarationUsage.PositionTransformed, 0),
 				new VertexElement(0, 16, DeclarationType.Color, DeclarationMethod.Default, DeclarationUsage.Color, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.TransformedColored = new VertexDeclaration(this, array15);
-			VertexElement[] array16 = new VertexElement[]
+			this.TransformedColored = new VertexDeclaration(this, transformedColoredElements);
+			VertexElement[] transformedTexturedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float4, DeclarationMethod.Default, DeclarationUsage.PositionTransformed, 0),
 				new VertexElement(0, 16, DeclarationType.Float2, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.TransformedTextured = new VertexDeclaration(this, array16);
-			VertexElement[] array17 = new VertexElement[]
+			this.TransformedTextured = new VertexDeclaration(this, transformedTexturedElements);
+			VertexElement[] transformedColoredTexturedElements = new VertexElement[]
 			{
 				new VertexElement(0, 0, DeclarationType.Float4, DeclarationMethod.Default, DeclarationUsage.PositionTransformed, 0),
 				new VertexElement(0, 16, DeclarationType.Color, DeclarationMethod.Default, DeclarationUsage.Color, 0),
 				new VertexElement(0, 20, DeclarationType.Float2, DeclarationMethod.Default, DeclarationUsage.TextureCoordinate, 0),
 				VertexElement.VertexDeclarationEnd
 			};
-			this.TransformedColoredTextured = new VertexDeclaration(this, array17);
+			this.TransformedColoredTextured = new VertexDeclaration(this, transformedColoredTexturedElements);
 		}
 		/// <summary>
 		/// Each field is checked for null so this can run when CreateVertexDeclarations never ran
