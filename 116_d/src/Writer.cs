@@ -196,9 +196,9 @@ partial class Writer : IDisposable
     /// </summary>
     public string GetNameFromPath(string path)
     {
-        int num = path.LastIndexOf('\\');
-        int num2 = path.LastIndexOf(".");
-        return path.Substring(num + 1, num2 - num - 1);
+        int lastBackslash = path.LastIndexOf('\\');
+        int lastDot = path.LastIndexOf(".");
+        return path.Substring(lastBackslash + 1, lastDot - lastBackslash - 1);
     }
 
     public int Header()
@@ -225,66 +225,66 @@ partial class Writer : IDisposable
     /// </summary>
     public int Objects(string inputFile)
     {
-        int num, num2;
-        string messageText;
+        int objectIndex, digitIndex;
+        string offsetText;
         xRefEntry xRef;
 
         int objListCount = m_objList.Count;
         m_firstObjectNum = 1;
 
-        num = 0;
+        objectIndex = 0;
         if (0 < objListCount)
         {
             do
             {
                 int currPosition = (int)(m_outputStream.Position);
-                int num3, num4;
-                string messageText2;
-                int num5, num6;
-                int num7 = 0;
-                num6 = num + 1;
-                messageText2 = num6.ToString() + " " + num7.ToString() + " " + "obj";
+                int entryIndex, digit;
+                string objectHeader;
+                int offset, objectNumber;
+                int generation = 0;
+                objectNumber = objectIndex + 1;
+                objectHeader = objectNumber.ToString() + " " + generation.ToString() + " " + "obj";
                 xRef = new xRefEntry();
-                num5 = currPosition;
-                messageText = num5.ToString();
-                num2 = 0;
+                offset = currPosition;
+                offsetText = offset.ToString();
+                digitIndex = 0;
 
                 // Right-aligns the decimal offset into the 10-digit field of the xref entry. The
                 // offset 1234 fills positions 6 to 9. An offset of more than 10 digits would index
                 // out of range.
-                if (0 < messageText.Length)
+                if (0 < offsetText.Length)
                 {
                     do
                     {
-                        num4 = messageText[num2];
-                        num3 = num2 - messageText.Length + 10;
-                        xRef.entry[num3] = num4;
-                        num2 = num2 + 1;
-                    } while (num2 < messageText.Length);
+                        digit = offsetText[digitIndex];
+                        entryIndex = digitIndex - offsetText.Length + 10;
+                        xRef.entry[entryIndex] = digit;
+                        digitIndex = digitIndex + 1;
+                    } while (digitIndex < offsetText.Length);
                 }
 
-                WriteLine1(messageText2);
-                m_objList[num].StartWrite();
-                m_objList[num].Write();
-                m_objList[num].EndWrite();
+                WriteLine1(objectHeader);
+                m_objList[objectIndex].StartWrite();
+                m_objList[objectIndex].Write();
+                m_objList[objectIndex].EndWrite();
                 // Stream objects get no CR here, because Stream and Stream3D begin their own
                 // "stream" line.
-                if (m_objList[num].Name() != "Contents" && m_objList[num].Name() != "Contents3D")
+                if (m_objList[objectIndex].Name() != "Contents" && m_objList[objectIndex].Name() != "Contents3D")
                 {
                     m_outputStream.WriteByte(0xd);
                 }
-                if (m_objList[num].Name() == "Contents")
+                if (m_objList[objectIndex].Name() == "Contents")
                 {
                     Stream();
                 }
-                if (m_objList[num].Name() == "Contents3D")
+                if (m_objList[objectIndex].Name() == "Contents3D")
                 {
                     Stream3D();
                 }
                 WriteLine1("endobj");
                 m_xRefList.Add(xRef);
-                num = num + 1;
-            } while (num < objListCount);
+                objectIndex = objectIndex + 1;
+            } while (objectIndex < objListCount);
         }
 
         return (int)m_outputStream.Position;
@@ -306,37 +306,37 @@ partial class Writer : IDisposable
     /// </summary>
     public void SetDate()
     {
-        bool local_1;
-        int num, num2;
-        string timeZoneSign, num3, num4, num5, num6, num7, num8, num9;
+        bool negative;
+        int minutes, hours;
+        string timeZoneSign, hoursText, second, minute, hour, day, month, year;
 
         System.DateTime utcTime = System.DateTime.UtcNow;
         System.DateTime localTime = System.DateTime.Now;
         // The UTC and local times are read separately, so the difference can be off by a few
         // ticks. Rounding to whole minutes absorbs that.
         System.TimeSpan importantTime = localTime.Subtract(utcTime);
-        num = (int)Math.Round(importantTime.TotalMinutes);
+        minutes = (int)Math.Round(importantTime.TotalMinutes);
 
-        local_1 = false;
-        num2 = Math.Abs(num) / 60;
-        int maxTimeZone = Math.Abs(num) - num2 * 60;
-        int num12;
-        if (num >= 0)
+        negative = false;
+        hours = Math.Abs(minutes) / 60;
+        int remainderMinutes = Math.Abs(minutes) - hours * 60;
+        int negativeValue;
+        if (minutes >= 0)
         {
-            num12 = (local_1 ? 1 : 0);
+            negativeValue = (negative ? 1 : 0);
         }
         else
         {
-            num12 = 1;
+            negativeValue = 1;
         }
-        local_1 = (num12 != 0);
-        num9 = localTime.Year.ToString();
-        num8 = localTime.Month.ToString("d2");
-        num7 = localTime.Day.ToString("d2");
-        num6 = localTime.Hour.ToString("d2");
-        num5 = localTime.Minute.ToString("d2");
-        num4 = localTime.Second.ToString("d2");
-        if (local_1)
+        negative = (negativeValue != 0);
+        year = localTime.Year.ToString();
+        month = localTime.Month.ToString("d2");
+        day = localTime.Day.ToString("d2");
+        hour = localTime.Hour.ToString("d2");
+        minute = localTime.Minute.ToString("d2");
+        second = localTime.Second.ToString("d2");
+        if (negative)
         {
             timeZoneSign = "-";
         }
@@ -344,10 +344,10 @@ partial class Writer : IDisposable
         {
             timeZoneSign = "+";
         }
-        num3 = num2.ToString("d2") + "'";
-        num = maxTimeZone;
-        string text2 = num.ToString("d2") + "'";
-        m_theDate = num9 + num8 + num7 + num6 + num5 + num4 + timeZoneSign + num3 + text2;
+        hoursText = hours.ToString("d2") + "'";
+        minutes = remainderMinutes;
+        string minutesText = minutes.ToString("d2") + "'";
+        m_theDate = year + month + day + hour + minute + second + timeZoneSign + hoursText + minutesText;
     }
 
     public void Stream()
@@ -376,45 +376,45 @@ partial class Writer : IDisposable
     {
         string UniqueName;
 
-        int num = 0;
-        List<Pair<Point3D[], uint>> list = new List<Pair<Point3D[], uint>>();
+        int totalPointCount = 0;
+        List<Pair<Point3D[], uint>> lines = new List<Pair<Point3D[], uint>>();
         foreach (ISolidBody body in wireBodies)
         {
             // Used when the body has no colour (RGB of -1). It is a packed 32-bit colour value.
-            uint num2 = 4282400832u;
+            uint color = 4282400832u;
             if (body.RGB != -1)
             {
-                num2 = (uint)body.RGB;
+                color = (uint)body.RGB;
             }
             foreach (IEdge curve in body.Edges)
             {
                 PolylineAccuracy polylineAccuracy = PolylineAccuracy.Drawing;
                 Point3D[] polyline = curve.GetPolyline(polylineAccuracy);
-                int num3 = polyline.Length;
+                int pointCount = polyline.Length;
                 // Edges with an empty polyline are left out of both the point total and the line
                 // set.
-                if (num3 > 0)
+                if (pointCount > 0)
                 {
-                    // num is the total point count over all kept polylines, and it is passed to
+                    // totalPointCount is the total point count over all kept polylines, and it is passed to
                     // CreateLineSet.
-                    num += num3;
+                    totalPointCount += pointCount;
                     UniqueName = curve.GetAttribute(AttributeType.ID);
                     if (string.IsNullOrEmpty(UniqueName))
                     {
                         // The fallback name is built from the parent name and the current line
                         // count. GetUniqueName still disambiguates it.
-                        UniqueName = string.Format("{0} curve {1}", parentNodeName, list.Count);
+                        UniqueName = string.Format("{0} curve {1}", parentNodeName, lines.Count);
                     }
                     UniqueName = GetUniqueName(UniqueName);
-                    Pair<Point3D[], uint> item = new Pair<Point3D[], uint>(polyline, num2);
-                    list.Add(item);
+                    Pair<Point3D[], uint> item = new Pair<Point3D[], uint>(polyline, color);
+                    lines.Add(item);
                 }
             }
         }
         // No line set is created when no edge produced points.
-        if (list.Count > 0)
+        if (lines.Count > 0)
         {
-            CreateLineSet(pSceneGraph, parentNode, parentNodeName, list, num, ref setid);
+            CreateLineSet(pSceneGraph, parentNode, parentNodeName, lines, totalPointCount, ref setid);
         }
     }
 
@@ -495,32 +495,32 @@ partial class Writer : IDisposable
     public int Xref()
     {
         WriteLine2("                ");
-        int num, index, num4;
+        int entryNumber, index, byteIndex;
         int[] numArray;
         xRefFreeEntry freeEntry;
-        string messageText2;
+        string subsectionHeader;
 
         int currPosition = (int)(m_outputStream.Position);
 
         WriteLine2("xref");
         int inputStreamPos;
         // The count includes the free entry for object 0, so it is the object count plus 1.
-        int num5 = m_xRefList.Count + 1;
+        int entryCount = m_xRefList.Count + 1;
         inputStreamPos = m_firstObjectNum - 1;
 
-        messageText2 = inputStreamPos.ToString() + " " + num5.ToString();
-        WriteLine2(messageText2);
+        subsectionHeader = inputStreamPos.ToString() + " " + entryCount.ToString();
+        WriteLine2(subsectionHeader);
         freeEntry = new xRefFreeEntry();
 
         // Each xref entry is exactly 20 bytes (0x14), including its own line end.
-        num4 = 0;
+        byteIndex = 0;
         do
         {
-            m_outputStream.WriteByte((byte)freeEntry.entry[num4]);
-            num4 = num4 + 1;
-        } while (num4 < 0x14);
+            m_outputStream.WriteByte((byte)freeEntry.entry[byteIndex]);
+            byteIndex = byteIndex + 1;
+        } while (byteIndex < 0x14);
 
-        num = 0;
+        entryNumber = 0;
         if (0 < m_xRefList.Count)
         {
             do
@@ -528,12 +528,12 @@ partial class Writer : IDisposable
                 index = 0;
                 do
                 {
-                    numArray = m_xRefList[num].entry;
+                    numArray = m_xRefList[entryNumber].entry;
                     m_outputStream.WriteByte((byte)numArray[index]);
                     index = index + 1;
                 } while (index < 0x14);
-                num = num + 1;
-            } while (num < m_xRefList.Count);
+                entryNumber = entryNumber + 1;
+            } while (entryNumber < m_xRefList.Count);
         }
 
         return currPosition;
