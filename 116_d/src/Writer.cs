@@ -215,8 +215,7 @@ partial class Writer : IDisposable
 
     public string MakeRef(int id)
     {
-        int num = id;
-        return num.ToString() + " 0 R ";
+        return id.ToString() + " 0 R ";
     }
 
     /// <summary>
