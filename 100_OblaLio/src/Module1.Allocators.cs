@@ -1227,19 +1227,19 @@ internal partial class Module1
 
 	internal unsafe static ulong ByteCountFor24(ulong _Count)
 	{
-		ulong num = _Count * 24UL;
+		ulong byteCount = _Count * 24UL;
 		ulong result;
 		if (768614336404564650UL >= _Count)
 		{
-			result = num;
+			result = byteCount;
 		}
 		else
 		{
 			result = ulong.MaxValue;
 		}
 
-		num = result;
-		return num;
+		byteCount = result;
+		return byteCount;
 	}
 
 	internal unsafe static void ReleaseUInt64RangeWithAllocator(ulong* _First, ulong* _Last, AllocatorBase* _Al)
@@ -1248,19 +1248,19 @@ internal partial class Module1
 
 	internal unsafe static ulong ByteCountFor8(ulong _Count)
 	{
-		ulong num = _Count * 8UL;
+		ulong byteCount = _Count * 8UL;
 		ulong result;
 		if (2305843009213693951UL >= _Count)
 		{
-			result = num;
+			result = byteCount;
 		}
 		else
 		{
 			result = ulong.MaxValue;
 		}
 
-		num = result;
-		return num;
+		byteCount = result;
+		return byteCount;
 	}
 
 	internal unsafe static void ReleaseLatticeEdgeRangeWithAllocator(LatticeEdge* _First, LatticeEdge* _Last, EdgeBuffer* _Al)
