@@ -106,11 +106,11 @@ internal partial class Module1
 		// The bound is ulong.MaxValue / 8, so _Count * 8 below it cannot overflow.
 		if (2305843009213693951L >= _Count)
 		{
-			ulong num = _Count * 8uL;
+			ulong byteCount = _Count * 8uL;
 			// Requests of 4096 bytes or more go through mtw and smaller nonzero ones through @new.
 			// A zero count returns null without allocating, so callers must accept null for an
 			// empty buffer.
-			@async = ((num >= 4096) ? mtw(num) : ((num != 0) ? @new(num) : null));
+			@async = ((byteCount >= 4096) ? mtw(byteCount) : ((byteCount != 0) ? @new(byteCount) : null));
 		}
 		else
 		{
@@ -126,8 +126,8 @@ internal partial class Module1
 		void* @async;
 		if (4611686018427387903uL >= _Count)
 		{
-			ulong num = _Count * 4;
-			@async = ((num >= 4096) ? mtw(num) : ((num != 0) ? @new(num) : null));
+			ulong byteCount = _Count * 4;
+			@async = ((byteCount >= 4096) ? mtw(byteCount) : ((byteCount != 0) ? @new(byteCount) : null));
 		}
 		else
 		{
@@ -155,8 +155,8 @@ internal partial class Module1
 		void* @async;
 		if (1537228672809129301L >= _Count)
 		{
-			ulong num = _Count * 12uL;
-			@async = ((num >= 4096) ? mtw(num) : ((num != 0) ? @new(num) : null));
+			ulong byteCount = _Count * 12uL;
+			@async = ((byteCount >= 4096) ? mtw(byteCount) : ((byteCount != 0) ? @new(byteCount) : null));
 		}
 		else
 		{
@@ -175,8 +175,8 @@ internal partial class Module1
 		void* @async;
 		if (1537228672809129301L >= _Count)
 		{
-			ulong num = _Count * 12uL;
-			@async = ((num >= 4096) ? mtw(num) : ((num != 0) ? @new(num) : null));
+			ulong byteCount = _Count * 12uL;
+			@async = ((byteCount >= 4096) ? mtw(byteCount) : ((byteCount != 0) ? @new(byteCount) : null));
 		}
 		else
 		{
@@ -209,8 +209,8 @@ internal partial class Module1
 		void* @async;
 		if (1152921504606846975uL >= _Count)
 		{
-			ulong num = _Count * 16;
-			@async = ((num >= 4096) ? mtw(num) : ((num != 0) ? @new(num) : null));
+			ulong byteCount = _Count * 16;
+			@async = ((byteCount >= 4096) ? mtw(byteCount) : ((byteCount != 0) ? @new(byteCount) : null));
 		}
 		else
 		{
@@ -247,8 +247,8 @@ internal partial class Module1
 		void* @async;
 		if (4611686018427387903uL >= _Count)
 		{
-			ulong num = _Count * 4;
-			@async = ((num >= 4096) ? mtw(num) : ((num != 0) ? @new(num) : null));
+			ulong byteCount = _Count * 4;
+			@async = ((byteCount >= 4096) ? mtw(byteCount) : ((byteCount != 0) ? @new(byteCount) : null));
 		}
 		else
 		{
@@ -271,8 +271,8 @@ internal partial class Module1
 		void* @async;
 		if (576460752303423487L >= _Count)
 		{
-			ulong num = _Count * 32;
-			@async = ((num >= 4096) ? mtw(num) : ((num != 0) ? @new(num) : null));
+			ulong byteCount = _Count * 32;
+			@async = ((byteCount >= 4096) ? mtw(byteCount) : ((byteCount != 0) ? @new(byteCount) : null));
 		}
 		else
 		{
@@ -295,8 +295,8 @@ internal partial class Module1
 		void* @async;
 		if (461168601842738790L >= _Count)
 		{
-			ulong num = _Count * 40;
-			@async = ((num >= 4096) ? mtw(num) : ((num != 0) ? @new(num) : null));
+			ulong byteCount = _Count * 40;
+			@async = ((byteCount >= 4096) ? mtw(byteCount) : ((byteCount != 0) ? @new(byteCount) : null));
 		}
 		else
 		{
@@ -608,11 +608,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong ClampLatticeEdgeCount(ulong _Count)
 	{
-		ulong num = _Count * 16;
+		ulong byteCount = _Count * 16;
 		ulong result;
 		if (1152921504606846975uL >= _Count)
 		{
-			result = num;
+			result = byteCount;
 		}
 		else
 		{
@@ -626,11 +626,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong ClampTriangleEdgeCount(ulong _Count)
 	{
-		ulong num = _Count * 32;
+		ulong byteCount = _Count * 32;
 		ulong result;
 		if (576460752303423487L >= _Count)
 		{
-			result = num;
+			result = byteCount;
 		}
 		else
 		{
@@ -645,11 +645,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong ClampTriangleVertexCount(ulong _Count)
 	{
-		ulong num = _Count * 40;
+		ulong byteCount = _Count * 40;
 		ulong result;
 		if (461168601842738790L >= _Count)
 		{
-			result = num;
+			result = byteCount;
 		}
 		else
 		{
