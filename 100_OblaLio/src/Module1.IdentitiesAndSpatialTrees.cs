@@ -167,29 +167,29 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void MedianOfThreeSort(int* _First, int* _Mid, int* _Last, NativeLayouts.kw _Pred)
     {
-        int num = *_Mid;
-        int num2 = *_First;
+        int mid = *_Mid;
+        int first = *_First;
         // First step: order first and mid so that the smaller value sits in first.
-        if (num < num2)
+        if (mid < first)
         {
-            int num3 = num;
-            *_Mid = num2;
-            *_First = num3;
+            int firstSwap = mid;
+            *_Mid = first;
+            *_First = firstSwap;
         }
-        int num4 = *_Last;
+        int last = *_Last;
         // If last is below the new mid, swap them. The value moved down may also be below first,
         // so it is compared once more.
-        if (num4 < *_Mid)
+        if (last < *_Mid)
         {
-            int num5 = num4;
+            int lastSwap = last;
             *_Last = *_Mid;
-            *_Mid = num5;
+            *_Mid = lastSwap;
             // first must be reread because it may have changed in the first swap.
-            num2 = *_First;
-            if (num5 < num2)
+            first = *_First;
+            if (lastSwap < first)
             {
-                *_Mid = num2;
-                *_First = num5;
+                *_Mid = first;
+                *_First = lastSwap;
             }
         }
     }
@@ -630,22 +630,22 @@ internal partial class Module1
         // Byte size of the request, 8 bytes per node pointer. Above 0x1FFFFFFFFFFFFFFF elements
         // the multiplication would wrap to a small number, so the size is pinned to ulong.MaxValue
         // instead. The allocator then fails rather than returning a block too short for the count.
-        ulong num = _Count * 8;
+        ulong byteCount = _Count * 8;
         if (_Count > 0x1FFFFFFFFFFFFFFFuL)
         {
-            num = ulong.MaxValue;
+            byteCount = ulong.MaxValue;
         }
         void* result;
         // Requests of 4096 bytes or more go through mtw and smaller ones through @new. A block
         // must be freed by the path matching its size. For example, 600 pointers (4800 bytes) use
         // mtw and 10 pointers (80 bytes) use @new.
-        if (num >= 4096)
+        if (byteCount >= 4096)
         {
-            result = mtw(num);
+            result = mtw(byteCount);
         }
-        else if (num != 0)
+        else if (byteCount != 0)
         {
-            result = @new(num);
+            result = @new(byteCount);
         }
         else
         {
@@ -940,19 +940,19 @@ internal partial class Module1
         // Same sizing rule as AllocateGaussMapNodes. There are 8 bytes per element, the size
         // saturates above 0x1FFFFFFFFFFFFFFF elements, it splits at 4096 bytes, and a zero count
         // gives null.
-        ulong num = _Count * 8;
+        ulong byteCount = _Count * 8;
         if (_Count > 0x1FFFFFFFFFFFFFFFuL)
         {
-            num = ulong.MaxValue;
+            byteCount = ulong.MaxValue;
         }
         void* result;
-        if (num >= 4096)
+        if (byteCount >= 4096)
         {
-            result = mtw(num);
+            result = mtw(byteCount);
         }
-        else if (num != 0)
+        else if (byteCount != 0)
         {
-            result = @new(num);
+            result = @new(byteCount);
         }
         else
         {
@@ -1296,19 +1296,19 @@ internal partial class Module1
     {
         // 8 bytes per triangle pointer, saturating to ulong.MaxValue past 0x1FFFFFFFFFFFFFFF
         // elements so the product cannot wrap. This limit equals the value MaxSizeAjg reports.
-        ulong num = _Count * 8;
+        ulong byteCount = _Count * 8;
         if (_Count > 0x1FFFFFFFFFFFFFFFuL)
         {
-            num = ulong.MaxValue;
+            byteCount = ulong.MaxValue;
         }
         void* result;
-        if (num >= 4096)
+        if (byteCount >= 4096)
         {
-            result = mtw(num);
+            result = mtw(byteCount);
         }
-        else if (num != 0)
+        else if (byteCount != 0)
         {
-            result = @new(num);
+            result = @new(byteCount);
         }
         else
         {
@@ -1386,19 +1386,19 @@ internal partial class Module1
         // Elements here are 16 bytes, so the overflow limit is 0xFFFFFFFFFFFFFFF, which matches
         // MaxSizeRf and MaxSizeSq. For example, 300 elements make 4800 bytes and take the mtw
         // path.
-        ulong num = _Count * 16;
+        ulong byteCount = _Count * 16;
         if (_Count > 0xFFFFFFFFFFFFFFFuL)
         {
-            num = ulong.MaxValue;
+            byteCount = ulong.MaxValue;
         }
         void* result;
-        if (num >= 4096)
+        if (byteCount >= 4096)
         {
-            result = mtw(num);
+            result = mtw(byteCount);
         }
-        else if (num != 0)
+        else if (byteCount != 0)
         {
-            result = @new(num);
+            result = @new(byteCount);
         }
         else
         {
@@ -1447,22 +1447,22 @@ internal partial class Module1
 
     internal static unsafe AABB* AllocateAabbArray(NativeLayouts.AabbAllocator* allocator, ulong _Count)
     {
-        ulong num = _Count * 24;
+        ulong byteCount = _Count * 24;
         // AABB elements are 24 bytes, so the limit is 0xAAAAAAAAAAAAAAA (ulong.MaxValue / 24),
         // which matches MaxSizeRi and MaxSizeSx. For example, 2 boxes take 48 bytes via @new, and
         // 200 boxes take 4800 bytes via mtw.
         if (_Count > 0xAAAAAAAAAAAAAAAuL)
         {
-            num = ulong.MaxValue;
+            byteCount = ulong.MaxValue;
         }
         void* result;
-        if (num >= 4096)
+        if (byteCount >= 4096)
         {
-            result = mtw(num);
+            result = mtw(byteCount);
         }
-        else if (num != 0)
+        else if (byteCount != 0)
         {
-            result = @new(num);
+            result = @new(byteCount);
         }
         else
         {
