@@ -1238,8 +1238,7 @@ internal partial class Module1
 			result = ulong.MaxValue;
 		}
 
-		byteCount = result;
-		return byteCount;
+		return result;
 	}
 
 	internal unsafe static void ReleaseUInt64RangeWithAllocator(ulong* _First, ulong* _Last, AllocatorBase* _Al)
@@ -1259,8 +1258,7 @@ internal partial class Module1
 			result = ulong.MaxValue;
 		}
 
-		byteCount = result;
-		return byteCount;
+		return result;
 	}
 
 	internal unsafe static void ReleaseLatticeEdgeRangeWithAllocator(LatticeEdge* _First, LatticeEdge* _Last, EdgeBuffer* _Al)
