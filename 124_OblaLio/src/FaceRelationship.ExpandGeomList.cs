@@ -59,7 +59,7 @@ namespace OblaLio {
 					// Translation handling stays enabled only if the shared edge is a line or
 					// circle, either directly or after simplifying a B-spline, and the far edge
 					// below is found by a parallel or coaxial match.
-					bool flag = translationsOnly;
+					bool translationHandling = translationsOnly;
 					ICurve curve = edge.Curve;
 					ILine line = curve as ILine;
 					if (line == null && edge.GetCurveType() == CurveType.B_spline)
@@ -72,86 +72,86 @@ namespace OblaLio {
 						}
 					}
 					if (line == null && circle == null)
-						flag = false;
-					IEdge edge3 = null;
-					double num = -1.0;
-					bool flag2 = true;
+						translationHandling = false;
+					IEdge farEdge = null;
+					double farthestDistance = -1.0;
+					bool foundByDistance = true;
 					// Looks for the edge of the blend opposite the shared one: a parallel line or
 					// a coaxial circle is taken at once; failing that, the edge whose midpoint
 					// lies farthest from the shared edge is kept.
-					foreach (IEdge edge2 in adjacentFace.Edges) {
-						if (edge2 == edge)
+					foreach (IEdge otherEdge in adjacentFace.Edges) {
+						if (otherEdge == edge)
 							continue;
-						ICurve curve2 = edge2.Curve;
-						ILine line2 = curve2 as ILine;
-						if (line2 == null && edge2.GetCurveType() == CurveType.B_spline)
-							line2 = edge2.SimplifyCurveToLine();
-						ICircle circle2 = curve2 as ICircle;
-						if (line2 == null && circle2 == null && edge2.GetCurveType() == CurveType.B_spline) {
-							ITrimmedCurve simpleCurve = edge2.SimplifyCurve();
+						ICurve otherCurve = otherEdge.Curve;
+						ILine otherLine = otherCurve as ILine;
+						if (otherLine == null && otherEdge.GetCurveType() == CurveType.B_spline)
+							otherLine = otherEdge.SimplifyCurveToLine();
+						ICircle otherCircle = otherCurve as ICircle;
+						if (otherLine == null && otherCircle == null && otherEdge.GetCurveType() == CurveType.B_spline) {
+							ITrimmedCurve simpleCurve = otherEdge.SimplifyCurve();
 							if (simpleCurve != null) {
-								circle2 = simpleCurve.GetGeometry<ICircle>();
+								otherCircle = simpleCurve.GetGeometry<ICircle>();
 							}
 						}
-						if (line2 != null && line != null) {
-							if (line.Direction.IsParallelTo(line2.Direction)) {
-								edge3 = edge2;
-								flag2 = false;
+						if (otherLine != null && line != null) {
+							if (line.Direction.IsParallelTo(otherLine.Direction)) {
+								farEdge = otherEdge;
+								foundByDistance = false;
 								break;
 							}
 						}
-						if (circle2 != null && circle != null && Vector.Cross(circle.Origin - circle2.Origin, circle.DirZ) == Vector.Zero) {
-							edge3 = edge2;
-							flag2 = false;
+						if (otherCircle != null && circle != null && Vector.Cross(circle.Origin - otherCircle.Origin, circle.DirZ) == Vector.Zero) {
+							farEdge = otherEdge;
+							foundByDistance = false;
 							break;
 						}
-						Point3D midPoint = edge2.MidPoint;
+						Point3D midPoint = otherEdge.MidPoint;
 						double magnitude = (edge.ProjectPoint(midPoint).Point - midPoint).Magnitude;
-						if (magnitude <= num)
+						if (magnitude <= farthestDistance)
 							continue;
-						edge3 = edge2;
-						num = magnitude;
+						farEdge = otherEdge;
+						farthestDistance = magnitude;
 					}
-					if (edge3 == null) {
+					if (farEdge == null) {
 						continue;
 					}
 					// A far edge picked only by distance is not a true opposite, so translation
 					// handling is turned off.
-					if (flag2)
-						flag = false;
-					bool flag3 = EdgeHelper.EdgeIsSmooth(edge3);
-					IFace face2 = adjacentFace.GetAdjacentFace(edge3);
-					if (face2 == null)
+					if (foundByDistance)
+						translationHandling = false;
+					bool farEdgeSmooth = EdgeHelper.EdgeIsSmooth(farEdge);
+					IFace farFace = adjacentFace.GetAdjacentFace(farEdge);
+					if (farFace == null)
 						continue;
 					IFaceGeometry faceGeometry = null;
-					IFaceGeometry faceGeometry2 = null;
+					IFaceGeometry blendGeometry = null;
 					Pair<IFaceGeometry, IFaceRelationship> pair = default(Pair<IFaceGeometry, IFaceRelationship>);
 					if (relatedFaces != null) {
 						relatedFaces.TryGetValue(faceGeom, out pair);
 					}
-					ISurface surface = face2.Surface;
+					ISurface surface = farFace.Surface;
 					// For a translated plane the move is the offset between the old and new plane
 					// origins, passed to ModifiedHalfRounds.
-					if (flag) {
-						IPlane plane = faceSurface as IPlane;
-						IPlane plane2 = faceGeomSurface as IPlane;
-						if (plane != null && plane2 != null) {
-							Point3D origin = plane.Origin;
-							Vector delta = plane2.Origin - origin;
+					if (translationHandling) {
+						IPlane oldPlane = faceSurface as IPlane;
+						IPlane newPlane = faceGeomSurface as IPlane;
+						if (oldPlane != null && newPlane != null) {
+							Point3D origin = oldPlane.Origin;
+							Vector delta = newPlane.Origin - origin;
 							faceGeometry = ModifiedHalfRounds(origin, faceGeom, delta, adjacentFace, pair);
 						}
 					}
 					// Normals at the midpoints of both blend edges; when they point opposite ways
 					// the blend turns back on itself, as in a half round, and cannot be refitted
 					// as a simple fillet.
-					ILine line3 = FaceGeometry.NormalLine(adjacentFace, edge.MidPoint);
-					ILine line4 = FaceGeometry.NormalLine(adjacentFace, edge3.MidPoint);
-					if (line3 == null || line4 == null)
+					ILine nearNormal = FaceGeometry.NormalLine(adjacentFace, edge.MidPoint);
+					ILine farNormal = FaceGeometry.NormalLine(adjacentFace, farEdge.MidPoint);
+					if (nearNormal == null || farNormal == null)
 						continue;
 					var isSameDirection = true;
 
-					if (flag && line != null) {
-						if ((line3.Direction).IsOppositeTo((line4.Direction))) {
+					if (translationHandling && line != null) {
+						if ((nearNormal.Direction).IsOppositeTo((farNormal.Direction))) {
 							isSameDirection = false;
 						}
 					}
@@ -159,13 +159,13 @@ namespace OblaLio {
 					// For a circular edge the test compares the normals' components along the
 					// circle axis, which are equal and opposite when the blend is symmetric about
 					// its mid-plane.
-					if (isSameDirection && flag && circle != null && Accuracy.EqualLengths(Vector.Dot(circle.DirZ, line3.Direction), -Vector.Dot(circle.DirZ, (line4.Direction)))) {
+					if (isSameDirection && translationHandling && circle != null && Accuracy.EqualLengths(Vector.Dot(circle.DirZ, nearNormal.Direction), -Vector.Dot(circle.DirZ, (farNormal.Direction)))) {
 						isSameDirection = false;
 					}
 
 					if (faceGeometry is null) {
-						var onLine = edge3.IsGeometry<ILine>();
-						if (!onLine && edge3.GetCurveType() == CurveType.B_spline && edge3.SimplifyCurveToLine() != null) {
+						var onLine = farEdge.IsGeometry<ILine>();
+						if (!onLine && farEdge.GetCurveType() == CurveType.B_spline && farEdge.SimplifyCurveToLine() != null) {
 							onLine = true;
 						}
 
@@ -174,118 +174,118 @@ namespace OblaLio {
 						if ((adjacentSurface is IPlane) && line != null && onLine && faceGeomSurface is ICylinder) {
 							ICylinder cylOnAdjacentSurface = faceGeomSurface as ICylinder;
 							ICylinder baseCyl = faceSurface as ICylinder;
-							ILine axis = cylOnAdjacentSurface.Axis;
-							ILine axis2 = baseCyl.Axis;
-							bool flag5 = Accuracy.EqualLengths(cylOnAdjacentSurface.Radius, baseCyl.Radius);
-							Vector vector2 = axis2.Origin - axis.ProjectPoint(axis2.Origin).Point;
-							Direction direction = vector2.Direction;
+							ILine newAxis = cylOnAdjacentSurface.Axis;
+							ILine baseAxis = baseCyl.Axis;
+							bool equalRadii = Accuracy.EqualLengths(cylOnAdjacentSurface.Radius, baseCyl.Radius);
+							Vector vector = baseAxis.Origin - newAxis.ProjectPoint(baseAxis.Origin).Point;
+							Direction shiftDirection = vector.Direction;
 							// A parallel axis moved sideways within the tangent plane leaves that
 							// plane unchanged.
-							if (!direction.IsZero) {
-								Direction direction2 = axis2.Direction;
-								if (direction2.IsParallelTo(axis.Direction) && Math.Abs(Vector.Dot(direction, line3.Direction)) < Accuracy.AngleAccuracy)
+							if (!shiftDirection.IsZero) {
+								Direction baseAxisDirection = baseAxis.Direction;
+								if (baseAxisDirection.IsParallelTo(newAxis.Direction) && Math.Abs(Vector.Dot(shiftDirection, nearNormal.Direction)) < Accuracy.AngleAccuracy)
 									continue;
 							}
 							// With equal radii and the move lying within the plane, the existing
 							// plane still fits.
-							if (flag5 && OnlyTransformInPlane(axis, axis2, adjacentSurface as IPlane))
+							if (equalRadii && OnlyTransformInPlane(newAxis, baseAxis, adjacentSurface as IPlane))
 								continue;
-							IPlane plane3 = null;
-							bool flag6 = false;
+							IPlane tangentPlane = null;
+							bool tangentPlaneReversed = false;
 							// With a smooth far edge the plane has to touch both the new cylinder
 							// and the cylinder beyond, found through the sine of the radius
 							// difference over the axis separation.
-							if (flag3) {
-								ICylinder cylinder4 = surface as ICylinder;
-								Point3D point = edge3.MidPoint;
+							if (farEdgeSmooth) {
+								ICylinder farCylinder = surface as ICylinder;
+								Point3D farPoint = farEdge.MidPoint;
 								// When the face beyond is also moving, its new surface is used
 								// along with the edge position recorded earlier; if no position is
 								// recorded yet, this edge is skipped.
-								if (modifiedBoths.Contains(face2)) {
-									if (!edgePositions.TryGetValue(edge3, out point)) {
+								if (modifiedBoths.Contains(farFace)) {
+									if (!edgePositions.TryGetValue(farEdge, out farPoint)) {
 										continue;
 									}
-									foreach (IFaceGeometry faceGeom2 in faceGeomList) {
-										if (faceGeom2.Face == face2) {
-											cylinder4 = faceGeom2.Surface as ICylinder;
+									foreach (IFaceGeometry otherFaceGeom in faceGeomList) {
+										if (otherFaceGeom.Face == farFace) {
+											farCylinder = otherFaceGeom.Surface as ICylinder;
 											break;
 										}
 									}
 								}
-								if (cylinder4 == null)
+								if (farCylinder == null)
 									continue;
-								Direction direction3 = cylinder4.DirZ;
-								if (!direction3.IsParallelTo(axis.Direction))
+								Direction farAxisDirection = farCylinder.DirZ;
+								if (!farAxisDirection.IsParallelTo(newAxis.Direction))
 									continue;
-								ILine axis3 = cylinder4.Axis;
-								Point3D position = line.ProjectPoint(point).Point;
-								Point3D position2 = axis3.ProjectPoint(point).Point;
-								Point3D position3 = axis2.ProjectPoint(point).Point;
-								Point3D position4 = axis.ProjectPoint(point).Point;
-								Vector vector3 = (position2 - position4);
-								Direction direction4;
-								double num3;
-								vector3.Decompose(out direction4, out num3);
-								bool flag7 = false;
-								Vector vector4 = Vector.Cross(axis3.Direction, position2 - position3);
-								double num4 = Vector.Dot(vector4, point - position2);
+								ILine farAxis = farCylinder.Axis;
+								Point3D pointOnLine = line.ProjectPoint(farPoint).Point;
+								Point3D onFarAxis = farAxis.ProjectPoint(farPoint).Point;
+								Point3D onBaseAxis = baseAxis.ProjectPoint(farPoint).Point;
+								Point3D onNewAxis = newAxis.ProjectPoint(farPoint).Point;
+								Vector axisOffset = (onFarAxis - onNewAxis);
+								Direction axisOffsetDirection;
+								double axisDistance;
+								axisOffset.Decompose(out axisOffsetDirection, out axisDistance);
+								bool sideFlipped = false;
+								Vector side = Vector.Cross(farAxis.Direction, onFarAxis - onBaseAxis);
+								double sideDistance = Vector.Dot(side, farPoint - onFarAxis);
 								// Flips the side vector so it points toward the sample point, and
 								// remembers the flip so the tangent direction can be flipped to
 								// match.
-								if (num4 < 0.0) {
-									vector4 = -vector4;
-									num4 = -num4;
-									flag7 = true;
+								if (sideDistance < 0.0) {
+									side = -side;
+									sideDistance = -sideDistance;
+									sideFlipped = true;
 								}
 								// Example: radii 5 and 2 with axes 10 apart give asin(0.3); if
 								// |ratio| exceeds 1, no common tangent exists.
-								double num5 = (((Vector.Dot(vector4, position - position3) > 0.0) ? 1 : -1) * cylOnAdjacentSurface.Radius - cylinder4.Radius) / num3;
-								if (Math.Abs(num5) > 1.0)
+								double sine = (((Vector.Dot(side, pointOnLine - onBaseAxis) > 0.0) ? 1 : -1) * cylOnAdjacentSurface.Radius - farCylinder.Radius) / axisDistance;
+								if (Math.Abs(sine) > 1.0)
 									continue;
-								double angle = AngleHelper.Asin(num5);
-								Direction direction5 = Direction.Cross(axis3.Direction, direction4);
-								if (flag7)
-									direction5 = -direction5;
-								Vector vector5 = num5 * direction4 + Math.Cos(angle) * direction5;
-								Direction direction6 = vector5.Direction;
-								flag6 = (Vector.Dot(FaceGeometry.Normal(adjacentFace), direction6) < 0.0);
-								plane3 = new Plane(position2 + cylinder4.Radius * direction6, direction6);
-								Point3D value = position4 + cylOnAdjacentSurface.Radius * direction6;
-								edgePositions.Add(edge, value);
+								double angle = AngleHelper.Asin(sine);
+								Direction tangentDirection = Direction.Cross(farAxis.Direction, axisOffsetDirection);
+								if (sideFlipped)
+									tangentDirection = -tangentDirection;
+								Vector normalVector = sine * axisOffsetDirection + Math.Cos(angle) * tangentDirection;
+								Direction planeNormal = normalVector.Direction;
+								tangentPlaneReversed = (Vector.Dot(FaceGeometry.Normal(adjacentFace), planeNormal) < 0.0);
+								tangentPlane = new Plane(onFarAxis + farCylinder.Radius * planeNormal, planeNormal);
+								Point3D newEdgePosition = onNewAxis + cylOnAdjacentSurface.Radius * planeNormal;
+								edgePositions.Add(edge, newEdgePosition);
 							}
 							else {
-								Point3D point2 = edge3.MidPoint;
-								if (modifiedBoths.Contains(face2) && !edgePositions.TryGetValue(edge3, out point2)) {
+								Point3D farPoint = farEdge.MidPoint;
+								if (modifiedBoths.Contains(farFace) && !edgePositions.TryGetValue(farEdge, out farPoint)) {
 									continue;
 								}
-								Point3D point3 = axis.ProjectPoint(point2).Point;
-								Point3D position5 = axis2.ProjectPoint(point2).Point;
-								vector2 = point2 - point3;
-								double magnitude2 = vector2.Magnitude;
+								Point3D farPointOnNewAxis = newAxis.ProjectPoint(farPoint).Point;
+								Point3D farPointOnBaseAxis = baseAxis.ProjectPoint(farPoint).Point;
+								vector = farPoint - farPointOnNewAxis;
+								double farPointDistance = vector.Magnitude;
 								// If the point lies inside the cylinder, no tangent plane reaches
 								// it, so this edge is skipped.
-								double num6 = cylOnAdjacentSurface.Radius / magnitude2;
-								if (num6 > 1.0)
+								double cosine = cylOnAdjacentSurface.Radius / farPointDistance;
+								if (cosine > 1.0)
 									continue;
-								double angle2 = AngleHelper.Acos(num6);
-								vector2 = point2 - point3;
-								Direction direction7 = vector2.Direction;
-								vector2 = point2 - position5;
-								Direction direction8 = vector2.Direction;
-								Direction direction9 = Direction.Cross(cylOnAdjacentSurface.DirZ, direction7);
-								Direction direction10 = Direction.Cross(baseCyl.DirZ, direction8);
-								if (Vector.Dot(edge.MidPoint - axis2.Origin, direction10) < 0.0)
-									direction9 = -direction9;
-								vector2 = num6 * direction7 + Math.Sin(angle2) * direction9;
-								Direction direction11 = vector2.Direction;
-								flag6 = (Vector.Dot(FaceGeometry.Normal(adjacentFace), direction11) < 0.0);
-								plane3 = new Plane(point2, direction11);
-								Point3D value2 = point3 + cylOnAdjacentSurface.Radius * direction11;
-								edgePositions.Add(edge, value2);
+								double tangentAngle = AngleHelper.Acos(cosine);
+								vector = farPoint - farPointOnNewAxis;
+								Direction toFarPoint = vector.Direction;
+								vector = farPoint - farPointOnBaseAxis;
+								Direction toFarPointFromBase = vector.Direction;
+								Direction tangentDirection = Direction.Cross(cylOnAdjacentSurface.DirZ, toFarPoint);
+								Direction baseSide = Direction.Cross(baseCyl.DirZ, toFarPointFromBase);
+								if (Vector.Dot(edge.MidPoint - baseAxis.Origin, baseSide) < 0.0)
+									tangentDirection = -tangentDirection;
+								vector = cosine * toFarPoint + Math.Sin(tangentAngle) * tangentDirection;
+								Direction planeNormal = vector.Direction;
+								tangentPlaneReversed = (Vector.Dot(FaceGeometry.Normal(adjacentFace), planeNormal) < 0.0);
+								tangentPlane = new Plane(farPoint, planeNormal);
+								Point3D newEdgePosition = farPointOnNewAxis + cylOnAdjacentSurface.Radius * planeNormal;
+								edgePositions.Add(edge, newEdgePosition);
 							}
 							// A plane that matches the current surface is not emitted.
-							if (plane3 != null && !GeometryComparisonHelper.CoincidentForms(adjacentSurface, plane3)) {
-								faceGeometry2 = new FaceGeometry(adjacentFace, plane3, flag6);
+							if (tangentPlane != null && !GeometryComparisonHelper.CoincidentForms(adjacentSurface, tangentPlane)) {
+								blendGeometry = new FaceGeometry(adjacentFace, tangentPlane, tangentPlaneReversed);
 							}
 							// Planes are handled completely here, so the fillet and torus paths
 							// are skipped.
@@ -321,41 +321,41 @@ namespace OblaLio {
 							// The senses tell the fillet builder which side of each support
 							// surface the blend lies on.
 							bool changeSenseOfAdjacent = adjacentFace.IsReversed != face.IsReversed;
-							bool changeSenseOfEdge3Face = face2.IsReversed != adjacentFace.IsReversed;
+							bool changeSenseOfEdge3Face = farFace.IsReversed != adjacentFace.IsReversed;
 							ISurface filletSurface;
-							if (flag3) {
+							if (farEdgeSmooth) {
 								filletSurface = Fillet3DHelper.CreateFilletSurface(faceGeomSurface, changeSenseOfAdjacent, null, surface, changeSenseOfEdge3Face, null, filletFace.Radius, origin, end);
 							}
 							else {
-								filletSurface = Fillet3DHelper.CreateFilletSurface(faceGeomSurface, changeSenseOfAdjacent, null, null, changeSenseOfEdge3Face, edge3, filletFace.Radius, origin, end);
+								filletSurface = Fillet3DHelper.CreateFilletSurface(faceGeomSurface, changeSenseOfAdjacent, null, null, changeSenseOfEdge3Face, farEdge, filletFace.Radius, origin, end);
 							}
 							if (filletSurface is null)
 							{
 								continue;
 							}
 
-							faceGeometry2 = new FaceGeometry(adjacentFace, filletSurface, adjacentFace.IsReversed);
+							blendGeometry = new FaceGeometry(adjacentFace, filletSurface, adjacentFace.IsReversed);
 						}
 						else {
 							// A torus blend is rebuilt with its tube centre circle midway between
 							// the new surface and the far edge; zero tube radius is rejected.
-							Point3D point4 = faceGeomSurface.ProjectPoint(line3.Origin).Point;
+							Point3D projectedOrigin = faceGeomSurface.ProjectPoint(nearNormal.Origin).Point;
 							ITorus torus = adjacentSurface as ITorus;
 							if (!(adjacentSurface is ICylinder) && torus != null) {
-								Vector vector6 = line4.Origin - point4;
-								ILine axis4 = torus.Axis;
-								Point3D point5 = axis4.ProjectPoint(point4 + 0.5 * vector6).Point;
-								double num7 = 0.5;
-								Vector vector7 = Vector.Cross(axis4.Direction, line4.Origin - point5);
-								double magnitude3 = vector7.Magnitude;
-								vector7 = Vector.Cross(axis4.Direction, point4 - point5);
-								double radius = num7 * (magnitude3 + vector7.Magnitude);
-								ICircle circle3 = new Circle(point5, torus.DirZ, radius);
-								vector7 = point4 - circle3.ProjectPoint(point4).Point;
-								double magnitude4 = vector7.Magnitude;
-								if (Accuracy.LengthIsPositive(magnitude4)) {
-									ITorus torus2 = new Torus(point5, torus.DirZ, radius, magnitude4);
-									faceGeometry2 = new FaceGeometry(adjacentFace, torus2, adjacentFace.IsReversed);
+								Vector toFarNormalOrigin = farNormal.Origin - projectedOrigin;
+								ILine torusAxis = torus.Axis;
+								Point3D tubeCenter = torusAxis.ProjectPoint(projectedOrigin + 0.5 * toFarNormalOrigin).Point;
+								double half = 0.5;
+								Vector radial = Vector.Cross(torusAxis.Direction, farNormal.Origin - tubeCenter);
+								double farRadius = radial.Magnitude;
+								radial = Vector.Cross(torusAxis.Direction, projectedOrigin - tubeCenter);
+								double radius = half * (farRadius + radial.Magnitude);
+								ICircle tubeCenterCircle = new Circle(tubeCenter, torus.DirZ, radius);
+								radial = projectedOrigin - tubeCenterCircle.ProjectPoint(projectedOrigin).Point;
+								double tubeRadius = radial.Magnitude;
+								if (Accuracy.LengthIsPositive(tubeRadius)) {
+									ITorus newTorus = new Torus(tubeCenter, torus.DirZ, radius, tubeRadius);
+									blendGeometry = new FaceGeometry(adjacentFace, newTorus, adjacentFace.IsReversed);
 								}
 							}
 						}
@@ -363,19 +363,19 @@ namespace OblaLio {
 					if (faceGeometry != null) {
 						modifiedFaceGeomList.Add(faceGeometry);
 					}
-					if (faceGeometry2 != null) {
-						modifiedFaceGeomList.Add(faceGeometry2);
+					if (blendGeometry != null) {
+						modifiedFaceGeomList.Add(blendGeometry);
 						if (nomBody != null) {
 							IDictionary<IFace, IOffsetRelationship> dictionary;
 							// Faces lying at a constant offset across a thin wall get the same
 							// surface, offset by that distance with the sign adjusted for
 							// reversal, and the opposite sense.
-							FindThin(nomBody, nomBody.Form, faceGeometry2, out dictionary);
+							FindThin(nomBody, nomBody.Form, blendGeometry, out dictionary);
 							foreach (KeyValuePair<IFace, IOffsetRelationship> keyValuePair in dictionary) {
-								double distanceOffset = faceGeometry2.IsReversed ? -keyValuePair.Value.Offset : keyValuePair.Value.Offset;
-								ISurface relatedSurface = faceGeometry2.Surface.CreateOffsetSurface(distanceOffset);
-								FaceGeometry faceGeometry3 = new FaceGeometry(keyValuePair.Key, relatedSurface, !faceGeometry2.IsReversed);
-								modifiedFaceGeomList.Add(faceGeometry3);
+								double distanceOffset = blendGeometry.IsReversed ? -keyValuePair.Value.Offset : keyValuePair.Value.Offset;
+								ISurface relatedSurface = blendGeometry.Surface.CreateOffsetSurface(distanceOffset);
+								FaceGeometry thinGeometry = new FaceGeometry(keyValuePair.Key, relatedSurface, !blendGeometry.IsReversed);
+								modifiedFaceGeomList.Add(thinGeometry);
 							}
 						}
 					}
