@@ -58,33 +58,33 @@ namespace OblaLio.Modeler
         /// </summary>
         private static bool ExtendWorker(ISolidBody targetBody, ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
         {
-            ICollection<IList<IEdge>> is2 = new List<IList<IEdge>>(laminarLoops.Count);
-            foreach (IList<IEdge> list in laminarLoops)
+            ICollection<IList<IEdge>> loops = new List<IList<IEdge>>(laminarLoops.Count);
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                is2.Add(new List<IEdge>(list));
+                loops.Add(new List<IEdge>(laminarLoop));
             }
             if (extendType == ExtendFacesetType.Complicate)
             {
-                if ((laminarLoopConcavities == null) || (laminarLoopConcavities.Count != is2.Count))
+                if ((laminarLoopConcavities == null) || (laminarLoopConcavities.Count != loops.Count))
                 {
                     return false;
                 }
-                return ComplicateExtendWorker(targetBody, is2, laminarLoopConcavities, resultLaminarLoops, tracker);
+                return ComplicateExtendWorker(targetBody, loops, laminarLoopConcavities, resultLaminarLoops, tracker);
             }
             ISolidBody laminarBody = null;
-            using (IEnumerator<IList<IEdge>> enumerator2 = is2.GetEnumerator())
+            using (IEnumerator<IList<IEdge>> loopEnumerator = loops.GetEnumerator())
             {
-                while (enumerator2.MoveNext())
+                while (loopEnumerator.MoveNext())
                 {
-                    using (IEnumerator<IEdge> enumerator3 = enumerator2.Current.GetEnumerator())
+                    using (IEnumerator<IEdge> edgeEnumerator = loopEnumerator.Current.GetEnumerator())
                     {
-                        while (enumerator3.MoveNext())
+                        while (edgeEnumerator.MoveNext())
                         {
                             // The sheet body is taken from the first edge found. All loops are
                             // expected to lie on that body, and no loops at all leave it null.
                             if (laminarBody == null)
                             {
-                                laminarBody = enumerator3.Current.Body as ISolidBody;
+                                laminarBody = edgeEnumerator.Current.Body as ISolidBody;
                             }
                         }
                     }
@@ -96,39 +96,39 @@ namespace OblaLio.Modeler
                 // For a depression the sheet is reversed so that it faces the other way. Loops
                 // that can be capped flat are closed and removed.
                 laminarBody.Reverse(tracker);
-                using (CollectionModifier<IList<IEdge>> modifier = CollectionHelper.GetModifier<IList<IEdge>>(is2))
+                using (CollectionModifier<IList<IEdge>> modifier = CollectionHelper.GetModifier<IList<IEdge>>(loops))
                 {
-                    foreach (IList<IEdge> list2 in is2)
+                    foreach (IList<IEdge> loop in loops)
                     {
-                        if (laminarBody.CapOpening(list2, tracker, Box.Empty))
+                        if (laminarBody.CapOpening(loop, tracker, Box.Empty))
                         {
-                            modifier.Remove(list2);
+                            modifier.Remove(loop);
                         }
                     }
                 }
             }
             ICollection<IFace> newPlanarFaces = null;
-            IList<IEdge> list3 = null;
-            using (IEnumerator<IList<IEdge>> enumerator4 = is2.GetEnumerator())
+            IList<IEdge> firstLoop = null;
+            using (IEnumerator<IList<IEdge>> firstLoopEnumerator = loops.GetEnumerator())
             {
-                if (enumerator4.MoveNext())
+                if (firstLoopEnumerator.MoveNext())
                 {
-                    list3 = enumerator4.Current;
+                    firstLoop = firstLoopEnumerator.Current;
                 }
             }
-            if (!ExtendEdgesUpToBox(laminarBody, is2, box, tracker, out newPlanarFaces))
+            if (!ExtendEdgesUpToBox(laminarBody, loops, box, tracker, out newPlanarFaces))
             {
                 // If extension fails, a single loop may still be capped flat, or patched on a
                 // periodic face. Several loops cannot be recovered this way.
-                if (is2.Count > 1)
+                if (loops.Count > 1)
                 {
                     return false;
                 }
                 else
                 {
-                    bool flag = laminarBody.CapOpening(list3, tracker, Box.Empty);
+                    bool capped = laminarBody.CapOpening(firstLoop, tracker, Box.Empty);
                     newPlanarFaces = new List<IFace>();
-                    if (!flag && !TryFillPeridicFaceAndHole(laminarBody, box, out newPlanarFaces, tracker))
+                    if (!capped && !TryFillPeridicFaceAndHole(laminarBody, box, out newPlanarFaces, tracker))
                     {
                         return false;
                     }
