@@ -158,14 +158,14 @@ namespace OblaLio.Modeler
             {
                 return false;
             }
-            Set<IEdge> set = new Set<IEdge>(laminarBody.Edges.Count);
-            bool flag = true;
-            bool flag2 = false;
+            Set<IEdge> usedEdges = new Set<IEdge>(laminarBody.Edges.Count);
+            bool rescan = true;
+            bool patched = false;
             // Each pass handles at most one face and then restarts, because a fuse replaces faces
             // and the face list copied for this pass is then stale.
-            while (flag)
+            while (rescan)
             {
-                flag = false;
+                rescan = false;
                 foreach (IFace face in CollectionHelper.Copy<IFace>(laminarBody.Faces))
                 {
                     if (face.IsDeleted)
@@ -205,16 +205,16 @@ namespace OblaLio.Modeler
                             break;
                         }
                     }
-                    // set remembers edges already used, so the same pair is never patched twice.
+                    // usedEdges remembers edges already used, so the same pair is never patched twice.
                     // Without it the restart loop could repeat a patch forever.
-                    if ((startLineEdge == null) || (endLineEdge == null) || (startLineEdge == endLineEdge) || (set.Contains(startLineEdge) || set.Contains(endLineEdge)))
+                    if ((startLineEdge == null) || (endLineEdge == null) || (startLineEdge == endLineEdge) || (usedEdges.Contains(startLineEdge) || usedEdges.Contains(endLineEdge)))
                     {
                         continue;
                     }
-                    set.Add(startLineEdge);
-                    set.Add(endLineEdge);
-                    List<ITrimmedCurve> list = new List<ITrimmedCurve>();
-                    list.Add(startLineEdge);
+                    usedEdges.Add(startLineEdge);
+                    usedEdges.Add(endLineEdge);
+                    List<ITrimmedCurve> patchCurves = new List<ITrimmedCurve>();
+                    patchCurves.Add(startLineEdge);
                     IFin fin = CollectionHelper.GetFirstMember<IFin>(startLineEdge.Fins);
                     IFin fin2 = CollectionHelper.GetFirstMember<IFin>(endLineEdge.Fins);
                     // The fin direction orders each edge's end points as they run around the face
@@ -233,10 +233,10 @@ namespace OblaLio.Modeler
                     for (; i < 2; i++)
                     {
                         ITrimmedCurve extendEdge = GetExternTrimmedCurveOnPeridicFace(face, segBegains[i], segEnds[i]);
-                        list.Add(extendEdge);
+                        patchCurves.Add(extendEdge);
                     }
-                    list.Insert(2, endLineEdge);
-                    IList<ITrimmedCurve> edgesTrans = list;
+                    patchCurves.Insert(2, endLineEdge);
+                    IList<ITrimmedCurve> edgesTrans = patchCurves;
                     bool isHole = false;
                     // The tolerance is slightly wider than length accuracy, so ends meeting only
                     // within length accuracy still close the loop.
@@ -254,7 +254,7 @@ namespace OblaLio.Modeler
                     }
                     if (isHole)
                     {
-                        flag2 = true;
+                        patched = true;
                         ICollection<IEdge> allEdges = CollectionHelper.Create<IEdge>(startLineEdge, endLineEdge);
                         CombineHelper.RemoveDeletedTopology<IEdge>(allEdges);
                         laminarBody.DeleteMergeableEdges(allEdges, tracker);
@@ -266,16 +266,16 @@ namespace OblaLio.Modeler
                             other.Dispose();
                         }
                     }
-                    // flag is set again after any candidate face, even one whose patch failed. The
+                    // rescan is set again after any candidate face, even one whose patch failed. The
                     // scan then restarts. It ends once every periodic face is skipped by the
                     // checks above.
-                    flag = true;
+                    rescan = true;
                     break;
                 }
             }
             // If no patch ever fused, the opening remains and the caller treats the fill as
             // failed.
-            if (!flag2)
+            if (!patched)
             {
                 return false;
             }
