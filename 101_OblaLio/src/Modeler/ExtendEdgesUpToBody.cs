@@ -438,16 +438,16 @@ namespace OblaLio.Modeler
             Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
             GetSmoothEdges(targetBody, smoothEdgesBefore);
             GetSmoothEdges(laminarBody, smoothEdgesBefore);
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
-            if (!targetBody.Merge(list, options, tracker2, null))
+            if (!targetBody.Merge(tools, options, compoundTracker, null))
             {
                 return false;
             }
@@ -477,48 +477,48 @@ namespace OblaLio.Modeler
                 return true;
             }
             IList<ManifoldConnectedGroup> bodyGroups = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list8 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list9 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list10 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> laminarGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> toolOnlyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> targetOnlyGroups = new List<ManifoldConnectedGroup>();
             List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
             faces.AddRange(targetBody.Faces);
-            foreach (ManifoldConnectedGroup group2 in CombineHelper.ListManifoldConnectedGroups(faces))
+            foreach (ManifoldConnectedGroup group in CombineHelper.ListManifoldConnectedGroups(faces))
             {
-                bodyGroups.Add(group2);
-                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group2);
-                bool hasToolFaces = group2.HasToolFaces;
-                bool hasOriginTargetFaces = group2.HasTargetFaces;
-                if (group2.HasLaminarEdges)
+                bodyGroups.Add(group);
+                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group);
+                bool hasToolFaces = group.HasToolFaces;
+                bool hasOriginTargetFaces = group.HasTargetFaces;
+                if (group.HasLaminarEdges)
                 {
-                    list8.Add(group2);
+                    laminarGroups.Add(group);
                 }
                 if (hasToolFaces && !hasOriginTargetFaces)
                 {
-                    list9.Add(group2);
+                    toolOnlyGroups.Add(group);
                 }
                 if (hasOriginTargetFaces && !hasToolFaces)
                 {
-                    list10.Add(group2);
+                    targetOnlyGroups.Add(group);
                 }
             }
-            IList<ManifoldConnectedGroup> list11 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group3 in list9)
+            IList<ManifoldConnectedGroup> outsideToolGroups = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup toolGroup in toolOnlyGroups)
             {
-                foreach (IFace face in group3.GroupFaces)
+                foreach (IFace face in toolGroup.GroupFaces)
                 {
                     if (singleSidedBothOutside.Contains(face))
                     {
-                        list11.Add(group3);
+                        outsideToolGroups.Add(toolGroup);
                         break;
                     }
                 }
             }
-            Set<IEdge> set2 = new Set<IEdge>();
-            if (list11.Count == 0)
+            Set<IEdge> newSmoothEdges = new Set<IEdge>();
+            if (outsideToolGroups.Count == 0)
             {
                 return false;
             }
-            if (list11.Count == 1)
+            if (outsideToolGroups.Count == 1)
             {
                 CombineHelper.DeleteBodyFaces(targetBody, doubleSidedBothInside, tracker);
                 if (!targetBody.IsManifold)
@@ -530,11 +530,11 @@ namespace OblaLio.Modeler
                     return false;
                 }
                 CombineHelper.FixBodyFaceNormals(targetBody, tracker);
-                GetSmoothEdges(targetBody, set2);
+                GetSmoothEdges(targetBody, newSmoothEdges);
                 // The smooth edges present before the merge are excluded, so only new seams are
                 // merged away.
-                CollectionHelper.RemoveRange<IEdge>(set2, smoothEdgesBefore);
-                targetBody.DeleteMergeableEdges(set2, tracker);
+                CollectionHelper.RemoveRange<IEdge>(newSmoothEdges, smoothEdgesBefore);
+                targetBody.DeleteMergeableEdges(newSmoothEdges, tracker);
                 return true;
             }
             CombineHelper.DeleteBodyFaces(targetBody, newPlanarFaces, tracker);
@@ -543,11 +543,11 @@ namespace OblaLio.Modeler
                 return false;
             }
             CombineHelper.DeletePortalFaces(targetBody, tracker);
-            bool flag2 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
-            GetSmoothEdges(targetBody, set2);
-            CollectionHelper.RemoveRange<IEdge>(set2, smoothEdgesBefore);
-            targetBody.DeleteMergeableEdges(set2, tracker);
-            return flag2;
+            bool normalsFixed = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            GetSmoothEdges(targetBody, newSmoothEdges);
+            CollectionHelper.RemoveRange<IEdge>(newSmoothEdges, smoothEdgesBefore);
+            targetBody.DeleteMergeableEdges(newSmoothEdges, tracker);
+            return normalsFixed;
         }
         private static bool ProtrusionWorkerOld(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> newPlanarFaces, ITracker tracker)
         {
