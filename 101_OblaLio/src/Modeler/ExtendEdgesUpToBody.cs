@@ -551,65 +551,65 @@ namespace OblaLio.Modeler
         }
         private static bool ProtrusionWorkerOld(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> newPlanarFaces, ITracker tracker)
         {
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
-            if (!targetBody.Merge(list, options, tracker2, null))
+            if (!targetBody.Merge(tools, options, compoundTracker, null))
             {
                 return false;
             }
             BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
-            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
-            Set<IFace> set5;
-            Set<IFace> set6;
-            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            Set<IFace> singleSidedBothOutside = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
             {
                 return false;
             }
-            IList<ManifoldConnectedGroup> list2 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list3 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list4 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list5 = new List<ManifoldConnectedGroup>();
-            List<IFace> list6 = new List<IFace>(targetBody.Faces.Count);
-            list6.AddRange(targetBody.Faces);
-            foreach (ManifoldConnectedGroup group2 in CombineHelper.ListManifoldConnectedGroups(list6))
+            IList<ManifoldConnectedGroup> bodyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> laminarGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> toolOnlyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> targetOnlyGroups = new List<ManifoldConnectedGroup>();
+            List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
+            faces.AddRange(targetBody.Faces);
+            foreach (ManifoldConnectedGroup group in CombineHelper.ListManifoldConnectedGroups(faces))
             {
-                list2.Add(group2);
-                CombineHelper.ClasifyGroup(set6, set5, group2);
-                bool hasToolFaces = group2.HasToolFaces;
-                bool hasOriginTargetFaces = group2.HasTargetFaces;
-                if (group2.HasLaminarEdges)
+                bodyGroups.Add(group);
+                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group);
+                bool hasToolFaces = group.HasToolFaces;
+                bool hasOriginTargetFaces = group.HasTargetFaces;
+                if (group.HasLaminarEdges)
                 {
-                    list3.Add(group2);
+                    laminarGroups.Add(group);
                 }
                 if (hasToolFaces && !hasOriginTargetFaces)
                 {
-                    list4.Add(group2);
+                    toolOnlyGroups.Add(group);
                 }
                 if (hasOriginTargetFaces && !hasToolFaces)
                 {
-                    list5.Add(group2);
+                    targetOnlyGroups.Add(group);
                 }
             }
-            IList<ManifoldConnectedGroup> list7 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group3 in list4)
+            IList<ManifoldConnectedGroup> outsideToolGroups = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup toolGroup in toolOnlyGroups)
             {
-                foreach (IFace face in group3.GroupFaces)
+                foreach (IFace face in toolGroup.GroupFaces)
                 {
-                    if (set.Contains(face))
+                    if (singleSidedBothOutside.Contains(face))
                     {
-                        list7.Add(group3);
+                        outsideToolGroups.Add(toolGroup);
                         break;
                     }
                 }
             }
-            if (list7.Count > 1)
+            if (outsideToolGroups.Count > 1)
             {
                 CombineHelper.DeleteBodyFaces(targetBody, newPlanarFaces, tracker);
                 if (!CombineHelper.RemoveOpenManifold(targetBody, tracker))
@@ -617,14 +617,14 @@ namespace OblaLio.Modeler
                     return false;
                 }
             }
-            else if (list7.Count == 0)
+            else if (outsideToolGroups.Count == 0)
             {
                 return false;
             }
             CombineHelper.DeletePortalFaces(targetBody, tracker);
-            bool flag2 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            bool normalsFixed = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
             targetBody.DeleteMergeableTopology(tracker);
-            return flag2;
+            return normalsFixed;
         }
         /// <summary>
         /// Merges the reversed sheet into the target as a depression. Deleted faces are tool faces
@@ -633,22 +633,22 @@ namespace OblaLio.Modeler
         /// </summary>
         private static bool DepressionWorker(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> newPlanarFaces, ITracker tracker)
         {
-            bool flag = true;
+            bool succeeded = true;
             Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
             GetSmoothEdges(targetBody, smoothEdgesBefore);
             GetSmoothEdges(laminarBody, smoothEdgesBefore);
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
 
-            flag = targetBody.Merge(list, options, tracker2, null);
-            if (!flag)
+            succeeded = targetBody.Merge(tools, options, compoundTracker, null);
+            if (!succeeded)
             {
                 return false;
             }
@@ -658,58 +658,58 @@ namespace OblaLio.Modeler
             }
             if (targetBody.PieceCount > 1)
             {
-                return flag;
+                return succeeded;
             }
             BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
-            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
-            Set<IFace> set4 = bodyFacesTypes.DoubleSidedBothInside;
-            Set<IFace> set5;
-            Set<IFace> set6;
-            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            Set<IFace> singleSidedBothOutside = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> doubleSidedBothInside = bodyFacesTypes.DoubleSidedBothInside;
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
             {
                 return false;
             }
-            List<IFace> list2 = new List<IFace>(set.Count);
-            foreach (IFace face in set)
+            List<IFace> outsideToolFaces = new List<IFace>(singleSidedBothOutside.Count);
+            foreach (IFace face in singleSidedBothOutside)
             {
-                if (set5.Contains(face))
+                if (resultToolFaces.Contains(face))
                 {
-                    list2.Add(face);
+                    outsideToolFaces.Add(face);
                 }
             }
-            List<IFace> list3 = new List<IFace>(set4.Count);
-            foreach (IFace face in set4)
+            List<IFace> insideTargetFaces = new List<IFace>(doubleSidedBothInside.Count);
+            foreach (IFace face in doubleSidedBothInside)
             {
-                if (set6.Contains(face))
+                if (resultTargetFaces.Contains(face))
                 {
-                    list3.Add(face);
+                    insideTargetFaces.Add(face);
                 }
             }
-            List<IFace> list4 = new List<IFace>(list2.Count + list3.Count);
-            list4.AddRange(list2);
-            list4.AddRange(list3);
-            flag = CombineHelper.DeleteBodyFaces(targetBody, list4, tracker);
-            if (!flag)
+            List<IFace> facesToDelete = new List<IFace>(outsideToolFaces.Count + insideTargetFaces.Count);
+            facesToDelete.AddRange(outsideToolFaces);
+            facesToDelete.AddRange(insideTargetFaces);
+            succeeded = CombineHelper.DeleteBodyFaces(targetBody, facesToDelete, tracker);
+            if (!succeeded)
             {
                 return false;
             }
             IList<ISolidBody> newBodies = new List<ISolidBody>();
             // Closed manifold pieces are separated, cleaned of new smooth seams, and then combined
             // back as disjoint pieces of the target.
-            flag = CombineHelper.SeparateClosedManifold(targetBody, tracker, newBodies);
-            if (!flag)
+            succeeded = CombineHelper.SeparateClosedManifold(targetBody, tracker, newBodies);
+            if (!succeeded)
             {
                 return false;
             }
             foreach (ISolidBody body in newBodies)
             {
-                Set<IEdge> set8 = new Set<IEdge>();
-                GetSmoothEdges(body, set8);
-                CollectionHelper.RemoveRange<IEdge>(set8, smoothEdgesBefore);
-                body.DeleteMergeableEdges(set8, tracker);
+                Set<IEdge> newSmoothEdges = new Set<IEdge>();
+                GetSmoothEdges(body, newSmoothEdges);
+                CollectionHelper.RemoveRange<IEdge>(newSmoothEdges, smoothEdgesBefore);
+                body.DeleteMergeableEdges(newSmoothEdges, tracker);
             }
-            flag = CombineHelper.CombineDisjoint(targetBody, newBodies);
-            return flag;
+            succeeded = CombineHelper.CombineDisjoint(targetBody, newBodies);
+            return succeeded;
         }
         /// <summary>
         /// Complicate mode: each loop has a concavity flag. Convex loops are extended first to a
