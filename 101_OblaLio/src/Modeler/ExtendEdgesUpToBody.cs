@@ -725,15 +725,15 @@ namespace OblaLio.Modeler
             }
 
             ISolidBody laminarBody = CollectionHelper.GetFirstMember<IList<IEdge>>(laminarLoops).First<IEdge>().Body as ISolidBody;
-            bool[] flagArray = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
+            bool[] concavities = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
             ICollection<IList<IEdge>> laminarEdgeChains = targetBody.GetLaminarEdgeChains();
             // Open chains on the target are capped first. If any remain, the target cannot act as
             // a solid and the call fails.
             if (laminarEdgeChains.Count > 0)
             {
-                foreach (IList<IEdge> list2 in laminarEdgeChains)
+                foreach (IList<IEdge> chain in laminarEdgeChains)
                 {
-                    targetBody.CapOpening(list2, tracker, Box.Empty);
+                    targetBody.CapOpening(chain, tracker, Box.Empty);
                 }
                 laminarEdgeChains = targetBody.GetLaminarEdgeChains();
                 if (laminarEdgeChains.Count > 0)
@@ -741,119 +741,119 @@ namespace OblaLio.Modeler
                     return false;
                 }
             }
-            foreach (IList<IEdge> list3 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
                 // A loop that caps flat is cleared, so the later passes skip it.
-                if (laminarBody.CapOpening(list3, tracker, Box.Empty))
+                if (laminarBody.CapOpening(laminarLoop, tracker, Box.Empty))
                 {
-                    list3.Clear();
+                    laminarLoop.Clear();
                 }
             }
             int index = 0;
-            double num2 = 0.05;
-            Box box3 = Box.Empty;
+            double growFactor = 0.05;
+            Box extendedBox = Box.Empty;
 
-            Box box4 = targetBody.GetBoundingBox(Matrix.Identity);
+            Box targetBox = targetBody.GetBoundingBox(Matrix.Identity);
             // For example, a 100-unit target box grows by 5 units on every side.
-            box4 = box4.Inflate(box4.MaxEdgeLength * num2);
+            targetBox = targetBox.Inflate(targetBox.MaxEdgeLength * growFactor);
             IList<LaminarExtension> laminarExtendsions = new List<LaminarExtension>();
             // The transaction is never committed. This trial extension only measures how far the
-            // sheet grows, to size box3, and is then rolled back.
+            // sheet grows, to size extendedBox, and is then rolled back.
             using (new ModelerTransaction())
             {
-                foreach (IList<IEdge> list4 in laminarLoops)
+                foreach (IList<IEdge> laminarLoop in laminarLoops)
                 {
-                    bool flag = flagArray[index++];
-                    CombineHelper.RemoveDeletedTopology<IEdge>(list4);
-                    if (!flag && (list4.Count != 0))
+                    bool isConcave = concavities[index++];
+                    CombineHelper.RemoveDeletedTopology<IEdge>(laminarLoop);
+                    if (!isConcave && (laminarLoop.Count != 0))
                     {
                         ICollection<IFace> encloseNewFaces = null;
-                        ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list4 }), box4, null, out encloseNewFaces);
+                        ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), targetBox, null, out encloseNewFaces);
                     }
                 }
-                box3 = Box.Unite(box4, laminarBody.GetBoundingBox(Matrix.Identity));
-                box3 = box3.Inflate(box3.MaxEdgeLength * num2);
+                extendedBox = Box.Unite(targetBox, laminarBody.GetBoundingBox(Matrix.Identity));
+                extendedBox = extendedBox.Inflate(extendedBox.MaxEdgeLength * growFactor);
             }
             index = 0;
-            foreach (IList<IEdge> list5 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                bool flag2 = flagArray[index++];
-                CombineHelper.RemoveDeletedTopology<IEdge>(list5);
-                if (flag2 && (list5.Count != 0))
+                bool isConcave = concavities[index++];
+                CombineHelper.RemoveDeletedTopology<IEdge>(laminarLoop);
+                if (isConcave && (laminarLoop.Count != 0))
                 {
                     LaminarExtension extension = null;
-                    ICollection<IFace> is2 = null;
-                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list5 }), box3, tracker, out is2);
-                    if ((is2 != null) && (is2.Count > 0))
+                    ICollection<IFace> capFaces = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), extendedBox, tracker, out capFaces);
+                    if ((capFaces != null) && (capFaces.Count > 0))
                     {
-                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(is2), is2, true);
-                        CombineHelper.DeleteBodyFaces(laminarBody, is2, tracker);
+                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(capFaces), capFaces, true);
+                        CombineHelper.DeleteBodyFaces(laminarBody, capFaces, tracker);
                     }
                     else
                     {
-                        extension = new LaminarExtension(list5, null, true);
+                        extension = new LaminarExtension(laminarLoop, null, true);
                     }
                     extension.IndexInLaminarLoops = index - 1;
                     laminarExtendsions.Add(extension);
                 }
             }
             index = 0;
-            foreach (IList<IEdge> list6 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                bool flag3 = flagArray[index++];
-                CombineHelper.RemoveDeletedTopology<IEdge>(list6);
-                if (!flag3 && (list6.Count != 0))
+                bool isConcave = concavities[index++];
+                CombineHelper.RemoveDeletedTopology<IEdge>(laminarLoop);
+                if (!isConcave && (laminarLoop.Count != 0))
                 {
                     // The split tracker follows the concave side faces, which are already stored,
                     // through splits caused by the convex extension.
-                    SplitTracker tracker2 = new SplitTracker(TrackerOptions.TrackFaces);
-                    CompoundTracker tracker3 = new CompoundTracker(new ITracker[] { tracker, tracker2 });
-                    LaminarExtension extension2 = null;
-                    ICollection<IFace> is3 = null;
-                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list6 }), box4, tracker3, out is3);
-                    if ((is3 != null) && (is3.Count > 0))
+                    SplitTracker splitTracker = new SplitTracker(TrackerOptions.TrackFaces);
+                    CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, splitTracker });
+                    LaminarExtension extension = null;
+                    ICollection<IFace> capFaces = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), targetBox, compoundTracker, out capFaces);
+                    if ((capFaces != null) && (capFaces.Count > 0))
                     {
-                        int num3 = -1;
-                        IFace face = null;
-                        foreach (IFace face2 in is3)
+                        int maxLoopCount = -1;
+                        IFace capFace = null;
+                        foreach (IFace newFace in capFaces)
                         {
                             // The face with the most loops is kept as the cap, and the other new
                             // faces are deleted. Its outer loop becomes the top boundary.
-                            if ((num3 < 0) || (face2.Loops.Count > num3))
+                            if ((maxLoopCount < 0) || (newFace.Loops.Count > maxLoopCount))
                             {
-                                face = face2;
-                                num3 = face2.Loops.Count;
+                                capFace = newFace;
+                                maxLoopCount = newFace.Loops.Count;
                             }
                         }
-                        ILoop loop = null;
-                        foreach (ILoop loop2 in face.Loops)
+                        ILoop outerLoop = null;
+                        foreach (ILoop faceLoop in capFace.Loops)
                         {
-                            if (loop2.IsOuter)
+                            if (faceLoop.IsOuter)
                             {
-                                loop = loop2;
+                                outerLoop = faceLoop;
                                 break;
                             }
                         }
-                        ICollection<IFace> allCaps = CollectionHelper.Create<IFace>(new IFace[] { face });
-                        extension2 = new LaminarExtension(loop.Edges, allCaps, false);
-                        is3.Remove(face);
-                        CombineHelper.DeleteBodyFaces(laminarBody, is3, tracker);
+                        ICollection<IFace> allCaps = CollectionHelper.Create<IFace>(new IFace[] { capFace });
+                        extension = new LaminarExtension(outerLoop.Edges, allCaps, false);
+                        capFaces.Remove(capFace);
+                        CombineHelper.DeleteBodyFaces(laminarBody, capFaces, tracker);
                     }
                     else
                     {
-                        extension2 = new LaminarExtension(list6, null, false);
+                        extension = new LaminarExtension(laminarLoop, null, false);
                     }
-                    foreach (LaminarExtension extension3 in laminarExtendsions)
+                    foreach (LaminarExtension earlierExtension in laminarExtendsions)
                     {
-                        UpdateFacesFromSplitTracker(extension3.SideFaces, tracker2);
+                        UpdateFacesFromSplitTracker(earlierExtension.SideFaces, splitTracker);
                     }
-                    extension2.IndexInLaminarLoops = index - 1;
-                    laminarExtendsions.Add(extension2);
+                    extension.IndexInLaminarLoops = index - 1;
+                    laminarExtendsions.Add(extension);
                 }
             }
-            foreach (LaminarExtension extension4 in laminarExtendsions)
+            foreach (LaminarExtension extension in laminarExtendsions)
             {
-                extension4.UpdateTopBoundaryEdges();
+                extension.UpdateTopBoundaryEdges();
             }
             // The result list is pre-filled with one null per input loop, so ComplicateWorker can
             // assign by index.
