@@ -876,13 +876,13 @@ namespace OblaLio.Modeler
                 return false;
             }
             ISolidBody laminarBody = CollectionHelper.GetFirstMember<IList<IEdge>>(laminarLoops).First<IEdge>().Body as ISolidBody;
-            bool[] flagArray = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
+            bool[] concavities = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
             ICollection<IList<IEdge>> laminarEdgeChains = targetBody.GetLaminarEdgeChains();
             if (laminarEdgeChains.Count > 0)
             {
-                foreach (IList<IEdge> list2 in laminarEdgeChains)
+                foreach (IList<IEdge> chain in laminarEdgeChains)
                 {
-                    targetBody.CapOpening(list2, tracker, Box.Empty);
+                    targetBody.CapOpening(chain, tracker, Box.Empty);
                 }
                 laminarEdgeChains = targetBody.GetLaminarEdgeChains();
                 if (laminarEdgeChains.Count > 0)
@@ -890,81 +890,81 @@ namespace OblaLio.Modeler
                     return false;
                 }
             }
-            foreach (IList<IEdge> list3 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                if (laminarBody.CapOpening(list3, tracker, Box.Empty))
+                if (laminarBody.CapOpening(laminarLoop, tracker, Box.Empty))
                 {
-                    list3.Clear();
+                    laminarLoop.Clear();
                 }
             }
             IList<LaminarExtension> laminarExtendsions = new List<LaminarExtension>();
-            int num = 0;
+            int index = 0;
             Box box = targetBody.GetBoundingBox(Matrix.Identity);
-            foreach (IList<IEdge> list4 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                bool flag = flagArray[num++];
-                if (!flag && (list4.Count != 0))
+                bool isConcave = concavities[index++];
+                if (!isConcave && (laminarLoop.Count != 0))
                 {
                     LaminarExtension extension = null;
-                    ICollection<IFace> is2 = null;
-                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list4 }), box, tracker, out is2);
-                    if ((is2 != null) && (is2.Count > 0))
+                    ICollection<IFace> capFaces = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), box, tracker, out capFaces);
+                    if ((capFaces != null) && (capFaces.Count > 0))
                     {
-                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(is2), is2, false);
+                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(capFaces), capFaces, false);
                     }
                     else
                     {
-                        extension = new LaminarExtension(list4, null, false);
+                        extension = new LaminarExtension(laminarLoop, null, false);
                     }
                     laminarExtendsions.Add(extension);
                 }
             }
-            num = 0;
+            index = 0;
             box = Box.Unite(box, laminarBody.GetBoundingBox(Matrix.Identity));
-            List<IFace> list5 = new List<IFace>();
-            foreach (IList<IEdge> list6 in laminarLoops)
+            List<IFace> concaveCapFaces = new List<IFace>();
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                bool flag2 = flagArray[num++];
-                if (flag2 && (list6.Count != 0))
+                bool isConcave = concavities[index++];
+                if (isConcave && (laminarLoop.Count != 0))
                 {
-                    Set<IEdge> set5;
-                    SplitTracker tracker2 = new SplitTracker(TrackerOptions.TrackFaces);
-                    CompoundTracker tracker3 = new CompoundTracker(new ITracker[] { tracker, tracker2 });
-                    Set<IFace> set3 = new Set<IFace>();
-                    using (IEnumerator<IEdge> enumerator5 = list6.GetEnumerator())
+                    Set<IEdge> outerBoundaryEdges;
+                    SplitTracker splitTracker = new SplitTracker(TrackerOptions.TrackFaces);
+                    CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, splitTracker });
+                    Set<IFace> loopFaces = new Set<IFace>();
+                    using (IEnumerator<IEdge> edgeEnumerator = laminarLoop.GetEnumerator())
                     {
-                        while (enumerator5.MoveNext())
+                        while (edgeEnumerator.MoveNext())
                         {
-                            IEdge edge = enumerator5.Current;
-                            set3.AddRange<IFace>(edge.Faces);
+                            IEdge edge = edgeEnumerator.Current;
+                            loopFaces.AddRange<IFace>(edge.Faces);
                         }
                     }
-                    Set<IEdge> set4 = CombineHelper.FindBoundaryEdges(set3);
-                    set4.RemoveRange<IEdge>(list6);
-                    LaminarExtension extension2 = null;
-                    ICollection<IFace> is3 = null;
-                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list6 }), box, tracker3, out is3);
-                    if ((is3 != null) && (is3.Count > 0))
+                    Set<IEdge> innerBoundaryEdges = CombineHelper.FindBoundaryEdges(loopFaces);
+                    innerBoundaryEdges.RemoveRange<IEdge>(laminarLoop);
+                    LaminarExtension extension = null;
+                    ICollection<IFace> capFaces = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), box, compoundTracker, out capFaces);
+                    if ((capFaces != null) && (capFaces.Count > 0))
                     {
-                        list5.AddRange(is3);
-                        extension2 = new LaminarExtension(CombineHelper.FindBoundaryEdges(is3), is3, set3, true);
+                        concaveCapFaces.AddRange(capFaces);
+                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(capFaces), capFaces, loopFaces, true);
                     }
                     else
                     {
-                        set5 = CombineHelper.FindBoundaryEdges(set3);
-                        set5.RemoveRange<IEdge>(set4);
-                        extension2 = new LaminarExtension(set5, null, set3, true);
+                        outerBoundaryEdges = CombineHelper.FindBoundaryEdges(loopFaces);
+                        outerBoundaryEdges.RemoveRange<IEdge>(innerBoundaryEdges);
+                        extension = new LaminarExtension(outerBoundaryEdges, null, loopFaces, true);
                     }
-                    laminarExtendsions.Add(extension2);
-                    foreach (LaminarExtension extension3 in laminarExtendsions)
+                    laminarExtendsions.Add(extension);
+                    foreach (LaminarExtension earlierExtension in laminarExtendsions)
                     {
-                        using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(extension3.CapPlanarFaces))
+                        using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(earlierExtension.CapPlanarFaces))
                         {
-                            foreach (IFace face in extension3.CapPlanarFaces)
+                            foreach (IFace face in earlierExtension.CapPlanarFaces)
                             {
                                 if (face.IsDeleted)
                                 {
-                                    foreach (KeyValuePair<IFace, IFace> pair in tracker2.FaceFragmentToOriginal)
+                                    foreach (KeyValuePair<IFace, IFace> pair in splitTracker.FaceFragmentToOriginal)
                                     {
                                         if (pair.Value == face)
                                         {
@@ -980,7 +980,7 @@ namespace OblaLio.Modeler
                     }
                 }
             }
-            CombineHelper.DeleteBodyFaces(laminarBody, list5, tracker);
+            CombineHelper.DeleteBodyFaces(laminarBody, concaveCapFaces, tracker);
             return ComplicateWorker(targetBody, laminarBody, laminarExtendsions, null, tracker);
         }
 
