@@ -993,45 +993,45 @@ namespace OblaLio.Modeler
         /// </summary>
         private static bool ComplicateWorker(ISolidBody targetBody, ISolidBody laminarBody, ICollection<LaminarExtension> laminarExtendsions, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
         {
-            bool flag = true;
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
-            Set<IEdge> set = new Set<IEdge>();
-            GetSmoothEdges(targetBody, set);
-            GetSmoothEdges(laminarBody, set);
+            bool succeeded = true;
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
+            Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
+            GetSmoothEdges(targetBody, smoothEdgesBefore);
+            GetSmoothEdges(laminarBody, smoothEdgesBefore);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
-            flag = targetBody.Merge(list, options, tracker2, null);
-            if (!flag || targetBody.IsDeleted)
+            succeeded = targetBody.Merge(tools, options, compoundTracker, null);
+            if (!succeeded || targetBody.IsDeleted)
             {
                 return false;
             }
 
-            Set<IFace> set2;
-            Set<IFace> set3;
-            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set3, out set2).Count > 0)
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
             {
                 return false;
             }
-            List<IFace> list2 = new List<IFace>();
-            // list2 collects every face that took part in a split, both fragment and original.
-            // list3 is the target faces left untouched by the merge.
+            List<IFace> splitFaces = new List<IFace>();
+            // splitFaces collects every face that took part in a split, both fragment and original.
+            // untouchedTargetFaces is the target faces left untouched by the merge.
             foreach (KeyValuePair<IFace, IFace> pair in fragmentTracker.FaceFragmentToOriginal)
             {
-                list2.Add(pair.Key);
-                list2.Add(pair.Value);
+                splitFaces.Add(pair.Key);
+                splitFaces.Add(pair.Value);
             }
-            List<IFace> list3 = new List<IFace>();
-            foreach (IFace face in set3)
+            List<IFace> untouchedTargetFaces = new List<IFace>();
+            foreach (IFace face in resultTargetFaces)
             {
-                if (!list2.Contains(face))
+                if (!splitFaces.Contains(face))
                 {
-                    list3.Add(face);
+                    untouchedTargetFaces.Add(face);
                 }
             }
 
@@ -1045,95 +1045,95 @@ namespace OblaLio.Modeler
                 UpdateEdgesFromSplitTracker(extension.TopBoundaryEdges, fragmentTracker);
             }
 
-            IList<ManifoldConnectedGroup> list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
-            IDictionary<IFace, ManifoldConnectedGroup> dictionary = BuildFace2GroupMap(list5);
-            Set<IFace> set4 = new Set<IFace>();
-            foreach (LaminarExtension extension2 in laminarExtendsions)
+            IList<ManifoldConnectedGroup> bodyGroups = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+            IDictionary<IFace, ManifoldConnectedGroup> dictionary = BuildFace2GroupMap(bodyGroups);
+            Set<IFace> unwantedFaces = new Set<IFace>();
+            foreach (LaminarExtension extension in laminarExtendsions)
             {
-                if (!extension2.IsConcave)
+                if (!extension.IsConcave)
                 {
-                    FindUnWantSideFaces_new(dictionary, extension2, options.BodyFacesTypes, laminarExtendsions, set4);
+                    FindUnWantSideFaces_new(dictionary, extension, options.BodyFacesTypes, laminarExtendsions, unwantedFaces);
                 }
             }
-            CombineHelper.DeleteBodyFaces(targetBody, set4, tracker);
+            CombineHelper.DeleteBodyFaces(targetBody, unwantedFaces, tracker);
 
             // After deleting faces, the groups and map are rebuilt and the body re-merged, so the
             // concave pass sees the current topology.
-            if (set4.Count > 0)
+            if (unwantedFaces.Count > 0)
             {
-                set4.Clear();
-                list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
-                dictionary = BuildFace2GroupMap(list5);
+                unwantedFaces.Clear();
+                bodyGroups = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+                dictionary = BuildFace2GroupMap(bodyGroups);
                 targetBody.Merge(new List<ISolidBody>(), options, tracker, null);
             }
 
-            foreach (LaminarExtension extension3 in laminarExtendsions)
+            foreach (LaminarExtension extension in laminarExtendsions)
             {
-                if (extension3.IsConcave)
+                if (extension.IsConcave)
                 {
-                    // set4 is passed twice. Faces already marked unwanted also count as unchanged
+                    // unwantedFaces is passed twice. Faces already marked unwanted also count as unchanged
                     // target faces in the volume check.
-                    FindUnWantSideFaces(dictionary, extension3, options.BodyFacesTypes, laminarExtendsions, set4, set4);
+                    FindUnWantSideFaces(dictionary, extension, options.BodyFacesTypes, laminarExtendsions, unwantedFaces, unwantedFaces);
                 }
             }
-            CombineHelper.DeleteBodyFaces(targetBody, set4, tracker);
-            foreach (LaminarExtension extension4 in laminarExtendsions)
+            CombineHelper.DeleteBodyFaces(targetBody, unwantedFaces, tracker);
+            foreach (LaminarExtension extension in laminarExtendsions)
             {
-                extension4.UpdateGeneralEdgesOnsideFaces();
+                extension.UpdateGeneralEdgesOnsideFaces();
             }
 
             Set<IFace> facesToDestroy = new Set<IFace>();
-            if (set4.Count > 0)
+            if (unwantedFaces.Count > 0)
             {
-                list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
-                dictionary = BuildFace2GroupMap(list5);
+                bodyGroups = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+                dictionary = BuildFace2GroupMap(bodyGroups);
             }
 
-            foreach (ManifoldConnectedGroup group2 in list5)
+            foreach (ManifoldConnectedGroup group in bodyGroups)
             {
-                if ((group2.GroupFaces.Count != 0) && (group2.GeneralFaces.Count != 0) && (group2.GeneralEdges.Count != 0))
+                if ((group.GroupFaces.Count != 0) && (group.GeneralFaces.Count != 0) && (group.GeneralEdges.Count != 0))
                 {
-                    IFace face2 = group2.GroupFaces.First<IFace>();
-                    if (!set2.Contains(face2))
+                    IFace firstFace = group.GroupFaces.First<IFace>();
+                    if (!resultToolFaces.Contains(firstFace))
                     {
-                        bool flag2 = false;
-                        foreach (IFace face3 in group2.GroupFaces)
+                        bool hasUntouchedTargetFace = false;
+                        foreach (IFace face in group.GroupFaces)
                         {
-                            if (list3.Contains(face3))
+                            if (untouchedTargetFaces.Contains(face))
                             {
-                                flag2 = true;
+                                hasUntouchedTargetFace = true;
                                 break;
                             }
                         }
-                        if (!flag2)
+                        if (!hasUntouchedTargetFace)
                         {
-                            IList<ConnectedEdgeGroup> list6 = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group2.GroupFaces));
-                            bool flag3 = false;
-                            int num = 0;
-                            int num3 = 0;
-                            foreach (ConnectedEdgeGroup group3 in list6)
+                            IList<ConnectedEdgeGroup> edgeGroups = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group.GroupFaces));
+                            bool hasOpenBoundary = false;
+                            int concaveLoopCount = 0;
+                            int otherLoopCount = 0;
+                            foreach (ConnectedEdgeGroup edgeGroup in edgeGroups)
                             {
-                                if (!group3.IsClosed)
+                                if (!edgeGroup.IsClosed)
                                 {
-                                    flag3 = true;
+                                    hasOpenBoundary = true;
                                     break;
                                 }
-                                if (IsEdgesAllOnOneExtension(group3.GroupEdges, laminarExtendsions, true))
+                                if (IsEdgesAllOnOneExtension(edgeGroup.GroupEdges, laminarExtendsions, true))
                                 {
-                                    num++;
+                                    concaveLoopCount++;
                                 }
                                 else
                                 {
-                                    num3++;
+                                    otherLoopCount++;
                                 }
                             }
-                            if (!flag3)
+                            if (!hasOpenBoundary)
                             {
                                 // A group whose only boundary is one closed loop lying wholly on a
                                 // concave extension is removed.
-                                if ((list6.Count == 1) && (num == 1))
+                                if ((edgeGroups.Count == 1) && (concaveLoopCount == 1))
                                 {
-                                    facesToDestroy.AddRange<IFace>(group2.GroupFaces);
+                                    facesToDestroy.AddRange<IFace>(group.GroupFaces);
                                 }
                             }
                         }
@@ -1141,54 +1141,54 @@ namespace OblaLio.Modeler
                 }
             }
             CombineHelper.DeleteBodyFaces(targetBody, facesToDestroy, tracker);
-            // Each of these calls overwrites flag, so only the normals fix and the final
+            // Each of these calls overwrites succeeded, so only the normals fix and the final
             // closed-body check decide the result.
-            flag = CombineHelper.RemoveOpenManifold(targetBody, tracker);
-            flag = DeletePortalFacesAndIsolateTargetGroupFaces(targetBody, tracker, set3, set2, list3);
-            flag = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            succeeded = CombineHelper.RemoveOpenManifold(targetBody, tracker);
+            succeeded = DeletePortalFacesAndIsolateTargetGroupFaces(targetBody, tracker, resultTargetFaces, resultToolFaces, untouchedTargetFaces);
+            succeeded = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
             Set<IEdge> smoothEdgesAfter = new Set<IEdge>();
             GetSmoothEdges(targetBody, smoothEdgesAfter);
             // Only smooth edges that are new since the merge are merged away. Smooth edges the
             // inputs already had are kept.
-            CollectionHelper.RemoveRange<IEdge>(smoothEdgesAfter, set);
+            CollectionHelper.RemoveRange<IEdge>(smoothEdgesAfter, smoothEdgesBefore);
             if (resultLaminarLoops == null)
             {
                 targetBody.DeleteMergeableEdges(smoothEdgesAfter, tracker);
             }
             else
             {
-                foreach (LaminarExtension extension5 in laminarExtendsions)
+                foreach (LaminarExtension extension in laminarExtendsions)
                 {
-                    using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(extension5.SideFaces))
+                    using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(extension.SideFaces))
                     {
-                        foreach (IFace face4 in extension5.SideFaces)
+                        foreach (IFace sideFace in extension.SideFaces)
                         {
-                            if (face4.IsDeleted)
+                            if (sideFace.IsDeleted)
                             {
-                                modifier.Remove(face4);
+                                modifier.Remove(sideFace);
                             }
                         }
                         continue;
                     }
                 }
-                MergeTracker tracker3;
-                CompoundTracker tracker4 = new CompoundTracker(new ITracker[] { tracker, tracker3 = new MergeTracker(TrackerOptions.TrackFaces) });
-                // tracker4 is built, but tracker is passed here, so tracker3 sees no merges. The
+                MergeTracker mergeTracker;
+                CompoundTracker compoundMergeTracker = new CompoundTracker(new ITracker[] { tracker, mergeTracker = new MergeTracker(TrackerOptions.TrackFaces) });
+                // compoundMergeTracker is built, but tracker is passed here, so mergeTracker sees no merges. The
                 // side faces then keep only their surviving members.
                 targetBody.DeleteMergeableEdges(smoothEdgesAfter, tracker);
-                foreach (LaminarExtension extension6 in laminarExtendsions)
+                foreach (LaminarExtension extension in laminarExtendsions)
                 {
-                    UpdateFacesFromMergeTracker(extension6.SideFaces, tracker3);
-                    extension6.UpdateLaminarEdges();
+                    UpdateFacesFromMergeTracker(extension.SideFaces, mergeTracker);
+                    extension.UpdateLaminarEdges();
                     // The index check guards against an index beyond the list the caller
                     // pre-sized.
-                    if (extension6.IndexInLaminarLoops < resultLaminarLoops.Count)
+                    if (extension.IndexInLaminarLoops < resultLaminarLoops.Count)
                     {
                         resultLaminarLoops[extension6.IndexInLaminarLoops] = new List<IEdge>(extension6.LaminarEdges);
                     }
                 }
             }
-            return flag && targetBody.IsClosedBody;
+            return succeeded && targetBody.IsClosedBody;
         }
         private static bool ComplicateWorkerOld(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> sourceConcaveFaces, ICollection<IFace> newPlanarFaces, ITracker tracker)
         {
