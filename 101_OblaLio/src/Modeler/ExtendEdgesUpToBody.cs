@@ -1192,115 +1192,115 @@ namespace OblaLio.Modeler
         }
         private static bool ComplicateWorkerOld(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> sourceConcaveFaces, ICollection<IFace> newPlanarFaces, ITracker tracker)
         {
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
-            if (!targetBody.Merge(list, options, tracker2, null) || targetBody.IsDeleted)
+            if (!targetBody.Merge(tools, options, compoundTracker, null) || targetBody.IsDeleted)
             {
                 return false;
             }
             BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
-            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
-            Set<IFace> set5;
-            Set<IFace> set6;
-            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            Set<IFace> singleSidedBothOutside = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
             {
                 return false;
             }
-            Set<IFace> set7 = new Set<IFace>(sourceConcaveFaces);
-            UpdateFacesFromSplitTracker(set7, fragmentTracker);
-            Set<IEdge> set8 = new Set<IEdge>();
-            using (IEnumerator<IFace> enumerator = set7.GetEnumerator())
+            Set<IFace> concaveFaces = new Set<IFace>(sourceConcaveFaces);
+            UpdateFacesFromSplitTracker(concaveFaces, fragmentTracker);
+            Set<IEdge> nonManifoldEdges = new Set<IEdge>();
+            using (IEnumerator<IFace> enumerator = concaveFaces.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    foreach (IEdge edge2 in enumerator.Current.Edges)
+                    foreach (IEdge edge in enumerator.Current.Edges)
                     {
-                        if (edge2.Faces.Count > 2)
+                        if (edge.Faces.Count > 2)
                         {
-                            set8.Add(edge2);
+                            nonManifoldEdges.Add(edge);
                         }
                     }
                 }
             }
-            List<IFace> list2 = new List<IFace>();
+            List<IFace> splitFaces = new List<IFace>();
             foreach (KeyValuePair<IFace, IFace> pair in fragmentTracker.FaceFragmentToOriginal)
             {
-                list2.Add(pair.Key);
-                list2.Add(pair.Value);
+                splitFaces.Add(pair.Key);
+                splitFaces.Add(pair.Value);
             }
-            List<IFace> list3 = new List<IFace>();
-            foreach (IFace face in set6)
+            List<IFace> untouchedTargetFaces = new List<IFace>();
+            foreach (IFace face in resultTargetFaces)
             {
-                if (!list2.Contains(face))
+                if (!splitFaces.Contains(face))
                 {
-                    list3.Add(face);
+                    untouchedTargetFaces.Add(face);
                 }
             }
-            Set<IFace> set9 = new Set<IFace>();
-            IList<ManifoldConnectedGroup> list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
-            foreach (ManifoldConnectedGroup group3 in list5)
+            Set<IFace> loopBoundedFaces = new Set<IFace>();
+            IList<ManifoldConnectedGroup> groups = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+            foreach (ManifoldConnectedGroup group in groups)
             {
-                if ((group3.GroupFaces.Count != 0) && (group3.GeneralFaces.Count != 0) && (group3.GeneralEdges.Count != 0))
+                if ((group.GroupFaces.Count != 0) && (group.GeneralFaces.Count != 0) && (group.GeneralEdges.Count != 0))
                 {
-                    IFace face3 = group3.GroupFaces.First<IFace>();
-                    if (!set5.Contains(face3))
+                    IFace firstFace = group.GroupFaces.First<IFace>();
+                    if (!resultToolFaces.Contains(firstFace))
                     {
-                        bool flag2 = false;
-                        foreach (IFace face4 in group3.GroupFaces)
+                        bool hasUntouchedTargetFace = false;
+                        foreach (IFace face in group.GroupFaces)
                         {
-                            if (list3.Contains(face4))
+                            if (untouchedTargetFaces.Contains(face))
                             {
-                                flag2 = true;
+                                hasUntouchedTargetFace = true;
                                 break;
                             }
                         }
-                        if (!flag2)
+                        if (!hasUntouchedTargetFace)
                         {
-                            IList<ConnectedEdgeGroup> list6 = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group3.GroupFaces));
-                            bool flag3 = false;
-                            int num = 0;
-                            int num2 = 0;
-                            int num3 = 0;
-                            foreach (ConnectedEdgeGroup group4 in list6)
+                            IList<ConnectedEdgeGroup> edgeGroups = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group.GroupFaces));
+                            bool hasOpenBoundary = false;
+                            int nonManifoldLoopCount = 0;
+                            int partialLoopCount = 0;
+                            int freeLoopCount = 0;
+                            foreach (ConnectedEdgeGroup edgeGroup in edgeGroups)
                             {
-                                if (!group4.IsClosed)
+                                if (!edgeGroup.IsClosed)
                                 {
-                                    flag3 = true;
+                                    hasOpenBoundary = true;
                                     break;
                                 }
-                                int num4 = 0;
-                                foreach (IEdge edge3 in group4.GroupEdges)
+                                int nonManifoldEdgeCount = 0;
+                                foreach (IEdge edge in edgeGroup.GroupEdges)
                                 {
-                                    if (set8.Contains(edge3))
+                                    if (nonManifoldEdges.Contains(edge))
                                     {
-                                        num4++;
+                                        nonManifoldEdgeCount++;
                                     }
                                 }
-                                if (num4 == 0)
+                                if (nonManifoldEdgeCount == 0)
                                 {
-                                    num3++;
+                                    freeLoopCount++;
                                 }
-                                else if (num4 < group4.GroupEdges.Count)
+                                else if (nonManifoldEdgeCount < edgeGroup.GroupEdges.Count)
                                 {
-                                    num2++;
+                                    partialLoopCount++;
                                 }
                                 else
                                 {
-                                    num++;
+                                    nonManifoldLoopCount++;
                                 }
                             }
-                            if (!flag3)
+                            if (!hasOpenBoundary)
                             {
-                                if ((list6.Count == 1) && (num == 1))
+                                if ((edgeGroups.Count == 1) && (nonManifoldLoopCount == 1))
                                 {
-                                    set9.AddRange<IFace>(group3.GroupFaces);
+                                    loopBoundedFaces.AddRange<IFace>(group.GroupFaces);
                                 }
                             }
                         }
@@ -1308,58 +1308,58 @@ namespace OblaLio.Modeler
                 }
             }
             IList<ManifoldConnectedGroup> bodyGroups = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list7 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list8 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list9 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group5 in list5)
+            IList<ManifoldConnectedGroup> laminarGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> toolOnlyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> targetOnlyGroups = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group in groups)
             {
-                bodyGroups.Add(group5);
-                CombineHelper.ClasifyGroup(set6, set5, group5);
-                bool hasToolFaces = group5.HasToolFaces;
-                bool hasOriginTargetFaces = group5.HasTargetFaces;
-                if (group5.HasLaminarEdges)
+                bodyGroups.Add(group);
+                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group);
+                bool hasToolFaces = group.HasToolFaces;
+                bool hasOriginTargetFaces = group.HasTargetFaces;
+                if (group.HasLaminarEdges)
                 {
-                    list7.Add(group5);
+                    laminarGroups.Add(group);
                 }
                 if (hasToolFaces && !hasOriginTargetFaces)
                 {
-                    list8.Add(group5);
+                    toolOnlyGroups.Add(group);
                 }
                 if (hasOriginTargetFaces && !hasToolFaces)
                 {
-                    list9.Add(group5);
+                    targetOnlyGroups.Add(group);
                 }
             }
-            IList<ManifoldConnectedGroup> list10 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group6 in list8)
+            IList<ManifoldConnectedGroup> outsideToolGroups = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup toolGroup in toolOnlyGroups)
             {
-                foreach (IFace face5 in group6.GroupFaces)
+                foreach (IFace face in toolGroup.GroupFaces)
                 {
-                    if (set.Contains(face5))
+                    if (singleSidedBothOutside.Contains(face))
                     {
-                        list10.Add(group6);
+                        outsideToolGroups.Add(toolGroup);
                         break;
                     }
                 }
             }
             Set<IFace> facesToDestroy = new Set<IFace>();
-            if (list10.Count != 1)
+            if (outsideToolGroups.Count != 1)
             {
                 facesToDestroy.AddRange<IFace>(newPlanarFaces);
             }
-            facesToDestroy.AddRange<IFace>(set9);
+            facesToDestroy.AddRange<IFace>(loopBoundedFaces);
             CombineHelper.DeleteBodyFaces(targetBody, facesToDestroy, tracker);
             CombineHelper.RemoveOpenManifold(targetBody, tracker);
             ICollection<IFace> portalFaces = null;
             CombineHelper.DeletePortalFaces(targetBody, tracker, out portalFaces);
-            foreach (IFace face6 in set6)
+            foreach (IFace face in resultTargetFaces)
             {
-                portalFaces.Remove(face6);
+                portalFaces.Remove(face);
             }
             CombineHelper.DeleteBodyFaces(targetBody, portalFaces, tracker);
-            bool flag4 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            bool normalsFixed = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
             targetBody.DeleteMergeableTopology(tracker);
-            return flag4;
+            return normalsFixed;
         }
         public static bool DeletePortalFacesAndIsolateTargetGroupFaces(ISolidBody targetBody, ITracker tracker, ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, ICollection<IFace> unChangedTargetFaces)
         {
