@@ -1386,138 +1386,138 @@ namespace OblaLio.Modeler
             // An empty list re-merges the body with itself, so that the face side types needed
             // below are filled in.
             targetBody.Merge(bodiesToCache, mergeOptions, tracker, null);
-            List<IFace> faces2 = new List<IFace>(targetBody.Faces.Count);
-            faces2.AddRange(targetBody.Faces);
+            List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
+            faces.AddRange(targetBody.Faces);
             IList<ManifoldConnectedGroup> bodyGroups = null;
-            bodyGroups = CombineHelper.ListManifoldConnectedGroups(faces2);
-            IList<BodyVolume> list3 = null;
-            CombineHelper.FindBodyVolumes(targetBody, bodyGroups, out list3);
+            bodyGroups = CombineHelper.ListManifoldConnectedGroups(faces);
+            IList<BodyVolume> volumes = null;
+            CombineHelper.FindBodyVolumes(targetBody, bodyGroups, out volumes);
 
-            int num = 0;
-            IList<ManifoldConnectedGroup> list4 = new List<ManifoldConnectedGroup>();
-            foreach (BodyVolume volume in list3)
+            int sharedFaceCount = 0;
+            IList<ManifoldConnectedGroup> sharedGroups = new List<ManifoldConnectedGroup>();
+            foreach (BodyVolume volume in volumes)
             {
-                IList<ManifoldConnectedGroup> list5 = new List<ManifoldConnectedGroup>();
+                IList<ManifoldConnectedGroup> volumeGroups = new List<ManifoldConnectedGroup>();
                 Set<IFace> volumeFaces = volume.VolumeFaces;
-                int num2 = volumeFaces.Count;
-                foreach (ManifoldConnectedGroup group2 in bodyGroups)
+                int remainingVolumeFaces = volumeFaces.Count;
+                foreach (ManifoldConnectedGroup group in bodyGroups)
                 {
-                    bool flag = false;
-                    Set<IFace> groupFaces = group2.GroupFaces;
+                    bool inVolume = false;
+                    Set<IFace> groupFaces = group.GroupFaces;
                     foreach (IFace item in groupFaces)
                     {
                         if (!volumeFaces.Contains(item))
                         {
                             break;
                         }
-                        flag = true;
+                        inVolume = true;
                         break;
                     }
-                    if (flag)
+                    if (inVolume)
                     {
-                        list5.Add(group2);
-                        num2 -= groupFaces.Count;
+                        volumeGroups.Add(group);
+                        remainingVolumeFaces -= groupFaces.Count;
                         // UsageCount counts how many volumes use the group. A group in two or more
                         // volumes is an internal wall between volumes.
-                        group2.UsageCount++;
+                        group.UsageCount++;
                     }
-                    // The check runs for every group after each volume, but list4 keeps each
-                    // shared group only once, so num counts each group's faces once.
-                    if ((group2.UsageCount > 1) && !list4.Contains(group2))
+                    // The check runs for every group after each volume, but sharedGroups keeps each
+                    // shared group only once, so sharedFaceCount counts each group's faces once.
+                    if ((group.UsageCount > 1) && !sharedGroups.Contains(group))
                     {
-                        list4.Add(group2);
-                        num += group2.GroupFaces.Count;
+                        sharedGroups.Add(group);
+                        sharedFaceCount += group.GroupFaces.Count;
                     }
                 }
-                volume.ManifoldGroups = list5;
+                volume.ManifoldGroups = volumeGroups;
             }
-            Set<IFace> set = new Set<IFace>(num);
-            foreach (ManifoldConnectedGroup group3 in list4)
+            Set<IFace> sharedFaces = new Set<IFace>(sharedFaceCount);
+            foreach (ManifoldConnectedGroup sharedGroup in sharedGroups)
             {
-                set.AddRange<IFace>(group3.GroupFaces);
+                sharedFaces.AddRange<IFace>(sharedGroup.GroupFaces);
             }
 
             //get faces in no volume groups (isolated faces)
-            Set<IFace> set2 = new Set<IFace>();
-            foreach (ManifoldConnectedGroup group4 in bodyGroups)
+            Set<IFace> isolatedFaces = new Set<IFace>();
+            foreach (ManifoldConnectedGroup group in bodyGroups)
             {
-                if (group4.UsageCount == 0)
+                if (group.UsageCount == 0)
                 {
-                    set2.AddRange<IFace>(group4.GroupFaces);
+                    isolatedFaces.AddRange<IFace>(group.GroupFaces);
                 }
             }
 
             //destroy target faces in multi volume groups
-            Set<IFace> set3 = new Set<IFace>(set);
-            // set3 is the shared faces minus tool faces, so it holds only the target-side walls.
-            // set4 keeps the tool-side walls for the later decision.
-            set3.RemoveRange<IFace>(toolFaces);
-            Set<IFace> set4 = new Set<IFace>(set);
-            set4.RemoveRange<IFace>(set3);
+            Set<IFace> facesToDelete = new Set<IFace>(sharedFaces);
+            // facesToDelete is the shared faces minus tool faces, so it holds only the target-side walls.
+            // toolWalls keeps the tool-side walls for the later decision.
+            facesToDelete.RemoveRange<IFace>(toolFaces);
+            Set<IFace> toolWalls = new Set<IFace>(sharedFaces);
+            toolWalls.RemoveRange<IFace>(facesToDelete);
 
             //destroy no volume faces
-            set3.AddRange<IFace>(set2);
+            facesToDelete.AddRange<IFace>(isolatedFaces);
 
-            // This deletion happens before the isolated-group search. Faces in set3 are therefore
+            // This deletion happens before the isolated-group search. Faces in facesToDelete are therefore
             // deleted when the map is built below.
-            CombineHelper.DeleteBodyFaces(targetBody, set3, tracker);
+            CombineHelper.DeleteBodyFaces(targetBody, facesToDelete, tracker);
 
             //get faces to destroy
-            Set<IFace> set5 = new Set<IFace>(set4);
+            Set<IFace> facesToDestroy = new Set<IFace>(toolWalls);
 
             IDictionary<IFace, ManifoldConnectedGroup> dictionary = BuildFace2GroupMap(bodyGroups);
 
-            Set<ManifoldConnectedGroup> set6 = FindIsolatedTargetFaceGroups(bodyGroups, dictionary, targetFaces, toolFaces, unChangedTargetFaces, mergeOptions.BodyFacesTypes.SingleSidedBothOutside);
+            Set<ManifoldConnectedGroup> isolatedGroups = FindIsolatedTargetFaceGroups(bodyGroups, dictionary, targetFaces, toolFaces, unChangedTargetFaces, mergeOptions.BodyFacesTypes.SingleSidedBothOutside);
             // When isolated target groups exist, every volume bounded by one of them is dropped,
             // and usage counts fall to match. Only the isolated groups and the walls still shared
-            // afterwards are deleted. The tool-side walls held in set4 are otherwise kept.
-            if (set6.Count > 0)
+            // afterwards are deleted. The tool-side walls held in toolWalls are otherwise kept.
+            if (isolatedGroups.Count > 0)
             {
-                foreach (BodyVolume volume2 in list3)
+                foreach (BodyVolume volume in volumes)
                 {
-                    bool flag2 = false;
-                    foreach (ManifoldConnectedGroup group5 in volume2.ManifoldGroups)
+                    bool boundedByIsolated = false;
+                    foreach (ManifoldConnectedGroup group in volume.ManifoldGroups)
                     {
-                        if (set6.Contains(group5))
+                        if (isolatedGroups.Contains(group))
                         {
-                            flag2 = true;
+                            boundedByIsolated = true;
                             break;
                         }
                     }
-                    if (flag2)
+                    if (boundedByIsolated)
                     {
-                        foreach (ManifoldConnectedGroup group6 in volume2.ManifoldGroups)
+                        foreach (ManifoldConnectedGroup group in volume.ManifoldGroups)
                         {
-                            group6.UsageCount--;
+                            group.UsageCount--;
                         }
                     }
                 }
-                set5.Clear();
-                foreach (ManifoldConnectedGroup group7 in set6)
+                facesToDestroy.Clear();
+                foreach (ManifoldConnectedGroup isolatedGroup in isolatedGroups)
                 {
-                    foreach (IFace face in group7.GroupFaces)
+                    foreach (IFace face in isolatedGroup.GroupFaces)
                     {
                         if (!face.IsDeleted)
                         {
-                            set5.Add(face);
+                            facesToDestroy.Add(face);
                         }
                     }
                 }
-                foreach (ManifoldConnectedGroup group8 in bodyGroups)
+                foreach (ManifoldConnectedGroup group in bodyGroups)
                 {
-                    if (group8.UsageCount > 1)
+                    if (group.UsageCount > 1)
                     {
-                        foreach (IFace face in group8.GroupFaces)
+                        foreach (IFace face in group.GroupFaces)
                         {
                             if (!face.IsDeleted)
                             {
-                                set5.Add(face);
+                                facesToDestroy.Add(face);
                             }
                         }
                     }
                 }
             }
-            CombineHelper.DeleteBodyFaces(targetBody, set5, tracker);
+            CombineHelper.DeleteBodyFaces(targetBody, facesToDestroy, tracker);
 
             if (!targetBody.IsClosedBody)
             {
