@@ -1537,54 +1537,54 @@ namespace OblaLio.Modeler
         /// </summary>
         public static Set<ManifoldConnectedGroup> FindIsolatedTargetFaceGroups(IList<ManifoldConnectedGroup> bodyGroups, IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, ICollection<IFace> unChangedTargetFaces, ICollection<IFace> singleSidedBothOutside)
         {
-            Set<ManifoldConnectedGroup> set = new Set<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list = new List<ManifoldConnectedGroup>();
+            Set<ManifoldConnectedGroup> isolatedGroups = new Set<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> targetOnlyGroups = new List<ManifoldConnectedGroup>();
 
             //find groups all target faces
-            foreach (ManifoldConnectedGroup group2 in bodyGroups)
+            foreach (ManifoldConnectedGroup group in bodyGroups)
             {
-                if (group2.GroupFaces.Count != 0)
+                if (group.GroupFaces.Count != 0)
                 {
-                    CombineHelper.ClasifyGroup(targetFaces, toolFaces, group2);
-                    bool hasToolFaces = group2.HasToolFaces;
+                    CombineHelper.ClasifyGroup(targetFaces, toolFaces, group);
+                    bool hasToolFaces = group.HasToolFaces;
                     if (!hasToolFaces)
                     {
-                        list.Add(group2);
+                        targetOnlyGroups.Add(group);
                     }
                 }
             }
-            foreach (ManifoldConnectedGroup group3 in list)
+            foreach (ManifoldConnectedGroup group in targetOnlyGroups)
             {
-                if (!CollectionHelper.ContainsAny<IFace>(group3.GroupFaces, unChangedTargetFaces) && CollectionHelper.ContainsAll<IFace>(singleSidedBothOutside, group3.GroupFaces))
+                if (!CollectionHelper.ContainsAny<IFace>(group.GroupFaces, unChangedTargetFaces) && CollectionHelper.ContainsAll<IFace>(singleSidedBothOutside, group.GroupFaces))
                 {
-                    bool flag2 = false;
-                    Set<IFace> groupFaces = group3.GroupFaces;
+                    bool rejected = false;
+                    Set<IFace> groupFaces = group.GroupFaces;
                     foreach (IFace face in groupFaces)
                     {
                         // A deleted face means the group is out of date, so it is rejected rather
                         // than trusted.
                         if (face.IsDeleted)
                         {
-                            flag2 = true;
+                            rejected = true;
                             break;
                         }
-                        foreach (IFace face2 in face.AdjacentFaces)
+                        foreach (IFace adjacentFace in face.AdjacentFaces)
                         {
                             ManifoldConnectedGroup theGroup = null;
-                            face2GroupMap.TryGetValue(face2, out theGroup);
+                            face2GroupMap.TryGetValue(adjacentFace, out theGroup);
                             // theGroup is null for a neighbour missing from the map.
-                            // list.Contains(null) is false, so that neighbour does not disqualify
+                            // targetOnlyGroups.Contains(null) is false, so that neighbour does not disqualify
                             // the group.
-                            if ((theGroup != group3) && list.Contains(theGroup))
+                            if ((theGroup != group) && targetOnlyGroups.Contains(theGroup))
                             {
-                                flag2 = true;
+                                rejected = true;
                                 break;
                             }
                         }
                     }
-                    if (!flag2 && (CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(groupFaces)).Count == 1))
+                    if (!rejected && (CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(groupFaces)).Count == 1))
                     {
-                        set.Add(group3);
+                        isolatedGroups.Add(group);
                     }
                 }
             }
@@ -2150,38 +2150,38 @@ namespace OblaLio.Modeler
         public static bool CanSplitGroupsIntoTwoSides(ICollection<ManifoldConnectedGroup> splitter, ICollection<ManifoldConnectedGroup> allGroups, MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections, IList<ManifoldConnectedGroup> topGroups, IList<ManifoldConnectedGroup> bottomGroups, out IList<ICollection<ManifoldConnectedGroup>> splittedGroupGroups)
         {
             SplitGroups(splitter, allGroups, connections, out splittedGroupGroups);
-            int num = 0;
-            foreach (ICollection<ManifoldConnectedGroup> set3 in splittedGroupGroups)
+            int sideCount = 0;
+            foreach (ICollection<ManifoldConnectedGroup> region in splittedGroupGroups)
             {
                 // Regions made of splitter groups themselves are not counted as sides.
-                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(splitter, set3))
+                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(splitter, region))
                 {
-                    num++;
-                    if (num > 1)
+                    sideCount++;
+                    if (sideCount > 1)
                     {
                         break;
                     }
                 }
             }
-            if (num < 2)
+            if (sideCount < 2)
             {
                 return false;
             }
             if ((topGroups != null) && (bottomGroups != null))
             {
-                foreach (ICollection<ManifoldConnectedGroup> set4 in splittedGroupGroups)
+                foreach (ICollection<ManifoldConnectedGroup> region in splittedGroupGroups)
                 {
-                    bool flag = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set4, topGroups);
-                    bool flag2 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set4, bottomGroups);
-                    if (flag && flag2)
+                    bool hasTop = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, topGroups);
+                    bool hasBottom = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, bottomGroups);
+                    if (hasTop && hasBottom)
                     {
                         return false;
                     }
                 }
                 return true;
             }
-            // This point is reached only with num of at least 2, so it returns true.
-            return (num > 1);
+            // This point is reached only with sideCount of at least 2, so it returns true.
+            return (sideCount > 1);
         }
 
         /// <summary>
@@ -2198,48 +2198,48 @@ namespace OblaLio.Modeler
                 return;
             }
             // Splitting works on a copy, so the caller's connections dictionary is left unchanged.
-            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary = new MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup>();
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> links = new MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup>();
             foreach (ManifoldConnectedGroup group in connections.Keys)
             {
-                dictionary.AddRange<ManifoldConnectedGroup>(group, connections.GetValues(group));
+                links.AddRange<ManifoldConnectedGroup>(group, connections.GetValues(group));
             }
-            foreach (ManifoldConnectedGroup group2 in splitter)
+            foreach (ManifoldConnectedGroup splitterGroup in splitter)
             {
-                foreach (ManifoldConnectedGroup group3 in connections.GetValues(group2))
+                foreach (ManifoldConnectedGroup neighbour in connections.GetValues(splitterGroup))
                 {
-                    if (!splitter.Contains(group3))
+                    if (!splitter.Contains(neighbour))
                     {
-                        dictionary.Remove(group2, group3);
-                        dictionary.Remove(group3, group2);
+                        links.Remove(splitterGroup, neighbour);
+                        links.Remove(neighbour, splitterGroup);
                     }
                 }
             }
-            foreach (ManifoldConnectedGroup group4 in allGroups)
+            foreach (ManifoldConnectedGroup group in allGroups)
             {
-                group4.UsageCount = 0;
+                group.UsageCount = 0;
             }
-            foreach (ManifoldConnectedGroup group5 in allGroups)
+            foreach (ManifoldConnectedGroup seed in allGroups)
             {
-                if (group5.UsageCount > 0)
+                if (seed.UsageCount > 0)
                 {
                     continue;
                 }
                 IList<ManifoldConnectedGroup> sameSides = new List<ManifoldConnectedGroup>();
                 splittedGroupGroups.Add(sameSides);
-                sameSides.Add(group5);
-                group5.UsageCount++;
+                sameSides.Add(seed);
+                seed.UsageCount++;
                 int startIndex = 0;
                 while (startIndex < sameSides.Count)
                 {
-                    ManifoldConnectedGroup group6 = sameSides[startIndex++];
-                    foreach (ManifoldConnectedGroup group7 in dictionary.GetValues(group6))
+                    ManifoldConnectedGroup current = sameSides[startIndex++];
+                    foreach (ManifoldConnectedGroup neighbour in links.GetValues(current))
                     {
                         // sameSides.Contains is a linear search, so a region of n groups costs
                         // O(n²) here.
-                        if (!sameSides.Contains(group7))
+                        if (!sameSides.Contains(neighbour))
                         {
-                            sameSides.Add(group7);
-                            group7.UsageCount++;
+                            sameSides.Add(neighbour);
+                            neighbour.UsageCount++;
                         }
                     }
                 }
