@@ -1625,14 +1625,14 @@ namespace OblaLio.Modeler
                 ManifoldConnectedGroup group = null;
                 face2GroupMap.TryGetValue(face, out group);
                 findedBodyGroups.Add(group);
-                foreach (IFace face2 in face.AdjacentFaces)
+                foreach (IFace adjacentFace in face.AdjacentFaces)
                 {
-                    if (!faces.Contains(face2))
+                    if (!faces.Contains(adjacentFace))
                     {
                         continue;
                     }
                     ManifoldConnectedGroup groupadj = null;
-                    face2GroupMap.TryGetValue(face2, out groupadj);
+                    face2GroupMap.TryGetValue(adjacentFace, out groupadj);
                     if (groupadj != group)
                     {
                         connections.Add(group, groupadj);
