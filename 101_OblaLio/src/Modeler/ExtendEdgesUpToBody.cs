@@ -1650,88 +1650,88 @@ namespace OblaLio.Modeler
         /// </summary>
         private static void FindUnWantSideFaces(IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, LaminarExtension extension, BodyFaceSideTypes bodyFaceTypes, ICollection<LaminarExtension> laminarExtendsions, ICollection<IFace> unChangedTargetFaces, Set<IFace> unwantFaces)
         {
-            Set<ManifoldConnectedGroup> set;
-            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary;
-            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
-            Set<IFace> set4 = new Set<IFace>();
+            Set<ManifoldConnectedGroup> sideGroups;
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections;
+            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out sideGroups, out connections);
+            Set<IFace> openFaces = new Set<IFace>();
             foreach (IEdge edge in extension.LaminarEdges)
             {
                 // A laminar edge with only one face after the merge is still open. Its side group
                 // did not reach the target and is dropped as a whole.
                 if (!edge.IsDeleted && (edge.Faces.Count == 1))
                 {
-                    set4.Add(edge.Faces.First<IFace>());
+                    openFaces.Add(edge.Faces.First<IFace>());
                 }
             }
-            if (set4.Count > 0)
+            if (openFaces.Count > 0)
             {
-                foreach (ManifoldConnectedGroup group3 in set)
+                foreach (ManifoldConnectedGroup group in sideGroups)
                 {
-                    if (CollectionHelper.ContainsAny<IFace>(group3.GroupFaces, set4))
+                    if (CollectionHelper.ContainsAny<IFace>(group.GroupFaces, openFaces))
                     {
-                        unwantFaces.AddRange<IFace>(group3.GroupFaces);
-                        extension.SideFaces.RemoveRange<IFace>(group3.GroupFaces);
+                        unwantFaces.AddRange<IFace>(group.GroupFaces);
+                        extension.SideFaces.RemoveRange<IFace>(group.GroupFaces);
                     }
                 }
 
                 // After the open groups are removed, the laminar edges are recomputed as the new
                 // side-face boundary minus the top edges.
-                Set<IEdge> set6 = CombineHelper.FindBoundaryEdges(extension.SideFaces);
-                set6.RemoveRange<IEdge>(extension.TopBoundaryEdges);
+                Set<IEdge> newLaminarEdges = CombineHelper.FindBoundaryEdges(extension.SideFaces);
+                newLaminarEdges.RemoveRange<IEdge>(extension.TopBoundaryEdges);
                 extension.LaminarEdges.Clear();
-                extension.LaminarEdges.AddRange<IEdge>(set6);
+                extension.LaminarEdges.AddRange<IEdge>(newLaminarEdges);
 
-                FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
+                FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out sideGroups, out connections);
             }
 
             IList<ManifoldConnectedGroup> topGroups = new List<ManifoldConnectedGroup>();
             IList<ManifoldConnectedGroup> bottomGroups = new List<ManifoldConnectedGroup>();
             IList<ManifoldConnectedGroup> otherGroups = new List<ManifoldConnectedGroup>();
 
-            foreach (ManifoldConnectedGroup group4 in set)
+            foreach (ManifoldConnectedGroup group in sideGroups)
             {
-                bool flag2;
-                bool flag3;
+                bool touchesTop;
+                bool touchesLaminar;
 
-                foreach (IFace face3 in group4.GroupFaces)
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (bodyFaceTypes.SingleSidedBothOutside.Contains(face3) || bodyFaceTypes.DoubleSidedBothOutside.Contains(face3))
+                    if (bodyFaceTypes.SingleSidedBothOutside.Contains(face) || bodyFaceTypes.DoubleSidedBothOutside.Contains(face))
                     {
-                        topGroups.Add(group4);
+                        topGroups.Add(group);
                         break;
                     }
                 }
-                flag2 = false;
-                flag3 = false;
-                foreach (IFace face4 in group4.GroupFaces)
+                touchesTop = false;
+                touchesLaminar = false;
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (face4.IsDeleted)
+                    if (face.IsDeleted)
                     {
                         continue;
                     }
-                    foreach (IEdge edge2 in face4.Edges)
+                    foreach (IEdge faceEdge in face.Edges)
                     {
-                        if (extension.LaminarEdges.Contains(edge2))
+                        if (extension.LaminarEdges.Contains(faceEdge))
                         {
-                            flag3 = true;
+                            touchesLaminar = true;
                         }
-                        if (extension.TopBoundaryEdges.Contains(edge2))
+                        if (extension.TopBoundaryEdges.Contains(faceEdge))
                         {
-                            flag2 = true;
+                            touchesTop = true;
                         }
-                        if (flag3 && flag2)
+                        if (touchesLaminar && touchesTop)
                         {
                             break;
                         }
                     }
                 }
-                if (flag2)
+                if (touchesTop)
                 {
-                    bottomGroups.Add(group4);
+                    bottomGroups.Add(group);
                 }
-                if (flag3)
+                if (touchesLaminar)
                 {
-                    otherGroups.Add(group4);
+                    otherGroups.Add(group);
                 }
             }
 
@@ -1750,31 +1750,31 @@ namespace OblaLio.Modeler
             // extensions are stacked, and this one is left unchanged.
             if (extension.TopBoundaryEdges.Count > 0)
             {
-                foreach (LaminarExtension extension2 in laminarExtendsions)
+                foreach (LaminarExtension otherExtension in laminarExtendsions)
                 {
-                    if (extension2 == extension)
+                    if (otherExtension == extension)
                     {
                         continue;
                     }
-                    bool flag4 = false;
-                    foreach (IEdge edge3 in extension.TopBoundaryEdges)
+                    bool stacked = false;
+                    foreach (IEdge topEdge in extension.TopBoundaryEdges)
                     {
-                        if (!edge3.IsDeleted && extension2.LaminarEdges.Contains(edge3))
+                        if (!topEdge.IsDeleted && otherExtension.LaminarEdges.Contains(topEdge))
                         {
-                            flag4 = true;
+                            stacked = true;
                             break;
                         }
                     }
-                    if (flag4)
+                    if (stacked)
                     {
                         return;
                     }
                 }
             }
-            IList<ManifoldConnectedGroup> list3 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group5 in topGroups)
+            IList<ManifoldConnectedGroup> splitters = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup topGroup in topGroups)
             {
-                if (bottomGroups.Contains(group5) || otherGroups.Contains(group5))
+                if (bottomGroups.Contains(topGroup) || otherGroups.Contains(topGroup))
                 {
                     continue;
                 }
@@ -1783,15 +1783,15 @@ namespace OblaLio.Modeler
                 // at the first volume holding unchanged target faces.
                 if (extension.IsConcave)
                 {
-                    IFace item = group5.GroupFaces.First<IFace>();
+                    IFace firstFace = topGroup.GroupFaces.First<IFace>();
 
                     List<BodyVolume> check_volumes = new List<BodyVolume>();
-                    BodyVolume volume_1 = item.Body.FaceEncloseVolume(item, true, false);
-                    BodyVolume volume_2 = item.Body.FaceEncloseVolume(item, false, false);
+                    BodyVolume volume_1 = firstFace.Body.FaceEncloseVolume(firstFace, true, false);
+                    BodyVolume volume_2 = firstFace.Body.FaceEncloseVolume(firstFace, false, false);
                     check_volumes.Add(volume_1);
                     check_volumes.Add(volume_2);
 
-                    bool flag6 = false;
+                    bool reachesConvexSide = false;
 
                     for (int checkvol = 0; checkvol < 2; checkvol++)
                     {
@@ -1799,69 +1799,69 @@ namespace OblaLio.Modeler
                         {
                             break;
                         }
-                        foreach (LaminarExtension extension2 in laminarExtendsions)
+                        foreach (LaminarExtension otherExtension in laminarExtendsions)
                         {
-                            if ((extension2.IsConcave == false) && CollectionHelper.ContainsAny<IFace>(check_volumes[checkvol].VolumeFaces, extension2.SideFaces))
+                            if ((otherExtension.IsConcave == false) && CollectionHelper.ContainsAny<IFace>(check_volumes[checkvol].VolumeFaces, otherExtension.SideFaces))
                             {
-                                flag6 = true;
+                                reachesConvexSide = true;
                                 break;
                             }
                         }
-                        if (flag6)
+                        if (reachesConvexSide)
                         {
                             break;
                         }
                     }
 
-                    if (flag6)
+                    if (reachesConvexSide)
                     {
                         continue;
                     }
                 }
-                list3.Add(group5);
+                splitters.Add(topGroup);
             }
-            bool flag7 = false;
-            foreach (ManifoldConnectedGroup group5 in topGroups)
+            bool touchesBoth = false;
+            foreach (ManifoldConnectedGroup topGroup in topGroups)
             {
-                if (bottomGroups.Contains(group5) && otherGroups.Contains(group5))
+                if (bottomGroups.Contains(topGroup) && otherGroups.Contains(topGroup))
                 {
-                    flag7 = true;
+                    touchesBoth = true;
                     break;
                 }
             }
             // Unless some outside group touches both the top and laminar edges, the cap faces of
             // this extension are unwanted.
-            if (!flag7)
+            if (!touchesBoth)
             {
-                foreach (IFace face6 in extension.CapPlanarFaces)
+                foreach (IFace capFace in extension.CapPlanarFaces)
                 {
-                    if (!face6.IsDeleted)
+                    if (!capFace.IsDeleted)
                     {
-                        unwantFaces.Add(face6);
+                        unwantFaces.Add(capFace);
                     }
                 }
             }
-            if (list3.Count == 0)
+            if (splitters.Count == 0)
             {
                 return;
             }
             IList<ICollection<ManifoldConnectedGroup>> splitResultList = null;
-            SplitGroups(list3, set, dictionary, out splitResultList);
-            List<ManifoldConnectedGroup> list6 = new List<ManifoldConnectedGroup>();
+            SplitGroups(splitters, sideGroups, connections, out splitResultList);
+            List<ManifoldConnectedGroup> reached = new List<ManifoldConnectedGroup>();
 
-            foreach (ICollection<ManifoldConnectedGroup> set3 in splitResultList)
+            foreach (ICollection<ManifoldConnectedGroup> region in splitResultList)
             {
-                bool flag8 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set3, bottomGroups);
-                bool flag9 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set3, otherGroups);
+                bool hasBottom = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, bottomGroups);
+                bool hasOther = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, otherGroups);
                 // If one region holds both bottom and laminar-edge groups, the splitters do not
                 // separate them, and nothing more is marked.
-                if (flag8 && flag9)
+                if (hasBottom && hasOther)
                 {
                     return;
                 }
-                if (flag8)
+                if (hasBottom)
                 {
-                    list6.AddRange(set3);
+                    reached.AddRange(region);
                 }
             }
 
@@ -1872,21 +1872,21 @@ namespace OblaLio.Modeler
             // This is a breadth-first walk from the bottom side. It enters a splitter region only
             // when that region cannot separate the bottom groups from the laminar-edge groups.
             // Once a region is found to cross, every later group in it is taken as well.
-            while (startIndex < list6.Count)
+            while (startIndex < reached.Count)
             {
-                ManifoldConnectedGroup group7 = list6[startIndex++];
+                ManifoldConnectedGroup current = reached[startIndex++];
 
-                foreach (ManifoldConnectedGroup group4 in dictionary.GetValues(group7))
+                foreach (ManifoldConnectedGroup neighbour in connections.GetValues(current))
                 {
-                    if (!list6.Contains(group4))
+                    if (!reached.Contains(neighbour))
                     {
-                        if (list3.Contains(group4))
+                        if (splitters.Contains(neighbour))
                         {
                             ICollection<ManifoldConnectedGroup> frontGroupRegion = null;
 
                             foreach (ICollection<ManifoldConnectedGroup> regionGroup in splitResultList)
                             {
-                                if (regionGroup.Contains(group4))
+                                if (regionGroup.Contains(neighbour))
                                 {
                                     frontGroupRegion = regionGroup;
                                     break;
@@ -1897,41 +1897,41 @@ namespace OblaLio.Modeler
                             {
                                 if (crossedRegions.Contains(frontGroupRegion))
                                 {
-                                    list6.Add(group4);
+                                    reached.Add(neighbour);
                                 }
-                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, set, dictionary, bottomGroups, otherGroups))
+                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, sideGroups, connections, bottomGroups, otherGroups))
                                 {
                                     separatingRegions.Add(frontGroupRegion);
                                 }
                                 else
                                 {
                                     crossedRegions.Add(frontGroupRegion);
-                                    list6.Add(group4);
+                                    reached.Add(neighbour);
                                 }
                             }
                         }
                         else
                         {
-                            list6.Add(group4);
+                            reached.Add(neighbour);
                         }
                     }
                 }
             }
 
             // Side and cap faces in groups the walk did not reach are marked unwanted.
-            foreach (ManifoldConnectedGroup group10 in set)
+            foreach (ManifoldConnectedGroup group in sideGroups)
             {
-                if (list6.Contains(group10))
+                if (reached.Contains(group))
                 {
                     continue;
                 }
-                foreach (IFace face7 in group10.GroupFaces)
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (!face7.IsDeleted)
+                    if (!face.IsDeleted)
                     {
-                        if (extension.SideFaces.Contains(face7) || extension.CapPlanarFaces.Contains(face7))
+                        if (extension.SideFaces.Contains(face) || extension.CapPlanarFaces.Contains(face))
                         {
-                            unwantFaces.Add(face7);
+                            unwantFaces.Add(face);
                         }
                     }
                 }
