@@ -1943,58 +1943,58 @@ namespace OblaLio.Modeler
         /// </summary>
         private static void FindUnWantSideFaces_new(IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, LaminarExtension extension, BodyFaceSideTypes bodyFaceTypes, ICollection<LaminarExtension> laminarExtendsions, Set<IFace> unwantFaces)
         {
-            Set<ManifoldConnectedGroup> set;
-            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary;
-            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
+            Set<ManifoldConnectedGroup> sideGroups;
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections;
+            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out sideGroups, out connections);
 
             IList<ManifoldConnectedGroup> topGroups = new List<ManifoldConnectedGroup>();
             IList<ManifoldConnectedGroup> bottomGroups = new List<ManifoldConnectedGroup>();
             IList<ManifoldConnectedGroup> otherGroups = new List<ManifoldConnectedGroup>();
 
-            foreach (ManifoldConnectedGroup group4 in set)
+            foreach (ManifoldConnectedGroup group in sideGroups)
             {
-                bool flag2;
-                bool flag3;
+                bool touchesTop;
+                bool touchesLaminar;
 
-                foreach (IFace face3 in group4.GroupFaces)
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (bodyFaceTypes.DoubleSidedBothInside.Contains(face3))
+                    if (bodyFaceTypes.DoubleSidedBothInside.Contains(face))
                     {
-                        topGroups.Add(group4);
+                        topGroups.Add(group);
                         break;
                     }
                 }
-                flag2 = false;
-                flag3 = false;
-                foreach (IFace face4 in group4.GroupFaces)
+                touchesTop = false;
+                touchesLaminar = false;
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (face4.IsDeleted)
+                    if (face.IsDeleted)
                     {
                         continue;
                     }
-                    foreach (IEdge edge2 in face4.Edges)
+                    foreach (IEdge faceEdge in face.Edges)
                     {
-                        if (extension.LaminarEdges.Contains(edge2))
+                        if (extension.LaminarEdges.Contains(faceEdge))
                         {
-                            flag3 = true;
+                            touchesLaminar = true;
                         }
-                        if (extension.TopBoundaryEdges.Contains(edge2))
+                        if (extension.TopBoundaryEdges.Contains(faceEdge))
                         {
-                            flag2 = true;
+                            touchesTop = true;
                         }
-                        if (flag3 && flag2)
+                        if (touchesLaminar && touchesTop)
                         {
                             break;
                         }
                     }
                 }
-                if (flag2)
+                if (touchesTop)
                 {
-                    bottomGroups.Add(group4);
+                    bottomGroups.Add(group);
                 }
-                if (flag3)
+                if (touchesLaminar)
                 {
-                    otherGroups.Add(group4);
+                    otherGroups.Add(group);
                 }
             }
 
@@ -2009,22 +2009,22 @@ namespace OblaLio.Modeler
 
             if (extension.TopBoundaryEdges.Count > 0)
             {
-                foreach (LaminarExtension extension2 in laminarExtendsions)
+                foreach (LaminarExtension otherExtension in laminarExtendsions)
                 {
-                    if (extension2 == extension)
+                    if (otherExtension == extension)
                     {
                         continue;
                     }
-                    bool flag4 = false;
-                    foreach (IEdge edge3 in extension.TopBoundaryEdges)
+                    bool stacked = false;
+                    foreach (IEdge topEdge in extension.TopBoundaryEdges)
                     {
-                        if (!edge3.IsDeleted && extension2.LaminarEdges.Contains(edge3))
+                        if (!topEdge.IsDeleted && otherExtension.LaminarEdges.Contains(topEdge))
                         {
-                            flag4 = true;
+                            stacked = true;
                             break;
                         }
                     }
-                    if (flag4)
+                    if (stacked)
                     {
                         return;
                     }
@@ -2032,40 +2032,40 @@ namespace OblaLio.Modeler
             }
 
             IList<ICollection<ManifoldConnectedGroup>> splitResultList = null;
-            SplitGroups(topGroups, set, dictionary, out splitResultList);
-            int num3 = 0;
-            foreach (ICollection<ManifoldConnectedGroup> set3 in splitResultList)
+            SplitGroups(topGroups, sideGroups, connections, out splitResultList);
+            int sideCount = 0;
+            foreach (ICollection<ManifoldConnectedGroup> region in splitResultList)
             {
-                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(topGroups, set3))
+                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(topGroups, region))
                 {
-                    num3++;
-                    if (num3 > 1)
+                    sideCount++;
+                    if (sideCount > 1)
                     {
                         break;
                     }
                 }
             }
-            if (num3 <= 1)
+            if (sideCount <= 1)
             {
                 return;
             }
 
-            List<ManifoldConnectedGroup> list6 = new List<ManifoldConnectedGroup>();
+            List<ManifoldConnectedGroup> reached = new List<ManifoldConnectedGroup>();
 
-            foreach (ICollection<ManifoldConnectedGroup> set5 in splitResultList)
+            foreach (ICollection<ManifoldConnectedGroup> region in splitResultList)
             {
-                bool flag8 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, bottomGroups);
-                bool flag9 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, otherGroups);
-                if (flag8 && flag9)
+                bool hasBottom = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, bottomGroups);
+                bool hasOther = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, otherGroups);
+                if (hasBottom && hasOther)
                 {
                     return;
                 }
                 // A region is kept from the bottom only for a convex extension, and only when it
                 // has no splitter group.
-                bool flag10 = extension.IsConcave || CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, topGroups);
-                if (flag8 && !flag10)
+                bool hasSplitter = extension.IsConcave || CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, topGroups);
+                if (hasBottom && !hasSplitter)
                 {
-                    list6.AddRange(set5);
+                    reached.AddRange(region);
                 }
             }
 
@@ -2073,21 +2073,21 @@ namespace OblaLio.Modeler
             IList<ICollection<ManifoldConnectedGroup>> crossedRegions = new List<ICollection<ManifoldConnectedGroup>>();
 
             int startIndex = 0;
-            while (startIndex < list6.Count)
+            while (startIndex < reached.Count)
             {
-                ManifoldConnectedGroup group7 = list6[startIndex++];
+                ManifoldConnectedGroup current = reached[startIndex++];
 
-                foreach (ManifoldConnectedGroup group4 in dictionary.GetValues(group7))
+                foreach (ManifoldConnectedGroup neighbour in connections.GetValues(current))
                 {
-                    if (!list6.Contains(group4))
+                    if (!reached.Contains(neighbour))
                     {
-                        if (topGroups.Contains(group4))
+                        if (topGroups.Contains(neighbour))
                         {
                             ICollection<ManifoldConnectedGroup> frontGroupRegion = null;
 
                             foreach (ICollection<ManifoldConnectedGroup> regionGroup in splitResultList)
                             {
-                                if (regionGroup.Contains(group4))
+                                if (regionGroup.Contains(neighbour))
                                 {
                                     frontGroupRegion = regionGroup;
                                     break;
@@ -2097,40 +2097,40 @@ namespace OblaLio.Modeler
                             {
                                 if (crossedRegions.Contains(frontGroupRegion))
                                 {
-                                    list6.Add(group4);
+                                    reached.Add(neighbour);
                                 }
-                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, set, dictionary, bottomGroups, otherGroups))
+                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, sideGroups, connections, bottomGroups, otherGroups))
                                 {
                                     separatingRegions.Add(frontGroupRegion);
                                 }
                                 else
                                 {
                                     crossedRegions.Add(frontGroupRegion);
-                                    list6.Add(group4);
+                                    reached.Add(neighbour);
                                 }
                             }
                         }
                         else
                         {
-                            list6.Add(group4);
+                            reached.Add(neighbour);
                         }
                     }
                 }
             }
-            foreach (ManifoldConnectedGroup group10 in set)
+            foreach (ManifoldConnectedGroup group in sideGroups)
             {
                 // Splitter groups are removed even when reached, except on a concave extension.
-                if (list6.Contains(group10) && (extension.IsConcave || !topGroups.Contains(group10)))
+                if (reached.Contains(group) && (extension.IsConcave || !topGroups.Contains(group)))
                 {
                     continue;
                 }
-                foreach (IFace face7 in group10.GroupFaces)
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (!face7.IsDeleted)
+                    if (!face.IsDeleted)
                     {
-                        if (extension.SideFaces.Contains(face7) || extension.CapPlanarFaces.Contains(face7))
+                        if (extension.SideFaces.Contains(face) || extension.CapPlanarFaces.Contains(face))
                         {
-                            unwantFaces.Add(face7);
+                            unwantFaces.Add(face);
                         }
                     }
                 }
