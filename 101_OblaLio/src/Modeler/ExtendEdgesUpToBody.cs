@@ -321,10 +321,10 @@ namespace OblaLio.Modeler
                 return null;
             }
             ITrimmedCurve extendEdge = null;
-            IParameterization param2 = segment.Parameterization;
-            double param3 = segment.ProjectPoint(point1).Param;
-            double param4 = segment.ProjectPoint(point2).Param;
-            Interval validRange = param2.CreateInterval(param3, param4);
+            IParameterization parameterization = segment.Parameterization;
+            double startParam = segment.ProjectPoint(point1).Param;
+            double endParam = segment.ProjectPoint(point2).Param;
+            Interval validRange = parameterization.CreateInterval(startParam, endParam);
             extendEdge = new TrimmedCurve(segment, validRange);
             // A non-periodic segment has only one arc between the two points, so no direction
             // choice is needed.
@@ -332,70 +332,70 @@ namespace OblaLio.Modeler
             {
                 return extendEdge;
             }
-            // useless stays null only if no face edge coincides with the segment and imprinting
-            // adds no edges. useless.Value below then throws, and the exception is caught in
+            // samplePoint stays null only if no face edge coincides with the segment and imprinting
+            // adds no edges. samplePoint.Value below then throws, and the exception is caught in
             // ExtendDriver as a failure.
-            Point3D? useless = null;
-            foreach (IEdge edge3 in face.Edges)
+            Point3D? samplePoint = null;
+            foreach (IEdge edge in face.Edges)
             {
-                if (!GeometryComparisonHelper.CoincidentForms(segment, edge3))
+                if (!GeometryComparisonHelper.CoincidentForms(segment, edge))
                 {
                     continue;
                 }
                 // An edge touching one of the two end points with nonzero length is the preferred
                 // sample. Otherwise the first coincident edge is kept as a fallback.
-                if (edge3.ContainsPoint(point1) || edge3.ContainsPoint(point2))
+                if (edge.ContainsPoint(point1) || edge.ContainsPoint(point2))
                 {
-                    if (!Accuracy.LengthIsZero(edge3.Length))
+                    if (!Accuracy.LengthIsZero(edge.Length))
                     {
-                        useless = new Point3D?(edge3.MidPoint);
+                        samplePoint = new Point3D?(edge.MidPoint);
                         break;
                     }
                 }
-                if (!useless.HasValue)
+                if (!samplePoint.HasValue)
                 {
-                    useless = new Point3D?(edge3.MidPoint);
+                    samplePoint = new Point3D?(edge.MidPoint);
                 }
             }
-            ITrimmedCurve maybe = TrimmedCurve.Create(segment);
+            ITrimmedCurve fullCurve = TrimmedCurve.Create(segment);
             // The imprint runs inside a transaction that is never committed, so it only probes
             // where new edges would fall. The face itself is not meant to keep them.
             using (new ModelerTransaction())
             {
                 SubdivideTracker tracker;
-                if (face.ImprintCurve(maybe, tracker = new SubdivideTracker()))
+                if (face.ImprintCurve(fullCurve, tracker = new SubdivideTracker()))
                 {
-                    foreach (IEdge edge4 in tracker.NewEdges)
+                    foreach (IEdge newEdge in tracker.NewEdges)
                     {
-                        if (edge4.ContainsPoint(point1) || edge4.ContainsPoint(point2))
+                        if (newEdge.ContainsPoint(point1) || newEdge.ContainsPoint(point2))
                         {
-                            if (!Accuracy.LengthIsZero(edge4.Length))
+                            if (!Accuracy.LengthIsZero(newEdge.Length))
                             {
-                                useless = new Point3D?(edge4.MidPoint);
+                                samplePoint = new Point3D?(newEdge.MidPoint);
                                 break;
                             }
                         }
-                        if (!useless.HasValue)
+                        if (!samplePoint.HasValue)
                         {
-                            useless = new Point3D?(edge4.MidPoint);
+                            samplePoint = new Point3D?(newEdge.MidPoint);
                         }
                     }
                 }
             }
-            // useless holds the midpoint of an edge lying on the full periodic segment near point1
+            // samplePoint holds the midpoint of an edge lying on the full periodic segment near point1
             // or point2. Projecting it tells which way round the closed curve the edge between the
             // two points runs.
-            double num5 = segment.ProjectPoint(useless.Value).Param;
+            double sampleParam = segment.ProjectPoint(samplePoint.Value).Param;
             // This interval runs from point1 to the sampled midpoint. If its end falls inside the
             // point1-to-point2 range, that range covers the sampled edge, so the other arc is
             // wanted.
-            Interval interval3 = param2.CreateInterval(param3, num5);
-            if (validRange.Contains(interval3.End))
+            Interval toSample = parameterization.CreateInterval(startParam, sampleParam);
+            if (validRange.Contains(toSample.End))
             {
                 // Swapping the bounds selects the complementary arc of the periodic curve. For a
-                // circle with param3 = 0 and param4 = π/2, the result runs from π/2 round to 0
+                // circle with startParam = 0 and endParam = π/2, the result runs from π/2 round to 0
                 // rather than from 0 to π/2.
-                validRange = param2.CreateInterval(param4, param3);
+                validRange = parameterization.CreateInterval(endParam, startParam);
                 extendEdge = new TrimmedCurve(segment, validRange);
             }
             return extendEdge;
