@@ -16,98 +16,98 @@ namespace OblaLio.Commands
 		/// </summary>
 		public static ICurve CreateCurveOnSurface(ISurface surface, ICollection<IEdge> edges, Geometry.Point3D start, Geometry.Point3D end)
 		{
-			Set<ITrimmedCurve> set = new Set<ITrimmedCurve>();
-			// num tracks the loosest vertex precision and is used for the endpoint tests; num2
+			Set<ITrimmedCurve> curves = new Set<ITrimmedCurve>();
+			// vertexPrecision tracks the loosest vertex precision and is used for the endpoint tests; edgePrecision
 			// tracks the loosest edge precision and is used for chaining. Both start at
 			// LengthAccuracy, so they never fall below it.
-			double num = Accuracy.LengthAccuracy;
-			double num2 = Accuracy.LengthAccuracy;
+			double vertexPrecision = Accuracy.LengthAccuracy;
+			double edgePrecision = Accuracy.LengthAccuracy;
 			foreach (IEdge edge in edges)
 			{
 				if (edge != null && !edge.IsDeleted)
 				{
-					set.Add(edge);
+					curves.Add(edge);
 					if (edge.Start != null)
 					{
-						num = ((edge.Start.ComputePrecision() > num) ? edge.Start.ComputePrecision() : num);
+						vertexPrecision = ((edge.Start.ComputePrecision() > vertexPrecision) ? edge.Start.ComputePrecision() : vertexPrecision);
 					}
 					if (edge.End != null)
 					{
-						num = ((edge.End.ComputePrecision() > num) ? edge.End.ComputePrecision() : num);
+						vertexPrecision = ((edge.End.ComputePrecision() > vertexPrecision) ? edge.End.ComputePrecision() : vertexPrecision);
 					}
-					num2 = ((edge.Precision > num2) ? edge.Precision : num2);
+					edgePrecision = ((edge.Precision > edgePrecision) ? edge.Precision : edgePrecision);
 				}
 			}
-			if (set.Count == 0)
+			if (curves.Count == 0)
 			{
 				return null;
 			}
 			// The chaining tolerance is passed squared, e.g. an edge precision of 1e-4 gives 1e-8.
-			ICollection<CompositeCurve> collection = CompositeCurveHelper.Create(set, num2 * num2);
-			if (collection.Count != 1)
+			ICollection<CompositeCurve> chains = CompositeCurveHelper.Create(curves, edgePrecision * edgePrecision);
+			if (chains.Count != 1)
 			{
 				return null;
 			}
-			CompositeCurve firstMember = CollectionHelper.GetFirstMember(collection);
-			bool flag = firstMember.IsClosed;
+			CompositeCurve chain = CollectionHelper.GetFirstMember(chains);
+			bool isClosed = chain.IsClosed;
 			// An open chain is reversed when start lies nearer its end point, so later steps can
 			// treat its start point as the start.
-			if (!flag && (start - firstMember.StartPoint).Magnitude > (start - firstMember.EndPoint).Magnitude)
+			if (!isClosed && (start - chain.StartPoint).Magnitude > (start - chain.EndPoint).Magnitude)
 			{
-				firstMember.Reverse();
+				chain.Reverse();
 			}
-			if (flag)
+			if (isClosed)
 			{
-				if (!start.IsInVicinity(end, num))
+				if (!start.IsInVicinity(end, vertexPrecision))
 				{
 					return null;
 				}
 				// A closed chain is rotated only when its seam is not already at start and end.
-				if (!start.IsInVicinity(firstMember.StartPoint, num) || !end.IsInVicinity(firstMember.EndPoint, num))
+				if (!start.IsInVicinity(chain.StartPoint, vertexPrecision) || !end.IsInVicinity(chain.EndPoint, vertexPrecision))
 				{
-					firstMember.RotateToNewStart(start);
+					chain.RotateToNewStart(start);
 				}
 			}
 			// Only an open chain on a plane becomes a straight line; a closed chain on a plane
 			// falls through to the spline.
-			if (surface is IPlane && !flag)
+			if (surface is IPlane && !isClosed)
 			{
 				return new LineSegment(start, end).Line;
 			}
 			if (surface is ICylinder cylinder)
 			{
-				if (flag)
+				if (isClosed)
 				{
 					return new Circle(cylinder.Axis.ProjectPoint(start).Point, cylinder.Direction, cylinder.Radius);
 				}
-				Direction direction = (end - start).Direction;
-				if (direction.IsParallelTo(cylinder.Direction))
+				Direction chord = (end - start).Direction;
+				if (chord.IsParallelTo(cylinder.Direction))
 				{
 					return new LineSegment(start, end).Line;
 				}
-				// direction2 is the cylinder axis oriented to match the chain's winding, so
+				// axisDirection is the cylinder axis oriented to match the chain's winding, so
 				// circles and ellipses share its sense.
-				Direction direction2 = ComputeCurveChainOrientation(firstMember, cylinder.Direction);
-				if (direction.IsPerpendicularTo(direction2))
+				Direction axisDirection = ComputeCurveChainOrientation(chain, cylinder.Direction);
+				if (chord.IsPerpendicularTo(axisDirection))
 				{
-					return new Circle(cylinder.Axis.ProjectPoint(start).Point, direction2, cylinder.Radius);
+					return new Circle(cylinder.Axis.ProjectPoint(start).Point, axisDirection, cylinder.Radius);
 				}
-				Direction direction3 = Direction.Cross(direction2, direction);
-				Direction direction4 = Direction.Cross(direction, direction3);
+				Direction sideDirection = Direction.Cross(axisDirection, chord);
+				Direction normalDirection = Direction.Cross(chord, sideDirection);
 				double radius;
 				// The cylinder cut by a plane tilted from the axis is an ellipse whose minor
 				// radius is the cylinder radius and whose major radius is radius / cos(tilt). For
 				// example, radius 2 at 60 degrees gives a dot product of 0.5 and a major radius of
 				// 4.
-				double majorRadius = (radius = cylinder.Radius) / Vector.Dot(direction2, direction4);
+				double majorRadius = (radius = cylinder.Radius) / Vector.Dot(axisDirection, normalDirection);
 				// When the chord's plane misses the axis, no ellipse is made and the code falls
 				// back to a spline.
-				if (new Plane(start, direction, direction3).TryGetPointInPlane(cylinder.Axis, out var P))
+				if (new Plane(start, chord, sideDirection).TryGetPointInPlane(cylinder.Axis, out var center))
 				{
-					return new Ellipse(P, direction, direction3, majorRadius, radius);
+					return new Ellipse(center, chord, sideDirection, majorRadius, radius);
 				}
 			}
-			IList<ParamUV> bounds = ComputeUVPoints(surface, firstMember);
+			IList<ParamUV> bounds = ComputeUVPoints(surface, chain);
 			return Modeler.DefaultModeler.Modeler.CreateSplineUV(bounds, surface)?.Curve;
 		}
 
@@ -118,145 +118,145 @@ namespace OblaLio.Commands
 		/// </summary>
 		public static IList<ParamUV> ComputeUVPoints(IHasSurface surface, CompositeCurve boundary)
 		{
-			ITrimmedCurve[] array = CollectionHelper.ToArray(boundary.GetTrimmedCurves());
-			int num = array.Length;
-			Geometry.Point3D start = array[0].StartPoint;
-			Geometry.Point3D end = array[num - 1].EndPoint;
+			ITrimmedCurve[] curves = CollectionHelper.ToArray(boundary.GetTrimmedCurves());
+			int curveCount = curves.Length;
+			Geometry.Point3D start = curves[0].StartPoint;
+			Geometry.Point3D end = curves[curveCount - 1].EndPoint;
 			// On an open chain, the first curve's end that touches the second curve is an inner
 			// joint, so the other end is the real chain start. The same rule finds the chain end.
-			if (num > 1 && !boundary.IsClosed)
+			if (curveCount > 1 && !boundary.IsClosed)
 			{
-				if (start == array[1].StartPoint || start == array[1].EndPoint)
+				if (start == curves[1].StartPoint || start == curves[1].EndPoint)
 				{
-					start = array[0].EndPoint;
+					start = curves[0].EndPoint;
 				}
-				if (end == array[num - 2].StartPoint || end == array[num - 2].EndPoint)
+				if (end == curves[curveCount - 2].StartPoint || end == curves[curveCount - 2].EndPoint)
 				{
-					end = array[num - 1].StartPoint;
+					end = curves[curveCount - 1].StartPoint;
 				}
 			}
-			IList<ParamUV> list = new List<ParamUV>();
-			ParamUV param = surface.ProjectPointToSurface(start).Param;
-			ParamUV param2 = surface.ProjectPointToSurface(end).Param;
+			IList<ParamUV> result = new List<ParamUV>();
+			ParamUV startParam = surface.ProjectPointToSurface(start).Param;
+			ParamUV endParam = surface.ProjectPointToSurface(end).Param;
 			IParameterization parameterizationU = surface.ParameterizationU;
 			IParameterization parameterizationV = surface.ParameterizationV;
-			bool isPeriodic = parameterizationU.IsPeriodic;
-			bool isPeriodic2 = parameterizationV.IsPeriodic;
-			if (!isPeriodic && !isPeriodic2)
+			bool isPeriodicU = parameterizationU.IsPeriodic;
+			bool isPeriodicV = parameterizationV.IsPeriodic;
+			if (!isPeriodicU && !isPeriodicV)
 			{
-				list.Add(param);
-				list.Add(param2);
-				return list;
+				result.Add(startParam);
+				result.Add(endParam);
+				return result;
 			}
-			List<double> list2 = new List<double>();
-			List<double> list3 = new List<double>();
-			ITrimmedCurve[] array2 = array;
-			foreach (ITrimmedCurve trimmedCurve in array2)
+			List<double> uSamples = new List<double>();
+			List<double> vSamples = new List<double>();
+			ITrimmedCurve[] curveArray = curves;
+			foreach (ITrimmedCurve trimmedCurve in curveArray)
 			{
-				if (isPeriodic)
+				if (isPeriodicU)
 				{
 					Geometry.Point3D[] polyline = trimmedCurve.GetPolyline(PolylineAccuracy.Medium);
 					for (int j = 0; j < polyline.Length; j++)
 					{
-						ParamUV param3 = surface.ProjectPointToSurface(polyline[j]).Param;
-						list2.Add(param3.U);
+						ParamUV sample = surface.ProjectPointToSurface(polyline[j]).Param;
+						uSamples.Add(sample.U);
 					}
 				}
-				if (isPeriodic2)
+				if (isPeriodicV)
 				{
 					Geometry.Point3D[] polyline = trimmedCurve.GetPolyline(PolylineAccuracy.Medium);
 					for (int j = 0; j < polyline.Length; j++)
 					{
-						ParamUV param3 = surface.ProjectPointToSurface(polyline[j]).Param;
-						list3.Add(param3.V);
+						ParamUV sample = surface.ProjectPointToSurface(polyline[j]).Param;
+						vSamples.Add(sample.V);
 					}
 				}
 			}
-			double u = param.U;
-			double v = param.V;
-			double u2 = param2.U;
-			double v2 = param2.V;
-			double num2 = u;
-			double num3 = u2;
-			double num4 = v;
-			double num5 = v2;
-			int num6 = 0;
-			int num7 = 0;
-			if (isPeriodic)
+			double startU = startParam.U;
+			double startV = startParam.V;
+			double endU = endParam.U;
+			double endV = endParam.V;
+			double originalStartU = startU;
+			double originalEndU = endU;
+			double originalStartV = startV;
+			double originalEndV = endV;
+			int uSeamCrossings = 0;
+			int vSeamCrossings = 0;
+			if (isPeriodicU)
 			{
-				u = CorrectPointParam(u, surface.ParameterizationU.Period, surface.ParameterizationU.Range);
-				u2 = CorrectPointParam(u2, surface.ParameterizationU.Period, surface.ParameterizationU.Range);
-				for (int k = 0; k < list2.Count; k++)
+				startU = CorrectPointParam(startU, surface.ParameterizationU.Period, surface.ParameterizationU.Range);
+				endU = CorrectPointParam(endU, surface.ParameterizationU.Period, surface.ParameterizationU.Range);
+				for (int k = 0; k < uSamples.Count; k++)
 				{
-					list2[k] = CorrectPointParam(list2[k], surface.ParameterizationU.Period, surface.ParameterizationU.Range);
+					uSamples[k] = CorrectPointParam(uSamples[k], surface.ParameterizationU.Period, surface.ParameterizationU.Range);
 				}
-				for (int l = 0; l < list2.Count - 1; l++)
+				for (int l = 0; l < uSamples.Count - 1; l++)
 				{
-					double num8 = list2[l];
-					double num9 = list2[l + 1];
+					double currentU = uSamples[l];
+					double nextU = uSamples[l + 1];
 					// A jump of more than half a period between neighbouring samples is counted as
 					// a seam crossing.
-					if (Math.Abs(num8 - num9) > surface.ParameterizationU.Period / 2.0)
+					if (Math.Abs(currentU - nextU) > surface.ParameterizationU.Period / 2.0)
 					{
-						num6++;
+						uSeamCrossings++;
 					}
 				}
-				if (num6 % 2 != 0)
+				if (uSeamCrossings % 2 != 0)
 				{
-					if (u > u2)
+					if (startU > endU)
 					{
-						u2 += surface.ParameterizationU.Period;
+						endU += surface.ParameterizationU.Period;
 					}
 					else
 					{
-						u2 -= surface.ParameterizationU.Period;
+						endU -= surface.ParameterizationU.Period;
 					}
 				}
 				// When wrapping moved both ends by the same amount, the unwrapped parameters are
 				// kept instead.
-				if (Math.Abs(num2 - u - (num3 - u2)) < Accuracy.DoubleAccuracy)
+				if (Math.Abs(originalStartU - startU - (originalEndU - endU)) < Accuracy.DoubleAccuracy)
 				{
-					u = num2;
-					u2 = num3;
+					startU = originalStartU;
+					endU = originalEndU;
 				}
 			}
-			if (isPeriodic2)
+			if (isPeriodicV)
 			{
-				v = CorrectPointParam(v, parameterizationV.Period, parameterizationV.Range);
-				v2 = CorrectPointParam(v2, parameterizationV.Period, parameterizationV.Range);
-				for (int m = 0; m < list3.Count; m++)
+				startV = CorrectPointParam(startV, parameterizationV.Period, parameterizationV.Range);
+				endV = CorrectPointParam(endV, parameterizationV.Period, parameterizationV.Range);
+				for (int m = 0; m < vSamples.Count; m++)
 				{
-					list3[m] = CorrectPointParam(list3[m], parameterizationV.Period, parameterizationV.Range);
+					vSamples[m] = CorrectPointParam(vSamples[m], parameterizationV.Period, parameterizationV.Range);
 				}
-				for (int n = 0; n < list3.Count - 1; n++)
+				for (int n = 0; n < vSamples.Count - 1; n++)
 				{
-					double num10 = list3[n];
-					double num11 = list3[n + 1];
-					if (Math.Abs(num10 - num11) > parameterizationV.Period / 2.0)
+					double currentV = vSamples[n];
+					double nextV = vSamples[n + 1];
+					if (Math.Abs(currentV - nextV) > parameterizationV.Period / 2.0)
 					{
-						num7++;
+						vSeamCrossings++;
 					}
 				}
-				if (num7 % 2 != 0)
+				if (vSeamCrossings % 2 != 0)
 				{
-					if (v > v2)
+					if (startV > endV)
 					{
-						v2 += parameterizationV.Period;
+						endV += parameterizationV.Period;
 					}
 					else
 					{
-						v2 -= parameterizationV.Period;
+						endV -= parameterizationV.Period;
 					}
 				}
-				if (Math.Abs(num4 - v - (num5 - v2)) < Accuracy.DoubleAccuracy)
+				if (Math.Abs(originalStartV - startV - (originalEndV - endV)) < Accuracy.DoubleAccuracy)
 				{
-					v = num4;
-					v2 = num5;
+					startV = originalStartV;
+					endV = originalEndV;
 				}
 			}
-			list.Add(new ParamUV(u, v));
-			list.Add(new ParamUV(u2, v2));
-			return list;
+			result.Add(new ParamUV(startU, startV));
+			result.Add(new ParamUV(endU, endV));
+			return result;
 		}
 
 		/// <summary>
@@ -267,99 +267,99 @@ namespace OblaLio.Commands
 		/// </summary>
 		public static IList<ParamUV> ComputeUVPoints(IHasSurface surface, IEdge edge, Geometry.Point3D newStart, Geometry.Point3D newEnd, int nSample)
 		{
-			IList<Geometry.Point3D> list = new List<Geometry.Point3D>();
-			list.Add(newStart);
+			IList<Geometry.Point3D> points = new List<Geometry.Point3D>();
+			points.Add(newStart);
 			for (int i = 1; i < nSample - 1; i++)
 			{
 				Interval interval = edge.Interval;
-				double num = (interval.End - interval.Start) / (double)(nSample - 1);
-				double num2 = interval.Start + (double)i * num;
-				list.Add(edge.Evaluate(num2).Point);
+				double step = (interval.End - interval.Start) / (double)(nSample - 1);
+				double edgeParam = interval.Start + (double)i * step;
+				points.Add(edge.Evaluate(edgeParam).Point);
 			}
-			list.Add(newEnd);
-			IList<ParamUV> list2 = new List<ParamUV>();
-			for (int j = 0; j < list.Count; j++)
+			points.Add(newEnd);
+			IList<ParamUV> uvs = new List<ParamUV>();
+			for (int j = 0; j < points.Count; j++)
 			{
-				ParamUV param = surface.ProjectPointToSurface(list[j]).Param;
-				list2.Add(param);
+				ParamUV param = surface.ProjectPointToSurface(points[j]).Param;
+				uvs.Add(param);
 			}
 			IParameterization parameterizationU = surface.ParameterizationU;
 			IParameterization parameterizationV = surface.ParameterizationV;
-			bool isPeriodic = parameterizationU.IsPeriodic;
-			bool isPeriodic2 = parameterizationV.IsPeriodic;
-			if (!isPeriodic && !isPeriodic2)
+			bool isPeriodicU = parameterizationU.IsPeriodic;
+			bool isPeriodicV = parameterizationV.IsPeriodic;
+			if (!isPeriodicU && !isPeriodicV)
 			{
-				return list2;
+				return uvs;
 			}
-			List<double> list3 = new List<double>();
-			List<double> list4 = new List<double>();
-			for (int k = 0; k < list2.Count; k++)
+			List<double> uValues = new List<double>();
+			List<double> vValues = new List<double>();
+			for (int k = 0; k < uvs.Count; k++)
 			{
-				List<double> list5 = list3;
-				ParamUV paramUV = list2[k];
-				list5.Add(paramUV.U);
-				List<double> list6 = list4;
-				paramUV = list2[k];
-				list6.Add(paramUV.V);
+				List<double> uList = uValues;
+				ParamUV paramUV = uvs[k];
+				uList.Add(paramUV.U);
+				List<double> vList = vValues;
+				paramUV = uvs[k];
+				vList.Add(paramUV.V);
 			}
-			if (isPeriodic)
+			if (isPeriodicU)
 			{
-				double period = parameterizationU.Period;
-				for (int l = 0; l < list3.Count - 1; l++)
+				double periodU = parameterizationU.Period;
+				for (int l = 0; l < uValues.Count - 1; l++)
 				{
 					// On a jump, every later sample is shifted by one period, so the run stays
 					// continuous across the seam instead of wrapping back.
-					double num3 = list3[l + 1] - list3[l];
-					if (!(Math.Abs(num3) <= period / 2.0))
+					double delta = uValues[l + 1] - uValues[l];
+					if (!(Math.Abs(delta) <= periodU / 2.0))
 					{
-						if (num3 > 0.0)
+						if (delta > 0.0)
 						{
-							for (int m = l + 1; m < list3.Count; m++)
+							for (int m = l + 1; m < uValues.Count; m++)
 							{
-								list3[m] -= period;
+								uValues[m] -= periodU;
 							}
 						}
 						else
 						{
-							for (int m = l + 1; m < list3.Count; m++)
+							for (int m = l + 1; m < uValues.Count; m++)
 							{
-								list3[m] += period;
+								uValues[m] += periodU;
 							}
 						}
 					}
 				}
 			}
-			if (isPeriodic2)
+			if (isPeriodicV)
 			{
-				double period2 = parameterizationV.Period;
-				for (int n = 0; n < list4.Count - 1; n++)
+				double periodV = parameterizationV.Period;
+				for (int n = 0; n < vValues.Count - 1; n++)
 				{
-					double num4 = list4[n + 1] - list4[n];
-					if (!(Math.Abs(num4) <= period2 / 2.0))
+					double delta = vValues[n + 1] - vValues[n];
+					if (!(Math.Abs(delta) <= periodV / 2.0))
 					{
-						if (num4 > 0.0)
+						if (delta > 0.0)
 						{
-							for (int num5 = n + 1; num5 < list4.Count; num5++)
+							for (int index = n + 1; index < vValues.Count; index++)
 							{
-								list4[num5] -= period2;
+								vValues[index] -= periodV;
 							}
 						}
 						else
 						{
-							for (int num5 = n + 1; num5 < list4.Count; num5++)
+							for (int index = n + 1; index < vValues.Count; index++)
 							{
-								list4[num5] += period2;
+								vValues[index] += periodV;
 							}
 						}
 					}
 				}
 			}
-			list2.Clear();
-			for (int num5 = 0; num5 < list3.Count; num5++)
+			uvs.Clear();
+			for (int index = 0; index < uValues.Count; index++)
 			{
-				list2.Add(new ParamUV(list3[num5], list4[num5]));
+				uvs.Add(new ParamUV(uValues[index], vValues[index]));
 			}
-			return list2;
+			return uvs;
 		}
 
 		/// <summary>
