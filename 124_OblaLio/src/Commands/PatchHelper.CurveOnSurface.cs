@@ -150,8 +150,7 @@ namespace OblaLio.Commands
 			}
 			List<double> uSamples = new List<double>();
 			List<double> vSamples = new List<double>();
-			ITrimmedCurve[] curveArray = curves;
-			foreach (ITrimmedCurve trimmedCurve in curveArray)
+			foreach (ITrimmedCurve trimmedCurve in curves)
 			{
 				if (isPeriodicU)
 				{
@@ -295,12 +294,10 @@ namespace OblaLio.Commands
 			List<double> vValues = new List<double>();
 			for (int k = 0; k < uvs.Count; k++)
 			{
-				List<double> uList = uValues;
 				ParamUV paramUV = uvs[k];
-				uList.Add(paramUV.U);
-				List<double> vList = vValues;
+				uValues.Add(paramUV.U);
 				paramUV = uvs[k];
-				vList.Add(paramUV.V);
+				vValues.Add(paramUV.V);
 			}
 			if (isPeriodicU)
 			{
