@@ -388,30 +388,30 @@ namespace OblaLio.Commands
 			// check; otherwise its transaction is not committed.
 			for (int i = 0; i < 2; i++)
 			{
-				FaceGeometry item = new FaceGeometry(face, face.Surface, face.IsReversed, false);
-				List<IFaceGeometry> list4 = new List<IFaceGeometry>();
-				List<IEdgeGeometry> list5 = new List<IEdgeGeometry>();
-				List<IVertexGeometry> list6 = new List<IVertexGeometry>();
-				list4.Add(item);
+				FaceGeometry faceGeometry = new FaceGeometry(face, face.Surface, face.IsReversed, false);
+				List<IFaceGeometry> faceGeometries = new List<IFaceGeometry>();
+				List<IEdgeGeometry> edgeGeometries = new List<IEdgeGeometry>();
+				List<IVertexGeometry> vertexGeometries = new List<IVertexGeometry>();
+				faceGeometries.Add(faceGeometry);
 				foreach (IList<IFin> faceFinChain in GetLaminarFinChains(face, edges))
 				{
 					// result reflects only the last fin chain processed.
-					result = CreateEdgeVertexGeometryList(faceFinChain, ListHelper.Create(surface), list5, list6, true, false, i);
+					result = CreateEdgeVertexGeometryList(faceFinChain, ListHelper.Create(surface), edgeGeometries, vertexGeometries, true, false, i);
 				}
 				using (Transaction transaction = new Transaction())
 				{
 					int count = ((IBodyWithFacesInternal)body).Faces.Count;
-					if (((IBodyWithFacesInternal)body).ReplaceFaceGeometry(list4, list5, list6, null, null, tracker, null) && ((IBodyWithFacesInternal)body).Faces.Count == count)
+					if (((IBodyWithFacesInternal)body).ReplaceFaceGeometry(faceGeometries, edgeGeometries, vertexGeometries, null, null, tracker, null) && ((IBodyWithFacesInternal)body).Faces.Count == count)
 					{
-						ICollection<IVertex> collection = new List<IVertex>();
-						foreach (IVertexGeometry item2 in list6)
+						ICollection<IVertex> vertices = new List<IVertex>();
+						foreach (IVertexGeometry vertexGeometry in vertexGeometries)
 						{
-							if (!item2.Vertex.IsDeleted)
+							if (!vertexGeometry.Vertex.IsDeleted)
 							{
-								collection.Add(item2.Vertex);
+								vertices.Add(vertexGeometry.Vertex);
 							}
 						}
-						((IBodyWithEdgesInternal)body).DeleteMergeableVertices(collection, tracker);
+						((IBodyWithEdgesInternal)body).DeleteMergeableVertices(vertices, tracker);
 						List<CheckMessage> messages = new List<CheckMessage>();
 						bool shouldCheckClosedBodies = false;
 						if (((ISolidBodyInternal)body).Check(ModelerCheckLevel.SimpleManifold, shouldCheckClosedBodies, messages))
@@ -438,123 +438,123 @@ namespace OblaLio.Commands
 			{
 				if (!edge.IsDeleted)
 				{
-					list.Add(edge);
+					curves.Add(edge);
 				}
 			}
-			list.AddRange(sketchCurves);
-			IList<ICurveEvaluation> list2 = new List<ICurveEvaluation>();
-			foreach (ITrimmedCurve item in list)
+			curves.AddRange(sketchCurves);
+			IList<ICurveEvaluation> midpoints = new List<ICurveEvaluation>();
+			foreach (ITrimmedCurve curve in curves)
 			{
 				// Midpoints identify each input curve after chaining, because the chain may return
 				// curves that are not the input objects.
-				list2.Add(item.EvalProportion(0.5));
+				midpoints.Add(curve.EvalProportion(0.5));
 			}
-			double num = 1e-05;
-			if (!CollectionHelper.TryGetSingleMember(CompositeCurveHelper.Create(list, num * num), out var member))
+			double tolerance = 1e-05;
+			if (!CollectionHelper.TryGetSingleMember(CompositeCurveHelper.Create(curves, tolerance * tolerance), out var chain))
 			{
 				return false;
 			}
-			int count = member.TrimmedCurves.Count;
-			IDictionary<ITrimmedCurve, Pair<ITrimmedCurve, bool>> dictionary = new Dictionary<ITrimmedCurve, Pair<ITrimmedCurve, bool>>();
+			int count = chain.TrimmedCurves.Count;
+			IDictionary<ITrimmedCurve, Pair<ITrimmedCurve, bool>> sources = new Dictionary<ITrimmedCurve, Pair<ITrimmedCurve, bool>>();
 			for (int i = 0; i < count; i++)
 			{
-				ITrimmedCurve trimmedCurve = member.TrimmedCurves[i];
+				ITrimmedCurve trimmedCurve = chain.TrimmedCurves[i];
 				ICurveEvaluation curveEvaluation = trimmedCurve.EvalProportion(0.5);
 				int j;
-				for (j = 0; j < list2.Count && !(curveEvaluation.Point == list2[j].Point); j++)
+				for (j = 0; j < midpoints.Count && !(curveEvaluation.Point == midpoints[j].Point); j++)
 				{
 				}
 				// The flag records whether the chained curve runs opposite to its source.
-				bool second = list2[j].Tangent.IsOppositeTo(curveEvaluation.Tangent);
-				dictionary.Add(trimmedCurve, new Pair<ITrimmedCurve, bool>(list[j], second));
+				bool second = midpoints[j].Tangent.IsOppositeTo(curveEvaluation.Tangent);
+				sources.Add(trimmedCurve, new Pair<ITrimmedCurve, bool>(curves[j], second));
 			}
-			IMultiValueDictionary<IFace, IEdge> multiValueDictionary = new MultiValueDictionary<IFace, IEdge>();
-			IDictionary<IVertex, Geometry.Point3D> dictionary2 = new Dictionary<IVertex, Geometry.Point3D>();
+			IMultiValueDictionary<IFace, IEdge> edgesToRebuild = new MultiValueDictionary<IFace, IEdge>();
+			IDictionary<IVertex, Geometry.Point3D> newVertexPositions = new Dictionary<IVertex, Geometry.Point3D>();
 			for (int k = 0; k < count; k++)
 			{
-				ITrimmedCurve trimmedCurve2 = member.TrimmedCurves[k];
-				ITrimmedCurve trimmedCurve3 = member.TrimmedCurves[(k + 1) % count];
+				ITrimmedCurve current = chain.TrimmedCurves[k];
+				ITrimmedCurve next = chain.TrimmedCurves[(k + 1) % count];
 				// Joints that already coincide exactly are left alone.
-				if (trimmedCurve2.EndPoint == trimmedCurve3.StartPoint)
+				if (current.EndPoint == next.StartPoint)
 				{
 					continue;
 				}
-				Pair<ITrimmedCurve, bool> pair = dictionary[trimmedCurve2];
-				Pair<ITrimmedCurve, bool> pair2 = dictionary[trimmedCurve3];
-				if (!(pair.First is IEdge edge2) || !(pair2.First is IEdge edge3) || !EdgeHelper.GetSingleCommonFace(CollectionHelper.Create(edge2, edge3), out var newFace) || !EdgeHelper.TryGetCommonVertices(edge2, edge3, out var vertices) || !CollectionHelper.TryGetSingleMember(vertices, out var member2))
+				Pair<ITrimmedCurve, bool> currentSource = sources[current];
+				Pair<ITrimmedCurve, bool> nextSource = sources[next];
+				if (!(currentSource.First is IEdge currentEdge) || !(nextSource.First is IEdge nextEdge) || !EdgeHelper.GetSingleCommonFace(CollectionHelper.Create(currentEdge, nextEdge), out var newFace) || !EdgeHelper.TryGetCommonVertices(currentEdge, nextEdge, out var vertices) || !CollectionHelper.TryGetSingleMember(vertices, out var commonVertex))
 				{
 					continue;
 				}
-				if (edge2.IsGeometry<ISpline>())
+				if (currentEdge.IsGeometry<ISpline>())
 				{
-					dictionary2.Add(member2, trimmedCurve3.StartPoint);
-					multiValueDictionary.Add(newFace, edge2);
+					newVertexPositions.Add(commonVertex, next.StartPoint);
+					edgesToRebuild.Add(newFace, currentEdge);
 				}
 				else
 				{
-					dictionary2.Add(member2, trimmedCurve2.EndPoint);
-					multiValueDictionary.Add(newFace, edge3);
+					newVertexPositions.Add(commonVertex, current.EndPoint);
+					edgesToRebuild.Add(newFace, nextEdge);
 				}
 			}
-			if (multiValueDictionary.KeyCount == 0)
+			if (edgesToRebuild.KeyCount == 0)
 			{
 				return false;
 			}
-			int num2 = 10;
-			foreach (IFace key in multiValueDictionary.Keys)
+			int sampleCount = 10;
+			foreach (IFace face in edgesToRebuild.Keys)
 			{
-				List<IEdgeGeometry> list3 = new List<IEdgeGeometry>();
-				List<IVertexGeometry> list4 = new List<IVertexGeometry>();
-				ICollection<IEdge> values = multiValueDictionary.GetValues(key);
+				List<IEdgeGeometry> edgeGeometries = new List<IEdgeGeometry>();
+				List<IVertexGeometry> vertexGeometries = new List<IVertexGeometry>();
+				ICollection<IEdge> values = edgesToRebuild.GetValues(face);
 				if (values != null && values.Count > 0)
 				{
-					ISurface surface = key.Surface;
-					foreach (IEdge item2 in values)
+					ISurface surface = face.Surface;
+					foreach (IEdge edge in values)
 					{
-						IVertex start = item2.Start;
-						if (!dictionary2.TryGetValue(start, out var value))
+						IVertex start = edge.Start;
+						if (!newVertexPositions.TryGetValue(start, out var startPosition))
 						{
-							value = start.Position;
+							startPosition = start.Position;
 						}
-						bool flag = false;
+						bool alreadyMoved = false;
 						// A vertex shared by two rebuilt edges on the face is given its new
 						// position only once.
-						foreach (IVertexGeometry item3 in list4)
+						foreach (IVertexGeometry vertexGeometry in vertexGeometries)
 						{
-							if (item3.Vertex == start)
+							if (vertexGeometry.Vertex == start)
 							{
-								flag = true;
+								alreadyMoved = true;
 								break;
 							}
 						}
-						if (!flag)
+						if (!alreadyMoved)
 						{
-							list4.Add(new VertexGeometry(start, value));
+							vertexGeometries.Add(new VertexGeometry(start, startPosition));
 						}
-						IVertex end = item2.End;
-						if (!dictionary2.TryGetValue(end, out var value2))
+						IVertex end = edge.End;
+						if (!newVertexPositions.TryGetValue(end, out var endPosition))
 						{
-							value2 = end.Position;
+							endPosition = end.Position;
 						}
-						flag = false;
-						foreach (IVertexGeometry item4 in list4)
+						alreadyMoved = false;
+						foreach (IVertexGeometry vertexGeometry in vertexGeometries)
 						{
-							if (item4.Vertex == end)
+							if (vertexGeometry.Vertex == end)
 							{
-								flag = true;
+								alreadyMoved = true;
 								break;
 							}
 						}
-						if (!flag)
+						if (!alreadyMoved)
 						{
-							list4.Add(new VertexGeometry(end, value2));
+							vertexGeometries.Add(new VertexGeometry(end, endPosition));
 						}
-						IList<ParamUV> uVPoints = ComputeUVPoints(surface, item2, value, value2, num2);
+						IList<ParamUV> uVPoints = ComputeUVPoints(surface, edge, startPosition, endPosition, sampleCount);
 						ICurve curve = Modeler.DefaultModeler.Modeler.CreateSplineUV(uVPoints, surface).Curve;
-						list3.Add(new EdgeGeometry(item2, curve, false));
+						edgeGeometries.Add(new EdgeGeometry(edge, curve, false));
 					}
 				}
-				key.TryOptimizeEdgesVerticesPrecision(list3, list4, tracker);
+				face.TryOptimizeEdgesVerticesPrecision(edgeGeometries, vertexGeometries, tracker);
 			}
 			return true;
 		}
