@@ -242,14 +242,14 @@ namespace OblaLio.Sketch
         /// Determines whether these two chirality flags indicate possible match.
         /// </summary>
         /// <returns><c>true</c> if the chirality flags could match; otherwise, <c>false</c>.</returns>
-        static private bool PossibleChiralityMatch(ChiralityFlag flag1, ChiralityFlag flag2)
+        static private bool PossibleChiralityMatch(ChiralityFlag first, ChiralityFlag second)
         {
             // this won't catch everything, but it works for tangent dims
-            return flag1 == flag2
-                || (flag1 == ChiralityFlag.Tangent && flag2 == ChiralityFlag.ForwardCenter)
-                || (flag1 == ChiralityFlag.ForwardCenter && flag2 == ChiralityFlag.Tangent)
-                || (flag1 == ChiralityFlag.SameSide && flag2 == ChiralityFlag.OppositeSide)
-                || (flag1 == ChiralityFlag.OppositeSide && flag2 == ChiralityFlag.SameSide);
+            return first == second
+                || (first == ChiralityFlag.Tangent && second == ChiralityFlag.ForwardCenter)
+                || (first == ChiralityFlag.ForwardCenter && second == ChiralityFlag.Tangent)
+                || (first == ChiralityFlag.SameSide && second == ChiralityFlag.OppositeSide)
+                || (first == ChiralityFlag.OppositeSide && second == ChiralityFlag.SameSide);
         }
 
         /// <summary>
