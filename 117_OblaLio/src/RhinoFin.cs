@@ -210,21 +210,21 @@ internal class RhinoFin : IForeignFin
 
       // verticesList is rewritten in place with only the surviving control points.
       verticesList.Clear();
-      var i1 = 0;
-      var num1 = ctrlPntsNum - remCtrlPntsNum;
-      if (0 < num1)
+      var pointIndex = 0;
+      var remainingCount = ctrlPntsNum - remCtrlPntsNum;
+      if (0 < remainingCount)
       {
          do
          {
-            verticesList.Add(ctrlPntsList[i1].X / 1);
-            verticesList.Add(ctrlPntsList[i1].Y / 1);
-            verticesList.Add(ctrlPntsList[i1].Z / 1);
-            i1 = i1 + 1;
-         } while (i1 < num1);
+            verticesList.Add(ctrlPntsList[pointIndex].X / 1);
+            verticesList.Add(ctrlPntsList[pointIndex].Y / 1);
+            verticesList.Add(ctrlPntsList[pointIndex].Z / 1);
+            pointIndex = pointIndex + 1;
+         } while (pointIndex < remainingCount);
       }
 
       // The host call takes order, so degree + 1 is passed.
-      return Rhino.Modeler().CreateTrimmedBSplineCurve(degree + 1, num1, knotsList, verticesList, weightsList, Accuracy.LengthAccuracy, 1E-10);
+      return Rhino.Modeler().CreateTrimmedBSplineCurve(degree + 1, remainingCount, knotsList, verticesList, weightsList, Accuracy.LengthAccuracy, 1E-10);
    }
 
    /// <summary>
