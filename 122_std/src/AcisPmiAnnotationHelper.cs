@@ -668,8 +668,8 @@ internal partial class AcisPmiAnnotationHelper
   {
     double unitScale = annDatumTarget.UnitScale;
     annDatumTarget.LowerText = new string(Module1.GetDatumText(pDatum));
-    int num1 = Module1.GetDatumTargetCount(pDatum);
-    for (int index = 0; index < num1; ++index)
+    int targetCount = Module1.GetDatumTargetCount(pDatum);
+    for (int index = 0; index < targetCount; ++index)
     {
       SPAXPMI_DATUMTGT* spaxpmiDatumtgtPtr = Module1.GetDatumTarget(pDatum, index);
       // The upper text comes from the first target that gives a non-empty text. Later targets do
@@ -705,8 +705,8 @@ internal partial class AcisPmiAnnotationHelper
     double unitScale = annDatumFeature.UnitScale;
     string str = new string(Module1.GetDatumText(pDatum));
     annDatumFeature.Label = str;
-    int num1 = Module1.GetDatumTargetCount(pDatum);
-    for (int index = 0; index < num1; ++index)
+    int targetCount = Module1.GetDatumTargetCount(pDatum);
+    for (int index = 0; index < targetCount; ++index)
     {
       SPAXPMI_DATUMTGT* spaxpmiDatumtgtPtr = Module1.GetDatumTarget(pDatum, index);
       PmiAnnotation ann;
