@@ -1830,9 +1830,9 @@ namespace OblaLio
       {
         this.m_vertices = vertexArray;
         this.m_progressTracker = progressTracker;
-        int num1 = vertexArray.Length;
-        this.m_length = num1;
-        ulong num2 = (ulong) num1;
+        int vertexCount = vertexArray.Length;
+        this.m_length = vertexCount;
+        ulong requestedCount = (ulong) vertexCount;
         // The count is capped at 2^62-1 so that count*4 bytes cannot overflow a ulong; anything
         // larger asks for ulong.MaxValue instead of a wrapped small size. For example, 1000
         // vertices request 4000 bytes.
