@@ -256,19 +256,19 @@ namespace OblaLio
             // instructions count as equal and missing never equals present.
             if (object.Equals(circleMoniker, circleOfCircle.circleMoniker))
             {
-                ExtensibleEnum<ResolutionInstruction>? obj = resolutionInstruction;
-                ExtensibleEnum<ResolutionInstruction>? obj2 = circleOfCircle.resolutionInstruction;
-                if (obj.HasValue != obj2.HasValue)
+                ExtensibleEnum<ResolutionInstruction>? instruction = resolutionInstruction;
+                ExtensibleEnum<ResolutionInstruction>? otherInstruction = circleOfCircle.resolutionInstruction;
+                if (instruction.HasValue != otherInstruction.HasValue)
                 {
                     return false;
                 }
 
-                if (!obj.HasValue)
+                if (!instruction.HasValue)
                 {
                     return true;
                 }
 
-                return obj.GetValueOrDefault() == obj2.GetValueOrDefault();
+                return instruction.GetValueOrDefault() == otherInstruction.GetValueOrDefault();
             }
 
             return false;
