@@ -219,9 +219,9 @@ namespace OblaLio
             }
             private set
             {
-                bool? flag = value;
-                bool? flag2 = visible;
-                if (flag.GetValueOrDefault() == flag2.GetValueOrDefault() && flag.HasValue == flag2.HasValue)
+                bool? newValue = value;
+                bool? oldValue = visible;
+                if (newValue.GetValueOrDefault() == oldValue.GetValueOrDefault() && newValue.HasValue == oldValue.HasValue)
                 {
                     return;
                 }
