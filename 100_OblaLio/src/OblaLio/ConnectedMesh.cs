@@ -1836,7 +1836,7 @@ namespace OblaLio
         // The count is capped at 2^62-1 so that count*4 bytes cannot overflow a ulong; anything
         // larger asks for ulong.MaxValue instead of a wrapped small size. For example, 1000
         // vertices request 4000 bytes.
-        this.m_mapping = (int*) Module1.wfh(num2 <= 4611686018427387903UL ? num2 * 4UL : ulong.MaxValue);
+        this.m_mapping = (int*) Module1.wfh(requestedCount <= 4611686018427387903UL ? requestedCount * 4UL : ulong.MaxValue);
         this.m_lengthFactor = lengthFactor;
         this.m_tol2 = Accuracy.LengthAccuracySquared;
         int length = this.m_length;
