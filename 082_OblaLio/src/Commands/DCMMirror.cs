@@ -102,7 +102,7 @@ namespace OblaLio.Commands
         /// </summary>
         public static IList<DCMConstraintCreationData> GetMirroredEndsConstraintData(IRootContext context, IDatum datum, ISketchCurve mirrorLine, ISketchCurve sourceCurve, ISketchCurve mirroredSketchCurve)
         {
-            IList<DCMConstraintCreationData> list = (IList<DCMConstraintCreationData>) new List<DCMConstraintCreationData>();
+            IList<DCMConstraintCreationData> list = new List<DCMConstraintCreationData>();
             foreach (ICurvePoint curvePoint in sourceCurve.GetEndPoints())
             {
                 Point3D mirrorPoint = DCMMirror.GetMirrorPoint(context, mirrorLine, curvePoint.Point);
@@ -152,15 +152,15 @@ namespace OblaLio.Commands
                     ILine mirrorLine = mirrorCurve.ProxyTrimmedCurve.GetCurve<ILine>();
                     if (mirrorLine != null)
                     {
-                        IList<Matrix> transforms = (IList<Matrix>)new List<Matrix>(SketchMirrorHelper.GetMirrorTransforms(new IEvaluation[1] { eval }, context.SketchingPlane));
+                        IList<Matrix> transforms = new List<Matrix>(SketchMirrorHelper.GetMirrorTransforms(new IEvaluation[1] { eval }, context.SketchingPlane));
                         // GetMirrorTransforms returns the identity as its first entry, so it is
                         // dropped and the next entry is taken as the reflection about this line.
                         transforms.RemoveAt(0);
                         if (!CollectionHelper.IsEmpty(transforms))
                         {
                             Matrix matrix = CollectionHelper.GetFirstMember(transforms);
-                            IDictionary<ISketchCurve, ISketchCurve> dictionary = (IDictionary<ISketchCurve, ISketchCurve>)new Dictionary<ISketchCurve, ISketchCurve>();
-                            ICollection<ISketchCurve> collection = (ICollection<ISketchCurve>) new List<ISketchCurve>();
+                            IDictionary<ISketchCurve, ISketchCurve> dictionary = new Dictionary<ISketchCurve, ISketchCurve>();
+                            ICollection<ISketchCurve> collection = new List<ISketchCurve>();
                             foreach (ISketchCurve key in (IEnumerable<ISketchCurve>) sourceCurves)
                             {
                                 // The collection tracks curves already used on either side of a
@@ -292,7 +292,7 @@ namespace OblaLio.Commands
                 {
                     if(evaluation is ISketchCurve)
                     {
-                        IList<Matrix> source = (IList<Matrix>)new List<Matrix>(SketchMirrorHelper.GetMirrorTransforms(new IEvaluation[1] { evaluation }, context.SketchingPlane));
+                        IList<Matrix> source = new List<Matrix>(SketchMirrorHelper.GetMirrorTransforms(new IEvaluation[1] { evaluation }, context.SketchingPlane));
                         // Drop the leading identity transform; only a real reflection yields a
                         // mirrored point.
                         source.RemoveAt(0);
@@ -351,7 +351,7 @@ namespace OblaLio.Commands
         {
             // The first transform returned is the identity; removing it leaves the reflection, and
             // when nothing is left the identity is returned so callers can test IsIdentity.
-            IList<Matrix> source = (IList<Matrix>)new List<Matrix>(SketchMirrorHelper.GetMirrorTransforms(new IEvaluation[1] { mirror }, context.SketchingPlane));
+            IList<Matrix> source = new List<Matrix>(SketchMirrorHelper.GetMirrorTransforms(new IEvaluation[1] { mirror }, context.SketchingPlane));
             source.RemoveAt(0);
             if (CollectionHelper.IsEmpty(source))
             {
