@@ -435,7 +435,7 @@ namespace OblaLio.Commands
                     }
                 }
             }
-            IModelerStatus status = (IModelerStatus)new ModelerStatus(false);
+            IModelerStatus status = new ModelerStatus(false);
             return ((IBodyWithFacesInternal)(object)sourceBody).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
         }
 
@@ -450,7 +450,7 @@ namespace OblaLio.Commands
             {
                 return null;
             }
-            ILine line = (ILine)new Line(point1, vector.Direction);
+            ILine line = new Line(point1, vector.Direction);
             double param = ((IHasCurve)(object)line).ProjectPoint(point2).Param;
             // The projected parameter should not be negative for a line built along point2 -
             // point1. The reversal keeps the interval increasing in any case.
