@@ -243,7 +243,7 @@ namespace OblaLio.Commands
             OblaLio.Geometry.Point3D point = surface3.Point;
             OblaLio.Geometry.Matrix translation = OblaLio.Geometry.Matrix.CreateTranslation(modelerFace2.ProjectPointToSurface(point).Point - point);
             OblaLio.Modeler.RepairOptions repairOptions = new OblaLio.Modeler.RepairOptions();
-            OblaLio.Modeler.IModelerStatus modelerStatus = (OblaLio.Modeler.IModelerStatus)new OblaLio.Modeler.ModelerStatus(false);
+            OblaLio.Modeler.IModelerStatus modelerStatus = new OblaLio.Modeler.ModelerStatus(false);
             // Only the large face is transformed. The body's other faces are adjusted by the
             // modeler under default repair options.
             return ((OblaLio.Modeler.IBodyWithFacesInternal)((OblaLio.IBodyForm)form).Body).TransformFaces((ICollection<OblaLio.Modeler.IFace>)OblaLio.Collections.CollectionHelper.Create<OblaLio.Modeler.IFace>(modelerFace1), translation, repairOptions, (OblaLio.Modeler.ITracker)bodyTracker, modelerStatus);
@@ -300,7 +300,7 @@ namespace OblaLio.Commands
             OblaLio.Geometry.Circle circle = new OblaLio.Geometry.Circle(cornerFoldPoint, notchFaceTop1_DirX, radius);
             OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = (OblaLio.Geometry.ITrimmedCurve)OblaLio.Geometry.TrimmedCurve.Create((OblaLio.Geometry.ICurve)circle, circle.Parameterization.Range);
             System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves1 = OblaLio.Collections.CollectionHelper.Create<OblaLio.Geometry.ITrimmedCurve>(trimmedCurve1);
-            OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = (OblaLio.Geometry.ITrimmedCurve)new OblaLio.Geometry.LineSegment(cornerFoldPoint, cornerFoldPoint - magnitude * notchFaceTop1_DirX);
+            OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = new OblaLio.Geometry.LineSegment(cornerFoldPoint, cornerFoldPoint - magnitude * notchFaceTop1_DirX);
             System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves2 = OblaLio.Collections.CollectionHelper.Create<OblaLio.Geometry.ITrimmedCurve>(trimmedCurve2);
             System.Collections.Generic.List<OblaLio.INominalBody> list = new System.Collections.Generic.List<OblaLio.INominalBody>();
             list.Add(nomBodyBend);
@@ -331,7 +331,7 @@ namespace OblaLio.Commands
                         });
                         OblaLio.Modeler.BooleanOperation operation = OblaLio.Modeler.BooleanOperation.Difference;
                         tracker.IgnoreToolFaceColor = true;
-                        OblaLio.Modeler.BooleanOptions options = (OblaLio.Modeler.BooleanOptions)new OblaLio.Modeler.SheetMetalBooleanOptions(operation);
+                        OblaLio.Modeler.BooleanOptions options = new OblaLio.Modeler.SheetMetalBooleanOptions(operation);
                         // A cut that splits a target into separate bodies counts as failure, so
                         // the hole never cuts a piece off.
                         if (!((OblaLio.IBodyForm)nominalBody.Form).Body.Boolean(solidBody2, operation, options, (OblaLio.Modeler.ITracker)tracker, (OblaLio.Modeler.IModelerStatus)null) || tracker.SeparateBodies().Count > 0)
@@ -396,13 +396,13 @@ namespace OblaLio.Commands
             OblaLio.Geometry.Arc arc = new OblaLio.Geometry.Arc(point3d2 + radius * (start - point3d1).Direction, point3d2, start, dirY);
             OblaLio.Geometry.LineSegment lineSegment1 = new OblaLio.Geometry.LineSegment(start, point3d1);
             OblaLio.Geometry.LineSegment lineSegment2 = new OblaLio.Geometry.LineSegment(point3d1, point3d2);
-            System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves1 = (System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve>)new System.Collections.Generic.List<OblaLio.Geometry.ITrimmedCurve>()
+            System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves1 = new System.Collections.Generic.List<OblaLio.Geometry.ITrimmedCurve>()
       {
         (OblaLio.Geometry.ITrimmedCurve) arc,
         (OblaLio.Geometry.ITrimmedCurve) lineSegment1,
         (OblaLio.Geometry.ITrimmedCurve) lineSegment2
       };
-            OblaLio.Geometry.ITrimmedCurve trimmedCurve = (OblaLio.Geometry.ITrimmedCurve)new OblaLio.Geometry.LineSegment(point3d1, point3d1 - magnitude * notchFaceTop1_DirX);
+            OblaLio.Geometry.ITrimmedCurve trimmedCurve = new OblaLio.Geometry.LineSegment(point3d1, point3d1 - magnitude * notchFaceTop1_DirX);
             System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves2 = OblaLio.Collections.CollectionHelper.Create<OblaLio.Geometry.ITrimmedCurve>(trimmedCurve);
             OblaLio.Modeler.IModel model = OblaLio.Modeler.DefaultModeler.Modeler.CreateModel();
             if (model == null)
