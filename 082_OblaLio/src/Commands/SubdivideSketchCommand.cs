@@ -212,7 +212,7 @@ namespace OblaLio.Commands
                     Dictionary<OblaLio.Sketch.ISketchCurve, OblaLio.Geometry.ITrimmedCurve> dictionary = new Dictionary<OblaLio.Sketch.ISketchCurve, OblaLio.Geometry.ITrimmedCurve>();
                     foreach (OblaLio.Sketch.ISketchCurve sketchCurve in (IEnumerable<OblaLio.Sketch.ISketchCurve>)sketchCurves)
                         dictionary.Add(sketchCurve, sketchCurve.TrimmedCurve);
-                    IMultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace> affectedFaces = (IMultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace>) new OblaLio.Collections.MultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace>();
+                    IMultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace> affectedFaces = new OblaLio.Collections.MultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace>();
                     // With sheet metal unfold info on the root part, no existing faces are
                     // collected, so nothing is imprinted.
                     if (OblaLio.SheetMetal.SheetMetalUnfoldInfo.GetUnfoldInfo(designContext.RootPart) == null)
@@ -249,7 +249,7 @@ namespace OblaLio.Commands
                 return false;
             List<OblaLio.INominalFace> protectedFaces = new List<OblaLio.INominalFace>();
             List<OblaLio.INominalFace> outerLoopFaces = new List<OblaLio.INominalFace>();
-            IList<OblaLio.INominalFace> boundaryFaces = (IList<OblaLio.INominalFace>)new List<OblaLio.INominalFace>();
+            IList<OblaLio.INominalFace> boundaryFaces = new List<OblaLio.INominalFace>();
             foreach (OblaLio.INominalEdge edge in nomBody.Edges)
             {
                 OblaLio.Modeler.IEdge modelerEdge = ((OblaLio.IDesignEdge)OblaLio.Occurrence.GetMaster<OblaLio.INominalEdge>(edge)).ModelerEdge;
@@ -261,8 +261,8 @@ namespace OblaLio.Commands
                 }
                 else if (modelerEdge.Fins.Count == 2)
                 {
-                    IList<OblaLio.Modeler.ILoop> innerLoops = (IList<OblaLio.Modeler.ILoop>)new List<OblaLio.Modeler.ILoop>();
-                    IList<OblaLio.Modeler.ILoop> outerLoops = (IList<OblaLio.Modeler.ILoop>)new List<OblaLio.Modeler.ILoop>();
+                    IList<OblaLio.Modeler.ILoop> innerLoops = new List<OblaLio.Modeler.ILoop>();
+                    IList<OblaLio.Modeler.ILoop> outerLoops = new List<OblaLio.Modeler.ILoop>();
                     OblaLio.Modeler.ILoop outerLoop = (OblaLio.Modeler.ILoop)null;
                     OblaLio.Modeler.ILoop innerLoop = (OblaLio.Modeler.ILoop)null;
                     foreach (OblaLio.Modeler.ILoop loop in (IEnumerable<OblaLio.Modeler.ILoop>)modelerEdge.Loops)
@@ -419,7 +419,7 @@ namespace OblaLio.Commands
             // With no usable curves, empty maps are returned and no body is made.
             if (processedTrimmedCurves.Count == 0)
                 return (OblaLio.INominalBody)null;
-            IMultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace> affectedModelerFaces = (IMultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace>)new OblaLio.Collections.MultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace>();
+            IMultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace> affectedModelerFaces = new OblaLio.Collections.MultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace>();
             foreach (KeyValuePair<OblaLio.INominalBody, ICollection<OblaLio.INominalFace>> keyValuePair in (IEnumerable<KeyValuePair<OblaLio.INominalBody, ICollection<OblaLio.INominalFace>>>)affectedFaces)
                 affectedModelerFaces.AddRange<OblaLio.Modeler.IFace>(((OblaLio.IBodyForm)keyValuePair.Key.Form).Body, keyValuePair.Value.Select<OblaLio.INominalFace, OblaLio.Modeler.IFace>((Func<OblaLio.INominalFace, OblaLio.Modeler.IFace>)(f => ((OblaLio.IDesignFace)f).ModelerFace)));
             IMultiValueDictionary<OblaLio.Geometry.ITrimmedCurve, OblaLio.Modeler.IEdge> modelerCurvesToEdges;
@@ -676,7 +676,7 @@ namespace OblaLio.Commands
             // datum lines are made.
             if (((OblaLio.IUserDetailSettings)detailSettings).ShowConstructionCurvesOffPlane)
                 return;
-            ICollection<OblaLio.IEvaluation> objs = (ICollection<OblaLio.IEvaluation>)new List<OblaLio.IEvaluation>();
+            ICollection<OblaLio.IEvaluation> objs = new List<OblaLio.IEvaluation>();
             foreach (OblaLio.Sketch.ISketchCurve sketchCurve in sketchCurves)
             {
                 // Section curves, deleted curves and non-construction curves are skipped. Only
