@@ -528,7 +528,7 @@ namespace OblaLio.UserInterface
         IComponent[] path = (IComponent[]) null;
         if (objectIdList.Count > 0)
         {
-          IList<IComponent> source = (IList<IComponent>) new List<IComponent>();
+          IList<IComponent> source = new List<IComponent>();
           for (int index = 0; index < objectIdList.Count; ++index)
           {
             // Ids that do not resolve to a component are skipped without error, so the path can
