@@ -1147,7 +1147,7 @@ class PdfPMIHelper
         Direction dir2 = new Direction(annotationView.DirX[0], annotationView.DirX[1], annotationView.DirX[2]);
         Point3D pos = new Point3D(annotationView.Origin[0], annotationView.Origin[1], annotationView.Origin[2]);
         // The plane is built from the view's origin with DirX and DirY.
-        IPlane plane = (IPlane)new Plane(pos, dir2, dir1);
+        IPlane plane = new Plane(pos, dir2, dir1);
         // The plane is offset along its normal by annotationDepth, so the annotation sits at that
         // depth in front of the view plane.
         plane = plane.CreateOffsetSurface(annotationDepth);
