@@ -162,7 +162,7 @@ namespace OblaLio
             IBlockingOcc blockingOcc = parent as IBlockingOcc;
             if (blockingOcc != null)
                 parent = blockingOcc.Master;
-            IBlockFace instance = (IBlockFace)new BlockFace(parent, hexaId, hexaSuperb, numSmallFaces, smallFace, loopVerts, active, structured, sourceFace, numSweep, ublockNum, neighSuperb, neighHexaId, topFace);
+            IBlockFace instance = new BlockFace(parent, hexaId, hexaSuperb, numSmallFaces, smallFace, loopVerts, active, structured, sourceFace, numSweep, ublockNum, neighSuperb, neighHexaId, topFace);
             if (blockingOcc != null)
                 instance = ((IOccurrence)blockingOcc).GetEquivalentOccurrence<IBlockFace>(instance);
             // Under an occurrence the parent now refers to the master, yet it is handed the
@@ -270,7 +270,7 @@ namespace OblaLio
         {
             get
             {
-                ICollection<IBlockEdge> blockEdgeCollection = (ICollection<IBlockEdge>)new List<IBlockEdge>();
+                ICollection<IBlockEdge> blockEdgeCollection = new List<IBlockEdge>();
                 // The stride through a loop is 1 for a structured face and numSweep for a swept
                 // one. Only one sweep layer is walked: the last (numSweep - 1) for a top face,
                 // otherwise the first (0). With numSweep 3, a top face reads entries 2, 5, 8, ...
@@ -335,7 +335,7 @@ namespace OblaLio
         {
             get
             {
-                ICollection<IBlockVolume> blockVolumeCollection = (ICollection<IBlockVolume>)new List<IBlockVolume>();
+                ICollection<IBlockVolume> blockVolumeCollection = new List<IBlockVolume>();
                 foreach (IBlockVolume blockVolume in (IEnumerable<IBlockVolume>)this.blockVolumes)
                 {
                     if (blockVolume.IsActive)
@@ -350,7 +350,7 @@ namespace OblaLio
         {
             get
             {
-                ICollection<IBlockVolume> blockVolumeCollection = (ICollection<IBlockVolume>)new List<IBlockVolume>();
+                ICollection<IBlockVolume> blockVolumeCollection = new List<IBlockVolume>();
                 foreach (IBlockVolume blockVolume in (IEnumerable<IBlockVolume>)this.blockVolumes)
                     blockVolumeCollection.Add(blockVolume);
                 return blockVolumeCollection;
@@ -705,7 +705,7 @@ namespace OblaLio
                 // that case.
                 if (sweepCount == 0)
                     return (IBlockVertex[])null;
-                IList<IBlockVertex> blockVertexList = (IList<IBlockVertex>)new List<IBlockVertex>();
+                IList<IBlockVertex> blockVertexList = new List<IBlockVertex>();
                 int topLayer = this.TopFace ? 1 : 0;
                 for (int index = 0; index < loopCount; ++index)
                 {
