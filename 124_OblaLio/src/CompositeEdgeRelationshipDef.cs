@@ -191,7 +191,7 @@ namespace OblaLio
         public void AddEdge(IMoniker<INominalEdge> nomEdgeMoniker)
         {
             this.Backup();
-            ICollection<IMoniker<INominalEdge>> collection = (ICollection<IMoniker<INominalEdge>>)new List<IMoniker<INominalEdge>>((IEnumerable<IMoniker<INominalEdge>>)this.edges);
+            ICollection<IMoniker<INominalEdge>> collection = new List<IMoniker<INominalEdge>>((IEnumerable<IMoniker<INominalEdge>>)this.edges);
             collection.Add(nomEdgeMoniker);
             this.edges = CollectionHelper.ToArray<IMoniker<INominalEdge>>(collection);
         }
@@ -199,7 +199,7 @@ namespace OblaLio
         public void RemoveEdge(IMoniker<INominalEdge> nomEdgeMoniker)
         {
             this.Backup();
-            ICollection<IMoniker<INominalEdge>> collection = (ICollection<IMoniker<INominalEdge>>)new List<IMoniker<INominalEdge>>((IEnumerable<IMoniker<INominalEdge>>)this.edges);
+            ICollection<IMoniker<INominalEdge>> collection = new List<IMoniker<INominalEdge>>((IEnumerable<IMoniker<INominalEdge>>)this.edges);
             // Removes only the first matching moniker; a missing one is ignored.
             collection.Remove(nomEdgeMoniker);
             this.edges = CollectionHelper.ToArray<IMoniker<INominalEdge>>(collection);
