@@ -36,7 +36,7 @@ namespace OblaLio
             // The definition is always stored under the master part, even when an occurrence is
             // passed in.
             parent = Occurrence.GetMaster<IPart>(parent);
-            IList<IMoniker<INominalFace>> monikers = (IList<IMoniker<INominalFace>>)new List<IMoniker<INominalFace>>();
+            IList<IMoniker<INominalFace>> monikers = new List<IMoniker<INominalFace>>();
             foreach (INominalFace nomFace in (IEnumerable<INominalFace>)nomFaces)
             {
                 // Null entries are skipped, so the relationship may hold fewer faces than were
