@@ -179,7 +179,7 @@ namespace OblaLio
         public virtual void AddFace(IMoniker<INominalFace> nomFaceMoniker)
         {
             this.Backup();
-            ICollection<IMoniker<INominalFace>> collection = (ICollection<IMoniker<INominalFace>>)new List<IMoniker<INominalFace>>((IEnumerable<IMoniker<INominalFace>>)this.faces);
+            ICollection<IMoniker<INominalFace>> collection = new List<IMoniker<INominalFace>>((IEnumerable<IMoniker<INominalFace>>)this.faces);
             collection.Add(nomFaceMoniker);
             this.faces = CollectionHelper.ToArray<IMoniker<INominalFace>>(collection);
         }
@@ -187,7 +187,7 @@ namespace OblaLio
         public virtual void RemoveFace(IMoniker<INominalFace> nomFaceMoniker)
         {
             this.Backup();
-            ICollection<IMoniker<INominalFace>> collection = (ICollection<IMoniker<INominalFace>>)new List<IMoniker<INominalFace>>((IEnumerable<IMoniker<INominalFace>>)this.faces);
+            ICollection<IMoniker<INominalFace>> collection = new List<IMoniker<INominalFace>>((IEnumerable<IMoniker<INominalFace>>)this.faces);
             collection.Remove(nomFaceMoniker);
             this.faces = CollectionHelper.ToArray<IMoniker<INominalFace>>(collection);
         }
