@@ -272,7 +272,7 @@ namespace OblaLio
                             Direction frameDirX = Vector.Cross(binormal, tangent).Direction;
                             if (!frameDirX.IsZero)
                             {
-                                IFrame frame = (IFrame)new Frame(curveEvaluation.Point, frameDirX, binormal);
+                                IFrame frame = new Frame(curveEvaluation.Point, frameDirX, binormal);
                                 // The first guided frame becomes the reference and gets the
                                 // identity. Each later guided copy is the move from that reference
                                 // frame to its own frame.
