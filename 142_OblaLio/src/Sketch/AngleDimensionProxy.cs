@@ -34,7 +34,7 @@ namespace OblaLio.Sketch
 				return null;
 			}
 			ITransformOcc val = parentDatum as ITransformOcc;
-			Definition definition = (Definition)new AngleDimensionProxyDef(Occurrence.GetMaster<IDatum>(parentDatum).Definition, dimensionSelections, dimension, dimensionPresentation, dimensionCreationData.DimensionValue, dimensionCreationData.FirstFlipped, dimensionCreationData.SecondFlipped, dimensionCreationData.ChiralityCase);
+			Definition definition = new AngleDimensionProxyDef(Occurrence.GetMaster<IDatum>(parentDatum).Definition, dimensionSelections, dimension, dimensionPresentation, dimensionCreationData.DimensionValue, dimensionCreationData.FirstFlipped, dimensionCreationData.SecondFlipped, dimensionCreationData.ChiralityCase);
 			IAngleDimensionProxy val2 = definition.GetEvaluation(((IEvaluation)Occurrence.GetMaster<IDatum>(parentDatum)).Context) as IAngleDimensionProxy;
 			if (val != null)
 			{
