@@ -179,7 +179,7 @@ namespace OblaLio.Display
                 : Device.RenderStateBias64Slope5Cullnone);
             EffectHandle effectHandle = Gx.Device.SetProgram(shader);
             int handle = 0;
-            Texture previousTexture = (Texture) null;
+            Texture previousTexture = null;
             if (texture != null)
             {
                 // This sampler is the default when no texture style is given. Texture and sampler
@@ -234,7 +234,7 @@ namespace OblaLio.Display
                 : Device.RenderStateDefault);
             EffectHandle effectHandle = Gx.Device.SetProgram(shader);
             int samplerHandle = 0;
-            Texture previousTexture = (Texture) null;
+            Texture previousTexture = null;
             if (texture != null)
             {
                 samplerHandle = Device.SamplerStateUwVwFlA8;
