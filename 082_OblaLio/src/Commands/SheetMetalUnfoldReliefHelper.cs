@@ -88,9 +88,9 @@ namespace OblaLio.Commands
                 OblaLio.Geometry.Line line1 = ((OblaLio.IDesignEdge)dgeNominalEdge).ModelerEdge.Curve as OblaLio.Geometry.Line;
                 if (line1 == null)
                     return false;
-                OblaLio.INominalEdge nomEdge1 = (OblaLio.INominalEdge)null;
-                OblaLio.INominalFace widthFace1 = (OblaLio.INominalFace)null;
-                OblaLio.INominalBody parent1 = (OblaLio.INominalBody)null;
+                OblaLio.INominalEdge nomEdge1 = null;
+                OblaLio.INominalFace widthFace1 = null;
+                OblaLio.INominalBody parent1 = null;
                 double val1_1 = double.MaxValue;
                 foreach (OblaLio.INominalEdge edge in smallDepthFace.Edges)
                 {
@@ -156,7 +156,7 @@ namespace OblaLio.Commands
             OblaLio.Modeler.IFin fin4 = OblaLio.Modeler.EdgeHelper.GetFin(((OblaLio.IDesignEdge)nomEdge2).ModelerEdge, ((OblaLio.IDesignFace)smallDepthFace).ModelerFace);
             if (fin4 == null)
                 return false;
-            OblaLio.INominalEdge nomEdge3 = (OblaLio.INominalEdge)null;
+            OblaLio.INominalEdge nomEdge3 = null;
             // This scans the small face's loop for an edge that is disjoint from a common edge,
             // meaning it neither is that edge nor shares an end vertex with it. Exactly one such
             // edge must exist. A second hit clears the result, so the liveness check below fails.
@@ -180,8 +180,8 @@ namespace OblaLio.Commands
             }
             if (!OblaLio.NominalHelper.IsAlive((OblaLio.IEvaluation)nomEdge3))
                 return false;
-            OblaLio.INominalFace nomFace1 = (OblaLio.INominalFace)null;
-            OblaLio.INominalBody parent2 = (OblaLio.INominalBody)null;
+            OblaLio.INominalFace nomFace1 = null;
+            OblaLio.INominalBody parent2 = null;
             // The disjoint edge is looked up on the other bodies' depth faces by equal length and
             // coincident curves. The break leaves only the inner loop, so a later face that also
             // matches replaces the earlier one.
