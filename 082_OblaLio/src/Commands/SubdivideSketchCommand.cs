@@ -199,7 +199,7 @@ namespace OblaLio.Commands
         {
             if (sketchCurves.Count == 0)
                 return (OblaLio.INominalBody)null;
-            OblaLio.INominalBody nominalBody = (OblaLio.INominalBody)null;
+            OblaLio.INominalBody nominalBody = null;
             using (OblaLio.Transaction transaction = new OblaLio.Transaction())
             {
                 try
@@ -263,8 +263,8 @@ namespace OblaLio.Commands
                 {
                     IList<OblaLio.Modeler.ILoop> innerLoops = new List<OblaLio.Modeler.ILoop>();
                     IList<OblaLio.Modeler.ILoop> outerLoops = new List<OblaLio.Modeler.ILoop>();
-                    OblaLio.Modeler.ILoop outerLoop = (OblaLio.Modeler.ILoop)null;
-                    OblaLio.Modeler.ILoop innerLoop = (OblaLio.Modeler.ILoop)null;
+                    OblaLio.Modeler.ILoop outerLoop = null;
+                    OblaLio.Modeler.ILoop innerLoop = null;
                     foreach (OblaLio.Modeler.ILoop loop in (IEnumerable<OblaLio.Modeler.ILoop>)modelerEdge.Loops)
                     {
                         if (loop.IsOuter)
@@ -426,7 +426,7 @@ namespace OblaLio.Commands
             // When the flag is set, the last argument is true only for parts of type Sheet1.
             // Otherwise it is always false.
             OblaLio.Modeler.ISolidBody modelerSheetBody = !primaryskipAffectedFaceInnerLoops ? OblaLio.Modeler.ModelerSubdivideSketchHelper.CreateModelerLayoutSurface(plane, box, (ICollection<OblaLio.Geometry.ITrimmedCurve>)processedTrimmedCurves, affectedModelerFaces, false, out modelerCurvesToEdges, out unusedIntervals) : OblaLio.Modeler.ModelerSubdivideSketchHelper.CreateModelerLayoutSurface(plane, box, (ICollection<OblaLio.Geometry.ITrimmedCurve>)processedTrimmedCurves, affectedModelerFaces, part.Type == OblaLio.PartType.Sheet1, out modelerCurvesToEdges, out unusedIntervals);
-            OblaLio.INominalBody nominalBody = (OblaLio.INominalBody)null;
+            OblaLio.INominalBody nominalBody = null;
             if (modelerSheetBody != null)
             {
                 // The common layer of the curves wins. Without one, the context's current layer is
@@ -477,7 +477,7 @@ namespace OblaLio.Commands
                 ICollection<OblaLio.INominalEdge> values = curvesToEdges.GetValues(trimmedCurve);
                 if (values.Count != 0)
                 {
-                    OblaLio.INominalEdge nomEdge = (OblaLio.INominalEdge)null;
+                    OblaLio.INominalEdge nomEdge = null;
                     // A sketch chamfer line that became exactly one edge has its left and right
                     // setbacks reset to zero further down.
                     if (OblaLio.Sketch.SketchHelper.IsSketchChamfer(key) && trimmedCurve.Curve is OblaLio.Geometry.ILine && values.Count == 1)
