@@ -477,7 +477,7 @@ namespace OblaLio.UserInterface
 
     internal IEvaluation GetSelectedEval(string selectionString, string[] args)
     {
-      IEvaluation evaluation = (IEvaluation) null;
+      IEvaluation evaluation = null;
       if (!(selectionString != ""))
         return evaluation;
       // Segments are separated by ';'. Every segment except the last is read as component path
@@ -525,7 +525,7 @@ namespace OblaLio.UserInterface
         // the lookup into the context of its source, so the ids must be listed from outermost to
         // innermost.
         IEvalContext boundingContext = this.context;
-        IComponent[] path = (IComponent[]) null;
+        IComponent[] path = null;
         if (objectIdList.Count > 0)
         {
           IList<IComponent> source = new List<IComponent>();
@@ -635,7 +635,7 @@ namespace OblaLio.UserInterface
             primarySelection.Add(evalToSelect);
         }
       }
-      string[] secondaryItems = (string[]) null;
+      string[] secondaryItems = null;
       if (groups.Length > 1)
         secondaryItems = groups[1].Split('+');
       // A secondary group that is missing or empty yields an empty list, never null. The primary
