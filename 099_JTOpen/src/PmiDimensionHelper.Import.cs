@@ -274,7 +274,7 @@ internal partial class PmiDimensionHelper
   [return: MarshalAs(UnmanagedType.U1)]
   private static bool ImportLeadersFromAttributeProperties(IDictionary<string, string> attrPropDict, IPlane annotationPlane, PmiAnnotation pmiAnnotation)
   {
-    PmiLeader pmiLeader = (PmiLeader) null;
+    PmiLeader pmiLeader = null;
     Direction dirX = annotationPlane.DirX;
     Direction dirY = annotationPlane.DirY;
     // Built once per call from the plane's origin and X/Y axes, and reused for every point of
