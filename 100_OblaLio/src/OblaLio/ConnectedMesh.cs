@@ -198,7 +198,7 @@ namespace OblaLio
       double radius,
       bool makeFull)
     {
-      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMesh connectedMesh = null;
       ConnectedMeshInternal* connectedMeshInternal = Module1.CreateConnectedMeshFromLatticeSeedMesh(this.m_ptMesh, low, high, sideLength, radius, makeFull);
       if (connectedMeshInternal != null)
         connectedMesh = new ConnectedMesh(connectedMeshInternal, false);
@@ -347,7 +347,7 @@ namespace OblaLio
       string filename,
       IProgressTrackerTask progressTracker)
     {
-      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMesh connectedMesh = null;
       IntPtr hglobalAnsi = Marshal.StringToHGlobalAnsi(filename);
       ConnectedMeshInternal* connectedMeshInternal = Module1.LoadOpenVDBInternal((sbyte*) ((void*) hglobalAnsi), progressTracker);
       Marshal.FreeHGlobal(hglobalAnsi);
@@ -535,7 +535,7 @@ namespace OblaLio
 
     public unsafe ConnectedMesh CreateSideFaces(double offset, ConnectedMesh other)
     {
-      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMesh connectedMesh = null;
       ConnectedMeshInternal* connectedMeshInternal = Module1.pjl(this.m_ptMesh, offset, other.m_ptMesh);
       if (connectedMeshInternal != null)
         connectedMesh = new ConnectedMesh(connectedMeshInternal);
@@ -734,7 +734,7 @@ namespace OblaLio
       IProgressTrackerTask progressTracker,
       int[] faceRanges)
     {
-      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMesh connectedMesh = null;
       ConnectedMeshInternal* connectedMeshInternal = Module1.CreateConnectedMeshFromIndexedTriangles(vertices, triangleIndices, progressTracker);
       if (connectedMeshInternal != null)
       {
