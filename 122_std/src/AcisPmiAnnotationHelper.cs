@@ -469,7 +469,7 @@ internal partial class AcisPmiAnnotationHelper
     PmiAnnotation ann,
     PmiExporter pmiExporter)
   {
-    PmiAnnotation ann1 = (PmiAnnotation) null;
+    PmiAnnotation ann1 = null;
     if (ann.Type != AnnotationType.DatumTargetSetDatumFeature || ann.AssociativeLinks.Count == 0)
       return false;
     foreach (PmiAssociativeLink associativeLink in ann.AssociativeLinks)
