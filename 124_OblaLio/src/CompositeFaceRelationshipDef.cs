@@ -96,7 +96,7 @@ namespace OblaLio
                 // rebuild.
                 if (originalOrSurvivors.Count > 1)
                     flag = true;
-                INominalBodyDef key = (INominalBodyDef)null;
+                INominalBodyDef key = null;
                 foreach (IDefinition definition in (IEnumerable<IDefinition>)originalOrSurvivors)
                 {
                     INominalBodyDef parent = definition.Parent as INominalBodyDef;
