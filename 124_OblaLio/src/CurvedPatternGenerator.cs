@@ -242,7 +242,7 @@ namespace OblaLio
         {
             List<Matrix> list = new List<Matrix>(count);
             Point3D startPoint = path.StartPoint;
-            IFrame referenceFrame = (IFrame)null;
+            IFrame referenceFrame = null;
             for (int i = 0; i < count; ++i)
             {
                 if (path == null)
