@@ -23,8 +23,8 @@ namespace OblaLio
             {
                 return false;
             }
-            IPart master1 = (IPart)null;
-            IOccurrence occurrence1 = (IOccurrence)null;
+            IPart master1 = null;
+            IOccurrence occurrence1 = null;
             List<IDatumTarget> datumTargetList = new List<IDatumTarget>();
             // Each target is reduced to its master. The first target fixes the root part and the
             // occurrence context, and a target from another root part fails the whole call.
@@ -52,7 +52,7 @@ namespace OblaLio
             {
                 return false;
             }
-            IDatumTargetSetFeature feature = (IDatumTargetSetFeature)null;
+            IDatumTargetSetFeature feature = null;
             IFeature feature2;
             // Either TryGetFeature fills feature2, or TryCreate fills feature. The null check
             // below picks whichever one succeeded.
