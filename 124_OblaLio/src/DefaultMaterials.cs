@@ -53,7 +53,7 @@ namespace OblaLio
             }
             // The gauge table stays null when the XML has no GaugeTables element, or when every
             // entry in it is null.
-            List<MaterialGaugeTable> materialGaugeTableList = (List<MaterialGaugeTable>)null;
+            List<MaterialGaugeTable> materialGaugeTableList = null;
             if (this.gaugeTables != null)
             {
                 materialGaugeTableList = new List<MaterialGaugeTable>(this.gaugeTables.Length);
