@@ -287,7 +287,7 @@ namespace OblaLio
             Vector stepY = innerStep.Value;
             int countX = rowCount;
             int countY = rowLength;
-            IDictionary<int, IPatternMember> indexInGenerator2RemovedPatternMember = (IDictionary<int, IPatternMember>)null;
+            IDictionary<int, IPatternMember> indexInGenerator2RemovedPatternMember = null;
             return new LinearPatternGenerator(stepX, countX, stepY, countY, indexInGenerator2RemovedPatternMember);
         }
 
