@@ -1184,7 +1184,7 @@ namespace OblaLio.Modeler
                     // pre-sized.
                     if (extension.IndexInLaminarLoops < resultLaminarLoops.Count)
                     {
-                        resultLaminarLoops[extension6.IndexInLaminarLoops] = new List<IEdge>(extension6.LaminarEdges);
+                        resultLaminarLoops[extension.IndexInLaminarLoops] = new List<IEdge>(extension.LaminarEdges);
                     }
                 }
             }
@@ -1588,7 +1588,7 @@ namespace OblaLio.Modeler
                     }
                 }
             }
-            return set;
+            return isolatedGroups;
         }
 
         /// <summary>
