@@ -24,34 +24,34 @@ namespace OblaLio.Commands
             }
             // Holds the new geometry for extrusion faces, collected over all faces and applied in
             // one ReplaceFaceGeometry call.
-            List<IFaceGeometry> list = new List<IFaceGeometry>();
+            List<IFaceGeometry> faceGeometries = new List<IFaceGeometry>();
             // Maps an edge of the extruded face to the face beyond it on the affected body. These
             // entries take priority over any reference face found on other bodies.
-            IDictionary<IEdge, IFace> dictionary = new Dictionary<IEdge, IFace>();
+            IDictionary<IEdge, IFace> ownReferenceFaces = new Dictionary<IEdge, IFace>();
             // Maps an edge to the reference face chosen from any visible nearby body, including
             // the affected body itself.
-            IDictionary<IEdge, IFace> dictionary2 = new Dictionary<IEdge, IFace>();
+            IDictionary<IEdge, IFace> referenceFaces = new Dictionary<IEdge, IFace>();
             // Maps each reference face to pairs of an extrusion face and a point on the reference
             // face. The second pass uses this to reshape ruled reference faces the other way.
-            MultiValueDictionary<IFace, Pair<IFace, Geometry.Point3D>> multiValueDictionary = new MultiValueDictionary<IFace, Pair<IFace, Geometry.Point3D>>();
+            MultiValueDictionary<IFace, Pair<IFace, Geometry.Point3D>> reshapePairs = new MultiValueDictionary<IFace, Pair<IFace, Geometry.Point3D>>();
             ISolidBody solidBody = ((IBodyForm)affectedBody.Form).Body;
             IModelerStatus status;
 
-            foreach (IFace item in extrudeInfo.AllFaces)
+            foreach (IFace extrudedFace in extrudeInfo.AllFaces)
             {
-                if (((ITopology)(object)item).IsDeleted)
+                if (((ITopology)(object)extrudedFace).IsDeleted)
                 {
                     continue;
                 }
                 // This is a copy, so edges can be removed as they are matched. An empty list means
                 // the face has no tracked edges and is skipped.
-                ICollection<IEdge> collection = new List<IEdge>(extrudeInfo.FaceEdges(item));
-                if (collection.Count == 0)
+                ICollection<IEdge> unmatchedEdges = new List<IEdge>(extrudeInfo.FaceEdges(extrudedFace));
+                if (unmatchedEdges.Count == 0)
                 {
                     continue;
                 }
-                ISurface surface = ((IHasSurface)item).Surface;
-                SurfaceType surfaceType = ((IHasSurface)item).SurfaceType;
+                ISurface surface = ((IHasSurface)extrudedFace).Surface;
+                SurfaceType surfaceType = ((IHasSurface)extrudedFace).SurfaceType;
                 foreach (IFace face in ((IBodyWithFacesInternal)(object)solidBody).Faces)
                 {
                     // Only faces of the affected body lying on the same surface as the extruded
@@ -60,44 +60,44 @@ namespace OblaLio.Commands
                     {
                         foreach (IEdge edge in face.Edges)
                         {
-                            foreach (IEdge item2 in extrudeInfo.FaceEdges(item))
+                            foreach (IEdge faceEdge in extrudeInfo.FaceEdges(extrudedFace))
                             {
-                                if (!((ITopology)(object)item2).IsDeleted && ((ISpatial)edge).ContainsPoint(((ITrimmedCurve)item2).MidPoint))
+                                if (!((ITopology)(object)faceEdge).IsDeleted && ((ISpatial)edge).ContainsPoint(((ITrimmedCurve)faceEdge).MidPoint))
                                 {
                                     // Records the body edge as a copy of the extrusion edge,
                                     // unless both are the same object.
-                                    if (edge != item2)
+                                    if (edge != faceEdge)
                                     {
-                                        ((ICopyEdgeTracker)(object)extrudeInfo.Tracker).OnCopyEdge(edge, item2);
+                                        ((ICopyEdgeTracker)(object)extrudeInfo.Tracker).OnCopyEdge(edge, faceEdge);
                                     }
                                     IFace firstMember = CollectionHelper.GetFirstMember<IFace>((IEnumerable<IFace>)edge.Faces);
                                     IFace adjacentFace = firstMember.GetAdjacentFace(edge);
                                     if (adjacentFace != null)
                                     {
-                                        bool flag = Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)firstMember, (IHasGeometry)(object)surface);
-                                        bool flag2 = Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)adjacentFace, (IHasGeometry)(object)surface);
+                                        bool firstOnSurface = Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)firstMember, (IHasGeometry)(object)surface);
+                                        bool adjacentOnSurface = Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)adjacentFace, (IHasGeometry)(object)surface);
                                         // The neighbour is taken only when exactly one side of the
                                         // edge lies on the extruded surface. If both sides or
                                         // neither do, the edge gets no entry here.
-                                        if (flag && !flag2)
+                                        if (firstOnSurface && !adjacentOnSurface)
                                         {
-                                            dictionary[item2] = adjacentFace;
+                                            ownReferenceFaces[faceEdge] = adjacentFace;
                                             extrudeInfo.StoreSmoothEdges(adjacentFace);
                                         }
-                                        else if (!flag && flag2)
+                                        else if (!firstOnSurface && adjacentOnSurface)
                                         {
-                                            dictionary[item2] = firstMember;
+                                            ownReferenceFaces[faceEdge] = firstMember;
                                             extrudeInfo.StoreSmoothEdges(firstMember);
                                         }
                                     }
                                     // Each extrusion edge is matched at most once per body edge.
                                     // Once every edge is matched, the face loop stops early.
-                                    collection.Remove(item2);
+                                    unmatchedEdges.Remove(faceEdge);
                                     break;
                                 }
                             }
                         }
-                        if (collection.Count == 0)
+                        if (unmatchedEdges.Count == 0)
                         {
                             break;
                         }
@@ -105,10 +105,10 @@ namespace OblaLio.Commands
                 }
                 // These boxes are used to cull distant bodies and faces before any exact geometric
                 // test.
-                Geometry.Box boundingBox = ((IBounded)(object)solidBody).GetBoundingBox(Geometry.Matrix.Identity);
-                Geometry.Box boundingBox2 = ((IBounded)(object)extrudeInfo.Extrusion).GetBoundingBox(Geometry.Matrix.Identity);
-                Geometry.Box boundingBox3 = ((IBounded)(object)item).GetBoundingBox(Geometry.Matrix.Identity);
-                Geometry.Direction direction = FaceGeometry.Normal(item);
+                Geometry.Box bodyBox = ((IBounded)(object)solidBody).GetBoundingBox(Geometry.Matrix.Identity);
+                Geometry.Box extrusionBox = ((IBounded)(object)extrudeInfo.Extrusion).GetBoundingBox(Geometry.Matrix.Identity);
+                Geometry.Box faceBox = ((IBounded)(object)extrudedFace).GetBoundingBox(Geometry.Matrix.Identity);
+                Geometry.Direction direction = FaceGeometry.Normal(extrudedFace);
                 // A negative height means the pull went the other way, so the direction is flipped
                 // to point along the pull.
                 if (extrudeInfo.Height < 0.0)
@@ -117,228 +117,228 @@ namespace OblaLio.Commands
                 }
                 IPart parent = extrudeInfo.AffectedBody.Parent;
                 IList<INominalBody> bodies = parent.Bodies;
-                MultiValueDictionary<IEdge, IFace> multiValueDictionary2 = new MultiValueDictionary<IEdge, IFace>();
-                foreach (INominalBody item3 in bodies)
+                MultiValueDictionary<IEdge, IFace> candidateFaces = new MultiValueDictionary<IEdge, IFace>();
+                foreach (INominalBody nominalBody in bodies)
                 {
                     // Hidden bodies are ignored only when a context is given to judge visibility.
-                    if (context != null && !IsVisibleInSpecificContext(context, item3, parent))
+                    if (context != null && !IsVisibleInSpecificContext(context, nominalBody, parent))
                     {
                         continue;
                     }
-                    ISolidBody solidBody2 = ((IBodyForm)item3.Form).Body;
-                    Geometry.Box boundingBox4 = ((IBounded)solidBody2).GetBoundingBox(Geometry.Matrix.Identity);
+                    ISolidBody otherSolidBody = ((IBodyForm)nominalBody.Form).Body;
+                    Geometry.Box otherBodyBox = ((IBounded)otherSolidBody).GetBoundingBox(Geometry.Matrix.Identity);
                     // Skips a body whose box misses both the affected body and the extrusion.
-                    if (Geometry.Box.Intersect(boundingBox4, boundingBox).IsEmpty && Geometry.Box.Intersect(boundingBox4, boundingBox2).IsEmpty)
+                    if (Geometry.Box.Intersect(otherBodyBox, bodyBox).IsEmpty && Geometry.Box.Intersect(otherBodyBox, extrusionBox).IsEmpty)
                     {
                         continue;
                     }
-                    foreach (IFace item4 in ((IBodyWithFacesInternal)solidBody2).Faces)
+                    foreach (IFace otherFace in ((IBodyWithFacesInternal)otherSolidBody).Faces)
                     {
                         // Faces on the extruded surface itself can never be a reference for its
                         // edges.
-                        if (((ITopology)(object)item4).IsDeleted || Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)item4, (IHasGeometry)(object)surface) || Geometry.Box.Intersect(((IBounded)(object)item4).GetBoundingBox(Geometry.Matrix.Identity), boundingBox3).IsEmpty)
+                        if (((ITopology)(object)otherFace).IsDeleted || Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)otherFace, (IHasGeometry)(object)surface) || Geometry.Box.Intersect(((IBounded)(object)otherFace).GetBoundingBox(Geometry.Matrix.Identity), faceBox).IsEmpty)
                         {
                             continue;
                         }
-                        foreach (IEdge item5 in extrudeInfo.FaceEdges(item))
+                        foreach (IEdge faceEdge in extrudeInfo.FaceEdges(extrudedFace))
                         {
-                            IFace value;
+                            IFace existing;
                             // Edges already resolved on the affected body are not reconsidered.
-                            if (((ITopology)(object)item5).IsDeleted || dictionary.TryGetValue(item5, out value))
+                            if (((ITopology)(object)faceEdge).IsDeleted || ownReferenceFaces.TryGetValue(faceEdge, out existing))
                             {
                                 continue;
                             }
                             // When an edge already has a candidate, a new face replaces it only if
                             // its normal is at least as well aligned with the pull direction. Ties
                             // go to the later face.
-                            if (dictionary2.TryGetValue(item5, out value) && Geometry.Vector.Dot(direction, FaceGeometry.Normal(value)) > Geometry.Vector.Dot(direction, FaceGeometry.Normal(item4)))
+                            if (referenceFaces.TryGetValue(faceEdge, out existing) && Geometry.Vector.Dot(direction, FaceGeometry.Normal(existing)) > Geometry.Vector.Dot(direction, FaceGeometry.Normal(otherFace)))
                             {
                                 continue;
                             }
-                            if (Geometry.Box.Intersect(((IBounded)(object)item5).GetBoundingBox(Geometry.Matrix.Identity), ((IBounded)(object)item4).GetBoundingBox(Geometry.Matrix.Identity)).IsEmpty)
+                            if (Geometry.Box.Intersect(((IBounded)(object)faceEdge).GetBoundingBox(Geometry.Matrix.Identity), ((IBounded)(object)otherFace).GetBoundingBox(Geometry.Matrix.Identity)).IsEmpty)
                             {
                                 continue;
                             }
                             // Straight edges on a cylinder are checked at the start, end and mid
                             // points, which is cheaper than a full curve containment test.
-                            if (((IHasSurface)item4).SurfaceType == SurfaceType.Cylinder && ((IHasGeometry)(object)item5).IsGeometry<ILine>() && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).StartPoint) && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).EndPoint) && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).MidPoint))
+                            if (((IHasSurface)otherFace).SurfaceType == SurfaceType.Cylinder && ((IHasGeometry)(object)faceEdge).IsGeometry<ILine>() && ((ISpatial)otherFace).ContainsPoint(((ITrimmedCurve)faceEdge).StartPoint) && ((ISpatial)otherFace).ContainsPoint(((ITrimmedCurve)faceEdge).EndPoint) && ((ISpatial)otherFace).ContainsPoint(((ITrimmedCurve)faceEdge).MidPoint))
                             {
-                                dictionary2[item5] = item4;
+                                referenceFaces[faceEdge] = otherFace;
                             }
-                            else if (item4.ContainsCurve(new TrimmedCurve(((ITrimmedCurve)(object)item5).Curve, ((ITrimmedCurve)(object)item5).Interval), true))
+                            else if (otherFace.ContainsCurve(new TrimmedCurve(((ITrimmedCurve)(object)faceEdge).Curve, ((ITrimmedCurve)(object)faceEdge).Interval), true))
                             {
-                                dictionary2[item5] = item4;
+                                referenceFaces[faceEdge] = otherFace;
                             }
                             else
                             {
                                 // A face that touches the edge box but does not contain the edge
                                 // is kept only as a fallback candidate.
-                                multiValueDictionary2.Add(item5, item4);
+                                candidateFaces.Add(faceEdge, otherFace);
                             }
                         }
                     }
                 }
-                foreach (IEdge item6 in extrudeInfo.FaceEdges(item))
+                foreach (IEdge faceEdge in extrudeInfo.FaceEdges(extrudedFace))
                 {
-                    IFace value2 = null;
+                    IFace reference = null;
                     // Fallback for edges with no reference face: take the first common face of the
                     // edge's vertices that is also a candidate and passes IsValidReferenceFace.
-                    if (!dictionary.TryGetValue(item6, out value2) && !dictionary2.TryGetValue(item6, out value2) && multiValueDictionary2.ContainsKey(item6))
+                    if (!ownReferenceFaces.TryGetValue(faceEdge, out reference) && !referenceFaces.TryGetValue(faceEdge, out reference) && candidateFaces.ContainsKey(faceEdge))
                     {
-                        ICollection<IFace> values = multiValueDictionary2.GetValues(item6);
-                        foreach (IFace item7 in SearchCommonFacesOfEdgeVertices(item, item6))
+                        ICollection<IFace> values = candidateFaces.GetValues(faceEdge);
+                        foreach (IFace commonFace in SearchCommonFacesOfEdgeVertices(extrudedFace, faceEdge))
                         {
-                            if (values.Contains(item7) && IsValidReferenceFace(item7, item6))
+                            if (values.Contains(commonFace) && IsValidReferenceFace(commonFace, faceEdge))
                             {
-                                dictionary2[item6] = item7;
+                                referenceFaces[faceEdge] = commonFace;
                                 break;
                             }
                         }
                     }
                 }
                 // The edge list is rebuilt because the first pass emptied it.
-                collection = new List<IEdge>(extrudeInfo.FaceEdges(item));
+                unmatchedEdges = new List<IEdge>(extrudeInfo.FaceEdges(extrudedFace));
                 foreach (IFace face in ((IBodyWithFacesInternal)extrudeInfo.Extrusion).Faces)
                 {
                     if (((IHasSurface)face).SurfaceType != surfaceType || !Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)face, (IHasGeometry)(object)surface))
                     {
                         continue;
                     }
-                    foreach (IEdge edge2 in face.Edges)
+                    foreach (IEdge extrusionEdge in face.Edges)
                     {
-                        foreach (IEdge item8 in extrudeInfo.FaceEdges(item))
+                        foreach (IEdge faceEdge in extrudeInfo.FaceEdges(extrudedFace))
                         {
-                            if (((ITopology)(object)item8).IsDeleted)
+                            if (((ITopology)(object)faceEdge).IsDeleted)
                             {
                                 continue;
                             }
-                            Geometry.Point3D midPoint = edge2.MidPoint;
+                            Geometry.Point3D midPoint = extrusionEdge.MidPoint;
                             // The tolerance is the larger of the edge's vertex precision and the
                             // global length accuracy, so loosely toleranced edges still match.
-                            double val = Math.Max(EdgeHelper.PrecisionWithVertices(item8), Geometry.Accuracy.LengthAccuracy);
-                            if (!midPoint.IsInVicinity(((IHasCurve)item8).ProjectPoint(midPoint).Point, val))
+                            double tolerance = Math.Max(EdgeHelper.PrecisionWithVertices(faceEdge), Geometry.Accuracy.LengthAccuracy);
+                            if (!midPoint.IsInVicinity(((IHasCurve)faceEdge).ProjectPoint(midPoint).Point, tolerance))
                             {
                                 continue;
                             }
-                            IFace firstMember2 = CollectionHelper.GetFirstMember<IFace>((IEnumerable<IFace>)edge2.Faces);
-                            IFace adjacentFace2 = firstMember2.GetAdjacentFace(edge2);
-                            IFace value3;
-                            if (!dictionary.TryGetValue(item8, out value3))
+                            IFace firstMember = CollectionHelper.GetFirstMember<IFace>((IEnumerable<IFace>)extrusionEdge.Faces);
+                            IFace adjacentFace = firstMember.GetAdjacentFace(extrusionEdge);
+                            IFace reference;
+                            if (!ownReferenceFaces.TryGetValue(faceEdge, out reference))
                             {
-                                dictionary2.TryGetValue(item8, out value3);
+                                referenceFaces.TryGetValue(faceEdge, out reference);
                             }
-                            if (value3 != null)
+                            if (reference != null)
                             {
-                                IFace iFace;
+                                IFace faceToReshape;
                                 // The face to reshape is whichever side of the extrusion edge is
                                 // not on the extruded surface. When both sides or neither lie on
                                 // that surface, the edge is skipped.
-                                if (adjacentFace2 != null && Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)firstMember2, (IHasGeometry)(object)surface))
+                                if (adjacentFace != null && Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)firstMember, (IHasGeometry)(object)surface))
                                 {
-                                    iFace = adjacentFace2;
+                                    faceToReshape = adjacentFace;
                                 }
                                 else
                                 {
-                                    if (adjacentFace2 == null || !Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)adjacentFace2, (IHasGeometry)(object)surface))
+                                    if (adjacentFace == null || !Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)adjacentFace, (IHasGeometry)(object)surface))
                                     {
                                         continue;
                                     }
-                                    iFace = firstMember2;
+                                    faceToReshape = firstMember;
                                 }
                                 // Ruled reference surfaces are skipped unless shapeModelerSurface
                                 // is set. Faces that already share the reference geometry also
                                 // need no change.
-                                if ((!shapeModelerSurface && ((IHasSurface)value3).SurfaceType == SurfaceType.RuledSurface) || Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)iFace, (IHasGeometry)(object)value3))
+                                if ((!shapeModelerSurface && ((IHasSurface)reference).SurfaceType == SurfaceType.RuledSurface) || Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)faceToReshape, (IHasGeometry)(object)reference))
                                 {
                                     continue;
                                 }
-                                ISurfaceEvaluation surfaceEvaluation = ((IHasSurface)value3).ProjectPointToSurface(midPoint);
-                                ISurfaceEvaluation surfaceEvaluation2 = ((IHasSurface)iFace).ProjectPointToSurface(midPoint);
-                                double num = Geometry.Vector.Dot(surfaceEvaluation.Normal, surfaceEvaluation2.Normal);
+                                ISurfaceEvaluation referenceEvaluation = ((IHasSurface)reference).ProjectPointToSurface(midPoint);
+                                ISurfaceEvaluation faceEvaluation = ((IHasSurface)faceToReshape).ProjectPointToSurface(midPoint);
+                                double normalDot = Geometry.Vector.Dot(referenceEvaluation.Normal, faceEvaluation.Normal);
                                 // Faces whose normals are nearly perpendicular are skipped, since
                                 // |dot| < 0.17 means an angle of roughly 80 to 100 degrees. A
                                 // negative dot means the normals are opposed, so the new face's
                                 // sense is flipped.
-                                if (Math.Abs(num) < 0.17)
+                                if (Math.Abs(normalDot) < 0.17)
                                 {
                                     continue;
                                 }
-                                bool reversed = num < 0.0;
+                                bool reversed = normalDot < 0.0;
                                 // exceptFace is never reshaped, and no reverse pair is recorded
                                 // for it.
-                                if (iFace != exceptFace)
+                                if (faceToReshape != exceptFace)
                                 {
-                                    list.Add((IFaceGeometry)(object)new FaceGeometry(iFace, ((IHasSurface)value3).Surface, iFace.IsReversed != reversed));
-                                    foreach (IEdge edge3 in value3.Edges)
+                                    faceGeometries.Add((IFaceGeometry)(object)new FaceGeometry(faceToReshape, ((IHasSurface)reference).Surface, faceToReshape.IsReversed != reversed));
+                                    foreach (IEdge referenceEdge in reference.Edges)
                                     {
                                         // Looks for a point on the reference face that lies off
                                         // the reshaped face, to use in the second pass. If none is
                                         // found, the edge midpoint is kept.
-                                        Geometry.Point3D midPoint2 = edge3.MidPoint;
-                                        if (!((ISpatial)iFace).ContainsPoint(midPoint2))
+                                        Geometry.Point3D edgeMidPoint = referenceEdge.MidPoint;
+                                        if (!((ISpatial)faceToReshape).ContainsPoint(edgeMidPoint))
                                         {
-                                            midPoint = midPoint2;
+                                            midPoint = edgeMidPoint;
                                             break;
                                         }
                                     }
-                                    multiValueDictionary.Add(value3, new Pair<IFace, Geometry.Point3D>(iFace, midPoint));
+                                    reshapePairs.Add(reference, new Pair<IFace, Geometry.Point3D>(faceToReshape, midPoint));
                                 }
                             }
                             // Only the first matching extrusion edge is used for each face edge.
-                            collection.Remove(item8);
+                            unmatchedEdges.Remove(faceEdge);
                             break;
                         }
                     }
-                    if (collection.Count == 0)
+                    if (unmatchedEdges.Count == 0)
                     {
                         break;
                     }
                 }
             }
             status = (IModelerStatus)new ModelerStatus(false);
-            OblaLio.Collections.Set<IFace> set = new OblaLio.Collections.Set<IFace>();
-            bool flag3 = ((IBodyWithFacesInternal)extrudeInfo.Extrusion).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
+            OblaLio.Collections.Set<IFace> droppedFaces = new OblaLio.Collections.Set<IFace>();
+            bool replaced = ((IBodyWithFacesInternal)extrudeInfo.Extrusion).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)faceGeometries, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
             // If the batch replacement fails, the faces reported in status are dropped and the
-            // rest is retried once. Dropped faces go into set so the second pass leaves them out.
-            if (!flag3 && status.Faces.Count > 0)
+            // rest is retried once. Dropped faces go into droppedFaces so the second pass leaves them out.
+            if (!replaced && status.Faces.Count > 0)
             {
-                bool flag4 = false;
-                using (CollectionModifier<IFaceGeometry> modifier = CollectionHelper.GetModifier<IFaceGeometry>((System.Collections.Generic.ICollection<IFaceGeometry>)list))
+                bool dropped = false;
+                using (CollectionModifier<IFaceGeometry> modifier = CollectionHelper.GetModifier<IFaceGeometry>((System.Collections.Generic.ICollection<IFaceGeometry>)faceGeometries))
                 {
-                    foreach (IFaceGeometry item9 in list)
+                    foreach (IFaceGeometry faceGeometry in faceGeometries)
                     {
-                        if (status.Faces.Contains(item9.Face))
+                        if (status.Faces.Contains(faceGeometry.Face))
                         {
-                            flag4 = true;
-                            modifier.Remove(item9);
-                            set.Add(item9.Face);
+                            dropped = true;
+                            modifier.Remove(faceGeometry);
+                            droppedFaces.Add(faceGeometry.Face);
                         }
                     }
                 }
-                if (flag4 && list.Count > 0)
+                if (dropped && faceGeometries.Count > 0)
                 {
-                    flag3 = ((IBodyWithFacesInternal)extrudeInfo.Extrusion).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
+                    replaced = ((IBodyWithFacesInternal)extrudeInfo.Extrusion).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)faceGeometries, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
                 }
             }
             // The second pass runs only with a context and after a successful first pass. It
             // reshapes the affected body's non-rotational ruled faces onto the ruled surface of
             // the matching extrusion face, taking the first usable pair per key.
-            if (flag3 && context != null)
+            if (replaced && context != null)
             {
-                list.Clear();
-                foreach (IFace key in multiValueDictionary.Keys)
+                faceGeometries.Clear();
+                foreach (IFace key in reshapePairs.Keys)
                 {
                     if (((ITopology)key).IsDeleted || ((IHasSurface)key).SurfaceType != SurfaceType.RuledSurface || key.Body != solidBody || key.IsRotational)
                         continue;
-                    foreach (Pair<IFace, Geometry.Point3D> item10 in multiValueDictionary.GetValues(key))
+                    foreach (Pair<IFace, Geometry.Point3D> pair in reshapePairs.GetValues(key))
                     {
-                        if (!set.Contains(item10.First))
+                        if (!droppedFaces.Contains(pair.First))
                         {
-                            IFace first = item10.First;
-                            Geometry.Point3D second = item10.Second;
+                            IFace first = pair.First;
+                            Geometry.Point3D second = pair.Second;
                             if (!((ITopology)first).IsDeleted && ((IHasSurface)first).SurfaceType == SurfaceType.RuledSurface && !Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)key, (IHasGeometry)first))
                             {
-                                list.Add((IFaceGeometry)new FaceGeometry(key, ((IHasSurface)first).Surface, second, false)
+                                faceGeometries.Add((IFaceGeometry)new FaceGeometry(key, ((IHasSurface)first).Surface, second, false)
                                 {
                                     FixEdgesVertices = true
                                 });
@@ -350,7 +350,7 @@ namespace OblaLio.Commands
                 BodyTracker bodyTracker = new BodyTracker(affectedBody, Array.Empty<INominalBody>());
                 // The tracker follows face changes on the affected body. This result is not
                 // returned.
-                flag3 = ((IBodyWithFacesInternal)solidBody).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)(object)bodyTracker, (IModelerStatus)null);
+                replaced = ((IBodyWithFacesInternal)solidBody).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)faceGeometries, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)(object)bodyTracker, (IModelerStatus)null);
             }
         }
 
