@@ -268,7 +268,7 @@ namespace OblaLio.Commands
                                 // for it.
                                 if (faceToReshape != exceptFace)
                                 {
-                                    faceGeometries.Add((IFaceGeometry)(object)new FaceGeometry(faceToReshape, ((IHasSurface)reference).Surface, faceToReshape.IsReversed != reversed));
+                                    faceGeometries.Add(new FaceGeometry(faceToReshape, ((IHasSurface)reference).Surface, faceToReshape.IsReversed != reversed));
                                     foreach (IEdge referenceEdge in reference.Edges)
                                     {
                                         // Looks for a point on the reference face that lies off
@@ -295,7 +295,7 @@ namespace OblaLio.Commands
                     }
                 }
             }
-            status = (IModelerStatus)new ModelerStatus(false);
+            status = new ModelerStatus(false);
             OblaLio.Collections.Set<IFace> droppedFaces = new OblaLio.Collections.Set<IFace>();
             bool replaced = ((IBodyWithFacesInternal)extrudeInfo.Extrusion).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)faceGeometries, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
             // If the batch replacement fails, the faces reported in status are dropped and the
@@ -338,7 +338,7 @@ namespace OblaLio.Commands
                             Geometry.Point3D second = pair.Second;
                             if (!((ITopology)first).IsDeleted && ((IHasSurface)first).SurfaceType == SurfaceType.RuledSurface && !Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)key, (IHasGeometry)first))
                             {
-                                faceGeometries.Add((IFaceGeometry)new FaceGeometry(key, ((IHasSurface)first).Surface, second, false)
+                                faceGeometries.Add(new FaceGeometry(key, ((IHasSurface)first).Surface, second, false)
                                 {
                                     FixEdgesVertices = true
                                 });
