@@ -367,22 +367,22 @@ namespace OblaLio.Commands
                 return false;
             }
             // Pairs each source face with every tool face lying on the same surface.
-            MultiValueDictionary<IFace, IFace> source = new MultiValueDictionary<IFace, IFace>();
-            foreach (IFace item in ((IBodyWithFacesInternal)(object)sourceBody).Faces)
+            MultiValueDictionary<IFace, IFace> coincidentToolFaces = new MultiValueDictionary<IFace, IFace>();
+            foreach (IFace sourceFace in ((IBodyWithFacesInternal)(object)sourceBody).Faces)
             {
-                foreach (IFace item2 in ((IBodyWithFacesInternal)(object)toolBody).Faces)
+                foreach (IFace toolFace in ((IBodyWithFacesInternal)(object)toolBody).Faces)
                 {
-                    if (Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)item, (IHasGeometry)(object)item2))
+                    if (Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)sourceFace, (IHasGeometry)(object)toolFace))
                     {
-                        source.Add(item, item2);
+                        coincidentToolFaces.Add(sourceFace, toolFace);
                     }
                 }
             }
-            List<IFaceGeometry> list = new List<IFaceGeometry>();
-            Dictionary<IFace, IFace> dictionary = new Dictionary<IFace, IFace>();
-            foreach (IFace key in source.Keys)
+            List<IFaceGeometry> faceGeometries = new List<IFaceGeometry>();
+            Dictionary<IFace, IFace> matchedSideFaces = new Dictionary<IFace, IFace>();
+            foreach (IFace key in coincidentToolFaces.Keys)
             {
-                ICollection<IFace> values = source.GetValues(key);
+                ICollection<IFace> values = coincidentToolFaces.GetValues(key);
                 foreach (IEdge edge in key.Edges)
                 {
                     // Only sharp convex edges bound a side face that can be matched.
@@ -390,45 +390,45 @@ namespace OblaLio.Commands
                     {
                         continue;
                     }
-                    IFace iFace = EdgeHelper.GetNeighborFace((IEdge)(object)edge, (IFace)(object)key);
+                    IFace sideFace = EdgeHelper.GetNeighborFace((IEdge)(object)edge, (IFace)(object)key);
                     // The dictionary makes sure each side face gets at most one new geometry,
                     // which is needed because Add would throw on a duplicate key.
-                    if (iFace == null || dictionary.ContainsKey(iFace))
+                    if (sideFace == null || matchedSideFaces.ContainsKey(sideFace))
                     {
                         continue;
                     }
-                    bool flag = false;
+                    bool matched = false;
                     Geometry.Point3D midPoint = ((ITrimmedCurve)((ITrimmedCurve)(object)edge)).MidPoint;
-                    foreach (IFace item3 in values)
+                    foreach (IFace toolFace in values)
                     {
-                        foreach (IEdge edge2 in item3.Edges)
+                        foreach (IEdge toolEdge in toolFace.Edges)
                         {
                             // A tool edge matches when it is convex and passes through the source
                             // edge's midpoint.
-                            if (edge2.Type != EdgeType.Convex || edge2.IsSmooth || !((ISpatial)((ISpatial)edge2)).ContainsPoint(midPoint))
+                            if (toolEdge.Type != EdgeType.Convex || toolEdge.IsSmooth || !((ISpatial)((ISpatial)toolEdge)).ContainsPoint(midPoint))
                             {
                                 continue;
                             }
-                            IFace iFace2 = EdgeHelper.GetNeighborFace((IEdge)(object)edge2, (IFace)(object)item3);
-                            if (iFace2 == null)
+                            IFace toolSideFace = EdgeHelper.GetNeighborFace((IEdge)(object)toolEdge, (IFace)(object)toolFace);
+                            if (toolSideFace == null)
                             {
                                 continue;
                             }
-                            ISurfaceEvaluation surfaceEvaluation = ((IHasSurface)iFace2).ProjectPointToSurface(midPoint);
-                            ISurfaceEvaluation surfaceEvaluation2 = ((IHasSurface)iFace).ProjectPointToSurface(midPoint);
-                            double num = Geometry.Vector.Dot(surfaceEvaluation.Normal, surfaceEvaluation2.Normal);
+                            ISurfaceEvaluation toolEvaluation = ((IHasSurface)toolSideFace).ProjectPointToSurface(midPoint);
+                            ISurfaceEvaluation sideEvaluation = ((IHasSurface)sideFace).ProjectPointToSurface(midPoint);
+                            double normalDot = Geometry.Vector.Dot(toolEvaluation.Normal, sideEvaluation.Normal);
                             // The same near-perpendicular cutoff as in ShapeByTool: |dot| ≥ 0.17
                             // is required, and a negative dot flips the face sense.
-                            if (!(Math.Abs(num) < 0.17))
+                            if (!(Math.Abs(normalDot) < 0.17))
                             {
-                                dictionary.Add(iFace, iFace2);
-                                bool reversed = num < 0.0;
-                                list.Add((IFaceGeometry)(object)new FaceGeometry(iFace, ((IHasSurface)iFace2).Surface, iFace.IsReversed != reversed));
-                                flag = true;
+                                matchedSideFaces.Add(sideFace, toolSideFace);
+                                bool reversed = normalDot < 0.0;
+                                faceGeometries.Add((IFaceGeometry)(object)new FaceGeometry(sideFace, ((IHasSurface)toolSideFace).Surface, sideFace.IsReversed != reversed));
+                                matched = true;
                                 break;
                             }
                         }
-                        if (flag)
+                        if (matched)
                         {
                             break;
                         }
@@ -436,7 +436,7 @@ namespace OblaLio.Commands
                 }
             }
             IModelerStatus status = new ModelerStatus(false);
-            return ((IBodyWithFacesInternal)(object)sourceBody).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
+            return ((IBodyWithFacesInternal)(object)sourceBody).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)faceGeometries, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace OblaLio.Commands
         /// </summary>
         public static bool IsPotentialVolume(System.Collections.Generic.ICollection<INominalFace> nomFaces)
         {
-            IList<int> list = new List<int>();
+            IList<int> adjacentCounts = new List<int>();
             if (nomFaces.Count == 0)
             {
                 return false;
@@ -503,7 +503,7 @@ namespace OblaLio.Commands
             }
             // This stays null until the first face, is true while every face so far lies on the
             // first face's plane, and becomes false for good once one does not.
-            bool? flag3 = null;
+            bool? allOnOnePlane = null;
             IPlane plane = null;
             foreach (INominalFace nomFace in nomFaces)
             {
@@ -511,38 +511,38 @@ namespace OblaLio.Commands
                 {
                     return false;
                 }
-                if (!flag3.HasValue)
+                if (!allOnOnePlane.HasValue)
                 {
                     plane = ((IHasSurface)((IDesignFace)nomFace).ModelerFace).GetSurface<IPlane>();
-                    flag3 = plane != null;
+                    allOnOnePlane = plane != null;
                 }
-                else if (flag3.Value)
+                else if (allOnOnePlane.Value)
                 {
-                    flag3 = Geometry.GeometryComparisonHelper.CoincidentForms((IGeometry)(object)plane, (IGeometry)(object)((IHasSurface)((IDesignFace)nomFace).ModelerFace).GetSurface<IPlane>());
+                    allOnOnePlane = Geometry.GeometryComparisonHelper.CoincidentForms((IGeometry)(object)plane, (IGeometry)(object)((IHasSurface)((IDesignFace)nomFace).ModelerFace).GetSurface<IPlane>());
                 }
-                int num = 0;
+                int adjacentCount = 0;
                 foreach (INominalFace adjacentFace in nomFace.AdjacentFaces)
                 {
-                    foreach (INominalFace item in nomFaces)
+                    foreach (INominalFace member in nomFaces)
                     {
                         // Counts each adjacent face at most once if it is another member of the
                         // set. For example, three faces meeting pairwise each score 2.
-                        if (item != nomFace && adjacentFace == item)
+                        if (member != nomFace && adjacentFace == member)
                         {
-                            num++;
+                            adjacentCount++;
                             break;
                         }
                     }
                 }
-                list.Add(num);
+                adjacentCounts.Add(adjacentCount);
             }
-            if (flag3.HasValue && flag3.Value)
+            if (allOnOnePlane.HasValue && allOnOnePlane.Value)
             {
                 return false;
             }
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < adjacentCounts.Count; i++)
             {
-                if (list[i] < 2)
+                if (adjacentCounts[i] < 2)
                 {
                     return false;
                 }
