@@ -423,7 +423,7 @@ namespace OblaLio.Commands
                             {
                                 matchedSideFaces.Add(sideFace, toolSideFace);
                                 bool reversed = normalDot < 0.0;
-                                faceGeometries.Add((IFaceGeometry)(object)new FaceGeometry(sideFace, ((IHasSurface)toolSideFace).Surface, sideFace.IsReversed != reversed));
+                                faceGeometries.Add(new FaceGeometry(sideFace, ((IHasSurface)toolSideFace).Surface, sideFace.IsReversed != reversed));
                                 matched = true;
                                 break;
                             }
