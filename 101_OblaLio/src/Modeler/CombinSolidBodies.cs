@@ -60,7 +60,7 @@ namespace OblaLio.Modeler
         {
             for (; ; )
             {
-                bool flag;
+                bool succeeded;
                 // The tracker block is created outside the transaction so it is disposed after the
                 // transaction has either committed or rolled back; tracked changes reach the
                 // caller only after the model change is final.
@@ -72,30 +72,30 @@ namespace OblaLio.Modeler
                         {
                             // The worker gets the buffered tracker, not the caller's, so its
                             // notifications stay pending until the block commits.
-                            flag = CombineWorker(targetBody, toolBody, targetLoop, toolLoop, bufferedTrackerBlock.Tracker);
+                            succeeded = CombineWorker(targetBody, toolBody, targetLoop, toolLoop, bufferedTrackerBlock.Tracker);
                         }
                         catch (Exception ex)
                         {
                             // Any exception counts as failure; only the message is written to the
                             // trace output and the stack is not kept.
                             Trace.WriteLine(ex.Message);
-                            flag = false;
+                            succeeded = false;
                         }
-                        if (flag)
+                        if (succeeded)
                         {
                             // Without this commit, disposing the transaction discards every change
                             // made by the worker.
                             modelerTransaction.Commit();
                         }
                     }
-                    if (flag)
+                    if (succeeded)
                     {
                         // Flushes buffered tracker events only after the model change was kept, so
                         // the tracker never reports changes that were rolled back.
                         bufferedTrackerBlock.Commit();
                     }
                 }
-                return flag;
+                return succeeded;
             }
         }
 
@@ -188,31 +188,31 @@ namespace OblaLio.Modeler
         {
             for (; ; )
             {
-                bool flag;
+                bool succeeded;
                 using (BufferedTrackerBlock bufferedTrackerBlock = new BufferedTrackerBlock(tracker))
                 {
                     using (ModelerTransaction modelerTransaction = new ModelerTransaction())
                     {
                         try
                         {
-                            flag = CombineWorker(targetBody, openFaces, bufferedTrackerBlock.Tracker);
+                            succeeded = CombineWorker(targetBody, openFaces, bufferedTrackerBlock.Tracker);
                         }
                         catch (Exception ex)
                         {
                             Trace.WriteLine(ex.Message);
-                            flag = false;
+                            succeeded = false;
                         }
-                        if (flag)
+                        if (succeeded)
                         {
                             modelerTransaction.Commit();
                         }
                     }
-                    if (flag)
+                    if (succeeded)
                     {
                         bufferedTrackerBlock.Commit();
                     }
                 }
-                return flag;
+                return succeeded;
             }
         }
 
@@ -558,31 +558,31 @@ namespace OblaLio.Modeler
         {
             for (; ; )
             {
-                bool flag;
+                bool succeeded;
                 using (BufferedTrackerBlock bufferedTrackerBlock = new BufferedTrackerBlock(tracker))
                 {
                     using (ModelerTransaction modelerTransaction = new ModelerTransaction())
                     {
                         try
                         {
-                            flag = CombineWorker(targetBody, toolBody, bufferedTrackerBlock.Tracker);
+                            succeeded = CombineWorker(targetBody, toolBody, bufferedTrackerBlock.Tracker);
                         }
                         catch (Exception ex)
                         {
                             Trace.WriteLine(ex.Message);
-                            flag = false;
+                            succeeded = false;
                         }
-                        if (flag)
+                        if (succeeded)
                         {
                             modelerTransaction.Commit();
                         }
                     }
-                    if (flag)
+                    if (succeeded)
                     {
                         bufferedTrackerBlock.Commit();
                     }
                 }
-                return flag;
+                return succeeded;
             }
         }
 
@@ -769,7 +769,7 @@ namespace OblaLio.Modeler
         {
             for (; ; )
             {
-                bool flag;
+                bool succeeded;
 
                 using (BufferedTrackerBlock bufferedTrackerBlock = new BufferedTrackerBlock(tracker))
                 {
@@ -777,24 +777,24 @@ namespace OblaLio.Modeler
                     {
                         try
                         {
-                            flag = CombineWorker(targetBody, toolBody, bufferedTrackerBlock.Tracker);
+                            succeeded = CombineWorker(targetBody, toolBody, bufferedTrackerBlock.Tracker);
                         }
                         catch (Exception ex)
                         {
                             Trace.WriteLine(ex.Message);
-                            flag = false;
+                            succeeded = false;
                         }
-                        if (flag)
+                        if (succeeded)
                         {
                             modelerTransaction.Commit();
                         }
                     }
-                    if (flag)
+                    if (succeeded)
                     {
                         bufferedTrackerBlock.Commit();
                     }
                 }
-                return flag;
+                return succeeded;
             }
         }
 
