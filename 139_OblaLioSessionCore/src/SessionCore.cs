@@ -497,9 +497,9 @@ namespace OblaLio.SessionCore
 		/// </summary>
 		protected void StartRoll(RollEventType rollEventType, RollDirection rollDirection)
 		{
-			int num = this.rollingNesting;
-			this.rollingNesting = num + 1;
-			if (0 == num)
+			int previousNesting = this.rollingNesting;
+			this.rollingNesting = previousNesting + 1;
+			if (0 == previousNesting)
 			{
 				UndoManagerOnRolling(rollDirection);
 				this.OnRolling(new SessionRollEventArgs(rollEventType, rollDirection));
@@ -509,9 +509,9 @@ namespace OblaLio.SessionCore
 		protected void EndRoll(RollEventType rollEventType, RollDirection rollDirection)
 		{
 			SessionCore session = this;
-			int num = this.rollingNesting - 1;
-			session.rollingNesting = num;
-			if (0 == num)
+			int nesting = this.rollingNesting - 1;
+			session.rollingNesting = nesting;
+			if (0 == nesting)
 			{
 				this.OnRolled(new SessionRollEventArgs(rollEventType, rollDirection));
 				UndoManagerOnRolled(rollDirection);
@@ -1054,8 +1054,8 @@ namespace OblaLio.SessionCore
 			finally
 			{
 				instance.DebugAssertOnAddUndoAction = debugAssertOnAddUndoAction;
-				int num = Interlocked.Decrement(ref this.playCommandLevel);
-				if (num == 0)
+				int playLevel = Interlocked.Decrement(ref this.playCommandLevel);
+				if (playLevel == 0)
 				{
 					this.OnCommandPlayCompleted(EventArgs.Empty);
 				}
@@ -1386,17 +1386,17 @@ namespace OblaLio.SessionCore
 			{
 				return SessionCore.GetCommandAttribute(command).SkipGlobalDefinitionUpdatesOnApply;
 			}
-			int num = 0;
-			foreach (ICommand command2 in commandArrayCommand.Commands)
+			int commandCount = 0;
+			foreach (ICommand subCommand in commandArrayCommand.Commands)
 			{
-				if (!this.GetSkipUpdateAttribute(command2))
+				if (!this.GetSkipUpdateAttribute(subCommand))
 				{
 					return false;
 				}
-				num++;
+				commandCount++;
 			}
-			// num > 0 makes an empty array count as not skippable.
-			return num > 0;
+			// commandCount > 0 makes an empty array count as not skippable.
+			return commandCount > 0;
 		}
 
 		/// <summary>
@@ -1548,7 +1548,7 @@ namespace OblaLio.SessionCore
 			{
 				instance.DebugAssertOnAddUndoAction = false;
 				docsWereChanged = false;
-				int num = 0;
+				int updatedCount = 0;
 				foreach (IDocument document in SessionCore.DocumentsWithContents)
 				{
 					if (document.NeedsUpdate)
@@ -1568,7 +1568,7 @@ namespace OblaLio.SessionCore
 						}
 						CommandSTUpdateEventArgs action = new CommandSTUpdateEventArgs(document);
 						this.OnCommandUpdateShareTopology(action);
-						num++;
+						updatedCount++;
 						docsWereChanged = true;
 						if (updateAutosave && RuntimeHelper.Current != RuntimeEnvironment.Service)
 						{
