@@ -89,17 +89,17 @@ namespace OblaLio.Commands
                                     else if (u == nurbsData.uN - 3)
                                         u += 2;
                                 }
-                                int num = controlPoint.AbsoluteIndex.Second;
+                                int v = controlPoint.AbsoluteIndex.Second;
                                 if (raisedV)
                                 {
                                     // This applies the same index remapping as the u direction,
                                     // for the v direction.
-                                    if (num > 0 && num < nurbsData.vN - 3)
-                                        ++num;
-                                    else if (num == nurbsData.vN - 3)
-                                        num += 2;
+                                    if (v > 0 && v < nurbsData.vN - 3)
+                                        ++v;
+                                    else if (v == nurbsData.vN - 3)
+                                        v += 2;
                                 }
-                                adjustedCps.Add(new Pair<int, int>(u, num));
+                                adjustedCps.Add(new Pair<int, int>(u, v));
                             }
                         }
                     }
@@ -217,13 +217,13 @@ namespace OblaLio.Commands
                         // 0 and uN-1, get the same position, so the periodic surface stays closed.
                         if (!(controlPoint1.Position == originalPoints[1, index].Position) || !(controlPoint2.Position == originalPoints[data.uN - 2, index].Position))
                         {
-                            double num = (originalPoints[data.uN - 2, index].Position - originalPoints[1, index].Position).Magnitude;
+                            double span = (originalPoints[data.uN - 2, index].Position - originalPoints[1, index].Position).Magnitude;
                             // The seam point is placed on the line between its two neighbours. It
                             // keeps the fraction of that span it had before the move. For example,
                             // if the seam point was 1 from index 1 and the neighbours were 4
                             // apart, t = 0.25. If the neighbours coincided (span 0), the point
                             // goes to the midpoint, t = 0.5, which avoids a division by zero.
-                            double t = num == 0.0 ? 0.5 : (originalPoints[0, index].Position - originalPoints[1, index].Position).Magnitude / num;
+                            double t = span == 0.0 ? 0.5 : (originalPoints[0, index].Position - originalPoints[1, index].Position).Magnitude / span;
                             Point3D position = controlPoint1.Position + (controlPoint2.Position - controlPoint1.Position) * t;
                             newPoints[0, index] = new ControlPoint(position, newPoints[0, index].Weight);
                             newPoints[data.uN - 1, index] = new ControlPoint(position, newPoints[data.uN - 1, index].Weight);
@@ -238,8 +238,8 @@ namespace OblaLio.Commands
                         ControlPoint controlPoint2 = newPoints[index, data.vN - 2];
                         if (!(controlPoint1.Position == originalPoints[index, 1].Position) || !(controlPoint2.Position == originalPoints[index, data.vN - 2].Position))
                         {
-                            double num = (originalPoints[index, data.vN - 2].Position - originalPoints[index, 1].Position).Magnitude;
-                            double t = num == 0.0 ? 0.5 : (originalPoints[index, 0].Position - originalPoints[index, 1].Position).Magnitude / num;
+                            double span = (originalPoints[index, data.vN - 2].Position - originalPoints[index, 1].Position).Magnitude;
+                            double t = span == 0.0 ? 0.5 : (originalPoints[index, 0].Position - originalPoints[index, 1].Position).Magnitude / span;
                             Point3D position = controlPoint1.Position + (controlPoint2.Position - controlPoint1.Position) * t;
                             newPoints[index, 0] = new ControlPoint(position, newPoints[index, 0].Weight);
                             newPoints[index, data.vN - 1] = new ControlPoint(position, newPoints[index, data.vN - 1].Weight);
@@ -273,16 +273,16 @@ namespace OblaLio.Commands
             {
                 // If every weight equals 1 within 1e-15, the weight list is dropped and the
                 // surface is built as non-rational.
-                bool flag = false;
-                foreach (double num in data.weightsList)
+                bool isRational = false;
+                foreach (double weight in data.weightsList)
                 {
-                    if (Accuracy.CompareWithTolerance(num, 1.0, 1E-15, 1E-15) != 0)
+                    if (Accuracy.CompareWithTolerance(weight, 1.0, 1E-15, 1E-15) != 0)
                     {
-                        flag = true;
+                        isRational = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!isRational)
                     data.weightsList = (IList<double>)null;
             }
             // This is applied after the points and weights are final, so that periodic data stays
