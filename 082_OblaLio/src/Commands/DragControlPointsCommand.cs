@@ -283,7 +283,7 @@ namespace OblaLio.Commands
                     }
                 }
                 if (!isRational)
-                    data.weightsList = (IList<double>)null;
+                    data.weightsList = null;
             }
             // This is applied after the points and weights are final, so that periodic data stays
             // consistent with the moved points.
