@@ -149,26 +149,26 @@ namespace OblaLio.UserInterface
 
         public override bool CancelInteraction()
         {
-            bool flag = base.CancelInteraction();
+            bool cancelled = base.CancelInteraction();
             // Cancelling restores the section that was showing when plane hunting began, if there
             // was one.
             if (DynamicPlaneMode && initialSite != null)
             {
                 SetPlane(initialSite);
-                flag = true;
+                cancelled = true;
             }
-            return flag;
+            return cancelled;
         }
 
         public override bool CancelMode()
         {
-            bool flag = base.CancelMode();
+            bool cancelled = base.CancelMode();
             if (DynamicPlaneMode && CanEscapePlaneSelection)
             {
                 DynamicPlaneMode = false;
-                flag = true;
+                cancelled = true;
             }
-            return flag;
+            return cancelled;
         }
 
         public override void OnMouseDown(MouseHandlerEventArgs eventArgs, ICursorRay cursorRay)
@@ -219,19 +219,19 @@ namespace OblaLio.UserInterface
                         return;
                     }
                     IPlane plane = null;
-                    double num = double.MaxValue;
-                    foreach (IPlane item2 in defaultSketchingPlanes)
+                    double nearestParam = double.MaxValue;
+                    foreach (IPlane candidate in defaultSketchingPlanes)
                     {
-                        if (item2.TryGetPointInPlane(cursorRay.Ray, out var point))
+                        if (candidate.TryGetPointInPlane(cursorRay.Ray, out var point))
                         {
                             // Keeps the plane whose hit lies nearest along the ray. Planes the ray
                             // does not cross are skipped, so plane can stay null when every plane
                             // is parallel to the ray.
                             double param = cursorRay.Ray.ProjectPoint(point).Param;
-                            if (param < num)
+                            if (param < nearestParam)
                             {
-                                num = param;
-                                plane = item2;
+                                nearestParam = param;
+                                plane = candidate;
                             }
                         }
                     }
@@ -574,12 +574,12 @@ namespace OblaLio.UserInterface
                 // Grid spacing is the minor grid size scaled by the transform from the master to
                 // the plane's parent.
                 double z = TransformOcc.GetTransformFromMaster(previewPlane.Parent) * ((IHasSectionSiteReadOnly)Window).MinorGridSizeInUserUnits;
-                bool flag = previewPlane.Parent == ((IHostWindow)Window).Object;
+                bool onOwnObject = previewPlane.Parent == ((IHostWindow)Window).Object;
                 // The flag is passed to DrawGrid; it is true only for planes on the window's own
                 // object, and never in perspective views.
                 if (render.IsPerspectiveView)
-                    flag = false;
-                render.DrawGrid(previewPlane.Plane, render.GetGridSceneExtents(previewPlane.Parent, previewPlane.Plane), z, GridStyle.Dark, flag);
+                    onOwnObject = false;
+                render.DrawGrid(previewPlane.Plane, render.GetGridSceneExtents(previewPlane.Parent, previewPlane.Plane), z, GridStyle.Dark, onOwnObject);
             }
             return base.Render(render, pixelSize, highLight);
         }
