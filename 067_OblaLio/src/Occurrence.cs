@@ -236,12 +236,12 @@ public abstract class Occurrence : Base, IOccurrence<IEvaluation>, IOccurrence, 
 
 		public override bool Contains(TChild item)
 		{
-			bool flag = false;
+			bool contains = false;
 			if (item is IOccurrence<TChild> occurrence && occurrence.RootInstance == instance)
 			{
-				flag = original.GetChildren<TChild>().Contains(occurrence.Original);
+				contains = original.GetChildren<TChild>().Contains(occurrence.Original);
 			}
-			return flag;
+			return contains;
 		}
 
 		[Conditional("DEBUG")]
@@ -442,10 +442,10 @@ public abstract class Occurrence : Base, IOccurrence<IEvaluation>, IOccurrence, 
 	[Conditional("DEBUG")]
 	public static void AssertPathIsValid<TInstance>(IList<TInstance> path, IEvaluation obj) where TInstance : IInstance
 	{
-		for (int num = 0; num < path.Count; num++)
+		for (int i = 0; i < path.Count; i++)
 		{
-			_ = path[num];
-			if (num + 1 < path.Count)
+			_ = path[i];
+			if (i + 1 < path.Count)
 			{
 			}
 		}
@@ -659,7 +659,7 @@ public abstract class Occurrence : Base, IOccurrence<IEvaluation>, IOccurrence, 
 		{
 			path = EmptyList<IInstance>.Default;
 		}
-		int num = 0;
+		int depth = 0;
 		int count = path.Count;
 		while (true)
 		{
@@ -668,21 +668,21 @@ public abstract class Occurrence : Base, IOccurrence<IEvaluation>, IOccurrence, 
 			// longer chain or a longer path gives false.
 			if (!(possibleOcc is IOccurrence<TEvaluation> occurrence))
 			{
-				if (num != count)
+				if (depth != count)
 				{
 					return false;
 				}
 				return possibleOriginal.Equals(possibleOcc);
 			}
-			if (num >= count)
+			if (depth >= count)
 			{
 				break;
 			}
-			if (path[num] != occurrence.RootInstance)
+			if (path[depth] != occurrence.RootInstance)
 			{
 				return false;
 			}
-			num++;
+			depth++;
 			possibleOcc = occurrence.Original;
 		}
 		return false;
@@ -1017,10 +1017,10 @@ public abstract class Occurrence : Base, IOccurrence<IEvaluation>, IOccurrence, 
 			}
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.Append("[");
-			bool flag = true;
+			bool first = true;
 			foreach (IInstance item in PathToMaster)
 			{
-				if (!flag)
+				if (!first)
 				{
 					stringBuilder.Append(",");
 				}
@@ -1042,7 +1042,7 @@ public abstract class Occurrence : Base, IOccurrence<IEvaluation>, IOccurrence, 
 				{
 					stringBuilder.Append(item.Id);
 				}
-				flag = false;
+				first = false;
 			}
 			stringBuilder.Append("]");
 			return stringBuilder.ToString();
