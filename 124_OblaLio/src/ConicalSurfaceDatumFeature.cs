@@ -86,14 +86,14 @@ namespace OblaLio
         public override bool TryGetSimulatedDatum(out OblaLio.Geometry.IGeometry geometry)
         {
             OblaLio.Geometry.ICone cone;
-            bool flag = this.TryGetSimulatedDatum(out cone);
+            bool found = this.TryGetSimulatedDatum(out cone);
             geometry = cone;
-            return flag;
+            return found;
         }
 
         public bool TryGetSimulatedDatum(out OblaLio.Geometry.ICone cone)
         {
-            bool flag = true;
+            bool found = true;
             base.CheckUpdate();
             if (this.cachedCone == null)
             {
@@ -106,16 +106,16 @@ namespace OblaLio
                 }
                 if (this.cachedCone == null)
                 {
-                    flag = false;
+                    found = false;
                 }
             }
             cone = this.cachedCone;
-            return flag;
+            return found;
         }
 
         public override bool TryGetDatumAxis(out IDatumAxis datumAxis)
         {
-            bool flag = true;
+            bool found = true;
             base.CheckUpdate();
             if (this.cachedDatumAxis == null)
             {
@@ -125,11 +125,11 @@ namespace OblaLio
                 if (this.cachedDatumAxis == null || this.cachedDatumAxis.IsDeleted)
                 {
                     this.cachedDatumAxis = null;
-                    flag = false;
+                    found = false;
                 }
             }
             datumAxis = this.cachedDatumAxis;
-            return flag;
+            return found;
         }
     }
 }
