@@ -176,42 +176,42 @@ namespace OblaLio
     /// </summary>
     public bool Update()
     {
-      bool flag = true;
+      bool resolvable = true;
       IDocument document = Document;
-      if (flag)
+      if (resolvable)
       {
         foreach (IMoniker<IDatumFeature> datumFeaturesMoniker in primaryDatumFeaturesMonikers)
         {
           if (datumFeaturesMoniker == null || !datumFeaturesMoniker.IsResolvable(document, (IDefinition) this))
           {
-            flag = false;
+            resolvable = false;
             break;
           }
         }
       }
-      if (flag)
+      if (resolvable)
       {
         foreach (IMoniker<IDatumFeature> datumFeaturesMoniker in secondaryDatumFeaturesMonikers)
         {
           if (datumFeaturesMoniker == null || !datumFeaturesMoniker.IsResolvable(document, (IDefinition) this))
           {
-            flag = false;
+            resolvable = false;
             break;
           }
         }
       }
-      if (flag)
+      if (resolvable)
       {
         foreach (IMoniker<IDatumFeature> datumFeaturesMoniker in tertiaryDatumFeaturesMonikers)
         {
           if (datumFeaturesMoniker == null || !datumFeaturesMoniker.IsResolvable(document, (IDefinition) this))
           {
-            flag = false;
+            resolvable = false;
             break;
           }
         }
       }
-      return flag;
+      return resolvable;
     }
 
     public ILinkedListNode<IDefinitionWithUpdate> Next
@@ -266,28 +266,28 @@ namespace OblaLio
           // not count as a match.
           if (defList[0].Count == monikerListsToCompare[0].Count && defList[1].Count == monikerListsToCompare[1].Count && defList[2].Count == monikerListsToCompare[2].Count)
           {
-            bool flag = true;
-            for (int index1 = 0; flag && index1 < 3; ++index1)
+            bool matches = true;
+            for (int rank = 0; matches && rank < 3; ++rank)
             {
-              if (defList[index1].Count != monikerListsToCompare[index1].Count)
-                flag = false;
-              if (flag)
+              if (defList[rank].Count != monikerListsToCompare[rank].Count)
+                matches = false;
+              if (matches)
               {
                 // Order within a group does not matter: each existing moniker only has to be
                 // present in the requested group of the same rank. Membership is tested with
                 // Contains, so with equal counts a group holding a duplicate can match a group
                 // with different contents.
-                foreach (IMoniker<IDatumFeature> moniker in defList[index1])
+                foreach (IMoniker<IDatumFeature> moniker in defList[rank])
                 {
-                  if (!monikerListsToCompare[index1].Contains(moniker))
+                  if (!monikerListsToCompare[rank].Contains(moniker))
                   {
-                    flag = false;
+                    matches = false;
                     break;
                   }
                 }
               }
             }
-            if (flag)
+            if (matches)
             {
               datumReferenceFrameDefinition = (IDatumReferenceFrameDef) frameDef;
               return true;
