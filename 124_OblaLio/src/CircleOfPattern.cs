@@ -272,9 +272,9 @@ namespace OblaLio
         public bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedObject copy)
         {
             IDerivedGeometry circleOfPattern;
-            bool flag = this.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out circleOfPattern);
+            bool copied = this.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out circleOfPattern);
             copy = circleOfPattern;
-            return flag;
+            return copied;
         }
 
         public bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedGeometry copy)
@@ -303,9 +303,9 @@ namespace OblaLio
         public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedObject copy)
         {
             IDerivedGeometry circleOfPattern;
-            bool flag = this.TryCreateRemappedCopy(remapDelegate, out circleOfPattern);
+            bool copied = this.TryCreateRemappedCopy(remapDelegate, out circleOfPattern);
             copy = circleOfPattern;
-            return flag;
+            return copied;
         }
 
         public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedGeometry copy)
