@@ -199,16 +199,16 @@ namespace OblaLio.Sketch
             }
             // Every entry in the release version table must be below 20 for the update to run. A
             // single entry of 20 or more stops it, while an empty table lets it proceed.
-            bool flag = true;
+            bool allBelowVersion20 = true;
             foreach (KeyValuePair<Guid, int> keyValuePair in highestSavedFromReleaseVersionTableOriginal)
             {
                 if (keyValuePair.Value >= 20)
                 {
-                    flag = false;
+                    allBelowVersion20 = false;
                     break;
                 }
             }
-            if (!flag)
+            if (!allBelowVersion20)
             {
                 return;
             }
