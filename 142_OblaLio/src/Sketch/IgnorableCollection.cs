@@ -113,14 +113,14 @@ namespace OblaLio.Sketch
 
           public bool Remove(TElement item)
           {
-            bool flag = false;
+            bool removed = false;
             // Removal is tried on every group, but the count drops by one at most, even if the
             // item sat in several groups.
             foreach (ISketchCurve key in this.data.Keys)
-              flag = this.data[key].Remove(item) || flag;
-            if (flag)
+              removed = this.data[key].Remove(item) || removed;
+            if (removed)
               --this.ourCount;
-            return flag;
+            return removed;
           }
 
           IEnumerator IEnumerable.GetEnumerator()
