@@ -68,14 +68,14 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
             {
                 if (session.Filters != null)
                 {
-                    bool flag = false;
+                    bool previousWasActive = false;
                     foreach (var filter in session.Filters)
                     {
                         if (filter == null)
                         {
                             continue;
                         }
-                        if (flag)
+                        if (previousWasActive)
                         {
                             filter.IsActive = true;
                             session.Close(true);
@@ -86,11 +86,11 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
                         if (filter.IsActive)
                         {
                             filter.IsActive = false;
-                            flag = true;
+                            previousWasActive = true;
                         }
                     }
 
-                    if(flag)
+                    if(previousWasActive)
                     {
                         // Wrap-around: the last non-null filter was active, so the first one
                         // becomes active.
