@@ -372,8 +372,8 @@ namespace OblaLio
             // A nominal face reports orientation through its own reversed flag; any other face
             // uses the modeler face's flag. Either way the normal is flipped to match the face's
             // orientation.
-            bool flag = designFace is INominalFace nominalFace ? ((IGeometric)nominalFace).IsReversed : designFace.ModelerFace.IsReversed;
-            if (flag)
+            bool isReversed = designFace is INominalFace nominalFace ? ((IGeometric)nominalFace).IsReversed : designFace.ModelerFace.IsReversed;
+            if (isReversed)
                 normal = -normal;
             return true;
         }
