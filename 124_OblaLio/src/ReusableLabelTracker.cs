@@ -244,11 +244,11 @@ namespace OblaLio
             {
                 INominalEdge key = keyValuePair.Key;
                 EdgeLocation value = keyValuePair.Value;
-                bool flag = key.IsDeleted;
+                bool isDeleted = key.IsDeleted;
                 //
                 // skip edge that was already linked to a new one.
                 //
-                if (!flag && this.usedEdgeLabels.Contains(key))
+                if (!isDeleted && this.usedEdgeLabels.Contains(key))
                 {
                     continue;
                 }
@@ -262,7 +262,7 @@ namespace OblaLio
                 }
                 // A deleted candidate may only be reused by an edge whose Id is not smaller, so a
                 // newer deleted label never takes over an older edge.
-                if (flag && key.Id > nomEdge.Id)
+                if (isDeleted && key.Id > nomEdge.Id)
                 {
                     continue;
                 }
