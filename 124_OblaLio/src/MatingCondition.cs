@@ -249,8 +249,8 @@ namespace OblaLio
 		/// </summary>
 		public static IPlane ApplyTargetProperties(IPlane targetPlane, bool isReversed, double offset)
 		{
-			bool flag = !Accuracy.LengthIsZero(offset);
-			if (!isReversed && !flag)
+			bool hasOffset = !Accuracy.LengthIsZero(offset);
+			if (!isReversed && !hasOffset)
 			{
 				return targetPlane;
 			}
@@ -261,7 +261,7 @@ namespace OblaLio
 				direction = -direction;
 			}
 			Point3D point3D = targetPlane.Origin;
-			if (flag)
+			if (hasOffset)
 			{
 				// The normal is taken after reversal, so reversing also flips the offset
 				// direction.
