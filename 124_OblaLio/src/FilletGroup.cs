@@ -148,24 +148,24 @@ namespace OblaLio
 			}
 			ICollection<INominalFace> masters = Occurrence.GetMasters(skipFaces);
 			// The loop runs backwards so RemoveAt does not shift the chains still to be visited.
-			for (int num = allFoundChains.Count - 1; num >= 0; num--)
+			for (int chainIndex = allFoundChains.Count - 1; chainIndex >= 0; chainIndex--)
 			{
-				INominalBlends fillet = allFoundChains[num];
+				INominalBlends fillet = allFoundChains[chainIndex];
 				// A chain is kept only if one of its faces is a neighbour of a group face and is
 				// not a skip face. A chain touching only skip faces, or no neighbours at all, is
 				// dropped.
-				bool flag = true;
+				bool dropChain = true;
 				foreach (INominalFace allFace in fillet.AllFaces)
 				{
 					if (skipFacesSet.Contains(allFace) && !masters.Contains(allFace))
 					{
-						flag = false;
+						dropChain = false;
 						break;
 					}
 				}
-				if (flag)
+				if (dropChain)
 				{
-					allFoundChains.RemoveAt(num);
+					allFoundChains.RemoveAt(chainIndex);
 				}
 			}
 		}
