@@ -1558,18 +1558,18 @@ namespace OblaLio
                 return null;
             }
             Geometry.ISurface surface = face.Surface;
-            bool flag = false;
+            bool swapDirection = false;
             // On the ACIS modeller these analytic surfaces use the other UV direction for the
             // along iso-curve.
             if (OblaLio.Modeler.DefaultModeler.IsAcis)
             {
                 if (surface is Geometry.ICone || surface is Geometry.ICylinder || surface is Geometry.ITorus || surface is Geometry.ISphere)
                 {
-                    flag = true;
+                    swapDirection = true;
                 }
             }
             Geometry.UorV uorv;
-            if (flag)
+            if (swapDirection)
             {
                 uorv = (filletFace.IsAlongU ? Geometry.UorV.V : Geometry.UorV.U);
             }
