@@ -94,7 +94,7 @@ namespace OblaLio
             // returns at once.
             if (this.recordUpdateStateInProgress)
                 return;
-            bool flag = false;
+            bool featureDead = false;
             try
             {
                 this.recordUpdateStateInProgress = true;
@@ -104,13 +104,13 @@ namespace OblaLio
                 if (NominalHelper.IsAlive(this.feature))
                     state.AddState(((IEvaluation)this.feature).UpdateState);
                 else
-                    flag = true;
+                    featureDead = true;
             }
             finally
             {
                 // Update runs while the guard is still set, so any recording it sets off is
                 // ignored.
-                if (flag)
+                if (featureDead)
                     this.Update();
                 this.recordUpdateStateInProgress = false;
             }
