@@ -150,32 +150,32 @@ namespace OblaLio
 			{
 				return TryGetHelper.FailedCollection<IDerivedTrimmedCurveGeometry>(out survivors);
 			}
-			bool flag = true;
-			if (!pointA.IsValidOrGetSurvivors(doc, out var survivors2))
+			bool bothValid = true;
+			if (!pointA.IsValidOrGetSurvivors(doc, out var survivorsA))
 			{
-				flag = false;
+				bothValid = false;
 			}
 			else
 			{
-				survivors2 = new IDerivedPointGeometry[1] { pointA };
+				survivorsA = new IDerivedPointGeometry[1] { pointA };
 			}
-			if (!pointB.IsValidOrGetSurvivors(doc, out var survivors3))
+			if (!pointB.IsValidOrGetSurvivors(doc, out var survivorsB))
 			{
-				flag = false;
+				bothValid = false;
 			}
 			else
 			{
-				survivors3 = new IDerivedPointGeometry[1] { pointB };
+				survivorsB = new IDerivedPointGeometry[1] { pointB };
 			}
-			if (flag)
+			if (bothValid)
 			{
 				survivors = EmptyCollection<IDerivedTrimmedCurveGeometry>.Default;
 				return true;
 			}
 			survivors = new List<IDerivedTrimmedCurveGeometry>();
-			foreach (IDerivedPointGeometry item in survivors2)
+			foreach (IDerivedPointGeometry item in survivorsA)
 			{
-				foreach (IDerivedPointGeometry item2 in survivors3)
+				foreach (IDerivedPointGeometry item2 in survivorsB)
 				{
 					survivors.Add(new CompositeLineSegment(item, item2));
 				}
