@@ -90,7 +90,7 @@ namespace OblaLio
 
             // call survivor update code to split off any deeper updates
             Dictionary<INominalBodyDef, List<IDefinition>> dictionary = new Dictionary<INominalBodyDef, List<IDefinition>>();
-            bool flag = false;
+            bool rebuild = false;
             // Iterates the list already pruned above, so every moniker here resolved a moment ago.
             foreach (IMoniker<INominalEdge> edge in this.Edges)
             {
@@ -98,7 +98,7 @@ namespace OblaLio
                 // One original edge mapping to several survivors means it was split, so the
                 // relationship must be rebuilt even if all pieces stay on one body.
                 if (originalOrSurvivors.Count > 1)
-                    flag = true;
+                    rebuild = true;
                 foreach (IDefinition definition in (IEnumerable<IDefinition>)originalOrSurvivors)
                 {
                     // Survivors whose parent is not a nominal body are left out of the rebuilt
@@ -113,8 +113,8 @@ namespace OblaLio
             }
             // Edges spread over two or more bodies also force a split, one relationship per body.
             if (dictionary.Count > 1)
-                flag = true;
-            if (flag)
+                rebuild = true;
+            if (rebuild)
             {
                 foreach (KeyValuePair<INominalBodyDef, List<IDefinition>> keyValuePair in dictionary)
                 {
