@@ -88,14 +88,14 @@ namespace OblaLio
           
             // call survivor update code to split off any deeper updates
             MultiValueDictionary<INominalBodyDef, IDefinition> dictionary = new MultiValueDictionary<INominalBodyDef, IDefinition>();
-            bool flag = false;
+            bool rebuild = false;
             foreach (IMoniker<INominalFace> face in this.Faces)
             {
                 ICollection<IDefinition> originalOrSurvivors = CompositeFaceRelationshipDef.GetOriginalOrSurvivors(document, face as BasicMoniker<INominalFace>);
                 // Several survivors of one face mean the face was split, which alone forces a
                 // rebuild.
                 if (originalOrSurvivors.Count > 1)
-                    flag = true;
+                    rebuild = true;
                 INominalBodyDef key = null;
                 foreach (IDefinition definition in (IEnumerable<IDefinition>)originalOrSurvivors)
                 {
@@ -112,8 +112,8 @@ namespace OblaLio
             }
             // Faces that end up on more than one body force one relationship per body.
             if (dictionary.KeyCount > 1)
-                flag = true;
-            if (flag)
+                rebuild = true;
+            if (rebuild)
             {
                 foreach (KeyValuePair<INominalBodyDef, ICollection<IDefinition>> keyValuePair in dictionary)
                 {
