@@ -1798,7 +1798,7 @@ namespace OblaLio.Modeler
 
 
                         #region [Additional condition for BR-108888, BR-114201]
-                        bool flag = false;
+                        bool midpointAtVertex = false;
                         if (thisMidpoint.Equals(thisEdge.StartVertexPoint))
                         {
                             thisTangent = TrimmedCurve.StartTangentOut(thisEdge);
@@ -1807,7 +1807,7 @@ namespace OblaLio.Modeler
                             {
                                 nextTangent = -nextTangent;
                             }
-                            flag = true;
+                            midpointAtVertex = true;
                         }
 
                         if (thisMidpoint.Equals(thisEdge.EndVertexPoint))
@@ -1818,7 +1818,7 @@ namespace OblaLio.Modeler
                             {
                                 nextTangent = -nextTangent;
                             }
-                            flag = true;
+                            midpointAtVertex = true;
                         }
 
                         if (neighborMidpoint.Equals(neighborEdge.StartVertexPoint))
@@ -1829,7 +1829,7 @@ namespace OblaLio.Modeler
                             {
                                 thisTangent = -thisTangent;
                             }
-                            flag = true;
+                            midpointAtVertex = true;
                         }
 
                         if (neighborMidpoint.Equals(neighborEdge.EndVertexPoint))
@@ -1840,11 +1840,11 @@ namespace OblaLio.Modeler
                             {
                                 thisTangent = -thisTangent;
                             }
-                            flag = true;
+                            midpointAtVertex = true;
                         }
 
 
-                        if (flag)
+                        if (midpointAtVertex)
                         {
                             thisMidpoint = thisEdge.ProjectPoint(thisMidpoint - (smallTolerance * thisTangent)).Point;
                             neighborMidpoint = neighborEdge.ProjectPoint(neighborMidpoint - (smallTolerance * nextTangent)).Point;
