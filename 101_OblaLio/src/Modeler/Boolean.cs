@@ -578,7 +578,7 @@ namespace OblaLio.Modeler {
     /// Choose between removing directly and assigning ghosts before removal.
     /// </summary>
     private static RemoveFilletOptions MakeOptions2ndGo( ICollection<IFace> fillets ) {
-      bool flag = true;
+      bool assignGhost = true;
 
       bool hasFilletOwnSurface = false;
 
@@ -615,21 +615,21 @@ namespace OblaLio.Modeler {
           if( !isBorderFaceSmooth )
             continue;
 
-          flag = false;
+          assignGhost = false;
           break;
         }// end foreach
 
-        if( !flag )
+        if( !assignGhost )
           break;
 
       }// end foreach
 
       //If all the fillets are deleted, we will have to directly remove the face anyway.
       if( !hasFilletOwnSurface )
-        flag = false;
+        assignGhost = false;
 
       RemoveFilletOptions option = RemoveFilletOptions.RemoveDirectly;
-      if( flag )
+      if( assignGhost )
         option = RemoveFilletOptions.AsignGhostAndRemove;
 
       return option;
