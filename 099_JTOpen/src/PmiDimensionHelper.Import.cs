@@ -347,7 +347,7 @@ internal partial class PmiDimensionHelper
     string wavinessHeight = GetWavinessHeightFromAttrProperities(attributeProperities);
     string lay = GetLayFromAttrProperities(attributeProperities);
     bool fromAttrProperities = GetAllAroundSymbolFromAttrProperities(attributeProperities, (JtkPMISurfaceFinish*) pmiEntity);
-    bool flag = true;
+    bool valid = true;
     // The applicability type is always set to the surface-mounted-symbol kind and never read from
     // the attributes.
     rough.RoughnessApplicabilityType = RoughnessApplicabilityType.AccordingToSurfaceMountedSymbol;
@@ -355,7 +355,7 @@ internal partial class PmiDimensionHelper
     // Validity depends only on the obtention type. An Undefined type marks the annotation invalid,
     // but every field and leader is still filled in.
     if (rough.RoughnessObtentionType == RoughnessObtentionType.Undefined)
-      flag = false;
+      valid = false;
     rough.AllAroundSymbol = fromAttrProperities;
     // The order of RoughnessFields is positional, so each slot stays bound to its meaning: max,
     // min, spacing, machining allowance, combined or plain roughness, lay, roughness, waviness
@@ -398,7 +398,7 @@ internal partial class PmiDimensionHelper
         }
       }
     }
-    rough.IsValid = flag;
+    rough.IsValid = valid;
   }
 
   private static unsafe void ImportDatumTarget(JtkPMIGenericEntity* pmiEntity, IPlane annotationPlane, PmiAnnotationDatumTarget datumTarget)
