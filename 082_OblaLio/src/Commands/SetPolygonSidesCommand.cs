@@ -70,16 +70,16 @@ namespace OblaLio.Commands
             if (!context.BucketSelections.TryGetValue(SelectionBucket.SketchMirror, out var symmetrySelections))
                 symmetrySelections = EmptyArray<IEvaluation>.Default;
 
-            // flag reports whether the curve may become a mirror; mirrorOnCur reports whether it
+            // canMirror reports whether the curve may become a mirror; mirrorOnCur reports whether it
             // already is one.
-            SketchMirrorHelper.CheckMirrorObject(evaluation.Collection(), symmetrySelections, context.SketchingPlane, out bool flag, out bool mirrorOnCur);
+            SketchMirrorHelper.CheckMirrorObject(evaluation.Collection(), symmetrySelections, context.SketchingPlane, out bool canMirror, out bool mirrorOnCur);
             
             // Asking for the state the curve already has does nothing, so no empty undo step is
             // recorded.
             if (mirrorOn == mirrorOnCur)
                 return;
             // Turning mirroring on for a curve that cannot be a mirror is silently ignored.
-            if (mirrorOn && !flag)
+            if (mirrorOn && !canMirror)
                 return;
 
             if (mirrorOn)
