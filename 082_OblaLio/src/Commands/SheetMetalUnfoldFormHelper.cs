@@ -255,11 +255,11 @@ namespace OblaLio.Commands
             ModelerStatus modStat = new ModelerStatus(false);
             // Each orientation gets its own transaction, so a failed first try is rolled back
             // before the opposite sense is tried.
-            foreach (bool flag in Walk.Over(flipped, !flipped))
+            foreach (bool reverse in Walk.Over(flipped, !flipped))
             {
                 using (Transaction transaction = new Transaction())
                 {
-                    FaceGeometry mergedGeom = new FaceGeometry(face, replacementSurface, flag);
+                    FaceGeometry mergedGeom = new FaceGeometry(face, replacementSurface, reverse);
                     INominalBody nomBody = nomFace.Parent;
                     BodyTracker bodyTracker = new BodyTracker(nomBody);
 
