@@ -70,24 +70,24 @@ namespace OblaLio.UserInterface
         else
         {
           IFace modelerFace = ((IDesignFace) Occurrence.GetMaster<INominalFace>(nomFace)).ModelerFace;
-          bool flag = false;
+          bool chainFound = false;
           if (FilletFace.IsFilletFace(modelerFace))
           {
             collection = ConnectivityHelper.GetTangentFilletChain(nomFace);
             // Without the tangent-area option, any fillet chain is kept even when it is empty.
             // With the option, a chain of only one face falls back to the general tangent chain.
             if (!IncubatorOptions.SelectTangentArea)
-              flag = collection != null;
+              chainFound = collection != null;
             else if (collection != null && collection.Count > 1)
-              flag = true;
+              chainFound = true;
           }
           else if (modelerFace is ISubDivFace)
           {
             collection = ConnectivityHelper.GetShorterSubDivTangentChain(nomFace);
             if (collection != null)
-              flag = true;
+              chainFound = true;
           }
-          if (!flag)
+          if (!chainFound)
             collection = ConnectivityHelper.GetTangentChain(nomFace);
           selectionState.AdvanceCurrentSelectionLoop(LoopSelectionState.AdvanceOrder.Normal);
         }
