@@ -127,13 +127,13 @@ namespace OblaLio.Commands
                     // are examined, and a null key (new curve) is allowed through.
                     if ((keyValuePair.Key == null || !(keyValuePair.Key is ISectionCurve)) && (keyValuePair.Value != null))
                     {
-                        double num = keyValuePair.Value.Interval.Span;
+                        double span = keyValuePair.Value.Interval.Span;
                         if (keyValuePair.Value.Parameterization.Type == ParamType.Fitted || keyValuePair.Value.IsGeometry<ISpline>())
                         {
                             // A trim spanning the whole parameter range or more, or one whose span
                             // is effectively zero, is replaced by the untrimmed curve so the
                             // change is not applied with a collapsed or overreaching interval.
-                            if (num >= keyValuePair.Value.Parameterization.Range.Span || Accuracy.AngleIsZero(num))
+                            if (span >= keyValuePair.Value.Parameterization.Range.Span || Accuracy.AngleIsZero(span))
                             {
                                 modifier.Remove(keyValuePair.Key, keyValuePair.Value);
                                 modifier.Add(keyValuePair.Key, TrimmedCurve.Create(keyValuePair.Value.Curve));
@@ -418,15 +418,15 @@ namespace OblaLio.Commands
                 if (!curvePoint.IsDeleted)
                 {
                     ISpline geometry = curvePoint.Parent.TrimmedCurve.GetGeometry<ISpline>();
-                    int num;
-                    bool flag = TrimmedCurveEvaluationHelper.TryGetPointIndex(curvePoint.Evaluation, out num);
-                    if (curvePoint.Parent is IUVSketchCurve && flag)
+                    int pointIndex;
+                    bool hasPointIndex = TrimmedCurveEvaluationHelper.TryGetPointIndex(curvePoint.Evaluation, out pointIndex);
+                    if (curvePoint.Parent is IUVSketchCurve && hasPointIndex)
                     {
                         // On a UV curve a point stands for a crossing curve of the other
                         // direction; both that curve and the point's own implicit curve are marked
                         // for removal.
                         UorV uorV = (curvePoint.Parent as IUVSketchCurve).UorV == UorV.U ? UorV.V : UorV.U;
-                        table.Add(((IUVCurveSketch)curvePoint.Parent.Parent).GetUVCurve(new Pair<UorV, int>(uorV, num)), null);
+                        table.Add(((IUVCurveSketch)curvePoint.Parent.Parent).GetUVCurve(new Pair<UorV, int>(uorV, pointIndex)), null);
                         table.Add(((IUVCurveSketch)curvePoint.Parent.Parent).GetUVCurve((curvePoint.Parent as IUVSketchCurve).ImplicitEvalIndex), null);
                     }
                     else if (geometry == null)
@@ -444,8 +444,8 @@ namespace OblaLio.Commands
                                 table.Add(curvePoint.Parent, null);
                         }
                     }
-                    else if (flag)
-                        multiValueDictionary.Add(curvePoint.Parent, num);
+                    else if (hasPointIndex)
+                        multiValueDictionary.Add(curvePoint.Parent, pointIndex);
                 }
             }
             // Spline point indexes are grouped per curve so all selected points of one spline are
