@@ -162,13 +162,13 @@ namespace OblaLio.Commands
             // edge must exist. A second hit clears the result, so the liveness check below fails.
             foreach (OblaLio.Modeler.IFin fin5 in fin4.Loop.Fins)
             {
-                bool flag = false;
+                bool disjoint = false;
                 foreach (OblaLio.Modeler.IEdge edge in commonEdges1)
                 {
                     if (!object.Equals((object)edge, (object)fin5.Edge) && !object.Equals((object)edge.Start, (object)fin5.Edge.Start) && !object.Equals((object)edge.Start, (object)fin5.Edge.End) && !object.Equals((object)edge.End, (object)fin5.Edge.Start) && !object.Equals((object)edge.End, (object)fin5.Edge.End))
-                        flag = true;
+                        disjoint = true;
                 }
-                if (flag)
+                if (disjoint)
                 {
                     if (nomEdge3 != null)
                     {
@@ -294,8 +294,8 @@ namespace OblaLio.Commands
             // The same value then sets the extrusion length.
             OblaLio.Geometry.Vector vector = ((OblaLio.Geometry.ITrimmedCurve)((OblaLio.IDesignEdge)nomEdgeBendTop).ModelerEdge).MidPoint - ((OblaLio.Geometry.ISpatial)nomEdgeBendBottom).ProjectPoint(((OblaLio.Geometry.ITrimmedCurve)((OblaLio.IDesignEdge)nomEdgeBendTop).ModelerEdge).MidPoint);
             double magnitude = vector.Magnitude;
-            double num = magnitude - behavior.Thickness;
-            if (!OblaLio.Geometry.Accuracy.LengthIsZero(num))
+            double gap = magnitude - behavior.Thickness;
+            if (!OblaLio.Geometry.Accuracy.LengthIsZero(gap))
                 return false;
             OblaLio.Geometry.Circle circle = new OblaLio.Geometry.Circle(cornerFoldPoint, notchFaceTop1_DirX, radius);
             OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = (OblaLio.Geometry.ITrimmedCurve)OblaLio.Geometry.TrimmedCurve.Create((OblaLio.Geometry.ICurve)circle, circle.Parameterization.Range);
