@@ -160,21 +160,21 @@ namespace OblaLio
             // An empty separator array is passed; which characters split the tokens is left to
             // StringHelper.Tokenize.
             strArray = StringHelper.Tokenize(fixedValue, new char[0]);
-            int num = 0;
+            int index = 0;
             while (true)
             {
-                if (num >= strArray.Length)
+                if (index >= strArray.Length)
                 {
                     strArray = null;
                     yield break;
                 }
-                ReleaseVersionId id = ReleaseVersionId.Deserialize(strArray[num]);
+                ReleaseVersionId id = ReleaseVersionId.Deserialize(strArray[index]);
                 // Tokens that deserialize to an empty id are skipped, not reported.
                 if (!id.IsEmpty)
                 {
                     yield return id;
                 }
-                num++;
+                index++;
             }
         }
 
@@ -266,21 +266,21 @@ namespace OblaLio
         /// </summary>
         internal void Upgrade()
         {
-            bool flag = false;
+            bool defaulted = false;
             int namespaceId;
             if (!TryGetTargetNamespaceId(schema, out namespaceId) || (namespaceId < DefaultNamespaceId))
             {
                 namespaceId = DefaultNamespaceId;
-                flag = true;
+                defaulted = true;
             }
             // Clamps the index into the table so the lookup below cannot go out of range.
             if ((namespaceId < 0) || (namespaceId > (knownTargetNamespaces.Length - 1)))
             {
                 namespaceId = DefaultNamespaceId;
-                flag = true;
+                defaulted = true;
             }
             XmlSchema.TargetNamespace = knownTargetNamespaces[namespaceId];
-            if (flag)
+            if (defaulted)
             {
                 CreateCompatibilityElement(schema);
             }
@@ -313,8 +313,8 @@ namespace OblaLio
         /// </summary>
         internal void Validate()
         {
-            int num;
-            if (!TryGetTargetNamespaceId(schema, out num))
+            int namespaceId;
+            if (!TryGetTargetNamespaceId(schema, out namespaceId))
             {
                 throw new FutureFileException();
             }
