@@ -33,11 +33,11 @@ namespace OblaLio
         //     to avoid memory leakage.
         public unsafe PolyBodySelection(IMeshBody polyBody, int[] indices)
         {
-            // If ConstructSelection throws, flag is still false, and the finally block frees the
+            // If ConstructSelection throws, constructed is still false, and the finally block frees the
             // block just allocated. On success, ownership passes to this object. A failed
             // allocation leaves impl null, and ReleaseImpl skips null.
             PolyBodySelectionImpl* impl = (PolyBodySelectionImpl*)Module1.@new(24uL);
-            bool flag = false;
+            bool constructed = false;
             PolyBodySelectionImpl* result;
             try
             {
@@ -53,11 +53,11 @@ namespace OblaLio
                 {
                     result = null;
                 }
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     Module1.delete(impl, 24uL);
                 }
