@@ -175,12 +175,12 @@ namespace OblaLio.Inference
 		{
 			get
 			{
-				bool? flag = _scriptingSearchAllBodies;
-				if (flag == null)
+				bool? scriptingOverride = _scriptingSearchAllBodies;
+				if (scriptingOverride == null)
 				{
 					return SearchAllBodies;
 				}
-				return flag.GetValueOrDefault();
+				return scriptingOverride.GetValueOrDefault();
 			}
 			set
 			{
