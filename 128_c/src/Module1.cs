@@ -964,7 +964,7 @@ internal partial class Module1
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     internal unsafe static void Initialize(c.LanguageSupport* support)
     {
-        bool flag = false;
+        bool incremented = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
@@ -975,11 +975,11 @@ internal partial class Module1
             }
             finally
             {
-                // The increment and the setting of flag sit together in the finally block of a
+                // The increment and the setting of incremented sit together in the finally block of a
                 // constrained region, so an asynchronous abort cannot separate them. The catch
-                // blocks below rely on flag to undo the increment only when it really happened.
+                // blocks below rely on incremented to undo the increment only when it really happened.
                 System.Threading.Interlocked.Increment(ref mh);
-                flag = true;
+                incremented = true;
             }
             // If tl throws, the catch blocks report the message most recently stored in support.
             // That is why SetMessage runs before each stage: the stored text names the stage that
@@ -990,7 +990,7 @@ internal partial class Module1
         {
             // Cleanup runs only when mh was incremented. Otherwise the decrement in Cleanup would
             // unbalance the count.
-            if (flag)
+            if (incremented)
             {
                 Cleanup(support, innerException);
             }
@@ -1000,7 +1000,7 @@ internal partial class Module1
         }
         catch
         {
-            if (flag)
+            if (incremented)
             {
                 Cleanup(support, null);
             }
