@@ -1606,11 +1606,11 @@ internal unsafe partial class Module1
     /// </summary>
     internal static ulong GetFaceByteCount(ulong _Count)
     {
-        var num = _Count * 36;
+        var byteCount = _Count * 36;
         ulong result;
         if (512409557603043100 >= _Count)
         {
-            result = num;
+            result = byteCount;
         }
         else
         {
@@ -1622,11 +1622,11 @@ internal unsafe partial class Module1
 
     internal static ulong GetEdgeByteCount(ulong _Count)
     {
-        var num = _Count * 32;
+        var byteCount = _Count * 32;
         ulong result;
         if (576460752303423487 >= _Count)
         {
-            result = num;
+            result = byteCount;
         }
         else
         {
@@ -1638,11 +1638,11 @@ internal unsafe partial class Module1
 
     internal static ulong GetVertexByteCount(ulong _Count)
     {
-        var num = _Count * 40;
+        var byteCount = _Count * 40;
         ulong result;
         if (461168601842738790 >= _Count)
         {
-            result = num;
+            result = byteCount;
         }
         else
         {
@@ -1654,11 +1654,11 @@ internal unsafe partial class Module1
 
     internal static ulong GetPositionByteCount(ulong _Count)
     {
-        var num = _Count * 12;
+        var byteCount = _Count * 12;
         ulong result;
         if (1537228672809129301 >= _Count)
         {
-            result = num;
+            result = byteCount;
         }
         else
         {
@@ -1927,9 +1927,9 @@ internal unsafe partial class Module1
         {
             // The decrement is taken before the app exit callback runs, but ciz is called only
             // after it, and only by the caller that brought the count to zero.
-            var flag = Interlocked.Decrement(ref bdt) == 0;
+            var lastUser = Interlocked.Decrement(ref bdt) == 0;
             RunAppExitCallback();
-            if (flag)
+            if (lastUser)
             {
                 ciz();
             }
@@ -1943,9 +1943,9 @@ internal unsafe partial class Module1
     {
         try
         {
-            var flag = Interlocked.Decrement(ref bdt) == 0;
+            var lastUser = Interlocked.Decrement(ref bdt) == 0;
             RunAppExitCallback();
-            if (flag)
+            if (lastUser)
             {
                 ciz();
             }
