@@ -251,28 +251,28 @@ internal partial class Module1 {
     {
         // Extensions are tried in a fixed order and the first match wins. For example, "a.x_t.x_b"
         // matches ".x_t" first and returns "a", not "a.x_t".
-        int num = fullName.LastIndexOf(".x_t", StringComparison.OrdinalIgnoreCase);
-        if (num != -1)
+        int extensionIndex = fullName.LastIndexOf(".x_t", StringComparison.OrdinalIgnoreCase);
+        if (extensionIndex != -1)
         {
-            return fullName.Substring(0, num);
+            return fullName.Substring(0, extensionIndex);
         }
 
-        num = fullName.LastIndexOf(".x_b", StringComparison.OrdinalIgnoreCase);
-        if (num != -1)
+        extensionIndex = fullName.LastIndexOf(".x_b", StringComparison.OrdinalIgnoreCase);
+        if (extensionIndex != -1)
         {
-            return fullName.Substring(0, num);
+            return fullName.Substring(0, extensionIndex);
         }
 
-        num = fullName.LastIndexOf(".xmt_txt", StringComparison.OrdinalIgnoreCase);
-        if (num != -1)
+        extensionIndex = fullName.LastIndexOf(".xmt_txt", StringComparison.OrdinalIgnoreCase);
+        if (extensionIndex != -1)
         {
-            return fullName.Substring(0, num);
+            return fullName.Substring(0, extensionIndex);
         }
 
-        num = fullName.LastIndexOf(".xmt_bin", StringComparison.OrdinalIgnoreCase);
-        if (num != -1)
+        extensionIndex = fullName.LastIndexOf(".xmt_bin", StringComparison.OrdinalIgnoreCase);
+        if (extensionIndex != -1)
         {
-            return fullName.Substring(0, num);
+            return fullName.Substring(0, extensionIndex);
         }
 
         // Returned unchanged when none of the Parasolid extensions occur.
