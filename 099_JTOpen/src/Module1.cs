@@ -753,18 +753,18 @@ internal partial class Module1
 	/// </summary>
 	internal static string StripExtention(string fullName)
 	{
-		int num = fullName.LastIndexOf(".x_t", StringComparison.OrdinalIgnoreCase);
+		int extensionIndex = fullName.LastIndexOf(".x_t", StringComparison.OrdinalIgnoreCase);
 		string result;
-		if (num != -1)
+		if (extensionIndex != -1)
 		{
-			result = fullName.Substring(0, num);
+			result = fullName.Substring(0, extensionIndex);
 		}
 		else
 		{
-			num = fullName.LastIndexOf(".x_b", StringComparison.OrdinalIgnoreCase);
-			if (num != -1)
+			extensionIndex = fullName.LastIndexOf(".x_b", StringComparison.OrdinalIgnoreCase);
+			if (extensionIndex != -1)
 			{
-				result = fullName.Substring(0, num);
+				result = fullName.Substring(0, extensionIndex);
 			}
 			else
 			{
@@ -780,9 +780,9 @@ internal partial class Module1
 	/// </summary>
 	internal static string GetNameFromPath(string path)
 	{
-		int num = path.LastIndexOf('\\');
-		int num2 = path.LastIndexOf(".");
-		return path.Substring(num + 1, num2 - num - 1);
+		int lastBackslash = path.LastIndexOf('\\');
+		int lastDot = path.LastIndexOf(".");
+		return path.Substring(lastBackslash + 1, lastDot - lastBackslash - 1);
 	}
 
 	/// <summary>
@@ -810,8 +810,8 @@ internal partial class Module1
 		for (int i = 0; i < name.Length; i++)
 		{
 			char value = name[i];
-			int num = Convert.ToInt32(value, CultureInfo.InvariantCulture);
-			if (num < 0 || num > 255)
+			int code = Convert.ToInt32(value, CultureInfo.InvariantCulture);
+			if (code < 0 || code > 255)
 			{
 				return false;
 			}
@@ -959,13 +959,13 @@ internal partial class Module1
 			{
 				// dir_u compares row 0 with row nu-1, column by column. With nu=4, nv=5 and column
 				// i=2, the first point starts at 6 and its partner at 6 + 5*3*3 = 51.
-				int num = i * 3;
-				Point3D lhs = new Point3D(vertices[num], vertices[num + 1], vertices[num + 2]);
+				int firstIndex = i * 3;
+				Point3D lhs = new Point3D(vertices[firstIndex], vertices[firstIndex + 1], vertices[firstIndex + 2]);
 				// nu must be at least 1, or this offset goes negative and the index throws.
-				int num2 = num + nv * (nu - 1) * 3;
-				Point3D rhs = new Point3D(vertices[num2], vertices[num2 + 1], vertices[num2 + 2]);
-				double distanceOfTwoPoints = Point3D.GetDistanceOfTwoPoints(lhs, rhs);
-				if (distanceOfTwoPoints > tol)
+				int lastIndex = firstIndex + nv * (nu - 1) * 3;
+				Point3D rhs = new Point3D(vertices[lastIndex], vertices[lastIndex + 1], vertices[lastIndex + 2]);
+				double distance = Point3D.GetDistanceOfTwoPoints(lhs, rhs);
+				if (distance > tol)
 				{
 					return false;
 				}
@@ -977,12 +977,12 @@ internal partial class Module1
 			{
 				// The other direction compares column 0 with column nv-1 within each row. With
 				// nv=5 and row j=2, the row starts at 30 and its last point at 30 + 4*3 = 42.
-				int num3 = nv * j * 3;
-				Point3D lhs2 = new Point3D(vertices[num3], vertices[num3 + 1], vertices[num3 + 2]);
-				int num4 = num3 + (nv - 1) * 3;
-				Point3D rhs2 = new Point3D(vertices[num4], vertices[num4 + 1], vertices[num4 + 2]);
-				double distanceOfTwoPoints2 = Point3D.GetDistanceOfTwoPoints(lhs2, rhs2);
-				if (distanceOfTwoPoints2 > tol)
+				int firstIndex = nv * j * 3;
+				Point3D lhs = new Point3D(vertices[firstIndex], vertices[firstIndex + 1], vertices[firstIndex + 2]);
+				int lastIndex = firstIndex + (nv - 1) * 3;
+				Point3D rhs = new Point3D(vertices[lastIndex], vertices[lastIndex + 1], vertices[lastIndex + 2]);
+				double distance = Point3D.GetDistanceOfTwoPoints(lhs, rhs);
+				if (distance > tol)
 				{
 					return false;
 				}
