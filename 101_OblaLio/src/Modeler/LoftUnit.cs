@@ -60,12 +60,12 @@ namespace OblaLio.Modeler
                     foreach (Collects.Pair<LoftSectionLoop, Geoms.Point3D> value in (ICollection<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>)pair.Value)
                     {
                         LoftSectionLoop first = value.First;
-                        int num = this.sections[index].Loops.IndexOf(first);
+                        int loopIndex = this.sections[index].Loops.IndexOf(first);
                         // A loop missing from this section belongs to another section; it is
                         // skipped here and matched on that section's pass.
-                        if (0 <= num)
+                        if (0 <= loopIndex)
                         {
-                            LoftSectionLoop loop = loftUnit.sections[index].Loops[num];
+                            LoftSectionLoop loop = loftUnit.sections[index].Loops[loopIndex];
                             loftUnit.guideXLoops.Add(pair.Key, new Collects.Pair<LoftSectionLoop, Geoms.Point3D>(loop, value.Second));
                         }
                     }
@@ -143,17 +143,17 @@ namespace OblaLio.Modeler
         {
             get
             {
-                int? num = null;
+                int? holeCount = null;
                 foreach (NewLoftSection newLoftSection in this.sections)
                 {
                     if (newLoftSection.Face == null)
                         return false;
-                    if (!num.HasValue)
-                        num = newLoftSection.Loops.Count - 1;
-                    else if (num.Value != newLoftSection.Loops.Count - 1)
+                    if (!holeCount.HasValue)
+                        holeCount = newLoftSection.Loops.Count - 1;
+                    else if (holeCount.Value != newLoftSection.Loops.Count - 1)
                         return false;
                 }
-                return num.HasValue ? num.Value > 0 : false;
+                return holeCount.HasValue ? holeCount.Value > 0 : false;
             }
         }
 
@@ -199,8 +199,8 @@ namespace OblaLio.Modeler
                 {
                     return true;
                 }
-                int num = ((this.sections.Count == 0) ? 0 : this.sections[0].Loops.Count);
-                for (int i = 0; i < num; i++)
+                int loopCount = ((this.sections.Count == 0) ? 0 : this.sections[0].Loops.Count);
+                for (int i = 0; i < loopCount; i++)
                 {
                     if (this.sections[0].Loops[i].Closed != this.sections[this.sections.Count - 1].Loops[i].Closed && !this.sections[0].Loops[i].IsSinglePoint() && !this.sections[this.sections.Count - 1].Loops[i].IsSinglePoint())
                     {
