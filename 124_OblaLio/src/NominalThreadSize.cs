@@ -48,10 +48,10 @@ namespace OblaLio
                 {
                     return -1;
                 }
-                int num = x.size.CompareTo(y.size);
-                if (num != 0)
+                int comparison = x.size.CompareTo(y.size);
+                if (comparison != 0)
                 {
-                    return num;
+                    return comparison;
                 }
                 return 0;
             }
@@ -184,18 +184,18 @@ namespace OblaLio
         /// </summary>
         public int CompareTo(NominalThreadSize other)
         {
-            int num = size.CompareTo(other.size);
-            if (num != 0)
+            int comparison = size.CompareTo(other.size);
+            if (comparison != 0)
             {
-                return num;
+                return comparison;
             }
-            num = minorDiameter.CompareTo(other.minorDiameter);
-            if (num != 0)
+            comparison = minorDiameter.CompareTo(other.minorDiameter);
+            if (comparison != 0)
             {
-                return num;
+                return comparison;
             }
-            num = name.CompareTo(other.name);
-            return num;
+            comparison = name.CompareTo(other.name);
+            return comparison;
         }
     }
 }
