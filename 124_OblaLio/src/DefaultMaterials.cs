@@ -146,8 +146,8 @@ namespace OblaLio
             // a factor of 1000, "2.5" becomes "2500".
             if (double.TryParse(str3, out res))
             {
-                double num = result * res;
-                str3 = string.Format(string.Format("{0}", (object)num), Array.Empty<object>());
+                double scaled = result * res;
+                str3 = string.Format(string.Format("{0}", (object)scaled), Array.Empty<object>());
             }
             // The property is kept only if the converted unit matches the default unit for its
             // type, ignoring case. Otherwise it is dropped.
@@ -246,8 +246,8 @@ namespace OblaLio
             {
                 // The value is parsed with the invariant culture so it matches Create, which
                 // writes it the same way. A missing or non-numeric value makes this throw.
-                double num = double.Parse(this.value, (IFormatProvider)System.Globalization.CultureInfo.InvariantCulture);
-                return new MaterialGaugeTableEntry() { Name = this.name, Value = num };
+                double gaugeValue = double.Parse(this.value, (IFormatProvider)System.Globalization.CultureInfo.InvariantCulture);
+                return new MaterialGaugeTableEntry() { Name = this.name, Value = gaugeValue };
             }
             catch (System.Exception ex)
             {
