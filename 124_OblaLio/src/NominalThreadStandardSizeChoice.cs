@@ -35,7 +35,7 @@ namespace OblaLio
         {
             // Stays -1 when there is neither a resolvable size nor earlier data, which forces the
             // failure below.
-            double num = -1.0;
+            double radius = -1.0;
             if (threadedNomFace == null || outwardAxis == null)
             {
                 return Failed(pointOnNomFace, oldFallbackData, out signedOffset, out newFallbackData);
@@ -43,7 +43,7 @@ namespace OblaLio
             double majorDiameter;
             if (TryGetMajorDiameter(out majorDiameter))
             {
-                num = majorDiameter / 2.0;
+                radius = majorDiameter / 2.0;
             }
             else
             {
@@ -52,18 +52,18 @@ namespace OblaLio
                 NominalThreadStandardSizeChoiceFallbackData nominalThreadStandardSizeChoiceFallbackData = oldFallbackData as NominalThreadStandardSizeChoiceFallbackData;
                 if (nominalThreadStandardSizeChoiceFallbackData != null)
                 {
-                    num = nominalThreadStandardSizeChoiceFallbackData.Radius;
+                    radius = nominalThreadStandardSizeChoiceFallbackData.Radius;
                 }
             }
             // Rejects the -1 sentinel as well as zero or near-zero radii.
-            if (num < Accuracy.DoubleAccuracy)
+            if (radius < Accuracy.DoubleAccuracy)
             {
                 return Failed(pointOnNomFace, oldFallbackData, out signedOffset, out newFallbackData);
             }
             double nomFaceRadiusAtPoint = GetNomFaceRadiusAtPoint(outwardAxis, pointOnNomFace);
-            signedOffset = num - nomFaceRadiusAtPoint;
+            signedOffset = radius - nomFaceRadiusAtPoint;
             // Remembers the radius used, so later calls can fall back to it.
-            newFallbackData = MakeNewFallbackData(oldFallbackData, num);
+            newFallbackData = MakeNewFallbackData(oldFallbackData, radius);
             return true;
         }
 
@@ -99,15 +99,15 @@ namespace OblaLio
             {
                 return false;
             }
-            double num = 2.0 * threadedFaceRadius;
+            double threadedDiameter = 2.0 * threadedFaceRadius;
             if (isInner)
             {
-                if (num > majorDiameter - Accuracy.LengthAccuracy)
+                if (threadedDiameter > majorDiameter - Accuracy.LengthAccuracy)
                 {
                     return false;
                 }
             }
-            else if (num < majorDiameter + Accuracy.LengthAccuracy)
+            else if (threadedDiameter < majorDiameter + Accuracy.LengthAccuracy)
             {
                 return false;
             }
