@@ -2124,7 +2124,7 @@ namespace OblaLio.Modeler
                     // we can treat this as a native fillet
                     var fillMid = FaceGeometry.MidPoint(conicFace);
                     Point3D numerator = intersectionLine.ProjectPoint(fillMid).Point;
-                    double num = Point3D.GetDistanceOfTwoPoints(fillMid, numerator);
+                    double distance = Point3D.GetDistanceOfTwoPoints(fillMid, numerator);
 
                     fillMid = FaceGeometry.MidPoint(topSupports[0]);
                     numerator = intersectionLine.ProjectPoint(fillMid).Point;
@@ -2133,7 +2133,7 @@ namespace OblaLio.Modeler
                     fillMid = FaceGeometry.MidPoint(bottomSupports[0]);
                     numerator = intersectionLine.ProjectPoint(fillMid).Point;
                     denom = Math.Max(denom, Point3D.GetDistanceOfTwoPoints(fillMid, numerator));
-                    if ((num / denom) > 0.5)
+                    if ((distance / denom) > 0.5)
                     {
                         return true;
                     }
@@ -2160,7 +2160,7 @@ namespace OblaLio.Modeler
             Point3D conicMid = FaceGeometry.MidPoint(conicFace);
             if ((new Plane(conicMid, cone.Axis.Direction)).TryGetPointInPlane(intersectionLine, out var refPos))
             {
-                double num = Point3D.GetDistanceOfTwoPoints(refPos, conicMid);
+                double distance = Point3D.GetDistanceOfTwoPoints(refPos, conicMid);
                 var mid = FaceGeometry.MidPoint(topSupports[0]);
                 double denom = Point3D.GetDistanceOfTwoPoints(mid, conicMid);
                 mid = FaceGeometry.MidPoint(bottomSupports[0]);
@@ -2168,7 +2168,7 @@ namespace OblaLio.Modeler
 
                 // For a cone, a full round needs the plane intersection to lie farther from the
                 // cone middle than either support middle.
-                if ((num / denom) > 1.0)
+                if ((distance / denom) > 1.0)
                 {
                     return true;
                 }
