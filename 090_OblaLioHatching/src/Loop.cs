@@ -314,9 +314,9 @@ namespace OblaLio.Hatching
                 index = 0;
             }
 
-            int num = polyline.Points.Length - 1;
-            int a = (index - 1 + num) % num;
-            int b = (index + 1 + num) % num;
+            int pointCount = polyline.Points.Length - 1;
+            int a = (index - 1 + pointCount) % pointCount;
+            int b = (index + 1 + pointCount) % pointCount;
             Vector aVec = polyline.Points[index] - polyline.Points[a];
             Vector bVec = polyline.Points[index] - polyline.Points[b];
             bExtremeX = (aVec.X >= 0 && bVec.X >= 0) || (aVec.X <= 0 && bVec.X <= 0) ? true : false;
@@ -885,13 +885,13 @@ namespace OblaLio.Hatching
             offsetLoop = null;
             zeroTurningLoopList = new List<Loop>();
             Point[] inPts = Polyline.Points;
-            int num = inPts.Length - 1;
+            int pointCount = inPts.Length - 1;
             Point[] outPts = new Point[inPts.Length];
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < pointCount; i++)
             {
-                Point prePt = inPts[(i - 1 + num) % num];
+                Point prePt = inPts[(i - 1 + pointCount) % pointCount];
                 Point curPt = inPts[i];
-                Point nexPt = inPts[(i + 1) % num];
+                Point nexPt = inPts[(i + 1) % pointCount];
 
                 double sin1;
                 if(!ComputeOffsetPoint(edgeOffset, prePt, curPt, nexPt, out outPts[i], out sin1))
