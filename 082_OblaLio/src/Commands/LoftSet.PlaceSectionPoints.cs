@@ -748,7 +748,7 @@ namespace OblaLio.Commands
                 }
 
                 // The first neighbour edge mapped to an edge is only recorded. Each further one
-                // adds 1 to mappedNum, so num counts the extra edges and each extra edge needs one
+                // adds 1 to mappedNum, so the count is the number of extra edges and each extra edge needs one
                 // soft point.
                 if (!mappedEdges.ContainsKey(currentClosestEdge))
                 {
@@ -762,29 +762,29 @@ namespace OblaLio.Commands
                     continue;
                 }
 
-                if (mappedNum.TryGetValue(currentClosestEdge, out var num))
+                if (mappedNum.TryGetValue(currentClosestEdge, out var extraCount))
                 {
                     // The count is replaced by removing the entry and adding it back with the new
                     // value.
                     mappedNum.Remove(currentClosestEdge);
-                    mappedNum.Add(new KeyValuePair<IEdge, int>(currentClosestEdge, num + 1));
+                    mappedNum.Add(new KeyValuePair<IEdge, int>(currentClosestEdge, extraCount + 1));
                 }
             }
 
             foreach (var mappedEdge in mappedNum.Keys)
             {
-                if (mappedNum.TryGetValue(mappedEdge, out var num))
+                if (mappedNum.TryGetValue(mappedEdge, out var extraCount))
                 {
-                    // With num 2 the points go at proportions 1/3 and 2/3 of the edge. No more
+                    // With a count of 2 the points go at proportions 1/3 and 2/3 of the edge. No more
                     // than remainingPtCount points are added across all edges.
-                    for (int j = 0; j < num; j++, remainingPtCount--)
+                    for (int j = 0; j < extraCount; j++, remainingPtCount--)
                     {
                         if (remainingPtCount <= 0)
                         {
                             break;
                         }
 
-                        var newPointPar = (j + 1.0) / (num + 1.0);
+                        var newPointPar = (j + 1.0) / (extraCount + 1.0);
                         var newPointLoc = transform * mappedEdge.EvalProportion(newPointPar).Point;
 
                         var blendPoint = new BlendPoint(newPointLoc, BlendPointType.Soft);
