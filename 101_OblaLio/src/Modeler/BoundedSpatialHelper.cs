@@ -119,18 +119,18 @@ namespace OblaLio.Modeler
         private static int GetNonzeroFrameForExtrema(Direction dir1, Direction dir2, Direction dir3, out Direction useDir1, out Direction useDir2, out Direction useDir3)
         {
             var directionArray = new Direction[3];
-            int num = 0;
+            int count = 0;
             foreach (var item in Walk.Over<Direction>(dir1, dir2, dir3))
             {
                 if (!item.IsZero)
                 {
-                    directionArray[num++] = item;
+                    directionArray[count++] = item;
                 }
             }
             useDir1 = directionArray[0];
             useDir2 = directionArray[1];
             useDir3 = directionArray[2];
-            return num;
+            return count;
         }
 
         /// <summary>
@@ -139,43 +139,43 @@ namespace OblaLio.Modeler
         public static int GetCompleteFrameForExtrema(Direction dir1, Direction dir2, Direction dir3, out Direction useDir1, out Direction useDir2, out Direction useDir3)
         {
             var directionArray = new Direction[3];
-            var num = 0;
+            var count = 0;
             foreach (var item in Walk.Over<Direction>(dir1, dir2, dir3))
             {
                 if (!item.IsZero)
                 {
-                    directionArray[num++] = item;
+                    directionArray[count++] = item;
                 }
             }
 
-            if (num < 1)
+            if (count < 1)
             {
                 TryGetHelper.Failed<Direction, Direction, Direction>(out useDir1, out useDir2, out useDir3);
-                return num;
+                return count;
             }
 
             // A single direction gets an arbitrary perpendicular as the second axis.
-            if (num == 1)
+            if (count == 1)
             {
                 directionArray[1] = directionArray[0].ArbitraryPerpendicular;
-                ++num;
+                ++count;
             }
 
             // If the cross product is zero, the count stays at 2 and the third slot holds the zero
             // cross product.
-            if (num == 2)
+            if (count == 2)
             {
                 directionArray[2] = Direction.Cross(directionArray[0], directionArray[1]);
                 if (!directionArray[2].IsZero)
                 {
-                    ++num;
+                    ++count;
                 }
             }
 
             useDir1 = directionArray[0];
             useDir2 = directionArray[1];
             useDir3 = directionArray[2];
-            return num;
+            return count;
         }
 
         /// <summary>
