@@ -525,7 +525,7 @@ namespace OblaLio.Modeler
       IFace right1;
       IFace rightNext1;
       IFace rightPrev1;
-      int num = this.geomEdge.ComputeLocation((ICollection<IFace>) faceList, out left1, out leftNext1, out leftPrev1, out right1, out rightNext1, out rightPrev1, out isClosedEdge) ? 1 : 0;
+      int succeeded = this.geomEdge.ComputeLocation((ICollection<IFace>) faceList, out left1, out leftNext1, out leftPrev1, out right1, out rightNext1, out rightPrev1, out isClosedEdge) ? 1 : 0;
       // A null result stays null. Any other face is mapped back to this body's wrapper.
       left = left1 == null ? (IFace) null : (IFace) HybridFace.Resolve(this.parent, left1);
       leftNext = leftNext1 == null ? (IFace) null : (IFace) HybridFace.Resolve(this.parent, leftNext1);
@@ -533,7 +533,7 @@ namespace OblaLio.Modeler
       right = right1 == null ? (IFace) null : (IFace) HybridFace.Resolve(this.parent, right1);
       rightNext = rightNext1 == null ? (IFace) null : (IFace) HybridFace.Resolve(this.parent, rightNext1);
       rightPrev = rightPrev1 == null ? (IFace) null : (IFace) HybridFace.Resolve(this.parent, rightPrev1);
-      return num != 0;
+      return succeeded != 0;
     }
 
     public bool ContainsPoint(Point3D point)
@@ -651,11 +651,11 @@ namespace OblaLio.Modeler
     public bool NonmanifoldSplit(ITracker tracker, out IEdge merge_edge)
     {
       IEdge merge_edge1;
-      int num = this.geomEdge.NonmanifoldSplit(tracker, out merge_edge1) ? 1 : 0;
+      int succeeded = this.geomEdge.NonmanifoldSplit(tracker, out merge_edge1) ? 1 : 0;
       // The edge produced by the split is wrapped, or found in the registry, so callers get a
       // hybrid edge.
       merge_edge = merge_edge1 == null ? (IEdge) null : (IEdge) HybridEdge.Resolve(this.parent, merge_edge1);
-      return num != 0;
+      return succeeded != 0;
     }
 
     public bool OffsetFaceEdge(ITracker tracker, IFace offsetFace, double distance, out IEdge offsetEdge)
@@ -665,10 +665,10 @@ namespace OblaLio.Modeler
       if (offsetFace is HybridFace offsetFace1)
       {
         IEdge offsetEdge1;
-        int num = this.geomEdge.OffsetFaceEdge(tracker, (IFace) offsetFace1.geomFace, distance, out offsetEdge1) ? 1 : 0;
+        int succeeded = this.geomEdge.OffsetFaceEdge(tracker, (IFace) offsetFace1.geomFace, distance, out offsetEdge1) ? 1 : 0;
         // The resulting offset edge is wrapped, or looked up, in the same body as this edge.
         offsetEdge = offsetEdge1 == null ? (IEdge) null : (IEdge) HybridEdge.Resolve(this.parent, offsetEdge1);
-        return num != 0;
+        return succeeded != 0;
       }
       offsetEdge = (IEdge) null;
       return false;
