@@ -257,7 +257,7 @@ namespace OblaLio.Sketch
 
         public double GetParameterFromPoint(double[] pos)
         {
-            double num = 0.0;
+            double param = 0.0;
             ITrimmedCurve trimmedCurve = this.TrimmedCurve;
             if (this.ShadowCurve != null)
                 trimmedCurve = this.ShadowCurve;
@@ -272,13 +272,13 @@ namespace OblaLio.Sketch
                 case CurveType.Circle:
                 case CurveType.Ellipse:
                 case CurveType.Spline:
-                    num = ((IHasCurve)((IHasCurve)trimmedCurve).Curve).ProjectPoint(point3D).Param;
+                    param = ((IHasCurve)((IHasCurve)trimmedCurve).Curve).ProjectPoint(point3D).Param;
                     break;
                 default:
                     // Points, origins and axes get parameter 0.
-                    return num;
+                    return param;
             }
-            return num;
+            return param;
         }
 
         public double[] GetPointFromParameter(double param)
