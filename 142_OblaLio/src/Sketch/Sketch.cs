@@ -490,14 +490,14 @@ namespace OblaLio.Sketch
 						}
 						IList<OblaLio.Commands.IEvaluationPatternMemberDef> children = definition.GetChildren<OblaLio.Commands.IEvaluationPatternMemberDef>();
 						Point3D startPoint = hasCurveProxy.ProxyTrimmedCurve.StartPoint;
-						int num = 0;
+						int memberIndex = 0;
 						foreach (OblaLio.Commands.IEvaluationPatternMemberDef item in children)
 						{
 							// Member n is rotated by n * value about the centre curve's start
 							// point, around the sketch plane normal; e.g. value = PI/3 puts member
 							// 0 at 0, member 2 at 2*PI/3. The first member is never moved.
-							item.Transform = Matrix.CreateRotationAboutPoint(startPoint, GetParent<IDatumDef>().Plane.DirZ, num * value);
-							num++;
+							item.Transform = Matrix.CreateRotationAboutPoint(startPoint, GetParent<IDatumDef>().Plane.DirZ, memberIndex * value);
+							memberIndex++;
 						}
 					}
 				}
