@@ -72,13 +72,13 @@ namespace OblaLio.Sketch
                 // The pattern definition must exist in the document, otherwise this lookup has
                 // nothing to return children from.
                 IList<IEvaluationPatternMemberDef> children = this.Document.GetDefinition(this.Document.GetObjectId(this.ssEvaluationPattern)).GetChildren<IEvaluationPatternMemberDef>();
-                int num = 0;
+                int memberIndex = 0;
                 foreach (IEvaluationPatternMemberDef patternMemberDef in (IEnumerable<IEvaluationPatternMemberDef>)children)
                 {
                     // Member i is moved by i times the step, e.g. step (5,0) puts the members at
                     // offsets 0, (5,0) and (10,0).
-                    patternMemberDef.Transform = Matrix.CreateTranslation((double)num * value);
-                    ++num;
+                    patternMemberDef.Transform = Matrix.CreateTranslation((double)memberIndex * value);
+                    ++memberIndex;
                 }
             }
         }
