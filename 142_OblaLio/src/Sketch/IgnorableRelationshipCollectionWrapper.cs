@@ -57,13 +57,13 @@ namespace OblaLio.Sketch
           {
             // Recounted on each read, so the result follows later changes to the ignore list and
             // base collection.
-            int num = 0;
+            int count = 0;
             foreach (ICurveRelationship relationship in this.baseCollection)
             {
               if (!this.ignoreList.Contains(relationship.SecondCurve))
-                ++num;
+                ++count;
             }
-            return num;
+            return count;
           }
         }
 
