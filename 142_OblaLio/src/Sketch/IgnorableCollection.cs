@@ -30,15 +30,15 @@ namespace OblaLio.Sketch
           {
             get
             {
-              int num = this.ourCount;
+              int count = this.ourCount;
               foreach (ISketchCurve key in this.data.Keys)
               {
                 // Groups of ignored curves are subtracted, deleted or not. Example: 5 stored, 2 on an ignored
                 // curve, Count gives 3.
                 if (this.UseIgnoreList && this.ignoreList.Contains(key))
-                  num -= this.data[key].Count;
+                  count -= this.data[key].Count;
               }
-              return num;
+              return count;
             }
           }
 
