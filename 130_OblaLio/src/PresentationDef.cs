@@ -68,9 +68,9 @@ namespace OblaLio
 			}
 			else
 			{
-				int num = oblaLioColor.ToArgb();
+				int argb = oblaLioColor.ToArgb();
 				oblaLioColor = UserSettings.Default.FirstLayerColor;
-				if (oblaLioColor.ToArgb() == num)
+				if (oblaLioColor.ToArgb() == argb)
 				{
 					nextLayerHue = (nextLayerHue + 150) % 360;
 				}
