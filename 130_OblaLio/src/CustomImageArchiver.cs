@@ -34,13 +34,13 @@ namespace OblaLio
 				customImageWriter = new CustomImageWriter();
 				package.AddExtension(customImageWriter);
 			}
-			int num = 0;
+			int imageIndex = 0;
 			foreach (Decoration value in DecorationTable.Values)
 			{
 				Image[] images = value.Images;
 				for (int i = 0; i < images.Length; i++)
 				{
-					string name = $"image{num++}";
+					string name = $"image{imageIndex++}";
 					customImageWriter.WriteImage(part, name, images[i]);
 				}
 			}
