@@ -76,8 +76,8 @@ internal partial class Reader : ModelerEngine
         this.StopJTOpenToolkit();
         this.StopModeler();
         // Truncated to whole seconds, so 12.9 s logs as 12.
-        int num = (int)(SwissClock.SecondsTick - this.m_start);
-        ModelerEngine.Log(">> PLMXML Reader Finished in " + num.ToString() + " sec");
+        int seconds = (int)(SwissClock.SecondsTick - this.m_start);
+        ModelerEngine.Log(">> PLMXML Reader Finished in " + seconds.ToString() + " sec");
         this.m_translationMonitor?.Dispose();
     }
 
