@@ -227,10 +227,10 @@ namespace OblaLio
                 if (arrayLine != null)
                 {
                     arrayLine = (Point3D[])arrayLine.Clone();
-                    int num = arrayLine.Length;
+                    int length = arrayLine.Length;
                     // Each point is moved into the copy's position. A null line from the original
                     // stays null.
-                    for (int index = 0; index < num; ++index)
+                    for (int index = 0; index < length; ++index)
                     {
                         arrayLine[index] = this.TransformFromMaster * arrayLine[index];
                     }
