@@ -120,10 +120,10 @@ namespace OblaLio
             OblaLio.Geometry.Point3D point;
             // True means the stored UV may no longer be meaningful, so the point is re-projected
             // from the original location.
-            bool flag = true;
+            bool reproject = true;
             FacePinReferenceInfo.SurfaceType surfaceType = this.CalculateSurfaceType(nominalFace);
             OblaLio.Geometry.Direction? direction = null;
-            double? num = null;
+            double? faceRadius = null;
             if (surfaceType == FacePinReferenceInfo.SurfaceType.Cylinder || surfaceType == FacePinReferenceInfo.SurfaceType.Cone || surfaceType == FacePinReferenceInfo.SurfaceType.Torus)
             {
                 OblaLio.Geometry.IHasFrameGeometry iHasFrameGeometry = nominalFace.ModelerFace.Surface as OblaLio.Geometry.IHasFrameGeometry;
@@ -131,21 +131,21 @@ namespace OblaLio
                 OblaLio.Geometry.ICylinder cylinder = nominalFace.ModelerFace.Surface as OblaLio.Geometry.ICylinder;
                 if (cylinder != null)
                 {
-                    num = new double?(cylinder.Radius);
+                    faceRadius = new double?(cylinder.Radius);
                 }
                 else
                 {
                     OblaLio.Geometry.ICone cone = nominalFace.ModelerFace.Surface as OblaLio.Geometry.ICone;
                     if (cone != null)
                     {
-                        num = new double?(cone.Radius);
+                        faceRadius = new double?(cone.Radius);
                     }
                     else
                     {
                         OblaLio.Geometry.ITorus torus = nominalFace.ModelerFace.Surface as OblaLio.Geometry.ITorus;
                         if (torus != null)
                         {
-                            num = new double?(torus.MajorRadius);
+                            faceRadius = new double?(torus.MajorRadius);
                         }
                     }
                 }
@@ -155,17 +155,17 @@ namespace OblaLio
             {
                 this.surfType = surfaceType;
             }
-            else if (surfaceType == FacePinReferenceInfo.SurfaceType.Nurbs || (direction != null && num != null && direction.Value * this.direction.Value > 0.99 && System.Math.Abs(num.Value - this.radius.Value) < OblaLio.Geometry.Accuracy.FitTolerance))
+            else if (surfaceType == FacePinReferenceInfo.SurfaceType.Nurbs || (direction != null && faceRadius != null && direction.Value * this.direction.Value > 0.99 && System.Math.Abs(faceRadius.Value - this.radius.Value) < OblaLio.Geometry.Accuracy.FitTolerance))
             {
-                flag = false;
+                reproject = false;
             }
             // Updated only after the comparison above, so the next call compares against this
             // surface.
             this.direction = direction;
-            this.radius = num;
+            this.radius = faceRadius;
             // Without an original location the stored UV is evaluated even when re-projection was
             // wanted.
-            if (originalLocation != null && flag)
+            if (originalLocation != null && reproject)
             {
                 OblaLio.Geometry.ISurfaceEvaluation surfaceEvaluation = nominalFace.ModelerFace.ProjectPoint(originalLocation.Value);
                 point = surfaceEvaluation.Point;
