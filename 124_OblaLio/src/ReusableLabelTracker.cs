@@ -238,8 +238,8 @@ namespace OblaLio
             matchedNomEdge = null;
             matchedLocation = null;
 
-            EdgeLocation info2 = EdgeLocation.Create(targetBody.Form, edge, false);
-            int num = -1;
+            EdgeLocation otherInfo = EdgeLocation.Create(targetBody.Form, edge, false);
+            int bestThreshold = -1;
             foreach (KeyValuePair<INominalEdge, EdgeLocation> keyValuePair in locations)
             {
                 INominalEdge key = keyValuePair.Key;
@@ -256,7 +256,7 @@ namespace OblaLio
                 // The compatibility check always runs, because it also yields threshold. When
                 // needCompatible is false, incompatible candidates are still scored rather than
                 // skipped.
-                if (!value.IsCompatible(info2, value.MatchThreshold, out threshold) && needCompatible)
+                if (!value.IsCompatible(otherInfo, value.MatchThreshold, out threshold) && needCompatible)
                 {
                     continue;
                 }
@@ -267,11 +267,11 @@ namespace OblaLio
                     continue;
                 }
                 // Pick the highest threshold; on a tie, take the later entry when its Id is not
-                // smaller, so the result is stable for equal scores. num starts at -1, so any
+                // smaller, so the result is stable for equal scores. bestThreshold starts at -1, so any
                 // threshold of 0 or more can win the first slot.
-                if (num <= threshold && (matchedNomEdge == null || num != threshold || matchedNomEdge.Id <= key.Id))
+                if (bestThreshold <= threshold && (matchedNomEdge == null || bestThreshold != threshold || matchedNomEdge.Id <= key.Id))
                 {
-                    num = threshold;
+                    bestThreshold = threshold;
                     matchedNomEdge = key;
                     matchedLocation = value;
                 }
