@@ -767,7 +767,7 @@ namespace OblaLio.BlockModeler
                 return status;
             }
             // The engine takes degrees; for example, pi/2 radians becomes 90.
-            double spinAngleInDeg = 180.0 * spinAngle / 3.141592653589793;
+            double spinAngleInDeg = 180.0 * spinAngle / Math.PI;
             if (2 == this.BlockingDimension)
             {
                 cmd = string.Concat(new object[]
