@@ -392,7 +392,7 @@ namespace OblaLio.Commands
             // direction = y, the legs end at (1,0) and (0,1), and the arc centred at (1,1) joins
             // them.
             OblaLio.Geometry.Point3D point3d2 = point3d1 + radius * notchFaceTop1_DirRef;
-            OblaLio.Geometry.Point3D start = point3d1 + radius * notchFaceTop1_DirX.RotateVector(notchFaceTop1_DirRef.UnitVector, -1.5707963267948966);
+            OblaLio.Geometry.Point3D start = point3d1 + radius * notchFaceTop1_DirX.RotateVector(notchFaceTop1_DirRef.UnitVector, -OblaLio.Geometry.AngleHelper.HalfPi);
             OblaLio.Geometry.Arc arc = new OblaLio.Geometry.Arc(point3d2 + radius * (start - point3d1).Direction, point3d2, start, dirY);
             OblaLio.Geometry.LineSegment lineSegment1 = new OblaLio.Geometry.LineSegment(start, point3d1);
             OblaLio.Geometry.LineSegment lineSegment2 = new OblaLio.Geometry.LineSegment(point3d1, point3d2);
