@@ -272,9 +272,9 @@ namespace OblaLio.Modeler
 
       var result = new List<ITrimmedCurve>();
       // Chains and orientations are consumed side by side, one orientation per chain.
-      foreach( Pair<CurveChain, ChainOrientation> local1 in Walk.InParallel( chainLists, orientations ) )
+      foreach( Pair<CurveChain, ChainOrientation> chainAndOrientation in Walk.InParallel( chainLists, orientations ) )
       {
-        result.AddRange( KernelOffsetChain( distance, offsetGapMode, local1.First.Segments, section, local1.Second ) );
+        result.AddRange( KernelOffsetChain( distance, offsetGapMode, chainAndOrientation.First.Segments, section, chainAndOrientation.Second ) );
       }
       return result;
     }
@@ -534,16 +534,16 @@ namespace OblaLio.Modeler
 
       var r = results.GetFirstMember();
       var ret = new List<ITrimmedCurve>();
-      foreach( var local3 in r.WalkCurvesAndFlags() )
+      foreach( var curveAndFlag in r.WalkCurvesAndFlags() )
       {
         // Reversed members are flipped so the output runs head to tail in chain order.
-        if( local3.Second )
+        if( curveAndFlag.Second )
         {
-          ret.Add( TrimmedCurve.ReverseTrimmedCurve( local3.First ) );
+          ret.Add( TrimmedCurve.ReverseTrimmedCurve( curveAndFlag.First ) );
         }
         else
         {
-          ret.Add( local3.First );
+          ret.Add( curveAndFlag.First );
         }
       }
       return ret;
