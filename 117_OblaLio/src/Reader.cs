@@ -274,8 +274,7 @@ unsafe partial class Reader : IDisposable
                 Triple<FacetBody, Matrix, Color> facetInfo = new Triple<FacetBody, Matrix, Color>(facetBody, Matrix.Identity, col);
                 facetBodyInfoList.Add(facetInfo);
             }
-            IntPtr ptr2 = new IntPtr(modelObj);
-            m_processedGeometry.Add(ptr2);
+            m_processedGeometry.Add(new IntPtr(modelObj));
             // Names are added in step with m_processedGeometry, so both lists stay the same
             // length.
             m_instanceNameList.Add(name);
@@ -333,8 +332,7 @@ unsafe partial class Reader : IDisposable
             ++m_curveCount;
             RhinoColor rhinoColor = GetColor(modelObj);
             ProcessCurve(model, solidList, curve, rhinoColor);
-            IntPtr ptr2 = new IntPtr(modelObj);
-            m_processedGeometry.Add(ptr2);
+            m_processedGeometry.Add(new IntPtr(modelObj));
             m_instanceNameList.Add(name);
         }
     }
@@ -347,8 +345,7 @@ unsafe partial class Reader : IDisposable
             ++m_pointCount;
             RhinoColor rhinoColor = GetColor(modelObj);
             ProcessPoint(model, solidList, onPoint, rhinoColor);
-            IntPtr ptr2 = new IntPtr(modelObj);
-            m_processedGeometry.Add(ptr2);
+            m_processedGeometry.Add(new IntPtr(modelObj));
             m_instanceNameList.Add(name);
         }
     }
@@ -361,8 +358,7 @@ unsafe partial class Reader : IDisposable
             ++m_surfaceCount;
             RhinoColor rhinoColor = GetColor(modelObj);
             ProcessSurface(model, solidList, onSurf, rhinoColor);
-            IntPtr ptr2 = new IntPtr(modelObj);
-            m_processedGeometry.Add(ptr2);
+            m_processedGeometry.Add(new IntPtr(modelObj));
             m_instanceNameList.Add(name);
         }
     }
