@@ -436,9 +436,9 @@ public partial class Device : IDisposable
 	public virtual unsafe Texture CreateTexture(Bitmap image, bool mipmap,
 		Usage usage)
 	{
-		CNativeDevice* ptr = (CNativeDevice*)m_ptNative;
-		CNativeTexture* ptr2 = Module1.bzu(image, ptr, mipmap);
-		return new Texture(this, ptr2, image.Width, image.Height);
+		CNativeDevice* nativeDevice = (CNativeDevice*)m_ptNative;
+		CNativeTexture* nativeTexture = Module1.bzu(image, nativeDevice, mipmap);
+		return new Texture(this, nativeTexture, image.Width, image.Height);
 	}
 
 	public virtual unsafe Texture CreateTexture(Bitmap image)
