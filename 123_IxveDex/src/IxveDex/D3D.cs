@@ -443,9 +443,9 @@ public partial class Device : IDisposable
 
 	public virtual unsafe Texture CreateTexture(Bitmap image)
 	{
-		CNativeDevice* ptr = (CNativeDevice*)m_ptNative;
-		CNativeTexture* ptr2 = Module1.bzu(image, ptr, false);
-		return new Texture(this, ptr2, image.Width, image.Height);
+		CNativeDevice* nativeDevice = (CNativeDevice*)m_ptNative;
+		CNativeTexture* nativeTexture = Module1.bzu(image, nativeDevice, false);
+		return new Texture(this, nativeTexture, image.Width, image.Height);
 	}
 
 	public virtual Size MaxTextureSize => new Size(16384, 16384);
