@@ -433,7 +433,7 @@ namespace OblaLio.Commands
 		/// </summary>
 		public static bool MakeEdgesAndSketchCurvesConnectedPrecisely(INominalBody nomBody, ICollection<IEdge> edges, ICollection<ITrimmedCurve> sketchCurves, ITracker tracker)
 		{
-			List<ITrimmedCurve> list = new List<ITrimmedCurve>();
+			List<ITrimmedCurve> curves = new List<ITrimmedCurve>();
 			foreach (IEdge edge in edges)
 			{
 				if (!edge.IsDeleted)
