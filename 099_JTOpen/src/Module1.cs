@@ -22,8 +22,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleaseHandle(NativeHandle* i)
 	{
-		bool flag = *(long*)i != 0L;
-		if (flag)
+		if (*(long*)i != 0L)
 		{
 			Module1.DestroyNativeObject(*(long*)i);
 		}
@@ -473,8 +472,7 @@ internal partial class Module1
 	internal unsafe static char* GetBufferPointer(StringBase* i)
 	{
 		char* result = (char*)i;
-		bool flag = Module1.IsLargeBuffer(i);
-		if (flag)
+		if (Module1.IsLargeBuffer(i))
 		{
 			result = Module1.AsCharPointer((char*)*(long*)i);
 		}
@@ -542,8 +540,7 @@ internal partial class Module1
 	internal unsafe static char* ReadBufferPointer(StringBase* i)
 	{
 		char* result = (char*)i;
-		bool flag = Module1.IsLargeBuffer(i);
-		if (flag)
+		if (Module1.IsLargeBuffer(i))
 		{
 			result = Module1.AsCharPointer((char*)*(long*)i);
 		}
@@ -598,9 +595,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong* MinPointer(ulong* _Left, ulong* _Right)
 	{
-		bool flag = (ulong)(*(long*)_Right) < (ulong)(*(long*)_Left);
 		ulong* result;
-		if (flag)
+		if ((ulong)(*(long*)_Right) < (ulong)(*(long*)_Left))
 		{
 			result = _Right;
 		}
@@ -631,9 +627,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong* MaxPointer(ulong* _Left, ulong* _Right)
 	{
-		bool flag = (ulong)(*(long*)_Left) < (ulong)(*(long*)_Right);
 		ulong* result;
-		if (flag)
+		if ((ulong)(*(long*)_Left) < (ulong)(*(long*)_Right))
 		{
 			result = _Right;
 		}
@@ -662,8 +657,7 @@ internal partial class Module1
 	internal static ulong SaturatingDoubleCount(ulong _Count)
 	{
 		ulong result = _Count * 2UL;
-		bool flag = 9223372036854775807UL < _Count;
-		if (flag)
+		if (9223372036854775807UL < _Count)
 		{
 			result = ulong.MaxValue;
 		}
@@ -759,20 +753,18 @@ internal partial class Module1
 	/// </summary>
 	internal static string StripExtention(string fullName)
 	{
-		int num = fullName.LastIndexOf(".x_t", StringComparison.OrdinalIgnoreCase);
-		bool flag = num != -1;
+		int extensionIndex = fullName.LastIndexOf(".x_t", StringComparison.OrdinalIgnoreCase);
 		string result;
-		if (flag)
+		if (extensionIndex != -1)
 		{
-			result = fullName.Substring(0, num);
+			result = fullName.Substring(0, extensionIndex);
 		}
 		else
 		{
-			num = fullName.LastIndexOf(".x_b", StringComparison.OrdinalIgnoreCase);
-			bool flag2 = num != -1;
-			if (flag2)
+			extensionIndex = fullName.LastIndexOf(".x_b", StringComparison.OrdinalIgnoreCase);
+			if (extensionIndex != -1)
 			{
-				result = fullName.Substring(0, num);
+				result = fullName.Substring(0, extensionIndex);
 			}
 			else
 			{
@@ -788,9 +780,9 @@ internal partial class Module1
 	/// </summary>
 	internal static string GetNameFromPath(string path)
 	{
-		int num = path.LastIndexOf('\\');
-		int num2 = path.LastIndexOf(".");
-		return path.Substring(num + 1, num2 - num - 1);
+		int lastBackslash = path.LastIndexOf('\\');
+		int lastDot = path.LastIndexOf(".");
+		return path.Substring(lastBackslash + 1, lastDot - lastBackslash - 1);
 	}
 
 	/// <summary>
@@ -818,9 +810,8 @@ internal partial class Module1
 		for (int i = 0; i < name.Length; i++)
 		{
 			char value = name[i];
-			int num = Convert.ToInt32(value, CultureInfo.InvariantCulture);
-			bool flag = num < 0 || num > 255;
-			if (flag)
+			int code = Convert.ToInt32(value, CultureInfo.InvariantCulture);
+			if (code < 0 || code > 255)
 			{
 				return false;
 			}
@@ -839,9 +830,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool DeleteFile(string name)
 	{
-		bool flag = File.Exists(name);
 		bool result;
-		if (flag)
+		if (File.Exists(name))
 		{
 			File.Delete(name);
 			result = true;
@@ -860,9 +850,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool MoveFile(string source, string dest)
 	{
-		bool flag = !string.IsNullOrEmpty(source) && !string.IsNullOrEmpty(dest) && File.Exists(source) && string.Compare(source, dest, true) != 0;
 		bool result;
-		if (flag)
+		if (!string.IsNullOrEmpty(source) && !string.IsNullOrEmpty(dest) && File.Exists(source) && string.Compare(source, dest, true) != 0)
 		{
 			Module1.DeleteFile(dest);
 			File.Move(source, dest);
@@ -905,8 +894,7 @@ internal partial class Module1
 			currentDomain = AppDomain.CurrentDomain;
 			text2 = Path.GetFullPath(currentDomain.BaseDirectory + "..\\..\\");
 			path = Path.Combine(text2, "OblaLio.exe");
-			bool flag = !File.Exists(path);
-			if (flag)
+			if (!File.Exists(path))
 			{
 				Trace.WriteLine(string.Format("Could not locate OblaLio at: {0}", path));
 			}
@@ -965,21 +953,19 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsClosedSurface([MarshalAs(UnmanagedType.U1)] bool dir_u, int nu, int nv, IList<double> vertices, double tol)
 	{
-		bool flag;
 		if (dir_u)
 		{
 			for (int i = 0; i < nv; i++)
 			{
 				// dir_u compares row 0 with row nu-1, column by column. With nu=4, nv=5 and column
 				// i=2, the first point starts at 6 and its partner at 6 + 5*3*3 = 51.
-				int num = i * 3;
-				Point3D lhs = new Point3D(vertices[num], vertices[num + 1], vertices[num + 2]);
+				int firstIndex = i * 3;
+				Point3D lhs = new Point3D(vertices[firstIndex], vertices[firstIndex + 1], vertices[firstIndex + 2]);
 				// nu must be at least 1, or this offset goes negative and the index throws.
-				int num2 = num + nv * (nu - 1) * 3;
-				Point3D rhs = new Point3D(vertices[num2], vertices[num2 + 1], vertices[num2 + 2]);
-				double distanceOfTwoPoints = Point3D.GetDistanceOfTwoPoints(lhs, rhs);
-				bool flag2 = distanceOfTwoPoints > tol;
-				if (flag2)
+				int lastIndex = firstIndex + nv * (nu - 1) * 3;
+				Point3D rhs = new Point3D(vertices[lastIndex], vertices[lastIndex + 1], vertices[lastIndex + 2]);
+				double distance = Point3D.GetDistanceOfTwoPoints(lhs, rhs);
+				if (distance > tol)
 				{
 					return false;
 				}
@@ -991,19 +977,17 @@ internal partial class Module1
 			{
 				// The other direction compares column 0 with column nv-1 within each row. With
 				// nv=5 and row j=2, the row starts at 30 and its last point at 30 + 4*3 = 42.
-				int num3 = nv * j * 3;
-				Point3D lhs2 = new Point3D(vertices[num3], vertices[num3 + 1], vertices[num3 + 2]);
-				int num4 = num3 + (nv - 1) * 3;
-				Point3D rhs2 = new Point3D(vertices[num4], vertices[num4 + 1], vertices[num4 + 2]);
-				double distanceOfTwoPoints2 = Point3D.GetDistanceOfTwoPoints(lhs2, rhs2);
-				bool flag3 = distanceOfTwoPoints2 > tol;
-				if (flag3)
+				int firstIndex = nv * j * 3;
+				Point3D lhs = new Point3D(vertices[firstIndex], vertices[firstIndex + 1], vertices[firstIndex + 2]);
+				int lastIndex = firstIndex + (nv - 1) * 3;
+				Point3D rhs = new Point3D(vertices[lastIndex], vertices[lastIndex + 1], vertices[lastIndex + 2]);
+				double distance = Point3D.GetDistanceOfTwoPoints(lhs, rhs);
+				if (distance > tol)
 				{
 					return false;
 				}
 			}
 		}
-		flag = true;
-		return flag;
+		return true;
 	}
 }

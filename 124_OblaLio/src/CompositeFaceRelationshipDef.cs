@@ -88,15 +88,15 @@ namespace OblaLio
           
             // call survivor update code to split off any deeper updates
             MultiValueDictionary<INominalBodyDef, IDefinition> dictionary = new MultiValueDictionary<INominalBodyDef, IDefinition>();
-            bool flag = false;
+            bool rebuild = false;
             foreach (IMoniker<INominalFace> face in this.Faces)
             {
                 ICollection<IDefinition> originalOrSurvivors = CompositeFaceRelationshipDef.GetOriginalOrSurvivors(document, face as BasicMoniker<INominalFace>);
                 // Several survivors of one face mean the face was split, which alone forces a
                 // rebuild.
                 if (originalOrSurvivors.Count > 1)
-                    flag = true;
-                INominalBodyDef key = (INominalBodyDef)null;
+                    rebuild = true;
+                INominalBodyDef key = null;
                 foreach (IDefinition definition in (IEnumerable<IDefinition>)originalOrSurvivors)
                 {
                     INominalBodyDef parent = definition.Parent as INominalBodyDef;
@@ -112,8 +112,8 @@ namespace OblaLio
             }
             // Faces that end up on more than one body force one relationship per body.
             if (dictionary.KeyCount > 1)
-                flag = true;
-            if (flag)
+                rebuild = true;
+            if (rebuild)
             {
                 foreach (KeyValuePair<INominalBodyDef, ICollection<IDefinition>> keyValuePair in dictionary)
                 {
@@ -179,7 +179,7 @@ namespace OblaLio
         public virtual void AddFace(IMoniker<INominalFace> nomFaceMoniker)
         {
             this.Backup();
-            ICollection<IMoniker<INominalFace>> collection = (ICollection<IMoniker<INominalFace>>)new List<IMoniker<INominalFace>>((IEnumerable<IMoniker<INominalFace>>)this.faces);
+            ICollection<IMoniker<INominalFace>> collection = new List<IMoniker<INominalFace>>((IEnumerable<IMoniker<INominalFace>>)this.faces);
             collection.Add(nomFaceMoniker);
             this.faces = CollectionHelper.ToArray<IMoniker<INominalFace>>(collection);
         }
@@ -187,7 +187,7 @@ namespace OblaLio
         public virtual void RemoveFace(IMoniker<INominalFace> nomFaceMoniker)
         {
             this.Backup();
-            ICollection<IMoniker<INominalFace>> collection = (ICollection<IMoniker<INominalFace>>)new List<IMoniker<INominalFace>>((IEnumerable<IMoniker<INominalFace>>)this.faces);
+            ICollection<IMoniker<INominalFace>> collection = new List<IMoniker<INominalFace>>((IEnumerable<IMoniker<INominalFace>>)this.faces);
             collection.Remove(nomFaceMoniker);
             this.faces = CollectionHelper.ToArray<IMoniker<INominalFace>>(collection);
         }

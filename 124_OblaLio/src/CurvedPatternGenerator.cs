@@ -242,7 +242,7 @@ namespace OblaLio
         {
             List<Matrix> list = new List<Matrix>(count);
             Point3D startPoint = path.StartPoint;
-            IFrame referenceFrame = (IFrame)null;
+            IFrame referenceFrame = null;
             for (int i = 0; i < count; ++i)
             {
                 if (path == null)
@@ -272,7 +272,7 @@ namespace OblaLio
                             Direction frameDirX = Vector.Cross(binormal, tangent).Direction;
                             if (!frameDirX.IsZero)
                             {
-                                IFrame frame = (IFrame)new Frame(curveEvaluation.Point, frameDirX, binormal);
+                                IFrame frame = new Frame(curveEvaluation.Point, frameDirX, binormal);
                                 // The first guided frame becomes the reference and gets the
                                 // identity. Each later guided copy is the move from that reference
                                 // frame to its own frame.

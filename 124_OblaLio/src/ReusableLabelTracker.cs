@@ -238,17 +238,17 @@ namespace OblaLio
             matchedNomEdge = null;
             matchedLocation = null;
 
-            EdgeLocation info2 = EdgeLocation.Create(targetBody.Form, edge, false);
-            int num = -1;
+            EdgeLocation otherInfo = EdgeLocation.Create(targetBody.Form, edge, false);
+            int bestThreshold = -1;
             foreach (KeyValuePair<INominalEdge, EdgeLocation> keyValuePair in locations)
             {
                 INominalEdge key = keyValuePair.Key;
                 EdgeLocation value = keyValuePair.Value;
-                bool flag = key.IsDeleted;
+                bool isDeleted = key.IsDeleted;
                 //
                 // skip edge that was already linked to a new one.
                 //
-                if (!flag && this.usedEdgeLabels.Contains(key))
+                if (!isDeleted && this.usedEdgeLabels.Contains(key))
                 {
                     continue;
                 }
@@ -256,22 +256,22 @@ namespace OblaLio
                 // The compatibility check always runs, because it also yields threshold. When
                 // needCompatible is false, incompatible candidates are still scored rather than
                 // skipped.
-                if (!value.IsCompatible(info2, value.MatchThreshold, out threshold) && needCompatible)
+                if (!value.IsCompatible(otherInfo, value.MatchThreshold, out threshold) && needCompatible)
                 {
                     continue;
                 }
                 // A deleted candidate may only be reused by an edge whose Id is not smaller, so a
                 // newer deleted label never takes over an older edge.
-                if (flag && key.Id > nomEdge.Id)
+                if (isDeleted && key.Id > nomEdge.Id)
                 {
                     continue;
                 }
                 // Pick the highest threshold; on a tie, take the later entry when its Id is not
-                // smaller, so the result is stable for equal scores. num starts at -1, so any
+                // smaller, so the result is stable for equal scores. bestThreshold starts at -1, so any
                 // threshold of 0 or more can win the first slot.
-                if (num <= threshold && (matchedNomEdge == null || num != threshold || matchedNomEdge.Id <= key.Id))
+                if (bestThreshold <= threshold && (matchedNomEdge == null || bestThreshold != threshold || matchedNomEdge.Id <= key.Id))
                 {
-                    num = threshold;
+                    bestThreshold = threshold;
                     matchedNomEdge = key;
                     matchedLocation = value;
                 }

@@ -88,9 +88,9 @@ namespace OblaLio.Commands
                 OblaLio.Geometry.Line line1 = ((OblaLio.IDesignEdge)dgeNominalEdge).ModelerEdge.Curve as OblaLio.Geometry.Line;
                 if (line1 == null)
                     return false;
-                OblaLio.INominalEdge nomEdge1 = (OblaLio.INominalEdge)null;
-                OblaLio.INominalFace widthFace1 = (OblaLio.INominalFace)null;
-                OblaLio.INominalBody parent1 = (OblaLio.INominalBody)null;
+                OblaLio.INominalEdge nomEdge1 = null;
+                OblaLio.INominalFace widthFace1 = null;
+                OblaLio.INominalBody parent1 = null;
                 double val1_1 = double.MaxValue;
                 foreach (OblaLio.INominalEdge edge in smallDepthFace.Edges)
                 {
@@ -156,19 +156,19 @@ namespace OblaLio.Commands
             OblaLio.Modeler.IFin fin4 = OblaLio.Modeler.EdgeHelper.GetFin(((OblaLio.IDesignEdge)nomEdge2).ModelerEdge, ((OblaLio.IDesignFace)smallDepthFace).ModelerFace);
             if (fin4 == null)
                 return false;
-            OblaLio.INominalEdge nomEdge3 = (OblaLio.INominalEdge)null;
+            OblaLio.INominalEdge nomEdge3 = null;
             // This scans the small face's loop for an edge that is disjoint from a common edge,
             // meaning it neither is that edge nor shares an end vertex with it. Exactly one such
             // edge must exist. A second hit clears the result, so the liveness check below fails.
             foreach (OblaLio.Modeler.IFin fin5 in fin4.Loop.Fins)
             {
-                bool flag = false;
+                bool disjoint = false;
                 foreach (OblaLio.Modeler.IEdge edge in commonEdges1)
                 {
                     if (!object.Equals((object)edge, (object)fin5.Edge) && !object.Equals((object)edge.Start, (object)fin5.Edge.Start) && !object.Equals((object)edge.Start, (object)fin5.Edge.End) && !object.Equals((object)edge.End, (object)fin5.Edge.Start) && !object.Equals((object)edge.End, (object)fin5.Edge.End))
-                        flag = true;
+                        disjoint = true;
                 }
-                if (flag)
+                if (disjoint)
                 {
                     if (nomEdge3 != null)
                     {
@@ -180,8 +180,8 @@ namespace OblaLio.Commands
             }
             if (!OblaLio.NominalHelper.IsAlive((OblaLio.IEvaluation)nomEdge3))
                 return false;
-            OblaLio.INominalFace nomFace1 = (OblaLio.INominalFace)null;
-            OblaLio.INominalBody parent2 = (OblaLio.INominalBody)null;
+            OblaLio.INominalFace nomFace1 = null;
+            OblaLio.INominalBody parent2 = null;
             // The disjoint edge is looked up on the other bodies' depth faces by equal length and
             // coincident curves. The break leaves only the inner loop, so a later face that also
             // matches replaces the earlier one.
@@ -243,7 +243,7 @@ namespace OblaLio.Commands
             OblaLio.Geometry.Point3D point = surface3.Point;
             OblaLio.Geometry.Matrix translation = OblaLio.Geometry.Matrix.CreateTranslation(modelerFace2.ProjectPointToSurface(point).Point - point);
             OblaLio.Modeler.RepairOptions repairOptions = new OblaLio.Modeler.RepairOptions();
-            OblaLio.Modeler.IModelerStatus modelerStatus = (OblaLio.Modeler.IModelerStatus)new OblaLio.Modeler.ModelerStatus(false);
+            OblaLio.Modeler.IModelerStatus modelerStatus = new OblaLio.Modeler.ModelerStatus(false);
             // Only the large face is transformed. The body's other faces are adjusted by the
             // modeler under default repair options.
             return ((OblaLio.Modeler.IBodyWithFacesInternal)((OblaLio.IBodyForm)form).Body).TransformFaces((ICollection<OblaLio.Modeler.IFace>)OblaLio.Collections.CollectionHelper.Create<OblaLio.Modeler.IFace>(modelerFace1), translation, repairOptions, (OblaLio.Modeler.ITracker)bodyTracker, modelerStatus);
@@ -294,13 +294,13 @@ namespace OblaLio.Commands
             // The same value then sets the extrusion length.
             OblaLio.Geometry.Vector vector = ((OblaLio.Geometry.ITrimmedCurve)((OblaLio.IDesignEdge)nomEdgeBendTop).ModelerEdge).MidPoint - ((OblaLio.Geometry.ISpatial)nomEdgeBendBottom).ProjectPoint(((OblaLio.Geometry.ITrimmedCurve)((OblaLio.IDesignEdge)nomEdgeBendTop).ModelerEdge).MidPoint);
             double magnitude = vector.Magnitude;
-            double num = magnitude - behavior.Thickness;
-            if (!OblaLio.Geometry.Accuracy.LengthIsZero(num))
+            double gap = magnitude - behavior.Thickness;
+            if (!OblaLio.Geometry.Accuracy.LengthIsZero(gap))
                 return false;
             OblaLio.Geometry.Circle circle = new OblaLio.Geometry.Circle(cornerFoldPoint, notchFaceTop1_DirX, radius);
             OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = (OblaLio.Geometry.ITrimmedCurve)OblaLio.Geometry.TrimmedCurve.Create((OblaLio.Geometry.ICurve)circle, circle.Parameterization.Range);
             System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves1 = OblaLio.Collections.CollectionHelper.Create<OblaLio.Geometry.ITrimmedCurve>(trimmedCurve1);
-            OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = (OblaLio.Geometry.ITrimmedCurve)new OblaLio.Geometry.LineSegment(cornerFoldPoint, cornerFoldPoint - magnitude * notchFaceTop1_DirX);
+            OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = new OblaLio.Geometry.LineSegment(cornerFoldPoint, cornerFoldPoint - magnitude * notchFaceTop1_DirX);
             System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves2 = OblaLio.Collections.CollectionHelper.Create<OblaLio.Geometry.ITrimmedCurve>(trimmedCurve2);
             System.Collections.Generic.List<OblaLio.INominalBody> list = new System.Collections.Generic.List<OblaLio.INominalBody>();
             list.Add(nomBodyBend);
@@ -331,7 +331,7 @@ namespace OblaLio.Commands
                         });
                         OblaLio.Modeler.BooleanOperation operation = OblaLio.Modeler.BooleanOperation.Difference;
                         tracker.IgnoreToolFaceColor = true;
-                        OblaLio.Modeler.BooleanOptions options = (OblaLio.Modeler.BooleanOptions)new OblaLio.Modeler.SheetMetalBooleanOptions(operation);
+                        OblaLio.Modeler.BooleanOptions options = new OblaLio.Modeler.SheetMetalBooleanOptions(operation);
                         // A cut that splits a target into separate bodies counts as failure, so
                         // the hole never cuts a piece off.
                         if (!((OblaLio.IBodyForm)nominalBody.Form).Body.Boolean(solidBody2, operation, options, (OblaLio.Modeler.ITracker)tracker, (OblaLio.Modeler.IModelerStatus)null) || tracker.SeparateBodies().Count > 0)
@@ -392,17 +392,17 @@ namespace OblaLio.Commands
             // direction = y, the legs end at (1,0) and (0,1), and the arc centred at (1,1) joins
             // them.
             OblaLio.Geometry.Point3D point3d2 = point3d1 + radius * notchFaceTop1_DirRef;
-            OblaLio.Geometry.Point3D start = point3d1 + radius * notchFaceTop1_DirX.RotateVector(notchFaceTop1_DirRef.UnitVector, -1.5707963267948966);
+            OblaLio.Geometry.Point3D start = point3d1 + radius * notchFaceTop1_DirX.RotateVector(notchFaceTop1_DirRef.UnitVector, -OblaLio.Geometry.AngleHelper.HalfPi);
             OblaLio.Geometry.Arc arc = new OblaLio.Geometry.Arc(point3d2 + radius * (start - point3d1).Direction, point3d2, start, dirY);
             OblaLio.Geometry.LineSegment lineSegment1 = new OblaLio.Geometry.LineSegment(start, point3d1);
             OblaLio.Geometry.LineSegment lineSegment2 = new OblaLio.Geometry.LineSegment(point3d1, point3d2);
-            System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves1 = (System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve>)new System.Collections.Generic.List<OblaLio.Geometry.ITrimmedCurve>()
+            System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves1 = new System.Collections.Generic.List<OblaLio.Geometry.ITrimmedCurve>()
       {
         (OblaLio.Geometry.ITrimmedCurve) arc,
         (OblaLio.Geometry.ITrimmedCurve) lineSegment1,
         (OblaLio.Geometry.ITrimmedCurve) lineSegment2
       };
-            OblaLio.Geometry.ITrimmedCurve trimmedCurve = (OblaLio.Geometry.ITrimmedCurve)new OblaLio.Geometry.LineSegment(point3d1, point3d1 - magnitude * notchFaceTop1_DirX);
+            OblaLio.Geometry.ITrimmedCurve trimmedCurve = new OblaLio.Geometry.LineSegment(point3d1, point3d1 - magnitude * notchFaceTop1_DirX);
             System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> trimmedCurves2 = OblaLio.Collections.CollectionHelper.Create<OblaLio.Geometry.ITrimmedCurve>(trimmedCurve);
             OblaLio.Modeler.IModel model = OblaLio.Modeler.DefaultModeler.Modeler.CreateModel();
             if (model == null)

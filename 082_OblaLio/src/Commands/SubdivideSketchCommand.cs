@@ -199,7 +199,7 @@ namespace OblaLio.Commands
         {
             if (sketchCurves.Count == 0)
                 return (OblaLio.INominalBody)null;
-            OblaLio.INominalBody nominalBody = (OblaLio.INominalBody)null;
+            OblaLio.INominalBody nominalBody = null;
             using (OblaLio.Transaction transaction = new OblaLio.Transaction())
             {
                 try
@@ -212,7 +212,7 @@ namespace OblaLio.Commands
                     Dictionary<OblaLio.Sketch.ISketchCurve, OblaLio.Geometry.ITrimmedCurve> dictionary = new Dictionary<OblaLio.Sketch.ISketchCurve, OblaLio.Geometry.ITrimmedCurve>();
                     foreach (OblaLio.Sketch.ISketchCurve sketchCurve in (IEnumerable<OblaLio.Sketch.ISketchCurve>)sketchCurves)
                         dictionary.Add(sketchCurve, sketchCurve.TrimmedCurve);
-                    IMultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace> affectedFaces = (IMultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace>) new OblaLio.Collections.MultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace>();
+                    IMultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace> affectedFaces = new OblaLio.Collections.MultiValueDictionary<OblaLio.INominalBody, OblaLio.INominalFace>();
                     // With sheet metal unfold info on the root part, no existing faces are
                     // collected, so nothing is imprinted.
                     if (OblaLio.SheetMetal.SheetMetalUnfoldInfo.GetUnfoldInfo(designContext.RootPart) == null)
@@ -249,7 +249,7 @@ namespace OblaLio.Commands
                 return false;
             List<OblaLio.INominalFace> protectedFaces = new List<OblaLio.INominalFace>();
             List<OblaLio.INominalFace> outerLoopFaces = new List<OblaLio.INominalFace>();
-            IList<OblaLio.INominalFace> boundaryFaces = (IList<OblaLio.INominalFace>)new List<OblaLio.INominalFace>();
+            IList<OblaLio.INominalFace> boundaryFaces = new List<OblaLio.INominalFace>();
             foreach (OblaLio.INominalEdge edge in nomBody.Edges)
             {
                 OblaLio.Modeler.IEdge modelerEdge = ((OblaLio.IDesignEdge)OblaLio.Occurrence.GetMaster<OblaLio.INominalEdge>(edge)).ModelerEdge;
@@ -261,10 +261,10 @@ namespace OblaLio.Commands
                 }
                 else if (modelerEdge.Fins.Count == 2)
                 {
-                    IList<OblaLio.Modeler.ILoop> innerLoops = (IList<OblaLio.Modeler.ILoop>)new List<OblaLio.Modeler.ILoop>();
-                    IList<OblaLio.Modeler.ILoop> outerLoops = (IList<OblaLio.Modeler.ILoop>)new List<OblaLio.Modeler.ILoop>();
-                    OblaLio.Modeler.ILoop outerLoop = (OblaLio.Modeler.ILoop)null;
-                    OblaLio.Modeler.ILoop innerLoop = (OblaLio.Modeler.ILoop)null;
+                    IList<OblaLio.Modeler.ILoop> innerLoops = new List<OblaLio.Modeler.ILoop>();
+                    IList<OblaLio.Modeler.ILoop> outerLoops = new List<OblaLio.Modeler.ILoop>();
+                    OblaLio.Modeler.ILoop outerLoop = null;
+                    OblaLio.Modeler.ILoop innerLoop = null;
                     foreach (OblaLio.Modeler.ILoop loop in (IEnumerable<OblaLio.Modeler.ILoop>)modelerEdge.Loops)
                     {
                         if (loop.IsOuter)
@@ -419,14 +419,14 @@ namespace OblaLio.Commands
             // With no usable curves, empty maps are returned and no body is made.
             if (processedTrimmedCurves.Count == 0)
                 return (OblaLio.INominalBody)null;
-            IMultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace> affectedModelerFaces = (IMultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace>)new OblaLio.Collections.MultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace>();
+            IMultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace> affectedModelerFaces = new OblaLio.Collections.MultiValueDictionary<OblaLio.Modeler.ISolidBody, OblaLio.Modeler.IFace>();
             foreach (KeyValuePair<OblaLio.INominalBody, ICollection<OblaLio.INominalFace>> keyValuePair in (IEnumerable<KeyValuePair<OblaLio.INominalBody, ICollection<OblaLio.INominalFace>>>)affectedFaces)
                 affectedModelerFaces.AddRange<OblaLio.Modeler.IFace>(((OblaLio.IBodyForm)keyValuePair.Key.Form).Body, keyValuePair.Value.Select<OblaLio.INominalFace, OblaLio.Modeler.IFace>((Func<OblaLio.INominalFace, OblaLio.Modeler.IFace>)(f => ((OblaLio.IDesignFace)f).ModelerFace)));
             IMultiValueDictionary<OblaLio.Geometry.ITrimmedCurve, OblaLio.Modeler.IEdge> modelerCurvesToEdges;
             // When the flag is set, the last argument is true only for parts of type Sheet1.
             // Otherwise it is always false.
             OblaLio.Modeler.ISolidBody modelerSheetBody = !primaryskipAffectedFaceInnerLoops ? OblaLio.Modeler.ModelerSubdivideSketchHelper.CreateModelerLayoutSurface(plane, box, (ICollection<OblaLio.Geometry.ITrimmedCurve>)processedTrimmedCurves, affectedModelerFaces, false, out modelerCurvesToEdges, out unusedIntervals) : OblaLio.Modeler.ModelerSubdivideSketchHelper.CreateModelerLayoutSurface(plane, box, (ICollection<OblaLio.Geometry.ITrimmedCurve>)processedTrimmedCurves, affectedModelerFaces, part.Type == OblaLio.PartType.Sheet1, out modelerCurvesToEdges, out unusedIntervals);
-            OblaLio.INominalBody nominalBody = (OblaLio.INominalBody)null;
+            OblaLio.INominalBody nominalBody = null;
             if (modelerSheetBody != null)
             {
                 // The common layer of the curves wins. Without one, the context's current layer is
@@ -477,7 +477,7 @@ namespace OblaLio.Commands
                 ICollection<OblaLio.INominalEdge> values = curvesToEdges.GetValues(trimmedCurve);
                 if (values.Count != 0)
                 {
-                    OblaLio.INominalEdge nomEdge = (OblaLio.INominalEdge)null;
+                    OblaLio.INominalEdge nomEdge = null;
                     // A sketch chamfer line that became exactly one edge has its left and right
                     // setbacks reset to zero further down.
                     if (OblaLio.Sketch.SketchHelper.IsSketchChamfer(key) && trimmedCurve.Curve is OblaLio.Geometry.ILine && values.Count == 1)
@@ -676,7 +676,7 @@ namespace OblaLio.Commands
             // datum lines are made.
             if (((OblaLio.IUserDetailSettings)detailSettings).ShowConstructionCurvesOffPlane)
                 return;
-            ICollection<OblaLio.IEvaluation> objs = (ICollection<OblaLio.IEvaluation>)new List<OblaLio.IEvaluation>();
+            ICollection<OblaLio.IEvaluation> objs = new List<OblaLio.IEvaluation>();
             foreach (OblaLio.Sketch.ISketchCurve sketchCurve in sketchCurves)
             {
                 // Section curves, deleted curves and non-construction curves are skipped. Only

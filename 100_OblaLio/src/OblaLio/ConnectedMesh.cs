@@ -198,7 +198,7 @@ namespace OblaLio
       double radius,
       bool makeFull)
     {
-      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMesh connectedMesh = null;
       ConnectedMeshInternal* connectedMeshInternal = Module1.CreateConnectedMeshFromLatticeSeedMesh(this.m_ptMesh, low, high, sideLength, radius, makeFull);
       if (connectedMeshInternal != null)
         connectedMesh = new ConnectedMesh(connectedMeshInternal, false);
@@ -347,7 +347,7 @@ namespace OblaLio
       string filename,
       IProgressTrackerTask progressTracker)
     {
-      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMesh connectedMesh = null;
       IntPtr hglobalAnsi = Marshal.StringToHGlobalAnsi(filename);
       ConnectedMeshInternal* connectedMeshInternal = Module1.LoadOpenVDBInternal((sbyte*) ((void*) hglobalAnsi), progressTracker);
       Marshal.FreeHGlobal(hglobalAnsi);
@@ -535,7 +535,7 @@ namespace OblaLio
 
     public unsafe ConnectedMesh CreateSideFaces(double offset, ConnectedMesh other)
     {
-      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMesh connectedMesh = null;
       ConnectedMeshInternal* connectedMeshInternal = Module1.pjl(this.m_ptMesh, offset, other.m_ptMesh);
       if (connectedMeshInternal != null)
         connectedMesh = new ConnectedMesh(connectedMeshInternal);
@@ -734,7 +734,7 @@ namespace OblaLio
       IProgressTrackerTask progressTracker,
       int[] faceRanges)
     {
-      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMesh connectedMesh = null;
       ConnectedMeshInternal* connectedMeshInternal = Module1.CreateConnectedMeshFromIndexedTriangles(vertices, triangleIndices, progressTracker);
       if (connectedMeshInternal != null)
       {
@@ -1830,13 +1830,13 @@ namespace OblaLio
       {
         this.m_vertices = vertexArray;
         this.m_progressTracker = progressTracker;
-        int num1 = vertexArray.Length;
-        this.m_length = num1;
-        ulong num2 = (ulong) num1;
+        int vertexCount = vertexArray.Length;
+        this.m_length = vertexCount;
+        ulong requestedCount = (ulong) vertexCount;
         // The count is capped at 2^62-1 so that count*4 bytes cannot overflow a ulong; anything
         // larger asks for ulong.MaxValue instead of a wrapped small size. For example, 1000
         // vertices request 4000 bytes.
-        this.m_mapping = (int*) Module1.wfh(num2 <= 4611686018427387903UL ? num2 * 4UL : ulong.MaxValue);
+        this.m_mapping = (int*) Module1.wfh(requestedCount <= 4611686018427387903UL ? requestedCount * 4UL : ulong.MaxValue);
         this.m_lengthFactor = lengthFactor;
         this.m_tol2 = Accuracy.LengthAccuracySquared;
         int length = this.m_length;

@@ -58,33 +58,33 @@ namespace OblaLio.Modeler
         /// </summary>
         private static bool ExtendWorker(ISolidBody targetBody, ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
         {
-            ICollection<IList<IEdge>> is2 = new List<IList<IEdge>>(laminarLoops.Count);
-            foreach (IList<IEdge> list in laminarLoops)
+            ICollection<IList<IEdge>> loops = new List<IList<IEdge>>(laminarLoops.Count);
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                is2.Add(new List<IEdge>(list));
+                loops.Add(new List<IEdge>(laminarLoop));
             }
             if (extendType == ExtendFacesetType.Complicate)
             {
-                if ((laminarLoopConcavities == null) || (laminarLoopConcavities.Count != is2.Count))
+                if ((laminarLoopConcavities == null) || (laminarLoopConcavities.Count != loops.Count))
                 {
                     return false;
                 }
-                return ComplicateExtendWorker(targetBody, is2, laminarLoopConcavities, resultLaminarLoops, tracker);
+                return ComplicateExtendWorker(targetBody, loops, laminarLoopConcavities, resultLaminarLoops, tracker);
             }
             ISolidBody laminarBody = null;
-            using (IEnumerator<IList<IEdge>> enumerator2 = is2.GetEnumerator())
+            using (IEnumerator<IList<IEdge>> loopEnumerator = loops.GetEnumerator())
             {
-                while (enumerator2.MoveNext())
+                while (loopEnumerator.MoveNext())
                 {
-                    using (IEnumerator<IEdge> enumerator3 = enumerator2.Current.GetEnumerator())
+                    using (IEnumerator<IEdge> edgeEnumerator = loopEnumerator.Current.GetEnumerator())
                     {
-                        while (enumerator3.MoveNext())
+                        while (edgeEnumerator.MoveNext())
                         {
                             // The sheet body is taken from the first edge found. All loops are
                             // expected to lie on that body, and no loops at all leave it null.
                             if (laminarBody == null)
                             {
-                                laminarBody = enumerator3.Current.Body as ISolidBody;
+                                laminarBody = edgeEnumerator.Current.Body as ISolidBody;
                             }
                         }
                     }
@@ -96,39 +96,39 @@ namespace OblaLio.Modeler
                 // For a depression the sheet is reversed so that it faces the other way. Loops
                 // that can be capped flat are closed and removed.
                 laminarBody.Reverse(tracker);
-                using (CollectionModifier<IList<IEdge>> modifier = CollectionHelper.GetModifier<IList<IEdge>>(is2))
+                using (CollectionModifier<IList<IEdge>> modifier = CollectionHelper.GetModifier<IList<IEdge>>(loops))
                 {
-                    foreach (IList<IEdge> list2 in is2)
+                    foreach (IList<IEdge> loop in loops)
                     {
-                        if (laminarBody.CapOpening(list2, tracker, Box.Empty))
+                        if (laminarBody.CapOpening(loop, tracker, Box.Empty))
                         {
-                            modifier.Remove(list2);
+                            modifier.Remove(loop);
                         }
                     }
                 }
             }
             ICollection<IFace> newPlanarFaces = null;
-            IList<IEdge> list3 = null;
-            using (IEnumerator<IList<IEdge>> enumerator4 = is2.GetEnumerator())
+            IList<IEdge> firstLoop = null;
+            using (IEnumerator<IList<IEdge>> firstLoopEnumerator = loops.GetEnumerator())
             {
-                if (enumerator4.MoveNext())
+                if (firstLoopEnumerator.MoveNext())
                 {
-                    list3 = enumerator4.Current;
+                    firstLoop = firstLoopEnumerator.Current;
                 }
             }
-            if (!ExtendEdgesUpToBox(laminarBody, is2, box, tracker, out newPlanarFaces))
+            if (!ExtendEdgesUpToBox(laminarBody, loops, box, tracker, out newPlanarFaces))
             {
                 // If extension fails, a single loop may still be capped flat, or patched on a
                 // periodic face. Several loops cannot be recovered this way.
-                if (is2.Count > 1)
+                if (loops.Count > 1)
                 {
                     return false;
                 }
                 else
                 {
-                    bool flag = laminarBody.CapOpening(list3, tracker, Box.Empty);
+                    bool capped = laminarBody.CapOpening(firstLoop, tracker, Box.Empty);
                     newPlanarFaces = new List<IFace>();
-                    if (!flag && !TryFillPeridicFaceAndHole(laminarBody, box, out newPlanarFaces, tracker))
+                    if (!capped && !TryFillPeridicFaceAndHole(laminarBody, box, out newPlanarFaces, tracker))
                     {
                         return false;
                     }
@@ -158,14 +158,14 @@ namespace OblaLio.Modeler
             {
                 return false;
             }
-            Set<IEdge> set = new Set<IEdge>(laminarBody.Edges.Count);
-            bool flag = true;
-            bool flag2 = false;
+            Set<IEdge> usedEdges = new Set<IEdge>(laminarBody.Edges.Count);
+            bool rescan = true;
+            bool patched = false;
             // Each pass handles at most one face and then restarts, because a fuse replaces faces
             // and the face list copied for this pass is then stale.
-            while (flag)
+            while (rescan)
             {
-                flag = false;
+                rescan = false;
                 foreach (IFace face in CollectionHelper.Copy<IFace>(laminarBody.Faces))
                 {
                     if (face.IsDeleted)
@@ -205,16 +205,16 @@ namespace OblaLio.Modeler
                             break;
                         }
                     }
-                    // set remembers edges already used, so the same pair is never patched twice.
+                    // usedEdges remembers edges already used, so the same pair is never patched twice.
                     // Without it the restart loop could repeat a patch forever.
-                    if ((startLineEdge == null) || (endLineEdge == null) || (startLineEdge == endLineEdge) || (set.Contains(startLineEdge) || set.Contains(endLineEdge)))
+                    if ((startLineEdge == null) || (endLineEdge == null) || (startLineEdge == endLineEdge) || (usedEdges.Contains(startLineEdge) || usedEdges.Contains(endLineEdge)))
                     {
                         continue;
                     }
-                    set.Add(startLineEdge);
-                    set.Add(endLineEdge);
-                    List<ITrimmedCurve> list = new List<ITrimmedCurve>();
-                    list.Add(startLineEdge);
+                    usedEdges.Add(startLineEdge);
+                    usedEdges.Add(endLineEdge);
+                    List<ITrimmedCurve> patchCurves = new List<ITrimmedCurve>();
+                    patchCurves.Add(startLineEdge);
                     IFin fin = CollectionHelper.GetFirstMember<IFin>(startLineEdge.Fins);
                     IFin fin2 = CollectionHelper.GetFirstMember<IFin>(endLineEdge.Fins);
                     // The fin direction orders each edge's end points as they run around the face
@@ -233,10 +233,10 @@ namespace OblaLio.Modeler
                     for (; i < 2; i++)
                     {
                         ITrimmedCurve extendEdge = GetExternTrimmedCurveOnPeridicFace(face, segBegains[i], segEnds[i]);
-                        list.Add(extendEdge);
+                        patchCurves.Add(extendEdge);
                     }
-                    list.Insert(2, endLineEdge);
-                    IList<ITrimmedCurve> edgesTrans = list;
+                    patchCurves.Insert(2, endLineEdge);
+                    IList<ITrimmedCurve> edgesTrans = patchCurves;
                     bool isHole = false;
                     // The tolerance is slightly wider than length accuracy, so ends meeting only
                     // within length accuracy still close the loop.
@@ -254,7 +254,7 @@ namespace OblaLio.Modeler
                     }
                     if (isHole)
                     {
-                        flag2 = true;
+                        patched = true;
                         ICollection<IEdge> allEdges = CollectionHelper.Create<IEdge>(startLineEdge, endLineEdge);
                         CombineHelper.RemoveDeletedTopology<IEdge>(allEdges);
                         laminarBody.DeleteMergeableEdges(allEdges, tracker);
@@ -266,16 +266,16 @@ namespace OblaLio.Modeler
                             other.Dispose();
                         }
                     }
-                    // flag is set again after any candidate face, even one whose patch failed. The
+                    // rescan is set again after any candidate face, even one whose patch failed. The
                     // scan then restarts. It ends once every periodic face is skipped by the
                     // checks above.
-                    flag = true;
+                    rescan = true;
                     break;
                 }
             }
             // If no patch ever fused, the opening remains and the caller treats the fill as
             // failed.
-            if (!flag2)
+            if (!patched)
             {
                 return false;
             }
@@ -321,10 +321,10 @@ namespace OblaLio.Modeler
                 return null;
             }
             ITrimmedCurve extendEdge = null;
-            IParameterization param2 = segment.Parameterization;
-            double param3 = segment.ProjectPoint(point1).Param;
-            double param4 = segment.ProjectPoint(point2).Param;
-            Interval validRange = param2.CreateInterval(param3, param4);
+            IParameterization parameterization = segment.Parameterization;
+            double startParam = segment.ProjectPoint(point1).Param;
+            double endParam = segment.ProjectPoint(point2).Param;
+            Interval validRange = parameterization.CreateInterval(startParam, endParam);
             extendEdge = new TrimmedCurve(segment, validRange);
             // A non-periodic segment has only one arc between the two points, so no direction
             // choice is needed.
@@ -332,70 +332,70 @@ namespace OblaLio.Modeler
             {
                 return extendEdge;
             }
-            // useless stays null only if no face edge coincides with the segment and imprinting
-            // adds no edges. useless.Value below then throws, and the exception is caught in
+            // samplePoint stays null only if no face edge coincides with the segment and imprinting
+            // adds no edges. samplePoint.Value below then throws, and the exception is caught in
             // ExtendDriver as a failure.
-            Point3D? useless = null;
-            foreach (IEdge edge3 in face.Edges)
+            Point3D? samplePoint = null;
+            foreach (IEdge edge in face.Edges)
             {
-                if (!GeometryComparisonHelper.CoincidentForms(segment, edge3))
+                if (!GeometryComparisonHelper.CoincidentForms(segment, edge))
                 {
                     continue;
                 }
                 // An edge touching one of the two end points with nonzero length is the preferred
                 // sample. Otherwise the first coincident edge is kept as a fallback.
-                if (edge3.ContainsPoint(point1) || edge3.ContainsPoint(point2))
+                if (edge.ContainsPoint(point1) || edge.ContainsPoint(point2))
                 {
-                    if (!Accuracy.LengthIsZero(edge3.Length))
+                    if (!Accuracy.LengthIsZero(edge.Length))
                     {
-                        useless = new Point3D?(edge3.MidPoint);
+                        samplePoint = new Point3D?(edge.MidPoint);
                         break;
                     }
                 }
-                if (!useless.HasValue)
+                if (!samplePoint.HasValue)
                 {
-                    useless = new Point3D?(edge3.MidPoint);
+                    samplePoint = new Point3D?(edge.MidPoint);
                 }
             }
-            ITrimmedCurve maybe = TrimmedCurve.Create(segment);
+            ITrimmedCurve fullCurve = TrimmedCurve.Create(segment);
             // The imprint runs inside a transaction that is never committed, so it only probes
             // where new edges would fall. The face itself is not meant to keep them.
             using (new ModelerTransaction())
             {
                 SubdivideTracker tracker;
-                if (face.ImprintCurve(maybe, tracker = new SubdivideTracker()))
+                if (face.ImprintCurve(fullCurve, tracker = new SubdivideTracker()))
                 {
-                    foreach (IEdge edge4 in tracker.NewEdges)
+                    foreach (IEdge newEdge in tracker.NewEdges)
                     {
-                        if (edge4.ContainsPoint(point1) || edge4.ContainsPoint(point2))
+                        if (newEdge.ContainsPoint(point1) || newEdge.ContainsPoint(point2))
                         {
-                            if (!Accuracy.LengthIsZero(edge4.Length))
+                            if (!Accuracy.LengthIsZero(newEdge.Length))
                             {
-                                useless = new Point3D?(edge4.MidPoint);
+                                samplePoint = new Point3D?(newEdge.MidPoint);
                                 break;
                             }
                         }
-                        if (!useless.HasValue)
+                        if (!samplePoint.HasValue)
                         {
-                            useless = new Point3D?(edge4.MidPoint);
+                            samplePoint = new Point3D?(newEdge.MidPoint);
                         }
                     }
                 }
             }
-            // useless holds the midpoint of an edge lying on the full periodic segment near point1
+            // samplePoint holds the midpoint of an edge lying on the full periodic segment near point1
             // or point2. Projecting it tells which way round the closed curve the edge between the
             // two points runs.
-            double num5 = segment.ProjectPoint(useless.Value).Param;
+            double sampleParam = segment.ProjectPoint(samplePoint.Value).Param;
             // This interval runs from point1 to the sampled midpoint. If its end falls inside the
             // point1-to-point2 range, that range covers the sampled edge, so the other arc is
             // wanted.
-            Interval interval3 = param2.CreateInterval(param3, num5);
-            if (validRange.Contains(interval3.End))
+            Interval toSample = parameterization.CreateInterval(startParam, sampleParam);
+            if (validRange.Contains(toSample.End))
             {
                 // Swapping the bounds selects the complementary arc of the periodic curve. For a
-                // circle with param3 = 0 and param4 = π/2, the result runs from π/2 round to 0
+                // circle with startParam = 0 and endParam = π/2, the result runs from π/2 round to 0
                 // rather than from 0 to π/2.
-                validRange = param2.CreateInterval(param4, param3);
+                validRange = parameterization.CreateInterval(endParam, startParam);
                 extendEdge = new TrimmedCurve(segment, validRange);
             }
             return extendEdge;
@@ -438,16 +438,16 @@ namespace OblaLio.Modeler
             Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
             GetSmoothEdges(targetBody, smoothEdgesBefore);
             GetSmoothEdges(laminarBody, smoothEdgesBefore);
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
-            if (!targetBody.Merge(list, options, tracker2, null))
+            if (!targetBody.Merge(tools, options, compoundTracker, null))
             {
                 return false;
             }
@@ -477,48 +477,48 @@ namespace OblaLio.Modeler
                 return true;
             }
             IList<ManifoldConnectedGroup> bodyGroups = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list8 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list9 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list10 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> laminarGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> toolOnlyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> targetOnlyGroups = new List<ManifoldConnectedGroup>();
             List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
             faces.AddRange(targetBody.Faces);
-            foreach (ManifoldConnectedGroup group2 in CombineHelper.ListManifoldConnectedGroups(faces))
+            foreach (ManifoldConnectedGroup group in CombineHelper.ListManifoldConnectedGroups(faces))
             {
-                bodyGroups.Add(group2);
-                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group2);
-                bool hasToolFaces = group2.HasToolFaces;
-                bool hasOriginTargetFaces = group2.HasTargetFaces;
-                if (group2.HasLaminarEdges)
+                bodyGroups.Add(group);
+                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group);
+                bool hasToolFaces = group.HasToolFaces;
+                bool hasOriginTargetFaces = group.HasTargetFaces;
+                if (group.HasLaminarEdges)
                 {
-                    list8.Add(group2);
+                    laminarGroups.Add(group);
                 }
                 if (hasToolFaces && !hasOriginTargetFaces)
                 {
-                    list9.Add(group2);
+                    toolOnlyGroups.Add(group);
                 }
                 if (hasOriginTargetFaces && !hasToolFaces)
                 {
-                    list10.Add(group2);
+                    targetOnlyGroups.Add(group);
                 }
             }
-            IList<ManifoldConnectedGroup> list11 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group3 in list9)
+            IList<ManifoldConnectedGroup> outsideToolGroups = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup toolGroup in toolOnlyGroups)
             {
-                foreach (IFace face in group3.GroupFaces)
+                foreach (IFace face in toolGroup.GroupFaces)
                 {
                     if (singleSidedBothOutside.Contains(face))
                     {
-                        list11.Add(group3);
+                        outsideToolGroups.Add(toolGroup);
                         break;
                     }
                 }
             }
-            Set<IEdge> set2 = new Set<IEdge>();
-            if (list11.Count == 0)
+            Set<IEdge> newSmoothEdges = new Set<IEdge>();
+            if (outsideToolGroups.Count == 0)
             {
                 return false;
             }
-            if (list11.Count == 1)
+            if (outsideToolGroups.Count == 1)
             {
                 CombineHelper.DeleteBodyFaces(targetBody, doubleSidedBothInside, tracker);
                 if (!targetBody.IsManifold)
@@ -530,11 +530,11 @@ namespace OblaLio.Modeler
                     return false;
                 }
                 CombineHelper.FixBodyFaceNormals(targetBody, tracker);
-                GetSmoothEdges(targetBody, set2);
+                GetSmoothEdges(targetBody, newSmoothEdges);
                 // The smooth edges present before the merge are excluded, so only new seams are
                 // merged away.
-                CollectionHelper.RemoveRange<IEdge>(set2, smoothEdgesBefore);
-                targetBody.DeleteMergeableEdges(set2, tracker);
+                CollectionHelper.RemoveRange<IEdge>(newSmoothEdges, smoothEdgesBefore);
+                targetBody.DeleteMergeableEdges(newSmoothEdges, tracker);
                 return true;
             }
             CombineHelper.DeleteBodyFaces(targetBody, newPlanarFaces, tracker);
@@ -543,73 +543,73 @@ namespace OblaLio.Modeler
                 return false;
             }
             CombineHelper.DeletePortalFaces(targetBody, tracker);
-            bool flag2 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
-            GetSmoothEdges(targetBody, set2);
-            CollectionHelper.RemoveRange<IEdge>(set2, smoothEdgesBefore);
-            targetBody.DeleteMergeableEdges(set2, tracker);
-            return flag2;
+            bool normalsFixed = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            GetSmoothEdges(targetBody, newSmoothEdges);
+            CollectionHelper.RemoveRange<IEdge>(newSmoothEdges, smoothEdgesBefore);
+            targetBody.DeleteMergeableEdges(newSmoothEdges, tracker);
+            return normalsFixed;
         }
         private static bool ProtrusionWorkerOld(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> newPlanarFaces, ITracker tracker)
         {
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
-            if (!targetBody.Merge(list, options, tracker2, null))
+            if (!targetBody.Merge(tools, options, compoundTracker, null))
             {
                 return false;
             }
             BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
-            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
-            Set<IFace> set5;
-            Set<IFace> set6;
-            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            Set<IFace> singleSidedBothOutside = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
             {
                 return false;
             }
-            IList<ManifoldConnectedGroup> list2 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list3 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list4 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list5 = new List<ManifoldConnectedGroup>();
-            List<IFace> list6 = new List<IFace>(targetBody.Faces.Count);
-            list6.AddRange(targetBody.Faces);
-            foreach (ManifoldConnectedGroup group2 in CombineHelper.ListManifoldConnectedGroups(list6))
+            IList<ManifoldConnectedGroup> bodyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> laminarGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> toolOnlyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> targetOnlyGroups = new List<ManifoldConnectedGroup>();
+            List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
+            faces.AddRange(targetBody.Faces);
+            foreach (ManifoldConnectedGroup group in CombineHelper.ListManifoldConnectedGroups(faces))
             {
-                list2.Add(group2);
-                CombineHelper.ClasifyGroup(set6, set5, group2);
-                bool hasToolFaces = group2.HasToolFaces;
-                bool hasOriginTargetFaces = group2.HasTargetFaces;
-                if (group2.HasLaminarEdges)
+                bodyGroups.Add(group);
+                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group);
+                bool hasToolFaces = group.HasToolFaces;
+                bool hasOriginTargetFaces = group.HasTargetFaces;
+                if (group.HasLaminarEdges)
                 {
-                    list3.Add(group2);
+                    laminarGroups.Add(group);
                 }
                 if (hasToolFaces && !hasOriginTargetFaces)
                 {
-                    list4.Add(group2);
+                    toolOnlyGroups.Add(group);
                 }
                 if (hasOriginTargetFaces && !hasToolFaces)
                 {
-                    list5.Add(group2);
+                    targetOnlyGroups.Add(group);
                 }
             }
-            IList<ManifoldConnectedGroup> list7 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group3 in list4)
+            IList<ManifoldConnectedGroup> outsideToolGroups = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup toolGroup in toolOnlyGroups)
             {
-                foreach (IFace face in group3.GroupFaces)
+                foreach (IFace face in toolGroup.GroupFaces)
                 {
-                    if (set.Contains(face))
+                    if (singleSidedBothOutside.Contains(face))
                     {
-                        list7.Add(group3);
+                        outsideToolGroups.Add(toolGroup);
                         break;
                     }
                 }
             }
-            if (list7.Count > 1)
+            if (outsideToolGroups.Count > 1)
             {
                 CombineHelper.DeleteBodyFaces(targetBody, newPlanarFaces, tracker);
                 if (!CombineHelper.RemoveOpenManifold(targetBody, tracker))
@@ -617,14 +617,14 @@ namespace OblaLio.Modeler
                     return false;
                 }
             }
-            else if (list7.Count == 0)
+            else if (outsideToolGroups.Count == 0)
             {
                 return false;
             }
             CombineHelper.DeletePortalFaces(targetBody, tracker);
-            bool flag2 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            bool normalsFixed = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
             targetBody.DeleteMergeableTopology(tracker);
-            return flag2;
+            return normalsFixed;
         }
         /// <summary>
         /// Merges the reversed sheet into the target as a depression. Deleted faces are tool faces
@@ -633,22 +633,22 @@ namespace OblaLio.Modeler
         /// </summary>
         private static bool DepressionWorker(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> newPlanarFaces, ITracker tracker)
         {
-            bool flag = true;
+            bool succeeded = true;
             Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
             GetSmoothEdges(targetBody, smoothEdgesBefore);
             GetSmoothEdges(laminarBody, smoothEdgesBefore);
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
 
-            flag = targetBody.Merge(list, options, tracker2, null);
-            if (!flag)
+            succeeded = targetBody.Merge(tools, options, compoundTracker, null);
+            if (!succeeded)
             {
                 return false;
             }
@@ -658,58 +658,58 @@ namespace OblaLio.Modeler
             }
             if (targetBody.PieceCount > 1)
             {
-                return flag;
+                return succeeded;
             }
             BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
-            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
-            Set<IFace> set4 = bodyFacesTypes.DoubleSidedBothInside;
-            Set<IFace> set5;
-            Set<IFace> set6;
-            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            Set<IFace> singleSidedBothOutside = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> doubleSidedBothInside = bodyFacesTypes.DoubleSidedBothInside;
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
             {
                 return false;
             }
-            List<IFace> list2 = new List<IFace>(set.Count);
-            foreach (IFace face in set)
+            List<IFace> outsideToolFaces = new List<IFace>(singleSidedBothOutside.Count);
+            foreach (IFace face in singleSidedBothOutside)
             {
-                if (set5.Contains(face))
+                if (resultToolFaces.Contains(face))
                 {
-                    list2.Add(face);
+                    outsideToolFaces.Add(face);
                 }
             }
-            List<IFace> list3 = new List<IFace>(set4.Count);
-            foreach (IFace face in set4)
+            List<IFace> insideTargetFaces = new List<IFace>(doubleSidedBothInside.Count);
+            foreach (IFace face in doubleSidedBothInside)
             {
-                if (set6.Contains(face))
+                if (resultTargetFaces.Contains(face))
                 {
-                    list3.Add(face);
+                    insideTargetFaces.Add(face);
                 }
             }
-            List<IFace> list4 = new List<IFace>(list2.Count + list3.Count);
-            list4.AddRange(list2);
-            list4.AddRange(list3);
-            flag = CombineHelper.DeleteBodyFaces(targetBody, list4, tracker);
-            if (!flag)
+            List<IFace> facesToDelete = new List<IFace>(outsideToolFaces.Count + insideTargetFaces.Count);
+            facesToDelete.AddRange(outsideToolFaces);
+            facesToDelete.AddRange(insideTargetFaces);
+            succeeded = CombineHelper.DeleteBodyFaces(targetBody, facesToDelete, tracker);
+            if (!succeeded)
             {
                 return false;
             }
             IList<ISolidBody> newBodies = new List<ISolidBody>();
             // Closed manifold pieces are separated, cleaned of new smooth seams, and then combined
             // back as disjoint pieces of the target.
-            flag = CombineHelper.SeparateClosedManifold(targetBody, tracker, newBodies);
-            if (!flag)
+            succeeded = CombineHelper.SeparateClosedManifold(targetBody, tracker, newBodies);
+            if (!succeeded)
             {
                 return false;
             }
             foreach (ISolidBody body in newBodies)
             {
-                Set<IEdge> set8 = new Set<IEdge>();
-                GetSmoothEdges(body, set8);
-                CollectionHelper.RemoveRange<IEdge>(set8, smoothEdgesBefore);
-                body.DeleteMergeableEdges(set8, tracker);
+                Set<IEdge> newSmoothEdges = new Set<IEdge>();
+                GetSmoothEdges(body, newSmoothEdges);
+                CollectionHelper.RemoveRange<IEdge>(newSmoothEdges, smoothEdgesBefore);
+                body.DeleteMergeableEdges(newSmoothEdges, tracker);
             }
-            flag = CombineHelper.CombineDisjoint(targetBody, newBodies);
-            return flag;
+            succeeded = CombineHelper.CombineDisjoint(targetBody, newBodies);
+            return succeeded;
         }
         /// <summary>
         /// Complicate mode: each loop has a concavity flag. Convex loops are extended first to a
@@ -725,15 +725,15 @@ namespace OblaLio.Modeler
             }
 
             ISolidBody laminarBody = CollectionHelper.GetFirstMember<IList<IEdge>>(laminarLoops).First<IEdge>().Body as ISolidBody;
-            bool[] flagArray = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
+            bool[] concavities = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
             ICollection<IList<IEdge>> laminarEdgeChains = targetBody.GetLaminarEdgeChains();
             // Open chains on the target are capped first. If any remain, the target cannot act as
             // a solid and the call fails.
             if (laminarEdgeChains.Count > 0)
             {
-                foreach (IList<IEdge> list2 in laminarEdgeChains)
+                foreach (IList<IEdge> chain in laminarEdgeChains)
                 {
-                    targetBody.CapOpening(list2, tracker, Box.Empty);
+                    targetBody.CapOpening(chain, tracker, Box.Empty);
                 }
                 laminarEdgeChains = targetBody.GetLaminarEdgeChains();
                 if (laminarEdgeChains.Count > 0)
@@ -741,119 +741,119 @@ namespace OblaLio.Modeler
                     return false;
                 }
             }
-            foreach (IList<IEdge> list3 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
                 // A loop that caps flat is cleared, so the later passes skip it.
-                if (laminarBody.CapOpening(list3, tracker, Box.Empty))
+                if (laminarBody.CapOpening(laminarLoop, tracker, Box.Empty))
                 {
-                    list3.Clear();
+                    laminarLoop.Clear();
                 }
             }
             int index = 0;
-            double num2 = 0.05;
-            Box box3 = Box.Empty;
+            double growFactor = 0.05;
+            Box extendedBox = Box.Empty;
 
-            Box box4 = targetBody.GetBoundingBox(Matrix.Identity);
+            Box targetBox = targetBody.GetBoundingBox(Matrix.Identity);
             // For example, a 100-unit target box grows by 5 units on every side.
-            box4 = box4.Inflate(box4.MaxEdgeLength * num2);
+            targetBox = targetBox.Inflate(targetBox.MaxEdgeLength * growFactor);
             IList<LaminarExtension> laminarExtendsions = new List<LaminarExtension>();
             // The transaction is never committed. This trial extension only measures how far the
-            // sheet grows, to size box3, and is then rolled back.
+            // sheet grows, to size extendedBox, and is then rolled back.
             using (new ModelerTransaction())
             {
-                foreach (IList<IEdge> list4 in laminarLoops)
+                foreach (IList<IEdge> laminarLoop in laminarLoops)
                 {
-                    bool flag = flagArray[index++];
-                    CombineHelper.RemoveDeletedTopology<IEdge>(list4);
-                    if (!flag && (list4.Count != 0))
+                    bool isConcave = concavities[index++];
+                    CombineHelper.RemoveDeletedTopology<IEdge>(laminarLoop);
+                    if (!isConcave && (laminarLoop.Count != 0))
                     {
                         ICollection<IFace> encloseNewFaces = null;
-                        ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list4 }), box4, null, out encloseNewFaces);
+                        ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), targetBox, null, out encloseNewFaces);
                     }
                 }
-                box3 = Box.Unite(box4, laminarBody.GetBoundingBox(Matrix.Identity));
-                box3 = box3.Inflate(box3.MaxEdgeLength * num2);
+                extendedBox = Box.Unite(targetBox, laminarBody.GetBoundingBox(Matrix.Identity));
+                extendedBox = extendedBox.Inflate(extendedBox.MaxEdgeLength * growFactor);
             }
             index = 0;
-            foreach (IList<IEdge> list5 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                bool flag2 = flagArray[index++];
-                CombineHelper.RemoveDeletedTopology<IEdge>(list5);
-                if (flag2 && (list5.Count != 0))
+                bool isConcave = concavities[index++];
+                CombineHelper.RemoveDeletedTopology<IEdge>(laminarLoop);
+                if (isConcave && (laminarLoop.Count != 0))
                 {
                     LaminarExtension extension = null;
-                    ICollection<IFace> is2 = null;
-                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list5 }), box3, tracker, out is2);
-                    if ((is2 != null) && (is2.Count > 0))
+                    ICollection<IFace> capFaces = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), extendedBox, tracker, out capFaces);
+                    if ((capFaces != null) && (capFaces.Count > 0))
                     {
-                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(is2), is2, true);
-                        CombineHelper.DeleteBodyFaces(laminarBody, is2, tracker);
+                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(capFaces), capFaces, true);
+                        CombineHelper.DeleteBodyFaces(laminarBody, capFaces, tracker);
                     }
                     else
                     {
-                        extension = new LaminarExtension(list5, null, true);
+                        extension = new LaminarExtension(laminarLoop, null, true);
                     }
                     extension.IndexInLaminarLoops = index - 1;
                     laminarExtendsions.Add(extension);
                 }
             }
             index = 0;
-            foreach (IList<IEdge> list6 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                bool flag3 = flagArray[index++];
-                CombineHelper.RemoveDeletedTopology<IEdge>(list6);
-                if (!flag3 && (list6.Count != 0))
+                bool isConcave = concavities[index++];
+                CombineHelper.RemoveDeletedTopology<IEdge>(laminarLoop);
+                if (!isConcave && (laminarLoop.Count != 0))
                 {
                     // The split tracker follows the concave side faces, which are already stored,
                     // through splits caused by the convex extension.
-                    SplitTracker tracker2 = new SplitTracker(TrackerOptions.TrackFaces);
-                    CompoundTracker tracker3 = new CompoundTracker(new ITracker[] { tracker, tracker2 });
-                    LaminarExtension extension2 = null;
-                    ICollection<IFace> is3 = null;
-                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list6 }), box4, tracker3, out is3);
-                    if ((is3 != null) && (is3.Count > 0))
+                    SplitTracker splitTracker = new SplitTracker(TrackerOptions.TrackFaces);
+                    CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, splitTracker });
+                    LaminarExtension extension = null;
+                    ICollection<IFace> capFaces = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), targetBox, compoundTracker, out capFaces);
+                    if ((capFaces != null) && (capFaces.Count > 0))
                     {
-                        int num3 = -1;
-                        IFace face = null;
-                        foreach (IFace face2 in is3)
+                        int maxLoopCount = -1;
+                        IFace capFace = null;
+                        foreach (IFace newFace in capFaces)
                         {
                             // The face with the most loops is kept as the cap, and the other new
                             // faces are deleted. Its outer loop becomes the top boundary.
-                            if ((num3 < 0) || (face2.Loops.Count > num3))
+                            if ((maxLoopCount < 0) || (newFace.Loops.Count > maxLoopCount))
                             {
-                                face = face2;
-                                num3 = face2.Loops.Count;
+                                capFace = newFace;
+                                maxLoopCount = newFace.Loops.Count;
                             }
                         }
-                        ILoop loop = null;
-                        foreach (ILoop loop2 in face.Loops)
+                        ILoop outerLoop = null;
+                        foreach (ILoop faceLoop in capFace.Loops)
                         {
-                            if (loop2.IsOuter)
+                            if (faceLoop.IsOuter)
                             {
-                                loop = loop2;
+                                outerLoop = faceLoop;
                                 break;
                             }
                         }
-                        ICollection<IFace> allCaps = CollectionHelper.Create<IFace>(new IFace[] { face });
-                        extension2 = new LaminarExtension(loop.Edges, allCaps, false);
-                        is3.Remove(face);
-                        CombineHelper.DeleteBodyFaces(laminarBody, is3, tracker);
+                        ICollection<IFace> allCaps = CollectionHelper.Create<IFace>(new IFace[] { capFace });
+                        extension = new LaminarExtension(outerLoop.Edges, allCaps, false);
+                        capFaces.Remove(capFace);
+                        CombineHelper.DeleteBodyFaces(laminarBody, capFaces, tracker);
                     }
                     else
                     {
-                        extension2 = new LaminarExtension(list6, null, false);
+                        extension = new LaminarExtension(laminarLoop, null, false);
                     }
-                    foreach (LaminarExtension extension3 in laminarExtendsions)
+                    foreach (LaminarExtension earlierExtension in laminarExtendsions)
                     {
-                        UpdateFacesFromSplitTracker(extension3.SideFaces, tracker2);
+                        UpdateFacesFromSplitTracker(earlierExtension.SideFaces, splitTracker);
                     }
-                    extension2.IndexInLaminarLoops = index - 1;
-                    laminarExtendsions.Add(extension2);
+                    extension.IndexInLaminarLoops = index - 1;
+                    laminarExtendsions.Add(extension);
                 }
             }
-            foreach (LaminarExtension extension4 in laminarExtendsions)
+            foreach (LaminarExtension extension in laminarExtendsions)
             {
-                extension4.UpdateTopBoundaryEdges();
+                extension.UpdateTopBoundaryEdges();
             }
             // The result list is pre-filled with one null per input loop, so ComplicateWorker can
             // assign by index.
@@ -876,13 +876,13 @@ namespace OblaLio.Modeler
                 return false;
             }
             ISolidBody laminarBody = CollectionHelper.GetFirstMember<IList<IEdge>>(laminarLoops).First<IEdge>().Body as ISolidBody;
-            bool[] flagArray = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
+            bool[] concavities = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
             ICollection<IList<IEdge>> laminarEdgeChains = targetBody.GetLaminarEdgeChains();
             if (laminarEdgeChains.Count > 0)
             {
-                foreach (IList<IEdge> list2 in laminarEdgeChains)
+                foreach (IList<IEdge> chain in laminarEdgeChains)
                 {
-                    targetBody.CapOpening(list2, tracker, Box.Empty);
+                    targetBody.CapOpening(chain, tracker, Box.Empty);
                 }
                 laminarEdgeChains = targetBody.GetLaminarEdgeChains();
                 if (laminarEdgeChains.Count > 0)
@@ -890,81 +890,81 @@ namespace OblaLio.Modeler
                     return false;
                 }
             }
-            foreach (IList<IEdge> list3 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                if (laminarBody.CapOpening(list3, tracker, Box.Empty))
+                if (laminarBody.CapOpening(laminarLoop, tracker, Box.Empty))
                 {
-                    list3.Clear();
+                    laminarLoop.Clear();
                 }
             }
             IList<LaminarExtension> laminarExtendsions = new List<LaminarExtension>();
-            int num = 0;
+            int index = 0;
             Box box = targetBody.GetBoundingBox(Matrix.Identity);
-            foreach (IList<IEdge> list4 in laminarLoops)
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                bool flag = flagArray[num++];
-                if (!flag && (list4.Count != 0))
+                bool isConcave = concavities[index++];
+                if (!isConcave && (laminarLoop.Count != 0))
                 {
                     LaminarExtension extension = null;
-                    ICollection<IFace> is2 = null;
-                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list4 }), box, tracker, out is2);
-                    if ((is2 != null) && (is2.Count > 0))
+                    ICollection<IFace> capFaces = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), box, tracker, out capFaces);
+                    if ((capFaces != null) && (capFaces.Count > 0))
                     {
-                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(is2), is2, false);
+                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(capFaces), capFaces, false);
                     }
                     else
                     {
-                        extension = new LaminarExtension(list4, null, false);
+                        extension = new LaminarExtension(laminarLoop, null, false);
                     }
                     laminarExtendsions.Add(extension);
                 }
             }
-            num = 0;
+            index = 0;
             box = Box.Unite(box, laminarBody.GetBoundingBox(Matrix.Identity));
-            List<IFace> list5 = new List<IFace>();
-            foreach (IList<IEdge> list6 in laminarLoops)
+            List<IFace> concaveCapFaces = new List<IFace>();
+            foreach (IList<IEdge> laminarLoop in laminarLoops)
             {
-                bool flag2 = flagArray[num++];
-                if (flag2 && (list6.Count != 0))
+                bool isConcave = concavities[index++];
+                if (isConcave && (laminarLoop.Count != 0))
                 {
-                    Set<IEdge> set5;
-                    SplitTracker tracker2 = new SplitTracker(TrackerOptions.TrackFaces);
-                    CompoundTracker tracker3 = new CompoundTracker(new ITracker[] { tracker, tracker2 });
-                    Set<IFace> set3 = new Set<IFace>();
-                    using (IEnumerator<IEdge> enumerator5 = list6.GetEnumerator())
+                    Set<IEdge> outerBoundaryEdges;
+                    SplitTracker splitTracker = new SplitTracker(TrackerOptions.TrackFaces);
+                    CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, splitTracker });
+                    Set<IFace> loopFaces = new Set<IFace>();
+                    using (IEnumerator<IEdge> edgeEnumerator = laminarLoop.GetEnumerator())
                     {
-                        while (enumerator5.MoveNext())
+                        while (edgeEnumerator.MoveNext())
                         {
-                            IEdge edge = enumerator5.Current;
-                            set3.AddRange<IFace>(edge.Faces);
+                            IEdge edge = edgeEnumerator.Current;
+                            loopFaces.AddRange<IFace>(edge.Faces);
                         }
                     }
-                    Set<IEdge> set4 = CombineHelper.FindBoundaryEdges(set3);
-                    set4.RemoveRange<IEdge>(list6);
-                    LaminarExtension extension2 = null;
-                    ICollection<IFace> is3 = null;
-                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list6 }), box, tracker3, out is3);
-                    if ((is3 != null) && (is3.Count > 0))
+                    Set<IEdge> innerBoundaryEdges = CombineHelper.FindBoundaryEdges(loopFaces);
+                    innerBoundaryEdges.RemoveRange<IEdge>(laminarLoop);
+                    LaminarExtension extension = null;
+                    ICollection<IFace> capFaces = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { laminarLoop }), box, compoundTracker, out capFaces);
+                    if ((capFaces != null) && (capFaces.Count > 0))
                     {
-                        list5.AddRange(is3);
-                        extension2 = new LaminarExtension(CombineHelper.FindBoundaryEdges(is3), is3, set3, true);
+                        concaveCapFaces.AddRange(capFaces);
+                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(capFaces), capFaces, loopFaces, true);
                     }
                     else
                     {
-                        set5 = CombineHelper.FindBoundaryEdges(set3);
-                        set5.RemoveRange<IEdge>(set4);
-                        extension2 = new LaminarExtension(set5, null, set3, true);
+                        outerBoundaryEdges = CombineHelper.FindBoundaryEdges(loopFaces);
+                        outerBoundaryEdges.RemoveRange<IEdge>(innerBoundaryEdges);
+                        extension = new LaminarExtension(outerBoundaryEdges, null, loopFaces, true);
                     }
-                    laminarExtendsions.Add(extension2);
-                    foreach (LaminarExtension extension3 in laminarExtendsions)
+                    laminarExtendsions.Add(extension);
+                    foreach (LaminarExtension earlierExtension in laminarExtendsions)
                     {
-                        using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(extension3.CapPlanarFaces))
+                        using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(earlierExtension.CapPlanarFaces))
                         {
-                            foreach (IFace face in extension3.CapPlanarFaces)
+                            foreach (IFace face in earlierExtension.CapPlanarFaces)
                             {
                                 if (face.IsDeleted)
                                 {
-                                    foreach (KeyValuePair<IFace, IFace> pair in tracker2.FaceFragmentToOriginal)
+                                    foreach (KeyValuePair<IFace, IFace> pair in splitTracker.FaceFragmentToOriginal)
                                     {
                                         if (pair.Value == face)
                                         {
@@ -980,7 +980,7 @@ namespace OblaLio.Modeler
                     }
                 }
             }
-            CombineHelper.DeleteBodyFaces(laminarBody, list5, tracker);
+            CombineHelper.DeleteBodyFaces(laminarBody, concaveCapFaces, tracker);
             return ComplicateWorker(targetBody, laminarBody, laminarExtendsions, null, tracker);
         }
 
@@ -993,45 +993,45 @@ namespace OblaLio.Modeler
         /// </summary>
         private static bool ComplicateWorker(ISolidBody targetBody, ISolidBody laminarBody, ICollection<LaminarExtension> laminarExtendsions, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
         {
-            bool flag = true;
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
-            Set<IEdge> set = new Set<IEdge>();
-            GetSmoothEdges(targetBody, set);
-            GetSmoothEdges(laminarBody, set);
+            bool succeeded = true;
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
+            Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
+            GetSmoothEdges(targetBody, smoothEdgesBefore);
+            GetSmoothEdges(laminarBody, smoothEdgesBefore);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
-            flag = targetBody.Merge(list, options, tracker2, null);
-            if (!flag || targetBody.IsDeleted)
+            succeeded = targetBody.Merge(tools, options, compoundTracker, null);
+            if (!succeeded || targetBody.IsDeleted)
             {
                 return false;
             }
 
-            Set<IFace> set2;
-            Set<IFace> set3;
-            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set3, out set2).Count > 0)
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
             {
                 return false;
             }
-            List<IFace> list2 = new List<IFace>();
-            // list2 collects every face that took part in a split, both fragment and original.
-            // list3 is the target faces left untouched by the merge.
+            List<IFace> splitFaces = new List<IFace>();
+            // splitFaces collects every face that took part in a split, both fragment and original.
+            // untouchedTargetFaces is the target faces left untouched by the merge.
             foreach (KeyValuePair<IFace, IFace> pair in fragmentTracker.FaceFragmentToOriginal)
             {
-                list2.Add(pair.Key);
-                list2.Add(pair.Value);
+                splitFaces.Add(pair.Key);
+                splitFaces.Add(pair.Value);
             }
-            List<IFace> list3 = new List<IFace>();
-            foreach (IFace face in set3)
+            List<IFace> untouchedTargetFaces = new List<IFace>();
+            foreach (IFace face in resultTargetFaces)
             {
-                if (!list2.Contains(face))
+                if (!splitFaces.Contains(face))
                 {
-                    list3.Add(face);
+                    untouchedTargetFaces.Add(face);
                 }
             }
 
@@ -1045,95 +1045,95 @@ namespace OblaLio.Modeler
                 UpdateEdgesFromSplitTracker(extension.TopBoundaryEdges, fragmentTracker);
             }
 
-            IList<ManifoldConnectedGroup> list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
-            IDictionary<IFace, ManifoldConnectedGroup> dictionary = BuildFace2GroupMap(list5);
-            Set<IFace> set4 = new Set<IFace>();
-            foreach (LaminarExtension extension2 in laminarExtendsions)
+            IList<ManifoldConnectedGroup> bodyGroups = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+            IDictionary<IFace, ManifoldConnectedGroup> dictionary = BuildFace2GroupMap(bodyGroups);
+            Set<IFace> unwantedFaces = new Set<IFace>();
+            foreach (LaminarExtension extension in laminarExtendsions)
             {
-                if (!extension2.IsConcave)
+                if (!extension.IsConcave)
                 {
-                    FindUnWantSideFaces_new(dictionary, extension2, options.BodyFacesTypes, laminarExtendsions, set4);
+                    FindUnWantSideFaces_new(dictionary, extension, options.BodyFacesTypes, laminarExtendsions, unwantedFaces);
                 }
             }
-            CombineHelper.DeleteBodyFaces(targetBody, set4, tracker);
+            CombineHelper.DeleteBodyFaces(targetBody, unwantedFaces, tracker);
 
             // After deleting faces, the groups and map are rebuilt and the body re-merged, so the
             // concave pass sees the current topology.
-            if (set4.Count > 0)
+            if (unwantedFaces.Count > 0)
             {
-                set4.Clear();
-                list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
-                dictionary = BuildFace2GroupMap(list5);
+                unwantedFaces.Clear();
+                bodyGroups = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+                dictionary = BuildFace2GroupMap(bodyGroups);
                 targetBody.Merge(new List<ISolidBody>(), options, tracker, null);
             }
 
-            foreach (LaminarExtension extension3 in laminarExtendsions)
+            foreach (LaminarExtension extension in laminarExtendsions)
             {
-                if (extension3.IsConcave)
+                if (extension.IsConcave)
                 {
-                    // set4 is passed twice. Faces already marked unwanted also count as unchanged
+                    // unwantedFaces is passed twice. Faces already marked unwanted also count as unchanged
                     // target faces in the volume check.
-                    FindUnWantSideFaces(dictionary, extension3, options.BodyFacesTypes, laminarExtendsions, set4, set4);
+                    FindUnWantSideFaces(dictionary, extension, options.BodyFacesTypes, laminarExtendsions, unwantedFaces, unwantedFaces);
                 }
             }
-            CombineHelper.DeleteBodyFaces(targetBody, set4, tracker);
-            foreach (LaminarExtension extension4 in laminarExtendsions)
+            CombineHelper.DeleteBodyFaces(targetBody, unwantedFaces, tracker);
+            foreach (LaminarExtension extension in laminarExtendsions)
             {
-                extension4.UpdateGeneralEdgesOnsideFaces();
+                extension.UpdateGeneralEdgesOnsideFaces();
             }
 
             Set<IFace> facesToDestroy = new Set<IFace>();
-            if (set4.Count > 0)
+            if (unwantedFaces.Count > 0)
             {
-                list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
-                dictionary = BuildFace2GroupMap(list5);
+                bodyGroups = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+                dictionary = BuildFace2GroupMap(bodyGroups);
             }
 
-            foreach (ManifoldConnectedGroup group2 in list5)
+            foreach (ManifoldConnectedGroup group in bodyGroups)
             {
-                if ((group2.GroupFaces.Count != 0) && (group2.GeneralFaces.Count != 0) && (group2.GeneralEdges.Count != 0))
+                if ((group.GroupFaces.Count != 0) && (group.GeneralFaces.Count != 0) && (group.GeneralEdges.Count != 0))
                 {
-                    IFace face2 = group2.GroupFaces.First<IFace>();
-                    if (!set2.Contains(face2))
+                    IFace firstFace = group.GroupFaces.First<IFace>();
+                    if (!resultToolFaces.Contains(firstFace))
                     {
-                        bool flag2 = false;
-                        foreach (IFace face3 in group2.GroupFaces)
+                        bool hasUntouchedTargetFace = false;
+                        foreach (IFace face in group.GroupFaces)
                         {
-                            if (list3.Contains(face3))
+                            if (untouchedTargetFaces.Contains(face))
                             {
-                                flag2 = true;
+                                hasUntouchedTargetFace = true;
                                 break;
                             }
                         }
-                        if (!flag2)
+                        if (!hasUntouchedTargetFace)
                         {
-                            IList<ConnectedEdgeGroup> list6 = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group2.GroupFaces));
-                            bool flag3 = false;
-                            int num = 0;
-                            int num3 = 0;
-                            foreach (ConnectedEdgeGroup group3 in list6)
+                            IList<ConnectedEdgeGroup> edgeGroups = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group.GroupFaces));
+                            bool hasOpenBoundary = false;
+                            int concaveLoopCount = 0;
+                            int otherLoopCount = 0;
+                            foreach (ConnectedEdgeGroup edgeGroup in edgeGroups)
                             {
-                                if (!group3.IsClosed)
+                                if (!edgeGroup.IsClosed)
                                 {
-                                    flag3 = true;
+                                    hasOpenBoundary = true;
                                     break;
                                 }
-                                if (IsEdgesAllOnOneExtension(group3.GroupEdges, laminarExtendsions, true))
+                                if (IsEdgesAllOnOneExtension(edgeGroup.GroupEdges, laminarExtendsions, true))
                                 {
-                                    num++;
+                                    concaveLoopCount++;
                                 }
                                 else
                                 {
-                                    num3++;
+                                    otherLoopCount++;
                                 }
                             }
-                            if (!flag3)
+                            if (!hasOpenBoundary)
                             {
                                 // A group whose only boundary is one closed loop lying wholly on a
                                 // concave extension is removed.
-                                if ((list6.Count == 1) && (num == 1))
+                                if ((edgeGroups.Count == 1) && (concaveLoopCount == 1))
                                 {
-                                    facesToDestroy.AddRange<IFace>(group2.GroupFaces);
+                                    facesToDestroy.AddRange<IFace>(group.GroupFaces);
                                 }
                             }
                         }
@@ -1141,166 +1141,166 @@ namespace OblaLio.Modeler
                 }
             }
             CombineHelper.DeleteBodyFaces(targetBody, facesToDestroy, tracker);
-            // Each of these calls overwrites flag, so only the normals fix and the final
+            // Each of these calls overwrites succeeded, so only the normals fix and the final
             // closed-body check decide the result.
-            flag = CombineHelper.RemoveOpenManifold(targetBody, tracker);
-            flag = DeletePortalFacesAndIsolateTargetGroupFaces(targetBody, tracker, set3, set2, list3);
-            flag = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            succeeded = CombineHelper.RemoveOpenManifold(targetBody, tracker);
+            succeeded = DeletePortalFacesAndIsolateTargetGroupFaces(targetBody, tracker, resultTargetFaces, resultToolFaces, untouchedTargetFaces);
+            succeeded = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
             Set<IEdge> smoothEdgesAfter = new Set<IEdge>();
             GetSmoothEdges(targetBody, smoothEdgesAfter);
             // Only smooth edges that are new since the merge are merged away. Smooth edges the
             // inputs already had are kept.
-            CollectionHelper.RemoveRange<IEdge>(smoothEdgesAfter, set);
+            CollectionHelper.RemoveRange<IEdge>(smoothEdgesAfter, smoothEdgesBefore);
             if (resultLaminarLoops == null)
             {
                 targetBody.DeleteMergeableEdges(smoothEdgesAfter, tracker);
             }
             else
             {
-                foreach (LaminarExtension extension5 in laminarExtendsions)
+                foreach (LaminarExtension extension in laminarExtendsions)
                 {
-                    using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(extension5.SideFaces))
+                    using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(extension.SideFaces))
                     {
-                        foreach (IFace face4 in extension5.SideFaces)
+                        foreach (IFace sideFace in extension.SideFaces)
                         {
-                            if (face4.IsDeleted)
+                            if (sideFace.IsDeleted)
                             {
-                                modifier.Remove(face4);
+                                modifier.Remove(sideFace);
                             }
                         }
                         continue;
                     }
                 }
-                MergeTracker tracker3;
-                CompoundTracker tracker4 = new CompoundTracker(new ITracker[] { tracker, tracker3 = new MergeTracker(TrackerOptions.TrackFaces) });
-                // tracker4 is built, but tracker is passed here, so tracker3 sees no merges. The
+                MergeTracker mergeTracker;
+                CompoundTracker compoundMergeTracker = new CompoundTracker(new ITracker[] { tracker, mergeTracker = new MergeTracker(TrackerOptions.TrackFaces) });
+                // compoundMergeTracker is built, but tracker is passed here, so mergeTracker sees no merges. The
                 // side faces then keep only their surviving members.
                 targetBody.DeleteMergeableEdges(smoothEdgesAfter, tracker);
-                foreach (LaminarExtension extension6 in laminarExtendsions)
+                foreach (LaminarExtension extension in laminarExtendsions)
                 {
-                    UpdateFacesFromMergeTracker(extension6.SideFaces, tracker3);
-                    extension6.UpdateLaminarEdges();
+                    UpdateFacesFromMergeTracker(extension.SideFaces, mergeTracker);
+                    extension.UpdateLaminarEdges();
                     // The index check guards against an index beyond the list the caller
                     // pre-sized.
-                    if (extension6.IndexInLaminarLoops < resultLaminarLoops.Count)
+                    if (extension.IndexInLaminarLoops < resultLaminarLoops.Count)
                     {
-                        resultLaminarLoops[extension6.IndexInLaminarLoops] = new List<IEdge>(extension6.LaminarEdges);
+                        resultLaminarLoops[extension.IndexInLaminarLoops] = new List<IEdge>(extension.LaminarEdges);
                     }
                 }
             }
-            return flag && targetBody.IsClosedBody;
+            return succeeded && targetBody.IsClosedBody;
         }
         private static bool ComplicateWorkerOld(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> sourceConcaveFaces, ICollection<IFace> newPlanarFaces, ITracker tracker)
         {
-            IList<ISolidBody> list = new List<ISolidBody>();
-            list.Add(laminarBody);
+            IList<ISolidBody> tools = new List<ISolidBody>();
+            tools.Add(laminarBody);
             SplitTargetToolTracker fragmentTracker;
-            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            CompoundTracker compoundTracker = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, tools) });
             MergeBodiesOptions options = new MergeBodiesOptions();
             options.AllowNonManifold = true;
             options.CombineAsSheets = true;
             options.AllowDisjoint = true;
             options.GetBodyFacesTypes = true;
-            if (!targetBody.Merge(list, options, tracker2, null) || targetBody.IsDeleted)
+            if (!targetBody.Merge(tools, options, compoundTracker, null) || targetBody.IsDeleted)
             {
                 return false;
             }
             BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
-            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
-            Set<IFace> set5;
-            Set<IFace> set6;
-            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            Set<IFace> singleSidedBothOutside = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
             {
                 return false;
             }
-            Set<IFace> set7 = new Set<IFace>(sourceConcaveFaces);
-            UpdateFacesFromSplitTracker(set7, fragmentTracker);
-            Set<IEdge> set8 = new Set<IEdge>();
-            using (IEnumerator<IFace> enumerator = set7.GetEnumerator())
+            Set<IFace> concaveFaces = new Set<IFace>(sourceConcaveFaces);
+            UpdateFacesFromSplitTracker(concaveFaces, fragmentTracker);
+            Set<IEdge> nonManifoldEdges = new Set<IEdge>();
+            using (IEnumerator<IFace> enumerator = concaveFaces.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    foreach (IEdge edge2 in enumerator.Current.Edges)
+                    foreach (IEdge edge in enumerator.Current.Edges)
                     {
-                        if (edge2.Faces.Count > 2)
+                        if (edge.Faces.Count > 2)
                         {
-                            set8.Add(edge2);
+                            nonManifoldEdges.Add(edge);
                         }
                     }
                 }
             }
-            List<IFace> list2 = new List<IFace>();
+            List<IFace> splitFaces = new List<IFace>();
             foreach (KeyValuePair<IFace, IFace> pair in fragmentTracker.FaceFragmentToOriginal)
             {
-                list2.Add(pair.Key);
-                list2.Add(pair.Value);
+                splitFaces.Add(pair.Key);
+                splitFaces.Add(pair.Value);
             }
-            List<IFace> list3 = new List<IFace>();
-            foreach (IFace face in set6)
+            List<IFace> untouchedTargetFaces = new List<IFace>();
+            foreach (IFace face in resultTargetFaces)
             {
-                if (!list2.Contains(face))
+                if (!splitFaces.Contains(face))
                 {
-                    list3.Add(face);
+                    untouchedTargetFaces.Add(face);
                 }
             }
-            Set<IFace> set9 = new Set<IFace>();
-            IList<ManifoldConnectedGroup> list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
-            foreach (ManifoldConnectedGroup group3 in list5)
+            Set<IFace> loopBoundedFaces = new Set<IFace>();
+            IList<ManifoldConnectedGroup> groups = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+            foreach (ManifoldConnectedGroup group in groups)
             {
-                if ((group3.GroupFaces.Count != 0) && (group3.GeneralFaces.Count != 0) && (group3.GeneralEdges.Count != 0))
+                if ((group.GroupFaces.Count != 0) && (group.GeneralFaces.Count != 0) && (group.GeneralEdges.Count != 0))
                 {
-                    IFace face3 = group3.GroupFaces.First<IFace>();
-                    if (!set5.Contains(face3))
+                    IFace firstFace = group.GroupFaces.First<IFace>();
+                    if (!resultToolFaces.Contains(firstFace))
                     {
-                        bool flag2 = false;
-                        foreach (IFace face4 in group3.GroupFaces)
+                        bool hasUntouchedTargetFace = false;
+                        foreach (IFace face in group.GroupFaces)
                         {
-                            if (list3.Contains(face4))
+                            if (untouchedTargetFaces.Contains(face))
                             {
-                                flag2 = true;
+                                hasUntouchedTargetFace = true;
                                 break;
                             }
                         }
-                        if (!flag2)
+                        if (!hasUntouchedTargetFace)
                         {
-                            IList<ConnectedEdgeGroup> list6 = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group3.GroupFaces));
-                            bool flag3 = false;
-                            int num = 0;
-                            int num2 = 0;
-                            int num3 = 0;
-                            foreach (ConnectedEdgeGroup group4 in list6)
+                            IList<ConnectedEdgeGroup> edgeGroups = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group.GroupFaces));
+                            bool hasOpenBoundary = false;
+                            int nonManifoldLoopCount = 0;
+                            int partialLoopCount = 0;
+                            int freeLoopCount = 0;
+                            foreach (ConnectedEdgeGroup edgeGroup in edgeGroups)
                             {
-                                if (!group4.IsClosed)
+                                if (!edgeGroup.IsClosed)
                                 {
-                                    flag3 = true;
+                                    hasOpenBoundary = true;
                                     break;
                                 }
-                                int num4 = 0;
-                                foreach (IEdge edge3 in group4.GroupEdges)
+                                int nonManifoldEdgeCount = 0;
+                                foreach (IEdge edge in edgeGroup.GroupEdges)
                                 {
-                                    if (set8.Contains(edge3))
+                                    if (nonManifoldEdges.Contains(edge))
                                     {
-                                        num4++;
+                                        nonManifoldEdgeCount++;
                                     }
                                 }
-                                if (num4 == 0)
+                                if (nonManifoldEdgeCount == 0)
                                 {
-                                    num3++;
+                                    freeLoopCount++;
                                 }
-                                else if (num4 < group4.GroupEdges.Count)
+                                else if (nonManifoldEdgeCount < edgeGroup.GroupEdges.Count)
                                 {
-                                    num2++;
+                                    partialLoopCount++;
                                 }
                                 else
                                 {
-                                    num++;
+                                    nonManifoldLoopCount++;
                                 }
                             }
-                            if (!flag3)
+                            if (!hasOpenBoundary)
                             {
-                                if ((list6.Count == 1) && (num == 1))
+                                if ((edgeGroups.Count == 1) && (nonManifoldLoopCount == 1))
                                 {
-                                    set9.AddRange<IFace>(group3.GroupFaces);
+                                    loopBoundedFaces.AddRange<IFace>(group.GroupFaces);
                                 }
                             }
                         }
@@ -1308,58 +1308,58 @@ namespace OblaLio.Modeler
                 }
             }
             IList<ManifoldConnectedGroup> bodyGroups = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list7 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list8 = new List<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list9 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group5 in list5)
+            IList<ManifoldConnectedGroup> laminarGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> toolOnlyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> targetOnlyGroups = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group in groups)
             {
-                bodyGroups.Add(group5);
-                CombineHelper.ClasifyGroup(set6, set5, group5);
-                bool hasToolFaces = group5.HasToolFaces;
-                bool hasOriginTargetFaces = group5.HasTargetFaces;
-                if (group5.HasLaminarEdges)
+                bodyGroups.Add(group);
+                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group);
+                bool hasToolFaces = group.HasToolFaces;
+                bool hasOriginTargetFaces = group.HasTargetFaces;
+                if (group.HasLaminarEdges)
                 {
-                    list7.Add(group5);
+                    laminarGroups.Add(group);
                 }
                 if (hasToolFaces && !hasOriginTargetFaces)
                 {
-                    list8.Add(group5);
+                    toolOnlyGroups.Add(group);
                 }
                 if (hasOriginTargetFaces && !hasToolFaces)
                 {
-                    list9.Add(group5);
+                    targetOnlyGroups.Add(group);
                 }
             }
-            IList<ManifoldConnectedGroup> list10 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group6 in list8)
+            IList<ManifoldConnectedGroup> outsideToolGroups = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup toolGroup in toolOnlyGroups)
             {
-                foreach (IFace face5 in group6.GroupFaces)
+                foreach (IFace face in toolGroup.GroupFaces)
                 {
-                    if (set.Contains(face5))
+                    if (singleSidedBothOutside.Contains(face))
                     {
-                        list10.Add(group6);
+                        outsideToolGroups.Add(toolGroup);
                         break;
                     }
                 }
             }
             Set<IFace> facesToDestroy = new Set<IFace>();
-            if (list10.Count != 1)
+            if (outsideToolGroups.Count != 1)
             {
                 facesToDestroy.AddRange<IFace>(newPlanarFaces);
             }
-            facesToDestroy.AddRange<IFace>(set9);
+            facesToDestroy.AddRange<IFace>(loopBoundedFaces);
             CombineHelper.DeleteBodyFaces(targetBody, facesToDestroy, tracker);
             CombineHelper.RemoveOpenManifold(targetBody, tracker);
             ICollection<IFace> portalFaces = null;
             CombineHelper.DeletePortalFaces(targetBody, tracker, out portalFaces);
-            foreach (IFace face6 in set6)
+            foreach (IFace face in resultTargetFaces)
             {
-                portalFaces.Remove(face6);
+                portalFaces.Remove(face);
             }
             CombineHelper.DeleteBodyFaces(targetBody, portalFaces, tracker);
-            bool flag4 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            bool normalsFixed = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
             targetBody.DeleteMergeableTopology(tracker);
-            return flag4;
+            return normalsFixed;
         }
         public static bool DeletePortalFacesAndIsolateTargetGroupFaces(ISolidBody targetBody, ITracker tracker, ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, ICollection<IFace> unChangedTargetFaces)
         {
@@ -1386,138 +1386,138 @@ namespace OblaLio.Modeler
             // An empty list re-merges the body with itself, so that the face side types needed
             // below are filled in.
             targetBody.Merge(bodiesToCache, mergeOptions, tracker, null);
-            List<IFace> faces2 = new List<IFace>(targetBody.Faces.Count);
-            faces2.AddRange(targetBody.Faces);
+            List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
+            faces.AddRange(targetBody.Faces);
             IList<ManifoldConnectedGroup> bodyGroups = null;
-            bodyGroups = CombineHelper.ListManifoldConnectedGroups(faces2);
-            IList<BodyVolume> list3 = null;
-            CombineHelper.FindBodyVolumes(targetBody, bodyGroups, out list3);
+            bodyGroups = CombineHelper.ListManifoldConnectedGroups(faces);
+            IList<BodyVolume> volumes = null;
+            CombineHelper.FindBodyVolumes(targetBody, bodyGroups, out volumes);
 
-            int num = 0;
-            IList<ManifoldConnectedGroup> list4 = new List<ManifoldConnectedGroup>();
-            foreach (BodyVolume volume in list3)
+            int sharedFaceCount = 0;
+            IList<ManifoldConnectedGroup> sharedGroups = new List<ManifoldConnectedGroup>();
+            foreach (BodyVolume volume in volumes)
             {
-                IList<ManifoldConnectedGroup> list5 = new List<ManifoldConnectedGroup>();
+                IList<ManifoldConnectedGroup> volumeGroups = new List<ManifoldConnectedGroup>();
                 Set<IFace> volumeFaces = volume.VolumeFaces;
-                int num2 = volumeFaces.Count;
-                foreach (ManifoldConnectedGroup group2 in bodyGroups)
+                int remainingVolumeFaces = volumeFaces.Count;
+                foreach (ManifoldConnectedGroup group in bodyGroups)
                 {
-                    bool flag = false;
-                    Set<IFace> groupFaces = group2.GroupFaces;
+                    bool inVolume = false;
+                    Set<IFace> groupFaces = group.GroupFaces;
                     foreach (IFace item in groupFaces)
                     {
                         if (!volumeFaces.Contains(item))
                         {
                             break;
                         }
-                        flag = true;
+                        inVolume = true;
                         break;
                     }
-                    if (flag)
+                    if (inVolume)
                     {
-                        list5.Add(group2);
-                        num2 -= groupFaces.Count;
+                        volumeGroups.Add(group);
+                        remainingVolumeFaces -= groupFaces.Count;
                         // UsageCount counts how many volumes use the group. A group in two or more
                         // volumes is an internal wall between volumes.
-                        group2.UsageCount++;
+                        group.UsageCount++;
                     }
-                    // The check runs for every group after each volume, but list4 keeps each
-                    // shared group only once, so num counts each group's faces once.
-                    if ((group2.UsageCount > 1) && !list4.Contains(group2))
+                    // The check runs for every group after each volume, but sharedGroups keeps each
+                    // shared group only once, so sharedFaceCount counts each group's faces once.
+                    if ((group.UsageCount > 1) && !sharedGroups.Contains(group))
                     {
-                        list4.Add(group2);
-                        num += group2.GroupFaces.Count;
+                        sharedGroups.Add(group);
+                        sharedFaceCount += group.GroupFaces.Count;
                     }
                 }
-                volume.ManifoldGroups = list5;
+                volume.ManifoldGroups = volumeGroups;
             }
-            Set<IFace> set = new Set<IFace>(num);
-            foreach (ManifoldConnectedGroup group3 in list4)
+            Set<IFace> sharedFaces = new Set<IFace>(sharedFaceCount);
+            foreach (ManifoldConnectedGroup sharedGroup in sharedGroups)
             {
-                set.AddRange<IFace>(group3.GroupFaces);
+                sharedFaces.AddRange<IFace>(sharedGroup.GroupFaces);
             }
 
             //get faces in no volume groups (isolated faces)
-            Set<IFace> set2 = new Set<IFace>();
-            foreach (ManifoldConnectedGroup group4 in bodyGroups)
+            Set<IFace> isolatedFaces = new Set<IFace>();
+            foreach (ManifoldConnectedGroup group in bodyGroups)
             {
-                if (group4.UsageCount == 0)
+                if (group.UsageCount == 0)
                 {
-                    set2.AddRange<IFace>(group4.GroupFaces);
+                    isolatedFaces.AddRange<IFace>(group.GroupFaces);
                 }
             }
 
             //destroy target faces in multi volume groups
-            Set<IFace> set3 = new Set<IFace>(set);
-            // set3 is the shared faces minus tool faces, so it holds only the target-side walls.
-            // set4 keeps the tool-side walls for the later decision.
-            set3.RemoveRange<IFace>(toolFaces);
-            Set<IFace> set4 = new Set<IFace>(set);
-            set4.RemoveRange<IFace>(set3);
+            Set<IFace> facesToDelete = new Set<IFace>(sharedFaces);
+            // facesToDelete is the shared faces minus tool faces, so it holds only the target-side walls.
+            // toolWalls keeps the tool-side walls for the later decision.
+            facesToDelete.RemoveRange<IFace>(toolFaces);
+            Set<IFace> toolWalls = new Set<IFace>(sharedFaces);
+            toolWalls.RemoveRange<IFace>(facesToDelete);
 
             //destroy no volume faces
-            set3.AddRange<IFace>(set2);
+            facesToDelete.AddRange<IFace>(isolatedFaces);
 
-            // This deletion happens before the isolated-group search. Faces in set3 are therefore
+            // This deletion happens before the isolated-group search. Faces in facesToDelete are therefore
             // deleted when the map is built below.
-            CombineHelper.DeleteBodyFaces(targetBody, set3, tracker);
+            CombineHelper.DeleteBodyFaces(targetBody, facesToDelete, tracker);
 
             //get faces to destroy
-            Set<IFace> set5 = new Set<IFace>(set4);
+            Set<IFace> facesToDestroy = new Set<IFace>(toolWalls);
 
             IDictionary<IFace, ManifoldConnectedGroup> dictionary = BuildFace2GroupMap(bodyGroups);
 
-            Set<ManifoldConnectedGroup> set6 = FindIsolatedTargetFaceGroups(bodyGroups, dictionary, targetFaces, toolFaces, unChangedTargetFaces, mergeOptions.BodyFacesTypes.SingleSidedBothOutside);
+            Set<ManifoldConnectedGroup> isolatedGroups = FindIsolatedTargetFaceGroups(bodyGroups, dictionary, targetFaces, toolFaces, unChangedTargetFaces, mergeOptions.BodyFacesTypes.SingleSidedBothOutside);
             // When isolated target groups exist, every volume bounded by one of them is dropped,
             // and usage counts fall to match. Only the isolated groups and the walls still shared
-            // afterwards are deleted. The tool-side walls held in set4 are otherwise kept.
-            if (set6.Count > 0)
+            // afterwards are deleted. The tool-side walls held in toolWalls are otherwise kept.
+            if (isolatedGroups.Count > 0)
             {
-                foreach (BodyVolume volume2 in list3)
+                foreach (BodyVolume volume in volumes)
                 {
-                    bool flag2 = false;
-                    foreach (ManifoldConnectedGroup group5 in volume2.ManifoldGroups)
+                    bool boundedByIsolated = false;
+                    foreach (ManifoldConnectedGroup group in volume.ManifoldGroups)
                     {
-                        if (set6.Contains(group5))
+                        if (isolatedGroups.Contains(group))
                         {
-                            flag2 = true;
+                            boundedByIsolated = true;
                             break;
                         }
                     }
-                    if (flag2)
+                    if (boundedByIsolated)
                     {
-                        foreach (ManifoldConnectedGroup group6 in volume2.ManifoldGroups)
+                        foreach (ManifoldConnectedGroup group in volume.ManifoldGroups)
                         {
-                            group6.UsageCount--;
+                            group.UsageCount--;
                         }
                     }
                 }
-                set5.Clear();
-                foreach (ManifoldConnectedGroup group7 in set6)
+                facesToDestroy.Clear();
+                foreach (ManifoldConnectedGroup isolatedGroup in isolatedGroups)
                 {
-                    foreach (IFace face in group7.GroupFaces)
+                    foreach (IFace face in isolatedGroup.GroupFaces)
                     {
                         if (!face.IsDeleted)
                         {
-                            set5.Add(face);
+                            facesToDestroy.Add(face);
                         }
                     }
                 }
-                foreach (ManifoldConnectedGroup group8 in bodyGroups)
+                foreach (ManifoldConnectedGroup group in bodyGroups)
                 {
-                    if (group8.UsageCount > 1)
+                    if (group.UsageCount > 1)
                     {
-                        foreach (IFace face in group8.GroupFaces)
+                        foreach (IFace face in group.GroupFaces)
                         {
                             if (!face.IsDeleted)
                             {
-                                set5.Add(face);
+                                facesToDestroy.Add(face);
                             }
                         }
                     }
                 }
             }
-            CombineHelper.DeleteBodyFaces(targetBody, set5, tracker);
+            CombineHelper.DeleteBodyFaces(targetBody, facesToDestroy, tracker);
 
             if (!targetBody.IsClosedBody)
             {
@@ -1537,58 +1537,58 @@ namespace OblaLio.Modeler
         /// </summary>
         public static Set<ManifoldConnectedGroup> FindIsolatedTargetFaceGroups(IList<ManifoldConnectedGroup> bodyGroups, IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, ICollection<IFace> unChangedTargetFaces, ICollection<IFace> singleSidedBothOutside)
         {
-            Set<ManifoldConnectedGroup> set = new Set<ManifoldConnectedGroup>();
-            IList<ManifoldConnectedGroup> list = new List<ManifoldConnectedGroup>();
+            Set<ManifoldConnectedGroup> isolatedGroups = new Set<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> targetOnlyGroups = new List<ManifoldConnectedGroup>();
 
             //find groups all target faces
-            foreach (ManifoldConnectedGroup group2 in bodyGroups)
+            foreach (ManifoldConnectedGroup group in bodyGroups)
             {
-                if (group2.GroupFaces.Count != 0)
+                if (group.GroupFaces.Count != 0)
                 {
-                    CombineHelper.ClasifyGroup(targetFaces, toolFaces, group2);
-                    bool hasToolFaces = group2.HasToolFaces;
+                    CombineHelper.ClasifyGroup(targetFaces, toolFaces, group);
+                    bool hasToolFaces = group.HasToolFaces;
                     if (!hasToolFaces)
                     {
-                        list.Add(group2);
+                        targetOnlyGroups.Add(group);
                     }
                 }
             }
-            foreach (ManifoldConnectedGroup group3 in list)
+            foreach (ManifoldConnectedGroup group in targetOnlyGroups)
             {
-                if (!CollectionHelper.ContainsAny<IFace>(group3.GroupFaces, unChangedTargetFaces) && CollectionHelper.ContainsAll<IFace>(singleSidedBothOutside, group3.GroupFaces))
+                if (!CollectionHelper.ContainsAny<IFace>(group.GroupFaces, unChangedTargetFaces) && CollectionHelper.ContainsAll<IFace>(singleSidedBothOutside, group.GroupFaces))
                 {
-                    bool flag2 = false;
-                    Set<IFace> groupFaces = group3.GroupFaces;
+                    bool rejected = false;
+                    Set<IFace> groupFaces = group.GroupFaces;
                     foreach (IFace face in groupFaces)
                     {
                         // A deleted face means the group is out of date, so it is rejected rather
                         // than trusted.
                         if (face.IsDeleted)
                         {
-                            flag2 = true;
+                            rejected = true;
                             break;
                         }
-                        foreach (IFace face2 in face.AdjacentFaces)
+                        foreach (IFace adjacentFace in face.AdjacentFaces)
                         {
                             ManifoldConnectedGroup theGroup = null;
-                            face2GroupMap.TryGetValue(face2, out theGroup);
+                            face2GroupMap.TryGetValue(adjacentFace, out theGroup);
                             // theGroup is null for a neighbour missing from the map.
-                            // list.Contains(null) is false, so that neighbour does not disqualify
+                            // targetOnlyGroups.Contains(null) is false, so that neighbour does not disqualify
                             // the group.
-                            if ((theGroup != group3) && list.Contains(theGroup))
+                            if ((theGroup != group) && targetOnlyGroups.Contains(theGroup))
                             {
-                                flag2 = true;
+                                rejected = true;
                                 break;
                             }
                         }
                     }
-                    if (!flag2 && (CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(groupFaces)).Count == 1))
+                    if (!rejected && (CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(groupFaces)).Count == 1))
                     {
-                        set.Add(group3);
+                        isolatedGroups.Add(group);
                     }
                 }
             }
-            return set;
+            return isolatedGroups;
         }
 
         /// <summary>
@@ -1625,14 +1625,14 @@ namespace OblaLio.Modeler
                 ManifoldConnectedGroup group = null;
                 face2GroupMap.TryGetValue(face, out group);
                 findedBodyGroups.Add(group);
-                foreach (IFace face2 in face.AdjacentFaces)
+                foreach (IFace adjacentFace in face.AdjacentFaces)
                 {
-                    if (!faces.Contains(face2))
+                    if (!faces.Contains(adjacentFace))
                     {
                         continue;
                     }
                     ManifoldConnectedGroup groupadj = null;
-                    face2GroupMap.TryGetValue(face2, out groupadj);
+                    face2GroupMap.TryGetValue(adjacentFace, out groupadj);
                     if (groupadj != group)
                     {
                         connections.Add(group, groupadj);
@@ -1650,88 +1650,88 @@ namespace OblaLio.Modeler
         /// </summary>
         private static void FindUnWantSideFaces(IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, LaminarExtension extension, BodyFaceSideTypes bodyFaceTypes, ICollection<LaminarExtension> laminarExtendsions, ICollection<IFace> unChangedTargetFaces, Set<IFace> unwantFaces)
         {
-            Set<ManifoldConnectedGroup> set;
-            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary;
-            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
-            Set<IFace> set4 = new Set<IFace>();
+            Set<ManifoldConnectedGroup> sideGroups;
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections;
+            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out sideGroups, out connections);
+            Set<IFace> openFaces = new Set<IFace>();
             foreach (IEdge edge in extension.LaminarEdges)
             {
                 // A laminar edge with only one face after the merge is still open. Its side group
                 // did not reach the target and is dropped as a whole.
                 if (!edge.IsDeleted && (edge.Faces.Count == 1))
                 {
-                    set4.Add(edge.Faces.First<IFace>());
+                    openFaces.Add(edge.Faces.First<IFace>());
                 }
             }
-            if (set4.Count > 0)
+            if (openFaces.Count > 0)
             {
-                foreach (ManifoldConnectedGroup group3 in set)
+                foreach (ManifoldConnectedGroup group in sideGroups)
                 {
-                    if (CollectionHelper.ContainsAny<IFace>(group3.GroupFaces, set4))
+                    if (CollectionHelper.ContainsAny<IFace>(group.GroupFaces, openFaces))
                     {
-                        unwantFaces.AddRange<IFace>(group3.GroupFaces);
-                        extension.SideFaces.RemoveRange<IFace>(group3.GroupFaces);
+                        unwantFaces.AddRange<IFace>(group.GroupFaces);
+                        extension.SideFaces.RemoveRange<IFace>(group.GroupFaces);
                     }
                 }
 
                 // After the open groups are removed, the laminar edges are recomputed as the new
                 // side-face boundary minus the top edges.
-                Set<IEdge> set6 = CombineHelper.FindBoundaryEdges(extension.SideFaces);
-                set6.RemoveRange<IEdge>(extension.TopBoundaryEdges);
+                Set<IEdge> newLaminarEdges = CombineHelper.FindBoundaryEdges(extension.SideFaces);
+                newLaminarEdges.RemoveRange<IEdge>(extension.TopBoundaryEdges);
                 extension.LaminarEdges.Clear();
-                extension.LaminarEdges.AddRange<IEdge>(set6);
+                extension.LaminarEdges.AddRange<IEdge>(newLaminarEdges);
 
-                FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
+                FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out sideGroups, out connections);
             }
 
             IList<ManifoldConnectedGroup> topGroups = new List<ManifoldConnectedGroup>();
             IList<ManifoldConnectedGroup> bottomGroups = new List<ManifoldConnectedGroup>();
             IList<ManifoldConnectedGroup> otherGroups = new List<ManifoldConnectedGroup>();
 
-            foreach (ManifoldConnectedGroup group4 in set)
+            foreach (ManifoldConnectedGroup group in sideGroups)
             {
-                bool flag2;
-                bool flag3;
+                bool touchesTop;
+                bool touchesLaminar;
 
-                foreach (IFace face3 in group4.GroupFaces)
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (bodyFaceTypes.SingleSidedBothOutside.Contains(face3) || bodyFaceTypes.DoubleSidedBothOutside.Contains(face3))
+                    if (bodyFaceTypes.SingleSidedBothOutside.Contains(face) || bodyFaceTypes.DoubleSidedBothOutside.Contains(face))
                     {
-                        topGroups.Add(group4);
+                        topGroups.Add(group);
                         break;
                     }
                 }
-                flag2 = false;
-                flag3 = false;
-                foreach (IFace face4 in group4.GroupFaces)
+                touchesTop = false;
+                touchesLaminar = false;
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (face4.IsDeleted)
+                    if (face.IsDeleted)
                     {
                         continue;
                     }
-                    foreach (IEdge edge2 in face4.Edges)
+                    foreach (IEdge faceEdge in face.Edges)
                     {
-                        if (extension.LaminarEdges.Contains(edge2))
+                        if (extension.LaminarEdges.Contains(faceEdge))
                         {
-                            flag3 = true;
+                            touchesLaminar = true;
                         }
-                        if (extension.TopBoundaryEdges.Contains(edge2))
+                        if (extension.TopBoundaryEdges.Contains(faceEdge))
                         {
-                            flag2 = true;
+                            touchesTop = true;
                         }
-                        if (flag3 && flag2)
+                        if (touchesLaminar && touchesTop)
                         {
                             break;
                         }
                     }
                 }
-                if (flag2)
+                if (touchesTop)
                 {
-                    bottomGroups.Add(group4);
+                    bottomGroups.Add(group);
                 }
-                if (flag3)
+                if (touchesLaminar)
                 {
-                    otherGroups.Add(group4);
+                    otherGroups.Add(group);
                 }
             }
 
@@ -1750,31 +1750,31 @@ namespace OblaLio.Modeler
             // extensions are stacked, and this one is left unchanged.
             if (extension.TopBoundaryEdges.Count > 0)
             {
-                foreach (LaminarExtension extension2 in laminarExtendsions)
+                foreach (LaminarExtension otherExtension in laminarExtendsions)
                 {
-                    if (extension2 == extension)
+                    if (otherExtension == extension)
                     {
                         continue;
                     }
-                    bool flag4 = false;
-                    foreach (IEdge edge3 in extension.TopBoundaryEdges)
+                    bool stacked = false;
+                    foreach (IEdge topEdge in extension.TopBoundaryEdges)
                     {
-                        if (!edge3.IsDeleted && extension2.LaminarEdges.Contains(edge3))
+                        if (!topEdge.IsDeleted && otherExtension.LaminarEdges.Contains(topEdge))
                         {
-                            flag4 = true;
+                            stacked = true;
                             break;
                         }
                     }
-                    if (flag4)
+                    if (stacked)
                     {
                         return;
                     }
                 }
             }
-            IList<ManifoldConnectedGroup> list3 = new List<ManifoldConnectedGroup>();
-            foreach (ManifoldConnectedGroup group5 in topGroups)
+            IList<ManifoldConnectedGroup> splitters = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup topGroup in topGroups)
             {
-                if (bottomGroups.Contains(group5) || otherGroups.Contains(group5))
+                if (bottomGroups.Contains(topGroup) || otherGroups.Contains(topGroup))
                 {
                     continue;
                 }
@@ -1783,15 +1783,15 @@ namespace OblaLio.Modeler
                 // at the first volume holding unchanged target faces.
                 if (extension.IsConcave)
                 {
-                    IFace item = group5.GroupFaces.First<IFace>();
+                    IFace firstFace = topGroup.GroupFaces.First<IFace>();
 
                     List<BodyVolume> check_volumes = new List<BodyVolume>();
-                    BodyVolume volume_1 = item.Body.FaceEncloseVolume(item, true, false);
-                    BodyVolume volume_2 = item.Body.FaceEncloseVolume(item, false, false);
+                    BodyVolume volume_1 = firstFace.Body.FaceEncloseVolume(firstFace, true, false);
+                    BodyVolume volume_2 = firstFace.Body.FaceEncloseVolume(firstFace, false, false);
                     check_volumes.Add(volume_1);
                     check_volumes.Add(volume_2);
 
-                    bool flag6 = false;
+                    bool reachesConvexSide = false;
 
                     for (int checkvol = 0; checkvol < 2; checkvol++)
                     {
@@ -1799,69 +1799,69 @@ namespace OblaLio.Modeler
                         {
                             break;
                         }
-                        foreach (LaminarExtension extension2 in laminarExtendsions)
+                        foreach (LaminarExtension otherExtension in laminarExtendsions)
                         {
-                            if ((extension2.IsConcave == false) && CollectionHelper.ContainsAny<IFace>(check_volumes[checkvol].VolumeFaces, extension2.SideFaces))
+                            if ((otherExtension.IsConcave == false) && CollectionHelper.ContainsAny<IFace>(check_volumes[checkvol].VolumeFaces, otherExtension.SideFaces))
                             {
-                                flag6 = true;
+                                reachesConvexSide = true;
                                 break;
                             }
                         }
-                        if (flag6)
+                        if (reachesConvexSide)
                         {
                             break;
                         }
                     }
 
-                    if (flag6)
+                    if (reachesConvexSide)
                     {
                         continue;
                     }
                 }
-                list3.Add(group5);
+                splitters.Add(topGroup);
             }
-            bool flag7 = false;
-            foreach (ManifoldConnectedGroup group5 in topGroups)
+            bool touchesBoth = false;
+            foreach (ManifoldConnectedGroup topGroup in topGroups)
             {
-                if (bottomGroups.Contains(group5) && otherGroups.Contains(group5))
+                if (bottomGroups.Contains(topGroup) && otherGroups.Contains(topGroup))
                 {
-                    flag7 = true;
+                    touchesBoth = true;
                     break;
                 }
             }
             // Unless some outside group touches both the top and laminar edges, the cap faces of
             // this extension are unwanted.
-            if (!flag7)
+            if (!touchesBoth)
             {
-                foreach (IFace face6 in extension.CapPlanarFaces)
+                foreach (IFace capFace in extension.CapPlanarFaces)
                 {
-                    if (!face6.IsDeleted)
+                    if (!capFace.IsDeleted)
                     {
-                        unwantFaces.Add(face6);
+                        unwantFaces.Add(capFace);
                     }
                 }
             }
-            if (list3.Count == 0)
+            if (splitters.Count == 0)
             {
                 return;
             }
             IList<ICollection<ManifoldConnectedGroup>> splitResultList = null;
-            SplitGroups(list3, set, dictionary, out splitResultList);
-            List<ManifoldConnectedGroup> list6 = new List<ManifoldConnectedGroup>();
+            SplitGroups(splitters, sideGroups, connections, out splitResultList);
+            List<ManifoldConnectedGroup> reached = new List<ManifoldConnectedGroup>();
 
-            foreach (ICollection<ManifoldConnectedGroup> set3 in splitResultList)
+            foreach (ICollection<ManifoldConnectedGroup> region in splitResultList)
             {
-                bool flag8 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set3, bottomGroups);
-                bool flag9 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set3, otherGroups);
+                bool hasBottom = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, bottomGroups);
+                bool hasOther = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, otherGroups);
                 // If one region holds both bottom and laminar-edge groups, the splitters do not
                 // separate them, and nothing more is marked.
-                if (flag8 && flag9)
+                if (hasBottom && hasOther)
                 {
                     return;
                 }
-                if (flag8)
+                if (hasBottom)
                 {
-                    list6.AddRange(set3);
+                    reached.AddRange(region);
                 }
             }
 
@@ -1872,21 +1872,21 @@ namespace OblaLio.Modeler
             // This is a breadth-first walk from the bottom side. It enters a splitter region only
             // when that region cannot separate the bottom groups from the laminar-edge groups.
             // Once a region is found to cross, every later group in it is taken as well.
-            while (startIndex < list6.Count)
+            while (startIndex < reached.Count)
             {
-                ManifoldConnectedGroup group7 = list6[startIndex++];
+                ManifoldConnectedGroup current = reached[startIndex++];
 
-                foreach (ManifoldConnectedGroup group4 in dictionary.GetValues(group7))
+                foreach (ManifoldConnectedGroup neighbour in connections.GetValues(current))
                 {
-                    if (!list6.Contains(group4))
+                    if (!reached.Contains(neighbour))
                     {
-                        if (list3.Contains(group4))
+                        if (splitters.Contains(neighbour))
                         {
                             ICollection<ManifoldConnectedGroup> frontGroupRegion = null;
 
                             foreach (ICollection<ManifoldConnectedGroup> regionGroup in splitResultList)
                             {
-                                if (regionGroup.Contains(group4))
+                                if (regionGroup.Contains(neighbour))
                                 {
                                     frontGroupRegion = regionGroup;
                                     break;
@@ -1897,41 +1897,41 @@ namespace OblaLio.Modeler
                             {
                                 if (crossedRegions.Contains(frontGroupRegion))
                                 {
-                                    list6.Add(group4);
+                                    reached.Add(neighbour);
                                 }
-                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, set, dictionary, bottomGroups, otherGroups))
+                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, sideGroups, connections, bottomGroups, otherGroups))
                                 {
                                     separatingRegions.Add(frontGroupRegion);
                                 }
                                 else
                                 {
                                     crossedRegions.Add(frontGroupRegion);
-                                    list6.Add(group4);
+                                    reached.Add(neighbour);
                                 }
                             }
                         }
                         else
                         {
-                            list6.Add(group4);
+                            reached.Add(neighbour);
                         }
                     }
                 }
             }
 
             // Side and cap faces in groups the walk did not reach are marked unwanted.
-            foreach (ManifoldConnectedGroup group10 in set)
+            foreach (ManifoldConnectedGroup group in sideGroups)
             {
-                if (list6.Contains(group10))
+                if (reached.Contains(group))
                 {
                     continue;
                 }
-                foreach (IFace face7 in group10.GroupFaces)
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (!face7.IsDeleted)
+                    if (!face.IsDeleted)
                     {
-                        if (extension.SideFaces.Contains(face7) || extension.CapPlanarFaces.Contains(face7))
+                        if (extension.SideFaces.Contains(face) || extension.CapPlanarFaces.Contains(face))
                         {
-                            unwantFaces.Add(face7);
+                            unwantFaces.Add(face);
                         }
                     }
                 }
@@ -1943,58 +1943,58 @@ namespace OblaLio.Modeler
         /// </summary>
         private static void FindUnWantSideFaces_new(IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, LaminarExtension extension, BodyFaceSideTypes bodyFaceTypes, ICollection<LaminarExtension> laminarExtendsions, Set<IFace> unwantFaces)
         {
-            Set<ManifoldConnectedGroup> set;
-            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary;
-            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
+            Set<ManifoldConnectedGroup> sideGroups;
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections;
+            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out sideGroups, out connections);
 
             IList<ManifoldConnectedGroup> topGroups = new List<ManifoldConnectedGroup>();
             IList<ManifoldConnectedGroup> bottomGroups = new List<ManifoldConnectedGroup>();
             IList<ManifoldConnectedGroup> otherGroups = new List<ManifoldConnectedGroup>();
 
-            foreach (ManifoldConnectedGroup group4 in set)
+            foreach (ManifoldConnectedGroup group in sideGroups)
             {
-                bool flag2;
-                bool flag3;
+                bool touchesTop;
+                bool touchesLaminar;
 
-                foreach (IFace face3 in group4.GroupFaces)
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (bodyFaceTypes.DoubleSidedBothInside.Contains(face3))
+                    if (bodyFaceTypes.DoubleSidedBothInside.Contains(face))
                     {
-                        topGroups.Add(group4);
+                        topGroups.Add(group);
                         break;
                     }
                 }
-                flag2 = false;
-                flag3 = false;
-                foreach (IFace face4 in group4.GroupFaces)
+                touchesTop = false;
+                touchesLaminar = false;
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (face4.IsDeleted)
+                    if (face.IsDeleted)
                     {
                         continue;
                     }
-                    foreach (IEdge edge2 in face4.Edges)
+                    foreach (IEdge faceEdge in face.Edges)
                     {
-                        if (extension.LaminarEdges.Contains(edge2))
+                        if (extension.LaminarEdges.Contains(faceEdge))
                         {
-                            flag3 = true;
+                            touchesLaminar = true;
                         }
-                        if (extension.TopBoundaryEdges.Contains(edge2))
+                        if (extension.TopBoundaryEdges.Contains(faceEdge))
                         {
-                            flag2 = true;
+                            touchesTop = true;
                         }
-                        if (flag3 && flag2)
+                        if (touchesLaminar && touchesTop)
                         {
                             break;
                         }
                     }
                 }
-                if (flag2)
+                if (touchesTop)
                 {
-                    bottomGroups.Add(group4);
+                    bottomGroups.Add(group);
                 }
-                if (flag3)
+                if (touchesLaminar)
                 {
-                    otherGroups.Add(group4);
+                    otherGroups.Add(group);
                 }
             }
 
@@ -2009,22 +2009,22 @@ namespace OblaLio.Modeler
 
             if (extension.TopBoundaryEdges.Count > 0)
             {
-                foreach (LaminarExtension extension2 in laminarExtendsions)
+                foreach (LaminarExtension otherExtension in laminarExtendsions)
                 {
-                    if (extension2 == extension)
+                    if (otherExtension == extension)
                     {
                         continue;
                     }
-                    bool flag4 = false;
-                    foreach (IEdge edge3 in extension.TopBoundaryEdges)
+                    bool stacked = false;
+                    foreach (IEdge topEdge in extension.TopBoundaryEdges)
                     {
-                        if (!edge3.IsDeleted && extension2.LaminarEdges.Contains(edge3))
+                        if (!topEdge.IsDeleted && otherExtension.LaminarEdges.Contains(topEdge))
                         {
-                            flag4 = true;
+                            stacked = true;
                             break;
                         }
                     }
-                    if (flag4)
+                    if (stacked)
                     {
                         return;
                     }
@@ -2032,40 +2032,40 @@ namespace OblaLio.Modeler
             }
 
             IList<ICollection<ManifoldConnectedGroup>> splitResultList = null;
-            SplitGroups(topGroups, set, dictionary, out splitResultList);
-            int num3 = 0;
-            foreach (ICollection<ManifoldConnectedGroup> set3 in splitResultList)
+            SplitGroups(topGroups, sideGroups, connections, out splitResultList);
+            int sideCount = 0;
+            foreach (ICollection<ManifoldConnectedGroup> region in splitResultList)
             {
-                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(topGroups, set3))
+                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(topGroups, region))
                 {
-                    num3++;
-                    if (num3 > 1)
+                    sideCount++;
+                    if (sideCount > 1)
                     {
                         break;
                     }
                 }
             }
-            if (num3 <= 1)
+            if (sideCount <= 1)
             {
                 return;
             }
 
-            List<ManifoldConnectedGroup> list6 = new List<ManifoldConnectedGroup>();
+            List<ManifoldConnectedGroup> reached = new List<ManifoldConnectedGroup>();
 
-            foreach (ICollection<ManifoldConnectedGroup> set5 in splitResultList)
+            foreach (ICollection<ManifoldConnectedGroup> region in splitResultList)
             {
-                bool flag8 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, bottomGroups);
-                bool flag9 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, otherGroups);
-                if (flag8 && flag9)
+                bool hasBottom = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, bottomGroups);
+                bool hasOther = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, otherGroups);
+                if (hasBottom && hasOther)
                 {
                     return;
                 }
                 // A region is kept from the bottom only for a convex extension, and only when it
                 // has no splitter group.
-                bool flag10 = extension.IsConcave || CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, topGroups);
-                if (flag8 && !flag10)
+                bool hasSplitter = extension.IsConcave || CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, topGroups);
+                if (hasBottom && !hasSplitter)
                 {
-                    list6.AddRange(set5);
+                    reached.AddRange(region);
                 }
             }
 
@@ -2073,21 +2073,21 @@ namespace OblaLio.Modeler
             IList<ICollection<ManifoldConnectedGroup>> crossedRegions = new List<ICollection<ManifoldConnectedGroup>>();
 
             int startIndex = 0;
-            while (startIndex < list6.Count)
+            while (startIndex < reached.Count)
             {
-                ManifoldConnectedGroup group7 = list6[startIndex++];
+                ManifoldConnectedGroup current = reached[startIndex++];
 
-                foreach (ManifoldConnectedGroup group4 in dictionary.GetValues(group7))
+                foreach (ManifoldConnectedGroup neighbour in connections.GetValues(current))
                 {
-                    if (!list6.Contains(group4))
+                    if (!reached.Contains(neighbour))
                     {
-                        if (topGroups.Contains(group4))
+                        if (topGroups.Contains(neighbour))
                         {
                             ICollection<ManifoldConnectedGroup> frontGroupRegion = null;
 
                             foreach (ICollection<ManifoldConnectedGroup> regionGroup in splitResultList)
                             {
-                                if (regionGroup.Contains(group4))
+                                if (regionGroup.Contains(neighbour))
                                 {
                                     frontGroupRegion = regionGroup;
                                     break;
@@ -2097,40 +2097,40 @@ namespace OblaLio.Modeler
                             {
                                 if (crossedRegions.Contains(frontGroupRegion))
                                 {
-                                    list6.Add(group4);
+                                    reached.Add(neighbour);
                                 }
-                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, set, dictionary, bottomGroups, otherGroups))
+                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, sideGroups, connections, bottomGroups, otherGroups))
                                 {
                                     separatingRegions.Add(frontGroupRegion);
                                 }
                                 else
                                 {
                                     crossedRegions.Add(frontGroupRegion);
-                                    list6.Add(group4);
+                                    reached.Add(neighbour);
                                 }
                             }
                         }
                         else
                         {
-                            list6.Add(group4);
+                            reached.Add(neighbour);
                         }
                     }
                 }
             }
-            foreach (ManifoldConnectedGroup group10 in set)
+            foreach (ManifoldConnectedGroup group in sideGroups)
             {
                 // Splitter groups are removed even when reached, except on a concave extension.
-                if (list6.Contains(group10) && (extension.IsConcave || !topGroups.Contains(group10)))
+                if (reached.Contains(group) && (extension.IsConcave || !topGroups.Contains(group)))
                 {
                     continue;
                 }
-                foreach (IFace face7 in group10.GroupFaces)
+                foreach (IFace face in group.GroupFaces)
                 {
-                    if (!face7.IsDeleted)
+                    if (!face.IsDeleted)
                     {
-                        if (extension.SideFaces.Contains(face7) || extension.CapPlanarFaces.Contains(face7))
+                        if (extension.SideFaces.Contains(face) || extension.CapPlanarFaces.Contains(face))
                         {
-                            unwantFaces.Add(face7);
+                            unwantFaces.Add(face);
                         }
                     }
                 }
@@ -2150,38 +2150,38 @@ namespace OblaLio.Modeler
         public static bool CanSplitGroupsIntoTwoSides(ICollection<ManifoldConnectedGroup> splitter, ICollection<ManifoldConnectedGroup> allGroups, MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections, IList<ManifoldConnectedGroup> topGroups, IList<ManifoldConnectedGroup> bottomGroups, out IList<ICollection<ManifoldConnectedGroup>> splittedGroupGroups)
         {
             SplitGroups(splitter, allGroups, connections, out splittedGroupGroups);
-            int num = 0;
-            foreach (ICollection<ManifoldConnectedGroup> set3 in splittedGroupGroups)
+            int sideCount = 0;
+            foreach (ICollection<ManifoldConnectedGroup> region in splittedGroupGroups)
             {
                 // Regions made of splitter groups themselves are not counted as sides.
-                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(splitter, set3))
+                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(splitter, region))
                 {
-                    num++;
-                    if (num > 1)
+                    sideCount++;
+                    if (sideCount > 1)
                     {
                         break;
                     }
                 }
             }
-            if (num < 2)
+            if (sideCount < 2)
             {
                 return false;
             }
             if ((topGroups != null) && (bottomGroups != null))
             {
-                foreach (ICollection<ManifoldConnectedGroup> set4 in splittedGroupGroups)
+                foreach (ICollection<ManifoldConnectedGroup> region in splittedGroupGroups)
                 {
-                    bool flag = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set4, topGroups);
-                    bool flag2 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set4, bottomGroups);
-                    if (flag && flag2)
+                    bool hasTop = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, topGroups);
+                    bool hasBottom = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(region, bottomGroups);
+                    if (hasTop && hasBottom)
                     {
                         return false;
                     }
                 }
                 return true;
             }
-            // This point is reached only with num of at least 2, so it returns true.
-            return (num > 1);
+            // This point is reached only with sideCount of at least 2, so it returns true.
+            return (sideCount > 1);
         }
 
         /// <summary>
@@ -2198,48 +2198,48 @@ namespace OblaLio.Modeler
                 return;
             }
             // Splitting works on a copy, so the caller's connections dictionary is left unchanged.
-            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary = new MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup>();
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> links = new MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup>();
             foreach (ManifoldConnectedGroup group in connections.Keys)
             {
-                dictionary.AddRange<ManifoldConnectedGroup>(group, connections.GetValues(group));
+                links.AddRange<ManifoldConnectedGroup>(group, connections.GetValues(group));
             }
-            foreach (ManifoldConnectedGroup group2 in splitter)
+            foreach (ManifoldConnectedGroup splitterGroup in splitter)
             {
-                foreach (ManifoldConnectedGroup group3 in connections.GetValues(group2))
+                foreach (ManifoldConnectedGroup neighbour in connections.GetValues(splitterGroup))
                 {
-                    if (!splitter.Contains(group3))
+                    if (!splitter.Contains(neighbour))
                     {
-                        dictionary.Remove(group2, group3);
-                        dictionary.Remove(group3, group2);
+                        links.Remove(splitterGroup, neighbour);
+                        links.Remove(neighbour, splitterGroup);
                     }
                 }
             }
-            foreach (ManifoldConnectedGroup group4 in allGroups)
+            foreach (ManifoldConnectedGroup group in allGroups)
             {
-                group4.UsageCount = 0;
+                group.UsageCount = 0;
             }
-            foreach (ManifoldConnectedGroup group5 in allGroups)
+            foreach (ManifoldConnectedGroup seed in allGroups)
             {
-                if (group5.UsageCount > 0)
+                if (seed.UsageCount > 0)
                 {
                     continue;
                 }
                 IList<ManifoldConnectedGroup> sameSides = new List<ManifoldConnectedGroup>();
                 splittedGroupGroups.Add(sameSides);
-                sameSides.Add(group5);
-                group5.UsageCount++;
+                sameSides.Add(seed);
+                seed.UsageCount++;
                 int startIndex = 0;
                 while (startIndex < sameSides.Count)
                 {
-                    ManifoldConnectedGroup group6 = sameSides[startIndex++];
-                    foreach (ManifoldConnectedGroup group7 in dictionary.GetValues(group6))
+                    ManifoldConnectedGroup current = sameSides[startIndex++];
+                    foreach (ManifoldConnectedGroup neighbour in links.GetValues(current))
                     {
                         // sameSides.Contains is a linear search, so a region of n groups costs
                         // O(n²) here.
-                        if (!sameSides.Contains(group7))
+                        if (!sameSides.Contains(neighbour))
                         {
-                            sameSides.Add(group7);
-                            group7.UsageCount++;
+                            sameSides.Add(neighbour);
+                            neighbour.UsageCount++;
                         }
                     }
                 }
