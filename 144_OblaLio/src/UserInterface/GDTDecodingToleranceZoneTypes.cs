@@ -103,9 +103,9 @@ namespace OblaLio.UserInterface
 			/// </summary>
 			private bool CreateCylindricalToleranceZone(List<INominalFace> nominalFaces, double scale, Matrix transformFromMaster)
 			{
-				double num = FindMmcSize(FCF);
+				double mmcSize = FindMmcSize(FCF);
 				bool isFullyConstrained = FCF.DatumSystem.DatumReferenceFrame.IsFullyConstrained;
-				int num2 = 0;
+				int cylinderCount = 0;
 				string.Format(Properties.Resources.GDTSymbolCFCPositionCylinderConeText, Properties.Resources.Axis);
 				double value = FCF.ToleranceValue.Value;
 				string text = string.Empty;
@@ -122,7 +122,7 @@ namespace OblaLio.UserInterface
 						ICylinder cylinder = owner as ICylinder;
 						if (cylinder != null)
 						{
-							num2++;
+							cylinderCount++;
 							IFrame frame = cylinder.Frame;
 							ILine axis = cylinder.Axis;
 							if (!DetermineExtremePointsForCylindricalFaces(nominalFace, frame, axis, out var minValue, out var maxValue))
@@ -135,12 +135,12 @@ namespace OblaLio.UserInterface
 							}
 							// The zone length is the distance between the axial extreme points,
 							// and it starts at the lower one.
-							double num3 = Math.Abs(maxValue.Value - minValue.Value);
+							double zoneLength = Math.Abs(maxValue.Value - minValue.Value);
 							Point3D point3D = axis.Evaluate(minValue.Value).Point;
 							Plane plane = new Plane(point3D, frame.DirX, frame.DirY);
 							if (FCF.ToleranceValue.Value != 0.0)
 							{
-								ISolidBody solidBody2 = ExtrudeCylinder(plane, new Circle(point3D, frame.DirZ, FCF.ToleranceValue.Value * scale), num3);
+								ISolidBody solidBody2 = ExtrudeCylinder(plane, new Circle(point3D, frame.DirZ, FCF.ToleranceValue.Value * scale), zoneLength);
 								if (solidBody2 == null)
 								{
 									return false;
@@ -162,28 +162,28 @@ namespace OblaLio.UserInterface
 								}
 								ToleranceValueElementType type = toleranceValueElementHandle.Type;
 								Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
-								string text2 = Properties.Resources.GDTUnitsMillimeters;
+								string unitsLabel = Properties.Resources.GDTUnitsMillimeters;
 								// Tooltip values are multiplied by 1000 for the millimetre label,
 								// and inch values are shown unscaled.
-								double num4 = num * 1000.0;
-								double num5 = FCF.ToleranceValue.Value * 1000.0;
+								double shownMmcSize = mmcSize * 1000.0;
+								double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
 								if (units.UnitsType == UnitsType.English)
 								{
-									num5 = FCF.ToleranceValue.Value;
-									text2 = Properties.Resources.GDTUnitsInches;
-									num4 = num;
+									shownTolerance = FCF.ToleranceValue.Value;
+									unitsLabel = Properties.Resources.GDTUnitsInches;
+									shownMmcSize = mmcSize;
 								}
 								switch (type)
 								{
 								case ToleranceValueElementType.ToleranceValueType:
 									if (value != 0.0)
 									{
-										text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeCylindricalText, num5, text2);
+										text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeCylindricalText, shownTolerance, unitsLabel);
 										text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (text + " ... "));
 									}
 									else
 									{
-										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, num4, text2);
+										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, shownMmcSize, unitsLabel);
 									}
 									TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 									break;
@@ -191,11 +191,11 @@ namespace OblaLio.UserInterface
 								{
 									if (value != 0.0)
 									{
-										CreateMaterialConditionModifierZonesforBores(toleranceValueElementHandle, point3D, scale, frame, num3, num, num2, isFullyConstrained, out text);
+										CreateMaterialConditionModifierZonesforBores(toleranceValueElementHandle, point3D, scale, frame, zoneLength, mmcSize, cylinderCount, isFullyConstrained, out text);
 									}
 									else
 									{
-										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, num4, text2);
+										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, shownMmcSize, unitsLabel);
 									}
 									break;
 								}
@@ -247,7 +247,7 @@ namespace OblaLio.UserInterface
 				INominalFace nominalFace = null;
 				INominalFace nominalFace2 = null;
 				INominalEdge nominalEdge = null;
-				int num = 0;
+				int faceIndex = 0;
 				bool result = false;
 				string text = string.Empty;
 				foreach (INominalFace nominalFace3 in nominalFaces)
@@ -258,19 +258,19 @@ namespace OblaLio.UserInterface
 						{
 							nominalEdge = edge;
 							nominalFace = nominalFace3;
-							nominalFace2 = nominalFaces[num + 1];
+							nominalFace2 = nominalFaces[faceIndex + 1];
 						}
 						else if (((ITrimmedCurve)((IDesignEdge)nominalEdge).ModelerEdge).Length > ((ITrimmedCurve)((IDesignEdge)edge).ModelerEdge).Length)
 						{
 							nominalEdge = edge;
 							nominalFace = nominalFace3;
-							if (num % 2 != 0)
+							if (faceIndex % 2 != 0)
 							{
-								nominalFace2 = nominalFaces[num - 1];
+								nominalFace2 = nominalFaces[faceIndex - 1];
 							}
 							else
 							{
-								nominalFace2 = nominalFaces[num + 1];
+								nominalFace2 = nominalFaces[faceIndex + 1];
 							}
 						}
 					}
@@ -284,15 +284,15 @@ namespace OblaLio.UserInterface
 					{
 						using (new SetPartition(Partition.Masters))
 						{
-							double num2 = (median.ProjectPoint(((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Point - ((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Magnitude;
+							double medianDistance = (median.ProjectPoint(((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Point - ((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Magnitude;
 							ISolidBody solidBody = ((IBodyForm)nominalFace.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)nominalFace).ModelerFace });
 							if (isSlab)
 							{
-								solidBody.Offset(0.0 - num2, true);
+								solidBody.Offset(0.0 - medianDistance, true);
 							}
 							else
 							{
-								solidBody.Offset(num2, true);
+								solidBody.Offset(medianDistance, true);
 							}
 							solidBody.Thicken(FCF.ToleranceValue.Value / 2.0 * scale, true);
 							solidBody.Transform(transformFromMaster);
@@ -302,7 +302,7 @@ namespace OblaLio.UserInterface
 							result = true;
 						}
 					}
-					num++;
+					faceIndex++;
 				}
 				_ = Properties.Resources.GDTSymbolCFCOrientationTypesSlabsSlotsText;
 				foreach (SelectionHit item in ((IHostWindow)InteractionWindow.ActiveWindow).CurrentHitList)
@@ -323,7 +323,7 @@ namespace OblaLio.UserInterface
 						string arg = Properties.Resources.GDTModifierConstraintLocationSingleFeatureDatumReferencesText;
 						// The constraint wording for several features depends on whether the datum
 						// reference frame fully constrains them.
-						if (num > 1)
+						if (faceIndex > 1)
 						{
 							arg = ((!FCF.DatumSystem.DatumReferenceFrame.IsFullyConstrained) ? Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFailToConstrainText : Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText);
 						}
@@ -358,14 +358,14 @@ namespace OblaLio.UserInterface
 					}
 					case ToleranceValueElementType.ToleranceValueType:
 					{
-						double num3 = FCF.ToleranceValue.Value * 1000.0;
-						string text2 = Properties.Resources.GDTUnitsMillimeters;
+						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
+						string unitsLabel = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
-							num3 = FCF.ToleranceValue.Value;
-							text2 = Properties.Resources.GDTUnitsInches;
+							shownTolerance = FCF.ToleranceValue.Value;
+							unitsLabel = Properties.Resources.GDTUnitsInches;
 						}
-						text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, num3, text2);
+						text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, shownTolerance, unitsLabel);
 						text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (text + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
@@ -402,10 +402,10 @@ namespace OblaLio.UserInterface
 				TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
 				double radius = mmcSize;
 				Circle circle = new Circle(center, cylFrame.DirZ, radius + value * scalar);
-				double num = Math.Round(radius, 5) * 1000.0;
+				double shownRadius = Math.Round(radius, 5) * 1000.0;
 				if (((IHasUnits)currentContext).Units.CreateLocalCopy().UnitsType == UnitsType.English)
 				{
-					num = radius;
+					shownRadius = radius;
 				}
 				string arg = Properties.Resources.GDTModifierConstraintLocationSingleFeatureDatumReferencesText;
 				if (numCylinders > 1)
@@ -416,13 +416,13 @@ namespace OblaLio.UserInterface
 				{
 				case MaterialConditionModifier.MMC:
 				{
-					string arg2 = string.Format(Properties.Resources.GDTModifierModLMCText, num);
+					string arg2 = string.Format(Properties.Resources.GDTModifierModLMCText, shownRadius);
 					tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
 					break;
 				}
 				case MaterialConditionModifier.LMC:
 				{
-					string arg2 = string.Format(Properties.Resources.GDTModifierModMMCText, num);
+					string arg2 = string.Format(Properties.Resources.GDTModifierModMMCText, shownRadius);
 					tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
 					Direction direction = circle.Axis.Direction;
 					ITrimmedCurve path = new LineSegment(circle.Origin, circle.Origin + nominalDistance * direction);
@@ -459,17 +459,17 @@ namespace OblaLio.UserInterface
 			{
 				// When the FCF relates to other tolerance-zone frameworks, the bodies are still
 				// added but the method reports false.
-				bool flag = FCF.FeatureRelatingToleranceZoneFrameworksCount != 0;
+				bool relatesToFrameworks = FCF.FeatureRelatingToleranceZoneFrameworksCount != 0;
 				_ = string.Empty;
 				if (feature == null)
 				{
 					return false;
 				}
 				double? unequallyDisposedProfileValue = FCF.ToleranceValue.UnequallyDisposedProfileValue;
-				double num = FCF.ToleranceValue.Value;
+				double innerValue = FCF.ToleranceValue.Value;
 				if (unequallyDisposedProfileValue.HasValue)
 				{
-					num = unequallyDisposedProfileValue.Value;
+					innerValue = unequallyDisposedProfileValue.Value;
 				}
 				foreach (SelectionHit item in ((IHostWindow)InteractionWindow.ActiveWindow).CurrentHitList)
 				{
@@ -488,19 +488,19 @@ namespace OblaLio.UserInterface
 					case ToleranceValueElementType.ToleranceValueType:
 					case ToleranceValueElementType.DatumBasedToleranceValue:
 					{
-						string text = Properties.Resources.GDTUnitsMillimeters;
-						double num2 = FCF.ToleranceValue.Value * 1000.0;
-						double num3 = num * 1000.0;
+						string unitsLabel = Properties.Resources.GDTUnitsMillimeters;
+						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
+						double shownInnerValue = innerValue * 1000.0;
 						if (units.UnitsType == UnitsType.English)
 						{
-							num2 = FCF.ToleranceValue.Value;
-							num3 = num;
-							text = Properties.Resources.GDTUnitsInches;
+							shownTolerance = FCF.ToleranceValue.Value;
+							shownInnerValue = innerValue;
+							unitsLabel = Properties.Resources.GDTUnitsInches;
 						}
-						_ = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSurfaceProfileText, string.Format(Properties.Resources.GDTToleranceValueValueSkinLikeText, num2 * 2.0, text), string.Empty);
+						_ = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSurfaceProfileText, string.Format(Properties.Resources.GDTToleranceValueValueSkinLikeText, shownTolerance * 2.0, unitsLabel), string.Empty);
 						if (unequallyDisposedProfileValue.HasValue)
 						{
-							_ = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Empty, string.Format(Properties.Resources.GDTToleranceValueShapeSurfaceProfileUnequalText, num2, num3, text), string.Empty);
+							_ = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Empty, string.Format(Properties.Resources.GDTToleranceValueShapeSurfaceProfileUnequalText, shownTolerance, shownInnerValue, unitsLabel), string.Empty);
 						}
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
@@ -519,16 +519,16 @@ namespace OblaLio.UserInterface
 				ISolidBody innerBody = null;
 				ISolidBody outerBody = null;
 				int bodyCount = 0;
-				bool flag2 = false;
+				bool allAroundCreated = false;
 				// An all-around feature is first tried as one sewn sheet. If that fails, or the
 				// feature is not all-around, each face is thickened separately.
 				if (((IHasName)feature).Name == resultString)
 				{
-					flag2 = CreateAllAroundZone(feature, num, FCF.ToleranceValue.Value, scale, out bodyCount, out innerBody, out outerBody);
+					allAroundCreated = CreateAllAroundZone(feature, innerValue, FCF.ToleranceValue.Value, scale, out bodyCount, out innerBody, out outerBody);
 				}
-				if (!flag2)
+				if (!allAroundCreated)
 				{
-					outerBody = DoThicken(feature, num, FCF.ToleranceValue.Value, scale, simpleThicken: false, out innerBody, out bodyCount);
+					outerBody = DoThicken(feature, innerValue, FCF.ToleranceValue.Value, scale, simpleThicken: false, out innerBody, out bodyCount);
 				}
 				if (outerBody != null && innerBody != null)
 				{
@@ -538,7 +538,7 @@ namespace OblaLio.UserInterface
 					bodyDisplayTmp2.EnsureGraphics();
 					displayListYellow.Add(bodyDisplayTmp);
 					displayListRed.Add(bodyDisplayTmp2);
-					if (!flag)
+					if (!relatesToFrameworks)
 					{
 						return true;
 					}
@@ -572,8 +572,8 @@ namespace OblaLio.UserInterface
 					}
 					ITransformOcc transformOcc = feature as ITransformOcc;
 					Matrix transform = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
-					double num = minus / 2.0 * scale;
-					double num2 = plus / 2.0 * scale;
+					double innerThickness = minus / 2.0 * scale;
+					double outerThickness = plus / 2.0 * scale;
 					GetNominalFaces(feature, out var nominalFaces);
 					Collection<IFace> targets = new Collection<IFace>();
 					foreach (INominalFace item in nominalFaces)
@@ -581,7 +581,7 @@ namespace OblaLio.UserInterface
 						targets.Add(item.ModelerFace);
 					}
 					ISolidBody solidBody = nominalFaces.GetFirstMember().GetParent<INominalBody>().Form.Body.CopyFaces(new Collection<IFace> { nominalFaces.GetFirstMember().ModelerFace });
-					int num3 = 0;
+					int faceIndex = 0;
 					foreach (INominalFace item2 in nominalFaces)
 					{
 						INominalBody parent = item2.GetParent<INominalBody>();
@@ -589,36 +589,36 @@ namespace OblaLio.UserInterface
 						Collection<ISolidBody> collection = new Collection<ISolidBody> { parent.Form.Body.CopyFaces(target) };
 						// The first face already seeds the sheet, so only later faces are sewn
 						// onto it.
-						if (num3 != 0)
+						if (faceIndex != 0)
 						{
 							solidBody.Sew(collection, -1.0);
 						}
-						num3++;
+						faceIndex++;
 					}
 					outerBody = solidBody.Copy();
 					innerBody = solidBody.Copy();
-					bool flag = false;
-					bool flag2 = false;
-					bool flag3 = false;
+					bool outerThickened = false;
+					bool innerThickened = false;
+					bool bothThickened = false;
 					if (Math.Abs(plus - minus) < 1E-10 || Math.Abs(Math.Abs(plus) - Math.Abs(minus)) < 1E-10)
 					{
-						flag3 = outerBody.Thicken(num2, false);
-						flag3 = innerBody.Thicken(0.0 - num2, false);
+						bothThickened = outerBody.Thicken(outerThickness, false);
+						bothThickened = innerBody.Thicken(0.0 - outerThickness, false);
 					}
 					else
 					{
-						flag = outerBody.Thicken(num2, false);
-						if (num > 0.0)
+						outerThickened = outerBody.Thicken(outerThickness, false);
+						if (innerThickness > 0.0)
 						{
 							// The inner thickness is forced negative, so it grows away from the
 							// outer side.
-							num *= -1.0;
+							innerThickness *= -1.0;
 						}
-						flag2 = innerBody.Thicken(num, false);
+						innerThickened = innerBody.Thicken(innerThickness, false);
 					}
 					outerBody.Transform(transform);
 					innerBody.Transform(transform);
-					return flag3 || (flag && flag2);
+					return bothThickened || (outerThickened && innerThickened);
 				}
 			}
 
@@ -689,13 +689,13 @@ namespace OblaLio.UserInterface
 				{
 					return false;
 				}
-				bool flag = optionsPanel.IsEnvelopeRuleBoxChecked();
+				bool envelopeRuleChecked = optionsPanel.IsEnvelopeRuleBoxChecked();
 				GDTDecodingOptionsPanel.ToleranceExplorerPanelGroup toleranceExplorerGroup = optionsPanel.ToleranceExplorerGroup;
 				toleranceExplorerGroup.Visible = true;
-				bool flag2 = GDTExtensions.IsConvexFeatureOfRevolution(feature);
+				bool isConvexRevolution = GDTExtensions.IsConvexFeatureOfRevolution(feature);
 				// The explorer receives the lower deviation as a negative number whatever sign the
 				// dimension stores.
-				toleranceExplorerGroup.UpdateValues(dimension.Value, plus, 0.0 - Math.Abs(minus), flag2);
+				toleranceExplorerGroup.UpdateValues(dimension.Value, plus, 0.0 - Math.Abs(minus), isConvexRevolution);
 				int value = toleranceExplorerGroup.SliderActualSize.Value;
 				optionsPanel.Refresh();
 				TooltipTitle = Properties.Resources.GDTDimensionTitle;
@@ -718,69 +718,69 @@ namespace OblaLio.UserInterface
 						{
 							originalBodyEdges.Add(((ITrimmedCurve)item2).GetPolyline(PolylineAccuracy.FinerForEndUserRepresentation));
 						}
-						int num = value;
-						// flag3 is true for a bore, meaning the face normal points toward the
+						int sliderPosition = value;
+						// isBore is true for a bore, meaning the face normal points toward the
 						// axis. Bores and shafts swap which band is red and which is yellow.
-						bool flag3 = !GDTDecodingToleranceZoneTypes.DetermineIfCylindricalFaceIsAShaft(item, cylinder);
-						double num2 = cylinder.Radius * 2.0;
-						double num3;
-						double num4;
+						bool isBore = !GDTDecodingToleranceZoneTypes.DetermineIfCylindricalFaceIsAShaft(item, cylinder);
+						double nominalDiameter = cylinder.Radius * 2.0;
+						double minusWidth;
+						double plusWidth;
 						if (isUnequalBilateralTolerance)
 						{
-							num3 = Math.Abs(minus) * scale;
-							num4 = plus * scale;
-							double num5 = (Math.Abs(minus) + plus) * scale;
+							minusWidth = Math.Abs(minus) * scale;
+							plusWidth = plus * scale;
+							double totalWidth = (Math.Abs(minus) + plus) * scale;
 							// The inner and outer radii are set half of each scaled deviation away
 							// from the nominal radius.
-							double num6 = cylinder.Radius - num3 / 2.0;
-							double num7 = cylinder.Radius + num4 / 2.0;
+							double innerRadius = cylinder.Radius - minusWidth / 2.0;
+							double outerRadius = cylinder.Radius + plusWidth / 2.0;
 							// For a bore, the inner radius is kept from collapsing: below 5% of
 							// the diameter it is reset to 0.5% of the diameter, and the inner band
 							// width is recomputed to match.
-							if (flag3 && num6 < num2 * 0.05)
+							if (isBore && innerRadius < nominalDiameter * 0.05)
 							{
-								num6 = num2 * 0.005;
-								num3 = (cylinder.Radius - num6) * 2.0;
+								innerRadius = nominalDiameter * 0.005;
+								minusWidth = (cylinder.Radius - innerRadius) * 2.0;
 							}
-							Cylinder cylinder2 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, num6);
-							Cylinder cylinder3 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, num7);
+							Cylinder cylinder2 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, innerRadius);
+							Cylinder cylinder3 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, outerRadius);
 							ISolidBody solidBody2 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder2, boxUV);
 							ISolidBody solidBody3 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder3, boxUV);
-							double num8 = 0.0;
-							double num9 = 0.0;
-							double num10 = 0.0;
-							if (flag3)
+							double innerSheetGrowth = 0.0;
+							double faceGrowth = 0.0;
+							double outerSheetGrowth = 0.0;
+							if (isBore)
 							{
 								// Example at slider 40: the first band is fully shown and the
 								// second is at (40-25)/25 = 60% of its width.
-								if (num <= 25)
+								if (sliderPosition <= 25)
 								{
-									num8 = num3 * ((double)num / 25.0);
+									innerSheetGrowth = minusWidth * ((double)sliderPosition / 25.0);
 								}
-								else if (num > 25 && num <= 50)
+								else if (sliderPosition > 25 && sliderPosition <= 50)
 								{
-									num8 = num3;
-									num9 = num4 * ((double)(num - 25) / 25.0);
+									innerSheetGrowth = minusWidth;
+									faceGrowth = plusWidth * ((double)(sliderPosition - 25) / 25.0);
 								}
 								else
 								{
-									num8 = num3;
-									num9 = num4;
+									innerSheetGrowth = minusWidth;
+									faceGrowth = plusWidth;
 									// Above 50 the third band spans both deviations together,
 									// reaching its full width at 100.
-									num10 = num5 * ((double)(num - 50) / 50.0);
+									outerSheetGrowth = totalWidth * ((double)(sliderPosition - 50) / 50.0);
 								}
-								if (num8 != 0.0)
+								if (innerSheetGrowth != 0.0)
 								{
-									solidBody2.Thicken(num8 / 2.0, false);
+									solidBody2.Thicken(innerSheetGrowth / 2.0, false);
 								}
-								if (num9 != 0.0)
+								if (faceGrowth != 0.0)
 								{
-									solidBody.Thicken((0.0 - num9) / 2.0, false);
+									solidBody.Thicken((0.0 - faceGrowth) / 2.0, false);
 								}
-								if (num10 != 0.0)
+								if (outerSheetGrowth != 0.0)
 								{
-									solidBody3.Thicken(num10 / 2.0, false);
+									solidBody3.Thicken(outerSheetGrowth / 2.0, false);
 								}
 								solidBody2.Transform(matrix);
 								solidBody.Transform(matrix);
@@ -788,12 +788,12 @@ namespace OblaLio.UserInterface
 								BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
 								bodyDisplayTmp.EnsureGraphics();
 								displayListYellow.Add(bodyDisplayTmp);
-								if (num > 25)
+								if (sliderPosition > 25)
 								{
 									BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
 									bodyDisplayTmp2.EnsureGraphics();
 									displayListRed.Add(bodyDisplayTmp2);
-									if (num > 50 && flag && !suspendEnvelopeRule)
+									if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 									{
 										BodyDisplayTmp bodyDisplayTmp3 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
 										bodyDisplayTmp3.EnsureGraphics();
@@ -803,32 +803,32 @@ namespace OblaLio.UserInterface
 							}
 							else
 							{
-								if (num <= 25)
+								if (sliderPosition <= 25)
 								{
-									num10 = num4 * ((double)num / 25.0);
+									outerSheetGrowth = plusWidth * ((double)sliderPosition / 25.0);
 								}
-								else if (num > 25 && num <= 50)
+								else if (sliderPosition > 25 && sliderPosition <= 50)
 								{
-									num10 = num4;
-									num9 = num3 * ((double)(num - 25) / 25.0);
+									outerSheetGrowth = plusWidth;
+									faceGrowth = minusWidth * ((double)(sliderPosition - 25) / 25.0);
 								}
 								else
 								{
-									num10 = num4;
-									num9 = num3;
-									num8 = num5 * ((double)(num - 50) / 50.0);
+									outerSheetGrowth = plusWidth;
+									faceGrowth = minusWidth;
+									innerSheetGrowth = totalWidth * ((double)(sliderPosition - 50) / 50.0);
 								}
-								if (num8 != 0.0)
+								if (innerSheetGrowth != 0.0)
 								{
-									solidBody2.Thicken((0.0 - num8) / 2.0, false);
+									solidBody2.Thicken((0.0 - innerSheetGrowth) / 2.0, false);
 								}
-								if (num9 != 0.0)
+								if (faceGrowth != 0.0)
 								{
-									solidBody.Thicken((0.0 - num9) / 2.0, false);
+									solidBody.Thicken((0.0 - faceGrowth) / 2.0, false);
 								}
-								if (num10 != 0.0)
+								if (outerSheetGrowth != 0.0)
 								{
-									solidBody3.Thicken((0.0 - num10) / 2.0, false);
+									solidBody3.Thicken((0.0 - outerSheetGrowth) / 2.0, false);
 								}
 								solidBody2.Transform(matrix);
 								solidBody.Transform(matrix);
@@ -836,12 +836,12 @@ namespace OblaLio.UserInterface
 								BodyDisplayTmp bodyDisplayTmp4 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
 								bodyDisplayTmp4.EnsureGraphics();
 								displayListRed.Add(bodyDisplayTmp4);
-								if (num > 25)
+								if (sliderPosition > 25)
 								{
 									BodyDisplayTmp bodyDisplayTmp5 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
 									bodyDisplayTmp5.EnsureGraphics();
 									displayListYellow.Add(bodyDisplayTmp5);
-									if (num > 50 && flag && !suspendEnvelopeRule)
+									if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 									{
 										BodyDisplayTmp bodyDisplayTmp6 = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
 										bodyDisplayTmp6.EnsureGraphics();
@@ -853,99 +853,99 @@ namespace OblaLio.UserInterface
 							// construction below is skipped for this face.
 							continue;
 						}
-						// Symmetric case: num11 is the limit radius. For example, D = 10 with plus
-						// = 0.1 gives val = |10.1 - 10| = 0.1 before scaling.
-						double num11 = (cylinder.Radius * 2.0 + plus) / 2.0;
-						// num12 sets the thicken direction: +1 for a bore and -1 for a shaft.
-						int num12 = -1;
-						if (flag3)
+						// Symmetric case: limitRadius is the radius at the limit. For example, D = 10 with plus
+						// = 0.1 gives deviation = |10.1 - 10| = 0.1 before scaling.
+						double limitRadius = (cylinder.Radius * 2.0 + plus) / 2.0;
+						// thickenSign sets the thicken direction: +1 for a bore and -1 for a shaft.
+						int thickenSign = -1;
+						if (isBore)
 						{
-							num11 = (cylinder.Radius * 2.0 - plus) / 2.0;
-							num12 = 1;
+							limitRadius = (cylinder.Radius * 2.0 - plus) / 2.0;
+							thickenSign = 1;
 						}
-						double val = Math.Abs(num11 * 2.0 - cylinder.Radius * 2.0);
-						double num13 = val * scale;
-						double num14 = cylinder.Radius * 2.0 / 2.0 + num13 / 2.0;
-						double num15 = cylinder.Radius * 2.0 / 2.0 - num13 / 2.0;
-						if (flag3)
+						double deviation = Math.Abs(limitRadius * 2.0 - cylinder.Radius * 2.0);
+						double zoneWidth = deviation * scale;
+						double firstSheetRadius = cylinder.Radius * 2.0 / 2.0 + zoneWidth / 2.0;
+						double secondSheetRadius = cylinder.Radius * 2.0 / 2.0 - zoneWidth / 2.0;
+						if (isBore)
 						{
-							num14 = cylinder.Radius * 2.0 / 2.0 - num13 / 2.0;
-							num15 = cylinder.Radius * 2.0 / 2.0 + num13 / 2.0;
+							firstSheetRadius = cylinder.Radius * 2.0 / 2.0 - zoneWidth / 2.0;
+							secondSheetRadius = cylinder.Radius * 2.0 / 2.0 + zoneWidth / 2.0;
 							// For a bore, the inner limit radius is held to at least 5% of the
 							// diameter, and the band is narrowed to match.
-							if (num14 < cylinder.Radius * 2.0 * 0.05)
+							if (firstSheetRadius < cylinder.Radius * 2.0 * 0.05)
 							{
-								num14 = cylinder.Radius * 2.0 * 0.05;
-								num13 = (cylinder.Radius * 2.0 / 2.0 - num14) * 2.0;
+								firstSheetRadius = cylinder.Radius * 2.0 * 0.05;
+								zoneWidth = (cylinder.Radius * 2.0 / 2.0 - firstSheetRadius) * 2.0;
 							}
 						}
-						Cylinder cylinder4 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, num14);
+						Cylinder cylinder4 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, firstSheetRadius);
 						ISolidBody solidBody4 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder4, boxUV);
-						Cylinder cylinder5 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, num15);
+						Cylinder cylinder5 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, secondSheetRadius);
 						ISolidBody solidBody5 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder5, boxUV);
-						double num16 = 0.0;
-						double num17 = 0.0;
-						double num18 = 0.0;
-						if (num <= 25)
+						double firstSheetGrowth = 0.0;
+						double faceThickness = 0.0;
+						double secondSheetGrowth = 0.0;
+						if (sliderPosition <= 25)
 						{
-							num16 = num13 * ((double)num / 25.0);
+							firstSheetGrowth = zoneWidth * ((double)sliderPosition / 25.0);
 						}
-						else if (num > 25 && num <= 50)
+						else if (sliderPosition > 25 && sliderPosition <= 50)
 						{
-							num16 = num13;
-							num17 = num13 * ((double)(num - 25) / 25.0);
+							firstSheetGrowth = zoneWidth;
+							faceThickness = zoneWidth * ((double)(sliderPosition - 25) / 25.0);
 							// For a shaft, the second band is limited to 95% of the diameter so it
 							// cannot pass through the axis.
-							if (num17 > cylinder.Radius * 2.0 && !flag3)
+							if (faceThickness > cylinder.Radius * 2.0 && !isBore)
 							{
-								num17 = cylinder.Radius * 2.0 - cylinder.Radius * 2.0 * 0.05;
+								faceThickness = cylinder.Radius * 2.0 - cylinder.Radius * 2.0 * 0.05;
 							}
 						}
 						else
 						{
-							num16 = num13;
-							num17 = num13;
-							if (num17 > cylinder.Radius * 2.0 && !flag3)
+							firstSheetGrowth = zoneWidth;
+							faceThickness = zoneWidth;
+							if (faceThickness > cylinder.Radius * 2.0 && !isBore)
 							{
-								num17 = cylinder.Radius * 2.0 - cylinder.Radius * 2.0 * 0.05;
+								faceThickness = cylinder.Radius * 2.0 - cylinder.Radius * 2.0 * 0.05;
 							}
 							// The envelope band grows from 0 at slider 50 to twice the deviation
 							// at slider 100, scaled.
-							num18 = val * 2.0 * (double)(num - 50) / 50.0 * scale;
+							secondSheetGrowth = deviation * 2.0 * (double)(sliderPosition - 50) / 50.0 * scale;
 						}
-						if (num16 != 0.0)
+						if (firstSheetGrowth != 0.0)
 						{
-							solidBody4.Thicken((double)num12 * (num16 / 2.0), false);
+							solidBody4.Thicken((double)thickenSign * (firstSheetGrowth / 2.0), false);
 						}
-						if (num17 != 0.0)
+						if (faceThickness != 0.0)
 						{
-							int num19 = num12;
-							if (flag3)
+							int faceThickenSign = thickenSign;
+							if (isBore)
 							{
 								// The face-copy band thickens opposite to the limit-cylinder band
 								// for bores.
-								num19 *= -1;
+								faceThickenSign *= -1;
 							}
-							solidBody.Thicken((double)num19 * (num17 / 2.0), false);
+							solidBody.Thicken((double)faceThickenSign * (faceThickness / 2.0), false);
 						}
-						if (num18 != 0.0)
+						if (secondSheetGrowth != 0.0)
 						{
-							solidBody5.Thicken((double)num12 * (num18 / 2.0), false);
+							solidBody5.Thicken((double)thickenSign * (secondSheetGrowth / 2.0), false);
 						}
 						solidBody4.Transform(matrix);
 						solidBody.Transform(matrix);
 						solidBody5.Transform(matrix);
-						if (flag3)
+						if (isBore)
 						{
 							BodyDisplayTmp bodyDisplayTmp7 = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
 							bodyDisplayTmp7.EnsureGraphics();
 							displayListYellow.Add(bodyDisplayTmp7);
-							if (num > 25)
+							if (sliderPosition > 25)
 							{
 								BodyDisplayTmp bodyDisplayTmp8 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
 								bodyDisplayTmp8.EnsureGraphics();
 								displayListRed.Add(bodyDisplayTmp8);
-								if (num > 50 && flag && !suspendEnvelopeRule)
+								if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 								{
 									BodyDisplayTmp bodyDisplayTmp9 = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
 									bodyDisplayTmp9.EnsureGraphics();
@@ -958,12 +958,12 @@ namespace OblaLio.UserInterface
 							BodyDisplayTmp bodyDisplayTmp10 = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
 							bodyDisplayTmp10.EnsureGraphics();
 							displayListRed.Add(bodyDisplayTmp10);
-							if (num > 25)
+							if (sliderPosition > 25)
 							{
 								BodyDisplayTmp bodyDisplayTmp11 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
 								bodyDisplayTmp11.EnsureGraphics();
 								displayListYellow.Add(bodyDisplayTmp11);
-								if (num > 50 && flag && !suspendEnvelopeRule)
+								if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 								{
 									BodyDisplayTmp bodyDisplayTmp12 = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
 									bodyDisplayTmp12.EnsureGraphics();
@@ -1031,7 +1031,7 @@ namespace OblaLio.UserInterface
 				Matrix matrix = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
 				ISolidBody solidBody = null;
 				double value = FCF.ToleranceValue.Value;
-				int num = 0;
+				int faceCount = 0;
 				if (!GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces))
 				{
 					return false;
@@ -1090,7 +1090,7 @@ namespace OblaLio.UserInterface
 								solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody4));
 							}
 						}
-						num++;
+						faceCount++;
 					}
 					string tooltipDisplaySize;
 					switch (featureType)
@@ -1100,7 +1100,7 @@ namespace OblaLio.UserInterface
 						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeSlabLikeText;
 						break;
 					case GDTDecodingToleranceZoneTypes.DatumFeatureType.CylindricalConical:
-						if (num > 1)
+						if (faceCount > 1)
 						{
 							string.Format(Properties.Resources.GDTSymbolCFCOrientationBoreShaftText, Properties.Resources.GDTAxes);
 						}
@@ -1120,7 +1120,7 @@ namespace OblaLio.UserInterface
 						break;
 					}
 					IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
-					string text = string.Empty;
+					string tooltip = string.Empty;
 					double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
 					foreach (SelectionHit item2 in ((IHostWindow)activeWindow).CurrentHitList)
 					{
@@ -1136,15 +1136,15 @@ namespace OblaLio.UserInterface
 							continue;
 						case ToleranceValueElementType.ToleranceValueType:
 						{
-							double num2 = FCF.ToleranceValue.Value * 1000.0;
-							string text2 = Properties.Resources.GDTUnitsMillimeters;
+							double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
+							string unitsLabel = Properties.Resources.GDTUnitsMillimeters;
 							if (units.UnitsType == UnitsType.English)
 							{
-								num2 = FCF.ToleranceValue.Value;
-								text2 = Properties.Resources.GDTUnitsInches;
+								shownTolerance = FCF.ToleranceValue.Value;
+								unitsLabel = Properties.Resources.GDTUnitsInches;
 							}
-							text = string.Format(Properties.Resources.GDTToleranceValueTemplate, tooltipDisplaySize, num2, text2);
-							text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (text + " ... "));
+							tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, tooltipDisplaySize, shownTolerance, unitsLabel);
+							tooltip = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (tooltip + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (tooltip + " ... "));
 							TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 							break;
 						}
@@ -1161,7 +1161,7 @@ namespace OblaLio.UserInterface
 								{
 									mmcSize *= 1000.0;
 								}
-								text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg);
+								tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg);
 								break;
 							}
 							case MaterialConditionModifier.LMC:
@@ -1172,18 +1172,18 @@ namespace OblaLio.UserInterface
 								{
 									mmcSize *= 1000.0;
 								}
-								text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg);
+								tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg);
 								break;
 							}
 							}
 							break;
 						}
 						case ToleranceValueElementType.TangentPlaneType:
-							text = Properties.Resources.GDTTangentPlaneSymbolText;
+							tooltip = Properties.Resources.GDTTangentPlaneSymbolText;
 							TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
 							break;
 						case ToleranceValueElementType.StatisticalToleranceType:
-							text = Properties.Resources.GDTStatisticalToleranceText;
+							tooltip = Properties.Resources.GDTStatisticalToleranceText;
 							TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
 							break;
 						}
@@ -1280,12 +1280,12 @@ namespace OblaLio.UserInterface
 				{
 					return false;
 				}
-				int num = 0;
+				int faceCount = 0;
 				using (new SetPartition(Partition.Masters))
 				{
 					foreach (INominalFace item in nominalFaces)
 					{
-						num++;
+						faceCount++;
 					}
 					GDTDecodingToleranceZoneTypes.DatumFeatureType featureType = GDTDecodingToleranceZoneTypes.GetFeatureType(((IHasName)feature).Name);
 					string tooltipDisplaySize;
@@ -1296,7 +1296,7 @@ namespace OblaLio.UserInterface
 						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeSlabLikeText;
 						break;
 					case GDTDecodingToleranceZoneTypes.DatumFeatureType.CylindricalConical:
-						if (num > 1)
+						if (faceCount > 1)
 						{
 							string.Format(Properties.Resources.GDTSymbolCFCOrientationBoreShaftText, Properties.Resources.GDTAxes);
 						}
@@ -1332,14 +1332,14 @@ namespace OblaLio.UserInterface
 							continue;
 						case ToleranceValueElementType.ToleranceValueType:
 						{
-							double num2 = FCF.ToleranceValue.Value * 1000.0;
+							double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
 							string arg2 = Properties.Resources.GDTUnitsMillimeters;
 							if (units.UnitsType == UnitsType.English)
 							{
-								num2 = FCF.ToleranceValue.Value;
+								shownTolerance = FCF.ToleranceValue.Value;
 								arg2 = Properties.Resources.GDTUnitsInches;
 							}
-							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, tooltipDisplaySize, num2, arg2);
+							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, tooltipDisplaySize, shownTolerance, arg2);
 							arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
 							TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 							break;
@@ -1431,14 +1431,14 @@ namespace OblaLio.UserInterface
 				ISolidBody solidBody;
 				ISolidBody innerBody;
 				Cylinder cylinder = geom as Cylinder;
-				bool flag = cylinder != null;
-				bool flag2 = geom is Cone;
-				bool flag3 = geom is Sphere;
+				bool isCylinder = cylinder != null;
+				bool isCone = geom is Cone;
+				bool isSphere = geom is Sphere;
 				double value = FCF.ToleranceValue.Value;
 				TooltipText = "<topic Topics/Circularity.htm>";
-				bool flag4 = false;
+				bool zoneBuilt = false;
 				int bodyCount = 0;
-				if (flag)
+				if (isCylinder)
 				{
 					// The exaggeration is limited so the inner shell keeps at least half of the
 					// unscaled margin. For example, R = 10, tolerance 1 and scale 20 gives a
@@ -1459,10 +1459,10 @@ namespace OblaLio.UserInterface
 						bodyDisplayTmp2.EnsureGraphics();
 						displayListRed.Add(bodyDisplayTmp);
 						displayListYellow.Add(bodyDisplayTmp2);
-						flag4 = true;
+						zoneBuilt = true;
 					}
 				}
-				if (flag2)
+				if (isCone)
 				{
 					solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out bodyCount);
 					if (solidBody != null && innerBody != null)
@@ -1473,10 +1473,10 @@ namespace OblaLio.UserInterface
 						bodyDisplayTmp4.EnsureGraphics();
 						displayListRed.Add(bodyDisplayTmp3);
 						displayListYellow.Add(bodyDisplayTmp4);
-						flag4 = true;
+						zoneBuilt = true;
 					}
 				}
-				if (flag3)
+				if (isSphere)
 				{
 					solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out bodyCount);
 					if (solidBody != null && innerBody != null)
@@ -1487,10 +1487,10 @@ namespace OblaLio.UserInterface
 						bodyDisplayTmp6.EnsureGraphics();
 						displayListRed.Add(bodyDisplayTmp5);
 						displayListYellow.Add(bodyDisplayTmp6);
-						flag4 = true;
+						zoneBuilt = true;
 					}
 				}
-				if (flag4)
+				if (zoneBuilt)
 				{
 					IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
 					string arg = string.Empty;
@@ -1506,14 +1506,14 @@ namespace OblaLio.UserInterface
 						{
 						case ToleranceValueElementType.ToleranceValueType:
 						{
-							double num = FCF.ToleranceValue.Value * 1000.0;
+							double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
 							string arg2 = Properties.Resources.GDTUnitsMillimeters;
 							if (units.UnitsType == UnitsType.English)
 							{
-								num = FCF.ToleranceValue.Value;
+								shownTolerance = FCF.ToleranceValue.Value;
 								arg2 = Properties.Resources.GDTUnitsInches;
 							}
-							string arg3 = string.Format(Properties.Resources.GDTToleranceValueValueCylindricalText, num);
+							string arg3 = string.Format(Properties.Resources.GDTToleranceValueValueCylindricalText, shownTolerance);
 							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeRadiusText, arg3, arg2);
 							arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
 							TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
@@ -1613,14 +1613,14 @@ namespace OblaLio.UserInterface
 					{
 					case ToleranceValueElementType.ToleranceValueType:
 					{
-						double num = FCF.ToleranceValue.Value * 1000.0;
+						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
 						string arg2 = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
-							num = FCF.ToleranceValue.Value;
+							shownTolerance = FCF.ToleranceValue.Value;
 							arg2 = Properties.Resources.GDTUnitsInches;
 						}
-						string arg3 = string.Format(Properties.Resources.GDTToleranceValueValueTubeLikeCylindricityText, num);
+						string arg3 = string.Format(Properties.Resources.GDTToleranceValueValueTubeLikeCylindricityText, shownTolerance);
 						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTubeLikeText, arg3, arg2);
 						arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
@@ -1729,7 +1729,7 @@ namespace OblaLio.UserInterface
 					displayListYellow.Add(bodyDisplayTmp2);
 				}
 				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
-				string text = string.Empty;
+				string tooltip = string.Empty;
 				foreach (SelectionHit item in ((IHostWindow)activeWindow).CurrentHitList)
 				{
 					if (!(item.Target is IToleranceValueElementHandle toleranceValueElementHandle))
@@ -1744,16 +1744,16 @@ namespace OblaLio.UserInterface
 						continue;
 					case ToleranceValueElementType.ToleranceValueType:
 					{
-						double num = FCF.ToleranceValue.Value * 1000.0;
+						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
 						string arg = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
-							num = FCF.ToleranceValue.Value;
+							shownTolerance = FCF.ToleranceValue.Value;
 							arg = Properties.Resources.GDTUnitsInches;
 						}
-						string arg2 = string.Format(Properties.Resources.GDTToleranceValueValueSlabLikeText, num);
-						text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, arg2, arg);
-						text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (text + " ... "));
+						string arg2 = string.Format(Properties.Resources.GDTToleranceValueValueSlabLikeText, shownTolerance);
+						tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, arg2, arg);
+						tooltip = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (tooltip + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (tooltip + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
 					}
@@ -1770,7 +1770,7 @@ namespace OblaLio.UserInterface
 							{
 								mmcSize *= 1000.0;
 							}
-							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg3);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg3);
 							break;
 						}
 						case MaterialConditionModifier.LMC:
@@ -1780,30 +1780,30 @@ namespace OblaLio.UserInterface
 							{
 								mmcSize *= 1000.0;
 							}
-							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg3);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg3);
 							break;
 						}
 						}
 						break;
 					}
 					case ToleranceValueElementType.FreeStateType:
-						text = Properties.Resources.GDTModifierModFreeStateText;
+						tooltip = Properties.Resources.GDTModifierModFreeStateText;
 						TooltipTitle = Properties.Resources.GDTFreeStateSymbolTitle;
 						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.FreeState, FCF.ToleranceValue))
 						{
-							text = text + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+							tooltip = tooltip + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
 						}
 						else
 						{
-							text += "...";
+							tooltip += "...";
 						}
 						break;
 					case ToleranceValueElementType.StatisticalToleranceType:
-						text = Properties.Resources.GDTStatisticalToleranceText;
+						tooltip = Properties.Resources.GDTStatisticalToleranceText;
 						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
 						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.StatisicalTolerance, FCF.ToleranceValue))
 						{
-							text = text + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+							tooltip = tooltip + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
 						}
 						break;
 					}
@@ -1906,9 +1906,9 @@ namespace OblaLio.UserInterface
 									{
 										return false;
 									}
-									double num = Math.Abs(maxValue.Value - minValue.Value);
+									double zoneLength = Math.Abs(maxValue.Value - minValue.Value);
 									Point3D point3D = axis.Evaluate(minValue.Value).Point;
-									ISolidBody solidBody2 = GDTDecodingToleranceZoneTypes.ExtrudeCylinder(new Plane(point3D, frame.DirX, frame.DirY), new Circle(point3D, frame.DirZ, value * scale), num);
+									ISolidBody solidBody2 = GDTDecodingToleranceZoneTypes.ExtrudeCylinder(new Plane(point3D, frame.DirX, frame.DirY), new Circle(point3D, frame.DirZ, value * scale), zoneLength);
 									if (solidBody == null)
 									{
 										solidBody = solidBody2;
@@ -1924,7 +1924,7 @@ namespace OblaLio.UserInterface
 						}
 						else
 						{
-							List<Point3D> list = new List<Point3D>();
+							List<Point3D> linePoints = new List<Point3D>();
 							INominalBody parent = Occurrence.GetMaster(feature.NominalFaces.GetFirstMember()).GetParent<INominalBody>();
 							using (new SetPartition(Partition.Masters))
 							{
@@ -1935,19 +1935,19 @@ namespace OblaLio.UserInterface
 								if (intersection != null)
 								{
 									ICollection<IVertex> vertices = intersection.Section.Vertices;
-									list.AddRange(vertices.Select((IVertex vertex) => vertex.Position));
+									linePoints.AddRange(vertices.Select((IVertex vertex) => vertex.Position));
 								}
 								else
 								{
 									IEdge iEdge = null;
 									IEdge iEdge2 = null;
-									bool flag = false;
+									bool firstTaken = false;
 									foreach (IEdge item2 in edges)
 									{
-										if (!flag)
+										if (!firstTaken)
 										{
 											iEdge = item2;
-											flag = true;
+											firstTaken = true;
 										}
 										else
 										{
@@ -1956,75 +1956,75 @@ namespace OblaLio.UserInterface
 									}
 									if (iEdge != null)
 									{
-										list.Add(iEdge.StartVertexPoint);
-										list.Add(iEdge.EndVertexPoint);
+										linePoints.Add(iEdge.StartVertexPoint);
+										linePoints.Add(iEdge.EndVertexPoint);
 										// A closed edge has identical start and end points, so its
 										// midpoint is used as the second point.
-										if (list[list.Count - 2] == list[list.Count - 1])
+										if (linePoints[linePoints.Count - 2] == linePoints[linePoints.Count - 1])
 										{
-											list[list.Count - 1] = ((ITrimmedCurve)iEdge).MidPoint;
+											linePoints[linePoints.Count - 1] = ((ITrimmedCurve)iEdge).MidPoint;
 										}
 									}
 									if (iEdge2 != null)
 									{
-										list.Add(iEdge2.StartVertexPoint);
-										list.Add(iEdge2.EndVertexPoint);
-										if (list[list.Count - 2] == list[list.Count - 1])
+										linePoints.Add(iEdge2.StartVertexPoint);
+										linePoints.Add(iEdge2.EndVertexPoint);
+										if (linePoints[linePoints.Count - 2] == linePoints[linePoints.Count - 1])
 										{
-											list[list.Count - 1] = ((ITrimmedCurve)iEdge2).MidPoint;
+											linePoints[linePoints.Count - 1] = ((ITrimmedCurve)iEdge2).MidPoint;
 										}
 									}
 								}
 								// Exactly two lines, that is four points, are required to build
 								// the ribbons.
-								if (list.Count != 4)
+								if (linePoints.Count != 4)
 								{
 									return false;
 								}
 								// Points that share two coordinates lie on an axis-parallel line.
 								// The first test pairs 0 with 2, the second pairs 0 with 1, and
 								// otherwise 0 is paired with 3.
-								bool flag2 = Math.Abs(list[0].X - list[2].X) < 1E-05;
-								bool flag3 = Math.Abs(list[0].Y - list[2].Y) < 1E-05;
-								bool flag4 = Math.Abs(list[0].Z - list[2].Z) < 1E-05;
-								bool flag5 = (flag2 && flag3) || (flag2 && flag4) || (flag3 && flag4);
-								flag2 = Math.Abs(list[0].X - list[1].X) < 1E-05;
-								flag3 = Math.Abs(list[0].Y - list[1].Y) < 1E-05;
-								flag4 = Math.Abs(list[0].Z - list[1].Z) < 1E-05;
-								bool flag6 = (flag2 && flag3) || (flag2 && flag4) || (flag3 && flag4);
+								bool sameX = Math.Abs(linePoints[0].X - linePoints[2].X) < 1E-05;
+								bool sameY = Math.Abs(linePoints[0].Y - linePoints[2].Y) < 1E-05;
+								bool sameZ = Math.Abs(linePoints[0].Z - linePoints[2].Z) < 1E-05;
+								bool pairsFirstWithThird = (sameX && sameY) || (sameX && sameZ) || (sameY && sameZ);
+								sameX = Math.Abs(linePoints[0].X - linePoints[1].X) < 1E-05;
+								sameY = Math.Abs(linePoints[0].Y - linePoints[1].Y) < 1E-05;
+								sameZ = Math.Abs(linePoints[0].Z - linePoints[1].Z) < 1E-05;
+								bool pairsFirstWithSecond = (sameX && sameY) || (sameX && sameZ) || (sameY && sameZ);
 								Point3D point3D2;
 								Point3D point3D3;
 								Point3D point3D4;
 								Point3D point3D5;
-								if (flag5)
+								if (pairsFirstWithThird)
 								{
-									point3D2 = list[0];
-									point3D3 = list[2];
-									point3D4 = list[1];
-									point3D5 = list[3];
+									point3D2 = linePoints[0];
+									point3D3 = linePoints[2];
+									point3D4 = linePoints[1];
+									point3D5 = linePoints[3];
 								}
-								else if (flag6)
+								else if (pairsFirstWithSecond)
 								{
-									point3D2 = list[0];
-									point3D3 = list[1];
-									point3D4 = list[2];
-									point3D5 = list[3];
+									point3D2 = linePoints[0];
+									point3D3 = linePoints[1];
+									point3D4 = linePoints[2];
+									point3D5 = linePoints[3];
 								}
 								else
 								{
-									point3D2 = list[0];
-									point3D3 = list[3];
-									point3D4 = list[1];
-									point3D5 = list[2];
+									point3D2 = linePoints[0];
+									point3D3 = linePoints[3];
+									point3D4 = linePoints[1];
+									point3D5 = linePoints[2];
 								}
-								double num2 = (point3D2.X + point3D3.X) / 2.0;
-								double num3 = (point3D2.Y + point3D3.Y) / 2.0;
-								double num4 = (point3D2.Z + point3D3.Z) / 2.0;
-								double num5 = (point3D4.X + point3D5.X) / 2.0;
-								double num6 = (point3D4.Y + point3D5.Y) / 2.0;
-								double num7 = (point3D4.Z + point3D5.Z) / 2.0;
-								Point3D point3D6 = new Point3D(num2, num3, num4);
-								Point3D point3D7 = new Point3D(num5, num6, num7);
+								double firstMidX = (point3D2.X + point3D3.X) / 2.0;
+								double firstMidY = (point3D2.Y + point3D3.Y) / 2.0;
+								double firstMidZ = (point3D2.Z + point3D3.Z) / 2.0;
+								double secondMidX = (point3D4.X + point3D5.X) / 2.0;
+								double secondMidY = (point3D4.Y + point3D5.Y) / 2.0;
+								double secondMidZ = (point3D4.Z + point3D5.Z) / 2.0;
+								Point3D point3D6 = new Point3D(firstMidX, firstMidY, firstMidZ);
+								Point3D point3D7 = new Point3D(secondMidX, secondMidY, secondMidZ);
 								Direction direction = FaceGeometry.Normal(firstMember, point3D6);
 								Direction direction2 = FaceGeometry.Normal(firstMember, point3D7);
 								// Each profile is a segment of length tolerance times scale along
@@ -2068,7 +2068,7 @@ namespace OblaLio.UserInterface
 					displayListRed.Add(bodyDisplayTmp);
 				}
 				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
-				string text = string.Empty;
+				string tooltip = string.Empty;
 				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
 				foreach (SelectionHit item3 in ((IHostWindow)activeWindow).CurrentHitList)
 				{
@@ -2084,22 +2084,22 @@ namespace OblaLio.UserInterface
 						continue;
 					case ToleranceValueElementType.ToleranceValueType:
 					{
-						double num8 = FCF.ToleranceValue.Value * 1000.0;
+						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
 						string arg = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
-							num8 = FCF.ToleranceValue.Value;
+							shownTolerance = FCF.ToleranceValue.Value;
 							arg = Properties.Resources.GDTUnitsInches;
 						}
 						if (isMedianLine)
 						{
-							text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeCylindricalText, num8, arg);
+							tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeCylindricalText, shownTolerance, arg);
 						}
 						else
 						{
-							text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeStraightRibbonLikeText, num8, arg);
+							tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeStraightRibbonLikeText, shownTolerance, arg);
 						}
-						text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (text + " ... "));
+						tooltip = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (tooltip + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (tooltip + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
 					}
@@ -2116,7 +2116,7 @@ namespace OblaLio.UserInterface
 							{
 								mmcSize *= 1000.0;
 							}
-							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg2);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg2);
 							break;
 						}
 						case MaterialConditionModifier.LMC:
@@ -2126,30 +2126,30 @@ namespace OblaLio.UserInterface
 							{
 								mmcSize *= 1000.0;
 							}
-							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg2);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg2);
 							break;
 						}
 						}
 						break;
 					}
 					case ToleranceValueElementType.FreeStateType:
-						text = Properties.Resources.GDTModifierModFreeStateText;
+						tooltip = Properties.Resources.GDTModifierModFreeStateText;
 						TooltipTitle = Properties.Resources.GDTFreeStateSymbolTitle;
 						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.FreeState, FCF.ToleranceValue))
 						{
-							text = text + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+							tooltip = tooltip + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
 						}
 						else
 						{
-							text += "...";
+							tooltip += "...";
 						}
 						break;
 					case ToleranceValueElementType.StatisticalToleranceType:
-						text = Properties.Resources.GDTStatisticalToleranceText;
+						tooltip = Properties.Resources.GDTStatisticalToleranceText;
 						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
 						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.StatisicalTolerance, FCF.ToleranceValue))
 						{
-							text = text + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+							tooltip = tooltip + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
 						}
 						break;
 					}
@@ -2230,18 +2230,18 @@ namespace OblaLio.UserInterface
 						sphere = geom as Sphere;
 						if (sphere != null)
 						{
-							double num = sphere.Radius * 2.0;
-							double num2 = (Math.Abs(plus) + Math.Abs(minus)) * 2.0;
-							double num3 = num + plus - num2;
-							double radius = (num + plus) / 2.0;
+							double nominalDiameter = sphere.Radius * 2.0;
+							double toleranceBand = (Math.Abs(plus) + Math.Abs(minus)) * 2.0;
+							double lowerDiameter = nominalDiameter + plus - toleranceBand;
+							double radius = (nominalDiameter + plus) / 2.0;
 							Sphere surface = new Sphere(sphere.Origin, sphere.DirX, sphere.DirY, radius);
 							ISolidBody solidBody2 = DefaultModeler.Modeler.CreateModel().CreateSheet(surface, boxUV);
 							// This reduces to 2(|plus|+|minus|) × percent × scale. For example,
 							// ±0.1 at slider 50 with scale 1 gives 0.2.
-							double num4 = (num + plus - num3) * ((double)value / 100.0) * scale;
+							double growth = (nominalDiameter + plus - lowerDiameter) * ((double)value / 100.0) * scale;
 							if (value != 0)
 							{
-								solidBody2.Thicken(0.0 - num4, false);
+								solidBody2.Thicken(0.0 - growth, false);
 							}
 							if (solidBody == null)
 							{
@@ -2309,7 +2309,7 @@ namespace OblaLio.UserInterface
 			public bool CreateToleranceZone(IFeature feature, double scale)
 			{
 				// The envelope checkbox is read before the panel is refreshed below.
-				bool flag = optionsPanel.IsEnvelopeRuleBoxChecked();
+				bool envelopeRuleChecked = optionsPanel.IsEnvelopeRuleBoxChecked();
 				GDTDecodingToleranceZoneTypes.GetMinMaxDimensionThickness(dimension, out var minus, out var plus, out var max, out var minValue, out var maxValue, out var suspendEnvelopeRule);
 				if (minus == 0.0 || plus == 0.0)
 				{
@@ -2337,43 +2337,43 @@ namespace OblaLio.UserInterface
 						}
 						// Example with minus -0.1, plus 0.2 and scale 10: the offsets are 1 and 2,
 						// and the full envelope band is 3.
-						double num = Math.Abs(minus) * scale;
-						double num2 = plus * scale;
-						double num3 = (Math.Abs(minus) + plus) * scale;
+						double minusOffset = Math.Abs(minus) * scale;
+						double plusOffset = plus * scale;
+						double envelopeBand = (Math.Abs(minus) + plus) * scale;
 						// The first copy is moved out by the minus side and the third copy in by
 						// the plus side. Each is then thickened back toward the face, so the bands
 						// meet at the nominal face.
-						solidBody.Offset(num, true);
-						solidBody3.Offset(0.0 - num2, true);
-						double num7 = 0.0;
-						double num5 = 0.0;
-						double num6;
+						solidBody.Offset(minusOffset, true);
+						solidBody3.Offset(0.0 - plusOffset, true);
+						double plusGrowth = 0.0;
+						double envelopeGrowth = 0.0;
+						double minusGrowth;
 						if (value <= 25)
 						{
-							num6 = num * ((double)value / 25.0);
+							minusGrowth = minusOffset * ((double)value / 25.0);
 						}
 						else if (value > 25 && value <= 50)
 						{
-							num6 = num;
-							num7 = num2 * ((double)(value - 25) / 25.0);
+							minusGrowth = minusOffset;
+							plusGrowth = plusOffset * ((double)(value - 25) / 25.0);
 						}
 						else
 						{
-							num6 = num;
-							num7 = num2;
-							num5 = num3 * ((double)(value - 50) / 50.0);
+							minusGrowth = minusOffset;
+							plusGrowth = plusOffset;
+							envelopeGrowth = envelopeBand * ((double)(value - 50) / 50.0);
 						}
-						if (num6 != 0.0)
+						if (minusGrowth != 0.0)
 						{
-							solidBody.Thicken(0.0 - num6, false);
+							solidBody.Thicken(0.0 - minusGrowth, false);
 						}
-						if (num7 != 0.0)
+						if (plusGrowth != 0.0)
 						{
-							solidBody2.Thicken(0.0 - num7, false);
+							solidBody2.Thicken(0.0 - plusGrowth, false);
 						}
-						if (num5 != 0.0)
+						if (envelopeGrowth != 0.0)
 						{
-							solidBody3.Thicken(0.0 - num5, false);
+							solidBody3.Thicken(0.0 - envelopeGrowth, false);
 						}
 						solidBody.Transform(matrix);
 						solidBody2.Transform(matrix);
@@ -2386,7 +2386,7 @@ namespace OblaLio.UserInterface
 							BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
 							bodyDisplayTmp2.EnsureGraphics();
 							displayListRed.Add(bodyDisplayTmp2);
-							if (value > 50 && flag && !suspendEnvelopeRule)
+							if (value > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 							{
 								BodyDisplayTmp bodyDisplayTmp3 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
 								bodyDisplayTmp3.EnsureGraphics();
@@ -2468,14 +2468,14 @@ namespace OblaLio.UserInterface
 						continue;
 					case ToleranceValueElementType.ToleranceValueType:
 					{
-						double num = FCF.ToleranceValue.Value * 1000.0;
+						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
 						string arg2 = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
-							num = FCF.ToleranceValue.Value;
+							shownTolerance = FCF.ToleranceValue.Value;
 							arg2 = Properties.Resources.GDTUnitsInches;
 						}
-						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTotalRunoutText, num, arg2);
+						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTotalRunoutText, shownTolerance, arg2);
 						arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (arg + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
@@ -2621,15 +2621,15 @@ namespace OblaLio.UserInterface
 							arg = Properties.Resources.GDTToleranceValueShapeCircularText;
 							ILine axis = cylinder.Axis;
 							Direction direction = cylinder.Direction;
-							double num = start;
+							double sliceV = start;
 							if (!atStart)
 							{
 								// Example with a V range of 0..40 and the slider at 25: the slice
 								// is taken at V = 10.
-								double num2 = (end - start) * (double)value2 / 100.0;
-								num = start + num2;
+								double sliceVOffset = (end - start) * (double)value2 / 100.0;
+								sliceV = start + sliceVOffset;
 							}
-							ISurfaceEvaluation evaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(start, num));
+							ISurfaceEvaluation evaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(start, sliceV));
 							// The slice plane passes through the axis point under the evaluated
 							// surface point and is normal to the axis, so it cuts the cylinder in
 							// a circle.
@@ -2645,29 +2645,29 @@ namespace OblaLio.UserInterface
 								}
 								double radius = cylinder.Radius;
 								Point3D startVertexPoint = item.StartVertexPoint;
-								double num3 = value * scale;
+								double exaggeration = value * scale;
 								// Exaggeration is capped at the radius so the inner ring cannot
 								// pass the centre. The capped value is written back to the panel,
 								// multiplied by 10000.
-								if (num3 > radius)
+								if (exaggeration > radius)
 								{
-									num3 = radius;
-									optionsPanel.ExaggerationGroup.TextBox.SetValue(num3 * 10000.0);
+									exaggeration = radius;
+									optionsPanel.ExaggerationGroup.TextBox.SetValue(exaggeration * 10000.0);
 								}
 								// The edge start point is scaled about the circle centre. With R =
 								// 5 and a scaled tolerance of 0.5, the ring runs from 0.9R to
 								// 1.1R.
-								double num4 = num3 / radius;
-								double num5 = 1.0 - num4;
-								double num6 = 1.0 + num4;
-								double num7 = (startVertexPoint.X - center.X) * num5 + center.X;
-								double num8 = (startVertexPoint.Y - center.Y) * num5 + center.Y;
-								double num9 = (startVertexPoint.Z - center.Z) * num5 + center.Z;
-								Point3D point3D = new Point3D(num7, num8, num9);
-								num7 = (startVertexPoint.X - center.X) * num6 + center.X;
-								num8 = (startVertexPoint.Y - center.Y) * num6 + center.Y;
-								num9 = (startVertexPoint.Z - center.Z) * num6 + center.Z;
-								Point3D endPoint = new Point3D(num7, num8, num9);
+								double exaggerationRatio = exaggeration / radius;
+								double innerScale = 1.0 - exaggerationRatio;
+								double outerScale = 1.0 + exaggerationRatio;
+								double pointX = (startVertexPoint.X - center.X) * innerScale + center.X;
+								double pointY = (startVertexPoint.Y - center.Y) * innerScale + center.Y;
+								double pointZ = (startVertexPoint.Z - center.Z) * innerScale + center.Z;
+								Point3D point3D = new Point3D(pointX, pointY, pointZ);
+								pointX = (startVertexPoint.X - center.X) * outerScale + center.X;
+								pointY = (startVertexPoint.Y - center.Y) * outerScale + center.Y;
+								pointZ = (startVertexPoint.Z - center.Z) * outerScale + center.Z;
+								Point3D endPoint = new Point3D(pointX, pointY, pointZ);
 								ITrimmedCurve innerSegment = new LineSegment(point3D, startVertexPoint);
 								ITrimmedCurve outerSegment = new LineSegment(startVertexPoint, endPoint);
 								ITrimmedCurve trimmedCurve = TrimmedCurve.Copy((ITrimmedCurve)item);
@@ -2704,22 +2704,22 @@ namespace OblaLio.UserInterface
 							// On a plane, the ring radius is 1% of the boundary circle radius at
 							// the start position, otherwise the slider percentage of that radius.
 							// The plane path requires the first edge of the face to be a circle.
-							double num10 = circle2.Radius * 0.01;
+							double ringRadius = circle2.Radius * 0.01;
 							if (!atStart)
 							{
-								num10 = circle2.Radius * (double)value2 / 100.0;
+								ringRadius = circle2.Radius * (double)value2 / 100.0;
 							}
-							ICurve profileCircle = new Circle(origin, ((FrameBase)circle2).DirX, ((FrameBase)circle2).DirY, num10);
+							ICurve profileCircle = new Circle(origin, ((FrameBase)circle2).DirX, ((FrameBase)circle2).DirY, ringRadius);
 							// The disc straddles the face, half the scaled tolerance on each side
 							// along the normal, capped at the circle radius.
-							double num11 = 0.5 * value * scale;
-							if (num11 > circle2.Radius)
+							double halfHeight = 0.5 * value * scale;
+							if (halfHeight > circle2.Radius)
 							{
-								num11 = circle2.Radius;
-								optionsPanel.ExaggerationGroup.TextBox.SetValue(num11 * 10000.0);
+								halfHeight = circle2.Radius;
+								optionsPanel.ExaggerationGroup.TextBox.SetValue(halfHeight * 10000.0);
 							}
-							Point3D lowerPoint = origin - num11 * normal;
-							Point3D upperPoint = origin + num11 * normal;
+							Point3D lowerPoint = origin - halfHeight * normal;
+							Point3D upperPoint = origin + halfHeight * normal;
 							ITrimmedCurve lowerPath = new LineSegment(lowerPoint, origin);
 							ITrimmedCurve upperPath = new LineSegment(origin, upperPoint);
 							IModel model2 = DefaultModeler.Modeler.CreateModel();
@@ -2745,13 +2745,13 @@ namespace OblaLio.UserInterface
 							arg = Properties.Resources.GDTToleranceValueShapeConicalText;
 							ILine coneAxis = cone.Axis;
 							Direction coneDirection = cone.Direction;
-							double num12 = start;
+							double coneSliceV = start;
 							if (!atStart)
 							{
-								double num13 = (end - start) * (double)value2 / 100.0;
-								num12 = start + num13;
+								double coneSliceVOffset = (end - start) * (double)value2 / 100.0;
+								coneSliceV = start + coneSliceVOffset;
 							}
-							ISurfaceEvaluation coneEvaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(start, num12));
+							ISurfaceEvaluation coneEvaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(start, coneSliceV));
 							IPlane conePlane = new Plane(coneAxis.ProjectPoint(coneEvaluation.Point).Point, coneDirection);
 							ICollection<ISolidBody> innerBodies = SweepSegmentAroundAxis(solidBody3, coneAxis, value, scale, conePlane, out var outerBodies);
 							if (solidBody == null && solidBody2 == null)
@@ -2776,13 +2776,13 @@ namespace OblaLio.UserInterface
 							// A revolved surface is positioned along its U range and evaluated at
 							// the end of V, unlike the cone and cylinder, which are positioned
 							// along V.
-							double num14 = startU;
+							double sliceU = startU;
 							if (!atStart)
 							{
-								double num15 = (endU - startU) * (double)value2 / 100.0;
-								num14 = startU + num15;
+								double sliceUOffset = (endU - startU) * (double)value2 / 100.0;
+								sliceU = startU + sliceUOffset;
 							}
-							ISurfaceEvaluation revolvedEvaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(num14, end));
+							ISurfaceEvaluation revolvedEvaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(sliceU, end));
 							IPlane revolvedPlane = new Plane(revolvedAxis.ProjectPoint(revolvedEvaluation.Point).Point, revolvedDirection);
 							ICollection<ISolidBody> innerBodies2 = SweepSegmentAroundAxis(solidBody3, revolvedAxis, value, scale, revolvedPlane, out var outerBodies2);
 							if (solidBody == null && solidBody2 == null)
@@ -2816,14 +2816,14 @@ namespace OblaLio.UserInterface
 					{
 					case ToleranceValueElementType.ToleranceValueType:
 					{
-						double num28 = FCF.ToleranceValue.Value * 1000.0;
+						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
 						string arg4 = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
-							num28 = FCF.ToleranceValue.Value;
+							shownTolerance = FCF.ToleranceValue.Value;
 							arg4 = Properties.Resources.GDTUnitsInches;
 						}
-						arg3 = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Format(Properties.Resources.GDTToleranceValueShapeCircularRunoutText, arg), num28, arg4);
+						arg3 = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Format(Properties.Resources.GDTToleranceValueShapeCircularRunoutText, arg), shownTolerance, arg4);
 						arg3 = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg3 + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (arg3 + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
@@ -2874,24 +2874,24 @@ namespace OblaLio.UserInterface
 				foreach (IEdge item in edges)
 				{
 					Point3D startVertexPoint = item.StartVertexPoint;
-					double num = 0.0;
+					double sliceRadius = 0.0;
 					if (item.Curve is Circle circle)
 					{
-						num = circle.Radius;
+						sliceRadius = circle.Radius;
 					}
 					Direction direction = FaceGeometry.Normal(firstFace, startVertexPoint);
 					ILine line = new Line(startVertexPoint, direction);
 					_ = ((ICurve)axis).TryIntersectLine(default(Interval), line, 1000.0, out var _);
 					Direction direction2 = ((IHasDirection)line).Direction;
-					double num2 = tolerance / 2.0 * scale;
+					double halfLength = tolerance / 2.0 * scale;
 					// The half-length is capped at the slice circle radius. A slice edge that is
 					// not a circle leaves that radius at 0, so its segment collapses.
-					if (num2 > num)
+					if (halfLength > sliceRadius)
 					{
-						num2 = num;
-						optionsPanel.ExaggerationGroup.TextBox.SetValue(num * 10000.0);
+						halfLength = sliceRadius;
+						optionsPanel.ExaggerationGroup.TextBox.SetValue(sliceRadius * 10000.0);
 					}
-					Vector vector = direction2.UnitVector * num2;
+					Vector vector = direction2.UnitVector * halfLength;
 					Point3D point3D = startVertexPoint + vector;
 					Point3D point3D2 = startVertexPoint - vector;
 					ITrimmedCurve segment = new LineSegment(point3D, point3D2);
@@ -3050,19 +3050,19 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private static double FindMmcSize(IFeatureControlFrame fcf)
 		{
-			double num = 0.0;
+			double mmcSize = 0.0;
 			foreach (IDimensionRepresentation child in ((IEvaluation)fcf.Feature).GetChildren<IDimensionRepresentation>())
 			{
 				DimensionTolerance tolerance = child.Tolerance;
 				double plus = tolerance.Plus;
 				double minus = tolerance.Minus;
-				num = Math.Abs(plus - minus);
+				mmcSize = Math.Abs(plus - minus);
 				if (tolerance.Type == DimensionToleranceType.Asymmetric)
 				{
 					return plus * 2.0;
 				}
 			}
-			return num;
+			return mmcSize;
 		}
 
 		/// <summary>
@@ -3192,7 +3192,7 @@ namespace OblaLio.UserInterface
 			using (new SetPartition(Partition.Masters))
 			{
 				ISolidBody solidBody = null;
-				bool flag = true;
+				bool isFirstFace = true;
 				combinedInnerBody = null;
 				if (minus == 0.0 || plus == 0.0)
 				{
@@ -3210,8 +3210,8 @@ namespace OblaLio.UserInterface
 					INominalBody parent = item.GetParent<INominalBody>();
 					// Each side gets half of its tolerance, scaled for visibility. For example,
 					// minus = plus = 0.02 with scale 10 gives 0.1 on each side of the face.
-					double num = minus / 2.0 * scale;
-					double num2 = plus / 2.0 * scale;
+					double innerThickness = minus / 2.0 * scale;
+					double outerThickness = plus / 2.0 * scale;
 					ISolidBody solidBody2 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
 					ISolidBody iSolidBody = solidBody2.Copy();
 					// Equal values, or equal magnitudes with opposite signs, count as symmetric,
@@ -3220,24 +3220,24 @@ namespace OblaLio.UserInterface
 					{
 						if (simpleThicken)
 						{
-							solidBody2.Thicken(num2, true);
+							solidBody2.Thicken(outerThickness, true);
 						}
 						else
 						{
-							solidBody2.Thicken(num2, false);
-							iSolidBody.Thicken(0.0 - num2, false);
+							solidBody2.Thicken(outerThickness, false);
+							iSolidBody.Thicken(0.0 - outerThickness, false);
 						}
 					}
 					else
 					{
-						solidBody2.Thicken(num2, false);
+						solidBody2.Thicken(outerThickness, false);
 						// The inner offset must always point against the outer one, so a positive
 						// minus value is flipped to negative before thickening.
-						if (num > 0.0)
+						if (innerThickness > 0.0)
 						{
-							num *= -1.0;
+							innerThickness *= -1.0;
 						}
-						iSolidBody.Thicken(num, false);
+						iSolidBody.Thicken(innerThickness, false);
 						// With simpleThicken the two halves are fused into one body and no
 						// separate inner body is reported.
 						if (simpleThicken)
@@ -3253,14 +3253,14 @@ namespace OblaLio.UserInterface
 					// The first face seeds the result bodies, and every later face is merged in as
 					// a disjoint lump, so a multi-face feature yields one outer body and one inner
 					// body.
-					if (flag)
+					if (isFirstFace)
 					{
 						solidBody = solidBody2;
 						if (!simpleThicken)
 						{
 							combinedInnerBody = iSolidBody;
 						}
-						flag = false;
+						isFirstFace = false;
 					}
 					else
 					{
