@@ -32,27 +32,27 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            bool flag = OblaLio.SheetMetal.SheetMetalHelper.IsAllEdgesOnSheetMetalObjectsOrJunctions(base.Window.RootContext.Selection);
-            if (flag)
+            bool allSheetMetalEdges = OblaLio.SheetMetal.SheetMetalHelper.IsAllEdgesOnSheetMetalObjectsOrJunctions(base.Window.RootContext.Selection);
+            if (allSheetMetalEdges)
             {
                 return;
             }
             // In section mode with the sketcher license, nominal bodies get no handles. When datum
             // sketch tracking is active, items outside a sketch curve container and datums also
             // get none.
-            bool flag2 = License.Instance.IsSuperSketcherEnabled && base.Window.SectionMode == SectionMode.Section;
-            if (flag2)
+            bool sectionSketching = License.Instance.IsSuperSketcherEnabled && base.Window.SectionMode == SectionMode.Section;
+            if (sectionSketching)
             {
-                bool flag3 = this.TransformSelectionCache.ModifiedSelection.OfType<INominalBody>().Any<INominalBody>();
-                if (flag3)
+                bool anyBody = this.TransformSelectionCache.ModifiedSelection.OfType<INominalBody>().Any<INominalBody>();
+                if (anyBody)
                 {
                     return;
                 }
-                bool flag4 = DCMDataManagerBase.Instance.IsFeatureTracksSuperSketching && base.Window?.ActiveDatumForSketching != null;
-                if (flag4)
+                bool datumSketching = DCMDataManagerBase.Instance.IsFeatureTracksSuperSketching && base.Window?.ActiveDatumForSketching != null;
+                if (datumSketching)
                 {
-                    bool flag5 = this.TransformSelectionCache.ModifiedSelection.Any((IEvaluation p) => p.GetParent<IDCMSketchCurveContainer>() == null || p is IDatumBase);
-                    if (flag5)
+                    bool anyOutsideSketch = this.TransformSelectionCache.ModifiedSelection.Any((IEvaluation p) => p.GetParent<IDCMSketchCurveContainer>() == null || p is IDatumBase);
+                    if (anyOutsideSketch)
                     {
                         return;
                     }
@@ -64,8 +64,8 @@ namespace OblaLio.UserInterface
             PlacementFreedomType freedom;
             CurvedPatternGenerator transformsAlongCurve;
             IFrame handleFrame = this.GetHandleFrame(out transformsAlongCurve, out allowRotation, out allowMirror, out freedom, out transformations);
-            bool flag6 = handleFrame == null;
-            if (flag6)
+            bool noHandleFrame = handleFrame == null;
+            if (noHandleFrame)
             {
                 // Casting -1 to the enum sets every flag bit. This cannot match any real set of
                 // transformations, so any later comparison sees a change.
@@ -76,8 +76,8 @@ namespace OblaLio.UserInterface
             {
                 // Unfolded sheet metal parts get no handles, except when sheet metal behavior or
                 // unfold info exists and the selected faces form a sheet metal hole.
-                bool flag7 = this.TransformSelectionCache.IsUnfoldedSheetMetalPart && ((this.TransformSelectionCache.SheetMetalBehavior == null && this.TransformSelectionCache.SheetMetalUnfoldInfo == null) || !SheetMetalHelper.IsSheetMetalHole(this.TransformSelectionCache.SelectedFaces));
-                if (flag7)
+                bool unfoldedWithoutHole = this.TransformSelectionCache.IsUnfoldedSheetMetalPart && ((this.TransformSelectionCache.SheetMetalBehavior == null && this.TransformSelectionCache.SheetMetalUnfoldInfo == null) || !SheetMetalHelper.IsSheetMetalHole(this.TransformSelectionCache.SelectedFaces));
+                if (unfoldedWithoutHole)
                 {
                     this.RemoveRulerDimension();
                 }
@@ -105,8 +105,8 @@ namespace OblaLio.UserInterface
                     // Only the first registered custom handler may override the allowed
                     // transformations.
                     ICustomMoveToolHandler customMoveToolHandler = ApplicationManager.Application.CustomMoveToolHandlers.FirstOrDefault<ICustomMoveToolHandler>();
-                    bool flag10 = customMoveToolHandler != null;
-                    if (flag10)
+                    bool hasCustomHandler = customMoveToolHandler != null;
+                    if (hasCustomHandler)
                     {
                         transformations = customMoveToolHandler.GetOverrideTransformations(base.Window.RootContext.Selection, transformations);
                     }
@@ -116,8 +116,8 @@ namespace OblaLio.UserInterface
                     // are refreshed.
                     TransformTool.JournalPlaceHandlesAction.PlaceHandlesAction placeHandles = delegate (TransformTool.JournaledOrientation journaledOrientation)
                     {
-                        bool flag12 = !this.setupFromProxy;
-                        if (flag12)
+                        bool notFromProxy = !this.setupFromProxy;
+                        if (notFromProxy)
                         {
                             this.RemoveHandles();
                             this.PlaceTransformHandles(base.Window, journaledOrientation.frame, journaledOrientation.flipX, journaledOrientation.flipY, journaledOrientation.radius, this.mode, plane, plane2, datum, transformsAlongCurve, transformations);
@@ -128,8 +128,8 @@ namespace OblaLio.UserInterface
                     TransformTool.JournaledOrientation orientation = new TransformTool.JournaledOrientation(handleFrame, allowRotation, allowMirror, radius);
                     // While the dimension stalker command runs or selection validation is
                     // suspended, handles are placed directly without writing a journal entry.
-                    bool flag11 = !(this.Session.CurrentCommand is TransformToolDimensionStalker.DimensionStalkerCommand) && !(bool)SetSelectionCommand.SuspendValidation;
-                    if (flag11)
+                    bool journalPlacement = !(this.Session.CurrentCommand is TransformToolDimensionStalker.DimensionStalkerCommand) && !(bool)SetSelectionCommand.SuspendValidation;
+                    if (journalPlacement)
                     {
                         this.editHandlesAction.WriteAndExecute(orientation, placeHandles);
                     }
@@ -139,8 +139,8 @@ namespace OblaLio.UserInterface
                     }
                     // Focus is moved by freedom only when no handle was selected before. Otherwise
                     // UpdateSelectedHandle keeps the user's earlier choice.
-                    bool flag13 = previousSelectedHandle == null;
-                    if (flag13)
+                    bool noHandleSelectedBefore = previousSelectedHandle == null;
+                    if (noHandleSelectedBefore)
                     {
                         this.FocusHandlesBasedOnFreedom(freedom);
                     }
@@ -158,11 +158,11 @@ namespace OblaLio.UserInterface
             Nullable<Point3D> commonBasePoint = default(Point3D?);
             foreach (ICustomObject current in this.selectionCache.Selection.OfType<ICustomObject>())
             {
-                bool flag = current.TryGetPositionOrigin(ref point3D);
-                if (flag)
+                bool hasOrigin = current.TryGetPositionOrigin(ref point3D);
+                if (hasOrigin)
                 {
-                    bool flag2 = commonBasePoint.HasValue && commonBasePoint.Value != point3D;
-                    if (flag2)
+                    bool originDiffers = commonBasePoint.HasValue && commonBasePoint.Value != point3D;
+                    if (originDiffers)
                     {
                         return default(Point3D?);
                     }
@@ -182,35 +182,35 @@ namespace OblaLio.UserInterface
             foreach (IInteractionHandler current in base.Handles)
             {
                 TranslateHandle translateHandle = current as TranslateHandle;
-                bool flag = translateHandle != null;
-                if (flag)
+                bool isTranslateHandle = translateHandle != null;
+                if (isTranslateHandle)
                 {
                     HandleAxis handleAxis = translateHandle.HandleAxis;
-                    bool flag2 = handleAxis != HandleAxis.X && handleAxis != HandleAxis.Y;
-                    if (flag2)
+                    bool notXOrY = handleAxis != HandleAxis.X && handleAxis != HandleAxis.Y;
+                    if (notXOrY)
                     {
                         handleAxis = translateHandle.HandleAxis;
-                        bool flag3 = handleAxis == HandleAxis.Z && freedom == PlacementFreedomType.Translate;
-                        if (flag3)
+                        bool isZForTranslate = handleAxis == HandleAxis.Z && freedom == PlacementFreedomType.Translate;
+                        if (isZForTranslate)
                         {
                             this.SelectedHandle = (this.FocusedHandle = current);
                         }
                     }
                 }
                 RotateHandle rotateHandle = current as RotateHandle;
-                bool flag4 = rotateHandle != null;
-                if (flag4)
+                bool isRotateHandle = rotateHandle != null;
+                if (isRotateHandle)
                 {
-                    bool flag5 = !(rotateHandle is RotateToolHandle);
-                    if (flag5)
+                    bool isMainRotateHandle = !(rotateHandle is RotateToolHandle);
+                    if (isMainRotateHandle)
                     {
                         HandleAxis handleAxis = rotateHandle.HandleAxis;
-                        bool flag6 = handleAxis != HandleAxis.X && handleAxis != HandleAxis.Y;
-                        if (flag6)
+                        bool rotateNotXOrY = handleAxis != HandleAxis.X && handleAxis != HandleAxis.Y;
+                        if (rotateNotXOrY)
                         {
                             handleAxis = rotateHandle.HandleAxis;
-                            bool flag7 = handleAxis == HandleAxis.Z && freedom == PlacementFreedomType.Rotate;
-                            if (flag7)
+                            bool isZForRotate = handleAxis == HandleAxis.Z && freedom == PlacementFreedomType.Rotate;
+                            if (isZForRotate)
                             {
                                 this.SelectedHandle = (this.FocusedHandle = current);
                             }
@@ -236,8 +236,8 @@ namespace OblaLio.UserInterface
         {
             // An empty face selection is rejected here because FirstSelectedFace is used right
             // after this check.
-            bool flag = !this.selectionCache.IsFoldedSheetMetalPart || this.selectionCache.SelectedFaces.Count == 0;
-            if (!flag)
+            bool notFoldedOrNoFaces = !this.selectionCache.IsFoldedSheetMetalPart || this.selectionCache.SelectedFaces.Count == 0;
+            if (!notFoldedOrNoFaces)
             {
                 ISheetMetalBase sheetMetalBase = null;
                 ISheetMetalBehavior sheetMetalBehavior = this.selectionCache.SheetMetalBehavior;
@@ -246,33 +246,33 @@ namespace OblaLio.UserInterface
                 IFrame handleFrame = SheetMetalCommandHelper.GetFrameForRotation(sheetMetalBehavior, firstSelectedFace, selectionPoint.ApproximatePoint, out sheetMetalBase);
                 // The bend handle is built only when the feature under the selected face is a
                 // junction. Walls and other features get no bend handle.
-                bool flag2 = !(sheetMetalBase is ISheetMetalJunction);
-                if (!flag2)
+                bool notJunction = !(sheetMetalBase is ISheetMetalJunction);
+                if (!notJunction)
                 {
                     ISheetMetalJunction sheetMetalJunction = sheetMetalBase as ISheetMetalJunction;
                     INominalFace nominalFace;
                     INominalFace nominalFace2;
-                    bool flag3 = SheetMetalBendHelper.TryGetBendFaces(sheetMetalBehavior, sheetMetalJunction, out nominalFace, out nominalFace2);
-                    if (flag3)
+                    bool foundBendFaces = SheetMetalBendHelper.TryGetBendFaces(sheetMetalBehavior, sheetMetalJunction, out nominalFace, out nominalFace2);
+                    if (foundBendFaces)
                     {
                         ILine line = null;
                         INominalFace nominalFace3 = null;
                         // The bend face next to the selected face gives the rotation axis. When
                         // the first bend face matches, the axis has to pass through the handle
                         // center. Otherwise the handle would circle a point off the bend.
-                        bool flag4 = nominalFace.AdjacentFaces.Contains(firstSelectedFace);
-                        if (flag4)
+                        bool nextToFirstBendFace = nominalFace.AdjacentFaces.Contains(firstSelectedFace);
+                        if (nextToFirstBendFace)
                         {
                             nominalFace3 = nominalFace;
                             IHasAxis hasAxis = ((IHasSurface)((IDesignFace)nominalFace3).ModelerFace).Surface as IHasAxis;
-                            bool flag5 = hasAxis == null;
-                            if (flag5)
+                            bool noAxis = hasAxis == null;
+                            if (noAxis)
                             {
                                 return;
                             }
                             line = hasAxis.Axis;
-                            bool flag6 = !((ISpatial)line).ContainsPoint(center);
-                            if (flag6)
+                            bool axisMissesCenter = !((ISpatial)line).ContainsPoint(center);
+                            if (axisMissesCenter)
                             {
                                 return;
                             }
@@ -282,79 +282,79 @@ namespace OblaLio.UserInterface
                             // For the second bend face the test is weaker. The offset from the
                             // rotation frame origin to the center only has to be zero or parallel
                             // to the bend axis.
-                            bool flag7 = nominalFace2.AdjacentFaces.Contains(firstSelectedFace);
-                            if (flag7)
+                            bool nextToSecondBendFace = nominalFace2.AdjacentFaces.Contains(firstSelectedFace);
+                            if (nextToSecondBendFace)
                             {
                                 nominalFace3 = nominalFace2;
                                 IHasAxis hasAxis2 = ((IHasSurface)((IDesignFace)nominalFace3).ModelerFace).Surface as IHasAxis;
-                                bool flag8 = hasAxis2 == null;
-                                if (flag8)
+                                bool noSecondAxis = hasAxis2 == null;
+                                if (noSecondAxis)
                                 {
                                     return;
                                 }
                                 Vector vector = center - handleFrame.Origin;
                                 Direction direction = vector.Direction;
                                 line = hasAxis2.Axis;
-                                bool flag9 = !direction.IsZero && !direction.IsParallelTo(line.Direction);
-                                if (flag9)
+                                bool offsetNotAlongAxis = !direction.IsZero && !direction.IsParallelTo(line.Direction);
+                                if (offsetNotAlongAxis)
                                 {
                                     return;
                                 }
                             }
                         }
-                        bool flag10 = nominalFace3 == null;
-                        if (!flag10)
+                        bool noBendFace = nominalFace3 == null;
+                        if (!noBendFace)
                         {
                             // The bend arc angle, in radians, decides which way the handle's
                             // reference direction points further down.
                             SheetMetalBendGeometry sheetMetalBendGeometry = SheetMetalBendGeometry.Find(nominalFace3.GetMaster<INominalFace>(), sheetMetalBehavior.Thickness);
-                            bool flag11 = sheetMetalBendGeometry == null;
-                            if (!flag11)
+                            bool noBendGeometry = sheetMetalBendGeometry == null;
+                            if (!noBendGeometry)
                             {
-                                double num;
-                                bool flag12 = !sheetMetalBendGeometry.ComputeBendArcAngle(out num);
-                                if (!flag12)
+                                double bendArcAngle;
+                                bool noArcAngle = !sheetMetalBendGeometry.ComputeBendArcAngle(out bendArcAngle);
+                                if (!noArcAngle)
                                 {
                                     INominalFace nominalFace4 = firstSelectedFace;
                                     // The selected wall face must have an opposite sheet face.
                                     // That face is used to work out which junction edge the
                                     // selection belongs to.
                                     INominalFace sheetOffsetFace = SheetMetalGeometry.GetSheetOffsetFace(nominalFace4);
-                                    bool flag13 = sheetOffsetFace == null;
-                                    if (!flag13)
+                                    bool noOffsetFace = sheetOffsetFace == null;
+                                    if (!noOffsetFace)
                                     {
-                                        ICollection<INominalFace> collection = new List<INominalFace>();
-                                        ICollection<INominalFace> collection2 = new List<INominalFace>();
+                                        ICollection<INominalFace> firstEdgeFaces = new List<INominalFace>();
+                                        ICollection<INominalFace> secondEdgeFaces = new List<INominalFace>();
                                         // The master junction's edge faces are mapped to their
                                         // occurrences in this context. That way the Contains
                                         // checks below compare faces from the same occurrence as
                                         // the selection.
                                         foreach (INominalFace master in sheetMetalJunction.GetMaster<ISheetMetalJunction>().FirstEdge.Faces)
                                         {
-                                            collection.Add(((IEvaluation)sheetMetalJunction).GetEquivalentOccurrence<INominalFace>(master));
+                                            firstEdgeFaces.Add(((IEvaluation)sheetMetalJunction).GetEquivalentOccurrence<INominalFace>(master));
                                         }
                                         foreach (INominalFace master2 in sheetMetalJunction.GetMaster<ISheetMetalJunction>().SecondEdge.Faces)
                                         {
-                                            collection2.Add(((IEvaluation)sheetMetalJunction).GetEquivalentOccurrence<INominalFace>(master2));
+                                            secondEdgeFaces.Add(((IEvaluation)sheetMetalJunction).GetEquivalentOccurrence<INominalFace>(master2));
                                         }
                                         IPlane plane = ((IDesignFace)nominalFace4).ModelerFace.GetSurface<IPlane>();
                                         // Takes the faces of the opposite edge: if either side of
                                         // the selected wall is on the first edge, the other wall
                                         // is on the second edge, and the reverse.
-                                        ICollection<INominalFace> collection3 = collection.Contains(nominalFace4) || collection.Contains(sheetOffsetFace) ? collection2 : collection;
+                                        ICollection<INominalFace> otherEdgeFaces = firstEdgeFaces.Contains(nominalFace4) || firstEdgeFaces.Contains(sheetOffsetFace) ? secondEdgeFaces : firstEdgeFaces;
                                         INominalFace nominalFace5 = null;
-                                        foreach (INominalFace nominalFace6 in collection3)
+                                        foreach (INominalFace nominalFace6 in otherEdgeFaces)
                                         {
                                             // Skips the bend faces and keeps the first remaining
                                             // face on the other side. If that face does not touch
                                             // the bend face, its offset face is used instead. The
                                             // loop always stops at the first face that is not a
                                             // bend face.
-                                            bool flag14 = nominalFace6 != nominalFace && nominalFace6 != nominalFace2;
-                                            if (flag14)
+                                            bool isNotBendFace = nominalFace6 != nominalFace && nominalFace6 != nominalFace2;
+                                            if (isNotBendFace)
                                             {
-                                                bool flag15 = nominalFace3.AdjacentFaces.Contains(nominalFace6);
-                                                if (flag15)
+                                                bool touchesBendFace = nominalFace3.AdjacentFaces.Contains(nominalFace6);
+                                                if (touchesBendFace)
                                                 {
                                                     nominalFace5 = nominalFace6;
                                                     break;
@@ -363,15 +363,15 @@ namespace OblaLio.UserInterface
                                                 break;
                                             }
                                         }
-                                        bool flag16 = nominalFace5 == null;
-                                        if (!flag16)
+                                        bool noOtherWall = nominalFace5 == null;
+                                        if (!noOtherWall)
                                         {
                                             IPlane plane2 = ((IDesignFace)nominalFace5).ModelerFace.GetSurface<IPlane>();
                                             // Both walls must be planar, because the in-plane
                                             // directions below come from projecting onto those
                                             // planes.
-                                            bool flag17 = plane == null || plane2 == null;
-                                            if (!flag17)
+                                            bool wallNotPlanar = plane == null || plane2 == null;
+                                            if (!wallNotPlanar)
                                             {
                                                 // The bend face midpoint is projected onto the bend
                                                 // axis. The vector from the midpoint to that foot,
@@ -385,8 +385,8 @@ namespace OblaLio.UserInterface
                                                 Direction direction2 = vector.Direction;
                                                 vector = ((IHasSurface)plane2).ProjectPoint(hitPoint).Point - ((IHasSurface)plane2).ProjectPoint(point3D).Point;
                                                 Direction direction3 = vector.Direction;
-                                                bool flag18 = direction2.IsZero || direction3.IsZero;
-                                                if (!flag18)
+                                                bool noWallDirection = direction2.IsZero || direction3.IsZero;
+                                                if (!noWallDirection)
                                                 {
                                                     vector = Vector.Cross(direction3, line.Direction);
                                                     Direction direction4 = vector.Direction;
@@ -395,19 +395,19 @@ namespace OblaLio.UserInterface
                                                     // direction. Above pi it is turned to the opposite
                                                     // side, so the arc starts on the correct side of the
                                                     // fold.
-                                                    bool flag19 = num <= 3.141592653589793;
-                                                    if (flag19)
+                                                    bool bendUpToPi = bendArcAngle <= 3.141592653589793;
+                                                    if (bendUpToPi)
                                                     {
-                                                        bool flag20 = Vector.Dot(direction2, direction4) < 0.0;
-                                                        if (flag20)
+                                                        bool pointsAway = Vector.Dot(direction2, direction4) < 0.0;
+                                                        if (pointsAway)
                                                         {
                                                             direction4 = -direction4;
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        bool flag21 = Vector.Dot(direction2, direction4) > 0.0;
-                                                        if (flag21)
+                                                        bool pointsAlong = Vector.Dot(direction2, direction4) > 0.0;
+                                                        if (pointsAlong)
                                                         {
                                                             direction4 = -direction4;
                                                         }
@@ -417,8 +417,8 @@ namespace OblaLio.UserInterface
                                                     // axis, which keeps the handle from lying exactly on
                                                     // the bend geometry. With no scene this step is
                                                     // skipped.
-                                                    bool flag22 = window.Scenes.Count > 0;
-                                                    if (flag22)
+                                                    bool hasScene = window.Scenes.Count > 0;
+                                                    if (hasScene)
                                                     {
                                                         point3D2 += line.Direction * window.Scenes[0].PixelSize;
                                                     }
@@ -450,19 +450,19 @@ namespace OblaLio.UserInterface
         /// </summary>
         private void GrayOutIrrelevantMoveHandles(Point3D center)
         {
-            bool flag = !IncubatorOptions.SheetMetalGrayoutMoveHandle || this.SelectionCache.SheetMetalBehavior == null;
-            if (!flag)
+            bool notApplicable = !IncubatorOptions.SheetMetalGrayoutMoveHandle || this.SelectionCache.SheetMetalBehavior == null;
+            if (!notApplicable)
             {
-                bool flag2 = this.SelectionCache.SelectedFaces.Count != this.SelectionCache.Selection.Count;
-                if (!flag2)
+                bool notAllFaces = this.SelectionCache.SelectedFaces.Count != this.SelectionCache.Selection.Count;
+                if (!notAllFaces)
                 {
                     ICollection<INominalFace> selectedFaces = this.SelectionCache.SelectedFaces;
                     foreach (INominalFace current in selectedFaces)
                     {
                         // If any selected face is not a wall face, the method returns and every
                         // handle keeps its state.
-                        bool flag3 = !SheetMetalHelper.IsWallFace(current, null, true);
-                        if (flag3)
+                        bool notWallFace = !SheetMetalHelper.IsWallFace(current, null, true);
+                        if (notWallFace)
                         {
                             return;
                         }
@@ -474,46 +474,46 @@ namespace OblaLio.UserInterface
                     SheetMetalCommandHelper.GetFrameForRotation(sheetMetalBehavior, firstSelectedFace, new Nullable<Point3D>(center), out sheetMetalBase);
                     // Handles are changed only when the wall borders a junction. For any other
                     // feature the method returns before either handle pass.
-                    bool flag4 = sheetMetalBase is ISheetMetalJunction;
-                    if (flag4)
+                    bool isJunction = sheetMetalBase is ISheetMetalJunction;
+                    if (isJunction)
                     {
                         ISheetMetalJunction sheetMetalJunction = sheetMetalBase as ISheetMetalJunction;
                         INominalFace nominalFace;
                         INominalFace nominalFace2;
-                        bool flag5 = SheetMetalBendHelper.TryGetBendFaces(sheetMetalBehavior, sheetMetalJunction, out nominalFace, out nominalFace2);
-                        if (flag5)
+                        bool foundBendFaces = SheetMetalBendHelper.TryGetBendFaces(sheetMetalBehavior, sheetMetalJunction, out nominalFace, out nominalFace2);
+                        if (foundBendFaces)
                         {
                             IHasAxis hasAxis = null;
                             INominalFace nominalFace3 = null;
-                            bool flag6 = nominalFace.AdjacentFaces.Contains(firstSelectedFace);
-                            if (flag6)
+                            bool nextToFirstBendFace = nominalFace.AdjacentFaces.Contains(firstSelectedFace);
+                            if (nextToFirstBendFace)
                             {
                                 nominalFace3 = nominalFace;
                                 hasAxis = (((IHasSurface)((IDesignFace)nominalFace3).ModelerFace).Surface as IHasAxis);
                             }
                             else
                             {
-                                bool flag7 = nominalFace2.AdjacentFaces.Contains(firstSelectedFace);
-                                if (flag7)
+                                bool nextToSecondBendFace = nominalFace2.AdjacentFaces.Contains(firstSelectedFace);
+                                if (nextToSecondBendFace)
                                 {
                                     nominalFace3 = nominalFace2;
                                     hasAxis = (((IHasSurface)((IDesignFace)nominalFace3).ModelerFace).Surface as IHasAxis);
                                 }
                             }
-                            bool flag8 = hasAxis != null && nominalFace3 != null;
-                            if (flag8)
+                            bool hasBendAxis = hasAxis != null && nominalFace3 != null;
+                            if (hasBendAxis)
                             {
                                 foreach (IInteractionHandler current2 in base.Handles)
                                 {
                                     RotateHandle rotateHandle = current2 as RotateHandle;
-                                    bool flag9 = rotateHandle != null;
-                                    if (flag9)
+                                    bool isBendRotateHandle = rotateHandle != null;
+                                    if (isBendRotateHandle)
                                     {
                                         // Rotate handles whose axis is not parallel to the bend
                                         // axis are disabled, but only while the adjacent bend face
                                         // is planar.
-                                        bool flag10 = !rotateHandle.Direction.IsParallelTo(hasAxis.Axis.Direction) && ((IDesignFace)nominalFace3).ModelerFace.SurfaceType == SurfaceType.Plane;
-                                        if (flag10)
+                                        bool crossesBendAxis = !rotateHandle.Direction.IsParallelTo(hasAxis.Axis.Direction) && ((IDesignFace)nominalFace3).ModelerFace.SurfaceType == SurfaceType.Plane;
+                                        if (crossesBendAxis)
                                         {
                                             rotateHandle.IsEnabled = false;
                                         }
@@ -535,126 +535,126 @@ namespace OblaLio.UserInterface
                         if (isEnabled)
                         {
                             TranslateHandle translateHandle = current3 as TranslateHandle;
-                            bool flag11 = translateHandle != null;
-                            if (flag11)
+                            bool isTranslateHandle = translateHandle != null;
+                            if (isTranslateHandle)
                             {
                                 // Starts as true only for an empty face list, so an empty
                                 // selection leaves the handle enabled. Dead faces are skipped and
                                 // leave the value as it is.
-                                bool flag12 = selectedFaces.IsEmpty<INominalFace>();
+                                bool translateEnabled = selectedFaces.IsEmpty<INominalFace>();
                                 foreach (INominalFace current4 in selectedFaces)
                                 {
-                                    bool flag13 = NominalHelper.IsAlive(current4);
-                                    if (flag13)
+                                    bool isAlive = NominalHelper.IsAlive(current4);
+                                    if (isAlive)
                                     {
                                         IPlane plane = ((IDesignFace)current4).ModelerFace.GetSurface<IPlane>();
                                         // A translate handle stays enabled when it is not in the
                                         // face plane, that is, when it is not perpendicular to the
                                         // face normal or the face is not planar.
-                                        bool flag14 = plane == null || !translateHandle.Direction.IsPerpendicularTo(plane.Direction);
-                                        if (flag14)
+                                        bool leavesFacePlane = plane == null || !translateHandle.Direction.IsPerpendicularTo(plane.Direction);
+                                        if (leavesFacePlane)
                                         {
-                                            flag12 = true;
+                                            translateEnabled = true;
                                         }
                                         else
                                         {
-                                            bool flag15 = true;
+                                            bool allNeighboursWalls = true;
                                             foreach (INominalFace current5 in current4.AdjacentFaces)
                                             {
                                                 // An in-plane move is allowed when all adjacent
                                                 // faces are wall or wall side faces. It is also
                                                 // allowed when a bend relief portion face has its
                                                 // normal parallel to the handle.
-                                                bool flag16 = !SheetMetalHelper.IsWallFace(current5, null, true) && !SheetMetalHelper.IsWallSideFace(current5, null, true);
-                                                if (flag16)
+                                                bool notWallOrSide = !SheetMetalHelper.IsWallFace(current5, null, true) && !SheetMetalHelper.IsWallSideFace(current5, null, true);
+                                                if (notWallOrSide)
                                                 {
-                                                    flag15 = false;
+                                                    allNeighboursWalls = false;
                                                 }
                                                 foreach (ISheetMetalBendRelief current6 in SheetMetalBendRelief.GetBendReliefs(current5))
                                                 {
                                                     foreach (INominalFace current7 in current6.GetFaces(SheetMetalBendReliefFaceType.Portion))
                                                     {
                                                         plane = ((IDesignFace)current7).ModelerFace.GetSurface<IPlane>();
-                                                        bool flag17 = plane != null;
-                                                        if (flag17)
+                                                        bool isPlanar = plane != null;
+                                                        if (isPlanar)
                                                         {
-                                                            bool flag18 = plane.Direction.IsParallelTo(translateHandle.Direction);
-                                                            if (flag18)
+                                                            bool parallelToHandle = plane.Direction.IsParallelTo(translateHandle.Direction);
+                                                            if (parallelToHandle)
                                                             {
-                                                                flag12 = true;
+                                                                translateEnabled = true;
                                                                 break;
                                                             }
                                                         }
                                                     }
-                                                    if (flag12)
+                                                    if (translateEnabled)
                                                     {
                                                         break;
                                                     }
                                                 }
-                                                if (flag12)
+                                                if (translateEnabled)
                                                 {
                                                     break;
                                                 }
                                             }
-                                            bool flag19 = flag15;
-                                            if (flag19)
+                                            bool neighboursAllowMove = allNeighboursWalls;
+                                            if (neighboursAllowMove)
                                             {
-                                                flag12 = true;
+                                                translateEnabled = true;
                                             }
                                         }
-                                        bool flag20 = flag12;
-                                        if (flag20)
+                                        bool translateDecided = translateEnabled;
+                                        if (translateDecided)
                                         {
                                             break;
                                         }
                                     }
                                 }
-                                translateHandle.IsEnabled = flag12;
+                                translateHandle.IsEnabled = translateEnabled;
                             }
                             {
                                 RotateHandle rotateHandle2 = current3 as RotateHandle;
-                                bool flag21 = rotateHandle2 != null;
-                                if (flag21)
+                                bool isRotateHandle = rotateHandle2 != null;
+                                if (isRotateHandle)
                                 {
-                                    bool flag22 = selectedFaces.IsEmpty<INominalFace>();
+                                    bool rotateEnabled = selectedFaces.IsEmpty<INominalFace>();
                                     foreach (INominalFace current8 in selectedFaces)
                                     {
-                                        bool flag23 = NominalHelper.IsAlive(current8);
-                                        if (flag23)
+                                        bool isAliveFace = NominalHelper.IsAlive(current8);
+                                        if (isAliveFace)
                                         {
-                                            bool flag24 = true;
+                                            bool faceAllowsRotate = true;
                                             IPlane plane2 = ((IDesignFace)current8).ModelerFace.GetSurface<IPlane>();
-                                            bool flag25 = plane2 != null;
-                                            if (flag25)
+                                            bool isPlanarFace = plane2 != null;
+                                            if (isPlanarFace)
                                             {
                                                 // A rotate handle whose axis is parallel to a face
                                                 // normal is disabled when the face is not a wall. It
                                                 // is also disabled when a neighbour that is not a
                                                 // side face belongs to a junction or tab. Handles
                                                 // whose axis is not parallel stay enabled.
-                                                bool flag26 = rotateHandle2.Direction.IsParallelTo(plane2.Direction);
-                                                if (flag26)
+                                                bool axisAlongNormal = rotateHandle2.Direction.IsParallelTo(plane2.Direction);
+                                                if (axisAlongNormal)
                                                 {
-                                                    bool flag27 = !SheetMetalHelper.IsWallFace(current8, null, true);
-                                                    if (flag27)
+                                                    bool faceNotWall = !SheetMetalHelper.IsWallFace(current8, null, true);
+                                                    if (faceNotWall)
                                                     {
-                                                        flag24 = false;
+                                                        faceAllowsRotate = false;
                                                     }
                                                     else
                                                     {
                                                         foreach (INominalFace nominalFace4 in current8.AdjacentFaces)
                                                         {
-                                                            bool flag28 = !SheetMetalHelper.IsWallSideFace(nominalFace4, null, true);
-                                                            if (flag28)
+                                                            bool notWallSide = !SheetMetalHelper.IsWallSideFace(nominalFace4, null, true);
+                                                            if (notWallSide)
                                                             {
                                                                 ISheetMetalBase sheetMetalBase2;
-                                                                bool flag29 = SheetMetalHelper.TryGetSheetMetalFeature(nominalFace4, out sheetMetalBase2, null);
-                                                                if (flag29)
+                                                                bool hasFeature = SheetMetalHelper.TryGetSheetMetalFeature(nominalFace4, out sheetMetalBase2, null);
+                                                                if (hasFeature)
                                                                 {
-                                                                    bool flag30 = sheetMetalBase2 is ISheetMetalJunction || sheetMetalBase2 is ISheetMetalTab;
-                                                                    if (flag30)
+                                                                    bool isJunctionOrTab = sheetMetalBase2 is ISheetMetalJunction || sheetMetalBase2 is ISheetMetalTab;
+                                                                    if (isJunctionOrTab)
                                                                     {
-                                                                        flag24 = false;
+                                                                        faceAllowsRotate = false;
                                                                         break;
                                                                     }
                                                                 }
@@ -663,15 +663,15 @@ namespace OblaLio.UserInterface
                                                     }
                                                 }
                                             }
-                                            bool flag31 = flag24;
-                                            if (flag31)
+                                            bool rotateAllowed = faceAllowsRotate;
+                                            if (rotateAllowed)
                                             {
-                                                flag22 = true;
+                                                rotateEnabled = true;
                                                 break;
                                             }
                                         }
                                     }
-                                    rotateHandle2.IsEnabled = flag22;
+                                    rotateHandle2.IsEnabled = rotateEnabled;
                                 }
                             }
                         }
@@ -686,23 +686,23 @@ namespace OblaLio.UserInterface
         /// </summary>
         private bool AllAreLayoutCurvesInDrawingSheet(ICollection<IEvaluation> entities)
         {
-            bool? flag = default(bool?);
+            bool? allLayoutCurves = default(bool?);
             foreach (IEvaluation current in entities)
             {
-                bool? flag2 = flag;
-                bool flag3 = !flag2.HasValue;
-                if (flag3)
+                bool? soFar = allLayoutCurves;
+                bool notYetSet = !soFar.HasValue;
+                if (notYetSet)
                 {
-                    flag = new bool?(true);
+                    allLayoutCurves = new bool?(true);
                 }
-                bool flag4 = current is ISketchCurve && (current as ISketchCurve).Parent is DrawingSheet;
-                if (!flag4)
+                bool isLayoutCurve = current is ISketchCurve && (current as ISketchCurve).Parent is DrawingSheet;
+                if (!isLayoutCurve)
                 {
-                    flag = new bool?(false);
+                    allLayoutCurves = new bool?(false);
                     break;
                 }
             }
-            return flag.HasValue && flag.Value;
+            return allLayoutCurves.HasValue && allLayoutCurves.Value;
         }
 
         private void PlaceTransformHandles(IInteractionWindow window, IFrame frame, bool flipX, bool flipY, double radius, TransformToolMode mode, IPlane snapPlaneTranslate, IPlane snapPlaneRotate, IDatumBase datum, CurvedPatternGenerator transformsAlongCurve, Transformations transformations)
@@ -714,112 +714,112 @@ namespace OblaLio.UserInterface
             Point3D origin = frame.Origin;
             // Flipping reverses only the in-plane X and Y axes. Z is left as is, so it may no
             // longer follow the right-hand rule.
-            Direction direction = flipX ? (-frame.DirX) : frame.DirX;
-            Direction direction2 = flipY ? (-frame.DirY) : frame.DirY;
+            Direction dirX = flipX ? (-frame.DirX) : frame.DirX;
+            Direction dirY = flipY ? (-frame.DirY) : frame.DirY;
             Direction dirZ = frame.DirZ;
             // A datum that cannot be transformed gets no handles at all, not even the move tool
             // handle.
-            bool flag = datum != null && !DatumHelper.CanTransformDatum(datum);
-            if (!flag)
+            bool datumLocked = datum != null && !DatumHelper.CanTransformDatum(datum);
+            if (!datumLocked)
             {
                 this.InitializeMoveToolHandle(origin, radius, false);
                 // Later handles are centered on the move tool handle's location, which may differ
                 // from the frame origin.
                 origin = this.MoveToolHandle.Location;
-                bool flag2 = transformsAlongCurve != null;
-                if (flag2)
+                bool alongCurve = transformsAlongCurve != null;
+                if (alongCurve)
                 {
                     this.AddHandle(new TranslateHandle(window, snapPlaneTranslate, origin, transformsAlongCurve, radius, HandleAxis.Z));
                 }
                 else
                 {
-                    bool flag3 = TransformHelper.AllSelectionsOnSameDCMDatum(base.Window, null);
+                    bool onSameDatum = TransformHelper.AllSelectionsOnSameDCMDatum(base.Window, null);
                     // Out-of-plane motion is allowed only in section plane mode or when no section
                     // is shown. It is never allowed when all items are on one sketch datum or are
                     // layout curves on a drawing sheet.
-                    bool flag4 = (mode == TransformToolMode.SectionPlane || !base.Window.ShowSection) && !flag3;
-                    bool flag5 = this.AllAreLayoutCurvesInDrawingSheet(this.selectionCache.Selection);
-                    if (flag5)
+                    bool outOfPlaneAllowed = (mode == TransformToolMode.SectionPlane || !base.Window.ShowSection) && !onSameDatum;
+                    bool allLayoutCurves = this.AllAreLayoutCurvesInDrawingSheet(this.selectionCache.Selection);
+                    if (allLayoutCurves)
                     {
-                        flag4 = false;
+                        outOfPlaneAllowed = false;
                     }
-                    bool flag6 = !flag4;
-                    if (flag6)
+                    bool inPlaneOnly = !outOfPlaneAllowed;
+                    if (inPlaneOnly)
                     {
                         transformations = TransformationsHelper.Remove(transformations, Transformations.TranslateZ | Transformations.RotateX | Transformations.RotateY);
                     }
-                    bool flag7 = transformations.Contains(Transformations.TranslateX);
-                    bool flag8 = transformations.Contains(Transformations.TranslateY);
-                    bool flag9 = transformations.Contains(Transformations.TranslateZ);
-                    bool flag10 = flag7;
-                    if (flag10)
+                    bool translateX = transformations.Contains(Transformations.TranslateX);
+                    bool translateY = transformations.Contains(Transformations.TranslateY);
+                    bool translateZ = transformations.Contains(Transformations.TranslateZ);
+                    bool addXHandle = translateX;
+                    if (addXHandle)
                     {
-                        this.AddHandle(new TranslateHandle(window, snapPlaneTranslate, origin, new Line(origin, direction), radius, HandleAxis.X));
+                        this.AddHandle(new TranslateHandle(window, snapPlaneTranslate, origin, new Line(origin, dirX), radius, HandleAxis.X));
                     }
-                    bool flag11 = flag8;
-                    if (flag11)
+                    bool addYHandle = translateY;
+                    if (addYHandle)
                     {
-                        this.AddHandle(new TranslateHandle(window, snapPlaneTranslate, origin, new Line(origin, direction2), radius, HandleAxis.Y));
+                        this.AddHandle(new TranslateHandle(window, snapPlaneTranslate, origin, new Line(origin, dirY), radius, HandleAxis.Y));
                     }
-                    bool flag12 = flag9;
-                    if (flag12)
+                    bool addZHandle = translateZ;
+                    if (addZHandle)
                     {
                         this.AddHandle(new TranslateHandle(window, snapPlaneTranslate, origin, new Line(origin, dirZ), radius, HandleAxis.Z));
                     }
-                    bool flag13 = transformations.Contains(Transformations.RotateZ);
-                    if (flag13)
+                    bool rotateZ = transformations.Contains(Transformations.RotateZ);
+                    if (rotateZ)
                     {
-                        this.AddHandle(new RotateHandle(base.Window, new Circle(origin, direction, direction2, radius), snapPlaneRotate, HandleAxis.Z));
-                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, direction, direction2, radius), HandleAxis.Z, HandleAxis.X));
-                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, direction, direction2, radius), HandleAxis.Z, HandleAxis.Y));
+                        this.AddHandle(new RotateHandle(base.Window, new Circle(origin, dirX, dirY, radius), snapPlaneRotate, HandleAxis.Z));
+                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, dirX, dirY, radius), HandleAxis.Z, HandleAxis.X));
+                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, dirX, dirY, radius), HandleAxis.Z, HandleAxis.Y));
                     }
-                    bool flag14 = transformations.Contains(Transformations.RotateX);
-                    if (flag14)
+                    bool rotateX = transformations.Contains(Transformations.RotateX);
+                    if (rotateX)
                     {
-                        this.AddHandle(new RotateHandle(base.Window, new Circle(origin, direction2, dirZ, radius), snapPlaneRotate, HandleAxis.X));
-                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, direction2, dirZ, radius), HandleAxis.X, HandleAxis.X));
-                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, direction2, dirZ, radius), HandleAxis.X, HandleAxis.Y));
+                        this.AddHandle(new RotateHandle(base.Window, new Circle(origin, dirY, dirZ, radius), snapPlaneRotate, HandleAxis.X));
+                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, dirY, dirZ, radius), HandleAxis.X, HandleAxis.X));
+                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, dirY, dirZ, radius), HandleAxis.X, HandleAxis.Y));
                     }
-                    bool flag15 = transformations.Contains(Transformations.RotateY);
-                    if (flag15)
+                    bool rotateY = transformations.Contains(Transformations.RotateY);
+                    if (rotateY)
                     {
-                        this.AddHandle(new RotateHandle(base.Window, new Circle(origin, dirZ, direction, radius), snapPlaneRotate, HandleAxis.Y));
-                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, dirZ, direction, radius), HandleAxis.Y, HandleAxis.X));
-                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, dirZ, direction, radius), HandleAxis.Y, HandleAxis.Y));
+                        this.AddHandle(new RotateHandle(base.Window, new Circle(origin, dirZ, dirX, radius), snapPlaneRotate, HandleAxis.Y));
+                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, dirZ, dirX, radius), HandleAxis.Y, HandleAxis.X));
+                        this.AddHandle(new RotateToolHandle(window, new Circle(origin, dirZ, dirX, radius), HandleAxis.Y, HandleAxis.Y));
                     }
                     // Plane translate handles are added for all three planes only when X, Y and Z
                     // are all allowed. With X and Y alone, only the XY plane handle is added.
-                    bool flag16 = flag7 && flag8 && flag9;
-                    if (flag16)
+                    bool translateXYZ = translateX && translateY && translateZ;
+                    if (translateXYZ)
                     {
-                        this.AddHandle(new TranslateHandleOnPlane(window, new Circle(origin, direction, direction2, radius), HandleAxis.Z));
-                        this.AddHandle(new TranslateHandleOnPlane(window, new Circle(origin, direction2, dirZ, radius), HandleAxis.X));
-                        this.AddHandle(new TranslateHandleOnPlane(window, new Circle(origin, dirZ, direction, radius), HandleAxis.Y));
+                        this.AddHandle(new TranslateHandleOnPlane(window, new Circle(origin, dirX, dirY, radius), HandleAxis.Z));
+                        this.AddHandle(new TranslateHandleOnPlane(window, new Circle(origin, dirY, dirZ, radius), HandleAxis.X));
+                        this.AddHandle(new TranslateHandleOnPlane(window, new Circle(origin, dirZ, dirX, radius), HandleAxis.Y));
                     }
                     else
                     {
-                        bool flag17 = flag7 && flag8;
-                        if (flag17)
+                        bool translateXY = translateX && translateY;
+                        if (translateXY)
                         {
-                            this.AddHandle(new TranslateHandleOnPlane(window, new Circle(origin, direction, direction2, radius), HandleAxis.Z));
+                            this.AddHandle(new TranslateHandleOnPlane(window, new Circle(origin, dirX, dirY, radius), HandleAxis.Z));
                         }
                     }
                     // Locking is applied after every handle exists, so all lockable handles and
                     // the move tool handle get the same locked state.
-                    bool flag18 = this.selectionCache.AnyLockedBodies || this.selectionCache.AnyAnchoredComponents;
+                    bool locked = this.selectionCache.AnyLockedBodies || this.selectionCache.AnyAnchoredComponents;
                     foreach (IInteractionHandler current in base.Handles)
                     {
                         ILockableHandle lockableHandle = current as ILockableHandle;
-                        bool flag19 = lockableHandle != null;
-                        if (flag19)
+                        bool isLockable = lockableHandle != null;
+                        if (isLockable)
                         {
-                            lockableHandle.IsLocked = flag18;
+                            lockableHandle.IsLocked = locked;
                         }
                         MoveToolHandle moveToolHandle = current as MoveToolHandle;
-                        bool flag20 = moveToolHandle != null;
-                        if (flag20)
+                        bool isMoveToolHandle = moveToolHandle != null;
+                        if (isMoveToolHandle)
                         {
-                            moveToolHandle.IsLocked = flag18;
+                            moveToolHandle.IsLocked = locked;
                         }
                     }
                     // Handles are disabled when the selection is only pinned datums. The sheet
@@ -836,13 +836,13 @@ namespace OblaLio.UserInterface
         {
             // The check needs a non-empty selection. Without it, two empty counts would match and
             // handles would be disabled with nothing selected.
-            bool flag = this.SelectionCache.SelectedPinnedDatum.Count == this.SelectionCache.Selection.Count && this.SelectionCache.Selection.Count > 0;
-            if (flag)
+            bool onlyPinnedDatums = this.SelectionCache.SelectedPinnedDatum.Count == this.SelectionCache.Selection.Count && this.SelectionCache.Selection.Count > 0;
+            if (onlyPinnedDatums)
             {
                 foreach (IInteractionHandler current in base.Handles)
                 {
-                    bool flag2 = current is TranslateHandle || current is RotateHandle;
-                    if (flag2)
+                    bool isTranslateOrRotate = current is TranslateHandle || current is RotateHandle;
+                    if (isTranslateOrRotate)
                     {
                         current.IsEnabled = enabled;
                     }
@@ -855,8 +855,8 @@ namespace OblaLio.UserInterface
             foreach (IInteractionHandler current in base.Handles)
             {
                 ILockableHandle lockableHandle = current as ILockableHandle;
-                bool flag = lockableHandle != null;
-                if (flag)
+                bool isLockable = lockableHandle != null;
+                if (isLockable)
                 {
                     lockableHandle.IsLocked = true;
                 }
