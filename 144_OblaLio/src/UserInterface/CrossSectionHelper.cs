@@ -167,10 +167,10 @@ namespace OblaLio.UserInterface
             }
             Direction directionX;
             Direction directionY;
-            IPlane[] array;
-            ITrimmedCurve[] array2;
+            IPlane[] planes;
+            ITrimmedCurve[] baseProfile;
             // The bool array is all false, with one entry per profile curve.
-            if (!CompositeSectionHelper.TryCreateBaseCuttingData(new bool[cuttingProfile.Length], line, iPlane, false, inputProfilePlane, cuttingProfile, out array2, out directionX, out directionY, out array))
+            if (!CompositeSectionHelper.TryCreateBaseCuttingData(new bool[cuttingProfile.Length], line, iPlane, false, inputProfilePlane, cuttingProfile, out baseProfile, out directionX, out directionY, out planes))
             {
                 return false;
             }
@@ -180,17 +180,17 @@ namespace OblaLio.UserInterface
             {
                 return false;
             }
-            ISectionSegment[] array3;
-            if (!CompositeSectionHelper.TryCreateOffsetSectionSegments(context, array2, input, iPlane, out array3))
+            ISectionSegment[] segments;
+            if (!CompositeSectionHelper.TryCreateOffsetSectionSegments(context, baseProfile, input, iPlane, out segments))
             {
                 return false;
             }
             // Fewer than two segments would leave no step, so the result is rejected.
-            if (array3.Length < 2)
+            if (segments.Length < 2)
             {
                 return false;
             }
-            newSegments = array3;
+            newSegments = segments;
             orientationMoniker = ((IHasMoniker<ITransformInstance>)arrowView.Orientation).Moniker;
             return true;
         }
@@ -291,18 +291,18 @@ namespace OblaLio.UserInterface
                 // mapped back to model space. It becomes the break location of the horizontal
                 // segment when that segment comes first.
                 double param3 = line.ProjectPoint(arrowView.TransformToModel * splitPoint).Param;
-                bool flag = false;
+                bool horizontalFirst = false;
                 // flag true puts the horizontal part first and the aligned part after it. With a
                 // pivot, the split-versus-pivot order decides this. Without one, the drag side
                 // relative to the split decides.
                 if (pivotPoint.HasValue)
                 {
                     double param4 = line2.ProjectPoint(pivotPoint.Value).Param;
-                    flag = param > param4;
+                    horizontalFirst = param > param4;
                 }
                 else
                 {
-                    flag = (param2 > param);
+                    horizontalFirst = (param2 > param);
                 }
                 // The identity and name are captured before Delete, so the new composite section
                 // can take over the same object id and name.
@@ -310,7 +310,7 @@ namespace OblaLio.UserInterface
                 ObjectId objectId = planarSection.Context.Document.GetObjectId(basicMoniker.Id);
                 string name = planarSection.Name;
                 planarSection.Delete();
-                double? num = null;
+                double? pivotOffset = null;
                 Geometry.Point3D point3D = splitPoint;
                 IDerivedGeometry derivedGeometry = null;
                 if (pivotPoint.HasValue)
@@ -320,10 +320,10 @@ namespace OblaLio.UserInterface
                     // The pivot-to-split distance is converted from sheet units to model units by
                     // dividing by the view scale. Example: 20 on the sheet at scale 2 gives 10.
                     // Its sign follows which side comes first.
-                    num = (point3D2 - point3D3).Magnitude / arrowView.Scale;
-                    if (!flag)
+                    pivotOffset = (point3D2 - point3D3).Magnitude / arrowView.Scale;
+                    if (!horizontalFirst)
                     {
-                        num = -num;
+                        pivotOffset = -pivotOffset;
                     }
                     // With a pivot, the aligned part turns about the pivot rather than the split
                     // point.
@@ -350,21 +350,21 @@ namespace OblaLio.UserInterface
                 {
                     derivedPivotModel = new FreePoint(planeModel.Origin);
                 }
-                List<ISectionSegment> list = new List<ISectionSegment>();
+                List<ISectionSegment> segments = new List<ISectionSegment>();
                 // Each order marks its first segment as e_Max and gives it the offset distance.
                 // The second segment gets the default step type and no offset.
-                if (flag)
+                if (horizontalFirst)
                 {
-                    list.Add(new HorizontalSegment(SectionStepType.e_Max, param3, derivedPivotModel, num));
-                    list.Add(new AlignedSegment(SectionStepType.Default, 0.0, derivedGeometry, derivedReference, null));
+                    segments.Add(new HorizontalSegment(SectionStepType.e_Max, param3, derivedPivotModel, pivotOffset));
+                    segments.Add(new AlignedSegment(SectionStepType.Default, 0.0, derivedGeometry, derivedReference, null));
                 }
                 else
                 {
-                    list.Add(new AlignedSegment(SectionStepType.e_Max, 0.0, derivedGeometry, derivedReference, num));
-                    list.Add(new HorizontalSegment(SectionStepType.Default, 0.0, derivedPivotModel, null));
+                    segments.Add(new AlignedSegment(SectionStepType.e_Max, 0.0, derivedGeometry, derivedReference, pivotOffset));
+                    segments.Add(new HorizontalSegment(SectionStepType.Default, 0.0, derivedPivotModel, null));
                 }
                 IMoniker<ITransformInstance> orientationMoniker = ((IHasMoniker<ITransformInstance>)arrowView.Orientation).Moniker;
-                ICompositeCrossSection compositeCrossSection = CompositeCrossSection.Create(arrow.Parent.Parent, derivedPlanarGeometry, orientationMoniker, list.ToArray(), name);
+                ICompositeCrossSection compositeCrossSection = CompositeCrossSection.Create(arrow.Parent.Parent, derivedPlanarGeometry, orientationMoniker, segments.ToArray(), name);
                 // The new definition takes over the deleted section's object id. Usage counts are
                 // then rebuilt, since the id has been reassigned.
                 compositeCrossSection.Context.Document.ReplaceDefinitionId(compositeCrossSection.Definition, objectId);
@@ -470,10 +470,10 @@ namespace OblaLio.UserInterface
                 // The sheet plane is mapped into model space, matching the profile curves, which
                 // are converted to model space below.
                 IPlane planeModel2 = plane.CreateTransformedCopy(transformToModel);
-                List<ITrimmedCurve> list = new List<ITrimmedCurve>();
+                List<ITrimmedCurve> profileCurves = new List<ITrimmedCurve>();
                 foreach (ITrimmedCurve trimmedCurve in result)
                 {
-                    list.Add(TrimmedCurve.Create(trimmedCurve, transformToModel));
+                    profileCurves.Add(TrimmedCurve.Create(trimmedCurve, transformToModel));
                 }
                 BasicMoniker basicMoniker = (BasicMoniker)planarSection.Moniker;
                 ObjectId objectId = planarSection.Context.Document.GetObjectId(basicMoniker.Id);
@@ -481,7 +481,7 @@ namespace OblaLio.UserInterface
                 // The old section is deleted before the new segments are built from its
                 // derivation.
                 planarSection.Delete();
-                if (!TryGetCompositeDerivedGeometry(arrow.Context, arrowView, list.ToArray(), planeModel2, derivedPlanarGeometry, out ISectionSegment[] array, out IMoniker<ITransformInstance> orientationMoniker))
+                if (!TryGetCompositeDerivedGeometry(arrow.Context, arrowView, profileCurves.ToArray(), planeModel2, derivedPlanarGeometry, out ISectionSegment[] segments, out IMoniker<ITransformInstance> orientationMoniker))
                 {
                     return false;
                 }
@@ -489,7 +489,7 @@ namespace OblaLio.UserInterface
                 // FreePoint reference keeps the geometry that was computed.
                 if (!(derivedReference is FreePoint))
                 {
-                    array[item] = new HorizontalSegment(SectionStepType.Default , array[item].BreakLocation, derivedReference, null);
+                    segments[item] = new HorizontalSegment(SectionStepType.Default , segments[item].BreakLocation, derivedReference, null);
                 }
                 // The segment that is not shifted is kept on the original plane's step geometry,
                 // so it still follows the model. It is the other one of the first two.
@@ -498,14 +498,14 @@ namespace OblaLio.UserInterface
                 {
                     if (item == 0)
                     {
-                        array[1] = new HorizontalSegment(SectionStepType.Default, array[1].BreakLocation, derivedGeometry, null);
+                        segments[1] = new HorizontalSegment(SectionStepType.Default, segments[1].BreakLocation, derivedGeometry, null);
                     }
                     else
                     {
-                        array[0] = new HorizontalSegment(SectionStepType.Default , array[0].BreakLocation, derivedGeometry, null);
+                        segments[0] = new HorizontalSegment(SectionStepType.Default , segments[0].BreakLocation, derivedGeometry, null);
                     }
                 }
-                ICompositeCrossSection compositeCrossSection = CompositeCrossSection.Create(arrow.Parent.Parent, derivedPlanarGeometry, orientationMoniker, array, name);
+                ICompositeCrossSection compositeCrossSection = CompositeCrossSection.Create(arrow.Parent.Parent, derivedPlanarGeometry, orientationMoniker, segments, name);
                 compositeCrossSection.Context.Document.ReplaceDefinitionId(compositeCrossSection.Definition, objectId);
                 compositeCrossSection.Context.Document.InitializeUsageCounts();
                 DrawingViewHelper.ResetCrossSectionArrow(arrow, arrowView, arrow.CrossSectionView);
@@ -656,16 +656,16 @@ namespace OblaLio.UserInterface
             }
             IPlane iPlane = profilePlane.CreateTransformedCopy(transformToSheet);
             IPlane plane = Plane.PlaneXY;
-            List<ITrimmedCurve> list;
-            List<int> list2;
+            List<ITrimmedCurve> sheetCurves;
+            List<int> sectionSegmentIndices;
             Direction direction = iPlane.DirZ;
             if (!direction.IsParallelTo(plane.DirZ))
             {
                 return false;
             }
-            list = new List<ITrimmedCurve>();
-            list2 = new List<int>();
-            // An entry may be null when a composite segment has no curve. list2 records, for each
+            sheetCurves = new List<ITrimmedCurve>();
+            sectionSegmentIndices = new List<int>();
+            // An entry may be null when a composite segment has no curve. sectionSegmentIndices records, for each
             // composite segment, the section segment it comes from.
             foreach (CompositeSegment item in compositeSegments)
             {
@@ -675,8 +675,8 @@ namespace OblaLio.UserInterface
                     trimmedCurve = TrimmedCurve.Create(item.Curve, transformToSheet);
                     trimmedCurve = ProjectionHelper.ProjectTrimmedCurve(trimmedCurve, iPlane);
                 }
-                list.Add(trimmedCurve);
-                list2.Add(item.SectionSegmentIndex);
+                sheetCurves.Add(trimmedCurve);
+                sectionSegmentIndices.Add(item.SectionSegmentIndex);
             }
             using (Transaction transaction = new Transaction())
             {
@@ -690,7 +690,7 @@ namespace OblaLio.UserInterface
                 IPlane leftPlane = data.LeftPlane;
                 IPlane rightPlane = data.RightPlane;
                 CompositeSegment compositeSegment = compositeSegments[index];
-                ITrimmedCurve trimmedCurve2 = list[index];
+                ITrimmedCurve trimmedCurve2 = sheetCurves[index];
                 if (trimmedCurve2 == null)
                 {
                     return false;
@@ -733,27 +733,27 @@ namespace OblaLio.UserInterface
                 {
                     derivedGeometry = new FreePoint(arrowView.TransformToModel * point3D4);
                 }
-                List<ISectionSegment> list3 = new List<ISectionSegment>(segments);
-                List<double?> list4 = CrossSectionArrow.GetBreakParams(compositeSection);
-                List<Pair<Geometry.Point3D, Geometry.Point3D>?> list5 = CrossSectionArrow.GetLastSegments(compositeSection);
+                List<ISectionSegment> newSegments = new List<ISectionSegment>(segments);
+                List<double?> breakParams = CrossSectionArrow.GetBreakParams(compositeSection);
+                List<Pair<Geometry.Point3D, Geometry.Point3D>?> lastSegments = CrossSectionArrow.GetLastSegments(compositeSection);
                 // At the start, the new aligned segment is inserted first as e_Max with the
                 // negated offset. At the end, the old last segment becomes e_Max with the offset,
                 // and the aligned segment is appended. The break-parameter and last-segment lists
                 // get a null at the same position to stay parallel.
                 if (address == 0)
                 {
-                    list3.Insert(0, new AlignedSegment(SectionStepType.e_Max, 0.0, derivedGeometry, derivedReference, (value != null) ? (-value) : null));
-                    list4.Insert(0, null);
-                    list5.Insert(0, null);
+                    newSegments.Insert(0, new AlignedSegment(SectionStepType.e_Max, 0.0, derivedGeometry, derivedReference, (value != null) ? (-value) : null));
+                    breakParams.Insert(0, null);
+                    lastSegments.Insert(0, null);
                 }
                 else
                 {
-                    list3[address] = list3[address].GetCopy(list3[address].BreakLocation, SectionStepType.e_Max, value);
-                    list3.Add(new AlignedSegment(SectionStepType.Default, 0.0, derivedGeometry, derivedReference, null));
-                    list4.Add(null);
-                    list5.Add(null);
+                    newSegments[address] = newSegments[address].GetCopy(newSegments[address].BreakLocation, SectionStepType.e_Max, value);
+                    newSegments.Add(new AlignedSegment(SectionStepType.Default, 0.0, derivedGeometry, derivedReference, null));
+                    breakParams.Add(null);
+                    lastSegments.Add(null);
                 }
-                DrawingViewFactory.ModifyCompositeCrossSectionView(arrow.CrossSectionView, null, list3.ToArray(), list4.ToArray(), list5.ToArray());
+                DrawingViewFactory.ModifyCompositeCrossSectionView(arrow.CrossSectionView, null, newSegments.ToArray(), breakParams.ToArray(), lastSegments.ToArray());
                 DrawingViewHelper.ResetCrossSectionArrow(arrow, arrowView, arrow.CrossSectionView);
                 compositeSection.Update();
                 arrow.Update();
@@ -842,15 +842,15 @@ namespace OblaLio.UserInterface
             }
             IPlane iPlane = profilePlane.CreateTransformedCopy(transformToSheet);
             IPlane plane = Plane.PlaneXY;
-            List<ITrimmedCurve> list;
-            List<int> list2;
+            List<ITrimmedCurve> sheetCurves;
+            List<int> sectionSegmentIndices;
             Direction direction = iPlane.DirZ;
             if (!direction.IsParallelTo(plane.DirZ))
             {
                 return false;
             }
-            list = new List<ITrimmedCurve>();
-            list2 = new List<int>();
+            sheetCurves = new List<ITrimmedCurve>();
+            sectionSegmentIndices = new List<int>();
             foreach (CompositeSegment item in compositeSegments)
             {
                 ITrimmedCurve trimmedCurve = null;
@@ -859,8 +859,8 @@ namespace OblaLio.UserInterface
                     trimmedCurve = TrimmedCurve.Create(item.Curve, transformToSheet);
                     trimmedCurve = ProjectionHelper.ProjectTrimmedCurve(trimmedCurve, iPlane);
                 }
-                list.Add(trimmedCurve);
-                list2.Add(item.SectionSegmentIndex);
+                sheetCurves.Add(trimmedCurve);
+                sectionSegmentIndices.Add(item.SectionSegmentIndex);
             }
             using (Transaction outerTransaction = new Transaction())
             {
@@ -873,7 +873,7 @@ namespace OblaLio.UserInterface
                 Geometry.Point3D rightArrowEnd = data.RightArrowEnd;
                 IPlane leftPlane = data.LeftPlane;
                 IPlane rightPlane = data.RightPlane;
-                // Neighbour lookups: line is the previous segment, line5 the next. flag2 and flag
+                // Neighbour lookups: line is the previous segment, line5 the next. previousPreviousParallel and nextNextParallel
                 // are set when the segment two before or two after is parallel to the one being
                 // split, so the shifted piece might join it.
                 CompositeSegment compositeSegment = compositeSegments[index];
@@ -883,9 +883,9 @@ namespace OblaLio.UserInterface
                 ILine line5 = null;
                 ILine line2 = null;
                 ITrimmedCurve trimmedCurve4 = null;
-                bool flag = false;
-                bool flag2 = false;
-                trimmedCurve4 = list[index];
+                bool nextNextParallel = false;
+                bool previousPreviousParallel = false;
+                trimmedCurve4 = sheetCurves[index];
                 if (trimmedCurve4 == null)
                 {
                     return false;
@@ -897,7 +897,7 @@ namespace OblaLio.UserInterface
                 }
                 if (index > 0)
                 {
-                    trimmedCurve2 = list[index - 1];
+                    trimmedCurve2 = sheetCurves[index - 1];
                     if (trimmedCurve2 == null)
                     {
                         return false;
@@ -910,7 +910,7 @@ namespace OblaLio.UserInterface
                 }
                 if (index > 1)
                 {
-                    ITrimmedCurve trimmedCurve5 = list[index - 2];
+                    ITrimmedCurve trimmedCurve5 = sheetCurves[index - 2];
                     if (trimmedCurve5 == null)
                     {
                         return false;
@@ -921,11 +921,11 @@ namespace OblaLio.UserInterface
                         return false;
                     }
                     Direction direction2 = line3.Direction;
-                    flag2 = direction2.IsParallelTo(line2.Direction);
+                    previousPreviousParallel = direction2.IsParallelTo(line2.Direction);
                 }
-                if (index < list.Count - 2)
+                if (index < sheetCurves.Count - 2)
                 {
-                    ITrimmedCurve trimmedCurve6 = list[index + 2];
+                    ITrimmedCurve trimmedCurve6 = sheetCurves[index + 2];
                     if (trimmedCurve6 == null)
                     {
                         return false;
@@ -936,11 +936,11 @@ namespace OblaLio.UserInterface
                         return false;
                     }
                     Direction direction3 = line4.Direction;
-                    flag = direction3.IsParallelTo(line2.Direction);
+                    nextNextParallel = direction3.IsParallelTo(line2.Direction);
                 }
-                if (index < list.Count - 1)
+                if (index < sheetCurves.Count - 1)
                 {
-                    trimmedCurve3 = list[index + 1];
+                    trimmedCurve3 = sheetCurves[index + 1];
                     if (trimmedCurve3 == null)
                     {
                         return false;
@@ -978,10 +978,10 @@ namespace OblaLio.UserInterface
                 {
                     return false;
                 }
-                List<ITrimmedCurve> list3 = new List<ITrimmedCurve>();
+                List<ITrimmedCurve> profileCurves = new List<ITrimmedCurve>();
                 foreach (ITrimmedCurve trimmedCurve7 in result)
                 {
-                    list3.Add(TrimmedCurve.Create(trimmedCurve7, transformToModel));
+                    profileCurves.Add(TrimmedCurve.Create(trimmedCurve7, transformToModel));
                 }
                 IDerivedPlanarGeometry derivedPlanarGeometry = compositeSection.PrincipalPlanarGeometry;
                 if (derivedPlanarGeometry == null)
@@ -992,7 +992,7 @@ namespace OblaLio.UserInterface
                 {
                     derivedPlanarGeometry = new FreePlane(sectionPlane);
                 }
-                if (!TryGetCompositeDerivedGeometry(arrow.Context, arrow.ArrowView, list3.ToArray(), profilePlane, derivedPlanarGeometry, out ISectionSegment[] newSegments, out IMoniker<ITransformInstance> orientationMoniker))
+                if (!TryGetCompositeDerivedGeometry(arrow.Context, arrow.ArrowView, profileCurves.ToArray(), profilePlane, derivedPlanarGeometry, out ISectionSegment[] newSegments, out IMoniker<ITransformInstance> orientationMoniker))
                 {
                     return false;
                 }
@@ -1018,37 +1018,37 @@ namespace OblaLio.UserInterface
                     }
                     newSegments[0] = segmentCopyAtBreakLocation;
                 }
-                List<ISectionSegment> list4 = new List<ISectionSegment>();
-                List<Pair<Geometry.Point3D, Geometry.Point3D>?> list5 = new List<Pair<Geometry.Point3D, Geometry.Point3D>?>();
+                List<ISectionSegment> newSectionSegments = new List<ISectionSegment>();
+                List<Pair<Geometry.Point3D, Geometry.Point3D>?> newLastSegments = new List<Pair<Geometry.Point3D, Geometry.Point3D>?>();
                 // First segment being split: the new pieces come first, then the remaining section
                 // segments from index + 2.
                 if (trimmedCurve2 == null)
                 {
-                    int num = 0;
-                    int num2;
+                    int resumeIndex = 0;
+                    int lastAddedSegment;
                     if (item2 == 1)
                     {
-                        if (index + 2 < list.Count && list[index + 2] == null)
+                        if (index + 2 < sheetCurves.Count && sheetCurves[index + 2] == null)
                         {
                             return false;
                         }
-                        double magnitude = (index + 2 < list.Count) ? (result[2].EndPoint - list[index + 2].StartPoint).Magnitude : double.MaxValue;
-                        list4.Add(newSegments[0]);
-                        list5.Add(item3);
+                        double magnitude = (index + 2 < sheetCurves.Count) ? (result[2].EndPoint - sheetCurves[index + 2].StartPoint).Magnitude : double.MaxValue;
+                        newSectionSegments.Add(newSegments[0]);
+                        newLastSegments.Add(item3);
                         // The shifted end lies within hitRadius of the start of the segment two
                         // further on. When those are parallel, the shifted piece is merged into
                         // that segment, else it is kept.
                         if (magnitude <= hitRadius)
                         {
-                            if (flag)
+                            if (nextNextParallel)
                             {
-                                num = index + 2;
+                                resumeIndex = index + 2;
                             }
                             else
                             {
-                                list4.Add(newSegments[1]);
-                                list5.Add(item3);
-                                num = index + 2;
+                                newSectionSegments.Add(newSegments[1]);
+                                newLastSegments.Add(item3);
+                                resumeIndex = index + 2;
                             }
                         }
                         else
@@ -1058,129 +1058,129 @@ namespace OblaLio.UserInterface
                             {
                                 return false;
                             }
-                            list4.Add(segmentCopyAtBreakLocation);
-                            list5.Add(item3);
-                            num = index + 2;
+                            newSectionSegments.Add(segmentCopyAtBreakLocation);
+                            newLastSegments.Add(item3);
+                            resumeIndex = index + 2;
                         }
                     }
                     else
                     {
-                        list4.Add(newSegments[0]);
-                        list5.Add(item3);
+                        newSectionSegments.Add(newSegments[0]);
+                        newLastSegments.Add(item3);
                         ISectionSegment segmentCopyAtBreakLocation  = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(item3, newSegments[1], transformToSheet.Inverse * result[2].EndPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, newSegments[1].StepType);
                         if (segmentCopyAtBreakLocation == null)
                         {
                             return false;
                         }
-                        list4.Add(segmentCopyAtBreakLocation);
-                        list5.Add(item3);
-                        num = index + 2;
+                        newSectionSegments.Add(segmentCopyAtBreakLocation);
+                        newLastSegments.Add(item3);
+                        resumeIndex = index + 2;
                     }
-                    num2 = -1;
+                    lastAddedSegment = -1;
                     // Consecutive composite segments that come from the same section segment are
-                    // added once only. num2 tracks the last index added.
-                    for (int j = num; j < list2.Count; j++)
+                    // added once only. lastAddedSegment tracks the last index added.
+                    for (int j = resumeIndex; j < sectionSegmentIndices.Count; j++)
                     {
-                        if (list2[j] != num2)
+                        if (sectionSegmentIndices[j] != lastAddedSegment)
                         {
-                            list4.Add(compositeSection.Segments[list2[j]]);
-                            list5.Add(lastSegments[list2[j]]);
-                            num2 = list2[j];
+                            newSectionSegments.Add(compositeSection.Segments[sectionSegmentIndices[j]]);
+                            newLastSegments.Add(lastSegments[sectionSegmentIndices[j]]);
+                            lastAddedSegment = sectionSegmentIndices[j];
                         }
                     }
                 }
                 else if (trimmedCurve3 == null)
                 {
-                    int num3 = -1;
+                    int lastAddedSegment = -1;
                     for (int k = 0; k <= index - 2; k++)
                     {
-                        if (list2[k] != num3)
+                        if (sectionSegmentIndices[k] != lastAddedSegment)
                         {
-                            list4.Add(compositeSection.Segments[list2[k]]);
-                            list5.Add(lastSegments[list2[k]]);
-                            num3 = list2[k];
+                            newSectionSegments.Add(compositeSection.Segments[sectionSegmentIndices[k]]);
+                            newLastSegments.Add(lastSegments[sectionSegmentIndices[k]]);
+                            lastAddedSegment = sectionSegmentIndices[k];
                         }
                     }
                     if (item2 == 0)
                     {
-                        if (list[index - 1] == null)
+                        if (sheetCurves[index - 1] == null)
                         {
                             return false;
                         }
                         // The shifted start meets the segment two before. If it is parallel, that
                         // segment is re-broken at the step and extended instead of adding a new
                         // piece.
-                        if ((result[0].StartPoint - list[index - 1].StartPoint).Magnitude <= hitRadius)
+                        if ((result[0].StartPoint - sheetCurves[index - 1].StartPoint).Magnitude <= hitRadius)
                         {
-                            if (flag2)
+                            if (previousPreviousParallel)
                             {
-                                ISectionSegment segmentCopyAtBreakLocation = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(list5[list5.Count - 1], list4[list4.Count - 1], transformToSheet.Inverse * result[0].EndPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, list4[list4.Count - 1].StepType);
+                                ISectionSegment segmentCopyAtBreakLocation = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(newLastSegments[newLastSegments.Count - 1], newSectionSegments[newSectionSegments.Count - 1], transformToSheet.Inverse * result[0].EndPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, newSectionSegments[newSectionSegments.Count - 1].StepType);
                                 if (segmentCopyAtBreakLocation == null)
                                 {
                                     return false;
                                 }
-                                list4[list4.Count - 1] = segmentCopyAtBreakLocation;
-                                list4.Add(newSegments[1]);
-                                list5.Add(item3);
+                                newSectionSegments[newSectionSegments.Count - 1] = segmentCopyAtBreakLocation;
+                                newSectionSegments.Add(newSegments[1]);
+                                newLastSegments.Add(item3);
                             }
                             else
                             {
-                                list4.Add(newSegments[0]);
-                                list4.Add(newSegments[1]);
-                                list5.Add(item3);
-                                list5.Add(item3);
+                                newSectionSegments.Add(newSegments[0]);
+                                newSectionSegments.Add(newSegments[1]);
+                                newLastSegments.Add(item3);
+                                newLastSegments.Add(item3);
                             }
                         }
                         else
                         {
-                            list4.Add(newSegments[0]);
-                            list4.Add(newSegments[1]);
-                            list5.Add(item3);
-                            list5.Add(item3);
+                            newSectionSegments.Add(newSegments[0]);
+                            newSectionSegments.Add(newSegments[1]);
+                            newLastSegments.Add(item3);
+                            newLastSegments.Add(item3);
                         }
                     }
                     else
                     {
-                        list4.Add(newSegments[0]);
-                        list4.Add(newSegments[1]);
-                        list5.Add(item3);
-                        list5.Add(item3);
+                        newSectionSegments.Add(newSegments[0]);
+                        newSectionSegments.Add(newSegments[1]);
+                        newLastSegments.Add(item3);
+                        newLastSegments.Add(item3);
                     }
                 }
                 else
                 {
-                    int num4 = -1;
-                    int num2;
+                    int lastAddedSegment = -1;
+                    int resumeIndex;
                     for (int l = 0; l <= index - 2; l++)
                     {
-                        if (list2[l] != num4)
+                        if (sectionSegmentIndices[l] != lastAddedSegment)
                         {
-                            list4.Add(compositeSection.Segments[list2[l]]);
-                            list5.Add(lastSegments[list2[l]]);
-                            num4 = list2[l];
+                            newSectionSegments.Add(compositeSection.Segments[sectionSegmentIndices[l]]);
+                            newLastSegments.Add(lastSegments[sectionSegmentIndices[l]]);
+                            lastAddedSegment = sectionSegmentIndices[l];
                         }
                     }
-                    num2 = 0;
+                    resumeIndex = 0;
                     if (item2 == 1)
                     {
-                        if (index + 2 < list.Count && list[index + 2] == null)
+                        if (index + 2 < sheetCurves.Count && sheetCurves[index + 2] == null)
                         {
                             return false;
                         }
-                        double magnitude2 = (index + 2 < list.Count) ? (result[2].EndPoint - list[index + 2].StartPoint).Magnitude : double.MaxValue;
-                        list4.Add(newSegments[0]);
-                        list5.Add(item3);
+                        double magnitude2 = (index + 2 < sheetCurves.Count) ? (result[2].EndPoint - sheetCurves[index + 2].StartPoint).Magnitude : double.MaxValue;
+                        newSectionSegments.Add(newSegments[0]);
+                        newLastSegments.Add(item3);
                         if (magnitude2 <= hitRadius)
                         {
-                            if (flag)
+                            if (nextNextParallel)
                             {
-                                num2 = index + 2;
+                                resumeIndex = index + 2;
                             }
                             else
                             {
-                                list4.Add(newSegments[1]);
-                                list5.Add(item3);
-                                num2 = index + 2;
+                                newSectionSegments.Add(newSegments[1]);
+                                newLastSegments.Add(item3);
+                                resumeIndex = index + 2;
                             }
                         }
                         else
@@ -1190,62 +1190,62 @@ namespace OblaLio.UserInterface
                             {
                                 return false;
                             }
-                            list4.Add(segmentCopyAtBreakLocation);
-                            list5.Add(item3);
-                            num2 = index + 2;
+                            newSectionSegments.Add(segmentCopyAtBreakLocation);
+                            newLastSegments.Add(item3);
+                            resumeIndex = index + 2;
                         }
                     }
                     else
                     {
-                        if (list[index - 1] == null)
+                        if (sheetCurves[index - 1] == null)
                         {
                             return false;
                         }
-                        if ((result[0].StartPoint - list[index - 1].StartPoint).Magnitude <= hitRadius)
+                        if ((result[0].StartPoint - sheetCurves[index - 1].StartPoint).Magnitude <= hitRadius)
                         {
-                            if (flag2)
+                            if (previousPreviousParallel)
                             {
-                                ISectionSegment segmentCopyAtBreakLocation = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(list5[list5.Count - 1], list4[list4.Count - 1], transformToSheet.Inverse * result[0].EndPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, list4[list4.Count - 1].StepType);
+                                ISectionSegment segmentCopyAtBreakLocation = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(newLastSegments[newLastSegments.Count - 1], newSectionSegments[newSectionSegments.Count - 1], transformToSheet.Inverse * result[0].EndPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, newSectionSegments[newSectionSegments.Count - 1].StepType);
                                 if (segmentCopyAtBreakLocation == null)
                                 {
                                     return false;
                                 }
-                                list4[list4.Count - 1] = segmentCopyAtBreakLocation;
-                                list4.Add(newSegments[1]);
-                                list5.Add(item3);
+                                newSectionSegments[newSectionSegments.Count - 1] = segmentCopyAtBreakLocation;
+                                newSectionSegments.Add(newSegments[1]);
+                                newLastSegments.Add(item3);
                             }
                             else
                             {
-                                list4.Add(newSegments[0]);
-                                list4.Add(newSegments[1]);
-                                list5.Add(item3);
-                                list5.Add(item3);
+                                newSectionSegments.Add(newSegments[0]);
+                                newSectionSegments.Add(newSegments[1]);
+                                newLastSegments.Add(item3);
+                                newLastSegments.Add(item3);
                             }
                         }
                         else
                         {
-                            list4.Add(newSegments[0]);
-                            list4.Add(newSegments[1]);
-                            list5.Add(item3);
-                            list5.Add(item3);
+                            newSectionSegments.Add(newSegments[0]);
+                            newSectionSegments.Add(newSegments[1]);
+                            newLastSegments.Add(item3);
+                            newLastSegments.Add(item3);
                         }
-                        num2 = index + 2;
+                        resumeIndex = index + 2;
                     }
-                    for (int m = num2; m < list2.Count; m++)
+                    for (int m = resumeIndex; m < sectionSegmentIndices.Count; m++)
                     {
-                        // num4 carries over from the first loop, so a section segment already
+                        // lastAddedSegment carries over from the first loop, so a section segment already
                         // added just before is not added twice.
-                        if (num4 != list2[m])
+                        if (lastAddedSegment != sectionSegmentIndices[m])
                         {
-                            list4.Add(compositeSection.Segments[list2[m]]);
-                            list5.Add(lastSegments[list2[m]]);
-                            num4 = list2[m];
+                            newSectionSegments.Add(compositeSection.Segments[sectionSegmentIndices[m]]);
+                            newLastSegments.Add(lastSegments[sectionSegmentIndices[m]]);
+                            lastAddedSegment = sectionSegmentIndices[m];
                         }
                     }
                 }
                 // Break parameters are passed as null here, unlike the aligned path, which keeps
                 // them.
-                DrawingViewFactory.ModifyCompositeCrossSectionView(arrow.CrossSectionView, null, list4.ToArray(), null, list5.ToArray());
+                DrawingViewFactory.ModifyCompositeCrossSectionView(arrow.CrossSectionView, null, newSectionSegments.ToArray(), null, newLastSegments.ToArray());
                 DrawingViewHelper.ResetCrossSectionArrow(arrow, arrowView, arrow.CrossSectionView);
                 compositeSection.Update();
                 arrow.Update();
