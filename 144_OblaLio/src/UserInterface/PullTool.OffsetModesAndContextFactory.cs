@@ -27,29 +27,29 @@ namespace OblaLio.UserInterface
 					while (true)
 					{
 						var selectedOrPreselectedFaces = SelectionCache.HasSelectedOrPreselectedFaces;
-						var flag = !selectedOrPreselectedFaces;
-						if (flag)
+						var noFaces = !selectedOrPreselectedFaces;
+						if (noFaces)
 						{
 							var hasSelectedOrPreselectedEdges = SelectionCache.HasSelectedOrPreselectedEdges;
-							var flag2 = hasSelectedOrPreselectedEdges;
-							if (flag2)
+							var hasEdges = hasSelectedOrPreselectedEdges;
+							if (hasEdges)
 							{
 								INominalEdge nominalEdge = SelectionCache.FirstSelectedEdge;
-								var flag3 = IsBlend;
-								if (flag3)
+								var isBlend = IsBlend;
+								if (isBlend)
 								{
 									var result = false;
 									return result;
 								}
-								var flag4 = nominalEdge == null || nominalEdge.IsDeleted;
-								if (flag4)
+								var edgeGone = nominalEdge == null || nominalEdge.IsDeleted;
+								if (edgeGone)
 								{
 									var result = false;
 									return result;
 								}
 								IEdge modelerEdge = nominalEdge.ModelerEdge;
-								var flag5 = modelerEdge == null;
-								if (flag5)
+								var noModelerEdge = modelerEdge == null;
+								if (noModelerEdge)
 								{
 									var result = false;
 									return result;
@@ -57,34 +57,34 @@ namespace OblaLio.UserInterface
 								var pullMode = tool.Options.PullMode;
 								// An explicit edge pull mode decides at once, before any geometry
 								// test below is run.
-								var flag6 = pullMode == PullMode.ExtrudeEdge || pullMode == PullMode.CopyEdge || pullMode == PullMode.PivotEdge;
+								var edgePullMode = pullMode == PullMode.ExtrudeEdge || pullMode == PullMode.CopyEdge || pullMode == PullMode.PivotEdge;
 								bool result2;
-								if (flag6)
+								if (edgePullMode)
 								{
 									result2 = true;
 									return result2;
 								}
-								var flag7 = IsSweep || tool.Options.UnusualPullFillet;
-								if (flag7)
+								var sweepOrUnusualFillet = IsSweep || tool.Options.UnusualPullFillet;
+								if (sweepOrUnusualFillet)
 								{
 									result2 = false;
 									return result2;
 								}
 								// A possible 2D vertex fillet takes precedence over extruding the
 								// edge.
-								var flag8 = tool.PossibleVertexFillet2D();
-								if (flag8)
+								var vertexFillet2D = tool.PossibleVertexFillet2D();
+								if (vertexFillet2D)
 								{
 									result2 = false;
 									return result2;
 								}
-								var flag9 = false;
+								var pointOnEdge = false;
 								var adjacentFace = ConnectivityHelper.GetAdjacentFace(nominalEdge, 0);
 								var adjacentFace2 = ConnectivityHelper.GetAdjacentFace(nominalEdge, 1);
 								// The same face on both sides of the edge (for example a seam or a
 								// laminar edge) counts as an extrudable edge.
-								var flag10 = adjacentFace == adjacentFace2;
-								if (flag10)
+								var sameFaceBothSides = adjacentFace == adjacentFace2;
+								if (sameFaceBothSides)
 								{
 									result2 = true;
 									return result2;
@@ -96,39 +96,39 @@ namespace OblaLio.UserInterface
 								{
 									var evaluation = enumerator.Current;
 									var hasPoint = PlaneFactory.GetPointFromObject(evaluation).HasValue;
-									var flag11 = !hasPoint;
-									if (flag11)
+									var notAPoint = !hasPoint;
+									if (notAPoint)
 									{
 										break;
 									}
 									var edgePoint = evaluation as EdgePoint;
-									var flag12 = edgePoint != null;
-									if (flag12)
+									var isEdgePoint = edgePoint != null;
+									if (isEdgePoint)
 									{
-										var flag13 = edgePoint.IsDeleted;
-										if (!flag13)
+										var pointDeleted = edgePoint.IsDeleted;
+										if (!pointDeleted)
 										{
 											// A selected edge point lying on this edge is enough
 											// to treat the pull as an edge extrude.
-											var flag14 = modelerEdge.ContainsPoint(edgePoint.Point);
-											if (flag14)
+											var edgeContainsPoint = modelerEdge.ContainsPoint(edgePoint.Point);
+											if (edgeContainsPoint)
 											{
-												flag9 = true;
+												pointOnEdge = true;
 												break;
 											}
 										}
 									}
 								}
-								var flag15 = flag9;
-								if (flag15)
+								var hasPointOnEdge = pointOnEdge;
+								if (hasPointOnEdge)
 								{
 									result2 = true;
 									return result2;
 								}
 								// Smooth cross-section edges of a 3D fillet are left to the fillet
 								// behaviour instead.
-								var flag16 = EdgeHelper.EdgeIsSmooth(modelerEdge) && Fillet3DHelper.IsCrossSectionEdge(nominalEdge);
-								if (flag16)
+								var smoothCrossSectionEdge = EdgeHelper.EdgeIsSmooth(modelerEdge) && Fillet3DHelper.IsCrossSectionEdge(nominalEdge);
+								if (smoothCrossSectionEdge)
 								{
 									result2 = false;
 									return result2;
@@ -140,20 +140,20 @@ namespace OblaLio.UserInterface
 								// are judged only there.
 								Direction direction = FaceGeometry.Normal(modelerFace, midPoint);
 								Direction direction2 = FaceGeometry.Normal(modelerFace2, midPoint);
-								var flag17 = direction.IsParallelTo(direction2);
-								if (flag17)
+								var normalsParallel = direction.IsParallelTo(direction2);
+								if (normalsParallel)
 								{
 									// Parallel but opposite normals mean the faces fold back on
 									// each other, which is not extrudable; only same-direction
 									// normals (a flat, tangent pair) return true.
-									var flag18 = Vector.Dot(direction, direction2) < 0.0;
-									if (flag18)
+									var normalsOpposite = Vector.Dot(direction, direction2) < 0.0;
+									if (normalsOpposite)
 									{
 										result2 = false;
 										return result2;
 									}
 								}
-								result2 = flag17;
+								result2 = normalsParallel;
 								return result2;
 							}
 						}
@@ -174,32 +174,32 @@ namespace OblaLio.UserInterface
 					Direction direction = trans.Translation.Direction;
 					// A non-identity transform with no translation is a rotation or scale, never
 					// an offset.
-					var flag = direction.IsZero && !trans.IsIdentity;
-					if (flag)
+					var noTranslation = direction.IsZero && !trans.IsIdentity;
+					if (noTranslation)
 					{
 						var result = false;
 						return result;
 					}
 					ICollection<INominalFace> selectedOrPreselectedFaces = SelectionCache.SelectedOrPreselectedFaces;
-					var flag2 = SelectionCache.Selection.Count == 0 && selectedOrPreselectedFaces.Count == 0;
-					if (flag2)
+					var nothingSelected = SelectionCache.Selection.Count == 0 && selectedOrPreselectedFaces.Count == 0;
+					if (nothingSelected)
 					{
 						var result2 = false;
 						return result2;
 					}
-					var flag3 = tool.SelectionCache.SelectedOrPreselectedEdges.Count > 0;
-					if (flag3)
+					var hasEdges = tool.SelectionCache.SelectedOrPreselectedEdges.Count > 0;
+					if (hasEdges)
 					{
 						var result3 = false;
 						return result3;
 					}
-					var flag4 = SelectionCache.SelectedBodies.Count > 0;
-					if (flag4)
+					var hasBodies = SelectionCache.SelectedBodies.Count > 0;
+					if (hasBodies)
 					{
 						var nominalBody = CollectionHelper.GetFirstMember<INominalBody>(SelectionCache.SelectedBodies);
 						// A whole solid with more than one face is offset as a body.
-						var flag5 = nominalBody.Type == DesignBodyType.Solid && nominalBody.Faces.Count > 1;
-						if (flag5)
+						var multiFaceSolid = nominalBody.Type == DesignBodyType.Solid && nominalBody.Faces.Count > 1;
+						if (multiFaceSolid)
 						{
 							var result4 = true;
 							return result4;
@@ -211,34 +211,34 @@ namespace OblaLio.UserInterface
 						int memberIndex;
 						// Faces belonging to a pattern member or to a composite relationship are
 						// always offset so that the related faces follow.
-						var flag6 = Pattern.TryGetMember(current.GetParent<IPart>(), current, out patternMember, out memberIndex);
-						if (flag6)
+						var isPatternMember = Pattern.TryGetMember(current.GetParent<IPart>(), current, out patternMember, out memberIndex);
+						if (isPatternMember)
 						{
 							var result5 = true;
 							return result5;
 						}
 						var relation = CompositeRelationshipHelper.FindFaceRelationship(current);
-						var flag7 = relation != null;
-						if (flag7)
+						var hasRelation = relation != null;
+						if (hasRelation)
 						{
 							var result6 = true;
 							return result6;
 						}
 					}
-					var flag8 = PullModeManager.CanExtrudeSolidAndSurfaces(selectedOrPreselectedFaces);
-					if (flag8)
+					var canExtrudeSolidAndSurfaces = PullModeManager.CanExtrudeSolidAndSurfaces(selectedOrPreselectedFaces);
+					if (canExtrudeSolidAndSurfaces)
 					{
 						var result7 = false;
 						return result7;
 					}
-					var flag9 = SelectionCache.SelectedAxes.Count > 0 && !SelectionCache.HasSelectedFaces;
-					if (flag9)
+					var onlyAxes = SelectionCache.SelectedAxes.Count > 0 && !SelectionCache.HasSelectedFaces;
+					if (onlyAxes)
 					{
 						var result8 = false;
 						return result8;
 					}
-					var flag10 = SelectionCache.SelectedFacePoints.Count > 0 && !SelectionCache.HasSelectedFaces;
-					if (flag10)
+					var onlyFacePoints = SelectionCache.SelectedFacePoints.Count > 0 && !SelectionCache.HasSelectedFaces;
+					if (onlyFacePoints)
 					{
 						var result9 = false;
 						return result9;
@@ -246,9 +246,9 @@ namespace OblaLio.UserInterface
 					Direction direction2;
 					// When all faces share one normal the pull is a plain translation rather than
 					// an offset; an empty face set also reaches this check.
-					var dir = CollectionHelper.TryGetCommonValue<INominalFace, Direction>(selectedOrPreselectedFaces, (INominalFace nomFace) => FaceGeometry.Normal(((IDesignFace)nomFace).ModelerFace), out direction2);
-					var flag11 = dir;
-					if (flag11)
+					var hasCommonNormal = CollectionHelper.TryGetCommonValue<INominalFace, Direction>(selectedOrPreselectedFaces, (INominalFace nomFace) => FaceGeometry.Normal(((IDesignFace)nomFace).ModelerFace), out direction2);
+					var allShareNormal = hasCommonNormal;
+					if (allShareNormal)
 					{
 						var result10 = false;
 						return result10;
@@ -268,28 +268,28 @@ namespace OblaLio.UserInterface
 				while (true)
 				{
 					var count = nomFaces.Count;
-					var flag = count < 2;
-					if (flag)
+					var tooFew = count < 2;
+					if (tooFew)
 					{
 						var result = false;
 						return result;
 					}
-					var num = 0;
+					var closedBodyFaces = 0;
 					var enumerator = nomFaces.GetEnumerator();
 					while (enumerator.MoveNext())
 					{
 						INominalFace current = enumerator.Current;
 						IFace modelerFace = current.ModelerFace;
-						var flag2 = modelerFace.SurfaceType != SurfaceType.Plane;
-						if (flag2)
+						var notPlanar = modelerFace.SurfaceType != SurfaceType.Plane;
+						if (notPlanar)
 						{
 							return false;
 						}
 						var body = current.Parent.Form.Body;
-						var flag3 = body.IsClosedBody;
-						if (flag3)
+						var isClosed = body.IsClosedBody;
+						if (isClosed)
 						{
-							num++;
+							closedBodyFaces++;
 						}
 					}
 					var result2 = NominalFaceHelper.IsCoincidentPlanarSet(nomFaces);
@@ -308,38 +308,38 @@ namespace OblaLio.UserInterface
 				{
 					while (true)
 					{
-						var flag = SelectionCache.IsThinFaceSelected && tool.Options.MaintainThin && SelectionCache.SelectedOrPreselectedFaces.Count > 0;
-						if (flag)
+						var thinFaceMaintained = SelectionCache.IsThinFaceSelected && tool.Options.MaintainThin && SelectionCache.SelectedOrPreselectedFaces.Count > 0;
+						if (thinFaceMaintained)
 						{
 							// The relationship is looked up on the master so that occurrences
 							// resolve to the same definition.
 							INominalFace master = Occurrence.GetMaster(CollectionHelper.GetFirstMember<INominalFace>(SelectionCache.SelectedOrPreselectedFaces));
 							IOffsetRelationship offsetRelation = FaceRelationshipHelper.FindRelationship<IOffsetRelationship>(master, null);
 							IPart parent = master.GetParent<IPart>();
-							var flag2 = offsetRelation == null && parent != null && parent.Type == PartType.Solid;
-							if (flag2)
+							var noRelationOnSolid = offsetRelation == null && parent != null && parent.Type == PartType.Solid;
+							if (noRelationOnSolid)
 							{
 								var enumerator = SelectionCache.SelectedOrPreselectedFaces.GetEnumerator();
 								while (enumerator.MoveNext())
 								{
 									INominalFace current = enumerator.Current;
 									offsetRelation = FaceRelationshipHelper.FindRelationship<IOffsetRelationship>(current, null);
-									var flag3 = offsetRelation != null;
-									if (flag3)
+									var hasRelation = offsetRelation != null;
+									if (hasRelation)
 									{
 										master = current;
 										break;
 									}
 								}
 							}
-							var flag4 = offsetRelation == null;
-							if (flag4)
+							var noRelation = offsetRelation == null;
+							if (noRelation)
 							{
 								var result = false;
 								return result;
 							}
-							var flag5 = parent != null && parent.Type == PartType.Solid;
-							if (flag5)
+							var onSolidPart = parent != null && parent.Type == PartType.Solid;
+							if (onSolidPart)
 							{
 								var enumerator2 = SelectionCache.SelectedOrPreselectedFaces.GetEnumerator();
 								while (enumerator2.MoveNext())
@@ -349,8 +349,8 @@ namespace OblaLio.UserInterface
 									// On sheet metal the offset must equal the sheet thickness
 									// within LengthAccuracy; for example, a thickness of 2 with an
 									// offset of -2 passes.
-									var flag6 = behavior != null && Math.Abs(behavior.Thickness - Math.Abs(offsetRelation.Offset)) > Accuracy.LengthAccuracy;
-									if (flag6)
+									var thicknessDiffers = behavior != null && Math.Abs(behavior.Thickness - Math.Abs(offsetRelation.Offset)) > Accuracy.LengthAccuracy;
+									if (thicknessDiffers)
 									{
 										var result2 = false;
 										return result2;
@@ -360,8 +360,8 @@ namespace OblaLio.UserInterface
 							else
 							{
 								// Outside solids, thin mode is allowed for a single face only.
-								var flag7 = SelectionCache.SelectedOrPreselectedFaces.Count != 1;
-								if (flag7)
+								var notSingleFace = SelectionCache.SelectedOrPreselectedFaces.Count != 1;
+								if (notSingleFace)
 								{
 									var result3 = false;
 									return result3;
@@ -392,14 +392,14 @@ namespace OblaLio.UserInterface
 							while (enumerator.MoveNext())
 							{
 								var curvePoint = enumerator.Current as OblaLio.Sketch.ICurvePoint;
-								var flag = curvePoint == null;
-								if (flag)
+								var notCurvePoint = curvePoint == null;
+								if (notCurvePoint)
 								{
 									var result2 = false;
 									return result2;
 								}
-								var flag2 = !(curvePoint.Evaluation is EndPoint);
-								if (flag2)
+								var notEndPoint = !(curvePoint.Evaluation is EndPoint);
+								if (notEndPoint)
 								{
 									var result3 = false;
 									return result3;
@@ -425,8 +425,8 @@ namespace OblaLio.UserInterface
 						while (enumerator.MoveNext())
 						{
 							INominalFace current = enumerator.Current;
-							var flag = !selectedNomFaces.Contains(current) && GeometryComparisonHelper.CoincidentForms(nomFace.ModelerFace, current.ModelerFace);
-							if (flag)
+							var coincidentNeighbour = !selectedNomFaces.Contains(current) && GeometryComparisonHelper.CoincidentForms(nomFace.ModelerFace, current.ModelerFace);
+							if (coincidentNeighbour)
 							{
 								var result = false;
 								return result;
@@ -446,19 +446,19 @@ namespace OblaLio.UserInterface
 			{
 				while (true)
 				{
-					var flag = this.tool != null && this.tool.PullSelectMode == PullSelectMode.UpTo;
-					if (flag)
+					var isUpTo = this.tool != null && this.tool.PullSelectMode == PullSelectMode.UpTo;
+					if (isUpTo)
 					{
 						var action = this.tool.Action;
-						var flag2 = action == PullAction.Revolve;
+						var isRevolve = action == PullAction.Revolve;
 						string result2;
-						if (flag2)
+						if (isRevolve)
 						{
 							result2 = HintResources.PullRotateUpToBody;
 							return result2;
 						}
-						var flag3 = action == PullAction.Sweep;
-						if (flag3)
+						var isSweep = action == PullAction.Sweep;
+						if (isSweep)
 						{
 							result2 = HintResources.PullSweepUpTo;
 							return result2;
@@ -466,21 +466,21 @@ namespace OblaLio.UserInterface
 						result2 = HintResources.PullUpToBody;
 						return result2;
 					}
-					var flag4 = this.tool != null && this.tool.IsScaleToolGuideChecked;
-					if (flag4)
+					var scaleGuide = this.tool != null && this.tool.IsScaleToolGuideChecked;
+					if (scaleGuide)
 					{
 						var result3 = HintResources.PullScalePickAnchor;
 						return result3;
 					}
-					var flag5 = this.SelectionCache.SecondarySelectedPoints.Count == 1 && this.SelectionCache.SelectedBodies.Count < 1 && this.SelectionCache.PreselectionContext.Preselection != null && this.SelectionCache.PreselectionContext.Preselection is INominalBody;
+					var pickTargetOverBody = this.SelectionCache.SecondarySelectedPoints.Count == 1 && this.SelectionCache.SelectedBodies.Count < 1 && this.SelectionCache.PreselectionContext.Preselection != null && this.SelectionCache.PreselectionContext.Preselection is INominalBody;
 					string result4;
-					if (flag5)
+					if (pickTargetOverBody)
 					{
 						result4 = HintResources.PullScalePickTarget;
 						return result4;
 					}
-					var flag6 = this.SelectionCache.SecondarySelectedPoints.Count == 1 && this.SelectionCache.SelectedBodies.Count < 1;
-					if (flag6)
+					var pickTarget = this.SelectionCache.SecondarySelectedPoints.Count == 1 && this.SelectionCache.SelectedBodies.Count < 1;
+					if (pickTarget)
 					{
 						result4 = HintResources.PullScalePickTarget;
 						return result4;
@@ -519,20 +519,20 @@ namespace OblaLio.UserInterface
 				while (true)
 				{
 					IInteractionContext preferredContext = this.GetPreferredContext(window);
-					var flag = preferredContext != null;
+					var hasPreferred = preferredContext != null;
 					bool result;
-					if (flag)
+					if (hasPreferred)
 					{
 						contextObj = preferredContext.ConvertToContext(windowObj);
 						context = preferredContext;
-						var flag2 = contextObj != null;
-						result = flag2;
+						var converted = contextObj != null;
+						result = converted;
 						return result;
 					}
 					// Without a window there is nothing to convert against, so both outputs are
 					// set to their failed values.
-					var flag3 = this.tool.Window == null;
-					if (flag3)
+					var noWindow = this.tool.Window == null;
+					if (noWindow)
 					{
 						result = TryGetHelper.Failed<IEvaluation, IInteractionContext>(out contextObj, out context);
 						return result;
