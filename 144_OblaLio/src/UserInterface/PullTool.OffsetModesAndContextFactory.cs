@@ -38,21 +38,18 @@ namespace OblaLio.UserInterface
 								var isBlend = IsBlend;
 								if (isBlend)
 								{
-									var result = false;
-									return result;
+									return false;
 								}
 								var edgeGone = nominalEdge == null || nominalEdge.IsDeleted;
 								if (edgeGone)
 								{
-									var result = false;
-									return result;
+									return false;
 								}
 								IEdge modelerEdge = nominalEdge.ModelerEdge;
 								var noModelerEdge = modelerEdge == null;
 								if (noModelerEdge)
 								{
-									var result = false;
-									return result;
+									return false;
 								}
 								var pullMode = tool.Options.PullMode;
 								// An explicit edge pull mode decides at once, before any geometry
@@ -157,8 +154,7 @@ namespace OblaLio.UserInterface
 								return result2;
 							}
 						}
-						var result3 = false;
-						return result3;
+						return false;
 					}
 				}
 			}
@@ -177,21 +173,18 @@ namespace OblaLio.UserInterface
 					var noTranslation = direction.IsZero && !trans.IsIdentity;
 					if (noTranslation)
 					{
-						var result = false;
-						return result;
+						return false;
 					}
 					ICollection<INominalFace> selectedOrPreselectedFaces = SelectionCache.SelectedOrPreselectedFaces;
 					var nothingSelected = SelectionCache.Selection.Count == 0 && selectedOrPreselectedFaces.Count == 0;
 					if (nothingSelected)
 					{
-						var result2 = false;
-						return result2;
+						return false;
 					}
 					var hasEdges = tool.SelectionCache.SelectedOrPreselectedEdges.Count > 0;
 					if (hasEdges)
 					{
-						var result3 = false;
-						return result3;
+						return false;
 					}
 					var hasBodies = SelectionCache.SelectedBodies.Count > 0;
 					if (hasBodies)
@@ -201,8 +194,7 @@ namespace OblaLio.UserInterface
 						var multiFaceSolid = nominalBody.Type == DesignBodyType.Solid && nominalBody.Faces.Count > 1;
 						if (multiFaceSolid)
 						{
-							var result4 = true;
-							return result4;
+							return true;
 						}
 					}
 					foreach (INominalFace current in selectedOrPreselectedFaces)
@@ -214,34 +206,29 @@ namespace OblaLio.UserInterface
 						var isPatternMember = Pattern.TryGetMember(current.GetParent<IPart>(), current, out patternMember, out memberIndex);
 						if (isPatternMember)
 						{
-							var result5 = true;
-							return result5;
+							return true;
 						}
 						var relation = CompositeRelationshipHelper.FindFaceRelationship(current);
 						var hasRelation = relation != null;
 						if (hasRelation)
 						{
-							var result6 = true;
-							return result6;
+							return true;
 						}
 					}
 					var canExtrudeSolidAndSurfaces = PullModeManager.CanExtrudeSolidAndSurfaces(selectedOrPreselectedFaces);
 					if (canExtrudeSolidAndSurfaces)
 					{
-						var result7 = false;
-						return result7;
+						return false;
 					}
 					var onlyAxes = SelectionCache.SelectedAxes.Count > 0 && !SelectionCache.HasSelectedFaces;
 					if (onlyAxes)
 					{
-						var result8 = false;
-						return result8;
+						return false;
 					}
 					var onlyFacePoints = SelectionCache.SelectedFacePoints.Count > 0 && !SelectionCache.HasSelectedFaces;
 					if (onlyFacePoints)
 					{
-						var result9 = false;
-						return result9;
+						return false;
 					}
 					Direction direction2;
 					// When all faces share one normal the pull is a plain translation rather than
@@ -250,11 +237,9 @@ namespace OblaLio.UserInterface
 					var allShareNormal = hasCommonNormal;
 					if (allShareNormal)
 					{
-						var result10 = false;
-						return result10;
+						return false;
 					}
-					var result11 = true;
-					return result11;
+					return true;
 				}
 			}
 
@@ -271,8 +256,7 @@ namespace OblaLio.UserInterface
 					var tooFew = count < 2;
 					if (tooFew)
 					{
-						var result = false;
-						return result;
+						return false;
 					}
 					var closedBodyFaces = 0;
 					var enumerator = nomFaces.GetEnumerator();
@@ -292,8 +276,7 @@ namespace OblaLio.UserInterface
 							closedBodyFaces++;
 						}
 					}
-					var result2 = NominalFaceHelper.IsCoincidentPlanarSet(nomFaces);
-					return result2;
+					return NominalFaceHelper.IsCoincidentPlanarSet(nomFaces);
 				}
 			}
 
@@ -335,8 +318,7 @@ namespace OblaLio.UserInterface
 							var noRelation = offsetRelation == null;
 							if (noRelation)
 							{
-								var result = false;
-								return result;
+								return false;
 							}
 							var onSolidPart = parent != null && parent.Type == PartType.Solid;
 							if (onSolidPart)
@@ -352,8 +334,7 @@ namespace OblaLio.UserInterface
 									var thicknessDiffers = behavior != null && Math.Abs(behavior.Thickness - Math.Abs(offsetRelation.Offset)) > Accuracy.LengthAccuracy;
 									if (thicknessDiffers)
 									{
-										var result2 = false;
-										return result2;
+										return false;
 									}
 								}
 							}
@@ -363,15 +344,12 @@ namespace OblaLio.UserInterface
 								var notSingleFace = SelectionCache.SelectedOrPreselectedFaces.Count != 1;
 								if (notSingleFace)
 								{
-									var result3 = false;
-									return result3;
+									return false;
 								}
 							}
-							bool result4 = PullModeManager.CanOffsetFaceIndividually(master, SelectionCache.SelectedOrPreselectedFaces);
-							return result4;
+							return PullModeManager.CanOffsetFaceIndividually(master, SelectionCache.SelectedOrPreselectedFaces);
 						}
-						var result5 = false;
-						return result5;
+						return false;
 					}
 				}
 			}
@@ -395,14 +373,12 @@ namespace OblaLio.UserInterface
 								var notCurvePoint = curvePoint == null;
 								if (notCurvePoint)
 								{
-									var result2 = false;
-									return result2;
+									return false;
 								}
 								var notEndPoint = !(curvePoint.Evaluation is EndPoint);
 								if (notEndPoint)
 								{
-									var result3 = false;
-									return result3;
+									return false;
 								}
 								result = true;
 							}
@@ -428,13 +404,11 @@ namespace OblaLio.UserInterface
 							var coincidentNeighbour = !selectedNomFaces.Contains(current) && GeometryComparisonHelper.CoincidentForms(nomFace.ModelerFace, current.ModelerFace);
 							if (coincidentNeighbour)
 							{
-								var result = false;
-								return result;
+								return false;
 							}
 						}
 					}
-					var result2 = true;
-					return result2;
+					return true;
 				}
 			}
 
@@ -469,8 +443,7 @@ namespace OblaLio.UserInterface
 					var scaleGuide = this.tool != null && this.tool.IsScaleToolGuideChecked;
 					if (scaleGuide)
 					{
-						var result3 = HintResources.PullScalePickAnchor;
-						return result3;
+						return HintResources.PullScalePickAnchor;
 					}
 					var pickTargetOverBody = this.SelectionCache.SecondarySelectedPoints.Count == 1 && this.SelectionCache.SelectedBodies.Count < 1 && this.SelectionCache.PreselectionContext.Preselection != null && this.SelectionCache.PreselectionContext.Preselection is INominalBody;
 					string result4;
