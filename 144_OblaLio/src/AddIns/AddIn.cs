@@ -1516,14 +1516,12 @@ namespace OblaLio.AddIns
             if (addInObject is OblaLio.Api.V17.Extensibility.IExtensibility v17)
             {
                 AddInManager.AddinDescriptions.Add("// API V17: " + v17.ToString() + ", " + Description);
-                bool connected = v17.Connect();
-                return connected;
+                return v17.Connect();
             }
             if (addInObject is OblaLio.Api.V16.Extensibility.IExtensibility v16)
             {
                 AddInManager.AddinDescriptions.Add("// API V16: " + v16.ToString() + ", " + Description);
-                bool connected = v16.Connect();
-                return connected;
+                return v16.Connect();
             }
             if (addInObject is OblaLio.Api.V16.Extensibility.IExtensibility v15)
             {

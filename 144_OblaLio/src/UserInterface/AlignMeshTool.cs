@@ -337,8 +337,7 @@ namespace OblaLio.UserInterface
 
 			GetVerticesAndFacetsFromMeshPoint(meshPoint, out facets, out vertices);
 
-			var primitive = new GeneralMeshPrimitive(vertices, facets);
-			return primitive;
+			return new GeneralMeshPrimitive(vertices, facets);
 		}
 
 		public override void OnMouseUp(MouseHandlerEventArgs eventArgs, ICursorRay cursorRay)

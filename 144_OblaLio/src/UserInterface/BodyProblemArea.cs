@@ -73,8 +73,7 @@ namespace OblaLio.UserInterface
                 {
                     // The hit is mapped back to model space with the forward transform, undoing
                     // the inverse applied to the ray.
-                    var res = new SelectionHit(this, transform * hit.ApproximatePoint, transform * hit.DistanceAlong);
-                    return res;
+                    return new SelectionHit(this, transform * hit.ApproximatePoint, transform * hit.DistanceAlong);
                 }
             }
 

@@ -1476,8 +1476,7 @@ namespace OblaLio.UserInterface
                 // its Y axis for vertical ones. Example: pos (1,1,0), X axis (1,0,0) and length
                 // 0.0035 give (1,1,0) to (1.0035,1,0).
                 var startSeg = TrimmedCurve.Create(new Line(pos, dir), Interval.CreatePositive(0, length));
-                var segment = new LineSegment(startSeg.StartPoint, startSeg.EndPoint);
-                return segment;
+                return new LineSegment(startSeg.StartPoint, startSeg.EndPoint);
             }
 
             private static bool TryGetPlacementSnapping(ILine ray, IPlane plane, bool isEditing, IInteractionContext context,

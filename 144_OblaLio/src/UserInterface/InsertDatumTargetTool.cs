@@ -197,8 +197,7 @@ namespace OblaLio.UserInterface
                 if (window == null || datumTarget == null || datumTarget.IsDeleted || firstRay == null)
                     return null;
 
-                var manager = new InsertDatumTargetWorkflowManager(window, datumTarget);
-                return manager;
+                return new InsertDatumTargetWorkflowManager(window, datumTarget);
             }
 
             public IHandleSite HandleSite

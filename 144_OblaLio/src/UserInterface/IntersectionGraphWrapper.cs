@@ -60,8 +60,7 @@ namespace OblaLio.UserInterface
     {
       rendering = null;
       // A null edge or an edge not cached by EnsureRendering yields false with a null rendering.
-      bool result = edge != null && edgesPolylines.TryGetValue(edge, out rendering);
-      return result;
+      return edge != null && edgesPolylines.TryGetValue(edge, out rendering);
     }
 
     /// <summary>

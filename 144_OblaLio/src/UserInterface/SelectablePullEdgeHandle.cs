@@ -84,8 +84,7 @@ namespace OblaLio.UserInterface
             // a zero-length arrow, so a point curve is returned instead of a degenerate segment.
             if ((dir * len).IsLength(0.0))
                 return TrimmedCurve.Create(new PointGeometryCurve(location));
-            var chain = new LineSegment(location, location + dir * len);
-            return chain;
+            return new LineSegment(location, location + dir * len);
         }
 
         public override void GoToValueInDrag(double value)

@@ -70,13 +70,11 @@ namespace OblaLio.UserInterface
 			{
 				if (this.dimensionSchemeType != BoundaryConditionType.RotationalVelocity)
 				{
-					bool result = false;
-					return result;
+					return false;
 				}
 				if (bc.Type != this.dimensionSchemeType)
 				{
-					bool result = false;
-					return result;
+					return false;
 				}
 				this.magnitude = bc.VectorValue.Magnitude;
 				this.vector = bc.VectorValue;
@@ -94,8 +92,7 @@ namespace OblaLio.UserInterface
 			this.RemoveAllDimensions();
 			if (!this.startPoint.HasValue)
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 
 			this.dimension = SpecialResultsRotationalVelocityDimension.Create(this, this.rootObject, new ShortestDistanceUIDimensionGeometry(this.startPoint.Value), expand);

@@ -218,8 +218,7 @@ namespace OblaLio.UserInterface
 
             // The geometry rules are pinned to a fixed release version, so results do not depend
             // on the version the weld was created in.
-            var geometry = SpotWeldHelper.GetSpotWeldGeometry(chains, SpotWeld.GetGuideEdgesMap(guidingEdges, baseFaces), baseFaces, matingFaces, useNumberOfPoints, startOffset, endOffset, edgeOffset, numberofPoints, increment, searchRange, explicitMating, BuildVersion.MajorReleaseVersions.V232);
-            return geometry;
+            return SpotWeldHelper.GetSpotWeldGeometry(chains, SpotWeld.GetGuideEdgesMap(guidingEdges, baseFaces), baseFaces, matingFaces, useNumberOfPoints, startOffset, endOffset, edgeOffset, numberofPoints, increment, searchRange, explicitMating, BuildVersion.MajorReleaseVersions.V232);
         }
         /// <summary>
         /// Tells if an edge belongs to base faces. 
