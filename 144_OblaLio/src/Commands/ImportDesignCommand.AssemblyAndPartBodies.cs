@@ -28,20 +28,20 @@ namespace OblaLio.Commands
 		private void CreateAssembly(IPresentation rootPres, ProgressTrackerTask progressTracker, Translator.TranslatorBase translator, string importedPartName, DocumentImportType documentImportType, IList<TranUtil.DataArray> data, IList<TranUtil.DataArray> autoCadSatData, IDictionary<string, IList<UdaData>> userDefinedAttributes, bool dataArrayNeedsSurgery, double scaleFactor, IDictionary<ISolidBody, INominalBody> solidToNominal, ImportFileInformation importFileInformation)
 		{
 			GeometryContainer geometryContainer = null;
-			int num = 0;
+			int numLeafNodes = 0;
 			for (int i = 0; i < data.Count; i++)
 			{
 				if (data[i].LeafNode)
 				{
-					num++;
+					numLeafNodes++;
 				}
 			}
-			List<RhinoLayer> list = new List<RhinoLayer>();
-			List<RhinoMaterial> list2 = new List<RhinoMaterial>();
-			Dictionary<RhinoMaterial, IList<IMaterial>> dictionary = new Dictionary<RhinoMaterial, IList<IMaterial>>();
-			this.ReadRhinoLayerAndMaterialsFile(list, list2, dictionary, translator);
-			int num2 = -1;
-			int num3 = 0;
+			List<RhinoLayer> rhinoLayers = new List<RhinoLayer>();
+			List<RhinoMaterial> rhinoMaterials = new List<RhinoMaterial>();
+			Dictionary<RhinoMaterial, IList<IMaterial>> rhinoMatToExistMat = new Dictionary<RhinoMaterial, IList<IMaterial>>();
+			this.ReadRhinoLayerAndMaterialsFile(rhinoLayers, rhinoMaterials, rhinoMatToExistMat, translator);
+			int reimportDepth = -1;
+			int currentLeafNode = 0;
 			Set<IComponent> set = new Set<IComponent>();
 			for (int j = 0; j < data.Count; j++)
 			{
@@ -54,27 +54,27 @@ namespace OblaLio.Commands
 				{
 					if (this.componentName == visibleName)
 					{
-						num2 = data[j].Depth;
+						reimportDepth = data[j].Depth;
 					}
 					else
 					{
 						// When re-importing one component as heavyweight, only the named component
 						// and its deeper descendants are kept. A node at or above the component's
-						// depth ends the subtree, resets num2 to -1 and skips every following node
+						// depth ends the subtree, resets reimportDepth to -1 and skips every following node
 						// until the name matches again.
-						if (num2 < 0 || (num2 >= 0 && data[j].Depth <= num2))
+						if (reimportDepth < 0 || (reimportDepth >= 0 && data[j].Depth <= reimportDepth))
 						{
-							num2 = -1;
+							reimportDepth = -1;
 							continue;
 						}
 					}
 				}
 				if (data[j].LeafNode)
 				{
-					num3++;
+					currentLeafNode++;
 				}
 				string extension = Path.GetExtension(data[j].TranslatedFile);
-				string text = data[j].TranslatedFile;
+				string translatedFile = data[j].TranslatedFile;
 				if (this.entry.Type == FileTypes.ImportDesign)
 				{
 					if (!data[j].Visibility)
@@ -85,17 +85,17 @@ namespace OblaLio.Commands
 						}
 						data[j].Visibility = true;
 					}
-					if (!string.IsNullOrEmpty(text) && !File.Exists(text))
+					if (!string.IsNullOrEmpty(translatedFile) && !File.Exists(translatedFile))
 					{
-						text = Path.Combine(Path.GetDirectoryName(this.fileName), text);
+						translatedFile = Path.Combine(Path.GetDirectoryName(this.fileName), translatedFile);
 					}
 				}
-				bool flag = !string.IsNullOrEmpty(text);
-				int num4 = -1;
+				bool hasTranslatedFile = !string.IsNullOrEmpty(translatedFile);
+				int sameSourceIndex = -1;
 				if (this.entry.Type != FileTypes.ImportDesign)
 				{
-					bool flag2 = !string.IsNullOrEmpty(data[j].RefLink);
-					if (flag2 || flag)
+					bool hasRefLink = !string.IsNullOrEmpty(data[j].RefLink);
+					if (hasRefLink || hasTranslatedFile)
 					{
 						// Looks only at earlier entries for one with the same RefLink or
 						// translated file, so the first occurrence owns the part and later
@@ -105,9 +105,9 @@ namespace OblaLio.Commands
 						{
 							if (data[j].LeafNode == data[k].LeafNode || this.entry.Type == FileTypes.NX)
 							{
-								if ((flag2 && data[j].RefLink == data[k].RefLink) || (flag && data[j].TranslatedFile == data[k].TranslatedFile))
+								if ((hasRefLink && data[j].RefLink == data[k].RefLink) || (hasTranslatedFile && data[j].TranslatedFile == data[k].TranslatedFile))
 								{
-									num4 = k;
+									sameSourceIndex = k;
 									break;
 								}
 							}
@@ -121,17 +121,17 @@ namespace OblaLio.Commands
 				// A node with an empty name, any node of a StepText import, or the node being
 				// re-imported loads straight into the imported part instead of getting a child
 				// part.
-				if (string.IsNullOrEmpty(visibleName) || this.entry.Type == FileTypes.StepText || (num2 >= 0 && this.componentName == visibleName))
+				if (string.IsNullOrEmpty(visibleName) || this.entry.Type == FileTypes.StepText || (reimportDepth >= 0 && this.componentName == visibleName))
 				{
 					part = this.importedPart;
 					data[j].Part = part;
 				}
 				else
 				{
-					bool flag4 = false;
-					if (num4 >= 0)
+					bool reusesPart = false;
+					if (sameSourceIndex >= 0)
 					{
-						part = data[num4].Part;
+						part = data[sameSourceIndex].Part;
 					}
 					else
 					{
@@ -147,7 +147,7 @@ namespace OblaLio.Commands
 							if (UserSettings.Default.FastImport && data[j].Part != null)
 							{
 								part3 = data[j].Part;
-								flag4 = true;
+								reusesPart = true;
 							}
 							else
 							{
@@ -160,18 +160,18 @@ namespace OblaLio.Commands
 					// Reused parts, whether matched or kept from a fast import, already hold their
 					// bodies and children. The loop makes the component and then jumps past every
 					// deeper descendant. For a match, each descendant takes the part found at the
-					// same offset under the match. For example, with j = 7 and a match at 3, num5
+					// same offset under the match. For example, with j = 7 and a match at 3, sourceOffset
 					// = -4, so entry 8 takes its part from entry 4.
-					if (flag4 || num4 >= 0)
+					if (reusesPart || sameSourceIndex >= 0)
 					{
 						CreateComponent(this.importedPart, data, j, part, set, visibleName);
-						int num5 = num4 - j;
+						int sourceOffset = sameSourceIndex - j;
 						int depth = data[j].Depth;
 						while (j + 1 < data.Count && data[j + 1].Depth > depth)
 						{
-							if (num4 >= 0)
+							if (sameSourceIndex >= 0)
 							{
-								IPart part2 = data[j + 1 + num5].Part;
+								IPart part2 = data[j + 1 + sourceOffset].Part;
 								data[j + 1].Part = part2;
 							}
 							j++;
@@ -179,12 +179,12 @@ namespace OblaLio.Commands
 						continue;
 					}
 				}
-				IList<UdaData> list4;
+				IList<UdaData> attributes;
 				// Attributes attach only to the first occurrence of a RefLink. Removing the key
 				// after use means a later entry with the same RefLink gets nothing.
-				if (userDefinedAttributes.Count > 0 && num4 == -1 && userDefinedAttributes.TryGetValue(data[j].RefLink, out list4))
+				if (userDefinedAttributes.Count > 0 && sameSourceIndex == -1 && userDefinedAttributes.TryGetValue(data[j].RefLink, out attributes))
 				{
-					foreach (UdaData udaData in list4)
+					foreach (UdaData udaData in attributes)
 					{
 						CreateCustomUserAttribute(part, udaData);
 					}
@@ -199,11 +199,11 @@ namespace OblaLio.Commands
 				// their own transaction; in other modes no transaction is opened here.
 				using ((documentImportType == DocumentImportType.LightOnly) ? new Transaction() : null)
 				{
-					if (flag && documentImportType != DocumentImportType.SmallAssembly)
+					if (hasTranslatedFile && documentImportType != DocumentImportType.SmallAssembly)
 					{
-						bool flag5 = false;
-						IDictionary<ISolidBody, ILayer> dictionary2 = new Dictionary<ISolidBody, ILayer>();
-						IDictionary<ISolidBody, Color> dictionary3 = new Dictionary<ISolidBody, Color>();
+						bool loadedAsLightweight = false;
+						IDictionary<ISolidBody, ILayer> autoCADBodyLayers = new Dictionary<ISolidBody, ILayer>();
+						IDictionary<ISolidBody, Color> autoCADBodyColors = new Dictionary<ISolidBody, Color>();
 
 						// The AutoCAD SAT data is merged once, while handling the first node with
 						// a translated file. Clearing the flag stops later nodes from merging it
@@ -217,25 +217,25 @@ namespace OblaLio.Commands
 							if (documentImportType != DocumentImportType.BruteForce)
 							{
 								IModel model = DefaultModeler.Modeler.CreateModel();
-								IDictionary<string, GeometryContainer> dictionary4 = new Dictionary<string, GeometryContainer>();
+								IDictionary<string, GeometryContainer> loadedSatFiles = new Dictionary<string, GeometryContainer>();
 								foreach (TranUtil.DataArray dataArray2 in autoCadSatData)
 								{
 									string extension2 = Path.GetExtension(dataArray2.TranslatedFile);
-									string text2 = dataArray2.TranslatedFile;
-									if (!string.IsNullOrEmpty(text2))
+									string satFile = dataArray2.TranslatedFile;
+									if (!string.IsNullOrEmpty(satFile))
 									{
 										GeometryContainer geometryContainer3 = null;
 										// Each distinct SAT file is loaded once and cached. Every
 										// placement then gets a transformed copy, so the cached
 										// originals are disposed below once all copies have been
 										// made.
-										if (!dictionary4.TryGetValue(text2, out geometryContainer3))
+										if (!loadedSatFiles.TryGetValue(satFile, out geometryContainer3))
 										{
-											if (!TranslatorHelper.LoadModelerBodies(null, model, text2, extension2, null, text, this.entry, scaleFactor, out geometryContainer3, null))
+											if (!TranslatorHelper.LoadModelerBodies(null, model, satFile, extension2, null, translatedFile, this.entry, scaleFactor, out geometryContainer3, null))
 											{
 												continue;
 											}
-											dictionary4.Add(text2, geometryContainer3);
+											loadedSatFiles.Add(satFile, geometryContainer3);
 										}
 										GeometryContainer geometryContainer4 = geometryContainer3.TransformedCopy(dataArray2.Placement);
 										geometryContainer2.Add(geometryContainer4);
@@ -246,19 +246,19 @@ namespace OblaLio.Commands
 												// Dictionary.Add throws if the same body appears
 												// twice. Each transformed copy is expected to hold
 												// new body instances.
-												dictionary3.Add(solidBody, dataArray2.OverrideColor);
+												autoCADBodyColors.Add(solidBody, dataArray2.OverrideColor);
 											}
 										}
 										if (dataArray2.Layer != null)
 										{
 											foreach (ISolidBody solidBody2 in geometryContainer4.Bodies)
 											{
-												dictionary2.Add(solidBody2, dataArray2.Layer);
+												autoCADBodyLayers.Add(solidBody2, dataArray2.Layer);
 											}
 										}
 									}
 								}
-								using (IEnumerator<GeometryContainer> enumerator4 = dictionary4.Values.GetEnumerator())
+								using (IEnumerator<GeometryContainer> enumerator4 = loadedSatFiles.Values.GetEnumerator())
 								{
 									while (enumerator4.MoveNext())
 									{
@@ -280,7 +280,7 @@ namespace OblaLio.Commands
 									// which makes LoadPartBodies skip reading a file for it. Clear
 									// empties only this temporary holder.
 									data[0].PartGeometryContainer.Add(geometryContainer2);
-									data[0].TranslatedFile = text;
+									data[0].TranslatedFile = translatedFile;
 									geometryContainer2.Clear();
 									geometryContainer2 = null;
 								}
@@ -290,15 +290,15 @@ namespace OblaLio.Commands
 								// BruteForce loads the SAT bodies straight into the imported part
 								// as lightweight, so the normal LoadPartBodies call below is
 								// skipped for this node.
-								flag5 = true;
+								loadedAsLightweight = true;
 								using (new Transaction())
 								{
 									IModel model2 = DefaultModeler.Modeler.CreateModel();
 									foreach (TranUtil.DataArray dataArray3 in autoCadSatData)
 									{
 										string extension3 = Path.GetExtension(dataArray3.TranslatedFile);
-										string text3 = dataArray3.TranslatedFile;
-										if (TranslatorHelper.LoadModelerBodies(null, model2, text3, extension3, null, text, this.entry, scaleFactor, out geometryContainer, null))
+										string lightweightSatFile = dataArray3.TranslatedFile;
+										if (TranslatorHelper.LoadModelerBodies(null, model2, lightweightSatFile, extension3, null, translatedFile, this.entry, scaleFactor, out geometryContainer, null))
 										{
 											geometryContainer2.Add(geometryContainer);
 										}
@@ -311,21 +311,21 @@ namespace OblaLio.Commands
 								}
 							}
 						}
-						if (!flag5)
+						if (!loadedAsLightweight)
 						{
-							this.LoadPartBodies(part, text, extension, documentImportType, visibleName, num4, data, j, num3, num, rootPres, list, dictionary, solidToNominal, importFileInformation, dictionary2, dictionary3, this.parallelImport);
+							this.LoadPartBodies(part, translatedFile, extension, documentImportType, visibleName, sameSourceIndex, data, j, currentLeafNode, numLeafNodes, rootPres, rhinoLayers, rhinoMatToExistMat, solidToNominal, importFileInformation, autoCADBodyLayers, autoCADBodyColors, this.parallelImport);
 						}
 					}
 					if (data[j].LeafNode)
 					{
-						bool flag6 = documentImportType == DocumentImportType.LightOnly;
+						bool lightOnly = documentImportType == DocumentImportType.LightOnly;
 						// flag3 is set to false above and never changes in this method, so only
 						// LightOnly saves here.
-						if ((flag3 && UserSettings.Default.SaveAfterImport) || flag6)
+						if ((flag3 && UserSettings.Default.SaveAfterImport) || lightOnly)
 						{
 							SavePart(data[j].Part);
 						}
-						if (flag6)
+						if (lightOnly)
 						{
 							if (flag3)
 							{
@@ -391,12 +391,12 @@ namespace OblaLio.Commands
 			}
 			// Assemblies keep their unit info in one file named after the imported part; single
 			// parts keep it beside the first body file.
-			string text = this.entry.IsAssembly ? (translator.TempFilesFolder + importedPartName + ".xml.info") : (data[0].BodyFile + ".info");
+			string infoFile = this.entry.IsAssembly ? (translator.TempFilesFolder + importedPartName + ".xml.info") : (data[0].BodyFile + ".info");
 			if (this.entry.Type == FileTypes.PRO)
 			{
 				Units units;
 				Units secondaryUnits;
-				if (ImportDesignHelper.TryGetUnitsInfo(text, out units, out secondaryUnits))
+				if (ImportDesignHelper.TryGetUnitsInfo(infoFile, out units, out secondaryUnits))
 				{
 					IDocumentUnits documentUnits = DocumentUnitHelper.GetDocumentUnits(this.importedPart.Context);
 					// PRO units are applied only when the length unit type differs but the scale
@@ -409,7 +409,7 @@ namespace OblaLio.Commands
 			}
 			if (!IncubatorOptions.PreserveTemporaryTranslatorFiles)
 			{
-				TranslatorHelper.DeleteFile(text);
+				TranslatorHelper.DeleteFile(infoFile);
 				// For single parts this starts at 1 because entry 0's info file is the one in
 				// text, which is deleted just above.
 				for (int i = this.entry.IsAssembly ? 0 : 1; i < data.Count; i++)
@@ -438,7 +438,7 @@ namespace OblaLio.Commands
 			else
 			{
 				string fileNameWithoutExtension = PathHelper.GetFileNameWithoutExtension(transFile);
-				bool flag = true;
+				bool readOk = true;
 				// A container that is already filled, for example by the SAT merge or a fast
 				// import, is used as is, and its read counts as successful in the import report.
 				if (data[i].PartGeometryContainer.IsEmpty())
@@ -450,15 +450,15 @@ namespace OblaLio.Commands
 					{
 						flipContext = this.DesignContext;
 					}
-					flag = ImportDesignCommand.ReadModelerData(flipContext, this.importedPart, documentImportType == DocumentImportType.BruteForce, transFile, transFileExt, data[i], this.entry, this.useRootPresForColors ? rootPres : null, out geometryContainer);
-					double num = SwissClock.SecondsTick - secondsTick;
+					readOk = ImportDesignCommand.ReadModelerData(flipContext, this.importedPart, documentImportType == DocumentImportType.BruteForce, transFile, transFileExt, data[i], this.entry, this.useRootPresForColors ? rootPres : null, out geometryContainer);
+					double loadSeconds = SwissClock.SecondsTick - secondsTick;
 					Trace.WriteLine(string.Format("Loaded Part {0} ({1}/{2}) ({3} bodies) in {4:F3} s", new object[]
 					{
 						fileNameWithoutExtension,
 						currentLeafNode,
 						numLeafNodes,
 						geometryContainer.Bodies.Count,
-						num
+						loadSeconds
 					}));
 					
 					foreach (ISolidBody item2 in geometryContainer.Bodies)
@@ -473,16 +473,16 @@ namespace OblaLio.Commands
 				}
 				data[i].NomBodies = new List<INominalBody>();
 
-				importFileInformation.AddPartInfo(fileNameWithoutExtension, flag, geometryContainer.Bodies);
+				importFileInformation.AddPartInfo(fileNameWithoutExtension, readOk, geometryContainer.Bodies);
 			}
 			Dictionary<ITopology, IPart> dictionary = new Dictionary<ITopology, IPart>();
 			CreateImportedCrossSectionLibrary(part, geometryContainer.ImportedBeamProfileData, dictionary);
-			bool flag2 = geometryContainer.ImportedMaterials != null && geometryContainer.ImportedMaterials.Count > 0;
-			if (flag2)
+			bool hasImportedMaterials = geometryContainer.ImportedMaterials != null && geometryContainer.ImportedMaterials.Count > 0;
+			if (hasImportedMaterials)
 			{
-				foreach (IList<Triple<string, string, string>> list in geometryContainer.ImportedMaterials)
+				foreach (IList<Triple<string, string, string>> materialProperties in geometryContainer.ImportedMaterials)
 				{
-					IMaterial material = TranUtil.CreateMaterialFromMaterial(part.Context, this.entry, list);
+					IMaterial material = TranUtil.CreateMaterialFromMaterial(part.Context, this.entry, materialProperties);
 					if (material != null)
 					{
 						BodyMaterial.AssignMaterial(material, part);
@@ -578,19 +578,19 @@ namespace OblaLio.Commands
 				}
 				// A companion .xaml file next to a translated model carries extra faceted data. A
 				// failure loading it is only reported, so the import of the bodies still stands.
-				string text = Path.ChangeExtension(transFile, ".xaml");
-				if (File.Exists(text))
+				string xamlFile = Path.ChangeExtension(transFile, ".xaml");
+				if (File.Exists(xamlFile))
 				{
 					try
 					{
-						ImportFacetsHelper.LoadXaml(importedPart, designContext, dataElement, text, entry);
+						ImportFacetsHelper.LoadXaml(importedPart, designContext, dataElement, xamlFile, entry);
 					}
 					catch (Exception ex)
 					{
-						string text2 = string.Format(Resources.FailedToImportException, dataElement.Name);
-						Trace.WriteLine(text2);
+						string message = string.Format(Resources.FailedToImportException, dataElement.Name);
+						Trace.WriteLine(message);
 						Trace.WriteLine(ex.Message);
-						Session.Current.StatusQueue.ReportStatus(text2);
+						Session.Current.StatusQueue.ReportStatus(message);
 					}
 				}
 			}
@@ -599,7 +599,7 @@ namespace OblaLio.Commands
 
         private static bool ImportMissingComponent(Translator.Translator translator, string fileNameWithPath, string componentName, IList<TranUtil.DataArray> data, int k)
         {
-            List<TranUtil.DataArray> list = new List<TranUtil.DataArray>();
+            List<TranUtil.DataArray> componentData = new List<TranUtil.DataArray>();
             TranUtil.SuffixAndType suffixAndType;
             TranUtil.SuffixAndType.FindType(fileNameWithPath, out suffixAndType);
             // PRO files go through the external HoopsExchangeTranslator whenever a translator type
@@ -618,34 +618,34 @@ namespace OblaLio.Commands
                 suffixAndType.Class = TranUtil.FileClass.General;
             }
             DocumentImportType documentImportType = ImportDesignCommand.DecideDocumentImportType(suffixAndType, componentName);
-            bool flag = false;
+            bool fastImport = false;
             if (UserSettings.Default.FastImport)
             {
-                flag = ImportDesignHelper.FolderContainsScDocs(fileNameWithPath);
+                fastImport = ImportDesignHelper.FolderContainsScDocs(fileNameWithPath);
             }
             if (documentImportType == DocumentImportType.SmallAssembly)
             {
-                flag = true;
+                fastImport = true;
             }
             IDictionary<string, IList<UdaData>> userIds;
             // Small assemblies always take the fast path; for other types the fast path is taken
             // only when FastImport is on and the folder check passes.
-            if (TranslatorHelper.Import(translator, list, fileNameWithPath, componentName, suffixAndType, flag, documentImportType == DocumentImportType.PmiOnly, false, null, false, out userIds) != 0)
+            if (TranslatorHelper.Import(translator, componentData, fileNameWithPath, componentName, suffixAndType, fastImport, documentImportType == DocumentImportType.PmiOnly, false, null, false, out userIds) != 0)
             {
                 return false;
             }
             if (suffixAndType.IsAssembly)
             {
-                IList<int> list2 = new List<int>();
+                IList<int> depths = new List<int>();
                 // The sub-assembly's own depths are saved first, because the loop below overwrites
                 // each Depth before the next entry's step is worked out.
-                for (int i = 0; i < list.Count; i++)
+                for (int i = 0; i < componentData.Count; i++)
                 {
-                    list2.Add(list[i].Depth);
+                    depths.Add(componentData[i].Depth);
                 }
-                for (int i = 0; i < list.Count; i++)
+                for (int i = 0; i < componentData.Count; i++)
                 {
-                    TranUtil.DataArray value = list[i];
+                    TranUtil.DataArray value = componentData[i];
                     if (i == 0)
                     {
                         // The sub-assembly root goes one level under entry k, and k stops being a
@@ -658,7 +658,7 @@ namespace OblaLio.Commands
                     }
                     else
                     {
-                        value.Depth = data[k].Depth + (list2[i] - list2[i - 1]);
+                        value.Depth = data[k].Depth + (depths[i] - depths[i - 1]);
                         int depth = value.Depth;
                         // The parent is the nearest earlier entry with a smaller depth, found by
                         // searching back from the current insertion point.
@@ -693,10 +693,10 @@ namespace OblaLio.Commands
             {
                 // A single-part result just takes over entry k's translated file; the body list is
                 // not merged in.
-                if (list.Count == 1)
+                if (componentData.Count == 1)
                 {
-                    data[k].TranslatedFile = list[0].TranslatedFile;
-                    string file2 = list[0].BodyFile + ".info";
+                    data[k].TranslatedFile = componentData[0].TranslatedFile;
+                    string file2 = componentData[0].BodyFile + ".info";
                     if (!IncubatorOptions.PreserveTemporaryTranslatorFiles)
                     {
                         TranslatorHelper.DeleteFile(file2);
