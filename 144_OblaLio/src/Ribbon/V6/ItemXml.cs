@@ -24,9 +24,9 @@ namespace OblaLio.Ribbon.V6
 		protected static UICommand GetCommand(IComponent component)
 		{
 			UICommand command = UICommandManager.Instance.GetUICommand(component);
-			bool flag = command != UICommandCollection.EmptyCommand;
+			bool isRealCommand = command != UICommandCollection.EmptyCommand;
 			UICommand result;
-			if (flag)
+			if (isRealCommand)
 			{
 				result = command;
 			}
@@ -41,17 +41,17 @@ namespace OblaLio.Ribbon.V6
 		/// </summary>
 		protected static string ReadAttribute(XmlNode node, string attributeName)
 		{
-			bool flag = node.Attributes == null;
+			bool noAttributes = node.Attributes == null;
 			string result;
-			if (flag)
+			if (noAttributes)
 			{
 				result = string.Empty;
 			}
 			else
 			{
 				XmlAttribute xmlAttribute = node.Attributes[attributeName];
-				bool flag2 = xmlAttribute == null;
-				if (flag2)
+				bool attributeMissing = xmlAttribute == null;
+				if (attributeMissing)
 				{
 					result = string.Empty;
 				}
@@ -68,16 +68,16 @@ namespace OblaLio.Ribbon.V6
 		/// </summary>
 		protected static int ReadSizeAttribute(XmlNode node, string attributeName)
 		{
-			string text = ItemXml.ReadAttribute(node, attributeName);
-			bool flag = string.IsNullOrEmpty(text);
+			string value = ItemXml.ReadAttribute(node, attributeName);
+			bool isEmpty = string.IsNullOrEmpty(value);
 			int result;
-			if (flag)
+			if (isEmpty)
 			{
 				result = -1;
 			}
 			else
 			{
-				result = Convert.ToInt32(text);
+				result = Convert.ToInt32(value);
 			}
 			return result;
 		}
@@ -94,16 +94,16 @@ namespace OblaLio.Ribbon.V6
 		/// </summary>
 		protected static bool ReadBooleanAttribute(XmlNode node, string attributeName, bool defaultValue)
 		{
-			string text = ItemXml.ReadAttribute(node, attributeName);
-			bool flag = string.IsNullOrEmpty(text);
+			string value = ItemXml.ReadAttribute(node, attributeName);
+			bool isEmpty = string.IsNullOrEmpty(value);
 			bool result;
-			if (flag)
+			if (isEmpty)
 			{
 				result = defaultValue;
 			}
 			else
 			{
-				result = ItemXml.EqualNames(text, "true");
+				result = ItemXml.EqualNames(value, "true");
 			}
 			return result;
 		}
@@ -113,54 +113,54 @@ namespace OblaLio.Ribbon.V6
 		/// </summary>
 		protected static void ReadControl(SubItemsCollection parentSubItems, XmlNode node)
 		{
-			bool flag = node.NodeType == XmlNodeType.Comment;
-			if (!flag)
+			bool isComment = node.NodeType == XmlNodeType.Comment;
+			if (!isComment)
 			{
 				string name = node.Name;
-				bool flag2 = ItemXml.EqualNames(name, "container");
-				if (flag2)
+				bool isContainer = ItemXml.EqualNames(name, "container");
+				if (isContainer)
 				{
 					new ContainerXml().Read(parentSubItems, node);
 				}
 				else
 				{
-					bool flag3 = ItemXml.EqualNames(name, "button");
-					if (flag3)
+					bool isButton = ItemXml.EqualNames(name, "button");
+					if (isButton)
 					{
 						new ButtonXml().Read(parentSubItems, node);
 					}
 					else
 					{
-						bool flag4 = ItemXml.EqualNames(name, "comboBox");
-						if (flag4)
+						bool isComboBox = ItemXml.EqualNames(name, "comboBox");
+						if (isComboBox)
 						{
 							new ComboBoxXml().Read(parentSubItems, node);
 						}
 						else
 						{
-							bool flag5 = ItemXml.EqualNames(name, "textBox");
-							if (flag5)
+							bool isTextBox = ItemXml.EqualNames(name, "textBox");
+							if (isTextBox)
 							{
 								new TextBoxXml().Read(parentSubItems, node);
 							}
 							else
 							{
-								bool flag6 = ItemXml.EqualNames(name, "label");
-								if (flag6)
+								bool isLabel = ItemXml.EqualNames(name, "label");
+								if (isLabel)
 								{
 									new LabelXml().Read(parentSubItems, node);
 								}
 								else
 								{
-									bool flag7 = ItemXml.EqualNames(name, "galleryContainer");
-									if (flag7)
+									bool isGalleryContainer = ItemXml.EqualNames(name, "galleryContainer");
+									if (isGalleryContainer)
 									{
 										new GalleryContainerXml().Read(parentSubItems, node);
 									}
 									else
 									{
-										bool flag8 = ItemXml.EqualNames(name, "checkBox");
-										if (flag8)
+										bool isCheckBox = ItemXml.EqualNames(name, "checkBox");
+										if (isCheckBox)
 										{
 											new CheckBoxXml().Read(parentSubItems, node);
 										}
@@ -194,63 +194,63 @@ namespace OblaLio.Ribbon.V6
 		/// </summary>
 		protected static void WriteControl(XmlWriter writer, IComponent component)
 		{
-			bool flag = component is ButtonItem;
-			if (flag)
+			bool isButton = component is ButtonItem;
+			if (isButton)
 			{
 				new ButtonXml().Write(writer, component);
 			}
 			else
 			{
-				bool flag2 = component is GalleryContainer;
-				if (flag2)
+				bool isGalleryContainer = component is GalleryContainer;
+				if (isGalleryContainer)
 				{
 					new GalleryContainerXml().Write(writer, component);
 				}
 				else
 				{
-					bool flag3 = component is ItemContainer;
-					if (flag3)
+					bool isItemContainer = component is ItemContainer;
+					if (isItemContainer)
 					{
 						new ContainerXml().Write(writer, component);
 					}
 					else
 					{
-						bool flag4 = component is ComboBoxItem;
-						if (flag4)
+						bool isComboBox = component is ComboBoxItem;
+						if (isComboBox)
 						{
 							new ComboBoxXml().Write(writer, component);
 						}
 						else
 						{
-							bool flag5 = component is TextBoxItem;
-							if (flag5)
+							bool isTextBox = component is TextBoxItem;
+							if (isTextBox)
 							{
 								new TextBoxXml().Write(writer, component);
 							}
 							else
 							{
 								ControlContainerItem controlContainerItem = component as ControlContainerItem;
-								bool flag6 = controlContainerItem != null;
-								if (flag6)
+								bool isControlContainer = controlContainerItem != null;
+								if (isControlContainer)
 								{
 									DevComponents.DotNetBar.Controls.TextBoxX textBoxX = controlContainerItem.Control as DevComponents.DotNetBar.Controls.TextBoxX;
-									bool flag7 = textBoxX != null;
-									if (flag7)
+									bool isTextBoxX = textBoxX != null;
+									if (isTextBoxX)
 									{
 										new TextBoxXml().Write(writer, textBoxX);
 										return;
 									}
 								}
 
-								bool flag8 = component is LabelItem;
-								if (flag8)
+								bool isLabel = component is LabelItem;
+								if (isLabel)
 								{
 									new LabelXml().Write(writer, component);
 								}
 								else
 								{
-									bool flag9 = component is CheckBoxItem;
-									if (flag9)
+									bool isCheckBox = component is CheckBoxItem;
+									if (isCheckBox)
 									{
 										new CheckBoxXml().Write(writer, component);
 									}
@@ -264,20 +264,20 @@ namespace OblaLio.Ribbon.V6
 		protected static void WriteCommandAttributes(XmlWriter writer, IComponent component)
 		{
 			UICommand command = ItemXml.GetCommand(component);
-			bool flag = command != null;
-			if (flag)
+			bool hasCommand = command != null;
+			if (hasCommand)
 			{
 				writer.WriteAttributeString("command", command.CommandName);
 			}
 			BaseItem baseItem = component as BaseItem;
-			bool flag2 = baseItem != null;
-			if (flag2)
+			bool isBaseItem = baseItem != null;
+			if (isBaseItem)
 			{
-				string text = baseItem.Tag as string;
-				bool flag3 = !string.IsNullOrEmpty(text);
-				if (flag3)
+				string attributes = baseItem.Tag as string;
+				bool hasAttributes = !string.IsNullOrEmpty(attributes);
+				if (hasAttributes)
 				{
-					writer.WriteAttributeString("commandAttributes", text);
+					writer.WriteAttributeString("commandAttributes", attributes);
 				}
 			}
 		}
@@ -293,37 +293,37 @@ namespace OblaLio.Ribbon.V6
 		protected static UICommand ReadCommandAttributes(XmlNode node, IComponent component, string defaultAttributes)
 		{
 			BaseItem baseItem = component as BaseItem;
-			bool flag = baseItem != null;
-			if (flag)
+			bool isBaseItem = baseItem != null;
+			if (isBaseItem)
 			{
-				string text = ItemXml.ReadAttribute(node, "commandAttributes");
-				bool flag2 = !string.IsNullOrEmpty(defaultAttributes);
-				if (flag2)
+				string attributes = ItemXml.ReadAttribute(node, "commandAttributes");
+				bool hasDefaultAttributes = !string.IsNullOrEmpty(defaultAttributes);
+				if (hasDefaultAttributes)
 				{
-					text = text + " " + defaultAttributes;
-					text = text.Trim();
+					attributes = attributes + " " + defaultAttributes;
+					attributes = attributes.Trim();
 				}
-				bool flag3 = !string.IsNullOrEmpty(text);
-				if (flag3)
+				bool hasAttributes = !string.IsNullOrEmpty(attributes);
+				if (hasAttributes)
 				{
-					baseItem.Tag = text;
+					baseItem.Tag = attributes;
 				}
 			}
-			string text2 = ItemXml.ReadAttribute(node, "command");
+			string commandName = ItemXml.ReadAttribute(node, "command");
 			UICommand uICommand = ItemXml.GetCommand(component);
-			bool flag4 = uICommand == null && !string.IsNullOrEmpty(text2);
-			if (flag4)
+			bool bindCommand = uICommand == null && !string.IsNullOrEmpty(commandName);
+			if (bindCommand)
 			{
-				uICommand = UICommandManager.Instance.SetUICommand(component, text2);
+				uICommand = UICommandManager.Instance.SetUICommand(component, commandName);
 			}
-			bool flag5 = baseItem != null;
-			if (flag5)
+			bool isBaseItemForLabel = baseItem != null;
+			if (isBaseItemForLabel)
 			{
-				string text3 = ItemXml.ReadAttribute(node, "label");
-				bool flag6 = !string.IsNullOrEmpty(text3);
-				if (flag6)
+				string labelText = ItemXml.ReadAttribute(node, "label");
+				bool hasLabel = !string.IsNullOrEmpty(labelText);
+				if (hasLabel)
 				{
-					baseItem.Text = text3;
+					baseItem.Text = labelText;
 				}
 			}
 			return uICommand;
@@ -335,13 +335,13 @@ namespace OblaLio.Ribbon.V6
 		/// </summary>
 		protected static TBaseItem DemandComponent<TBaseItem>(SubItemsCollection parentSubItems, XmlNode node) where TBaseItem : BaseItem, new()
 		{
-			string text = ItemXml.ReadAttribute(node, "id");
-			TBaseItem tBaseItem = ItemXml.FindRibbonItem(text) as TBaseItem;
-			bool flag = tBaseItem == null;
-			if (flag)
+			string itemId = ItemXml.ReadAttribute(node, "id");
+			TBaseItem tBaseItem = ItemXml.FindRibbonItem(itemId) as TBaseItem;
+			bool notFound = tBaseItem == null;
+			if (notFound)
 			{
 				tBaseItem = Activator.CreateInstance<TBaseItem>();
-				tBaseItem.Name = text;
+				tBaseItem.Name = itemId;
 				parentSubItems.Add(tBaseItem);
 			}
 			return tBaseItem;
