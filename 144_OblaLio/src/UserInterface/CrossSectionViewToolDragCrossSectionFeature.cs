@@ -513,28 +513,28 @@ namespace OblaLio.UserInterface
             Line line = new Line(point, iPlane2.DirZ);
             // The values start at the extremes so the first corner sets both the minimum and the
             // maximum.
-            double num = double.MaxValue;
-            double num2 = double.MinValue;
+            double minParam = double.MaxValue;
+            double maxParam = double.MinValue;
             foreach (Point3D current in boundingBox.Corners)
             {
                 double cornerParam = line.ProjectPoint(current).Param;
-                if (cornerParam < num)
+                if (cornerParam < minParam)
                 {
-                    num = cornerParam;
+                    minParam = cornerParam;
                 }
-                if (cornerParam > num2)
+                if (cornerParam > maxParam)
                 {
-                    num2 = cornerParam;
+                    maxParam = cornerParam;
                 }
             }
             double param = line.ProjectPoint(point).Param;
-            if (param > num2)
+            if (param > maxParam)
             {
-                point = line.Evaluate(num2).Point;
+                point = line.Evaluate(maxParam).Point;
             }
-            else if (param < num)
+            else if (param < minParam)
             {
-                point = line.Evaluate(num).Point;
+                point = line.Evaluate(minParam).Point;
             }
             // The clamped sheet point is converted to model space before the free plane point is
             // built from it.
@@ -776,22 +776,22 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            List<ITrimmedCurve> list = new List<ITrimmedCurve>();
-            List<int> list2 = new List<int>();
-            CompositeSegment[] array = compositeSegments;
-            for (int i = 0; i < array.Length; i++)
+            List<ITrimmedCurve> sheetCurves = new List<ITrimmedCurve>();
+            List<int> sectionSegmentIndices = new List<int>();
+            CompositeSegment[] compositeSegmentArray = compositeSegments;
+            for (int i = 0; i < compositeSegmentArray.Length; i++)
             {
-                CompositeSegment compositeSegment = array[i];
+                CompositeSegment compositeSegment = compositeSegmentArray[i];
                 ITrimmedCurve iTrimmedCurve = null;
                 if (compositeSegment.Curve != null)
                 {
                     iTrimmedCurve = TrimmedCurve.Create(compositeSegment.Curve, transformToSheet);
                     iTrimmedCurve = ProjectionHelper.ProjectTrimmedCurve(iTrimmedCurve, xy);
                 }
-                list.Add(iTrimmedCurve);
-                list2.Add(compositeSegment.SectionSegmentIndex);
+                sheetCurves.Add(iTrimmedCurve);
+                sectionSegmentIndices.Add(compositeSegment.SectionSegmentIndex);
             }
-            List<ISectionSegment> list3 = new List<ISectionSegment>(crossSection.Segments);
+            List<ISectionSegment> segments = new List<ISectionSegment>(crossSection.Segments);
             CompositeSegment compositeSegment2 = compositeSegments[index];
             ILine arcParamLine = compositeSegment2.ArcParamLine;
             if (arcParamLine == null)
@@ -806,29 +806,29 @@ namespace OblaLio.UserInterface
             // radius of 10.
             double magnitude = (iPlane2.ProjectPoint(line.Origin).Point - iPlane2.ProjectPoint(cursorPosition).Point).Magnitude;
             double param = line.ProjectPoint(cursorPosition).Param;
-            double? num = null;
+            double? radius = null;
             if (magnitude > hitRadius)
             {
-                num = new double?(magnitude / arrowView.Scale);
+                radius = new double?(magnitude / arrowView.Scale);
                 // A cursor behind the param line origin gives a negative radius, so the arc bulges
                 // to the other side.
                 if (param < 0.0)
                 {
-                    double? num2 = num;
-                    if (!num2.HasValue)
+                    double? unsignedRadius = radius;
+                    if (!unsignedRadius.HasValue)
                     {
-                        num = default(double?);
+                        radius = default(double?);
                     }
                     else
                     {
-                        num = new double?(-num2.GetValueOrDefault());
+                        radius = new double?(-unsignedRadius.GetValueOrDefault());
                     }
                 }
             }
             // Only the radius changes. The break location and step type are kept from the existing
             // segment.
-            list3[segmentIndex] = list3[segmentIndex].GetCopy(list3[segmentIndex].BreakLocation, list3[segmentIndex].StepType, num);
-            DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, list3.ToArray());
+            segments[segmentIndex] = segments[segmentIndex].GetCopy(segments[segmentIndex].BreakLocation, segments[segmentIndex].StepType, radius);
+            DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, segments.ToArray());
         }
 
         private static void TryDragSideSegment(ICrossSectionArrowSegmentHandle handle, Point3D cursorPosition, double hitRadius)
@@ -909,32 +909,32 @@ namespace OblaLio.UserInterface
             // The first list holds the projected sheet curve for each composite segment, with null
             // where a segment has no curve. The second list maps each composite position to its
             // index in crossSection.Segments, so both lists stay aligned with compositeSegments.
-            List<ITrimmedCurve> list = new List<ITrimmedCurve>();
-            List<int> list2 = new List<int>();
-            CompositeSegment[] array = compositeSegments;
-            for (int i = 0; i < array.Length; i++)
+            List<ITrimmedCurve> sheetCurves = new List<ITrimmedCurve>();
+            List<int> sectionSegmentIndices = new List<int>();
+            CompositeSegment[] compositeSegmentArray = compositeSegments;
+            for (int i = 0; i < compositeSegmentArray.Length; i++)
             {
-                CompositeSegment compositeSegment = array[i];
+                CompositeSegment compositeSegment = compositeSegmentArray[i];
                 ITrimmedCurve iTrimmedCurve = null;
                 if (compositeSegment.Curve != null)
                 {
                     iTrimmedCurve = TrimmedCurve.Create(compositeSegment.Curve, transformToSheet);
                     iTrimmedCurve = ProjectionHelper.ProjectTrimmedCurve(iTrimmedCurve, xy);
                 }
-                list.Add(iTrimmedCurve);
-                list2.Add(compositeSegment.SectionSegmentIndex);
+                sheetCurves.Add(iTrimmedCurve);
+                sectionSegmentIndices.Add(compositeSegment.SectionSegmentIndex);
             }
-            ITrimmedCurve iTrimmedCurve2 = list[index - 1];
+            ITrimmedCurve iTrimmedCurve2 = sheetCurves[index - 1];
             if (iTrimmedCurve2 == null)
             {
                 return;
             }
-            ITrimmedCurve iTrimmedCurve3 = list[index + 1];
+            ITrimmedCurve iTrimmedCurve3 = sheetCurves[index + 1];
             if (iTrimmedCurve3 == null)
             {
                 return;
             }
-            ITrimmedCurve iTrimmedCurve4 = list[index];
+            ITrimmedCurve iTrimmedCurve4 = sheetCurves[index];
             if (iTrimmedCurve4 == null)
             {
                 return;
@@ -960,14 +960,14 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            // Neighbour availability around the dragged step. Flags 1 and 2 mean a segment two
-            // away exists on the left or right. Flags 3 and 4 mean one three away exists, which is
+            // Neighbour availability around the dragged step. hasTwoLeft and hasTwoRight mean a segment two
+            // away exists on the left or right. hasThreeLeft and hasThreeRight mean one three away exists, which is
             // needed before a merge is attempted. With 7 curves and index 3, all four flags are
             // true. With index 2, only the left three-away flag is false.
-            bool flag = index >= 2;
-            bool flag2 = index < list.Count - 2;
-            bool flag3 = index >= 3;
-            bool flag4 = index < list.Count - 3;
+            bool hasTwoLeft = index >= 2;
+            bool hasTwoRight = index < sheetCurves.Count - 2;
+            bool hasThreeLeft = index >= 3;
+            bool hasThreeRight = index < sheetCurves.Count - 3;
             // Params along the left neighbour line mark the outer borders: the start of the left
             // neighbour and the end of the right neighbour. Dragging past either border, or to
             // within hitRadius of it, counts as an over-drag on that side.
@@ -979,48 +979,48 @@ namespace OblaLio.UserInterface
             // Example: with param = 10, hitRadius = 0.5 and the cursor at 10.3, the cursor is
             // within hitRadius, so a left over-drag is triggered even though it has not reached
             // the border.
-            bool flag5 = param3 <= param || Math.Abs(param3 - param) < hitRadius;
-            bool flag6 = param3 >= param2 || Math.Abs(param3 - param2) < hitRadius;
-            List<ISectionSegment> list3 = new List<ISectionSegment>(crossSection.Segments);
-            List<double?> list4 = CrossSectionArrow.GetBreakParams(crossSection);
-            List<Pair<Point3D, Point3D>?> list5 = CrossSectionArrow.GetLastSegments(crossSection);
+            bool overDragLeft = param3 <= param || Math.Abs(param3 - param) < hitRadius;
+            bool overDragRight = param3 >= param2 || Math.Abs(param3 - param2) < hitRadius;
+            List<ISectionSegment> segments = new List<ISectionSegment>(crossSection.Segments);
+            List<double?> breakParams = CrossSectionArrow.GetBreakParams(crossSection);
+            List<Pair<Point3D, Point3D>?> lastSegments = CrossSectionArrow.GetLastSegments(crossSection);
             // The left side is checked first. A right over-drag is only considered when the left
             // case does not apply.
-            if (flag && flag5)
+            if (hasTwoLeft && overDragLeft)
             {
-                List<ISectionSegment> list6;
-                List<double?> list7;
+                List<ISectionSegment> newLeftSegments;
+                List<double?> newLeftBreakParams;
                 List<Pair<Point3D, Point3D>?> source;
-                if (CrossSectionViewToolDragCrossSectionFeature.TryOverDrag(true, parent.Context, sectionPlane, profilePlane, list2, segmentIndex, list3, list4, list5, cursorPosition, transformToSheet, paramLine, flag3, index - 3, curve2, line, list, index - 2, index - 1, point, out list6, out list7, out source))
+                if (CrossSectionViewToolDragCrossSectionFeature.TryOverDrag(true, parent.Context, sectionPlane, profilePlane, sectionSegmentIndices, segmentIndex, segments, breakParams, lastSegments, cursorPosition, transformToSheet, paramLine, hasThreeLeft, index - 3, curve2, line, sheetCurves, index - 2, index - 1, point, out newLeftSegments, out newLeftBreakParams, out source))
                 {
                     // When only one horizontal segment remains, the composite section has become
                     // straight and is collapsed to a planar section instead of being rebuilt.
-                    if (list6.Count == 1 && list6[0] is HorizontalSegment)
+                    if (newLeftSegments.Count == 1 && newLeftSegments[0] is HorizontalSegment)
                     {
                         CrossSectionArrow.TryCollapseToPlanarSection(crossSection, parent);
                     }
                     else
                     {
-                        DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, list6.ToArray(), list7.ToArray(), source.ToArray());
+                        DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, newLeftSegments.ToArray(), newLeftBreakParams.ToArray(), source.ToArray());
                     }
                 }
             }
             else
             {
-                if (flag2 && flag6)
+                if (hasTwoRight && overDragRight)
                 {
-                    List<ISectionSegment> list8;
-                    List<double?> list9;
+                    List<ISectionSegment> newRightSegments;
+                    List<double?> newRightBreakParams;
                     List<Pair<Point3D, Point3D>?> source2;
-                    if (CrossSectionViewToolDragCrossSectionFeature.TryOverDrag(false, parent.Context, sectionPlane, profilePlane, list2, segmentIndex, list3, list4, list5, cursorPosition, transformToSheet, paramLine, flag4, index + 3, curve, line, list, index + 2, index + 1, point2, out list8, out list9, out source2))
+                    if (CrossSectionViewToolDragCrossSectionFeature.TryOverDrag(false, parent.Context, sectionPlane, profilePlane, sectionSegmentIndices, segmentIndex, segments, breakParams, lastSegments, cursorPosition, transformToSheet, paramLine, hasThreeRight, index + 3, curve, line, sheetCurves, index + 2, index + 1, point2, out newRightSegments, out newRightBreakParams, out source2))
                     {
-                        if (list8.Count == 1 && list8[0] is HorizontalSegment)
+                        if (newRightSegments.Count == 1 && newRightSegments[0] is HorizontalSegment)
                         {
                             CrossSectionArrow.TryCollapseToPlanarSection(crossSection, parent);
                         }
                         else
                         {
-                            DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, list8.ToArray(), list9.ToArray(), source2.ToArray());
+                            DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, newRightSegments.ToArray(), newRightBreakParams.ToArray(), source2.ToArray());
                         }
                     }
                 }
@@ -1028,18 +1028,18 @@ namespace OblaLio.UserInterface
                 {
                     // With no over-drag, the dragged step is moved to the cursor. The cursor is
                     // mapped back from sheet into view space with the inverse sheet transform.
-                    ISectionSegment sectionSegment = list3[segmentIndex];
+                    ISectionSegment sectionSegment = segments[segmentIndex];
                     if (sectionSegment == null)
                     {
                         return;
                     }
-                    ISectionSegment segmentCopyAtBreakLocation = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(list5[segmentIndex], sectionSegment, transformToSheet.Inverse * cursorPosition, parent.Context, sectionPlane, profilePlane, paramLine, sectionSegment.StepType);
+                    ISectionSegment segmentCopyAtBreakLocation = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(lastSegments[segmentIndex], sectionSegment, transformToSheet.Inverse * cursorPosition, parent.Context, sectionPlane, profilePlane, paramLine, sectionSegment.StepType);
                     if (segmentCopyAtBreakLocation == null)
                     {
                         return;
                     }
-                    list3[segmentIndex] = segmentCopyAtBreakLocation;
-                    DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, list3.ToArray());
+                    segments[segmentIndex] = segmentCopyAtBreakLocation;
+                    DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, segments.ToArray());
                 }
             }
             Point3D? point3D = null;
@@ -1050,7 +1050,7 @@ namespace OblaLio.UserInterface
             {
                 point3D = new Point3D?(data.LeftArrowEnd);
             }
-            if (index == list.Count - 2)
+            if (index == sheetCurves.Count - 2)
             {
                 point3D2 = new Point3D?(data.RightArrowEnd);
             }
@@ -1090,9 +1090,9 @@ namespace OblaLio.UserInterface
             // If the two-away line is parallel to the dragged line, the step can be absorbed into
             // it. If it also lines up with the segment on the far side, a merge is possible as
             // well.
-            bool flag = curve.Direction.IsParallelTo(currentLine.Direction);
-            bool flag2 = false;
-            if (tryMerge && flag)
+            bool parallelToTwoAway = curve.Direction.IsParallelTo(currentLine.Direction);
+            bool canMerge = false;
+            if (tryMerge && parallelToTwoAway)
             {
                 ILine curve2 = allExistingTrimCurves[mergeIndex].GetCurve<ILine>();
                 if (curve2 == null)
@@ -1104,10 +1104,10 @@ namespace OblaLio.UserInterface
                 // position are dropped, so the collinear pieces join.
                 if (geometryComparison == GeometryComparison.Similar || geometryComparison == GeometryComparison.Same)
                 {
-                    flag2 = true;
+                    canMerge = true;
                 }
             }
-            if (flag2)
+            if (canMerge)
             {
                 if (isLeft)
                 {
@@ -1137,7 +1137,7 @@ namespace OblaLio.UserInterface
             }
             else
             {
-                if (flag)
+                if (parallelToTwoAway)
                 {
                     if (isLeft)
                     {
