@@ -302,14 +302,14 @@ namespace OblaLio.UserInterface
 				{
 					IsVertex = p.vertex
 				});
-				int num = 0;
+				int handleIndex = 0;
 				foreach (SkinSurfaceCurveState curve in state.curves)
 				{
 					SkinSurfaceCurveHandle skinSurfaceCurveHandle = SkinSurfaceCurveHandle.Create(tool, state.constraint, curve.points.Select((SkinSurfacePointState p) => points[p]).ToList());
 					// The fitted curve is taken by index from the stored undo handles. This
 					// assumes state.curves and undoCurvesHandles have the same count and order, as
 					// GetState records them.
-					skinSurfaceCurveHandle.Curve = state.undoCurvesHandles[num++].Curve;
+					skinSurfaceCurveHandle.Curve = state.undoCurvesHandles[handleIndex++].Curve;
 					CurveHandles.Add(skinSurfaceCurveHandle);
 				}
 				// lastState is set to the restored state so that the next checkpoint diffs against
@@ -525,18 +525,18 @@ namespace OblaLio.UserInterface
 			{
 				// Edge control points are sampled with a tolerance of 5 times FitTolerance.
 				ICollection<Tuple<Point3D, bool>> collection = SkinSurfaceHelper.CreateControlPointsForEdgeCurve(edge, mesh, Accuracy.FitTolerance * 5.0);
-				int num = 0;
+				int sampleIndex = 0;
 				double distanceOfTwoPoints = Point3D.GetDistanceOfTwoPoints(firstCtrlPt, edge.ModelerEdge.StartPoint);
 				double distanceOfTwoPoints2 = Point3D.GetDistanceOfTwoPoints(firstCtrlPt, edge.ModelerEdge.EndPoint);
 				// Each edge is walked from whichever end is nearer the previous control point, so
 				// consecutive edges chain head to tail. The last sample of each edge is skipped
-				// (num < Count) because the next edge or the closing start handle supplies it.
+				// (sampleIndex < Count) because the next edge or the closing start handle supplies it.
 				if (distanceOfTwoPoints < distanceOfTwoPoints2)
 				{
 					foreach (Tuple<Point3D, bool> item in collection)
 					{
-						num++;
-						if (num < collection.Count)
+						sampleIndex++;
+						if (sampleIndex < collection.Count)
 						{
 							AddPointHandle(item.Item1, mesh, item.Item2);
 						}
@@ -546,8 +546,8 @@ namespace OblaLio.UserInterface
 				}
 				foreach (Tuple<Point3D, bool> item2 in collection.Reverse())
 				{
-					num++;
-					if (num < collection.Count)
+					sampleIndex++;
+					if (sampleIndex < collection.Count)
 					{
 						AddPointHandle(item2.Item1, mesh, item2.Item2);
 					}
@@ -564,47 +564,47 @@ namespace OblaLio.UserInterface
 			Point3D startPoint2 = edge2.TrimmedCurve.StartPoint;
 			Point3D endPoint2 = edge2.TrimmedCurve.EndPoint;
 			// The four flags test which endpoints of the two edges coincide within FitTolerance.
-			// flag5 reverses edge1, flag6 reverses edge2, and flag7 marks a shared corner so the
+			// reverseEdge1 reverses edge1, reverseEdge2 reverses edge2, and sharedCorner marks a shared corner so the
 			// duplicate point is not added.
-			bool flag = Accuracy.WithinTolerance((startPoint - startPoint2).Magnitude, 0.0, Accuracy.FitTolerance, 1E-05);
-			bool flag2 = Accuracy.WithinTolerance((startPoint - endPoint2).Magnitude, 0.0, Accuracy.FitTolerance, 1E-05);
-			bool flag3 = Accuracy.WithinTolerance((endPoint - endPoint2).Magnitude, 0.0, Accuracy.FitTolerance, 1E-05);
-			bool flag4 = Accuracy.WithinTolerance((endPoint - startPoint2).Magnitude, 0.0, Accuracy.FitTolerance, 1E-05);
-			bool flag5 = false;
-			bool flag6 = false;
-			bool flag7 = false;
-			if (flag)
+			bool startsMeet = Accuracy.WithinTolerance((startPoint - startPoint2).Magnitude, 0.0, Accuracy.FitTolerance, 1E-05);
+			bool startMeetsEnd = Accuracy.WithinTolerance((startPoint - endPoint2).Magnitude, 0.0, Accuracy.FitTolerance, 1E-05);
+			bool endsMeet = Accuracy.WithinTolerance((endPoint - endPoint2).Magnitude, 0.0, Accuracy.FitTolerance, 1E-05);
+			bool endMeetsStart = Accuracy.WithinTolerance((endPoint - startPoint2).Magnitude, 0.0, Accuracy.FitTolerance, 1E-05);
+			bool reverseEdge1 = false;
+			bool reverseEdge2 = false;
+			bool sharedCorner = false;
+			if (startsMeet)
 			{
-				flag5 = true;
-				flag7 = true;
+				reverseEdge1 = true;
+				sharedCorner = true;
 			}
-			else if (flag2)
+			else if (startMeetsEnd)
 			{
-				flag5 = true;
-				flag6 = true;
-				flag7 = true;
+				reverseEdge1 = true;
+				reverseEdge2 = true;
+				sharedCorner = true;
 			}
-			else if (flag3)
+			else if (endsMeet)
 			{
-				flag6 = true;
-				flag7 = true;
+				reverseEdge2 = true;
+				sharedCorner = true;
 			}
-			else if (flag4)
+			else if (endMeetsStart)
 			{
-				flag7 = true;
+				sharedCorner = true;
 			}
 			else if ((endPoint - endPoint2).Magnitude + (startPoint2 - startPoint).Magnitude < (endPoint - startPoint2).Magnitude + (endPoint2 - startPoint).Magnitude)
 			{
-				flag6 = true;
+				reverseEdge2 = true;
 			}
-			IEdgePoint edgePoint = (flag5 ? edge1.GetEndPoints().Last() : edge1.GetEndPoints().First());
-			IEdgePoint edgePoint2 = (flag5 ? edge1.GetEndPoints().First() : edge1.GetEndPoints().Last());
-			IEdgePoint edgePoint3 = (flag6 ? edge2.GetEndPoints().Last() : edge2.GetEndPoints().First());
-			IEdgePoint edgePoint4 = (flag6 ? edge2.GetEndPoints().First() : edge2.GetEndPoints().Last());
+			IEdgePoint edgePoint = (reverseEdge1 ? edge1.GetEndPoints().Last() : edge1.GetEndPoints().First());
+			IEdgePoint edgePoint2 = (reverseEdge1 ? edge1.GetEndPoints().First() : edge1.GetEndPoints().Last());
+			IEdgePoint edgePoint3 = (reverseEdge2 ? edge2.GetEndPoints().Last() : edge2.GetEndPoints().First());
+			IEdgePoint edgePoint4 = (reverseEdge2 ? edge2.GetEndPoints().First() : edge2.GetEndPoints().Last());
 			ClearAll();
 			SkinSurfacePointHandle skinSurfacePointHandle = AddPointHandle(edgePoint.Point, mesh, vertex: true, edgePoint);
 			AddPointHandle(edgePoint2.Point, mesh, vertex: true, edgePoint2);
-			if (!flag7)
+			if (!sharedCorner)
 			{
 				AddPointHandle(edgePoint3.Point, mesh, vertex: true, edgePoint3);
 			}
@@ -615,19 +615,19 @@ namespace OblaLio.UserInterface
 
 		private void AddPointsForPeriodicCurve(ITrimmedCurve curve, IMesh mesh, INominalEdge edge = null)
 		{
-			IList<Tuple<Point3D, bool>> list = SkinSurfaceHelper.CreateControlPointsForTrimmedcurve(curve, mesh);
+			IList<Tuple<Point3D, bool>> controlPoints = SkinSurfaceHelper.CreateControlPointsForTrimmedcurve(curve, mesh);
 			SkinSurfacePointHandle skinSurfacePointHandle = null;
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < controlPoints.Count; i++)
 			{
 				if (i == 0)
 				{
 					// Only the first sample is a vertex, so each periodic curve becomes one closed
 					// curve handle with a single corner.
-					skinSurfacePointHandle = AddPointHandle(list[i].Item1, mesh, vertex: true, edge);
+					skinSurfacePointHandle = AddPointHandle(controlPoints[i].Item1, mesh, vertex: true, edge);
 				}
 				else
 				{
-					AddPointHandle(list[i].Item1, mesh, vertex: false, edge);
+					AddPointHandle(controlPoints[i].Item1, mesh, vertex: false, edge);
 				}
 			}
 			AddPointHandle(skinSurfacePointHandle);
@@ -909,10 +909,10 @@ namespace OblaLio.UserInterface
 
 		private bool CanRecoverPeriodicFace()
 		{
-			List<object> list = base.Window.CurrentHitList.Select((SelectionHit h) => h.Target).ToList();
-			IMeshPoint meshPoint = list.FirstOrDefault((object item) => item is IMeshPoint) as IMeshPoint;
+			List<object> hitTargets = base.Window.CurrentHitList.Select((SelectionHit h) => h.Target).ToList();
+			IMeshPoint meshPoint = hitTargets.FirstOrDefault((object item) => item is IMeshPoint) as IMeshPoint;
 			INominalFace nominalFace = base.Window.CurrentHit?.TargetEvaluation as INominalFace;
-			INominalEdge nominalEdge = list.FirstOrDefault((object item) => item is INominalEdge) as INominalEdge;
+			INominalEdge nominalEdge = hitTargets.FirstOrDefault((object item) => item is INominalEdge) as INominalEdge;
 			// A face with 2 to 4 edges hit on the mesh, with no edge under the cursor, can be
 			// recovered as a whole patch.
 			if (nominalFace != null && nominalFace.Edges.Count < 5 && nominalFace.Edges.Count > 1 && meshPoint != null)
@@ -925,9 +925,9 @@ namespace OblaLio.UserInterface
 		private void RecoverPeriodicFace()
 		{
 			ClearAll();
-			List<object> list = base.Window.CurrentHitList.Select((SelectionHit h) => h.Target).ToList();
-			INominalFace nominalFace = list.FirstOrDefault((object item) => item is INominalFace) as INominalFace;
-			IMeshPoint meshPoint = list.FirstOrDefault((object item) => item is IMeshPoint) as IMeshPoint;
+			List<object> hitTargets = base.Window.CurrentHitList.Select((SelectionHit h) => h.Target).ToList();
+			INominalFace nominalFace = hitTargets.FirstOrDefault((object item) => item is INominalFace) as INominalFace;
+			IMeshPoint meshPoint = hitTargets.FirstOrDefault((object item) => item is IMeshPoint) as IMeshPoint;
 			// A face with two edges and two loops, such as a band, becomes two separate closed
 			// curves, one for each loop edge.
 			if (nominalFace.Edges.Count == 2 && nominalFace.ModelerFace.Loops.Count == 2)
@@ -1021,10 +1021,10 @@ namespace OblaLio.UserInterface
 							// A click on an edge may close the chain at once when the edge reaches
 							// back to the starting edges. The checks below cancel that in the
 							// cases where it would close too early.
-							bool flag = edge != null && CurveHandles.Count > 1;
-							if (flag)
+							bool closesChain = edge != null && CurveHandles.Count > 1;
+							if (closesChain)
 							{
-								bool flag2 = false;
+								bool reachesStart = false;
 								if (edgePoint != null)
 								{
 									foreach (IDesignEdge adjacentEdge in edgePoint.AdjacentEdges)
@@ -1032,44 +1032,44 @@ namespace OblaLio.UserInterface
 										INominalEdge adjacentNominalEdge = adjacentEdge as INominalEdge;
 										if (adjacentNominalEdge.ModelerEdge.Fins.Count == 1 && start.Edges.Contains(adjacentNominalEdge))
 										{
-											flag2 = true;
+											reachesStart = true;
 											break;
 										}
 									}
 								}
 								else
 								{
-									flag2 = start.Edges.Contains(edge);
+									reachesStart = start.Edges.Contains(edge);
 								}
-								if (!flag2 || (flag2 && CurveHandles.Count == 2 && skinSurfaceCurveHandle.Start.Edges.Contains(edge)))
+								if (!reachesStart || (reachesStart && CurveHandles.Count == 2 && skinSurfaceCurveHandle.Start.Edges.Contains(edge)))
 								{
-									flag = false;
+									closesChain = false;
 								}
 								else if (CurveHandles.Count < 2 && (edgePoint == null || !start.Edges.Any((INominalEdge e) => SkinSurfaceHelper.GetAdjacentEdges(edgePoint).Contains(e))))
 								{
-									flag = false;
+									closesChain = false;
 								}
 							}
-							if (flag)
+							if (closesChain)
 							{
 								skinSurfacePointHandle = AddPointHandle(hitPoint.Value, parent, vertex: true, hitGeometry);
 								AddPointHandle(start);
 							}
 							else
 							{
-								List<Tuple<Point3D, IGeometric>> list = skinSurfaceCurveHandle.Points.Select((SkinSurfacePointHandle p) => new Tuple<Point3D, IGeometric>(p.Point, p.Geometry)).ToList();
-								list.Add(new Tuple<Point3D, IGeometric>(hitPoint.Value, hitGeometry));
-								INominalEdge commonEdge = SkinSurfaceHelper.GetCommonEdge(list);
-								List<INominalEdge> list2 = CurveHandles.Select((SkinSurfaceCurveHandle h) => h.Edge).ToList();
+								List<Tuple<Point3D, IGeometric>> points = skinSurfaceCurveHandle.Points.Select((SkinSurfacePointHandle p) => new Tuple<Point3D, IGeometric>(p.Point, p.Geometry)).ToList();
+								points.Add(new Tuple<Point3D, IGeometric>(hitPoint.Value, hitGeometry));
+								INominalEdge commonEdge = SkinSurfaceHelper.GetCommonEdge(points);
+								List<INominalEdge> edges = CurveHandles.Select((SkinSurfaceCurveHandle h) => h.Edge).ToList();
 								if (commonEdge != null)
 								{
-									list2.Add(commonEdge);
+									edges.Add(commonEdge);
 								}
 								// An edge chain is requested from the hit back to the start,
 								// limited to 2 minus the number of completed edge curves, and it
 								// skips edges that are already used. When such a chain is found,
 								// the boundary is closed along it.
-								ICollection<IEdgePoint> chain = SkinSurfaceHelper.GetChain(hitGeometry, start.Geometry, 2 - CompletedCurveEdges.Count, list2);
+								ICollection<IEdgePoint> chain = SkinSurfaceHelper.GetChain(hitGeometry, start.Geometry, 2 - CompletedCurveEdges.Count, edges);
 								if (chain != null && chain.Any())
 								{
 									skinSurfacePointHandle = AddPointHandle(hitPoint.Value, parent, vertex: true, hitGeometry);
@@ -1435,12 +1435,12 @@ namespace OblaLio.UserInterface
 				{
 					// The preview grid is 25 by 25 unless full preview is on, and then it uses the
 					// sample count. With 100 samples that is 100 * 100 = 10000 grid points.
-					int num = (FullPreview ? ((int)optionGroup.SamplesInput.Value) : 25);
+					int gridSize = (FullPreview ? ((int)optionGroup.SamplesInput.Value) : 25);
 					// The grid array is only reallocated when the size changes. The helper fills
 					// it in place through ref.
-					if (previewGridSize != num)
+					if (previewGridSize != gridSize)
 					{
-						previewGridSize = num;
+						previewGridSize = gridSize;
 						previewGrid = new Point3D[previewGridSize * previewGridSize];
 					}
 					if (SkinSurfaceHelper.GetGridPointsFromSurfacePatch(Curves, null, target, ref previewGrid, previewGridSize, previewGridSize, previewQuality, previwTolerance, null))
@@ -1464,7 +1464,7 @@ namespace OblaLio.UserInterface
 
 		public bool ProcessKeyDown(KeyEventArgs e)
 		{
-			bool flag = false;
+			bool handled = false;
 			if (e.KeyCode == Keys.Escape)
 			{
 				if (CurveHandles.Any())
@@ -1507,7 +1507,7 @@ namespace OblaLio.UserInterface
 					}
 					SetUndoCheckpoint();
 					UpdateSkinPreview();
-					flag = true;
+					handled = true;
 				}
 				else if (LoopHandles.Any())
 				{
@@ -1515,20 +1515,20 @@ namespace OblaLio.UserInterface
 					ListHelper.RemoveTail(LoopHandles);
 					SetUndoCheckpoint();
 					UpdateSkinPreview();
-					flag = true;
+					handled = true;
 				}
 			}
 			else if (e.KeyCode == Keys.Return && CanComplete)
 			{
 				ToolGuideSkinSurfaceComplete_Execute(null, null);
-				flag = true;
+				handled = true;
 			}
-			if (flag)
+			if (handled)
 			{
 				e.Handled = true;
 				e.SuppressKeyPress = true;
 			}
-			return flag;
+			return handled;
 		}
 
 		public bool ProcessKeyPress(KeyPressEventArgs e)
@@ -1538,7 +1538,7 @@ namespace OblaLio.UserInterface
 
 		public bool ProcessKeyUp(KeyEventArgs e)
 		{
-			bool flag = false;
+			bool handled = false;
 			SkinSurfacePointHandle selected = tool.FocusedHandle as SkinSurfacePointHandle;
 			// Delete removes only non-vertex points, because corners define the curve segments.
 			if (e.KeyCode == Keys.Delete && selected != null && !selected.IsVertex)
@@ -1547,14 +1547,14 @@ namespace OblaLio.UserInterface
 				selected.Dispose();
 				SetUndoCheckpoint();
 				UpdateSkinPreview();
-				flag = true;
+				handled = true;
 			}
-			if (flag)
+			if (handled)
 			{
 				e.Handled = true;
 				e.SuppressKeyPress = true;
 			}
-			return flag;
+			return handled;
 		}
 
 		public void RemoveLoop(IDatum plane)
