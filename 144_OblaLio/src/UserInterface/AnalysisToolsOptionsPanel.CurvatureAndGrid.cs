@@ -40,18 +40,18 @@ namespace OblaLio.UserInterface
 			{
 				foreach (ExplorerBarGroupItem item in this.explorerBar1.Groups)
 				{
-					List<int> list = new List<int>();
+					List<int> headerIndices = new List<int>();
 					for (int i = 0; i < item.SubItems.Count; i++)
 					{
 						AnalysisHeaderLabelItem analysisHeaderLabelItem = item.SubItems[i] as AnalysisHeaderLabelItem;
 						if (analysisHeaderLabelItem != null)
 						{
-							list.Add(i);
+							headerIndices.Add(i);
 						}
 					}
 					// Indices are gathered first and inserted from the highest down. An earlier
 					// insert would otherwise shift the positions of later header labels.
-					foreach (int index in Walk.InReverse<int>(list))
+					foreach (int index in Walk.InReverse<int>(headerIndices))
 					{
 						LabelItem labelItem = new LabelItem();
 						labelItem.Width = 3;
@@ -87,14 +87,14 @@ namespace OblaLio.UserInterface
 			for (;;)
 			{
 				// Only the active window drives the panel. Calls for other windows change nothing.
-				bool flag = window != InteractionWindow.ActiveWindow;
-				if (!flag)
+				bool notActiveWindow = window != InteractionWindow.ActiveWindow;
+				if (!notActiveWindow)
 				{
 					// Exactly one group is left visible for each recognised analysis tool.
 					this.explorerBar1.Invalidate();
 					AnalysisNormalTool analysisNormalTool = tool as AnalysisNormalTool;
-					bool flag2 = analysisNormalTool != null;
-					if (flag2)
+					bool isNormalTool = analysisNormalTool != null;
+					if (isNormalTool)
 					{
 						this.analysisCurvatureGroupItem.Visible = false;
 						this.analysisDihedralGroupItem.Visible = false;
@@ -107,8 +107,8 @@ namespace OblaLio.UserInterface
 					else
 					{
 						AnalysisCurvatureTool analysisCurvatureTool = tool as AnalysisCurvatureTool;
-						bool flag3 = analysisCurvatureTool != null;
-						if (flag3)
+						bool isCurvatureTool = analysisCurvatureTool != null;
+						if (isCurvatureTool)
 						{
 							this.analysisNormalGroupItem.Visible = false;
 							this.analysisDihedralGroupItem.Visible = false;
@@ -121,8 +121,8 @@ namespace OblaLio.UserInterface
 						else
 						{
 							AnalysisDihedralTool analysisDihedralTool = tool as AnalysisDihedralTool;
-							bool flag4 = analysisDihedralTool != null;
-							if (flag4)
+							bool isDihedralTool = analysisDihedralTool != null;
+							if (isDihedralTool)
 							{
 								this.analysisNormalGroupItem.Visible = false;
 								this.analysisCurvatureGroupItem.Visible = false;
@@ -135,8 +135,8 @@ namespace OblaLio.UserInterface
 							else
 							{
 								AnalysisDraftTool analysisDraftTool = tool as AnalysisDraftTool;
-								bool flag5 = analysisDraftTool != null;
-								if (flag5)
+								bool isDraftTool = analysisDraftTool != null;
+								if (isDraftTool)
 								{
 									this.analysisNormalGroupItem.Visible = false;
 									this.analysisCurvatureGroupItem.Visible = false;
@@ -149,8 +149,8 @@ namespace OblaLio.UserInterface
 								else
 								{
 									AnalysisGridTool analysisGridTool = tool as AnalysisGridTool;
-									bool flag6 = analysisGridTool != null;
-									if (flag6)
+									bool isGridTool = analysisGridTool != null;
+									if (isGridTool)
 									{
 										this.analysisNormalGroupItem.Visible = false;
 										this.analysisCurvatureGroupItem.Visible = false;
@@ -163,8 +163,8 @@ namespace OblaLio.UserInterface
 									else
 									{
 										AnalysisReflectionTool analysisReflectionTool = tool as AnalysisReflectionTool;
-										bool flag7 = analysisReflectionTool != null;
-										if (flag7)
+										bool isReflectionTool = analysisReflectionTool != null;
+										if (isReflectionTool)
 										{
 											this.analysisNormalGroupItem.Visible = false;
 											this.analysisCurvatureGroupItem.Visible = false;
@@ -177,8 +177,8 @@ namespace OblaLio.UserInterface
 										else
 										{
 											AnalysisDeviationTool analysisDeviationTool = tool as AnalysisDeviationTool;
-											bool flag8 = analysisDeviationTool != null;
-											if (flag8)
+											bool isDeviationTool = analysisDeviationTool != null;
+											if (isDeviationTool)
 											{
 												this.analysisNormalGroupItem.Visible = false;
 												this.analysisCurvatureGroupItem.Visible = false;
@@ -191,8 +191,8 @@ namespace OblaLio.UserInterface
 											else
 											{
 												AnalysisMeshClearanceTool analysisMeshClearanceTool = tool as AnalysisMeshClearanceTool;
-												bool flag9 = analysisMeshClearanceTool != null;
-												if (flag9)
+												bool isMeshClearanceTool = analysisMeshClearanceTool != null;
+												if (isMeshClearanceTool)
 												{
 													// The mesh clearance tool has no group here, so
 													// every group is hidden.
@@ -222,24 +222,24 @@ namespace OblaLio.UserInterface
 		
 		protected void UpdateControls()
 		{
-			bool flag;
+			bool colorsEnabled;
 			// Arrow display turns off the front and back colour controls, and line display turns
 			// them on. The chosen display mode is kept in showFaceNormalAs.
-			bool flag2 = this.arrowCheckBoxItem.Checked;
-			if (flag2)
+			bool showArrows = this.arrowCheckBoxItem.Checked;
+			if (showArrows)
 			{
 				this.showFaceNormalAs = AnalysisNormalShowFaceNormalAs.Arrows;
-				flag = false;
+				colorsEnabled = false;
 			}
 			else
 			{
 				this.showFaceNormalAs = AnalysisNormalShowFaceNormalAs.Lines;
-				flag = true;
+				colorsEnabled = true;
 			}
-			this.frontLabelItem.Enabled = flag;
-			this.backLabelItem.Enabled = flag;
-			this.frontColorPickerDropDown.Enabled = flag;
-			this.backColorPickerDropDown.Enabled = flag;
+			this.frontLabelItem.Enabled = colorsEnabled;
+			this.backLabelItem.Enabled = colorsEnabled;
+			this.frontColorPickerDropDown.Enabled = colorsEnabled;
+			this.backColorPickerDropDown.Enabled = colorsEnabled;
 			((IHostWindow)InteractionWindow.ActiveWindow).UpdateScenes(UpdateSceneType.Graphics, false, false);
 		}
 		
@@ -283,8 +283,8 @@ namespace OblaLio.UserInterface
 			{
 				// Changes raised while the popup is being primed with the stored colour are
 				// skipped here. Only a choice made by the user is stored.
-				bool flag = !this.frontColorPickerDropDownPopupOpen;
-				if (flag)
+				bool popupClosed = !this.frontColorPickerDropDownPopupOpen;
+				if (popupClosed)
 				{
 					ColorPickerDropDownEx colorPickerDropDownEx = sender as ColorPickerDropDownEx;
 					this.frontSideColor = colorPickerDropDownEx.SelectedColor;
@@ -312,8 +312,8 @@ namespace OblaLio.UserInterface
 		{
 			for (;;)
 			{
-				bool flag = !this.backColorPickerDropDownPopupOpen;
-				if (flag)
+				bool popupClosed = !this.backColorPickerDropDownPopupOpen;
+				if (popupClosed)
 				{
 					ColorPickerDropDownEx colorPickerDropDownEx = sender as ColorPickerDropDownEx;
 					this.backSideColor = colorPickerDropDownEx.SelectedColor;
@@ -438,20 +438,20 @@ namespace OblaLio.UserInterface
 					// A negative stored scale means the scale has not been derived yet. The first
 					// read that finds an active view computes it, caches it and moves the scale
 					// control to match.
-					bool flag = this.faceGridShadingTextureScale < 0f;
-					if (flag)
+					bool notDerived = this.faceGridShadingTextureScale < 0f;
+					if (notDerived)
 					{
 						IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
-						bool flag2 = activeWindow == null;
-						if (flag2)
+						bool noWindow = activeWindow == null;
+						if (noWindow)
 						{
 							// Without an active window or view, 1 is returned but nothing is
 							// cached, so a later read derives the scale again.
 							return 1f;
 						}
 						GraphicsScene selectedView = ((IHostWindow)activeWindow).SelectedView;
-						bool flag3 = selectedView == null;
-						if (flag3)
+						bool noView = selectedView == null;
+						if (noView)
 						{
 							return 1f;
 						}
@@ -545,8 +545,8 @@ namespace OblaLio.UserInterface
 		{
 			for (;;)
 			{
-				bool flag = !this.edgeCurvatureColorPickerDropDownPopupOpen;
-				if (flag)
+				bool popupClosed = !this.edgeCurvatureColorPickerDropDownPopupOpen;
+				if (popupClosed)
 				{
 					this.edgeCurvatureColor = this.edgeCurvatureColorPickerDropDown.SelectedColor;
 					this.isEdgeDefaultCurvatureColor = false;
@@ -587,8 +587,8 @@ namespace OblaLio.UserInterface
 		{
 			for (;;)
 			{
-				bool flag = !this.faceCurvMinColorPickerDropDownPopupOpen;
-				if (flag)
+				bool popupClosed = !this.faceCurvMinColorPickerDropDownPopupOpen;
+				if (popupClosed)
 				{
 					ColorPickerDropDownEx colorPickerDropDownEx = sender as ColorPickerDropDownEx;
 					this.faceCurvMinColor = colorPickerDropDownEx.SelectedColor;
@@ -614,8 +614,8 @@ namespace OblaLio.UserInterface
 		{
 			for (;;)
 			{
-				bool flag = !this.faceCurvMaxColorPickerDropDownPopupOpen;
-				if (flag)
+				bool popupClosed = !this.faceCurvMaxColorPickerDropDownPopupOpen;
+				if (popupClosed)
 				{
 					ColorPickerDropDownEx colorPickerDropDownEx = sender as ColorPickerDropDownEx;
 					this.faceCurvMaxColor = colorPickerDropDownEx.SelectedColor;
@@ -683,8 +683,8 @@ namespace OblaLio.UserInterface
 		{
 			for (;;)
 			{
-				bool flag = !this.edgeDihedralColorPickerDropDownPopupOpen;
-				if (flag)
+				bool popupClosed = !this.edgeDihedralColorPickerDropDownPopupOpen;
+				if (popupClosed)
 				{
 					this.edgeDihedralColor = this.edgeDihedralColorPickerDropDown.SelectedColor;
 					this.isEdgeDefaultDihedralColor = false;
@@ -712,8 +712,8 @@ namespace OblaLio.UserInterface
 				// division.
 				this.edgeDihedralDensity = 1 + (100 - sliderItem.Value) / 2;
 				AnalysisDihedralTool analysisDihedralTool = ((IHostWindow)InteractionWindow.ActiveWindow).ActiveTool as AnalysisDihedralTool;
-				bool flag = analysisDihedralTool != null;
-				if (flag)
+				bool hasDihedralTool = analysisDihedralTool != null;
+				if (hasDihedralTool)
 				{
 					// The dihedral tool's draw information is invalidated so its drawing is
 					// rebuilt with the new density. Other tools are left as they are.
@@ -729,8 +729,8 @@ namespace OblaLio.UserInterface
 		{
 			// This only acts when switching from both directions to one. Clicking the already
 			// active option rebuilds nothing.
-			bool flag = this.draftDirectionBoth;
-			if (flag)
+			bool wasBoth = this.draftDirectionBoth;
+			if (wasBoth)
 			{
 				this.draftDirectionBoth = false;
 				this.directionOneCheckBoxItem.Checked = true;
@@ -742,8 +742,8 @@ namespace OblaLio.UserInterface
 		private void directionBothCheckBoxItem_Click(object sender, EventArgs e)
 		{
 			// This only acts when switching from one direction to both.
-			bool flag = !this.draftDirectionBoth;
-			if (flag)
+			bool wasOne = !this.draftDirectionBoth;
+			if (wasOne)
 			{
 				this.draftDirectionBoth = true;
 				this.directionBothCheckBoxItem.Checked = true;
@@ -757,19 +757,19 @@ namespace OblaLio.UserInterface
 			for (;;)
 			{
 				// Only Enter commits the typed angle. Other keys fall through to normal editing.
-				bool flag = e.KeyChar != '\r';
-				if (!flag)
+				bool notEnter = e.KeyChar != '\r';
+				if (!notEnter)
 				{
 					TextBox textBox = this.directionAngleTextBoxItem.TextBox;
-					double num;
+					double angle;
 					// A value is accepted only if it parses, lies within ±π/2 radians (±90
 					// degrees) and differs from the current angle. Otherwise the draft curves are
 					// not rebuilt.
-					bool flag2 = Angle.Parse(textBox.Text, out num) && num >= -1.5707963267948966 && num <= 1.5707963267948966 && this.draftDirectionAngle != num;
-					if (flag2)
+					bool accepted = Angle.Parse(textBox.Text, out angle) && angle >= -1.5707963267948966 && angle <= 1.5707963267948966 && this.draftDirectionAngle != angle;
+					if (accepted)
 					{
-						this.draftDirectionAngle = num;
-						this.SetDirectionAngleSliderItemValue(num);
+						this.draftDirectionAngle = angle;
+						this.SetDirectionAngleSliderItemValue(angle);
 						this.UpdateDraftCurves();
 						((IHostWindow)InteractionWindow.ActiveWindow).UpdateScenes(UpdateSceneType.Graphics, false, false);
 					}
@@ -786,12 +786,12 @@ namespace OblaLio.UserInterface
 			for (;;)
 			{
 				TextBox textBox = this.directionAngleTextBoxItem.TextBox;
-				double num;
-				bool flag = Angle.Parse(textBox.Text, out num) && num >= -1.5707963267948966 && num <= 1.5707963267948966 && this.draftDirectionAngle != num;
-				if (flag)
+				double angle;
+				bool accepted = Angle.Parse(textBox.Text, out angle) && angle >= -1.5707963267948966 && angle <= 1.5707963267948966 && this.draftDirectionAngle != angle;
+				if (accepted)
 				{
-					this.draftDirectionAngle = num;
-					this.SetDirectionAngleSliderItemValue(num);
+					this.draftDirectionAngle = angle;
+					this.SetDirectionAngleSliderItemValue(angle);
 					this.UpdateDraftCurves();
 					((IHostWindow)InteractionWindow.ActiveWindow).UpdateScenes(UpdateSceneType.Graphics, false, false);
 				}
@@ -823,12 +823,12 @@ namespace OblaLio.UserInterface
 			{
 				// Moves made by SetDirectionAngleSliderItemValue are ignored. Only a drag by the
 				// user sets the angle from the slider.
-				bool flag = !this.insideSetDirectionAngleSliderItemValue;
-				if (flag)
+				bool notSettingSlider = !this.insideSetDirectionAngleSliderItemValue;
+				if (notSettingSlider)
 				{
-					double num = (double)this.directionAngleSliderItem.Value;
+					double degrees = (double)this.directionAngleSliderItem.Value;
 					// Slider degrees become radians. For example, 45 gives 0.785398.
-					this.draftDirectionAngle = num / 180.0 * 3.141592653589793;
+					this.draftDirectionAngle = degrees / 180.0 * 3.141592653589793;
 					this.directionAngleTextBoxItem.TextBox.Text = Angle.Format(this.draftDirectionAngle, SetUnitsCommand.GetUnits(InteractionWindow.ActiveWindow));
 					this.UpdateDraftCurves();
 					((IHostWindow)InteractionWindow.ActiveWindow).UpdateScenes(UpdateSceneType.Graphics, false, false);
@@ -840,12 +840,12 @@ namespace OblaLio.UserInterface
 		private void colorTransitionSliderItem_ValueChanged(object sender, EventArgs e)
 		{
 			// The guard skips changes made while the panel itself sets the transition slider.
-			bool flag = !this.insideSetDraftColorTransition;
-			if (flag)
+			bool notSettingTransition = !this.insideSetDraftColorTransition;
+			if (notSettingTransition)
 			{
-				float num = (float)this.colorTransitionSliderItem.Value;
+				float sliderValue = (float)this.colorTransitionSliderItem.Value;
 				// The slider value is scaled down by 200. For example, 100 gives 0.5.
-				this.draftColorTransition = num / 200f;
+				this.draftColorTransition = sliderValue / 200f;
 				((IHostWindow)InteractionWindow.ActiveWindow).UpdateScenes(UpdateSceneType.Graphics, false, false);
 			}
 		}
