@@ -145,14 +145,14 @@ namespace OblaLio.UserInterface
         /// </summary>
         private static int MatchingAxes(Geometry.Matrix a, Geometry.Matrix b)
         {
-            int num1 = -1;
-            int num2 = -1;
-            int num3 = -1;
+            int xMatch = -1;
+            int yMatch = -1;
+            int zMatch = -1;
             for (int index = 0; index < 3; ++index)
             {
                 if (a.DirX.IsParallelTo(b.GetAxisDirection(index)))
                 {
-                    num1 = index;
+                    xMatch = index;
                     break;
                 }
             }
@@ -160,7 +160,7 @@ namespace OblaLio.UserInterface
             {
                 if (a.DirY.IsParallelTo(b.GetAxisDirection(index)))
                 {
-                    num2 = index;
+                    yMatch = index;
                     break;
                 }
             }
@@ -168,24 +168,24 @@ namespace OblaLio.UserInterface
             {
                 if (a.DirZ.IsParallelTo(b.GetAxisDirection(index)))
                 {
-                    num3 = index;
+                    zMatch = index;
                     break;
                 }
             }
-            int num4 = 0;
-            if (num1 != -1)
+            int count = 0;
+            if (xMatch != -1)
             {
-                ++num4;
+                ++count;
             }
-            if (num2 != -1)
+            if (yMatch != -1)
             {
-                ++num4;
+                ++count;
             }
-            if (num3 != -1)
+            if (zMatch != -1)
             {
-                ++num4;
+                ++count;
             }
-            return num4;
+            return count;
         }
 
         private Geometry.IFrame ModifyFrameToForceGizmoOnPlane(Geometry.IFrame frame)
@@ -423,10 +423,10 @@ namespace OblaLio.UserInterface
             // The transformations value becomes 1, 2 or 4 depending on which handle axis lies
             // closest to the radial direction: 1 for X, 2 for Y, 4 for Z.
             transformations = (Geometry.Transformations)1;
-            double num1 = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirX));
+            double bestComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirX));
             // If the radial direction is zero or has a component along X, X is kept unless X runs
             // along the radial axis, when Y is used.
-            if (direction1.IsZero || !Geometry.Accuracy.LengthIsZero(num1))
+            if (direction1.IsZero || !Geometry.Accuracy.LengthIsZero(bestComponent))
             {
                 if (((Geometry.IHasFrame)currentFrame).DirX.IsParallelTo(direction))
                 {
@@ -438,14 +438,14 @@ namespace OblaLio.UserInterface
             {
                 // Otherwise X is perpendicular to the radial direction, and the larger of the Y
                 // and Z components decides between them; a tie keeps the earlier choice.
-                double num2 = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirY));
-                if (num2 > num1)
+                double yComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirY));
+                if (yComponent > bestComponent)
                 {
-                    num1 = num2;
+                    bestComponent = yComponent;
                     transformations = (Geometry.Transformations)2;
                 }
-                double num3 = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirZ));
-                if (num3 <= num1)
+                double zComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirZ));
+                if (zComponent <= bestComponent)
                 {
                     return;
                 }
@@ -595,14 +595,14 @@ namespace OblaLio.UserInterface
                 // Compared before the base setter runs, so the command handle and ruler are
                 // rebuilt only on a real focus change; a symmetric plane blocks the command handle
                 // update.
-                bool flag = this.FocusedHandle != value;
-                if (flag && this.transformCommand.SymmetricPlane == null)
+                bool focusChanged = this.FocusedHandle != value;
+                if (focusChanged && this.transformCommand.SymmetricPlane == null)
                 {
                     this.UpdateTransformCommandHandle(value as TrackTransformHandle);
                 }
                 base.FocusedHandle = value;
                 this.SetupDimensionStalkers(this.selectionCache.ModifiedSelection, null);
-                if (flag && value is TranslateHandle && this.basePoint.HasValue)
+                if (focusChanged && value is TranslateHandle && this.basePoint.HasValue)
                 {
                     this.CreateRulerDimension(false);
                 }
