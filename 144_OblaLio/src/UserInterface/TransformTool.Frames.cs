@@ -243,9 +243,9 @@ namespace OblaLio.UserInterface
             ref PlacementFreedomType freedom, ICollection<IEvaluation> selections,
             out Geometry.Transformations transformations)
         {
-            // Cast of -1 to the flags type; this value is returned unchanged whenever the
-            // section-plane path runs, since only GetFrameForObjects assigns transformations.
-            transformations = (Geometry.Transformations)(-1);
+            // All (every flag bit set) is returned unchanged whenever the section-plane path
+            // runs, since only GetFrameForObjects assigns transformations.
+            transformations = Geometry.Transformations.All;
             IInteractionWindow window = this.Window;
             // The cache is refreshed only when no cache update is already underway, so this method
             // can run from inside that update without recursing.
@@ -420,9 +420,9 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            // The transformations value becomes 1, 2 or 4 depending on which handle axis lies
-            // closest to the radial direction: 1 for X, 2 for Y, 4 for Z.
-            transformations = (Geometry.Transformations)1;
+            // The transformations value becomes TranslateX, TranslateY or TranslateZ, for the
+            // handle axis that lies closest to the radial direction.
+            transformations = Geometry.Transformations.TranslateX;
             double bestComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirX));
             // If the radial direction is zero or has a component along X, X is kept unless X runs
             // along the radial axis, when Y is used.
@@ -430,7 +430,7 @@ namespace OblaLio.UserInterface
             {
                 if (((Geometry.IHasFrame)currentFrame).DirX.IsParallelTo(direction))
                 {
-                    transformations = (Geometry.Transformations)2;
+                    transformations = Geometry.Transformations.TranslateY;
                     return;
                 }
             }
@@ -442,14 +442,14 @@ namespace OblaLio.UserInterface
                 if (yComponent > bestComponent)
                 {
                     bestComponent = yComponent;
-                    transformations = (Geometry.Transformations)2;
+                    transformations = Geometry.Transformations.TranslateY;
                 }
                 double zComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirZ));
                 if (zComponent <= bestComponent)
                 {
                     return;
                 }
-                transformations = (Geometry.Transformations)4;
+                transformations = Geometry.Transformations.TranslateZ;
             }
         }
 
