@@ -120,34 +120,34 @@ namespace OblaLio.UserInterface
 
         private bool MakeBlendHandle()
         {
-            bool flag1 = false;
-            bool flag2 = false;
+            bool selectionChanged = false;
+            bool primaryChanged = false;
             if (!CollectionHelper.Equals<ITrimmedCurve>(this.selectedTrimmedCurves, this.SelectionCache.SelectedTrimmedCurves))
             {
-                flag1 = true;
-                flag2 = true;
+                selectionChanged = true;
+                primaryChanged = true;
                 this.selectedTrimmedCurves = this.SelectionCache.SelectedTrimmedCurves;
             }
             if (!CollectionHelper.Equals<INominalFace>(this.selectedFaces, this.SelectionCache.SelectedOrPreselectedFaces))
             {
-                flag1 = true;
-                flag2 = true;
+                selectionChanged = true;
+                primaryChanged = true;
                 this.selectedFaces = this.SelectionCache.SelectedOrPreselectedFaces;
             }
             if (this.selectedPhysicalPoints == null || !CollectionHelper.Equals<IEvaluation>(this.selectedPhysicalPoints.Keys, this.SelectionCache.SelectedPoints.Keys) || !CollectionHelper.Equals<Point3D>(this.selectedPhysicalPoints.Values, this.SelectionCache.SelectedPoints.Values))
             {
-                flag1 = true;
-                flag2 = true;
+                selectionChanged = true;
+                primaryChanged = true;
                 this.selectedPhysicalPoints = this.SelectionCache.SelectedPoints;
             }
             if (!CollectionHelper.Equals<IEvaluation>(this.secondarySelectedObjects, this.SelectionCache.SecondarySelection))
             {
-                flag1 = true;
+                selectionChanged = true;
                 this.secondarySelectedObjects = this.SelectionCache.SecondarySelection;
             }
             // The loft set is rebuilt only when some selection input changed or none exists yet. A
             // change only to the secondary selection forces a rebuild but not a new guide search.
-            if (flag1 || this.loftSet == null)
+            if (selectionChanged || this.loftSet == null)
                 this.CreateLoftSet();
             if (!this.isBlend || this.loftSet == null)
             {
@@ -169,7 +169,7 @@ namespace OblaLio.UserInterface
                 this.CurrentContext.SecondarySelectionPoints = (ICollection<SelectionPoint>)selectionPointList;
                 this.autoGuidesToAdd = (ICollection<IEvaluation>)null;
             }
-            else if (flag2)
+            else if (primaryChanged)
                 this.autoGuidesToAdd = LoftCommand.TrySearchAroundForGuides(this.CurrentContext, this.loftSet);
             this.loftSet.UseTakeOffVects = new UseTakeOffs(this.Tool.Options.ShowBlendTakeOffVectors, false, this.Tool.Options.ShowBlendTakeOffVectors);
             blendHandle = new BlendHandle(this.Window, this.loftSet);
@@ -201,19 +201,19 @@ namespace OblaLio.UserInterface
             {
                 Point3D point3D1 = Point3D.UnDefined;
                 Point3D point3D2 = Point3D.UnDefined;
-                double num1 = Accuracy.MaxDouble;
+                double bestScore = Accuracy.MaxDouble;
                 for (int index = 0; index < this.loftSet.SectionsCount - 1; ++index)
                 {
                     // Picks the adjacent section pair whose points are jointly closest to the box
                     // centre, scored as the square root of the sum of both squared distances.
                     // Example: distances 3 and 4 score 5. Only the first pair with the lowest
                     // score is kept, because the comparison is strictly less-than.
-                    double num2 = (point3D - this.loftSet[index].Point).MagnitudeSquared;
-                    double num3 = (point3D - this.loftSet[index + 1].Point).MagnitudeSquared;
-                    double num4 = Math.Sqrt(num2 + num3);
-                    if (num4 < num1)
+                    double firstDistanceSquared = (point3D - this.loftSet[index].Point).MagnitudeSquared;
+                    double secondDistanceSquared = (point3D - this.loftSet[index + 1].Point).MagnitudeSquared;
+                    double score = Math.Sqrt(firstDistanceSquared + secondDistanceSquared);
+                    if (score < bestScore)
                     {
-                        num1 = num4;
+                        bestScore = score;
                         Pair<object, Point3D>? selectedPhysicalPoint1 = this.loftSet.Sections[index].SelectedPhysicalPoint;
                         point3D1 = selectedPhysicalPoint1.HasValue ? selectedPhysicalPoint1.Value.Second : Point3D.UnDefined;
                         Pair<object, Point3D>? selectedPhysicalPoint2 = this.loftSet.Sections[index + 1].SelectedPhysicalPoint;
@@ -260,7 +260,7 @@ namespace OblaLio.UserInterface
             IList<ITrimmedCurve> primaryStandaloneCurves;
             IList<ITrimmedCurve> secondaryStandaloneCurves;
             IList<IEvaluation> guidesFromUnspecifiedCurves;
-            bool flag = LoftHelper.PrepareFacesLoftSetMembers(this.SelectionCache.SelectedOrPreselectedFaces, out blendSections, out primaryStandaloneCurves, out secondaryStandaloneCurves, out guidesFromUnspecifiedCurves);
+            bool isReady = LoftHelper.PrepareFacesLoftSetMembers(this.SelectionCache.SelectedOrPreselectedFaces, out blendSections, out primaryStandaloneCurves, out secondaryStandaloneCurves, out guidesFromUnspecifiedCurves);
             // At least two sections, curves or points are needed, or both groups of standalone
             // curves must exist. Anything less is not a blend.
             this.isBlend = blendSections != null && (blendSections.Count >= 2 || this.SelectionCache.SelectedTrimmedCurves.Count >= 2 || this.SelectionCache.SelectedPoints.Count >= 2 || primaryStandaloneCurves != null && secondaryStandaloneCurves != null);
@@ -268,7 +268,7 @@ namespace OblaLio.UserInterface
                 return false;
             this.selOrPreselEdges = this.SelectionCache.SelectedOrPreselectedEdges;
             this.pullerGuideObjects = this.SelectionCache.SecondarySelection;
-            if (this.IsToCreateLoftSet(flag, blendSections, secondaryStandaloneCurves))
+            if (this.IsToCreateLoftSet(isReady, blendSections, secondaryStandaloneCurves))
             {
                 this.UpdatePrimaryCount(blendSections.Count);
                 // Face-section path: sections are reordered before LoftSet is built. A
@@ -276,13 +276,13 @@ namespace OblaLio.UserInterface
                 // false below.
                 if (this.primaryCount >= 2 && blendSections.Count >= 1 && primaryStandaloneCurves == null && secondaryStandaloneCurves == null)
                 {
-                    if (flag)
+                    if (isReady)
                     {
                         LoftHelper.ArrangeLoftSectionsOrderToFixAcisLack(ref blendSections);
                         bool isOkay;
                         this.loftSet = new LoftSet(blendSections, out isOkay);
                         if (!isOkay || !this.loftSet.SortSectionPoints())
-                            flag = false;
+                            isReady = false;
                         BlendHandle.ActiveBlendPointIndex = 0;
                     }
                 }
@@ -335,35 +335,35 @@ namespace OblaLio.UserInterface
                         // taken in selection order.
                         if (this.selectedPhysicalPoints.Count >= 2)
                         {
-                            this.loftSet = (LoftSet)new LoftSetForCurves(this.SelectionCache.SelectedTrimmedCurves, masterToSelTransform, this.SelectionCache.SelectedOrPreselectedEdges, EmptyCollection<INominalFace>.Default, (IDictionary<IEvaluation, Pair<Point3D, ITrimmedCurve>>)picksToCurves, out flag);
+                            this.loftSet = (LoftSet)new LoftSetForCurves(this.SelectionCache.SelectedTrimmedCurves, masterToSelTransform, this.SelectionCache.SelectedOrPreselectedEdges, EmptyCollection<INominalFace>.Default, (IDictionary<IEvaluation, Pair<Point3D, ITrimmedCurve>>)picksToCurves, out isReady);
                         }
                         else
                         {
-                            IList<IEvaluation> list = (IList<IEvaluation>)new List<IEvaluation>();
+                            IList<IEvaluation> evaluations = (IList<IEvaluation>)new List<IEvaluation>();
                             foreach (IEvaluation evaluation in (IEnumerable<IEvaluation>)this.SelectionCache.SelectionOrPreselection)
                             {
                                 INominalEdge nominalEdge;
                                 if ((nominalEdge = evaluation as INominalEdge) != null)
                                 {
                                     if (this.SelectionCache.SelectedEdges.Contains(nominalEdge))
-                                        list.Add(evaluation);
+                                        evaluations.Add(evaluation);
                                 }
                                 else
                                 {
                                     ISketchCurve sketchCurve = evaluation as ISketchCurve;
                                     if (sketchCurve != null && this.SelectionCache.SelectedSketchCurves.Contains(sketchCurve))
-                                        list.Add(evaluation);
+                                        evaluations.Add(evaluation);
                                 }
                             }
-                            this.loftSet = new LoftSet(list, masterToSelTransform, this.selOrPreselEdges, out flag);
+                            this.loftSet = new LoftSet(evaluations, masterToSelTransform, this.selOrPreselEdges, out isReady);
                         }
-                        if (!flag)
+                        if (!isReady)
                             this.loftSet = (LoftSet)null;
                     }
-                    else if (primaryStandaloneCurves != null && secondaryStandaloneCurves != null && flag)
+                    else if (primaryStandaloneCurves != null && secondaryStandaloneCurves != null && isReady)
                     {
-                        this.loftSet = new LoftSet((ICollection<ITrimmedCurve>)primaryStandaloneCurves, (ICollection<ITrimmedCurve>)secondaryStandaloneCurves, blendSections, out flag);
-                        if (!flag)
+                        this.loftSet = new LoftSet((ICollection<ITrimmedCurve>)primaryStandaloneCurves, (ICollection<ITrimmedCurve>)secondaryStandaloneCurves, blendSections, out isReady);
+                        if (!isReady)
                             this.loftSet = (LoftSet)null;
                     }
                     else
@@ -371,14 +371,14 @@ namespace OblaLio.UserInterface
                         if (this.selectedPhysicalPoints != null && this.selectedPhysicalPoints.Count > 0 && !LoftHelper.BuildLoftSetForCurves(this.SelectionCache.SecondarySelection, (IDictionary<IEvaluation, Pair<Point3D, ITrimmedCurve>>)picksToCurves, out this.loftSet))
                             this.loftSet = (LoftSet)null;
                     }
-                    flag = this.loftSet != null;
+                    isReady = this.loftSet != null;
                     // LoftSetForCurves is exempt from SortSectionPoints; every other kind must
                     // sort successfully to be usable.
-                    if (flag && !this.loftSet.GetType().Equals(typeof(LoftSetForCurves)) && !this.loftSet.SortSectionPoints())
-                        flag = false;
+                    if (isReady && !this.loftSet.GetType().Equals(typeof(LoftSetForCurves)) && !this.loftSet.SortSectionPoints())
+                        isReady = false;
                 }
             }
-            if (this.loftSet == null || !flag)
+            if (this.loftSet == null || !isReady)
             {
                 this.loftSet = (LoftSet)null;
                 return false;
@@ -397,7 +397,7 @@ namespace OblaLio.UserInterface
         {
             if (this.loftSet == null)
                 return true;
-            bool flag1 = false;
+            bool staleFace = false;
             // The cached loft set goes stale when any of its faces is deleted, has changed update
             // state, or has left the selection. This is checked only when the face counts match.
             if (isReady && this.loftSet.Sections.Count == this.SelectionCache.SelectedOrPreselectedFaces.Count)
@@ -406,19 +406,19 @@ namespace OblaLio.UserInterface
                 {
                     if (loftSection.NominalFace == null || loftSection.NominalFace.IsDeleted || !loftSection.FaceUpdateState.Equals(loftSection.NominalFace.UpdateState) || !this.SelectionCache.SelectedOrPreselectedFaces.Contains(loftSection.NominalFace))
                     {
-                        flag1 = true;
+                        staleFace = true;
                         break;
                     }
                 }
             }
-            int num = this.primaryCount;
+            int sectionCount = this.primaryCount;
             // A primaryCount of -1 means it was never set. A change in section, curve or point
             // count also forces a rebuild.
-            if (num == -1 | flag1 || num != blendSections.Count)
+            if (sectionCount == -1 | staleFace || sectionCount != blendSections.Count)
                 return true;
-            if (this.SelectionCache.SelectedTrimmedCurves != null && this.SelectionCache.SelectedTrimmedCurves.Count > 0 && num != this.SelectionCache.SelectedTrimmedCurves.Count && internStandaloneCurves == null)
+            if (this.SelectionCache.SelectedTrimmedCurves != null && this.SelectionCache.SelectedTrimmedCurves.Count > 0 && sectionCount != this.SelectionCache.SelectedTrimmedCurves.Count && internStandaloneCurves == null)
                 return true;
-            if (this.selectedPhysicalPoints != null && this.selectedPhysicalPoints.Count > 0 && num != this.SelectionCache.SelectedPoints.Count)
+            if (this.selectedPhysicalPoints != null && this.selectedPhysicalPoints.Count > 0 && sectionCount != this.SelectionCache.SelectedPoints.Count)
                 return true;
             return false;
         }
@@ -430,10 +430,10 @@ namespace OblaLio.UserInterface
             this.primaryCount = defaultCount;
             if (this.SelectionCache.SelectedTrimmedCurves == null || this.SelectionCache.SelectedTrimmedCurves.Count == 0)
                 return;
-            bool flag = true;
+            bool curvesAreSections = true;
             if (this.SelectionCache.HasSelectedFaces)
             {
-                int num = 0;
+                int faceEdgeCurves = 0;
                 foreach (ITrimmedCurve trimmedCurve in (IEnumerable<ITrimmedCurve>)this.SelectionCache.SelectedTrimmedCurves)
                 {
                     IEdge edge = trimmedCurve as IEdge;
@@ -443,16 +443,16 @@ namespace OblaLio.UserInterface
                         {
                             if (nominalFace.ModelerFace.Edges.Contains(edge))
                             {
-                                ++num;
+                                ++faceEdgeCurves;
                                 break;
                             }
                         }
                     }
                 }
-                if (num == this.SelectionCache.SelectedTrimmedCurves.Count)
-                    flag = false;
+                if (faceEdgeCurves == this.SelectionCache.SelectedTrimmedCurves.Count)
+                    curvesAreSections = false;
             }
-            if (flag)
+            if (curvesAreSections)
                 this.primaryCount = this.SelectionCache.SelectedTrimmedCurves.Count;
         }
 
@@ -493,7 +493,7 @@ namespace OblaLio.UserInterface
                 {
                     TakeOffId takeOffId = new TakeOffId(curveIndex, trimmedCurve, takeOffLocation);
                     ICurveEvaluation curveEvaluation = trimmedCurve.EvalProportion(LoftEdgeTakeOffVectors.GetParam(takeOffLocation));
-                    bool flag = false;
+                    bool merged = false;
                     Point3D point = curveEvaluation.Point;
                     if (sectionTransform != (OblaLio.Geometry.Matrix)null)
                         point = sectionTransform * point;
@@ -507,11 +507,11 @@ namespace OblaLio.UserInterface
                         {
                             tangentAverager.tangents.Add(curveEvaluation.Tangent);
                             tangentAverager.ids.Add(takeOffId);
-                            flag = true;
+                            merged = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!merged)
                     {
                         averagerList.Add(new TangentAverager(point, curveEvaluation.Tangent, takeOffId));
                     }
@@ -666,16 +666,16 @@ namespace OblaLio.UserInterface
             {
                 int count1 = this.selectedFaces.Count;
                 int count2 = this.selectedTrimmedCurves.Count;
-                int num = this.selectedPhysicalPoints == null ? 0 : this.selectedPhysicalPoints.Count;
+                int pointCount = this.selectedPhysicalPoints == null ? 0 : this.selectedPhysicalPoints.Count;
                 if (ModifierKeyHelper.IsPressed(Keys.Control))
                     return OblaLio.Properties.HintResources.BlendWithCtrl;
                 if (count1 > 1)
                     return string.Format(OblaLio.Properties.HintResources.BlendFaces, (object)count1);
-                if (num > 1)
-                    return string.Format(OblaLio.Properties.HintResources.BlendPoints, (object)num);
+                if (pointCount > 1)
+                    return string.Format(OblaLio.Properties.HintResources.BlendPoints, (object)pointCount);
                 if (count2 > 1)
                     return string.Format(OblaLio.Properties.HintResources.BlendEdgesOrCurves, (object)count2);
-                if (num == 1)
+                if (pointCount == 1)
                     return OblaLio.Properties.HintResources.BlendOnePoint;
                 if (count1 == 1)
                     return OblaLio.Properties.HintResources.BlendOneFace;
@@ -721,7 +721,7 @@ namespace OblaLio.UserInterface
 
         public override ICommand Pull(IInteractionHandler handle, double offset, PullResults pullResults)
         {
-            bool flag = true;
+            bool useTangentSurfacing = true;
             PullHandle pullHandle = handle as PullHandle;
             TangentSurfacingHandle tangentSurfacingHandle = handle as TangentSurfacingHandle;
             if (pullHandle != null)
@@ -729,11 +729,11 @@ namespace OblaLio.UserInterface
                 // Tangent surfacing is chosen for a TangentSurfacingHandle, or for a PullHandle
                 // flagged to work together with one. Every other handle produces a loft.
                 if (!pullHandle.TogetherWithTangentSurfacingHandle)
-                    flag = false;
+                    useTangentSurfacing = false;
             }
             else if (tangentSurfacingHandle == null)
-                flag = false;
-            if (!flag)
+                useTangentSurfacing = false;
+            if (!useTangentSurfacing)
                 return this.TryGetLoftCommand(handle, offset, pullResults);
             return this.TryGetTangentSurfacingCommand(handle, offset, pullResults);
         }
@@ -822,20 +822,20 @@ namespace OblaLio.UserInterface
             // When a profile and guide swap is active, guides count as unchanged if the secondary
             // selection holds exactly the profile edges. Otherwise, a changed secondary selection
             // becomes the new guide set.
-            bool flag = CollectionHelper.Equals<IEvaluation>(this.pullerGuideObjects, this.SelectionCache.SecondarySelection);
-            if (this.isLoftProfileGuideSwap && !flag && this.SelectionCache.SecondarySelection.Count == this.selOrPreselEdges.Count)
+            bool guidesUnchanged = CollectionHelper.Equals<IEvaluation>(this.pullerGuideObjects, this.SelectionCache.SecondarySelection);
+            if (this.isLoftProfileGuideSwap && !guidesUnchanged && this.SelectionCache.SecondarySelection.Count == this.selOrPreselEdges.Count)
             {
-                flag = true;
+                guidesUnchanged = true;
                 foreach (INominalEdge other in (IEnumerable<INominalEdge>)this.selOrPreselEdges)
                 {
                     if (!this.SelectionCache.SecondarySelection.Contains((IEvaluation)other))
                     {
-                        flag = false;
+                        guidesUnchanged = false;
                         break;
                     }
                 }
             }
-            if (!flag && !this.isLoftProfileGuideSwap)
+            if (!guidesUnchanged && !this.isLoftProfileGuideSwap)
                 this.pullerGuideObjects = this.SelectionCache.SecondarySelection;
             bool isOkay = true;
             ICommand loftCommand = (ICommand)new LoftCommand(this.Tool.Window.RootContext, (ICollection<INominalEdge>)new List<INominalEdge>((IEnumerable<INominalEdge>)this.selOrPreselEdges), this.SelectionCache.SelectedSketchCurves, this.pullerGuideObjects, this.selfIntersectingGuides, this.multiCurvesGuides, this.guideNumsStr, distance, extrudeType, this.loftSet, this.Tool.DefaultGeometryCommandOptions, pullResults, out isOkay);
@@ -874,16 +874,16 @@ namespace OblaLio.UserInterface
                 // This getter has side effects.
                 if (this.loftSet != null && this.isBlend && !this.loftSet.IsOfStandaloneCurves)
                 {
-                    bool flag = false;
+                    bool staleFace = false;
                     foreach (LoftSection loftSection in this.loftSet.Sections)
                     {
                         if (loftSection.NominalFace != null && (loftSection.NominalFace.IsDeleted || !loftSection.FaceUpdateState.Equals(loftSection.NominalFace.UpdateState) || !this.SelectionCache.SelectedOrPreselectedFaces.Contains(loftSection.NominalFace)))
                         {
-                            flag = true;
+                            staleFace = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (staleFace)
                     {
                         this.isBlend = false;
                         this.loftSet = (LoftSet)null;
