@@ -388,9 +388,9 @@ namespace OblaLio.UserInterface
 			{
 				// The selection is copied first, so a new collection is assigned and the selection
 				// change is raised.
-				List<IEvaluation> list = ((!CurrentContext.Selection.Any()) ? new List<IEvaluation>() : new List<IEvaluation>(CurrentContext.Selection));
-				list.AddUnique(selectedBodies);
-				CurrentContext.Selection = list;
+				List<IEvaluation> selection = ((!CurrentContext.Selection.Any()) ? new List<IEvaluation>() : new List<IEvaluation>(CurrentContext.Selection));
+				selection.AddUnique(selectedBodies);
+				CurrentContext.Selection = selection;
 				if (convertBlockTypeOptionsGroup.ConvertBlockType == ConvertBlockType.SweepConstrained)
 				{
 					FindDefaultSweepableInfoForBodies(selectedBodies.ToList());
@@ -402,9 +402,9 @@ namespace OblaLio.UserInterface
 		{
 			if (selectedBlockVolumes.Any())
 			{
-				List<IEvaluation> list = ((!CurrentContext.Selection.Any()) ? new List<IEvaluation>() : new List<IEvaluation>(CurrentContext.Selection));
-				list.AddUnique(selectedBlockVolumes);
-				CurrentContext.Selection = list;
+				List<IEvaluation> selection = ((!CurrentContext.Selection.Any()) ? new List<IEvaluation>() : new List<IEvaluation>(CurrentContext.Selection));
+				selection.AddUnique(selectedBlockVolumes);
+				CurrentContext.Selection = selection;
 			}
 		}
 
@@ -450,10 +450,10 @@ namespace OblaLio.UserInterface
 		{
 			conflictsList.Clear();
 			bool goEnable = false;
-			int? num = null;
-			double? num2 = null;
-			int? num3 = null;
-			int? num4 = null;
+			int? numberDivision = null;
+			double? elementSize = null;
+			int? constrainBoundary = null;
+			int? meshType = null;
 			IAnalysisMeshFaceStyleControl analysisMeshFaceStyleControl = null;
 			foreach (INominalFace nomFace in nomFaces)
 			{
@@ -471,29 +471,29 @@ namespace OblaLio.UserInterface
 				control = control.GetMaster();
 				if (analysisMeshFaceStyleControl == null)
 				{
-					num = control.NumberDivision;
-					num3 = (int)control.ConstrainBoundary;
-					num2 = control.ElementSize;
-					num4 = (int?)control.MeshType;
+					numberDivision = control.NumberDivision;
+					constrainBoundary = (int)control.ConstrainBoundary;
+					elementSize = control.ElementSize;
+					meshType = (int?)control.MeshType;
 				}
 				else
 				{
-					if (num != control.NumberDivision)
+					if (numberDivision != control.NumberDivision)
 					{
 						conflictsList.AddUnique(AnalysisFaceStyleControlParameterType.NumberDivisions);
 					}
-					if (num2 != control.ElementSize)
+					if (elementSize != control.ElementSize)
 					{
 						conflictsList.AddUnique(AnalysisFaceStyleControlParameterType.ElementSize);
 						// Only the element size is cleared on conflict, so the panel shows no
 						// size. The other values keep those of the first face.
-						num2 = null;
+						elementSize = null;
 					}
-					if (num3 != (int?)control.ConstrainBoundary)
+					if (constrainBoundary != (int?)control.ConstrainBoundary)
 					{
 						conflictsList.AddUnique(AnalysisFaceStyleControlParameterType.ConstrainBoundary);
 					}
-					if (num4 != (int?)control.MeshType)
+					if (meshType != (int?)control.MeshType)
 					{
 						conflictsList.AddUnique(AnalysisFaceStyleControlParameterType.MeshType);
 					}
@@ -520,7 +520,7 @@ namespace OblaLio.UserInterface
 				// otherwise the handler's own UsePrime stands.
 				usePrime = analysisMeshFaceStyleControl.Method == MapMeshMethod.Prime3D || analysisMeshFaceStyleControl.Method == MapMeshMethod.DeltaPrime3D;
 			}
-			faceStyleToolOptionsGroup.UpdatePanelGroup(num2, num, num3, num4, usePrime);
+			faceStyleToolOptionsGroup.UpdatePanelGroup(elementSize, numberDivision, constrainBoundary, meshType, usePrime);
 			convertBlockTypeOptionsGroup.Visible = SelectMode == MappedMeshControlSelectMode.Face || SelectMode == MappedMeshControlSelectMode.SweepFaces;
 		}
 
@@ -587,7 +587,7 @@ namespace OblaLio.UserInterface
 				return;
 			}
 			VertexKey item = new VertexKey(blockVertex.Position);
-			bool flag = false;
+			bool wasSide = false;
 			// Both side and end marks are cleared first, so a vertex holds at most one role after
 			// a pick in Side or End mode; in any other mode it only loses its roles.
 			if (sideVertices.Contains(item))
@@ -596,26 +596,26 @@ namespace OblaLio.UserInterface
 				// The position key and the picked vertex are removed as a pair, so the position
 				// sets and the point lists stay in step.
 				blkSidePoints.Remove(blkPoint);
-				flag = true;
+				wasSide = true;
 			}
-			bool flag2 = false;
+			bool wasEnd = false;
 			if (endVertices.Contains(item))
 			{
 				endVertices.Remove(item);
 				blkEndPoints.Remove(blkPoint);
-				flag2 = true;
+				wasEnd = true;
 			}
 			switch (VertexMode)
 			{
 			case MappedMeshControlVertexTypeMode.Side:
-				if (!flag)
+				if (!wasSide)
 				{
 					blkSidePoints.Add(blkPoint);
 					sideVertices.Add(item);
 				}
 				break;
 			case MappedMeshControlVertexTypeMode.End:
-				if (!flag2)
+				if (!wasEnd)
 				{
 					blkEndPoints.Add(blkPoint);
 					endVertices.Add(item);
@@ -642,47 +642,47 @@ namespace OblaLio.UserInterface
 				return;
 			}
 			VertexKey item = new VertexKey(edgePoint2.Vertex.Position);
-			bool flag = false;
+			bool wasSide = false;
 			if (sideVertices.Contains(item))
 			{
 				sideVertices.Remove(item);
 				// Removal uses the edge point as picked, not its master, while the key comes from
 				// the master's position.
 				sidePoints.Remove(edgePoint);
-				flag = true;
+				wasSide = true;
 			}
-			bool flag2 = false;
+			bool wasCorner = false;
 			if (cornerVertices.Contains(item))
 			{
 				cornerVertices.Remove(item);
 				cornerPoints.Remove(edgePoint);
-				flag2 = true;
+				wasCorner = true;
 			}
-			bool flag3 = false;
+			bool wasEnd = false;
 			if (endVertices.Contains(item))
 			{
 				endVertices.Remove(item);
 				endPoints.Remove(edgePoint);
-				flag3 = true;
+				wasEnd = true;
 			}
 			switch (VertexMode)
 			{
 			case MappedMeshControlVertexTypeMode.Side:
-				if (!flag)
+				if (!wasSide)
 				{
 					sidePoints.Add(edgePoint);
 					sideVertices.Add(item);
 				}
 				break;
 			case MappedMeshControlVertexTypeMode.Corner:
-				if (!flag2)
+				if (!wasCorner)
 				{
 					cornerPoints.Add(edgePoint);
 					cornerVertices.Add(item);
 				}
 				break;
 			case MappedMeshControlVertexTypeMode.End:
-				if (!flag3)
+				if (!wasEnd)
 				{
 					endPoints.Add(edgePoint);
 					endVertices.Add(item);
