@@ -170,10 +170,10 @@ namespace OblaLio.UserInterface
             }
 
             IInteractionWindow window = Window;
-            bool flag = LegacyBehavior.IsLegacy(1.342);
-            if (flag || !((IHostWindow)window).IsSelected(nomFace))
+            bool isLegacy = LegacyBehavior.IsLegacy(1.342);
+            if (isLegacy || !((IHostWindow)window).IsSelected(nomFace))
             {
-                SetupTrack(cursorRay.Ray, flag || ((IHostWindow)window).CurrentHit.IsEmpty ? null : ((IHostWindow)window).CurrentHit);
+                SetupTrack(cursorRay.Ray, isLegacy || ((IHostWindow)window).CurrentHit.IsEmpty ? null : ((IHostWindow)window).CurrentHit);
             }
 
             ((IHostWindow)window).ActiveView.UpdateScene(UpdateSceneType.CameraChanged, false, false);
@@ -184,22 +184,22 @@ namespace OblaLio.UserInterface
             get
             {
                 double dragValue = DragValue;
-                double num1 = 1.0;
+                double radiusPerPull = 1.0;
                 if (cone != null)
                 {
                     // On a cone a normal pull of d changes the radius by d / cos(halfAngle); for a
                     // 30 degree half-angle a pull of 1 gives about 1.155.
-                    num1 = 1.0 / System.Math.Cos(cone.HalfAngle);
+                    radiusPerPull = 1.0 / System.Math.Cos(cone.HalfAngle);
                 }
 
                 // A reversed face geometry means a positive drag shrinks the radius, so the sign
                 // is flipped.
-                double num2 = startRadius + num1 * (faceGeometryReversed ? -dragValue : dragValue);
+                double radius = startRadius + radiusPerPull * (faceGeometryReversed ? -dragValue : dragValue);
                 // A negative radius is returned as is for cones only; otherwise the cylinder
                 // radius, torus minor radius or zero is reported instead.
-                if (num2 >= 0.0 || cone != null)
+                if (radius >= 0.0 || cone != null)
                 {
-                    return num2;
+                    return radius;
                 }
 
                 if (cylinder != null)
@@ -232,7 +232,7 @@ namespace OblaLio.UserInterface
             }
 
             // Computed but unused; both fallbacks return the curve midpoint.
-            bool flag = CurrentContext.ActiveGraphics.ScreenDirZ.IsPerpendicularTo(sketchingPlane.DirZ);
+            bool screenFacing = CurrentContext.ActiveGraphics.ScreenDirZ.IsPerpendicularTo(sketchingPlane.DirZ);
             return trimmedCurve.MidPoint;
         }
 
@@ -374,7 +374,7 @@ namespace OblaLio.UserInterface
                 }
             }
 
-            bool flag = false;
+            bool usedMidPoint = false;
             if (hit != null)
             {
                 Location = hit.RefinedPoint;
@@ -389,52 +389,52 @@ namespace OblaLio.UserInterface
                 // Falls back to the face midpoint only when no location was set yet; the flag
                 // triggers the view-facing search below.
                 Location = FaceGeometry.MidPoint((ITrimmedSurface)face);
-                flag = true;
+                usedMidPoint = true;
             }
 
             Direction direction;
             if ((LegacyBehavior.IsCurrent(1.342) || cone != null || torus != null) && !face.IsDeleted)
             {
                 direction = FaceGeometry.Normal(face, Location);
-                if (flag)
+                if (usedMidPoint)
                 {
                     Direction screenDirZ = CurrentContext.ActiveGraphics.ScreenDirZ;
-                    double num1 =
+                    double bestDot =
                         System.Math.Abs(
                             Vector.Dot(direction, screenDirZ));
                     // A normal within about 53 degrees of the screen direction (|dot| < 0.6) is
                     // accepted; otherwise a 5 by 5 grid of face points is searched for the normal
                     // most across the screen, so the arrow is not seen end-on.
-                    double num2 = 0.59999999999999998;
-                    int num3 = 4;
-                    double num4 = 1.0 / num3;
-                    for (int index1 = 0; index1 <= num3; ++index1)
+                    double dotLimit = 0.59999999999999998;
+                    int gridSteps = 4;
+                    double gridStep = 1.0 / gridSteps;
+                    for (int index1 = 0; index1 <= gridSteps; ++index1)
                     {
-                        if (num1 < num2)
+                        if (bestDot < dotLimit)
                         {
                             break;
                         }
 
-                        double num5 = index1 == num3 ? 1.0 : index1 * num4;
-                        for (int index2 = 0; index2 <= num3; ++index2)
+                        double u = index1 == gridSteps ? 1.0 : index1 * gridStep;
+                        for (int index2 = 0; index2 <= gridSteps; ++index2)
                         {
-                            double num6 = index2 == num3 ? 1.0 : index2 * num4;
+                            double v = index2 == gridSteps ? 1.0 : index2 * gridStep;
                             Point3D point3D3 =
-                                FaceGeometry.Point(face, num5, num6);
+                                FaceGeometry.Point(face, u, v);
                             Direction direction1 =
                                 FaceGeometry.Normal(face, point3D3);
-                            double num7 =
+                            double dot =
                                 System.Math.Abs(
                                     Vector.Dot(direction1,
                                         screenDirZ));
-                            if (num1 > num7)
+                            if (bestDot > dot)
                             {
-                                num1 = num7;
+                                bestDot = dot;
                                 Location = point3D3;
                                 direction = direction1;
                             }
 
-                            if (num1 < num2)
+                            if (bestDot < dotLimit)
                             {
                                 break;
                             }
