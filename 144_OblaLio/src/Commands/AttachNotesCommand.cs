@@ -54,20 +54,20 @@ namespace OblaLio.Commands
         if (activeWindow == null)
           break;
         // Only the first selected drawing view is used, even when several views are selected.
-        IList<IDrawingView> list1 = ListHelper.Filter<IEvaluation, IDrawingView>(activeWindow.RootContext.Selection);
+        IList<IDrawingView> views = ListHelper.Filter<IEvaluation, IDrawingView>(activeWindow.RootContext.Selection);
         IDrawingView firstView = (IDrawingView) null;
-        if (list1.Count > 0)
-          firstView = list1[0];
-        IList<Annotations.INote> list2 = ListHelper.Filter<IEvaluation, Annotations.INote>(activeWindow.RootContext.Selection);
+        if (views.Count > 0)
+          firstView = views[0];
+        IList<Annotations.INote> selectedNotes = ListHelper.Filter<IEvaluation, Annotations.INote>(activeWindow.RootContext.Selection);
         // With a view selected, notes are attached to that view; without one, the first selected
         // note becomes the frame master for the other notes.
         if (this.attach)
         {
           if (firstView != null)
           {
-            if (list2.Count == 0)
+            if (selectedNotes.Count == 0)
               break;
-            list2 = ListHelper.Filter<Annotations.INote>(list2, (Predicate<Annotations.INote>) (note =>
+            selectedNotes = ListHelper.Filter<Annotations.INote>(selectedNotes, (Predicate<Annotations.INote>) (note =>
             {
               // Notes that have no definition, are occurrences, are implicit, or belong to a
               // dimension are skipped. All notes are also rejected when the view's bounding box is
@@ -76,9 +76,9 @@ namespace OblaLio.Commands
                 return false;
               return true;
             }));
-            if (list2.Count == 0)
+            if (selectedNotes.Count == 0)
               break;
-            foreach (Annotations.INote note in (IEnumerable<Annotations.INote>) list2)
+            foreach (Annotations.INote note in (IEnumerable<Annotations.INote>) selectedNotes)
             {
               // The frame is captured before the evaluated frame is replaced and set back
               // afterwards, so the note keeps its on-screen position once it is view-relative.
@@ -93,37 +93,37 @@ namespace OblaLio.Commands
           else
           {
             // Attaching to a leading note needs that note plus at least one other note.
-            if (list2.Count < 2)
+            if (selectedNotes.Count < 2)
               break;
             // Selection order decides which note is the master, because the first note is
-            // list2[0].
-            Annotations.INote note1 = list2[0];
-            list2 = ListHelper.Filter<Annotations.INote>(list2, (Predicate<Annotations.INote>) (note =>
+            // selectedNotes[0].
+            Annotations.INote masterNote = selectedNotes[0];
+            selectedNotes = ListHelper.Filter<Annotations.INote>(selectedNotes, (Predicate<Annotations.INote>) (note =>
             {
               // The master is removed from the list so it is never attached to itself.
-              if (note == note1 || note is IImplicitAnnotation || note.GetParent<IDimensionPresentation>() != null)
+              if (note == masterNote || note is IImplicitAnnotation || note.GetParent<IDimensionPresentation>() != null)
                 return false;
               return true;
             }));
-            if (list2.Count == 0)
+            if (selectedNotes.Count == 0)
               break;
-            foreach (Annotations.INote note2 in (IEnumerable<Annotations.INote>) list2)
-              note2.TryAttachNoteToFrameMaster(note1);
+            foreach (Annotations.INote note2 in (IEnumerable<Annotations.INote>) selectedNotes)
+              note2.TryAttachNoteToFrameMaster(masterNote);
           }
         }
         else
         {
           // Detaching from a view only applies to notes whose parent is a plane and whose frame is
           // currently view-relative.
-          IList<Annotations.INote> list3 = ListHelper.Filter<Annotations.INote>(list2, (Predicate<Annotations.INote>) (note =>
+          IList<Annotations.INote> viewRelativeNotes = ListHelper.Filter<Annotations.INote>(selectedNotes, (Predicate<Annotations.INote>) (note =>
           {
             if (!(note is IImplicitAnnotation) && note.Parent is IPlanarEvaluation)
               return note.Definition.EvaluatedFrame is IEvaluatedAnnotationFrameRelativeToView;
             return false;
           }));
-          if (list3.Count > 0)
+          if (viewRelativeNotes.Count > 0)
           {
-            foreach (Annotations.INote note in (IEnumerable<Annotations.INote>) list3)
+            foreach (Annotations.INote note in (IEnumerable<Annotations.INote>) viewRelativeNotes)
             {
               IDrawingView view = ((IEvaluatedAnnotationFrameRelativeToView) note.Definition.EvaluatedFrame).GetView((Annotations.IAnnotation) note);
               IPlanarEvaluation planarEvaluation = note.Parent as IPlanarEvaluation;
@@ -138,7 +138,7 @@ namespace OblaLio.Commands
           }
           // Detaching from a frame master is a separate pass, so a single detach can remove both
           // kinds of attachment.
-          IList<Annotations.INote> notes = ListHelper.Filter<Annotations.INote>(list2, (Predicate<Annotations.INote>) (note =>
+          IList<Annotations.INote> notes = ListHelper.Filter<Annotations.INote>(selectedNotes, (Predicate<Annotations.INote>) (note =>
           {
             if (!(note is IImplicitAnnotation))
               return note.Definition.FrameMaster != null;
