@@ -27,45 +27,45 @@ namespace OblaLio.Ribbon.V6
 		{
 			ButtonItem buttonItem = ItemXml.DemandComponent<ButtonItem>(parentSubItems, node);
 			ItemXml.ReadCommandAttributes(node, buttonItem);
-			string text = ItemXml.ReadAttribute(node, "style");
-			bool flag = !string.IsNullOrEmpty(text);
-			if (flag)
+			string styleValue = ItemXml.ReadAttribute(node, "style");
+			bool hasStyle = !string.IsNullOrEmpty(styleValue);
+			if (hasStyle)
 			{
-				bool flag2 = ItemXml.EqualNames(text, eButtonStyle.Default);
-				if (flag2)
+				bool isDefault = ItemXml.EqualNames(styleValue, eButtonStyle.Default);
+				if (isDefault)
 				{
 					buttonItem.ButtonStyle = eButtonStyle.Default;
 				}
 				else
 				{
-					bool flag3 = ItemXml.EqualNames(text, eButtonStyle.ImageAndText);
-					if (flag3)
+					bool isImageAndText = ItemXml.EqualNames(styleValue, eButtonStyle.ImageAndText);
+					if (isImageAndText)
 					{
 						buttonItem.ButtonStyle = eButtonStyle.ImageAndText;
 					}
 					else
 					{
-						bool flag4 = ItemXml.EqualNames(text, eButtonStyle.TextOnlyAlways);
-						if (flag4)
+						bool isTextOnlyAlways = ItemXml.EqualNames(styleValue, eButtonStyle.TextOnlyAlways);
+						if (isTextOnlyAlways)
 						{
 							buttonItem.ButtonStyle = eButtonStyle.TextOnlyAlways;
 						}
 					}
 				}
 			}
-			string text2 = ItemXml.ReadAttribute(node, "size");
-			bool flag5 = !string.IsNullOrEmpty(text2);
-			if (flag5)
+			string sizeValue = ItemXml.ReadAttribute(node, "size");
+			bool hasSize = !string.IsNullOrEmpty(sizeValue);
+			if (hasSize)
 			{
-				bool flag6 = ItemXml.EqualNames(text2, "large");
-				if (flag6)
+				bool isLarge = ItemXml.EqualNames(sizeValue, "large");
+				if (isLarge)
 				{
 					buttonItem.ImagePosition = eImagePosition.Top;
 				}
 				else
 				{
-					bool flag7 = ItemXml.EqualNames(text2, "small");
-					if (flag7)
+					bool isSmall = ItemXml.EqualNames(sizeValue, "small");
+					if (isSmall)
 					{
 						buttonItem.ImagePosition = eImagePosition.Left;
 					}
@@ -84,25 +84,25 @@ namespace OblaLio.Ribbon.V6
 				writer.WriteAttributeString("label", buttonItem.Text);
 				// Default is not written. Other styles are written lowercase and read back
 				// case-insensitively.
-				bool flag = buttonItem.ButtonStyle != eButtonStyle.Default;
-				if (flag)
+				bool nonDefaultStyle = buttonItem.ButtonStyle != eButtonStyle.Default;
+				if (nonDefaultStyle)
 				{
 					writer.WriteAttributeString("style", buttonItem.ButtonStyle.ToString().ToLower());
 				}
-				bool flag2 = buttonItem.Image != null;
-				if (flag2)
+				bool hasImage = buttonItem.Image != null;
+				if (hasImage)
 				{
 					// Size comes from the image width: under 32 is small, exactly 32 is large, and
 					// wider images get no size attribute.
-					bool flag3 = buttonItem.Image.Width < 32;
-					if (flag3)
+					bool isSmallImage = buttonItem.Image.Width < 32;
+					if (isSmallImage)
 					{
 						writer.WriteAttributeString("size", "small");
 					}
 					else
 					{
-						bool flag4 = buttonItem.Image.Width == 32;
-						if (flag4)
+						bool isLargeImage = buttonItem.Image.Width == 32;
+						if (isLargeImage)
 						{
 							writer.WriteAttributeString("size", "large");
 						}

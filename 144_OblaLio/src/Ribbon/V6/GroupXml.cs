@@ -39,25 +39,25 @@ namespace OblaLio.Ribbon.V6
 		}
 		private static RibbonBar CreateGroup(RibbonPanel panel, XmlNode node)
 		{
-			string text = ItemXml.ReadAttribute(node, "id");
-			RibbonBar ribbonBar = ItemXml.FindRibbonItem(text) as RibbonBar;
+			string idValue = ItemXml.ReadAttribute(node, "id");
+			RibbonBar ribbonBar = ItemXml.FindRibbonItem(idValue) as RibbonBar;
 			// Label, options button, panel placement and styling are applied only to a newly
 			// created bar; a bar found by id keeps its own.
-			bool flag = ribbonBar == null;
-			if (flag)
+			bool notFound = ribbonBar == null;
+			if (notFound)
 			{
 				ribbonBar = new RibbonBar();
-				ribbonBar.Name = text;
+				ribbonBar.Name = idValue;
 				ribbonBar.Text = ItemXml.ReadAttribute(node, "label");
-				string text2 = ItemXml.ReadAttribute(node, "showOptionsButton");
-				bool flag2 = !string.IsNullOrEmpty(text2);
-				if (flag2)
+				string showOptionsButtonValue = ItemXml.ReadAttribute(node, "showOptionsButton");
+				bool hasShowOptionsButton = !string.IsNullOrEmpty(showOptionsButtonValue);
+				if (hasShowOptionsButton)
 				{
-					ribbonBar.DialogLauncherVisible = ItemXml.EqualNames(text2, "true");
+					ribbonBar.DialogLauncherVisible = ItemXml.EqualNames(showOptionsButtonValue, "true");
 				}
 				// Without a panel the bar is created but not parented.
-				bool flag3 = panel != null;
-				if (flag3)
+				bool hasPanel = panel != null;
+				if (hasPanel)
 				{
 					panel.Controls.Add(ribbonBar);
 				}
@@ -65,7 +65,7 @@ namespace OblaLio.Ribbon.V6
 				// TabIndex becomes 1 and the index becomes 1.
 				ribbonBar.Location = new System.Drawing.Point(GroupXml.groupIndex + 1000, 0);
 				ribbonBar.TabIndex = GroupXml.groupIndex = GroupXml.groupIndex + 1;
-				ribbonBar.Name = text;
+				ribbonBar.Name = idValue;
 				ribbonBar.Style = eDotNetBarStyle.Office2013;
 				ribbonBar.AutoOverflowEnabled = true;
 				ribbonBar.BackColor = Color.Transparent;
@@ -76,34 +76,34 @@ namespace OblaLio.Ribbon.V6
 				ribbonBar.UseSpecKeyTipsPositioning = true;
 			}
 			ItemXml.ReadCommandAttributes(node, ribbonBar);
-			int num = ItemXml.ReadSizeAttribute(node, "minimumWidth");
-			bool flag4 = num > 0;
-			if (flag4)
+			int minimumWidth = ItemXml.ReadSizeAttribute(node, "minimumWidth");
+			bool hasMinimumWidth = minimumWidth > 0;
+			if (hasMinimumWidth)
 			{
 				// Only the width is constrained. A missing or non-positive value leaves
 				// MinimumSize unchanged.
-				ribbonBar.MinimumSize = new Size(num, 0);
+				ribbonBar.MinimumSize = new Size(minimumWidth, 0);
 			}
-			string text3 = ItemXml.ReadAttribute(node, "itemSpacing");
-			bool flag5 = !string.IsNullOrEmpty(text3);
-			if (flag5)
+			string itemSpacingValue = ItemXml.ReadAttribute(node, "itemSpacing");
+			bool hasItemSpacing = !string.IsNullOrEmpty(itemSpacingValue);
+			if (hasItemSpacing)
 			{
 				// Write omits itemSpacing at 7. Non-numeric text throws FormatException.
-				ribbonBar.ItemSpacing = Convert.ToInt32(text3);
+				ribbonBar.ItemSpacing = Convert.ToInt32(itemSpacingValue);
 			}
-			string text4 = ItemXml.ReadAttribute(node, "layoutOrientation");
-			bool flag6 = !string.IsNullOrEmpty(text4);
-			if (flag6)
+			string layoutOrientationValue = ItemXml.ReadAttribute(node, "layoutOrientation");
+			bool hasLayoutOrientation = !string.IsNullOrEmpty(layoutOrientationValue);
+			if (hasLayoutOrientation)
 			{
-				bool flag7 = ItemXml.EqualNames(text4, eOrientation.Vertical);
-				if (flag7)
+				bool isVertical = ItemXml.EqualNames(layoutOrientationValue, eOrientation.Vertical);
+				if (isVertical)
 				{
 					ribbonBar.LayoutOrientation = eOrientation.Vertical;
 				}
 				else
 				{
-					bool flag8 = ItemXml.EqualNames(text4, eOrientation.Horizontal);
-					if (flag8)
+					bool isHorizontal = ItemXml.EqualNames(layoutOrientationValue, eOrientation.Horizontal);
+					if (isHorizontal)
 					{
 						ribbonBar.LayoutOrientation = eOrientation.Horizontal;
 					}
@@ -118,14 +118,14 @@ namespace OblaLio.Ribbon.V6
 			{
 				writer.WriteAttributeString("id", ribbonBar.Name);
 				writer.WriteAttributeString("label", ribbonBar.Text);
-				Boolean flag = ribbonBar.DialogLauncherVisible;
-				writer.WriteAttributeString("showOptionsButton", flag.ToString().ToLower());
+				Boolean launcherVisible = ribbonBar.DialogLauncherVisible;
+				writer.WriteAttributeString("showOptionsButton", launcherVisible.ToString().ToLower());
 				writer.WriteAttributeString("layoutOrientation", ribbonBar.LayoutOrientation.ToString().ToLower());
-				bool flag2 = ribbonBar.ItemSpacing != 7;
-				if (flag2)
+				bool nonDefaultSpacing = ribbonBar.ItemSpacing != 7;
+				if (nonDefaultSpacing)
 				{
-					int num = ribbonBar.ItemSpacing;
-					writer.WriteAttributeString("itemSpacing", num.ToString());
+					int itemSpacing = ribbonBar.ItemSpacing;
+					writer.WriteAttributeString("itemSpacing", itemSpacing.ToString());
 				}
 				ItemXml.WriteCommandAttributes(writer, ribbonBar);
 				foreach (BaseItem component2 in (System.Collections.CollectionBase)ribbonBar.Items)
