@@ -195,9 +195,9 @@ namespace OblaLio.Ribbon.V15
     /// </summary>
     private static GalleryContainer DemandGalleryContainer(ButtonItem appButton)
     {
-      foreach (object obj2 in appButton.SubItems)
+      foreach (object subItem in appButton.SubItems)
       {
-        GalleryContainer container = obj2 as GalleryContainer;
+        GalleryContainer container = subItem as GalleryContainer;
         if (container != null)
         {
           return container;

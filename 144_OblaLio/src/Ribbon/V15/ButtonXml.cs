@@ -64,13 +64,13 @@ namespace OblaLio.Ribbon.V15
             {
                 // A positive "maximumLength" gives a TruncatedButtonItem with that text limit.
                 // Zero or a negative value gives a plain ButtonItem.
-                int num = ItemXml.ReadIntegerAttribute(node, "maximumLength");
-                if (num > 0)
+                int maximumLength = ItemXml.ReadIntegerAttribute(node, "maximumLength");
+                if (maximumLength > 0)
                 {
                     TruncatedButtonItem item2 = new TruncatedButtonItem();
                     item2.Name = name;
                     ribbonItem = item2;
-                    item2.MaxTextLength = num;
+                    item2.MaxTextLength = maximumLength;
                 }
                 else
                 {
@@ -124,15 +124,15 @@ namespace OblaLio.Ribbon.V15
             ribbonItem.BeginGroup = ItemXml.ReadBooleanAttribute(node, "isGroup", false);
             ribbonItem.RibbonWordWrap = ItemXml.ReadBooleanAttribute(node, "wordWrap", ribbonItem.RibbonWordWrap);
             // -1 means the attribute was not given, and the current padding is left unchanged.
-            int num2 = ItemXml.ReadSizeAttribute(node, "imagePaddingVertical", -1);
-            if (num2 != -1)
+            int imagePaddingVertical = ItemXml.ReadSizeAttribute(node, "imagePaddingVertical", -1);
+            if (imagePaddingVertical != -1)
             {
-                ribbonItem.ImagePaddingVertical = num2;
+                ribbonItem.ImagePaddingVertical = imagePaddingVertical;
             }
-            int num3 = ItemXml.ReadSizeAttribute(node, "imagePaddingHorizontal", -1);
-            if (num3 != -1)
+            int imagePaddingHorizontal = ItemXml.ReadSizeAttribute(node, "imagePaddingHorizontal", -1);
+            if (imagePaddingHorizontal != -1)
             {
-                ribbonItem.ImagePaddingHorizontal = num3;
+                ribbonItem.ImagePaddingHorizontal = imagePaddingHorizontal;
             }
             ribbonItem.AutoExpandOnClick = ItemXml.ReadBooleanAttribute(node, "autoExpandOnClick", ribbonItem.AutoExpandOnClick);
             return ribbonItem;

@@ -37,10 +37,10 @@ namespace OblaLio.Ribbon.V15
             // If "textEditable" is true, the style is an editable DropDown. Otherwise it is
             // DropDownList, which allows only list entries.
             item.DropDownStyle = readOnly ? System.Windows.Forms.ComboBoxStyle.DropDown : System.Windows.Forms.ComboBoxStyle.DropDownList;
-            int num = ItemXml.ReadSizeAttribute(node, "dropDownHeight", -1);
-            if (num != -1)
+            int dropDownHeight = ItemXml.ReadSizeAttribute(node, "dropDownHeight", -1);
+            if (dropDownHeight != -1)
             {
-                item.DropDownHeight = num;
+                item.DropDownHeight = dropDownHeight;
             }
             // Enter is marked handled. The handler is detached again when the item is disposed.
             item.ComboBoxEx.KeyPress += new KeyPressEventHandler(comboBox_KeyPress);

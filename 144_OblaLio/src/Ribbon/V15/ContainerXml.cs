@@ -32,9 +32,9 @@ namespace OblaLio.Ribbon.V15
             // Only a value equal to "true" under EqualNames sets the group break. Any other value,
             // or no attribute, clears it.
             container.BeginGroup = ItemXml.EqualNames(b, "true");
-            int num = ItemXml.ReadSizeAttribute(node, "itemSpacing", -1);
+            int itemSpacing = ItemXml.ReadSizeAttribute(node, "itemSpacing", -1);
             // Zero is a valid spacing; only negative values fall back to 1.
-            container.ItemSpacing = (num >= 0) ? num : 1;
+            container.ItemSpacing = (itemSpacing >= 0) ? itemSpacing : 1;
             string str2 = ItemXml.ReadAttribute(node, "verticalAlign");
             if (!string.IsNullOrEmpty(str2))
             {

@@ -15,11 +15,11 @@ namespace OblaLio.Ribbon.V15
             AutoSizeSliderItem item = DemandComponent<AutoSizeSliderItem>(parentSubItems, node);
             // A positive width sets both the slider width and the preferred width used for
             // auto-sizing.
-            int num = ItemXml.ReadSizeAttribute(node, "width", -1);
-            if (num > 0)
+            int width = ItemXml.ReadSizeAttribute(node, "width", -1);
+            if (width > 0)
             {
-                item.Width = num;
-                item.PreferredWidth = new int?(num);
+                item.Width = width;
+                item.PreferredWidth = new int?(width);
             }
             item.AnchorRight = ItemXml.ReadBooleanAttribute(node, "anchorRight", false);
             string str = ItemXml.ReadAttribute(node, "orientation");
@@ -37,20 +37,20 @@ namespace OblaLio.Ribbon.V15
             // The value label is shown unless "labelVisible" turns it off.
             item.LabelVisible = ItemXml.ReadBooleanAttribute(node, "labelVisible", true);
             // -1 means the attribute is absent and keeps the slider's current bound or step.
-            int num2 = ItemXml.ReadIntegerAttribute(node, "minimumValue");
-            if (num2 != -1)
+            int minimumValue = ItemXml.ReadIntegerAttribute(node, "minimumValue");
+            if (minimumValue != -1)
             {
-                item.Minimum = num2;
+                item.Minimum = minimumValue;
             }
-            int num3 = ItemXml.ReadIntegerAttribute(node, "maximumValue");
-            if (num3 != -1)
+            int maximumValue = ItemXml.ReadIntegerAttribute(node, "maximumValue");
+            if (maximumValue != -1)
             {
-                item.Maximum = num3;
+                item.Maximum = maximumValue;
             }
-            int num4 = ItemXml.ReadIntegerAttribute(node, "increment");
-            if (num4 != -1)
+            int increment = ItemXml.ReadIntegerAttribute(node, "increment");
+            if (increment != -1)
             {
-                item.Step = num4;
+                item.Step = increment;
             }
             // Set after both bounds are read, so the slider starts at the configured minimum.
             item.Value = item.Minimum;

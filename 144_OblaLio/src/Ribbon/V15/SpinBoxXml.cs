@@ -55,10 +55,10 @@ namespace OblaLio.Ribbon.V15
                 doubleInput.Increment = nullable3.Value;
             }
             // -1 means "decimalPlaces" is absent, and "F0" stays.
-            int num4 = ItemXml.ReadIntegerAttribute(node, "decimalPlaces");
-            if (num4 != -1)
+            int decimalPlaces = ItemXml.ReadIntegerAttribute(node, "decimalPlaces");
+            if (decimalPlaces != -1)
             {
-                doubleInput.DisplayFormat = string.Format("F{0}", num4);
+                doubleInput.DisplayFormat = string.Format("F{0}", decimalPlaces);
             }
             // The starting value is set only after both bounds are read, so it starts at the
             // configured minimum.

@@ -29,28 +29,28 @@ namespace OblaLio.Ribbon.V21
 		{
 			for (; ; )
 			{
-				int num = -1;
-				string text = ReadAttribute(node, "insertBefore");
-				if (!string.IsNullOrEmpty(text))
+				int insertIndex = -1;
+				string insertBefore = ReadAttribute(node, "insertBefore");
+				if (!string.IsNullOrEmpty(insertBefore))
 				{
 					// Only ButtonItem siblings are matched by name; when no match is found, the
 					// button is appended at the end.
 					for (int i = 0; i < parentSubItems.Count; i++)
 					{
 						ButtonItem buttonItem = parentSubItems[i] as ButtonItem;
-						if (buttonItem != null && buttonItem.Name == text)
+						if (buttonItem != null && buttonItem.Name == insertBefore)
 						{
-							num = i;
+							insertIndex = i;
 							break;
 						}
 					}
 				}
-				if (num == -1)
+				if (insertIndex == -1)
 				{
 					parentSubItems.Add(button);
 					return;
 				}
-				parentSubItems.Insert(num, button);
+				parentSubItems.Insert(insertIndex, button);
 				return;
 			}
 		}
@@ -65,13 +65,13 @@ namespace OblaLio.Ribbon.V21
 				{
 					// A positive maximumLength makes a TruncatedButtonItem; this type is chosen
 					// only when the button is first created.
-					int num = ReadIntegerAttribute(node, "maximumLength");
-					if (num > 0)
+					int maximumLength = ReadIntegerAttribute(node, "maximumLength");
+					if (maximumLength > 0)
 					{
 						TruncatedButtonItem truncatedButtonItem = new TruncatedButtonItem();
 						truncatedButtonItem.Name = text;
 						buttonItem = truncatedButtonItem;
-						((TruncatedButtonItem)buttonItem).MaxTextLength = num;
+						((TruncatedButtonItem)buttonItem).MaxTextLength = maximumLength;
 					}
 					else
 					{
@@ -81,40 +81,40 @@ namespace OblaLio.Ribbon.V21
 					}
 					InsertItem(parentSubItems, node, buttonItem);
 				}
-				string text2 = ReadAttribute(node, "size");
-				if (!string.IsNullOrEmpty(text2))
+				string sizeValue = ReadAttribute(node, "size");
+				if (!string.IsNullOrEmpty(sizeValue))
 				{
-					if (EqualNames(text2, "large"))
+					if (EqualNames(sizeValue, "large"))
 					{
 						buttonItem.ImagePosition = eImagePosition.Top;
 						// The Tag set for large buttons is replaced by a tag attribute, and then
 						// by commandAttributes if there are any.
 						buttonItem.Tag = UICommandFormatAttributes.LargeImage;
 					}
-					else if (EqualNames(text2, "small"))
+					else if (EqualNames(sizeValue, "small"))
 					{
 						buttonItem.ImagePosition = eImagePosition.Left;
 					}
 				}
-				string text3 = ReadAttribute(node, "tag");
-				if (!string.IsNullOrEmpty(text3))
+				string tagValue = ReadAttribute(node, "tag");
+				if (!string.IsNullOrEmpty(tagValue))
 				{
-					buttonItem.Tag = text3;
+					buttonItem.Tag = tagValue;
 				}
 				ReadCanCustomizeAttribute(node, buttonItem);
 				ReadCommandAttributes(node, buttonItem);
-				string text4 = ReadAttribute(node, "style");
-				if (!string.IsNullOrEmpty(text4))
+				string styleValue = ReadAttribute(node, "style");
+				if (!string.IsNullOrEmpty(styleValue))
 				{
-					if (EqualNames(text4, eButtonStyle.Default))
+					if (EqualNames(styleValue, eButtonStyle.Default))
 					{
 						buttonItem.ButtonStyle = eButtonStyle.Default;
 					}
-					else if (EqualNames(text4, eButtonStyle.ImageAndText))
+					else if (EqualNames(styleValue, eButtonStyle.ImageAndText))
 					{
 						buttonItem.ButtonStyle = eButtonStyle.ImageAndText;
 					}
-					else if (EqualNames(text4, eButtonStyle.TextOnlyAlways))
+					else if (EqualNames(styleValue, eButtonStyle.TextOnlyAlways))
 					{
 						buttonItem.ButtonStyle = eButtonStyle.TextOnlyAlways;
 					}
@@ -124,15 +124,15 @@ namespace OblaLio.Ribbon.V21
 				buttonItem.BeginGroup = ReadBooleanAttribute(node, "isGroup", false);
 				buttonItem.RibbonWordWrap = ReadBooleanAttribute(node, "wordWrap", buttonItem.RibbonWordWrap);
 				// -1 stands for "not given", so an explicit -1 padding cannot be set from XML.
-				int num2 = ReadSizeAttribute(node, "imagePaddingVertical", -1);
-				if (num2 != -1)
+				int imagePaddingVertical = ReadSizeAttribute(node, "imagePaddingVertical", -1);
+				if (imagePaddingVertical != -1)
 				{
-					buttonItem.ImagePaddingVertical = num2;
+					buttonItem.ImagePaddingVertical = imagePaddingVertical;
 				}
-				int num3 = ReadSizeAttribute(node, "imagePaddingHorizontal", -1);
-				if (num3 != -1)
+				int imagePaddingHorizontal = ReadSizeAttribute(node, "imagePaddingHorizontal", -1);
+				if (imagePaddingHorizontal != -1)
 				{
-					buttonItem.ImagePaddingHorizontal = num3;
+					buttonItem.ImagePaddingHorizontal = imagePaddingHorizontal;
 				}
 				buttonItem.AutoExpandOnClick = ReadBooleanAttribute(node, "autoExpandOnClick", buttonItem.AutoExpandOnClick);
 				buttonItem.AutoCollapseOnClick = ReadBooleanAttribute(node, "autoCollapseOnClick", buttonItem.AutoCollapseOnClick);

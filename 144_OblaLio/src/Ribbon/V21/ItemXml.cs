@@ -310,22 +310,22 @@ namespace OblaLio.Ribbon.V21
 					baseItem.Tag = text;
 				}
 			}
-			string text2 = ReadAttribute(node, "command");
+			string commandValue = ReadAttribute(node, "command");
 			// A command already bound to the component is kept; the XML command name only binds
 			// components that have none yet.
-			UICommand uicommand = string.IsNullOrEmpty(text2) ? null : (GetCommand(component) ?? UICommandManager.Instance.SetUICommand(component, text2));
+			UICommand uicommand = string.IsNullOrEmpty(commandValue) ? null : (GetCommand(component) ?? UICommandManager.Instance.SetUICommand(component, commandValue));
 			// Label text, with text as the fallback, is applied only when no command is bound, so
 			// a command controls its own caption.
 			if (baseItem != null && uicommand == null)
 			{
-				string text3 = ReadAttribute(node, "label");
-				if (string.IsNullOrEmpty(text3))
+				string labelValue = ReadAttribute(node, "label");
+				if (string.IsNullOrEmpty(labelValue))
 				{
-					text3 = ReadAttribute(node, "text");
+					labelValue = ReadAttribute(node, "text");
 				}
-				if (StringHelper.IsSignificant(text3))
+				if (StringHelper.IsSignificant(labelValue))
 				{
-					baseItem.Text = text3;
+					baseItem.Text = labelValue;
 				}
 			}
 			return uicommand;

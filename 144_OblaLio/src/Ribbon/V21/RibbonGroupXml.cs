@@ -69,7 +69,7 @@ namespace OblaLio.Ribbon.V21
 				// bars at X 0 and 120 and insertBefore naming the second, it lands at 120; with no
 				// match it lands at 121. With no panel it goes to X 1.
 				string element = ReadAttribute(node, "insertBefore");
-				int num = 0;
+				int insertX = 0;
 				if (panel != null)
 				{
 					foreach (Control control in panel.Controls)
@@ -78,10 +78,10 @@ namespace OblaLio.Ribbon.V21
 						{
 							if (ribbonBar2.Name == element)
 							{
-								num = ribbonBar2.Location.X - 1;
+								insertX = ribbonBar2.Location.X - 1;
 								break;
 							}
-							num = Math.Max(ribbonBar2.Location.X, num);
+							insertX = Math.Max(ribbonBar2.Location.X, insertX);
 						}
 					}
 				}
@@ -97,7 +97,7 @@ namespace OblaLio.Ribbon.V21
 				{
 					panel.Controls.Add(ribbonBar);
 				}
-				ribbonBar.Location = new Point(num + 1, 0);
+				ribbonBar.Location = new Point(insertX + 1, 0);
 				ribbonBar.TabIndex = ++groupIndex;
 				ribbonBar.Name = controlName;
 				ribbonBar.Style = eDotNetBarStyle.Office2010;
@@ -112,44 +112,44 @@ namespace OblaLio.Ribbon.V21
 			// Everything from here on also applies to reused bars, so the XML can change an
 			// existing group's attributes.
 			ItemXml.ReadCommandAttributes(node, ribbonBar);
-			string text2 = ReadAttribute(node, "verticalAlign");
-			if (!string.IsNullOrEmpty(text2))
+			string verticalAlignValue = ReadAttribute(node, "verticalAlign");
+			if (!string.IsNullOrEmpty(verticalAlignValue))
 			{
-				if (EqualNames(text2, eVerticalItemsAlignment.Middle))
+				if (EqualNames(verticalAlignValue, eVerticalItemsAlignment.Middle))
 				{
 					ribbonBar.VerticalItemAlignment = eVerticalItemsAlignment.Middle;
 				}
-				else if (EqualNames(text2, eVerticalItemsAlignment.Top))
+				else if (EqualNames(verticalAlignValue, eVerticalItemsAlignment.Top))
 				{
 					ribbonBar.VerticalItemAlignment = eVerticalItemsAlignment.Top;
 				}
-				else if (EqualNames(text2, eVerticalItemsAlignment.Bottom))
+				else if (EqualNames(verticalAlignValue, eVerticalItemsAlignment.Bottom))
 				{
 					ribbonBar.VerticalItemAlignment = eVerticalItemsAlignment.Bottom;
 				}
 			}
 			// -1 marks an absent attribute, and only positive widths are applied. A height of 0 in
 			// MinimumSize leaves the height unconstrained.
-			int num2 = ReadSizeAttribute(node, "minimumWidth", -1);
-			if (num2 > 0)
+			int minimumWidth = ReadSizeAttribute(node, "minimumWidth", -1);
+			if (minimumWidth > 0)
 			{
-				ribbonBar.MinimumSize = new Size(num2, 0);
+				ribbonBar.MinimumSize = new Size(minimumWidth, 0);
 			}
-			string text3 = ReadAttribute(node, "itemSpacing");
-			if (!string.IsNullOrEmpty(text3))
+			string itemSpacingValue = ReadAttribute(node, "itemSpacing");
+			if (!string.IsNullOrEmpty(itemSpacingValue))
 			{
 				// Convert.ToInt32 throws FormatException on non-numeric text and OverflowException
 				// on values outside the int range.
-				ribbonBar.ItemSpacing = Convert.ToInt32(text3);
+				ribbonBar.ItemSpacing = Convert.ToInt32(itemSpacingValue);
 			}
-			string text4 = ReadAttribute(node, "layoutOrientation");
-			if (!string.IsNullOrEmpty(text4))
+			string layoutOrientationValue = ReadAttribute(node, "layoutOrientation");
+			if (!string.IsNullOrEmpty(layoutOrientationValue))
 			{
-				if (EqualNames(text4, eOrientation.Horizontal))
+				if (EqualNames(layoutOrientationValue, eOrientation.Horizontal))
 				{
 					ribbonBar.LayoutOrientation = eOrientation.Horizontal;
 				}
-				else if (EqualNames(text4, eOrientation.Vertical))
+				else if (EqualNames(layoutOrientationValue, eOrientation.Vertical))
 				{
 					ribbonBar.LayoutOrientation = eOrientation.Vertical;
 				}

@@ -24,7 +24,7 @@ namespace OblaLio.Ribbon.V23
     private static void InsertItem(SubItemsCollection parentSubItems, XmlNode node, ButtonItem button)
     {
       // -1 means no insertBefore match; the button then goes at the end.
-      int num = -1;
+      int insertIndex = -1;
       string attributeName = ItemXml.ReadAttribute(node, "insertBefore");
       if (!string.IsNullOrEmpty(attributeName))
       {
@@ -34,15 +34,15 @@ namespace OblaLio.Ribbon.V23
           // Only ButtonItem siblings are matched by insertBefore, and the first match wins.
           if (subItem is ButtonItem buttonItem && buttonItem.Name == attributeName)
           {
-            num = index;
+            insertIndex = index;
             break;
           }
         }
       }
-      if (num == -1)
+      if (insertIndex == -1)
         parentSubItems.Add((BaseItem) button);
       else
-        parentSubItems.Insert(num, (BaseItem) button);
+        parentSubItems.Insert(insertIndex, (BaseItem) button);
     }
 
     private static ButtonItem CreateButton(SubItemsCollection parentSubItems, XmlNode node)
@@ -104,12 +104,12 @@ namespace OblaLio.Ribbon.V23
       component.BeginGroup = ItemXml.ReadBooleanAttribute(node, "isGroup", false);
       component.RibbonWordWrap = ItemXml.ReadBooleanAttribute(node, "wordWrap", component.RibbonWordWrap);
       // -1 is the "not given" marker, so a padding of -1 in the XML cannot be set.
-      int num1 = ItemXml.ReadSizeAttribute(node, "imagePaddingVertical");
-      if (num1 != -1)
-        component.ImagePaddingVertical = num1;
-      int num2 = ItemXml.ReadSizeAttribute(node, "imagePaddingHorizontal");
-      if (num2 != -1)
-        component.ImagePaddingHorizontal = num2;
+      int imagePaddingVertical = ItemXml.ReadSizeAttribute(node, "imagePaddingVertical");
+      if (imagePaddingVertical != -1)
+        component.ImagePaddingVertical = imagePaddingVertical;
+      int imagePaddingHorizontal = ItemXml.ReadSizeAttribute(node, "imagePaddingHorizontal");
+      if (imagePaddingHorizontal != -1)
+        component.ImagePaddingHorizontal = imagePaddingHorizontal;
       component.AutoExpandOnClick = ItemXml.ReadBooleanAttribute(node, "autoExpandOnClick", component.AutoExpandOnClick);
       component.AutoCollapseOnClick = ItemXml.ReadBooleanAttribute(node, "autoCollapseOnClick", component.AutoCollapseOnClick);
       return component;

@@ -19,14 +19,14 @@ namespace OblaLio.Ribbon.V6
 			foreach (XmlNode xmlNode in node.ChildNodes)
 			{
 				string name = xmlNode.Name;
-				bool flag = ComboBoxXml.EqualNames(name, "item");
-				if (flag)
+				bool isItem = ComboBoxXml.EqualNames(name, "item");
+				if (isItem)
 				{
-					string text = ItemXml.ReadAttribute(xmlNode, "label");
-					bool flag2 = !string.IsNullOrEmpty(text);
-					if (flag2)
+					string labelValue = ItemXml.ReadAttribute(xmlNode, "label");
+					bool hasLabel = !string.IsNullOrEmpty(labelValue);
+					if (hasLabel)
 					{
-						comboBoxItem.Items.Add(text);
+						comboBoxItem.Items.Add(labelValue);
 					}
 				}
 			}
@@ -35,30 +35,30 @@ namespace OblaLio.Ribbon.V6
 		{
 			ComboBoxItem comboBoxItem = ItemXml.DemandComponent<ComboBoxItem>(parentSubItems, node);
 			ItemXml.ReadCommandAttributes(node, comboBoxItem);
-			string text = ItemXml.ReadAttribute(node, "width");
-			bool flag = !string.IsNullOrEmpty(text);
-			if (flag)
+			string widthValue = ItemXml.ReadAttribute(node, "width");
+			bool hasWidth = !string.IsNullOrEmpty(widthValue);
+			if (hasWidth)
 			{
 				// Non-numeric width or itemHeight throws FormatException.
-				comboBoxItem.ComboWidth = Convert.ToInt32(text);
+				comboBoxItem.ComboWidth = Convert.ToInt32(widthValue);
 			}
-			string text2 = ItemXml.ReadAttribute(node, "itemHeight");
-			bool flag2 = !string.IsNullOrEmpty(text2);
-			if (flag2)
+			string itemHeightValue = ItemXml.ReadAttribute(node, "itemHeight");
+			bool hasItemHeight = !string.IsNullOrEmpty(itemHeightValue);
+			if (hasItemHeight)
 			{
-				comboBoxItem.ItemHeight = Convert.ToInt32(text2);
+				comboBoxItem.ItemHeight = Convert.ToInt32(itemHeightValue);
 			}
-			string text3 = ItemXml.ReadAttribute(node, "type");
-			bool flag3 = !string.IsNullOrEmpty(text3);
-			if (flag3)
+			string typeValue = ItemXml.ReadAttribute(node, "type");
+			bool hasType = !string.IsNullOrEmpty(typeValue);
+			if (hasType)
 			{
 				// Any non-empty type other than "font" turns FontCombo off; a missing type leaves
 				// it unchanged.
-				comboBoxItem.FontCombo = ItemXml.EqualNames(text3, "font");
+				comboBoxItem.FontCombo = ItemXml.EqualNames(typeValue, "font");
 			}
 			// Always set: a missing or non-"true" textEditable gives a DropDownList.
-			bool flag4 = ItemXml.ReadBooleanAttribute(node, "textEditable");
-			comboBoxItem.DropDownStyle = (flag4 ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList);
+			bool textEditable = ItemXml.ReadBooleanAttribute(node, "textEditable");
+			comboBoxItem.DropDownStyle = (textEditable ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList);
 			return comboBoxItem;
 		}
 		public void Write(XmlWriter writer, IComponent component)

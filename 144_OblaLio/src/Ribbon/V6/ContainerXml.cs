@@ -27,54 +27,54 @@ namespace OblaLio.Ribbon.V6
 		private static ItemContainer CreateContainer(SubItemsCollection parentSubItems, XmlNode node)
 		{
 			ItemContainer itemContainer = ItemXml.DemandComponent<ItemContainer>(parentSubItems, node);
-			string text = ItemXml.ReadAttribute(node, "isGroup");
+			string isGroupValue = ItemXml.ReadAttribute(node, "isGroup");
 			// Always assigned, so a missing isGroup clears BeginGroup on an existing container.
-			itemContainer.BeginGroup = ItemXml.EqualNames(text, "true");
-			int num = ItemXml.ReadSizeAttribute(node, "itemSpacing");
+			itemContainer.BeginGroup = ItemXml.EqualNames(isGroupValue, "true");
+			int itemSpacing = ItemXml.ReadSizeAttribute(node, "itemSpacing");
 			// Zero is kept and only a missing or negative value falls back: absent gives 1, "0"
 			// gives 0.
-			itemContainer.ItemSpacing = ((num >= 0) ? num : 1);
-			string text2 = ItemXml.ReadAttribute(node, "verticalAlign");
-			bool flag = !string.IsNullOrEmpty(text2);
+			itemContainer.ItemSpacing = ((itemSpacing >= 0) ? itemSpacing : 1);
+			string verticalAlignValue = ItemXml.ReadAttribute(node, "verticalAlign");
+			bool hasVerticalAlign = !string.IsNullOrEmpty(verticalAlignValue);
 			// Unrecognised alignment or orientation values leave the current setting. Write emits
 			// both in lowercase, which the case-insensitive match accepts.
-			if (flag)
+			if (hasVerticalAlign)
 			{
-				bool flag2 = ItemXml.EqualNames(text2, eVerticalItemsAlignment.Bottom);
-				if (flag2)
+				bool isBottom = ItemXml.EqualNames(verticalAlignValue, eVerticalItemsAlignment.Bottom);
+				if (isBottom)
 				{
 					itemContainer.VerticalItemAlignment = eVerticalItemsAlignment.Bottom;
 				}
 				else
 				{
-					bool flag3 = ItemXml.EqualNames(text2, eVerticalItemsAlignment.Middle);
-					if (flag3)
+					bool isMiddle = ItemXml.EqualNames(verticalAlignValue, eVerticalItemsAlignment.Middle);
+					if (isMiddle)
 					{
 						itemContainer.VerticalItemAlignment = eVerticalItemsAlignment.Middle;
 					}
 					else
 					{
-						bool flag4 = ItemXml.EqualNames(text2, eVerticalItemsAlignment.Top);
-						if (flag4)
+						bool isTop = ItemXml.EqualNames(verticalAlignValue, eVerticalItemsAlignment.Top);
+						if (isTop)
 						{
 							itemContainer.VerticalItemAlignment = eVerticalItemsAlignment.Top;
 						}
 					}
 				}
 			}
-			string text3 = ItemXml.ReadAttribute(node, "layoutOrientation");
-			bool flag5 = !string.IsNullOrEmpty(text3);
-			if (flag5)
+			string layoutOrientationValue = ItemXml.ReadAttribute(node, "layoutOrientation");
+			bool hasLayoutOrientation = !string.IsNullOrEmpty(layoutOrientationValue);
+			if (hasLayoutOrientation)
 			{
-				bool flag6 = ItemXml.EqualNames(text3, eOrientation.Vertical);
-				if (flag6)
+				bool isVertical = ItemXml.EqualNames(layoutOrientationValue, eOrientation.Vertical);
+				if (isVertical)
 				{
 					itemContainer.LayoutOrientation = eOrientation.Vertical;
 				}
 				else
 				{
-					bool flag7 = ItemXml.EqualNames(text3, eOrientation.Horizontal);
-					if (flag7)
+					bool isHorizontal = ItemXml.EqualNames(layoutOrientationValue, eOrientation.Horizontal);
+					if (isHorizontal)
 					{
 						itemContainer.LayoutOrientation = eOrientation.Horizontal;
 					}
@@ -94,8 +94,8 @@ namespace OblaLio.Ribbon.V6
 				writer.WriteAttributeString("layoutOrientation", itemContainer.LayoutOrientation.ToString().ToLower());
 				writer.WriteAttributeString("isGroup", itemContainer.BeginGroup.ToString().ToLower());
 				writer.WriteAttributeString("verticalAlign", itemContainer.VerticalItemAlignment.ToString().ToLower());
-				bool flag = itemContainer.ItemSpacing != 1;
-				if (flag)
+				bool nonDefaultSpacing = itemContainer.ItemSpacing != 1;
+				if (nonDefaultSpacing)
 				{
 					writer.WriteAttributeString("itemSpacing", itemContainer.ItemSpacing.ToString().ToLower());
 				}

@@ -23,30 +23,30 @@ namespace OblaLio.Ribbon.V6
 		private static GalleryContainer CreateGalleryContainer(SubItemsCollection parentSubItems, XmlNode node)
 		{
 			GalleryContainer galleryContainer = ItemXml.DemandComponent<GalleryContainer>(parentSubItems, node);
-			int num = ItemXml.ReadSizeAttribute(node, "width");
-			int num2 = ItemXml.ReadSizeAttribute(node, "height");
+			int width = ItemXml.ReadSizeAttribute(node, "width");
+			int height = ItemXml.ReadSizeAttribute(node, "height");
 			// Both dimensions must be positive, so width 200 with no height leaves DefaultSize
 			// unchanged. Write always emits all four values, so a zero size reads back as
 			// unchanged.
-			bool flag = num > 0 && num2 > 0;
-			if (flag)
+			bool hasDefaultSize = width > 0 && height > 0;
+			if (hasDefaultSize)
 			{
-				galleryContainer.DefaultSize = new Size(num, num2);
+				galleryContainer.DefaultSize = new Size(width, height);
 			}
-			int num3 = ItemXml.ReadSizeAttribute(node, "minimumWidth");
-			int num4 = ItemXml.ReadSizeAttribute(node, "minimumHeight");
-			bool flag2 = num3 > 0 && num4 > 0;
-			if (flag2)
+			int minimumWidth = ItemXml.ReadSizeAttribute(node, "minimumWidth");
+			int minimumHeight = ItemXml.ReadSizeAttribute(node, "minimumHeight");
+			bool hasMinimumSize = minimumWidth > 0 && minimumHeight > 0;
+			if (hasMinimumSize)
 			{
-				galleryContainer.MinimumSize = new Size(num3, num4);
+				galleryContainer.MinimumSize = new Size(minimumWidth, minimumHeight);
 			}
-			string text = ItemXml.ReadAttribute(node, "popup");
-			bool flag3 = !string.IsNullOrEmpty(text);
-			if (flag3)
+			string popupValue = ItemXml.ReadAttribute(node, "popup");
+			bool hasPopup = !string.IsNullOrEmpty(popupValue);
+			if (hasPopup)
 			{
 				// Convert.ToBoolean accepts "true" or "false" in any case and throws
 				// FormatException on other text such as "1".
-				galleryContainer.EnableGalleryPopup = Convert.ToBoolean(text);
+				galleryContainer.EnableGalleryPopup = Convert.ToBoolean(popupValue);
 			}
 			ItemXml.ReadCommandAttributes(node, galleryContainer);
 			return galleryContainer;

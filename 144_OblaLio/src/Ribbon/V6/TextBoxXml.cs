@@ -23,13 +23,13 @@ namespace OblaLio.Ribbon.V6
 			textBoxX.Border.Class = "TextBoxBorder";
 			textBoxX.Multiline = multiline;
 			controlContainerItem.Control = textBoxX;
-			int num = ItemXml.ReadSizeAttribute(node, "width");
-			int num2 = ItemXml.ReadSizeAttribute(node, "height");
+			int width = ItemXml.ReadSizeAttribute(node, "width");
+			int height = ItemXml.ReadSizeAttribute(node, "height");
 			// Size is applied when either dimension is positive.
-			bool flag = num > 0 || num2 > 0;
-			if (flag)
+			bool hasSize = width > 0 || height > 0;
+			if (hasSize)
 			{
-				textBoxX.Size = new Size(num > 0 ? num : textBoxX.Width, num2 > 0 ? num2 : textBoxX.Height);
+				textBoxX.Size = new Size(width > 0 ? width : textBoxX.Width, height > 0 ? height : textBoxX.Height);
 			}
 			// The command is bound to the TextBoxX, which is not a BaseItem, so commandAttributes
 			// and label are not applied to it.
@@ -38,8 +38,8 @@ namespace OblaLio.Ribbon.V6
 		public void Write(XmlWriter writer, IComponent component)
 		{
 			TextBoxItem textBoxItem = component as TextBoxItem;
-			bool flag = textBoxItem != null;
-			if (flag)
+			bool isTextBoxItem = textBoxItem != null;
+			if (isTextBoxItem)
 			{
 				using (new XmlWriteElement(writer, "textBox"))
 				{
@@ -55,8 +55,8 @@ namespace OblaLio.Ribbon.V6
 			// Reached for hosted text boxes, which WriteControl passes as the control rather than
 			// the container item.
 			DevComponents.DotNetBar.Controls.TextBoxX textBoxX = component as DevComponents.DotNetBar.Controls.TextBoxX;
-			bool flag2 = textBoxX != null;
-			if (flag2)
+			bool isTextBoxX = textBoxX != null;
+			if (isTextBoxX)
 			{
 				using (new XmlWriteElement(writer, "textBox"))
 				{

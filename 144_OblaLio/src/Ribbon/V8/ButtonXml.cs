@@ -57,12 +57,12 @@ namespace OblaLio.Ribbon.V8
       // attribute is absent.
       instance.BeginGroup = ReadBooleanAttribute(node, "isGroup", false);
       instance.RibbonWordWrap = ReadBooleanAttribute(node, "wordWrap", instance.RibbonWordWrap);
-      int num1 = ReadSizeAttribute(node, "imagePaddingVertical");
-      if (num1 != -1)
-        instance.ImagePaddingVertical = num1;
-      int num2 = ReadSizeAttribute(node, "imagePaddingHorizontal");
-      if (num2 != -1)
-        instance.ImagePaddingHorizontal = num2;
+      int imagePaddingVertical = ReadSizeAttribute(node, "imagePaddingVertical");
+      if (imagePaddingVertical != -1)
+        instance.ImagePaddingVertical = imagePaddingVertical;
+      int imagePaddingHorizontal = ReadSizeAttribute(node, "imagePaddingHorizontal");
+      if (imagePaddingHorizontal != -1)
+        instance.ImagePaddingHorizontal = imagePaddingHorizontal;
       instance.AutoExpandOnClick = ReadBooleanAttribute(node, "autoExpandOnClick", instance.AutoExpandOnClick);
       return instance;
     }

@@ -39,11 +39,11 @@ namespace OblaLio.Ribbon.V8
       if (!string.IsNullOrEmpty(attribute3))
         instance.FontCombo = EqualNames(attribute3, "font");
       // An absent "textEditable" reads as false, giving a non-editable drop-down list.
-      bool flag = ReadBooleanAttribute(node, "textEditable");
-      instance.DropDownStyle = flag ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-      int num = ReadSizeAttribute(node, "dropDownHeight");
-      if (num != -1)
-        instance.DropDownHeight = num;
+      bool textEditable = ReadBooleanAttribute(node, "textEditable");
+      instance.DropDownStyle = textEditable ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+      int dropDownHeight = ReadSizeAttribute(node, "dropDownHeight");
+      if (dropDownHeight != -1)
+        instance.DropDownHeight = dropDownHeight;
       return instance;
     }
 

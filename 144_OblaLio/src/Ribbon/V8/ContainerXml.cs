@@ -26,10 +26,10 @@ namespace OblaLio.Ribbon.V8
       ItemContainer instance = DemandComponent<ItemContainer>(parentSubItems, node);
       // Absent "isGroup" clears BeginGroup on every read.
       instance.BeginGroup = EqualNames(ReadAttribute(node, "isGroup"), "true");
-      int num1 = ReadSizeAttribute(node, "itemSpacing");
+      int itemSpacing = ReadSizeAttribute(node, "itemSpacing");
       // Negative or absent spacing falls back to 1; Write omits the attribute when spacing is 1,
       // so the two stay consistent.
-      instance.ItemSpacing = num1 >= 0 ? num1 : 1;
+      instance.ItemSpacing = itemSpacing >= 0 ? itemSpacing : 1;
       string attribute1 = ReadAttribute(node, "verticalAlign");
       if (!string.IsNullOrEmpty(attribute1))
       {

@@ -22,15 +22,15 @@ namespace OblaLio.Ribbon.V8
     private static GalleryContainer CreateGalleryContainer(SubItemsCollection parentSubItems, XmlNode node)
     {
       GalleryContainer instance = DemandComponent<GalleryContainer>(parentSubItems, node);
-      int num1 = ReadSizeAttribute(node, "width");
-      int num2 = ReadSizeAttribute(node, "height");
+      int width = ReadSizeAttribute(node, "width");
+      int height = ReadSizeAttribute(node, "height");
       // Both width and height must be positive; one missing size leaves DefaultSize unchanged.
-      if (num1 > 0 && num2 > 0)
-        instance.DefaultSize = new System.Drawing.Size(num1, num2);
-      int num3 = ReadSizeAttribute(node, "minimumWidth");
-      int num4 = ReadSizeAttribute(node, "minimumHeight");
-      if (num3 > 0 && num4 > 0)
-        instance.MinimumSize = new System.Drawing.Size(num3, num4);
+      if (width > 0 && height > 0)
+        instance.DefaultSize = new System.Drawing.Size(width, height);
+      int minimumWidth = ReadSizeAttribute(node, "minimumWidth");
+      int minimumHeight = ReadSizeAttribute(node, "minimumHeight");
+      if (minimumWidth > 0 && minimumHeight > 0)
+        instance.MinimumSize = new System.Drawing.Size(minimumWidth, minimumHeight);
       string attribute = ReadAttribute(node, "popup");
       if (!string.IsNullOrEmpty(attribute))
         instance.EnableGalleryPopup = Convert.ToBoolean(attribute);

@@ -21,10 +21,10 @@ namespace OblaLio.Ribbon.V8
       LabelItem instance = DemandComponent<LabelItem>(parentSubItems, node);
       ReadCanCustomizeAttribute(node, (IComponent) instance);
       ReadCommandAttributes(node, (IComponent) instance);
-      int num = ReadSizeAttribute(node, "width");
+      int width = ReadSizeAttribute(node, "width");
       // Only positive widths apply; absent gives -1 and is ignored.
-      if (num > 0)
-        instance.Width = Convert.ToInt32(num);
+      if (width > 0)
+        instance.Width = Convert.ToInt32(width);
       string text = ReadAttribute(node, "text");
       if (!string.IsNullOrEmpty(text))
         instance.Text = text;

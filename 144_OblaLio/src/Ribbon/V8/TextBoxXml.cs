@@ -30,11 +30,11 @@ namespace OblaLio.Ribbon.V8
       textBoxX.Border.Class = "TextBoxBorder";
       ((TextBoxBase) textBoxX).Multiline = multiline;
       instance1.Control = (Control) textBoxX;
-      int num1 = ReadSizeAttribute(node, "width");
-      int num2 = ReadSizeAttribute(node, "height");
+      int width = ReadSizeAttribute(node, "width");
+      int height = ReadSizeAttribute(node, "height");
       // If only one dimension is given, the other keeps the control's size.
-      if (num1 > 0 || num2 > 0)
-        ((Control) textBoxX).Size = new Size(num1 > 0 ? num1 : textBoxX.Width, num2 > 0 ? num2 : textBoxX.Height);
+      if (width > 0 || height > 0)
+        ((Control) textBoxX).Size = new Size(width > 0 ? width : textBoxX.Width, height > 0 ? height : textBoxX.Height);
       ReadCanCustomizeAttribute(node, (IComponent) instance1);
       // The command is bound to the inner TextBoxX, not the container, which is why writing goes
       // through the control.
