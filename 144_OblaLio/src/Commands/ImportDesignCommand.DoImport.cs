@@ -97,8 +97,8 @@ namespace OblaLio.Commands
                 // The licence check comes first so an unlicensed format fails before any
                 // translator or document work starts.
                 CheckImportLicense();
-                bool flag1 = TryImportIdfFile();
-                if (!flag1)
+                bool importedIdf = TryImportIdfFile();
+                if (!importedIdf)
                 {
                     // The Stride import is not offered under the TorbeFen or Vallalia licences.
                     // When it succeeds it has already created the part, so the general pipeline is
@@ -306,7 +306,7 @@ namespace OblaLio.Commands
                 }
                 string fileNameWithoutExtension = PathHelper.GetFileNameWithoutExtension(fileName);
                 // An explicit component name takes priority over the file name.
-                string text = (!string.IsNullOrEmpty(componentName)) ? componentName : fileNameWithoutExtension;
+                string partName = (!string.IsNullOrEmpty(componentName)) ? componentName : fileNameWithoutExtension;
 
                 if (importOntoThisPart == null)
                 {
@@ -314,11 +314,11 @@ namespace OblaLio.Commands
                     // inside the design.
                     if (ImportHelper.NeedToCreateExternalPart(documentImportType, componentName))
                     {
-                        this.importedPart = TranUtil.CreateExternalPart(text, fileName, componentName ?? string.Empty);
+                        this.importedPart = TranUtil.CreateExternalPart(partName, fileName, componentName ?? string.Empty);
                     }
                     else
                     {
-                        this.importedPart = ImportHelper.CreateNewPart(this.design, true, text);
+                        this.importedPart = ImportHelper.CreateNewPart(this.design, true, partName);
                     }
                 }
                 else
@@ -328,13 +328,13 @@ namespace OblaLio.Commands
                     // only if the caller allows it; the drawing path keeps the drawing's name.
                     if (changeDocumentName)
                     {
-                        CaptionHelper.SetName(this.importedPart, text, false, true);
+                        CaptionHelper.SetName(this.importedPart, partName, false, true);
                     }
                     IDocument document = this.importedPart.Context.Document;
                     document.ImportData = new ImportData(fileName, componentName ?? string.Empty);
                     if (changeDocumentName)
                     {
-                        DocManager.Instance.SetDocumentName(document, text);
+                        DocManager.Instance.SetDocumentName(document, partName);
                     }
                     SetDocumentUnits(translator, data, fileNameWithoutExtension);
                 }
@@ -350,10 +350,10 @@ namespace OblaLio.Commands
                     // unless entries are added first.
                     if (userDefinedAttributes.Count > 0)
                     {
-                        IList<UdaData> list;
-                        if (userDefinedAttributes.TryGetValue(fileName, out list))
+                        IList<UdaData> attributes;
+                        if (userDefinedAttributes.TryGetValue(fileName, out attributes))
                         {
-                            foreach (UdaData udaData in list)
+                            foreach (UdaData udaData in attributes)
                             {
                                 CreateCustomUserAttribute(this.importedPart, udaData);
                             }
@@ -416,7 +416,7 @@ namespace OblaLio.Commands
         {
             while (true)
             {
-                bool flag = false;
+                bool meshTriedAsCad = false;
                 // Mesh-class entries other than STEP, Rhino, lightweight STEP, glTF and SketchUp
                 // are first tried as CAD. The flag allows a facet retry further down.
                 if (entry.Class == TranUtil.FileClass.Mesh)
@@ -430,12 +430,12 @@ namespace OblaLio.Commands
                     case FileTypes.SketchUp:
                         break;
                     default:
-                        flag = true;
+                        meshTriedAsCad = true;
                         break;
                     }
                 }
 
-                if (flag)
+                if (meshTriedAsCad)
                     localEntry.Class = TranUtil.FileClass.CAD;
                 if (entry.ExeType == ExeType.Parasolid && IncubatorOptions.EBOMTransfer)
                     localEntry.Class = TranUtil.FileClass.CAD;
@@ -466,28 +466,28 @@ namespace OblaLio.Commands
                     throw CommandException.Create(string.Format(Properties.Resources.FailedToImportException, FileName.GetCadFilenameAsGivenByUser(fileName)));
                 }
 
-                int num = TranslatorHelper.Import(translator, data, fileName, componentName, localEntry, useCache, tryFacetBodyLoad, false, configName, false, out userDefinedAttributes);
+                int importResult = TranslatorHelper.Import(translator, data, fileName, componentName, localEntry, useCache, tryFacetBodyLoad, false, configName, false, out userDefinedAttributes);
 
                 // A cached fast import of a multi-entry assembly is redone without the cache if
                 // every entry comes from one original file, or if there are assembly cut features
                 // or free parts.
-                if (num == 0 && data.Count > 1 && UserSettings.Default.FastImport && useCache)
+                if (importResult == 0 && data.Count > 1 && UserSettings.Default.FastImport && useCache)
                 {
-                    bool flag3 = true;
-                    for (int num2 = 1; num2 < data.Count; num2++)
+                    bool singleSourceFile = true;
+                    for (int index = 1; index < data.Count; index++)
                     {
-                        if (data[num2].OriginalFile != data[0].OriginalFile)
+                        if (data[index].OriginalFile != data[0].OriginalFile)
                         {
-                            flag3 = false;
+                            singleSourceFile = false;
                             break;
                         }
                     }
-                    if (flag3 || TranslatorHelper.ContainsAssemblyCutFeatureOrFreeParts(data))
+                    if (singleSourceFile || TranslatorHelper.ContainsAssemblyCutFeatureOrFreeParts(data))
                     {
                         data.Clear();
                         useCache = false;
                         fileExists = false;
-                        num = TranslatorHelper.Import(translator, data, fileName, componentName, localEntry, useCache, tryFacetBodyLoad, false, null, false, out userDefinedAttributes);
+                        importResult = TranslatorHelper.Import(translator, data, fileName, componentName, localEntry, useCache, tryFacetBodyLoad, false, null, false, out userDefinedAttributes);
                     }
                 }
 
@@ -510,7 +510,7 @@ namespace OblaLio.Commands
                     // no translated file are ignored.
                     if (data.Count > 0)
                     {
-                        bool flag5 = true;
+                        bool allLightweight = true;
                         foreach (TranUtil.DataArray dataArray2 in data)
                         {
                             if (!string.IsNullOrEmpty(dataArray2.TranslatedFile))
@@ -518,12 +518,12 @@ namespace OblaLio.Commands
                                 string extension = Path.GetExtension(dataArray2.TranslatedFile);
                                 if (!extension.Equals(".xaml", StringComparison.CurrentCultureIgnoreCase) && !extension.Equals(".facetBody", StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    flag5 = false;
+                                    allLightweight = false;
                                     break;
                                 }
                             }
                         }
-                        if (flag5)
+                        if (allLightweight)
                         {
                             documentImportType = DocumentImportType.ExternalRuntimePart;
                         }
@@ -533,10 +533,10 @@ namespace OblaLio.Commands
 
                 // CAD translation of a mesh failed with -1, so the mesh is imported again as
                 // facets. Empty data means that also failed.
-                if (flag && num == -1)
+                if (meshTriedAsCad && importResult == -1)
                 {
                     localEntry.Class = TranUtil.FileClass.Facet;
-                    num = TranslatorHelper.Import(translator, data, fileName, componentName, localEntry, useCache, tryFacetBodyLoad, false, null, false, out userDefinedAttributes);
+                    importResult = TranslatorHelper.Import(translator, data, fileName, componentName, localEntry, useCache, tryFacetBodyLoad, false, null, false, out userDefinedAttributes);
                     if (data.Count == 0)
                     {
                         License.Instance.ReleaseDynamicLicenses(entry.Type);
@@ -544,7 +544,7 @@ namespace OblaLio.Commands
                     }
                 }
 
-                if (num == 0)
+                if (importResult == 0)
                 {
                     if (fileExists)
                     {
@@ -557,7 +557,7 @@ namespace OblaLio.Commands
 
                 // Any nonzero result, including one left by the facet retry, is reported as a
                 // failure after the licence is released.
-                if (num != 0)
+                if (importResult != 0)
                 {
                     License.Instance.ReleaseDynamicLicenses(entry.Type);
                     throw CommandException.Create(string.Format(Properties.Resources.FailedToImportException, fileName));
@@ -596,17 +596,17 @@ namespace OblaLio.Commands
                     {
                         if (entry.Type != FileTypes.RhinoString && documentImportType == DocumentImportType.Internal && data.Count > 0)
                         {
-                            bool flag4 = true;
+                            bool allFacetFiles = true;
                             foreach (TranUtil.DataArray dataArray3 in data)
                             {
                                 if (!string.IsNullOrEmpty(dataArray3.TranslatedFile))
                                 {
                                     string extension2 = Path.GetExtension(dataArray3.TranslatedFile);
                                     if (!extension2.Equals(".xaml", StringComparison.CurrentCultureIgnoreCase) && !extension2.Equals(".facetBody", StringComparison.CurrentCultureIgnoreCase))
-                                        flag4 = false;
+                                        allFacetFiles = false;
                                 }
                             }
-                            if (flag4)
+                            if (allFacetFiles)
                             {
                                 if (design.Context.Document.IsComplete)
                                 {
