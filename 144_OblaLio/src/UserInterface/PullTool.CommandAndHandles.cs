@@ -33,10 +33,10 @@ namespace OblaLio.UserInterface
                 {
                     activeHandle.TrackRulerDimensionFlip();
                 }
-                bool flag;
+                bool succeeded;
                 if (isDriven)
                 {
-                    flag = DoDrivenCommand(command, delegate
+                    succeeded = DoDrivenCommand(command, delegate
                     {
                         UIStateChangeHelper.AddUIStateUndoAction(this, this.GetState(), this.GetState());
                         return true;
@@ -44,20 +44,20 @@ namespace OblaLio.UserInterface
                     // After a successful driven command, an extrude type picked for one drag goes
                     // back to None, so the next drag picks it again. ForceSurface is kept because
                     // it is set explicitly and must outlast the command.
-                    if (flag && this.options.ExtrudeType != OblaLio.Commands.ExtrudeType.ForceSurface)
+                    if (succeeded && this.options.ExtrudeType != OblaLio.Commands.ExtrudeType.ForceSurface)
                     {
                         this.options.ExtrudeType = OblaLio.Commands.ExtrudeType.None;
                     }
                 }
                 else
                 {
-                    flag = (execute ? this.Session.ExecuteCommand(command) : this.Session.ApplyCommand(command));
+                    succeeded = (execute ? this.Session.ExecuteCommand(command) : this.Session.ApplyCommand(command));
                 }
                 // commandResult only moves from true to false. Once any command in the sequence
                 // fails, later successes cannot set it back to true.
                 if (this.commandResult)
                 {
-                    this.commandResult = flag;
+                    this.commandResult = succeeded;
                 }
                 break;
             }
@@ -141,8 +141,8 @@ namespace OblaLio.UserInterface
                 {
                     break;
                 }
-                bool flag = PullHelper.IsExtrude(tool.SelectionCache.SelectedOrPreselectedFaceNormal, direction);
-                tool.Options.ExtrudeType = (flag ? OblaLio.Commands.ExtrudeType.Solid : OblaLio.Commands.ExtrudeType.Surface);
+                bool isExtrude = PullHelper.IsExtrude(tool.SelectionCache.SelectedOrPreselectedFaceNormal, direction);
+                tool.Options.ExtrudeType = (isExtrude ? OblaLio.Commands.ExtrudeType.Solid : OblaLio.Commands.ExtrudeType.Surface);
                 break;
             }
         }
@@ -154,7 +154,7 @@ namespace OblaLio.UserInterface
 
         internal void PostProcessPullResults()
         {
-            bool flag = this.commandResult;
+            bool result = this.commandResult;
         }
 
         /// <summary>
@@ -185,10 +185,10 @@ namespace OblaLio.UserInterface
             IPuller pullerWithNewAction = this.pullMode.GetPuller(this.ActivePuller);
             // While a driven drag is in progress, the puller is not switched and the action-change
             // check is skipped, so the drag keeps the puller it started with.
-            bool flag = IsDrivenDrag(this.SelectedHandle) || IsDrivenDrag(this.FocusedHandle);
+            bool drivenDrag = IsDrivenDrag(this.SelectedHandle) || IsDrivenDrag(this.FocusedHandle);
             // A change of action always rebuilds the handles. Without forceHandleRebuild, the
             // checks below can keep the existing handles.
-            if (!flag && ((pullerWithNewAction != null) ? pullerWithNewAction.Action : PullAction.None) != this.Action)
+            if (!drivenDrag && ((pullerWithNewAction != null) ? pullerWithNewAction.Action : PullAction.None) != this.Action)
             {
                 this.OnPullActionChanged();
             }
@@ -218,7 +218,7 @@ namespace OblaLio.UserInterface
                     }
                 }
             }
-            if (!flag)
+            if (!drivenDrag)
             {
                 this.ActivePuller = pullerWithNewAction;
             }
@@ -336,27 +336,27 @@ namespace OblaLio.UserInterface
             // kinds.
             if (this.HasSelectedInactiveParts)
             {
-                bool flag = false;
+                bool ctrlPullFace = false;
                 if (LegacyBehavior.IsCurrent(1.148) && ModifierKeyHelper.IsPressed(Keys.Control) && !this.options.PullSymetric && this.SelectionCache.SelectionOrPreselection.Count > 0 && this.SelectionCache.SecondarySelection.Count == 0)
                 {
-                    flag = ((this.SelectionCache.FirstSelectedFace != null));
+                    ctrlPullFace = ((this.SelectionCache.FirstSelectedFace != null));
                 }
-                bool flag2 = false;
-                bool flag3 = false;
+                bool hasLayoutCurve = false;
+                bool hasClipView = false;
                 foreach (OblaLio.IEvaluation evaluation in this.SelectionCache.Selection)
                 {
                     if (IsLayoutSketchCurve(evaluation))
                     {
-                        flag2 = true;
+                        hasLayoutCurve = true;
                         break;
                     }
                     if (evaluation is IClipView)
                     {
-                        flag3 = true;
+                        hasClipView = true;
                         break;
                     }
                 }
-                if (!flag && !flag2 && !flag3)
+                if (!ctrlPullFace && !hasLayoutCurve && !hasClipView)
                 {
                     return;
                 }
@@ -384,7 +384,7 @@ namespace OblaLio.UserInterface
             }
             // Records whether the handles come only from preselection and not from a selection.
             this.isOnlyPreselection = (this.CurrentContext.Selection.Count == 0 && this.CurrentContext.Preselection != null);
-            bool flag4 = false;
+            bool focusRestored = false;
             if (this.activePuller != null)
             {
                 Point3D? point3D;
@@ -445,7 +445,7 @@ namespace OblaLio.UserInterface
                                 this.SelectedHandle = interactionHandler3;
                                 this.InteractionHandler = interactionHandler3;
                                 this.FocusedHandle = interactionHandler3;
-                                flag4 = true;
+                                focusRestored = true;
                                 break;
                             }
                         }
@@ -457,7 +457,7 @@ namespace OblaLio.UserInterface
                 }
                 // When focus was restored by identity, the puller's default handle is not enabled,
                 // because it would take over from the restored handle.
-                if (!flag4 && this.activePuller.SelectedHandle != null)
+                if (!focusRestored && this.activePuller.SelectedHandle != null)
                 {
                     base.EnableHandler(this.activePuller.SelectedHandle, true);
                 }
@@ -487,13 +487,13 @@ namespace OblaLio.UserInterface
             UIObject uiobject = this.FocusedHandle as UIObject;
             if (uiobject != null)
             {
-                bool flag5 = true;
+                bool focusLengthDimension = true;
                 FilletPointHandleID filletPointHandleID = focusHandleID as FilletPointHandleID;
-                if (flag4 && filletPointHandleID != null)
+                if (focusRestored && filletPointHandleID != null)
                 {
                     if (filletPointHandleID.ActiveDimensionType == TrackHandleUIDimensionType.Length)
                     {
-                        flag5 = false;
+                        focusLengthDimension = false;
                     }
                     MoveFilletPointHandle moveFilletPointHandle = uiobject as MoveFilletPointHandle;
                     if (moveFilletPointHandle != null)
@@ -503,7 +503,7 @@ namespace OblaLio.UserInterface
                 }
                 foreach (UIDimension uidimension in Collections.Walk.Filter<UIDimension>(uiobject.UIObjects))
                 {
-                    if (!flag5)
+                    if (!focusLengthDimension)
                     {
                         if (uidimension.SpecialValueInfo is OblaLio.Numeric.PercentageValueInfo)
                         {
@@ -573,12 +573,12 @@ namespace OblaLio.UserInterface
             {
                 // The handle size is 0.0005 only under legacy behaviour, otherwise 0. No handle is
                 // created without a frame.
-                double num = 0.0;
+                double handleSize = 0.0;
                 if (LegacyBehavior.IsLegacy(1.185))
                 {
-                    num = 0.0005;
+                    handleSize = 0.0005;
                 }
-                this.InitializeMoveToolHandle(center, num, true);
+                this.InitializeMoveToolHandle(center, handleSize, true);
             }
         }
 
