@@ -197,15 +197,15 @@ namespace OblaLio.UserInterface
       this.Options.ReverseChamferStop = !this.Options.ReverseChamferStop;
       if (!(this.ActivePuller is FilletPuller activePuller) || !activePuller.IsChamfer)
         return;
-      bool flag = false;
+      bool anyExtentHandle = false;
       // Every chamfer extent handle flips its axis face. The scenes are redrawn only if at least
       // one handle was found.
       foreach (ChamferEdgeExtentHandle chamferEdgeExtentHandle in (IEnumerable<ChamferEdgeExtentHandle>) activePuller.Handles.Filter<ChamferEdgeExtentHandle>())
       {
-        flag = true;
+        anyExtentHandle = true;
         chamferEdgeExtentHandle.FlipAxisFace();
       }
-      if (!flag)
+      if (!anyExtentHandle)
         return;
       this.Window.UpdateScenes();
     }
@@ -232,18 +232,17 @@ namespace OblaLio.UserInterface
       bool? nullable = this.Options.BlendFaces;
       // This flips a nullable flag, and null counts as false. So null or false becomes true, and
       // true becomes false.
-      int num1 = (!nullable.HasValue ? 0 : (nullable.GetValueOrDefault() ? 1 : 0)) == 0 ? 1 : 0;
-      options.BlendFaces = num1 != 0;
+      int turnOn = (!nullable.HasValue ? 0 : (nullable.GetValueOrDefault() ? 1 : 0)) == 0 ? 1 : 0;
+      options.BlendFaces = turnOn != 0;
       // Turning blend faces on or off clears any edge pull mode that was set, such as extrude,
       // copy, pivot or fillet.
       this.Options.PullMode = PullMode.None;
       if (this.ActivePuller is LoftPuller activePuller)
       {
         nullable = this.Options.BlendFaces;
-        bool num2 = false;
         // Lofting is cancelled only when BlendFaces is set to false; a null value leaves the
         // active loft alone.
-        if (nullable.GetValueOrDefault() == num2 & nullable.HasValue)
+        if (nullable.GetValueOrDefault() == false & nullable.HasValue)
           activePuller.CancelLofting();
       }
       this.PullSelectMode = PullSelectMode.None;
@@ -396,22 +395,22 @@ namespace OblaLio.UserInterface
     {
       // Only segments from the secondary selection or preselection count as sweep paths; with none
       // of them this is never a 3D sweep.
-      List<ISegment> list = new List<ISegment>(this.SelectionCache.SecondarySelectionOrPreselection.Filter<ISegment>());
-      bool flag = (this.SelectionCache.SelectedMeshes.Count == 1 || this.SelectionCache.SelectedBodies.Count == 1 || this.SelectionCache.SecondarySelectedFaces.Count > 0) && list.Count > 0;
+      List<ISegment> sweepSegments = new List<ISegment>(this.SelectionCache.SecondarySelectionOrPreselection.Filter<ISegment>());
+      bool is3DSweep = (this.SelectionCache.SelectedMeshes.Count == 1 || this.SelectionCache.SelectedBodies.Count == 1 || this.SelectionCache.SecondarySelectedFaces.Count > 0) && sweepSegments.Count > 0;
       // A single selected body that is not closed stops this from counting as a 3D sweep, even
       // when it has secondary segments.
-      if (flag && this.SelectionCache.SelectedBodies.Count == 1 && !((OblaLio.Modeler.IBodyWithFacesInternal) ((IBodyForm) this.SelectionCache.SelectedBodies.GetFirstMember<INominalBody>().Form).Body).IsClosedBody)
-        flag = false;
-      return flag;
+      if (is3DSweep && this.SelectionCache.SelectedBodies.Count == 1 && !((OblaLio.Modeler.IBodyWithFacesInternal) ((IBodyForm) this.SelectionCache.SelectedBodies.GetFirstMember<INominalBody>().Form).Body).IsClosedBody)
+        is3DSweep = false;
+      return is3DSweep;
     }
 
     public void AnimateFullPull(TransformHandle handle, double start, double end)
     {
       // The last Animator argument is true when the user setting turns animation off or the pull
       // is a 3D sweep, and false only when animation is on and this is not a 3D sweep.
-      int num1 = !UserSettings.Default.AnimateFullPull ? 1 : (this.Is3DSweep() ? 1 : 0);
+      int noAnimation = !UserSettings.Default.AnimateFullPull ? 1 : (this.Is3DSweep() ? 1 : 0);
       // The animator runs from start to end in 10 steps, each five tick intervals apart.
-      Animator<double> animator = new Animator<double>(start, end, 10, Animator<double>.TickInterval * 5, true, num1 != 0);
+      Animator<double> animator = new Animator<double>(start, end, 10, Animator<double>.TickInterval * 5, true, noAnimation != 0);
       animator.Step += new Animator<double>.AnimatorEventHandler(this.fullPullAnimator_Step);
       PullSweepHandle pullSweepHandle = handle as PullSweepHandle;
       if (pullSweepHandle != null)
@@ -488,14 +487,14 @@ namespace OblaLio.UserInterface
           return;
         }
         uiCommand.Enabled = this.SelectionCache.HasSelectedOrPreselectedEdges && !this.SelectionCache.HasSelectedOrPreselectedFaces;
-        int num;
+        int isChecked;
         // Checked only for a real extrude-edge action: not in a face pull mode, not forced to
         // copy, and with more than one handle on the puller.
         if (!IsFacePullMode(this.Options.PullMode) && this.ActivePuller is ExtrudeEdgePuller activePuller2 && (activePuller2.Action == PullAction.ExtrudeEdge && !this.IsForceCopyEdge()) && this.ActivePuller.Handles.Count > 1)
-          num = 1;
+          isChecked = 1;
         else
-          num = 0;
-        uiCommand.Checked = num != 0;
+          isChecked = 0;
+        uiCommand.Checked = isChecked != 0;
       }
     }
 
@@ -606,13 +605,13 @@ namespace OblaLio.UserInterface
     {
       if (!this.IsActive)
         return;
-      bool flag = false;
+      bool clearedSecondary = false;
       // An edge-only selection with a secondary selection has that secondary selection cleared,
       // and the flag later forces the pull mode back to None with a handle reset.
       if (this.SelectionCache.HasSelectedOrPreselectedEdges && !this.SelectionCache.HasSelectedOrPreselectedFaces && this.SelectionCache.SecondarySelection.Count > 0)
       {
         this.CurrentContext.ClearSecondarySelection();
-        flag = true;
+        clearedSecondary = true;
       }
       // When an edge-face or face-face blend is possible, this command toggles the unusual fillet,
       // and any secondary selection is dropped before the handles rebuild.
@@ -634,7 +633,7 @@ namespace OblaLio.UserInterface
       else
       {
         PullFilletHandle interactionHandler = this.InteractionHandler as PullFilletHandle;
-        if (this.InteractionHandler is PullEdgeHandle | flag)
+        if (this.InteractionHandler is PullEdgeHandle | clearedSecondary)
         {
           this.Options.PullMode = PullMode.None;
           this.ResetHandles();
@@ -643,9 +642,9 @@ namespace OblaLio.UserInterface
           return;
         UICommand uiCommand = sender as UICommand;
         double radiusFromSelection = PullToolHelper.GetRadiusFromSelection(this.InteractionHandler, this.SelectionCache);
-        // flag2 asks for a switch from chamfer back to fillet handles, but only when the selection
+        // chamferWithoutRadius asks for a switch from chamfer back to fillet handles, but only when the selection
         // has no radius.
-        bool flag2 = this.Options.PullMode == PullMode.ChamferEdge && Accuracy.LengthIsZero(radiusFromSelection);
+        bool chamferWithoutRadius = this.Options.PullMode == PullMode.ChamferEdge && Accuracy.LengthIsZero(radiusFromSelection);
         // A chamfer with a positive radius from the selection is turned into a constant fillet of
         // that same radius.
         if (this.Options.PullMode == PullMode.ChamferEdge && radiusFromSelection > 0.0)
@@ -657,7 +656,7 @@ namespace OblaLio.UserInterface
             TreatmentsHelper.GetSelectedFaces(activeContext, (ICollection<IEvaluation>) set);
           }
           this.Session.ExecuteCommand((ICommand) new ConstantFilletCommand(this.Window, (ICollection<SelectionPoint>) null, radiusFromSelection, this.CurrentContext.ModificationOptions, false, false));
-          flag2 = false;
+          chamferWithoutRadius = false;
         }
         else if (uiCommand.Checked)
         {
@@ -671,11 +670,11 @@ namespace OblaLio.UserInterface
               MirrorRelationshipHelper.AddMirroredFaces((ICollection<IEvaluation>) set);
             this.Session.ExecuteCommand((ICommand) new RemoveEdgeTreatmentsCommand(this.Window, (ICollection<IEvaluation>) new CollectionConverter<IEvaluation, IEvaluation>((ICollection<IEvaluation>) set)));
           }
-          flag2 = false;
+          chamferWithoutRadius = false;
         }
         // Whichever branch ran, the pull mode ends as FilletEdge.
         this.Options.PullMode = PullMode.FilletEdge;
-        if (!flag2)
+        if (!chamferWithoutRadius)
           return;
         if (this.ActivePuller is FilletPuller activePuller)
           activePuller.IsChamfer = false;
@@ -752,10 +751,9 @@ namespace OblaLio.UserInterface
           if (this.InteractionHandler is PullFilletHandle)
           {
             bool? blendFaces = this.Options.BlendFaces;
-            bool num = true;
             // Face blending being explicitly on unchecks the command; a null or false value falls
             // through to the pull mode check.
-            if (blendFaces.GetValueOrDefault() == num & blendFaces.HasValue)
+            if (blendFaces.GetValueOrDefault() == true & blendFaces.HasValue)
               command.Checked = false;
             else
               command.Checked = this.Options.PullMode == PullMode.FilletEdge || this.Options.PullMode == PullMode.None;
@@ -764,22 +762,22 @@ namespace OblaLio.UserInterface
             command.Checked = false;
           // Exactly one of two must hold: the selection has edges, or it has chamfer or fillet
           // faces. Both or neither disables the command.
-          bool flag = this.SelectionCache.HasSelectedOrPreselectedEdges != (this.SelectionCache.SelectedChamferFaces.Count > 0 || this.SelectionCache.SelectedFilletFaces.Count > 0);
+          bool enabled = this.SelectionCache.HasSelectedOrPreselectedEdges != (this.SelectionCache.SelectedChamferFaces.Count > 0 || this.SelectionCache.SelectedFilletFaces.Count > 0);
           // A selection of chamfer faces only is allowed just when every chamfer whose info can be
           // read has a symmetric setback.
-          if (flag && this.SelectionCache.SelectedChamferFaces.Count > 0 && this.SelectionCache.SelectedFilletFaces.Count == 0)
+          if (enabled && this.SelectionCache.SelectedChamferFaces.Count > 0 && this.SelectionCache.SelectedFilletFaces.Count == 0)
           {
             foreach (INominalFace face in (IEnumerable<INominalFace>) this.SelectionCache.SelectedChamferFaces)
             {
               IChamferInfo chamferInfo = Chamfer3DHelper.GetChamferInfo(face);
               if (chamferInfo != null && !chamferInfo.IsSetbackSymmetric)
               {
-                flag = false;
+                enabled = false;
                 break;
               }
             }
           }
-          command.Enabled = flag;
+          command.Enabled = enabled;
         }
       }
     }
