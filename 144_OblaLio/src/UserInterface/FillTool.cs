@@ -307,18 +307,18 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private void UpdateUVScale(IInteractionWindow window)
 		{
-			double num = 0.0;
+			double scaleFactor = 0.0;
 			if (uvSliderDropDown.Value > 0)
 			{
-				num = 1.0 / (1.0 + (double)uvSliderDropDown.Value / 200.0);
+				scaleFactor = 1.0 / (1.0 + (double)uvSliderDropDown.Value / 200.0);
 			}
 			else
 			{
-				num = 1.0 - (double)uvSliderDropDown.Value / 200.0;
+				scaleFactor = 1.0 - (double)uvSliderDropDown.Value / 200.0;
 			}
 			// The result is narrowed to float to match ToolUVscale. A forced render shows the new
 			// grid at once.
-			ToolUVscale = (float)(this.uvScale * num);
+			ToolUVscale = (float)(this.uvScale * scaleFactor);
 			window.UpdateScenes(UpdateSceneType.ForceRender, false, false);
 		}
 
@@ -633,7 +633,7 @@ namespace OblaLio.UserInterface
 		public static bool TryObjectAction(IInteractionWindow window, IInteractionContext context)
 		{
             ICollection<SelectionPoint> selection;
-            ICollection<SelectionPoint> list2;
+            ICollection<SelectionPoint> boundary;
 
             ReplaceWithSingleFaceCommand command = ReplaceWithSingleFaceCommand.TryCreate(window.RootContext, context.Selection, context.SecondarySelection, true, false);
             if (command != null)
@@ -641,7 +641,7 @@ namespace OblaLio.UserInterface
                 return Session.Current.ExecuteCommand(command);
             }
 
-            if (!FillCommand.TryGetArguments(window, context, out selection, out list2))
+            if (!FillCommand.TryGetArguments(window, context, out selection, out boundary))
             {
                 return false;
             }
@@ -660,7 +660,7 @@ namespace OblaLio.UserInterface
                 fillOptions = activeTool.GetFillOptions();
             }
 
-            bool flag = false;
+            bool executed = false;
             bool currentPartIsUnfoldedSheetMetal = false;
             IDesignContext designContext = window.GetActiveContext<IDesignContext>();
             if (designContext != null)
@@ -671,32 +671,32 @@ namespace OblaLio.UserInterface
             {
 		        IInteractionWindow interactionWindow;
                 ICollection<IEvaluation> foldedSelection, bends;
-                if (UnfoldedSheetMetalFillCommand.GetFoldedFillInforms(window, selection.Select(p => p.Target).ToList(), list2.Select(p => p.Target).ToList(), out interactionWindow, out foldedSelection, out bends))
+                if (UnfoldedSheetMetalFillCommand.GetFoldedFillInforms(window, selection.Select(p => p.Target).ToList(), boundary.Select(p => p.Target).ToList(), out interactionWindow, out foldedSelection, out bends))
                 {
-                    flag = Session.Current.ExecuteCommand(new UnfoldedSheetMetalFillCommand(window, selection.Select(p => p.Target).ToList(), list2.Select(p => p.Target).ToList(), fillOptions));
+                    executed = Session.Current.ExecuteCommand(new UnfoldedSheetMetalFillCommand(window, selection.Select(p => p.Target).ToList(), boundary.Select(p => p.Target).ToList(), fillOptions));
                 }
                 else
                 {
-                    flag = Session.Current.ExecuteCommand(new FillCommand(window, selection, list2, fillOptions));
+                    executed = Session.Current.ExecuteCommand(new FillCommand(window, selection, boundary, fillOptions));
                 }
             }
             else
             {
-                flag = Session.Current.ExecuteCommand(new FillCommand(window, selection, list2, fillOptions));
+                executed = Session.Current.ExecuteCommand(new FillCommand(window, selection, boundary, fillOptions));
             }
-                return flag;
+                return executed;
 		}
 		string IHasToolHints.Hint
 		{
 			get
 			{
-                ICollection<IEvaluation> selection, list2;
+                ICollection<IEvaluation> selection, boundary;
                 // Predicts the action the fill would take for the current selection. If arguments
                 // cannot be gathered, or the action is not listed below, the handler's status hint
                 // is shown.
-                if (FillCommand.TryGetArguments(this.Window, this.CurrentContext, out selection, out list2))
+                if (FillCommand.TryGetArguments(this.Window, this.CurrentContext, out selection, out boundary))
                 {
-                    switch (OblaLio.Commands.FillHelper.DecideFillAction(selection, list2, this.GetFillOptions()))
+                    switch (OblaLio.Commands.FillHelper.DecideFillAction(selection, boundary, this.GetFillOptions()))
                     {
                         case OblaLio.Commands.FillAction.None:
                             return HintResources.FillNoAction;

@@ -117,54 +117,54 @@ namespace OblaLio.UserInterface
         // them again.
         this.HighlightDimMinusTol = this.HighlightDimPlusTol = false;
         this.isShaftFeature = new bool?(isShaft);
-        double num2;
+        double offsetFromMiddle;
         if (isShaft)
         {
           this.sliderLowerBoundLabel.Text = "LMC";
           this.sliderUpperBoundLabel.Text = "MMC";
-          double num = designDim + minus;
-          this.lmcSize.SetValue(num);
+          double lmcValue = designDim + minus;
+          this.lmcSize.SetValue(lmcValue);
           this.lmcSize.BackColor = yellow;
           this.lmcSize.ForeColor = black;
-          double dimNum1 = designDim + plus;
-          this.mmcSize.SetValue(dimNum1);
+          double mmcValue = designDim + plus;
+          this.mmcSize.SetValue(mmcValue);
           this.mmcSize.BackColor = maroon;
           this.mmcSize.ForeColor = white;
           // The actual-size range always runs from designDim+minus to designDim+plus, whichever
           // end is MMC.
-          this.actualSize.MaximumValue = new double?(dimNum1);
-          this.actualSize.MinimumValue = new double?(num);
+          this.actualSize.MaximumValue = new double?(mmcValue);
+          this.actualSize.MinimumValue = new double?(lmcValue);
         }
         else
         {
           this.sliderLowerBoundLabel.Text = "MMC";
           this.sliderUpperBoundLabel.Text = "LMC";
-          double dimNum2 = designDim + plus;
-          this.lmcSize.SetValue(dimNum2);
+          double lmcValue = designDim + plus;
+          this.lmcSize.SetValue(lmcValue);
           this.lmcSize.BackColor = maroon;
           this.lmcSize.ForeColor = white;
-          double num = designDim + minus;
-          this.mmcSize.SetValue(num);
+          double mmcValue = designDim + minus;
+          this.mmcSize.SetValue(mmcValue);
           this.mmcSize.BackColor = yellow;
           this.mmcSize.ForeColor = black;
-          this.actualSize.MaximumValue = new double?(dimNum2);
-          this.actualSize.MinimumValue = new double?(num);
+          this.actualSize.MaximumValue = new double?(lmcValue);
+          this.actualSize.MinimumValue = new double?(mmcValue);
         }
         this.designSize.SetValue(designDim);
         // Midpoint of the tolerance band, which maps to slider position 50. Example: designDim 10,
         // plus 0.2, minus -0.1 gives a range of 9.9 to 10.2 and a midpoint of 10.05.
-        double num1 = (this.actualSize.MaximumValue.Value + this.actualSize.MinimumValue.Value) / 2.0;
+        double middleSize = (this.actualSize.MaximumValue.Value + this.actualSize.MinimumValue.Value) / 2.0;
         // A slider move drives the text value; otherwise the typed actual size repositions the
         // slider. The flag is reset at the end, so each slider event is applied once.
         if (sliderChanged)
         {
-          num2 = this.ConvertFromSlider(this.sliderActualSize.Value, this.actualSize.MaximumValue.Value, this.actualSize.MinimumValue.Value);
-          this.actualSize.SetValue(num1 + num2);
+          offsetFromMiddle = this.ConvertFromSlider(this.sliderActualSize.Value, this.actualSize.MaximumValue.Value, this.actualSize.MinimumValue.Value);
+          this.actualSize.SetValue(middleSize + offsetFromMiddle);
         }
         else
         {
-          num2 = this.actualSize.Value - num1;
-          this.sliderActualSize.Value = this.ConvertToSlider(num2, this.actualSize.MaximumValue.Value, this.actualSize.MinimumValue.Value);
+          offsetFromMiddle = this.actualSize.Value - middleSize;
+          this.sliderActualSize.Value = this.ConvertToSlider(offsetFromMiddle, this.actualSize.MaximumValue.Value, this.actualSize.MinimumValue.Value);
         }
         // Form bonus is the distance of the actual size from MMC, and zero when the
         // tool's envelope rule bonus is off. Example: a hole at 10.1 with MMC 9.9 gives 0.2.

@@ -114,36 +114,36 @@ namespace OblaLio.UserInterface
 			Point3D point2 = ((IHasSurface)plane).ProjectPoint(input).Point;
 			Vector vector = point2 - point;
 			vector = vector.RemoveComponent(((IHasFrame)plane).DirZ);
-			double num = Vector.Dot(vector, ((IHasFrame)plane).DirX);
-			double num2 = Vector.Dot(vector, ((IHasFrame)plane).DirY);
+			double alongX = Vector.Dot(vector, ((IHasFrame)plane).DirX);
+			double alongY = Vector.Dot(vector, ((IHasFrame)plane).DirY);
 			// Both components zero means input lies on lastPoint in the plane, so no direction can
 			// be chosen.
-			if (num == 0.0 && num2 == 0.0)
+			if (alongX == 0.0 && alongY == 0.0)
 			{
 				return point2;
 			}
-			if (num == 0.0)
+			if (alongX == 0.0)
 			{
-				return point + ((IHasFrame)plane).DirY * num2;
+				return point + ((IHasFrame)plane).DirY * alongY;
 			}
-			if (num2 == 0.0)
+			if (alongY == 0.0)
 			{
-				return point + ((IHasFrame)plane).DirX * num;
+				return point + ((IHasFrame)plane).DirX * alongX;
 			}
-			double num3 = Math.Sqrt(2.0);
-			double num4 = Math.Abs(num2 / num);
-			if (num4 < num3 - 1.0)
+			double sqrt2 = Math.Sqrt(2.0);
+			double slope = Math.Abs(alongY / alongX);
+			if (slope < sqrt2 - 1.0)
 			{
-				return point + ((IHasFrame)plane).DirX * num;
+				return point + ((IHasFrame)plane).DirX * alongX;
 			}
-			if (num4 > num3 + 1.0)
+			if (slope > sqrt2 + 1.0)
 			{
-				return point + ((IHasFrame)plane).DirY * num2;
+				return point + ((IHasFrame)plane).DirY * alongY;
 			}
 			Point3D root = lastPoint;
-			Vector vector2 = ((IHasFrame)plane).DirX * num;
+			Vector vector2 = ((IHasFrame)plane).DirX * alongX;
 			Direction direction = vector2.Direction;
-			vector2 = ((IHasFrame)plane).DirY * num2;
+			vector2 = ((IHasFrame)plane).DirY * alongY;
 			// Adding the two unit directions gives the 45-degree bisector with the signs of dx and
 			// dy.
 			vector2 = direction + vector2.Direction;

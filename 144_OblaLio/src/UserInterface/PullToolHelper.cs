@@ -84,9 +84,9 @@ namespace OblaLio.UserInterface
             // This expression undoes the 0.15 ratio used by the callers. It recovers the 1.75
             // multiple of the circle radius and then scales it by 0.07, the same factor as
             // cylinderRatio.
-            double num = smallRadius * 1.75 / 0.15;
+            double arrowLength = smallRadius * 1.75 / 0.15;
             view.DrawTorus(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirZ, circle.Radius, smallRadius, 0.0, interval, color, DepthBuffer.On, enableZBuffer: true, enableZBufferWrite: true, enableAlpha: false);
-            view.DrawArrow(transformation * point3D, transformation * point3D2, num * 0.07, color);
+            view.DrawArrow(transformation * point3D, transformation * point3D2, arrowLength * 0.07, color);
             curveEvaluation = circle.Evaluate(interval);
             // The sphere caps the far end of the swept interval. Its radius is smallRadius * 0.15
             // / 0.145, which is about 3.4% larger than the tube so that it covers the tube end.
@@ -123,17 +123,17 @@ namespace OblaLio.UserInterface
                 point3D2 = point3D + radius * 0.85 * curveEvaluation.Tangent;
                 curveEvaluation = circle.Evaluate(0.0 - interval);
             }
-            double num = smallRadius * 1.75 / 0.15;
-            double num2 = 2.0;
-            view.DrawHelix(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirZ, circle.Radius, smallRadius, 0.0, interval, num2, rightHanded, color, DepthBuffer.On, enableZBuffer: true, enableZBufferWrite: true, enableAlpha: false);
-            view.DrawArrow(transformation * point3D, transformation * point3D2, num * 0.07, color);
+            double arrowLength = smallRadius * 1.75 / 0.15;
+            double pitch = 2.0;
+            view.DrawHelix(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirZ, circle.Radius, smallRadius, 0.0, interval, pitch, rightHanded, color, DepthBuffer.On, enableZBuffer: true, enableZBufferWrite: true, enableAlpha: false);
+            view.DrawArrow(transformation * point3D, transformation * point3D2, arrowLength * 0.07, color);
             // The helix is drawn with a pitch value of 2. Scaling that value by the radius gives
             // the axial offset at which the end sphere is placed. For example, with a radius of 10
             // the sphere sits 20 units along dirZ.
-            num2 *= circle.Radius;
+            pitch *= circle.Radius;
             // The offset along dirZ is added after the transformation has been applied, so under a
             // rotation it is given in the transformed frame rather than in local space.
-            view.DrawSphere(transformation * curveEvaluation.Point + dirZ * num2, smallRadius * 0.15 / 0.145, color);
+            view.DrawSphere(transformation * curveEvaluation.Point + dirZ * pitch, smallRadius * 0.15 / 0.145, color);
             if (flags != 0 && UserSettings.Default.ShowCursorHints && view.ViewManipulation == ViewManipulation.None)
             {
                 view.DrawPullDirection(center, dirZ, 1.0, flags);
@@ -167,22 +167,22 @@ namespace OblaLio.UserInterface
             // num is the bend radius of the two arcs. It is chosen so that two arcs, each
             // subtending the angle, span the remaining distance from the straight section to the
             // start point. If start coincides with that point, num is zero.
-            double num = (point3D3 - start).Magnitude / Math.Sin(rad8degree) / 2.0;
+            double arcRadius = (point3D3 - start).Magnitude / Math.Sin(rad8degree) / 2.0;
             // The straight section and the cone are shifted sideways by the lateral rise of the
             // two arcs, so that the S-curve meets them with matching tangents.
-            Vector vector = direction2 * (2.0 * num * (1.0 - Math.Cos(rad8degree)));
+            Vector vector = direction2 * (2.0 * arcRadius * (1.0 - Math.Cos(rad8degree)));
             point3D -= vector;
             point3D2 -= vector;
             point3D3 -= vector;
-            Point3D point3D4 = point3D3 + direction2 * num;
-            Point3D point3D5 = point3D4 - 2.0 * num * Math.Cos(rad8degree) * direction2 + 2.0 * num * Math.Sin(rad8degree) * direction;
+            Point3D point3D4 = point3D3 + direction2 * arcRadius;
+            Point3D point3D5 = point3D4 - 2.0 * arcRadius * Math.Cos(rad8degree) * direction2 + 2.0 * arcRadius * Math.Sin(rad8degree) * direction;
             // The head cone is 7 radii long and the straight shaft is another 2 radii. The small
             // back cone closes off the rear of the head.
             view.DrawCone(point3D2, point3D, radius * 1.75, radius * 0.2, color);
             view.DrawCone(point3D2, point3D2 - (point3D - point3D2) / 3.0, radius * 1.75, 0.0, color);
             view.DrawCylinder(point3D2, point3D3, radius, color);
-            view.DrawTorus(point3D4, direction2, direction3, num, radius, Math.PI, rad8degree, color);
-            view.DrawTorus(point3D5, direction2, direction3, num, radius, 0.0, rad8degree, color);
+            view.DrawTorus(point3D4, direction2, direction3, arcRadius, radius, Math.PI, rad8degree, color);
+            view.DrawTorus(point3D5, direction2, direction3, arcRadius, radius, 0.0, rad8degree, color);
             view.DrawSphere(start, radius, color);
         }
 
@@ -266,10 +266,10 @@ namespace OblaLio.UserInterface
                 flags = CursorHintFlags.None;
             }
             double pixelSize = view.GetPixelSize(location);
-            double num = GetLineLength(view, pixelSize);
-            double radius = num * 0.07;
+            double lineLength = GetLineLength(view, pixelSize);
+            double radius = lineLength * 0.07;
             // The highlight endpoints lie half a line length on each side of location.
-            Vector vector = num * 0.5 * direction;
+            Vector vector = lineLength * 0.5 * direction;
             Point3D[] highlight = new Point3D[2]
             {
                 location - vector,
@@ -278,11 +278,11 @@ namespace OblaLio.UserInterface
             PullTool pullTool = window.ActiveTool as PullTool;
             if (pullTool != null && pullTool.Options.PullSymetric && pullTool.Options.EnablePullSymetric)
             {
-                view.DrawDoubleArrow(location, num, radius, color, highlight, false);
+                view.DrawDoubleArrow(location, lineLength, radius, color, highlight, false);
             }
             else
             {
-                view.DrawArrow(location, location + num * direction, radius, color);
+                view.DrawArrow(location, location + lineLength * direction, radius, color);
             }
             if (flags != 0 && UserSettings.Default.ShowCursorHints && view.ViewManipulation == ViewManipulation.None)
             {
@@ -298,18 +298,18 @@ namespace OblaLio.UserInterface
         /// </summary>
         public static double GetLineLength(IGraphics renderer, double pixelSize)
         {
-            double num = 0.12 * (System.Math.Min(renderer.Width, renderer.Height) * 0.5);
-            if (num < 35.0)
+            double pixels = 0.12 * (System.Math.Min(renderer.Width, renderer.Height) * 0.5);
+            if (pixels < 35.0)
             {
-                num = 35.0;
+                pixels = 35.0;
             }
-            double num2 = num * pixelSize;
-            double num3 = renderer.IsPerspectiveView ? 2 : 5;
-            if (renderer.Zoom > num3)
+            double length = pixels * pixelSize;
+            double zoomLimit = renderer.IsPerspectiveView ? 2 : 5;
+            if (renderer.Zoom > zoomLimit)
             {
-                num2 = num2 * num3 / renderer.Zoom;
+                length = length * zoomLimit / renderer.Zoom;
             }
-            return num2;
+            return length;
         }
 
         /// <summary>
@@ -400,13 +400,13 @@ namespace OblaLio.UserInterface
                 INominalFace master = Occurrence.GetMaster<INominalFace>(firstFace);
                 IChamferInfo chamferInfo;
                 Chamfer3DHelper.ChamferInformation refPoints;
-                bool flag = Chamfer3DHelper.TryGetRefPoints(master, out chamferInfo, out refPoints, Chamfer3DHelper.CheckChamferOption.Asymmetric);
+                bool hasRefPoints = Chamfer3DHelper.TryGetRefPoints(master, out chamferInfo, out refPoints, Chamfer3DHelper.CheckChamferOption.Asymmetric);
                 if (pullFilletHandle != null || pullChamferSetbackEdgeHandle != null)
                 {
                     if (chamferInfo != null)
                     {
                         values[0] = chamferInfo.EffectiveLeftSetback;
-                        if (flag)
+                        if (hasRefPoints)
                         {
                             values.Add(chamferInfo.EffectiveRightSetback);
                             double item = PullAsymChamferMiniToolbar.ComputeAngleSetback(refPoints.LeftRefLine, refPoints.RightRefLine);
@@ -445,7 +445,7 @@ namespace OblaLio.UserInterface
 
         public static double GetRadiusFromSelection(IInteractionHandler InteractionHandler, PullSelectionCache selectionCache)
         {
-            double num = 0.0;
+            double radius = 0.0;
             PullFilletHandle pullFilletHandle = InteractionHandler as PullFilletHandle;
             if (selectionCache.HasSelectedOrPreselectedFaces)
             {
@@ -454,11 +454,11 @@ namespace OblaLio.UserInterface
                 {
                     if (Chamfer3DHelper.IsChamferFace(firstMember))
                     {
-                        Chamfer3DHelper.GetLeftSetback(firstMember, out num);
+                        Chamfer3DHelper.GetLeftSetback(firstMember, out radius);
                     }
                     else if (Fillet3DHelper.IsFilletFace(firstMember))
                     {
-                        Fillet3DHelper.GetFilletRadius(firstMember, out num);
+                        Fillet3DHelper.GetFilletRadius(firstMember, out radius);
                     }
                 }
             }
@@ -468,10 +468,10 @@ namespace OblaLio.UserInterface
                 if (firstMember2 != null && !firstMember2.IsDeleted)
                 {
                     IList<INominalFace> filletFaces;
-                    Fillet3DHelper.IsCrossSectionEdge(firstMember2, out filletFaces, out num);
+                    Fillet3DHelper.IsCrossSectionEdge(firstMember2, out filletFaces, out radius);
                 }
             }
-            return num;
+            return radius;
         }
 
         public static double CalcRadius(IGraphics graphicsView, double pixelSize)
@@ -479,12 +479,12 @@ namespace OblaLio.UserInterface
             // The radius is 3% of the smaller view side in pixels, with a floor of 15 pixels,
             // converted to model units through pixelSize. For example, a 1000-pixel view gives 30
             // pixels.
-            double num = 0.15 * System.Math.Min(graphicsView.Width, graphicsView.Height) / 5.0;
-            if (num < 15.0)
+            double pixels = 0.15 * System.Math.Min(graphicsView.Width, graphicsView.Height) / 5.0;
+            if (pixels < 15.0)
             {
-                num = 15.0;
+                pixels = 15.0;
             }
-            return num * pixelSize;
+            return pixels * pixelSize;
         }
 
         public static ITrimmedCurve GetArc(Point3D origin, Direction dirZ, double radius, Matrix rotationMatrix)

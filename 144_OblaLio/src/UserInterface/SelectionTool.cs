@@ -1456,26 +1456,26 @@ namespace OblaLio.UserInterface
         /// </summary>
         public override bool TryGetComparer(out IComparer<SelectionHit> comparer)
         {
-            List<IComparer<SelectionHit>> list = new List<IComparer<SelectionHit>>();
+            List<IComparer<SelectionHit>> comparers = new List<IComparer<SelectionHit>>();
             if (LegacyBehavior.IsCurrent(1.234) && ModifierKeyHelper.IsPressed(Keys.Shift))
             {
-                list.Add(MidEdgePointInFrontOfEdgeComparer.Instance);
+                comparers.Add(MidEdgePointInFrontOfEdgeComparer.Instance);
             }
             if (LegacyBehavior.IsLegacy(1.142))
             {
-                list.Add(EdgePointsInFrontOfTheirEdgesComparer.Instance);
+                comparers.Add(EdgePointsInFrontOfTheirEdgesComparer.Instance);
             }
             IComparer<SelectionHit> first;
             if (base.TryGetComparer(out first))
-                list.Add(first);
-            if (list.Count > 1)
+                comparers.Add(first);
+            if (comparers.Count > 1)
             {
-                comparer = new CombinedSelectionComparer(list);
+                comparer = new CombinedSelectionComparer(comparers);
                 return true;
             }
-            if (list.Count == 1)
+            if (comparers.Count == 1)
             {
-                comparer = list.GetFirstMember<IComparer<SelectionHit>>();
+                comparer = comparers.GetFirstMember<IComparer<SelectionHit>>();
                 return true;
             }
             comparer = null;
@@ -2344,15 +2344,15 @@ namespace OblaLio.UserInterface
                 if (toolMode == SelectionToolMode.SelectComponents)
                     return Properties.HintResources.SelectComponents;
 
-                string text = NotesEditTool.GetNoteHint(Window.PreselectionHit.Target, Window);
-                if (text != null)
-                    return text;
+                string hint = NotesEditTool.GetNoteHint(Window.PreselectionHit.Target, Window);
+                if (hint != null)
+                    return hint;
 
-                text = TableEditTool.GetTableHint(Window.PreselectionHit.Target, Window);
-                if (text != null)
-                    return text;
+                hint = TableEditTool.GetTableHint(Window.PreselectionHit.Target, Window);
+                if (hint != null)
+                    return hint;
 
-                string text1 = Properties.HintResources.SelectBasic;
+                string basicHint = Properties.HintResources.SelectBasic;
 
                 // No hint is shown when the window has no geometry; the note and table hints above
                 // are still returned.
@@ -2360,24 +2360,24 @@ namespace OblaLio.UserInterface
                     return null;
 
                 if (Window.SectionMode == SectionMode.Section)
-                    text1 = Properties.HintResources.SelectSection;
+                    basicHint = Properties.HintResources.SelectSection;
 
                 if (Window.SectionMode == SectionMode.Sketch)
-                    text1 = Properties.HintResources.SelectSketch;
+                    basicHint = Properties.HintResources.SelectSketch;
 
                 // The hint is chosen with this priority, lowest first: Shift with a selection,
                 // then Ctrl, then Alt; a preselected edge, face or sketch curve overrides all of
                 // them.
                 if (ModifierKeyHelper.IsPressed(Keys.Shift) && this.Window.Selected.Count > 0)
                 {
-                    text1 = Properties.HintResources.SelectShiftWithSelected;
+                    basicHint = Properties.HintResources.SelectShiftWithSelected;
                 }
 
                 if (ModifierKeyHelper.IsPressed(Keys.Control))
-                    text1 = Properties.HintResources.SelectCtrl;
+                    basicHint = Properties.HintResources.SelectCtrl;
 
                 if (ModifierKeyHelper.IsPressed(Keys.Alt))
-                    text1 = Properties.HintResources.SelectAlt;
+                    basicHint = Properties.HintResources.SelectAlt;
 
                 if (Window.SectionMode == SectionMode.Sketch && ModifierKeyHelper.IsPressed(Keys.Alt))
                     return Properties.HintResources.SelectSketchAlt;
@@ -2402,7 +2402,7 @@ namespace OblaLio.UserInterface
                     return Properties.HintResources.SelectPreselectedSketchCurve;
                 }
 
-                return text1;
+                return basicHint;
             }
         }
 
