@@ -224,15 +224,15 @@ namespace OblaLio.UserInterface
 				}
 				// Counts the selected faces whose topology is not yet meshed. Auto mesh can be
 				// generated only when at least one remains.
-				int num = handler.SelectedFaces.Count;
+				int unmeshedCount = handler.SelectedFaces.Count;
 				foreach (INominalFace selectedFace in handler.SelectedFaces)
 				{
 					if (AmiMeshHelper.IsTopologyMeshed(selectedFace))
 					{
-						num--;
+						unmeshedCount--;
 					}
 				}
-				return num > 0;
+				return unmeshedCount > 0;
 			}
 		}
 
@@ -487,24 +487,24 @@ namespace OblaLio.UserInterface
 			}
 			// With faces selected, the shape is resolved across all of them and can come back null
 			// when they disagree. With none selected, the root setting is used instead.
-			int? num = selectedFaces.Any() ? AmiMeshSettingsHelper.ResolveIntegerProperty(AnalysisMeshSettingsParameterType.SurfaceMeshFaceMeshElementShape, selectedFaces) : AmiMeshSettingsHelper.GetRootIntegerProperty(AnalysisMeshSettingsParameterType.SurfaceMeshFaceMeshElementShape);
+			int? shape = selectedFaces.Any() ? AmiMeshSettingsHelper.ResolveIntegerProperty(AnalysisMeshSettingsParameterType.SurfaceMeshFaceMeshElementShape, selectedFaces) : AmiMeshSettingsHelper.GetRootIntegerProperty(AnalysisMeshSettingsParameterType.SurfaceMeshFaceMeshElementShape);
 			// A null result is recorded as an element shape conflict only when more than one
 			// selected face carries its own style control. The Update handlers then leave every
 			// shape command unchecked.
-			if (!num.HasValue && HasMultipleFaceStyleControls(selectedFaces))
+			if (!shape.HasValue && HasMultipleFaceStyleControls(selectedFaces))
 			{
 				conflictsList.AddUnique(AnalysisFaceStyleControlParameterType.ElementShape);
 			}
 			// A disagreement among selected faces falls back to the tool's current shape, so the
 			// result is null only when nothing is selected and the root setting has no value.
-			if (!num.HasValue && selectedFaces.Any())
+			if (!shape.HasValue && selectedFaces.Any())
 			{
-				num = (int)currentElementShape;
+				shape = (int)currentElementShape;
 			}
 			// Only when the shape is still the default and resolves to 5 is it narrowed by the
 			// parent body of the first selected face: a solid body that is not sweepable gives 1,
 			// anything else gives 2. If the body's mesh inputs are null, the 5 is kept.
-			if (num.HasValue && num == 5 && isDefaultElementShape)
+			if (shape.HasValue && shape == 5 && isDefaultElementShape)
 			{
 				INominalFace nominalFace = selectedFaces.FirstOrDefault();
 				if (nominalFace != null)
@@ -513,24 +513,24 @@ namespace OblaLio.UserInterface
 					IAnalysisMeshInputs inputs = AnalysisMeshDataContainer.GetInputs(((IDefinition)Occurrence.GetMaster(parent).Definition).Document);
 					if (inputs != null)
 					{
-						bool flag = inputs.IsBodySweepable(parent);
-						if (parent != null && AmiMeshSettingsHelper.IsSolidBody(parent) && !flag)
+						bool sweepable = inputs.IsBodySweepable(parent);
+						if (parent != null && AmiMeshSettingsHelper.IsSolidBody(parent) && !sweepable)
 						{
-							num = 1;
+							shape = 1;
 						}
 						else
 						{
-							num = 2;
+							shape = 2;
 						}
 					}
 				}
 			}
-			int? num2 = num;
-			if (!num2.HasValue)
+			int? resolvedShape = shape;
+			if (!resolvedShape.HasValue)
 			{
 				return null;
 			}
-			return (ElementShapeType)num2.GetValueOrDefault();
+			return (ElementShapeType)resolvedShape.GetValueOrDefault();
 		}
 
 		public ConvertBlockType? GetResolvedConvertBlockType()
@@ -538,12 +538,12 @@ namespace OblaLio.UserInterface
 			// Selected block volumes take precedence over selected bodies. Their HexaBlockType is
 			// cast straight to ConvertBlockType, so the two enums must keep matching numeric
 			// values.
-			List<IBlockVolume> list = base.CurrentContext.Selection.OfType<IBlockVolume>().ToList();
-			if (list.Any())
+			List<IBlockVolume> blockVolumes = base.CurrentContext.Selection.OfType<IBlockVolume>().ToList();
+			if (blockVolumes.Any())
 			{
 				ConvertBlockType? convertBlockType = null;
-				bool flag = false;
-				foreach (IBlockVolume item in list)
+				bool mixed = false;
+				foreach (IBlockVolume item in blockVolumes)
 				{
 					HexaBlockType hexaBlockType = item.HexaBlockType;
 					if (!convertBlockType.HasValue)
@@ -552,37 +552,37 @@ namespace OblaLio.UserInterface
 					}
 					else if ((int)convertBlockType.Value != (int)hexaBlockType)
 					{
-						flag = true;
+						mixed = true;
 						break;
 					}
 				}
-				if (flag)
+				if (mixed)
 				{
 					return null;
 				}
 				return convertBlockType;
 			}
-			List<INominalBody> list2 = base.CurrentContext.Selection.OfType<INominalBody>().ToList();
-			if (!list2.Any())
+			List<INominalBody> bodies = base.CurrentContext.Selection.OfType<INominalBody>().ToList();
+			if (!bodies.Any())
 			{
 				return null;
 			}
 			// Stored values 8, 7 and 3 map to AXIAL, All_Tet and SWEEP. Any other value yields
 			// null, unless secondary face selection triggers the sweep default below.
-			int? num = AmiMeshSettingsHelper.ResolveIntegerProperty(AnalysisMeshSettingsParameterType.BlockMeshConvertToBlockType, list2);
-			if (!num.HasValue)
+			int? storedType = AmiMeshSettingsHelper.ResolveIntegerProperty(AnalysisMeshSettingsParameterType.BlockMeshConvertToBlockType, bodies);
+			if (!storedType.HasValue)
 			{
 				return null;
 			}
-			if (num == 8)
+			if (storedType == 8)
 			{
 				return ConvertBlockType.AXIAL;
 			}
-			if (num == 7)
+			if (storedType == 7)
 			{
 				return ConvertBlockType.All_Tet;
 			}
-			if (num == 3)
+			if (storedType == 3)
 			{
 				return ConvertBlockType.SWEEP;
 			}
@@ -600,23 +600,23 @@ namespace OblaLio.UserInterface
 
 		public ElementShapeType? GetResolvedSolidElementShape()
 		{
-			List<INominalBody> list = base.CurrentContext.Selection.OfType<INominalBody>().ToList();
-			if (!list.Any())
+			List<INominalBody> bodies = base.CurrentContext.Selection.OfType<INominalBody>().ToList();
+			if (!bodies.Any())
 			{
 				return null;
 			}
 			// Only values 4 and 3 give a shape (Tet and Hexa); every other value and a mixed
 			// selection return null.
-			int? num = AmiMeshSettingsHelper.ResolveIntegerProperty(AnalysisMeshSettingsParameterType.SurfaceMeshSolidMeshElementShape, list);
-			if (!num.HasValue)
+			int? storedShape = AmiMeshSettingsHelper.ResolveIntegerProperty(AnalysisMeshSettingsParameterType.SurfaceMeshSolidMeshElementShape, bodies);
+			if (!storedShape.HasValue)
 			{
 				return null;
 			}
-			if (num == 4)
+			if (storedShape == 4)
 			{
 				return ElementShapeType.Tet;
 			}
-			if (num == 3)
+			if (storedShape == 3)
 			{
 				return ElementShapeType.Hexa;
 			}
@@ -625,16 +625,16 @@ namespace OblaLio.UserInterface
 
 		private bool HasMultipleFaceStyleControls(IEnumerable<INominalFace> selectedFaces)
 		{
-			int num = 0;
+			int controlCount = 0;
 			// The scan stops as soon as a second face with a control is seen. Faces without a
 			// control are not counted.
 			foreach (IAnalysisMeshFaceStyleControl item in selectedFaces.Select(AnalysisMeshFaceStyleControl.GetControl))
 			{
 				if (item != null)
 				{
-					num++;
+					controlCount++;
 				}
-				if (num > 1)
+				if (controlCount > 1)
 				{
 					return true;
 				}
