@@ -109,7 +109,7 @@ namespace OblaLio.Commands
             while (true)
             {
                 this.commandResult = false;
-                double num1 = Session.HitRadius;
+                double hitRadius = Session.HitRadius;
                 double pixelSize = this.window.ActiveView.PixelSize;
                 NominalHoleDef.EnableCache(useCache);
                 DerivedGeometryPickResult result;
@@ -189,13 +189,13 @@ namespace OblaLio.Commands
                 {
                     this.ClearCharcoalPreview();
                     this.OutputTransferCandidates.AddRange((IEnumerable<DerivedGeometryPickResult>)pickResultList1);
-                    int num2 = 0;
+                    int dimensionCount = 0;
                     foreach (DerivedGeometryPickResult pickResult in pickResultList1)
                     {
                         // useCounter is never set in the code shown. If it were true, at most
                         // CommandLine.Instance.MaxOrdDims offset dimensions would be created; for
                         // example, with a limit of 3 the fourth candidate stops the loop.
-                        if (useCounter) if (++num2 > CommandLine.Instance.MaxOrdDims) break;
+                        if (useCounter) if (++dimensionCount > CommandLine.Instance.MaxOrdDims) break;
                         IDimensionPresentation ordOffsetPres;
                         // A failed offset dimension is skipped; the remaining candidates, the text
                         // positioning and the auto-jog below still run.
