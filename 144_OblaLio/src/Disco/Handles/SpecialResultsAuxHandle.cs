@@ -124,10 +124,10 @@ namespace OblaLio.Disco.Handles
 			pixelSize = render.GetPixelSize(point);
 			bool isHandleSelected = IsHandleSelected;
 			bool isHandleEnabled = IsHandleEnabled;
-			double num = TranslateHandle.GetLineLength(length, render, pixelSize, DefaultLineChainScale) * SpecialResultsHandleHelper.OverallScale;
+			double lineLength = TranslateHandle.GetLineLength(length, render, pixelSize, DefaultLineChainScale) * SpecialResultsHandleHelper.OverallScale;
 			// The marker sits 0.6 of the on-screen line length along the track tangent; the same
 			// offset is used in GetLineChain so the hit spot lines up with the drawn spot.
-			Point3D point2 = point + num * 0.6 * direction;
+			Point3D point2 = point + lineLength * 0.6 * direction;
 			Color color = TransformToolHelper.GetColor(HandleAxis, base.IsDragging, highLight || isHandleSelected, isHandleEnabled, IsEffectivelyLocked);
 			color = Color.FromArgb(HandleGroup.HandleOpacity, color);
             if (!IsEnabled)
@@ -136,14 +136,14 @@ namespace OblaLio.Disco.Handles
 			}
 			// A highlighted or selected handle is drawn 12.5% larger, at 0.045 of the length
 			// instead of 0.04.
-			double num2 = (highLight || IsHandleSelected) && IsHandleEnabled ? (num * 0.045) : (num * 0.04);
+			double sphereRadius = (highLight || IsHandleSelected) && IsHandleEnabled ? (lineLength * 0.045) : (lineLength * 0.04);
 			if (HandleAxis != HandleAxis.Z)
 			{
-				render.DrawSphere(point2, num2, color, DepthBuffer.Occlusion, true, true, true);
+				render.DrawSphere(point2, sphereRadius, color, DepthBuffer.Occlusion, true, true, true);
 			}
 			else
 			{
-				double widthAndHeight = 1.6 * num2;
+				double widthAndHeight = 1.6 * sphereRadius;
 				render.DrawBox(Matrix.Identity, point2, widthAndHeight, widthAndHeight, widthAndHeight, color, Color.Empty, DepthBuffer.Occlusion, true, true, true);
 			}
 			return true;
