@@ -165,14 +165,14 @@ namespace OblaLio.Disco.Handles
 				Direction dirY = handleGroup.Frame.DirY;
 				// The rectangle is centred on the frame origin; halving ScaleX and ScaleY gives
 				// the distance from the centre to each edge.
-				double num = iLICHandleData.ScaleX / 2.0;
-				double num2 = iLICHandleData.ScaleY / 2.0;
+				double halfWidth = iLICHandleData.ScaleX / 2.0;
+				double halfHeight = iLICHandleData.ScaleY / 2.0;
 				Point3D[] array = new Point3D[4]
 				{
-					handleGroup.Frame.Origin - num * dirX + num2 * dirY,
-					handleGroup.Frame.Origin + num * dirX + num2 * dirY,
-					handleGroup.Frame.Origin + num * dirX - num2 * dirY,
-					handleGroup.Frame.Origin - num * dirX - num2 * dirY
+					handleGroup.Frame.Origin - halfWidth * dirX + halfHeight * dirY,
+					handleGroup.Frame.Origin + halfWidth * dirX + halfHeight * dirY,
+					handleGroup.Frame.Origin + halfWidth * dirX - halfHeight * dirY,
+					handleGroup.Frame.Origin - halfWidth * dirX - halfHeight * dirY
 				};
 				Line line = Line.Create(array[0], dirX);
 				Line line2 = Line.Create(array[1], dirY);
