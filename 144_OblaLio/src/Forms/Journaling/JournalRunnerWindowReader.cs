@@ -112,18 +112,18 @@ namespace OblaLio.Forms.Journaling
 			{
 				// Scans only rows after the current one, so a breakpoint on the row just served is
 				// not returned.
-				int num = this.nextLine + 1;
-				while (num < this.listView.Items.Count)
+				int row = this.nextLine + 1;
+				while (row < this.listView.Items.Count)
 				{
-					JournalLine journalLine = this.listView.Items[num] as JournalLine;
+					JournalLine journalLine = this.listView.Items[row] as JournalLine;
 					if (journalLine.Breakpoint == "■")
 					{
 						string line = journalLine.Line;
-						int num2 = line.IndexOf(',');
+						int commaIndex = line.IndexOf(',');
 						int result;
 						// The step number is taken from index 2 up to the first comma; a marked
 						// row without a comma or a number there yields -1.
-						if (num2 > -1 && int.TryParse(line.Substring(2, num2 - 2), out result))
+						if (commaIndex > -1 && int.TryParse(line.Substring(2, commaIndex - 2), out result))
 						{
 							return result;
 						}
@@ -131,7 +131,7 @@ namespace OblaLio.Forms.Journaling
 					}
 					else
 					{
-						num++;
+						row++;
 					}
 				}
 				return -1;
