@@ -178,7 +178,7 @@ namespace OblaLio.UserInterface
                     // The manager is recreated per datum, so after the loop it holds only the last
                     // qualifying datum's constraints.
                     this.cachedManager = DeducedConstraintManager.Create(dCMProviderProxy, masterDatum, ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext);
-                    List<ISketchCurve> list2 = new List<ISketchCurve>();
+                    List<ISketchCurve> masterCurves = new List<ISketchCurve>();
                     foreach (ISketchCurveContainer sketchCurveContainer in children)
                     {
                         // Curves are taken relative to the master datum so every occurrence maps
@@ -186,7 +186,7 @@ namespace OblaLio.UserInterface
                         foreach (ISketchCurve sketchCurve in DCMSketchCurveProxyHelper.GetMasterDatumRelativeEvaluation(sketchCurveContainer, masterDatum).GetChildren<ISketchCurve>())
                         {
                             ISketchCurve item = (ISketchCurve)(DCMSketchCurveProxyHelper.GetMasterDatumRelativeEvaluation(sketchCurve, masterDatum));
-                            list2.Add(item);
+                            masterCurves.Add(item);
                         }
                     }
                     foreach (IProblemArea evaluation in ProblemAreas)
@@ -194,7 +194,7 @@ namespace OblaLio.UserInterface
                     }
                     // Constraints are deduced first and filters added afterwards, so disabled
                     // types are dropped before problem areas are built.
-                    cachedManager.CreateDeducedConstraints(list2, IsAllowPoints, IsAllowAxes);
+                    cachedManager.CreateDeducedConstraints(masterCurves, IsAllowPoints, IsAllowAxes);
                     ProcessFilters();
                     foreach (DeducedConstraint deducedConstraint in cachedManager.GetDeducedConstraints())
                     {
