@@ -421,17 +421,17 @@ namespace OblaLio.UserInterface
                 return;
             }
 
-            bool flag = ModifierKeyHelper.IsPressed(System.Windows.Forms.Keys.Control);
-            bool flag2 = ModifierKeyHelper.IsPressed(System.Windows.Forms.Keys.Alt);
+            bool ctrlPressed = ModifierKeyHelper.IsPressed(System.Windows.Forms.Keys.Control);
+            bool altPressed = ModifierKeyHelper.IsPressed(System.Windows.Forms.Keys.Alt);
 
             // EdgeShape
             if (tool.mode == EdgeShapeOrLinkEdgeMode.EdgeShape || tool.mode == EdgeShapeOrLinkEdgeMode.LinkEdge)
             {
                 // Control with automatic split only adds to the selection; the split runs when
                 // Control is released.
-                if (flag & edgeShapeOptionsPanel.SplitEdgeAutomatic)
+                if (ctrlPressed & edgeShapeOptionsPanel.SplitEdgeAutomatic)
                 {
-                    Window.HandleSelection(CurrentContext, flag, flag2);
+                    Window.HandleSelection(CurrentContext, ctrlPressed, altPressed);
                 }
                 else
                 {
@@ -444,9 +444,9 @@ namespace OblaLio.UserInterface
             {
                 // With Control held, link clicks only build the selection, and the action runs on
                 // key release.
-                if (flag)
+                if (ctrlPressed)
                 {
-                    Window.HandleSelection(CurrentContext, flag, flag2);
+                    Window.HandleSelection(CurrentContext, ctrlPressed, altPressed);
                 }
                 else
                 {
