@@ -59,15 +59,15 @@ namespace OblaLio.UserInterface
 
         public override ICommand Pull(IInteractionHandler handle, double offset, PullResults pullResults)
         {
-            double num = initialRadius + offset;
+            double radius = initialRadius + offset;
             // The radius is clamped to at least 8 pixels so that the sphere cannot shrink to
             // nothing or turn inside out.
-            double num2 = base.Window.ActiveView.PixelSize * 8.0;
-            if (num < num2)
+            double minimumRadius = base.Window.ActiveView.PixelSize * 8.0;
+            if (radius < minimumRadius)
             {
-                num = num2;
+                radius = minimumRadius;
             }
-            base.Window.ClipViewRadius = num;
+            base.Window.ClipViewRadius = radius;
             base.Window.UpdateScenes(UpdateSceneType.Preview);
             // Returns null because the radius is applied directly for the preview. The command is
             // created only in EndPull.
