@@ -247,7 +247,7 @@ namespace OblaLio.UserInterface
 			int j = 0;
 			// Rounds the buffer size down to a whole number of triangles. For example, a size of
 			// 1000 gives 999, which is 333 triangles.
-			int num1 = DxWrapper.Gx.Device.DynamicSize / 3 * 3;
+			int bufferLimit = DxWrapper.Gx.Device.DynamicSize / 3 * 3;
 			int argb = color.ToArgb();
 
 			IList<FacetVertex> vertices = this.faceRendering.Vertices;
@@ -261,7 +261,7 @@ namespace OblaLio.UserInterface
 					vb[j++] = new DxWrapper.CustomVertex.PositionColored( vertices[facet.Vertex2].Position, argb );
 					// When the buffer is full it is flushed and locked again, so a face with more
 					// triangles than the buffer holds is drawn in several batches.
-					if ( j >= num1 )
+					if ( j >= bufferLimit )
 					{
 						DxWrapper.Gx.Device.Dynamic.Unlock();
 						DxWrapper.Gx.Device.SetVertexBuffer( 0, DxWrapper.Gx.Device.Dynamic, 0, DxWrapper.CustomVertex.PositionColored.StrideSize );
