@@ -196,10 +196,10 @@ namespace OblaLio.UserInterface
                 return;
             }
             UICommand uicommand = (UICommand)sender;
-            // flag records that at least one script differs from the proxy; flag2 records that a
+            // scriptChanged records that at least one script differs from the proxy; validationFailed records that a
             // changed script failed validation.
-            bool flag = false;
-            bool flag2 = false;
+            bool scriptChanged = false;
+            bool validationFailed = false;
             if (!string.IsNullOrEmpty(this.MeasureScript))
             {
                 // Line breaks are stripped before comparing, so a script that differs only in
@@ -209,11 +209,11 @@ namespace OblaLio.UserInterface
                 string b = this.scriptToolProxy.MeasureScript.Replace("\n", string.Empty).Replace("\r", string.Empty);
                 if (!string.Equals(strA, b))
                 {
-                    flag = true;
+                    scriptChanged = true;
                     // Validation runs only on a script that has changed.
                     if (!ParameterScriptHelper.IsMeasureScriptValid(this.scriptToolProxy.Context.Document, this.MeasureScript))
                     {
-                        flag2 = true;
+                        validationFailed = true;
                     }
                 }
             }
@@ -225,15 +225,15 @@ namespace OblaLio.UserInterface
                 string b2 = this.scriptToolProxy.ModifyScript.Replace("\n", string.Empty).Replace("\r", string.Empty);
                 if (!string.Equals(strA2, b2))
                 {
-                    flag = true;
+                    scriptChanged = true;
                     if (!ParameterScriptHelper.IsModifyScriptValid(this.scriptToolProxy.Context.Document, this.ModifyScript))
                     {
-                        flag2 = true;
+                        validationFailed = true;
                     }
                 }
             }
             // Complete is enabled only when something changed and every changed script is valid.
-            if (flag && !flag2)
+            if (scriptChanged && !validationFailed)
             {
                 uicommand.Enabled = true;
                 return;
