@@ -175,10 +175,10 @@ namespace OblaLio.UserInterface
                 DxWrapper.EffectHandle program = DxWrapper.Gx.Device.SetProgram( DxWrapper.Device.ShaderPositionColored );
                 DxWrapper.Gx.Device.BeginProgram();
                 DxWrapper.Gx.Device.Dynamic.Lock( DxWrapper.Gx.Device.DynamicSize, vb );
-                int num = 0;
+                int vertexCount = 0;
                 // The limit is rounded down to a multiple of 3, so a flush always holds whole
                 // triangles; for example, a size of 1000 gives 999.
-                int num2 = DxWrapper.Gx.Device.DynamicSize / 3 * 3;
+                int bufferLimit = DxWrapper.Gx.Device.DynamicSize / 3 * 3;
                 int argb = color.ToArgb();
 
                 if ( faceRendering1 != null )
@@ -188,17 +188,17 @@ namespace OblaLio.UserInterface
                     {
                         foreach ( var facet in facetStrip.GetFacets( FacetStripTypes.All ) )
                         {
-                            vb[ num++ ] = new PositionColored( transform1 * vertices[ facet.Vertex0 ].Position, argb );
-                            vb[ num++ ] = new PositionColored( transform1 * vertices[ facet.Vertex1 ].Position, argb );
-                            vb[ num++ ] = new PositionColored( transform1 * vertices[ facet.Vertex2 ].Position, argb );
+                            vb[ vertexCount++ ] = new PositionColored( transform1 * vertices[ facet.Vertex0 ].Position, argb );
+                            vb[ vertexCount++ ] = new PositionColored( transform1 * vertices[ facet.Vertex1 ].Position, argb );
+                            vb[ vertexCount++ ] = new PositionColored( transform1 * vertices[ facet.Vertex2 ].Position, argb );
                             // The check runs only after all three vertices of a triangle are
                             // written, so it relies on DynamicSize being at least 3.
-                            if ( num >= num2 )
+                            if ( vertexCount >= bufferLimit )
                             {
                                 DxWrapper.Gx.Device.Dynamic.Unlock();
                                 DxWrapper.Gx.Device.SetVertexBuffer( 0, DxWrapper.Gx.Device.Dynamic, 0, PositionColored.StrideSize );
-                                DxWrapper.Gx.Device.DrawPrimitives( DxWrapper.PrimitiveType.TriangleList, 0, num );
-                                num = 0;
+                                DxWrapper.Gx.Device.DrawPrimitives( DxWrapper.PrimitiveType.TriangleList, 0, vertexCount );
+                                vertexCount = 0;
                                 DxWrapper.Gx.Device.Dynamic.Lock( DxWrapper.Gx.Device.DynamicSize, vb );
                             }
                         }
@@ -212,15 +212,15 @@ namespace OblaLio.UserInterface
                     {
                         foreach ( var facet in facetStrip.GetFacets( FacetStripTypes.All ) )
                         {
-                            vb[ num++ ] = new PositionColored( transform2 * vertices[ facet.Vertex0 ].Position, argb );
-                            vb[ num++ ] = new PositionColored( transform2 * vertices[ facet.Vertex1 ].Position, argb );
-                            vb[ num++ ] = new PositionColored( transform2 * vertices[ facet.Vertex2 ].Position, argb );
-                            if ( num >= num2 )
+                            vb[ vertexCount++ ] = new PositionColored( transform2 * vertices[ facet.Vertex0 ].Position, argb );
+                            vb[ vertexCount++ ] = new PositionColored( transform2 * vertices[ facet.Vertex1 ].Position, argb );
+                            vb[ vertexCount++ ] = new PositionColored( transform2 * vertices[ facet.Vertex2 ].Position, argb );
+                            if ( vertexCount >= bufferLimit )
                             {
                                 DxWrapper.Gx.Device.Dynamic.Unlock();
                                 DxWrapper.Gx.Device.SetVertexBuffer( 0, DxWrapper.Gx.Device.Dynamic, 0, PositionColored.StrideSize );
-                                DxWrapper.Gx.Device.DrawPrimitives( DxWrapper.PrimitiveType.TriangleList, 0, num );
-                                num = 0;
+                                DxWrapper.Gx.Device.DrawPrimitives( DxWrapper.PrimitiveType.TriangleList, 0, vertexCount );
+                                vertexCount = 0;
                                 DxWrapper.Gx.Device.Dynamic.Lock( DxWrapper.Gx.Device.DynamicSize, vb );
                             }
                         }
@@ -230,10 +230,10 @@ namespace OblaLio.UserInterface
                 // The buffer is unlocked even when nothing is left to draw, since the last relock
                 // always has to be matched.
                 DxWrapper.Gx.Device.Dynamic.Unlock();
-                if ( num > 0 )
+                if ( vertexCount > 0 )
                 {
                     DxWrapper.Gx.Device.SetVertexBuffer( 0, DxWrapper.Gx.Device.Dynamic, 0, PositionColored.StrideSize );
-                    DxWrapper.Gx.Device.DrawPrimitives( DxWrapper.PrimitiveType.TriangleList, 0, num );
+                    DxWrapper.Gx.Device.DrawPrimitives( DxWrapper.PrimitiveType.TriangleList, 0, vertexCount );
                 }
                 DxWrapper.Gx.Device.EndProgram();
                 // The program that was active before is put back, so later rendering is not drawn
