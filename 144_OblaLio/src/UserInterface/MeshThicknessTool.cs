@@ -187,12 +187,11 @@ namespace OblaLio.UserInterface
             {
                 // Keys are copied to an array because removing entries while enumerating the
                 // dictionary would throw.
-                IInteractionWindow[] array = new IInteractionWindow[analysisDataTable.Count];
-                analysisDataTable.Keys.CopyTo(array, 0);
-                IInteractionWindow[] array2 = array;
-                for (int i = 0; i < array2.Length; i++)
+                IInteractionWindow[] windows = new IInteractionWindow[analysisDataTable.Count];
+                analysisDataTable.Keys.CopyTo(windows, 0);
+                for (int i = 0; i < windows.Length; i++)
                 {
-                    IInteractionWindow interactionWindow = array2[i];
+                    IInteractionWindow interactionWindow = windows[i];
                     // Records of closed windows are disposed and dropped here, so the shared table
                     // does not keep dead windows alive.
                     if (interactionWindow.IsDisposed)
