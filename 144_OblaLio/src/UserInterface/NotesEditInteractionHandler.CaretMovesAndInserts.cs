@@ -731,9 +731,9 @@ namespace OblaLio.UserInterface
 
 			this.caret.CaretCreated = false;
 			EditNoteCommand.Execute(note2);
-			IText text2 = note2.NoteText;
-			text2.SelectAll(Mode);
-			text2.DeleteSelected(Mode);
+			IText noteText = note2.NoteText;
+			noteText.SelectAll(Mode);
+			noteText.DeleteSelected(Mode);
 			this.currentCursor = Cursors.IBeam;
 			this.caret.CaretCreated = false;
 			this.caret.Position = -1;
