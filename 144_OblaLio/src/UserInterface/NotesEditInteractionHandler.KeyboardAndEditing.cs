@@ -266,9 +266,9 @@ namespace OblaLio.UserInterface
                     bool chooseTextReference = this.FirstSelectedNote.CanAcceptUserString;
                     if (this.FirstSelectedNote.EditStack.Count > 0)
                         chooseTextReference = this.FirstSelectedNote.EditStack.Peek().TextReference.SingleLine;
-                    bool flag3 = false;
+                    bool commitEdit = false;
                     if (key == Keys.Escape)
-                        flag3 = this.escapeKeyWasUsed = true;
+                        commitEdit = this.escapeKeyWasUsed = true;
                     else if (key == Keys.Return)
                     {
                         // In legacy mode Return commits when exactly one of "single line" and
@@ -277,12 +277,12 @@ namespace OblaLio.UserInterface
                         if (LegacyBehavior.IsLegacy(1.12))
                         {
                             if (chooseTextReference != this.controlPressed)
-                                flag3 = true;
+                                commitEdit = true;
                         }
                         else if (chooseTextReference || this.controlPressed || (this.ToolMode == NotesEditToolMode.CreateAndEditDatumSymbol || this.FirstSelectedNote.Note.NoteText.Properties.SingleLine))
-                            flag3 = true;
+                            commitEdit = true;
                     }
-                    if (flag3)
+                    if (commitEdit)
                     {
                         foreach (Annotations.INote selectedNote in this.SelectedNotes)
                             selectedNote.NoteText.ClearSelection(this.Mode);
