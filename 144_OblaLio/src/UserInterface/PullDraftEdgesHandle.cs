@@ -185,7 +185,7 @@ namespace OblaLio.UserInterface
             {
                 return null;
             }
-            double num1 = 0.0;
+            double longestLength = 0.0;
             this.longTrimmedCurve = null;
             INominalFace nomFace = CollectionHelper.GetFirstMember<INominalFace>(facesToDraft);
             foreach (INominalFace key in this.masterFaceToRefCurve.Keys)
@@ -197,10 +197,10 @@ namespace OblaLio.UserInterface
                         // Shadow drafting is checked as embedded for compatibility.
                         if (DraftFacesCommand.IsDraftFaceCompatible(key, value, partingSurface, this.DraftSide == DraftSide.Shadow ? DraftSide.Embedded : this.DraftSide))
                         {
-                            double num2 = value.Length;
-                            if (num2 > num1)
+                            double length = value.Length;
+                            if (length > longestLength)
                             {
-                                num1 = num2;
+                                longestLength = length;
                                 this.longTrimmedCurve = value;
                                 // For an occurrence, the winning master key is mapped back to the
                                 // equivalent occurrence so the reference face stays in the same
