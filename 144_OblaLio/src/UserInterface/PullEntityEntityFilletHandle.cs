@@ -77,10 +77,10 @@ namespace OblaLio.UserInterface
                     return null;
                 }
                 IList<INominalFace> NominalFaces = tangentFaceGroups[0];
-                IList<INominalFace> list2 = tangentFaceGroups[1];
+                IList<INominalFace> secondFaces = tangentFaceGroups[1];
                 foreach (INominalFace face in NominalFaces)
                 {
-                    foreach (INominalFace face2 in list2)
+                    foreach (INominalFace face2 in secondFaces)
                     {
                         ICollection<INominalEdge> commonEdges = ConnectivityHelper.GetCommonEdges(face, face2);
                         if ((commonEdges != null) && (commonEdges.Count != 0))
