@@ -414,8 +414,8 @@ namespace OblaLio.UserInterface
 			}
 			// End edges go to the angle check; every other input, including edges that are deleted
 			// or have no master, is dropped or kept for junction removal.
-			IList<INominalEdge> list = new List<INominalEdge>();
-			IList<IEvaluation> list2 = new List<IEvaluation>();
+			IList<INominalEdge> endEdges = new List<INominalEdge>();
+			IList<IEvaluation> junctionInputs = new List<IEvaluation>();
 			foreach (IEvaluation current in this.SelectionCache.Selection)
 			{
 				if (current is INominalEdge)
@@ -427,29 +427,29 @@ namespace OblaLio.UserInterface
 					{
 						if (SheetMetalGeometry.IsEndEdge(nominalEdge))
 						{
-							list.Add(nominalEdge);
+							endEdges.Add(nominalEdge);
 						}
 						else
 						{
-							list2.Add(current);
+							junctionInputs.Add(current);
 						}
 					}
 				}
 				else
 				{
-					list2.Add(current);
+					junctionInputs.Add(current);
 				}
 			}
 			// The removal runs before the angle check, so both commands can execute from one click
 			// when the selection mixes junctions and end edges.
-			if (this.SelectionCache.SelectedSheetMetalJunctions.Count >= 1 && list2.Count > 0)
+			if (this.SelectionCache.SelectedSheetMetalJunctions.Count >= 1 && junctionInputs.Count > 0)
 			{
-				this.Session.ExecuteCommand(new Commands.SheetMetal.RemoveSheetMetalJunctionCommand(base.Window, list2, true));
+				this.Session.ExecuteCommand(new Commands.SheetMetal.RemoveSheetMetalJunctionCommand(base.Window, junctionInputs, true));
 			}
-			if (list.Count > 0)
+			if (endEdges.Count > 0)
 			{
 				SheetMetalSettings sheetMetalSettings = UserSettings.Default.SheetMetalSettings;
-				this.Session.ExecuteCommand(new Commands.SheetMetal.CheckAngleSheetMetalCommand(base.Window, list, true, sheetMetalSettings.Create2DCorners));
+				this.Session.ExecuteCommand(new Commands.SheetMetal.CheckAngleSheetMetalCommand(base.Window, endEdges, true, sheetMetalSettings.Create2DCorners));
 			}
 		}
 
