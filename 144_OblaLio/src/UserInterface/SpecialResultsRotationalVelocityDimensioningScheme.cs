@@ -224,16 +224,16 @@ namespace OblaLio.UserInterface
 						// largest absolute value; origin fields are never chosen.
 						for (int i = 0; i < childFields.Count; i++)
 						{
-							double num2 = Convert.ToDouble(childFields[i].Value);
+							double fieldValue = Convert.ToDouble(childFields[i].Value);
 							if (i == 0)
 							{
 								num = i;
-								value = num2;
+								value = fieldValue;
 							}
-							else if (i < 3 && Math.Abs(num2) > Math.Abs(value))
+							else if (i < 3 && Math.Abs(fieldValue) > Math.Abs(value))
 							{
 								num = i;
-								value = num2;
+								value = fieldValue;
 							}
 						}
 						this.rootObject.SetFocus(childFields[num]);
