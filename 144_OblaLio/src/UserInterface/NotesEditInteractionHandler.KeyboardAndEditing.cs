@@ -23,14 +23,14 @@ namespace OblaLio.UserInterface
             // This is true when the note's whole text is a single editable reference and no field
             // references exist. The reference is then entered wherever the click lands, not only
             // inside its box.
-            bool flag = ((Annotations.IText)this.FirstSelectedNote.Note.NoteText).TextLength == editableReferenceRunBoxes.Count + fieldReferenceRunBoxes.Count && editableReferenceRunBoxes.Count == 1 && fieldReferenceRunBoxes.Count == 0;
+            bool wholeTextIsReference = ((Annotations.IText)this.FirstSelectedNote.Note.NoteText).TextLength == editableReferenceRunBoxes.Count + fieldReferenceRunBoxes.Count && editableReferenceRunBoxes.Count == 1 && fieldReferenceRunBoxes.Count == 0;
             for (int index = 0; index < editableReferenceRunBoxes.Count; ++index)
             {
                 Geometry.Point3D point3D1 = transformFromModel * editableReferenceRunBoxes[index].Second[0];
                 Geometry.Point3D point3D2 = transformFromModel * editableReferenceRunBoxes[index].Second[2];
                 // Box corners 0 and 2 are taken as the min and max corners in note space. The
                 // click must lie inside them on both X and Y.
-                if (this.datumSymbolJustInserted | flag || p1.X >= point3D1.X && p1.X <= point3D2.X && (p1.Y >= point3D1.Y && p1.Y <= point3D2.Y))
+                if (this.datumSymbolJustInserted | wholeTextIsReference || p1.X >= point3D1.X && p1.X <= point3D2.X && (p1.Y >= point3D1.Y && p1.Y <= point3D2.Y))
                 {
                     this.datumSymbolJustInserted = false;
                     // This flag is held while runs are pushed onto the edit stack and is cleared
@@ -139,21 +139,21 @@ namespace OblaLio.UserInterface
 
         public bool ProcessKeyDown(KeyEventArgs e)
         {
-            bool flag = false;
+            bool handled = false;
             if (this.notes.Count == 0)
             {
-                flag = (((IHostWindow)this.Window).ActiveTool as NotesEditTool).SetPlaneInDynamicDatumMode(e);
-                if (!flag && this.IsToolModeCreateAndEdit)
+                handled = (((IHostWindow)this.Window).ActiveTool as NotesEditTool).SetPlaneInDynamicDatumMode(e);
+                if (!handled && this.IsToolModeCreateAndEdit)
                 {
                     if (e.KeyCode == Keys.Escape)
                     {
-                        flag = true;
+                        handled = true;
                         this.AbortNotesEditTool(false);
                     }
                     else
-                        flag = false;
+                        handled = false;
                 }
-                else if (!flag && !this.AbortIfNotesDeletedInDragMode())
+                else if (!handled && !this.AbortIfNotesDeletedInDragMode())
                     this.AbortNotesEditTool(false);
             }
             else if (e.KeyCode == Keys.ControlKey)
@@ -170,11 +170,11 @@ namespace OblaLio.UserInterface
             else if (e.KeyCode == Keys.NumPad0 || e.KeyCode == Keys.NumPad1 || (e.KeyCode == Keys.NumPad2 || e.KeyCode == Keys.NumPad3) || (e.KeyCode == Keys.NumPad4 || e.KeyCode == Keys.NumPad5 || (e.KeyCode == Keys.NumPad6 || e.KeyCode == Keys.NumPad7)) || (e.KeyCode == Keys.NumPad8 || e.KeyCode == Keys.NumPad9))
             {
                 ++NotesEditInteractionHandler.nNumPadDowns;
-                int num = NotesEditTool.ProcessNumPadCode(e.KeyCode);
+                int digit = NotesEditTool.ProcessNumPadCode(e.KeyCode);
                 // Each digit is appended in decimal. For example, NumPad6 then NumPad5 gives
                 // 0*10+6 = 6, then 6*10+5 = 65. The value is inserted when Alt is released in
                 // ProcessKeyUp.
-                NotesEditInteractionHandler.altCode = 10 * NotesEditInteractionHandler.altCode + num;
+                NotesEditInteractionHandler.altCode = 10 * NotesEditInteractionHandler.altCode + digit;
                 this.userEnteredText = true;
             }
             else if (e.KeyCode == Keys.Tab && this.notes.Count == 1 && (this.FirstSelectedNote.Note.NextNoteInTabOrder != null || this.shiftPressed && this.FirstSelectedNote.Note.PreviousNoteInTabOrder != null))
@@ -184,7 +184,7 @@ namespace OblaLio.UserInterface
                 this.AddSelectedNote(note);
                 this.caret.Position = -1;
                 this.SetCaret();
-                flag = true;
+                handled = true;
             }
             else if (e.KeyCode == Keys.Tab && this.notes.Count == 1 && this.FirstSelectedNote.Note is ITableNote && (!this.shiftPressed || !this.controlPressed))
             {
@@ -228,7 +228,7 @@ namespace OblaLio.UserInterface
                         }
                     }
                 }
-                flag = true;
+                handled = true;
             }
             else if (e.KeyCode == Keys.Tab && this.notes.Count == 1 && (this.FirstSelectedNote.Note is IWeldingSymbolNote))
             {
@@ -246,7 +246,7 @@ namespace OblaLio.UserInterface
                     note.MoveToNextWeldingSymbolText();
                 this.DestroyCaret();
                 this.caret.Position = -1;
-                flag = true;
+                handled = true;
             }
             else
             {
@@ -257,7 +257,7 @@ namespace OblaLio.UserInterface
                 {
                     this.referenceSelection = false;
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                    flag = true;
+                    handled = true;
                 }
                 else
                 {
@@ -311,7 +311,7 @@ namespace OblaLio.UserInterface
                             }
                             this.AbortNotesEditTool(false);
                         }
-                        flag = true;
+                        handled = true;
                     }
                     else
                     {
@@ -321,7 +321,7 @@ namespace OblaLio.UserInterface
                                 // Each nudge in drag mode gets its own undo mark.
                                 this.AddUndoMarkWhenNextKeyPressed();
                                 this.prevKeyCode = Keys.None;
-                                flag = this.DragModeKeyDown(e);
+                                handled = this.DragModeKeyDown(e);
                                 break;
                             case NotesEditInteractionHandler.EditMode.Edit:
                                 // This keeps the caret position from the first Up/Down press, so a
@@ -329,7 +329,7 @@ namespace OblaLio.UserInterface
                                 // started.
                                 if (this.prevKeyCode != Keys.Up && this.prevKeyCode != Keys.Down)
                                     this.firstUpDownCaretPos = this.caret.Coord;
-                                flag = this.EditModeKeyDown(e);
+                                handled = this.EditModeKeyDown(e);
                                 this.prevKeyCode = key;
                                 this.userEnteredText = true;
                                 break;
@@ -341,7 +341,7 @@ namespace OblaLio.UserInterface
                 if (this.controlPressed || this.shiftPressed)
                     System.Windows.Forms.Application.RaiseIdle((EventArgs)ForcedIdleEventArgs.Empty);
             }
-            return flag;
+            return handled;
         }
 
         private void RecordInsert(Annotations.INote note)
@@ -409,7 +409,7 @@ namespace OblaLio.UserInterface
 
         public bool ProcessKeyUp(KeyEventArgs e)
         {
-            bool flag = false;
+            bool handled = false;
             if (e.KeyCode == Keys.ControlKey)
                 this.controlPressed = false;
             else if (e.KeyCode == Keys.ShiftKey)
@@ -436,19 +436,19 @@ namespace OblaLio.UserInterface
                 switch (this.Mode)
                 {
                     case NotesEditInteractionHandler.EditMode.Drag:
-                        flag = this.DragModeKeyUp(e);
+                        handled = this.DragModeKeyUp(e);
                         break;
                     case NotesEditInteractionHandler.EditMode.Edit:
-                        flag = this.EditModeKeyUp(e);
+                        handled = this.EditModeKeyUp(e);
                         break;
                 }
             }
-            return flag;
+            return handled;
         }
 
         private bool DragModeKeyDown(KeyEventArgs e)
         {
-            bool flag = false;
+            bool handled = false;
             Keys key = e.KeyCode & Keys.KeyCode;
             switch (key)
             {
@@ -496,7 +496,7 @@ namespace OblaLio.UserInterface
                         iplane = this.NotePlane;
                     Geometry.Vector vector = Geometry.Matrix.CreateTransformToFrame(iplane.Origin, iplane.DirX, iplane.DirY) * (this.EndPoint - this.StartPoint);
                     this.dragger.Drag(vector);
-                    flag = true;
+                    handled = true;
                     break;
                 default:
                     if (key == Keys.A && this.controlPressed)
@@ -505,14 +505,14 @@ namespace OblaLio.UserInterface
                         if (activeTool != null)
                         {
                             this.SelectAllNotes(this.Window, ((AnnotationsEditInteractionHandler)this).CurrentContext, ((IHasSelection)((AnnotationsEditInteractionHandler)this).CurrentContext).Selection, activeTool);
-                            flag = true;
+                            handled = true;
                             break;
                         }
                         break;
                     }
                     break;
             }
-            return flag;
+            return handled;
         }
 
         private bool DragModeKeyUp(KeyEventArgs e)
@@ -528,7 +528,7 @@ namespace OblaLio.UserInterface
 
         private bool EditModeKeyDown(KeyEventArgs e)
         {
-            bool flag = false;
+            bool handled = false;
             Keys key = e.KeyCode & Keys.KeyCode;
             // The caret may not exist yet, for example after Tab selected a cell. If it still
             // cannot be created, only the reference-only check below runs and the key is not
@@ -549,7 +549,7 @@ namespace OblaLio.UserInterface
                             this.ClearEditModeSelection();
                         this.AddUndoMarkWhenNextKeyPressed();
                         this.EditMode_Left_Right(key, getText);
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.Up:
                     case Keys.Down:
@@ -557,24 +557,24 @@ namespace OblaLio.UserInterface
                             this.ClearEditModeSelection();
                         this.AddUndoMarkWhenNextKeyPressed();
                         this.EditMode_Up_Down(key, getText);
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.Home:
                         this.EditMode_Home();
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.End:
                         this.EditMode_End();
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.Return:
                         this.AddUndoMarkWhenNextKeyPressed();
                         this.InsertChar('\n');
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.Back:
                         this.DeleteBefore();
-                        flag = true;
+                        handled = true;
                         if (!ApplicationHelper.Instance.IsEmbedded)
                             break;
                         // This flag marks the Backspace as handled, so the following '\b' key
@@ -585,39 +585,39 @@ namespace OblaLio.UserInterface
                         if (!this.controlPressed)
                             break;
                         this.SelectAll();
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.C:
                         if (!this.controlPressed)
                             break;
                         this.CopyToClipboard();
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.X:
                         if (!this.controlPressed)
                             break;
                         this.CutToClipboard();
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.V:
                         if (!this.controlPressed)
                             break;
                         this.PasteFromClipboard();
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.Delete:
                         if (this.shiftPressed)
                             this.CutToClipboard();
                         else
                             this.DeleteAfter();
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.R:
                         if (!this.controlPressed)
                             break;
                         this.referenceSelection = true;
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Hand;
-                        flag = true;
+                        handled = true;
                         break;
                     case Keys.G:
                         if (!this.controlPressed)
@@ -627,20 +627,20 @@ namespace OblaLio.UserInterface
                         // inserted.
                         EditNoteCommand.Execute(new Annotations.INote[1] { note });
                         this.InsertGeometricTolerance();
-                        flag = true;
+                        handled = true;
                         break;
                     default:
                         // Unhandled Control shortcuts are consumed so they do not reach other
                         // handlers.
                         if (this.controlPressed)
                         {
-                            flag = true;
+                            handled = true;
                             break;
                         }
                         break;
                 }
             }
-            return flag;
+            return handled;
         }
 
         private bool EditModeKeyUp(KeyEventArgs e)
@@ -695,8 +695,8 @@ namespace OblaLio.UserInterface
                 return;
             // The new character is selected by itself to apply the font properties, then
             // deselected.
-            string text = ((char)c).ToString();
-            ((Annotations.IText)getText).InsertText(this.caret.TextPosition.Position, text);
+            string character = ((char)c).ToString();
+            ((Annotations.IText)getText).InsertText(this.caret.TextPosition.Position, character);
             if (properties != null)
             {
                 int position = this.caret.Position;
