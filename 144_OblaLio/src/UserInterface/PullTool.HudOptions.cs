@@ -490,28 +490,28 @@ namespace OblaLio.UserInterface
             {
                 while (true)
                 {
-                    bool? flag = null;
-                    foreach (INominalFace obj in this.SelectionCache.SelectedFaces)
+                    bool? editAsVariable = null;
+                    foreach (INominalFace face in this.SelectionCache.SelectedFaces)
                     {
-                        IVariableFilletInfo variableFilletInfo = Fillet3DHelper.GetVariableFilletInfo(obj);
+                        IVariableFilletInfo variableFilletInfo = Fillet3DHelper.GetVariableFilletInfo(face);
                         if (variableFilletInfo == null || !variableFilletInfo.EditAsVariable)
                         {
-                            if (flag.HasValue && flag.Value)
+                            if (editAsVariable.HasValue && editAsVariable.Value)
                             {
                                 return null;
                             }
-                            flag = new bool?(false);
+                            editAsVariable = new bool?(false);
                         }
                         else
                         {
-                            if (flag.HasValue && !flag.Value)
+                            if (editAsVariable.HasValue && !editAsVariable.Value)
                             {
                                 return null;
                             }
-                            flag = new bool?(true);
+                            editAsVariable = new bool?(true);
                         }
                     }
-                    return flag;
+                    return editAsVariable;
                 }
             }
         }
@@ -536,16 +536,16 @@ namespace OblaLio.UserInterface
                 {
                     return true;
                 }
-                bool flag = true;
-                double num = 0.0;
+                bool isFirst = true;
+                double radius = 0.0;
                 foreach (FilletPoint filletPoint in variableFilletInfo.FilletPoints)
                 {
-                    if (flag)
+                    if (isFirst)
                     {
-                        num = filletPoint.Radius;
-                        flag = false;
+                        radius = filletPoint.Radius;
+                        isFirst = false;
                     }
-                    else if (Accuracy.CompareDoubles(filletPoint.Radius, num) != 0)
+                    else if (Accuracy.CompareDoubles(filletPoint.Radius, radius) != 0)
                     {
                         return false;
                     }
