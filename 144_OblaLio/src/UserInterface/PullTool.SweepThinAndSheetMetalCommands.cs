@@ -460,7 +460,7 @@ namespace OblaLio.UserInterface
 				return;
 			}
 			UICommand uICommand = (UICommand)sender;
-			bool flag = false;
+			bool hasEndEdge = false;
 			// The entry is enabled when any selected junction exists or at least one live end edge
 			// with a master is selected.
 			if (this.SelectionCache.SelectedEdges.Count > 0)
@@ -469,14 +469,14 @@ namespace OblaLio.UserInterface
 				{
 					if (!current.IsDeleted && Occurrence.GetMaster<INominalEdge>(current) != null && SheetMetalGeometry.IsEndEdge(current))
 					{
-						flag = true;
+						hasEndEdge = true;
 						break;
 					}
 				}
 			}
 			// A non-short-circuit OR; both operands are already computed, so the result equals the
 			// usual logical OR.
-			uICommand.Enabled = (this.SelectionCache.SelectedSheetMetalJunctions.Count >= 1 | flag);
+			uICommand.Enabled = (this.SelectionCache.SelectedSheetMetalJunctions.Count >= 1 | hasEndEdge);
 		}
 
 		private void ExecuteSheetMetalRemoveJunction(object sender, EventArgs e)
@@ -496,22 +496,22 @@ namespace OblaLio.UserInterface
 			}
 			// Enabled only when at least one live junction is selected and none of the live ones
 			// is a bend; a single bend disables the entry even if other junctions qualify.
-			bool flag = false;
+			bool enabled = false;
 			foreach (ISheetMetalJunction current in this.SelectionCache.SelectedSheetMetalJunctions)
 			{
 				if (current != null && !current.IsDeleted)
 				{
-					flag = true;
+					enabled = true;
 					if (current.Type == SheetMetalJunctionType.Bend)
 					{
 						// A bend junction vetoes removal outright, so the loop stops at the first
 						// one found.
-						flag = false;
+						enabled = false;
 						break;
 					}
 				}
 			}
-			((UICommand)sender).Enabled = flag;
+			((UICommand)sender).Enabled = enabled;
 		}
 
 		/// <summary>
