@@ -15,22 +15,22 @@ namespace OblaLio.UserInterface
             // A proxy is possible when a dimension is selected, the context holds a double derived
             // value, a ruler dimension exists, or the anchor has a point or a target.
             // CreateToolProxy repeats this test, so keep the two in step.
-            var flag = DimensionStalkers.Any(stalker => stalker.IsDimensionSelected);
+            var canCreate = DimensionStalkers.Any(stalker => stalker.IsDimensionSelected);
             if (context.CurrentDerivedValue is IDerivedValue<double>)
-                flag = true;
+                canCreate = true;
 
-            flag |= RulerDimension != null;
+            canCreate |= RulerDimension != null;
 
             if (AnchorPoint != null)
             {
                 var approximatePoint = AnchorPoint.SelectionPoint.ApproximatePoint;
                 var target = AnchorPoint.SelectionPoint.Target;
 
-                if (!flag)
-                    flag = approximatePoint != null || target != null;
+                if (!canCreate)
+                    canCreate = approximatePoint != null || target != null;
             }
 
-            return flag;
+            return canCreate;
         }
 
         public bool CreateToolProxy(IInteractionContext context, IStoredSelection storedSelection)
@@ -46,15 +46,15 @@ namespace OblaLio.UserInterface
             // rotate, not the active handle.
             var uiObject = rulerDimension == null ? ActiveHandle : rulerDimension.Parent;
 
-            var flag = DimensionStalkers.Any(stalker => stalker.IsDimensionSelected);
+            var canCreate = DimensionStalkers.Any(stalker => stalker.IsDimensionSelected);
 
             var currentDerivedValue = context.CurrentDerivedValue as IDerivedValue<double>;
             if (currentDerivedValue != null)
-                flag = true;
+                canCreate = true;
 
             // This call also fills the ruler anchor outputs used further down. Its result is ORed
             // in, so it can only turn the flag on.
-            flag |= Tool.GetCreateProxy(rulerDimension, out rulerAnchor, out rulerAnchorPoint);
+            canCreate |= Tool.GetCreateProxy(rulerDimension, out rulerAnchor, out rulerAnchorPoint);
 
             var translateHandle = uiObject as TranslateHandle;
             var rotateHandle = uiObject as RotateHandle;
@@ -105,11 +105,11 @@ namespace OblaLio.UserInterface
                 anchorPoint = AnchorPoint.SelectionPoint.ApproximatePoint;
                 anchor = AnchorPoint.SelectionPoint.Target;
 
-                if (!flag)
-                    flag = anchorPoint != null || anchor != null;
+                if (!canCreate)
+                    canCreate = anchorPoint != null || anchor != null;
             }
 
-            if (flag)
+            if (canCreate)
             {
                 var placeFreedom = PlacementFreedomType.None;
 
@@ -483,7 +483,7 @@ namespace OblaLio.UserInterface
                 this.ProxyHandleUpdate(proxy);
             }
 
-            var flag = false;
+            var stalkerSelected = false;
 
             // Every selected stalker gets focus. The flag tells the ruler setup whether a stalker
             // dimension took part.
@@ -492,7 +492,7 @@ namespace OblaLio.UserInterface
                 if (dimensionStalker.IsDimensionSelected)
                 {
                     Window.RootUIObject.SetFocus(dimensionStalker);
-                    flag = true;
+                    stalkerSelected = true;
                 }
             }
 
@@ -500,7 +500,7 @@ namespace OblaLio.UserInterface
             {
                 var isNamedSelection = proxy.Parent is INamedSelection;
                 proxy.UpdateEndPointInSymmetricMove();
-                Tool.ConfigureRulerDimension(proxy, handlePoint == null ? null : new Point3D?(handlePoint.Origin), transform, converter, this.RulerDimension, flag, isNamedSelection);
+                Tool.ConfigureRulerDimension(proxy, handlePoint == null ? null : new Point3D?(handlePoint.Origin), transform, converter, this.RulerDimension, stalkerSelected, isNamedSelection);
             }
             else
             {
