@@ -78,16 +78,16 @@ namespace OblaLio.Forms.Journaling
 		{
 			while (this.listView.Items.Count != 0)
 			{
-				int num = this.nextLine + offset;
-				if (num < 0)
+				int row = this.nextLine + offset;
+				if (row < 0)
 				{
-					num = 0;
+					row = 0;
 				}
-				else if (num >= this.listView.Items.Count)
+				else if (row >= this.listView.Items.Count)
 				{
-					num = this.listView.Items.Count - 1;
+					row = this.listView.Items.Count - 1;
 				}
-				return (this.listView.Items[num] as JournalLine).Line;
+				return (this.listView.Items[row] as JournalLine).Line;
 			}
 			return string.Empty;
 		}
