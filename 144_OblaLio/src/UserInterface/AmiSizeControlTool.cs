@@ -479,7 +479,7 @@ namespace OblaLio.UserInterface
         private static bool TryGetCommonNumberOfDivisions(ICollection<IEvaluation> selection, AnalysisSizeControlBehavior currentBehavior, out int numDivisions)
         {
             bool hasNumDivions = false;
-            int num = 0;
+            int divisions = 0;
             var expandedSelection = selection.ToList();
             var edgeControls = expandedSelection.OfType<INominalEdge>().Select(AnalysisMeshEdgeControl.GetControl).ToList();
             edgeControls.AddRange(expandedSelection.OfType<IAnalysisMeshEdgeControl>());
@@ -491,11 +491,11 @@ namespace OblaLio.UserInterface
                 {
                     return TryGetHelper.Failed(out numDivisions);
                 }
-                if (hasNumDivions && num != evaluation.EdgeDivision.Value)
+                if (hasNumDivions && divisions != evaluation.EdgeDivision.Value)
                 {
                     return TryGetHelper.Failed(out numDivisions);
                 }
-                num = evaluation.EdgeDivision.Value;
+                divisions = evaluation.EdgeDivision.Value;
                 hasNumDivions = true;
             }
             var beams = AmiToolHelper.GetBeamsFromSelection(expandedSelection);
@@ -507,11 +507,11 @@ namespace OblaLio.UserInterface
                     {
                         return TryGetHelper.Failed(out numDivisions);
                     }
-                    if (hasNumDivions && num != evaluation.EdgeDivision.Value)
+                    if (hasNumDivions && divisions != evaluation.EdgeDivision.Value)
                     {
                         return TryGetHelper.Failed(out numDivisions);
                     }
-                    num = evaluation.EdgeDivision.Value;
+                    divisions = evaluation.EdgeDivision.Value;
                     hasNumDivions = true;
                 }
             }
@@ -526,15 +526,15 @@ namespace OblaLio.UserInterface
                 {
                     return TryGetHelper.Failed(out numDivisions);
                 }
-                if (hasNumDivions && num != inputs.NumberDivision)
+                if (hasNumDivions && divisions != inputs.NumberDivision)
                 {
                     return TryGetHelper.Failed(out numDivisions);
                 }
-                num = inputs.NumberDivision;
+                divisions = inputs.NumberDivision;
                 hasNumDivions = true;
             }
-            numDivisions = num;
-            return num > 0;
+            numDivisions = divisions;
+            return divisions > 0;
         }
 
         /// <summary>
