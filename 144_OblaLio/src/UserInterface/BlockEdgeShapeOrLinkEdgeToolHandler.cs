@@ -598,8 +598,8 @@ namespace OblaLio.UserInterface
             // No sphere while splitting automatically
             if (BlockEdgeShapeOrLinkEdgeTool.SplitEdgeAutomatic) return false;
 
-            bool flag = tool.mode == EdgeShapeOrLinkEdgeMode.EdgeShape;
-            if(flag)
+            bool isEdgeShape = tool.mode == EdgeShapeOrLinkEdgeMode.EdgeShape;
+            if(isEdgeShape)
             { 
             GraphicsScene graphics = (GraphicsScene)render.OriginalScene;
             SelP preselectionPoint = this.CurrentContext.PreselectionPoint;
