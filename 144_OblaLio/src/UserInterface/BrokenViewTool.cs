@@ -406,7 +406,7 @@ namespace OblaLio.UserInterface
       }
       else
       {
-        bool flag = true;
+        bool isValidCut = true;
         ITrimmedCurve trimmedCurve = (ITrimmedCurve) null;
         try
         {
@@ -414,21 +414,21 @@ namespace OblaLio.UserInterface
           // loop cannot act as an open break cut.
           if ((splineEvents.Vertices[0] == splineEvents.Vertices[splineEvents.Vertices.Count - 1]))
           {
-            flag = false;
+            isValidCut = false;
           }
           else
           {
             ISpline splineCurve = SplineHandler.GetSplineCurve(splineEvents.Vertices, new Vector?(), new Vector?());
             if ((splineCurve == null || splineCurve.FindSelfIntersections(splineCurve.GetInterval()).Count > 0))
             {
-              flag = false;
+              isValidCut = false;
             }
             else
             {
               ITrimmedCurve trimmedCurve1 = TrimmedCurve.Create((ICurve) splineCurve);
               if ((trimmedCurve1 == null))
               {
-                flag = false;
+                isValidCut = false;
               }
               else
               {
@@ -437,14 +437,14 @@ namespace OblaLio.UserInterface
                 trimmedCurve = ProjectionHelper.ProjectTrimmedCurve(trimmedCurve1, Plane.PlaneXY);
                 if ((trimmedCurve == null))
                 {
-                  flag = false;
+                  isValidCut = false;
                 }
                 else
                 {
                   ITrimmedCurve nominalSpline;
                   if (!BrokenViewTool.TryTransformToNominalSpline(trimmedCurve, manager.ViewToBreak, manager.FirstBreakPoint, manager.Tool.CutDirection, manager.AlignmentGeometry, out nominalSpline))
                   {
-                    flag = false;
+                    isValidCut = false;
                   }
                   else
                   {
@@ -452,7 +452,7 @@ namespace OblaLio.UserInterface
                     // the view cannot use. It is rejected here so that the break command never
                     // receives it.
                     if ((!BrokenViewTool.IsSplineValidForBrokenCut(nominalSpline, manager.ViewToBreak, manager.FirstBreakPoint, manager.Tool.CutDirection, manager.AlignmentGeometry)))
-                      flag = false;
+                      isValidCut = false;
                   }
                 }
               }
@@ -461,7 +461,7 @@ namespace OblaLio.UserInterface
         }
         finally
         {
-          if ((!flag))
+          if ((!isValidCut))
           {
             Session.Current.StatusQueue.ReportStatus(Resources.InvalidBrokenViewSpline, StatusMessageType.Information);
             splineEvents.IsValid = false;
