@@ -43,12 +43,12 @@ namespace OblaLio.UserInterface
             base.Window.HandleSelection(this.CurrentContext);
             if (this.CurrentContext.Selection.Count != 0)
             {
-                bool flag = false;
+                bool hasFace = false;
                 foreach (IEvaluation evaluation in this.CurrentContext.Selection)
                 {
                     if (evaluation is INominalFace)
                     {
-                        flag = true;
+                        hasFace = true;
                         break;
                     }
                 }
@@ -56,18 +56,18 @@ namespace OblaLio.UserInterface
                 {
                     // This repeats the outer mode check. It only acts when at least one selected
                     // item is a face: it toggles faces in an open session or starts a new one.
-                    if ((((this.Mode == EditBlendMode.Move) || (this.Mode == EditBlendMode.Section)) && flag) && base.Window.IsEditBlend())
+                    if ((((this.Mode == EditBlendMode.Move) || (this.Mode == EditBlendMode.Section)) && hasFace) && base.Window.IsEditBlend())
                     {
                         this.ReapplyCommand();
                     }
-                    else if ((((this.Mode == EditBlendMode.Move) || (this.Mode == EditBlendMode.Section)) && flag) && !base.Window.IsEditBlend())
+                    else if ((((this.Mode == EditBlendMode.Move) || (this.Mode == EditBlendMode.Section)) && hasFace) && !base.Window.IsEditBlend())
                     {
                         this.ApplyCommand();
                     }
                 }
                 else if (!ModifierKeyHelper.IsPressed(Keys.Control) && (this.Mode == EditBlendMode.Select))
                 {
-                    if (flag)
+                    if (hasFace)
                     {
                         this.RestartCommand();
                     }
@@ -86,7 +86,7 @@ namespace OblaLio.UserInterface
 
         public virtual void CtrlKeyUp()
         {
-            bool flag = false;
+            bool hasFace = false;
             IDesignContext activeContext = base.Window.GetActiveContext<IDesignContext>();
             // Ctrl release only acts in Select mode with a non-empty selection.
             if ((this.Mode == EditBlendMode.Select) && ((activeContext != null) && (activeContext.Selection.Count > 0)))
@@ -103,13 +103,13 @@ namespace OblaLio.UserInterface
                     {
                         if (evaluation is INominalFace)
                         {
-                            flag = true;
+                            hasFace = true;
                             break;
                         }
                     }
                     // With an open session, the faces are toggled only when the selection holds at
                     // least one face.
-                    if (flag)
+                    if (hasFace)
                     {
                         this.ReapplyCommand();
                     }
@@ -250,7 +250,7 @@ namespace OblaLio.UserInterface
 
         public bool SwitchToMoveTool()
         {
-            bool flag = false;
+            bool switched = false;
             // Without an open session this returns false and leaves Mode unchanged.
             if (base.Window.IsEditBlend())
             {
@@ -264,12 +264,12 @@ namespace OblaLio.UserInterface
                 {
                     ShowSectionCommand.Execute(base.Window, false);
                 }
-                flag = PullToolHelper.SwitchToMoveTool(base.Window);
+                switched = PullToolHelper.SwitchToMoveTool(base.Window);
                 this.Mode = EditBlendMode.Move;
                 this.keepEditBlendTool = false;
             }
             // The result comes from PullToolHelper, but Mode is set to Move whatever it returns.
-            return flag;
+            return switched;
         }
 
         public bool SwitchToReplace()
