@@ -120,7 +120,7 @@ namespace OblaLio.UserInterface
 			double magnitude = this.magnitude;
 			Vector vector = this.vector;
 			Point3D point3D = this.origin;
-			double num = this.magnitude;
+			double newMagnitude = this.magnitude;
 			double newX = this.vector.X;
 			double newY = this.vector.Y;
 			double newZ = this.vector.Z;
@@ -166,7 +166,7 @@ namespace OblaLio.UserInterface
 				// example magnitude 2 on vector (0, 3, 4) gives (0, 1.2, 1.6).
 				if (e.FieldIndex == 0)
 				{
-					num = e.NewValue;
+					newMagnitude = e.NewValue;
 				}
 				// A zero vector has no direction to keep, so the condition's stored direction is
 				// used, or else the default vector's.
@@ -174,16 +174,16 @@ namespace OblaLio.UserInterface
 				{
 					if (NominalHelper.IsAlive(this.bc) && this.bc.VectorDirection.HasValue)
 					{
-						this.vector = num * this.bc.VectorDirection.Value;
+						this.vector = newMagnitude * this.bc.VectorDirection.Value;
 					}
 					else
 					{
-						this.vector = num * this.defaultVector.Direction;
+						this.vector = newMagnitude * this.defaultVector.Direction;
 					}
 				}
 				else
 				{
-					this.vector = num * vector.Direction;
+					this.vector = newMagnitude * vector.Direction;
 				}
 			}
 			// Fields are updated on every edit, but listeners are told only on Ok or CheckMark,
@@ -218,7 +218,7 @@ namespace OblaLio.UserInterface
 				{
 					if (SrMultiFieldDimensioningScheme.SetFocusToMaxValueField)
 					{
-						int num = -1;
+						int largestIndex = -1;
 						double value = 0.0;
 						// Picks, among the first three (vector) fields only, the one with the
 						// largest absolute value; origin fields are never chosen.
@@ -227,16 +227,16 @@ namespace OblaLio.UserInterface
 							double fieldValue = Convert.ToDouble(childFields[i].Value);
 							if (i == 0)
 							{
-								num = i;
+								largestIndex = i;
 								value = fieldValue;
 							}
 							else if (i < 3 && Math.Abs(fieldValue) > Math.Abs(value))
 							{
-								num = i;
+								largestIndex = i;
 								value = fieldValue;
 							}
 						}
-						this.rootObject.SetFocus(childFields[num]);
+						this.rootObject.SetFocus(childFields[largestIndex]);
 					}
 					else
 					{
