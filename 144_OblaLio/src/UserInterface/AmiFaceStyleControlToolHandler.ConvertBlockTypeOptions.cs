@@ -25,13 +25,13 @@ namespace OblaLio.UserInterface
                 // The button also shows checked when no explicit shape has been chosen yet
                 // (neither tetra nor hexa) but the resolved selection is sweepable and already
                 // hexahedral, so the current state is reflected without a user pick.
-                bool flag = ConvertSolidElementShapeType != ElementShapeType.Tetrahedral && ConvertSolidElementShapeType != ElementShapeType.Hexahedral && resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable && solidElementShape.HasValue && solidElementShape.Value == ElementShapeType.Hexahedral;
+                bool sweepableHexa = ConvertSolidElementShapeType != ElementShapeType.Tetrahedral && ConvertSolidElementShapeType != ElementShapeType.Hexahedral && resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable && solidElementShape.HasValue && solidElementShape.Value == ElementShapeType.Hexahedral;
                 // Element shape can only be chosen when converting to free or when the resolved
                 // block type is sweepable; in every other case the button is greyed out.
                 uiCommand.Enabled = UiConvertBlockType == UIConvertBlockType.ToFree || (resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable);
                 // Otherwise checked only when hexahedral was explicitly picked and the same
                 // enabling condition holds.
-                uiCommand.Checked = flag || ((UiConvertBlockType == UIConvertBlockType.ToFree || (resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable)) && ConvertSolidElementShapeType == ElementShapeType.Hexahedral);
+                uiCommand.Checked = sweepableHexa || ((UiConvertBlockType == UIConvertBlockType.ToFree || (resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable)) && ConvertSolidElementShapeType == ElementShapeType.Hexahedral);
             }
 
             private void BlkConvertTetra_Execute(object sender, UICommandEventArgs e)
@@ -58,9 +58,9 @@ namespace OblaLio.UserInterface
                 ConvertBlockType? resolvedConvertBlockType = handler.GetResolvedConvertBlockType();
                 // Mirrors the hexa update: with no explicit pick, a sweepable selection that
                 // already resolves to tetrahedral shows as checked.
-                bool flag = ConvertSolidElementShapeType != ElementShapeType.Tetrahedral && ConvertSolidElementShapeType != ElementShapeType.Hexahedral && resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable && solidElementShape.HasValue && solidElementShape.Value == ElementShapeType.Tetrahedral;
+                bool sweepableHexa = ConvertSolidElementShapeType != ElementShapeType.Tetrahedral && ConvertSolidElementShapeType != ElementShapeType.Hexahedral && resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable && solidElementShape.HasValue && solidElementShape.Value == ElementShapeType.Tetrahedral;
                 uiCommand.Enabled = UiConvertBlockType == UIConvertBlockType.ToFree || (resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable);
-                uiCommand.Checked = flag || ((UiConvertBlockType == UIConvertBlockType.ToFree || (resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable)) && ConvertSolidElementShapeType == ElementShapeType.Tetrahedral);
+                uiCommand.Checked = sweepableHexa || ((UiConvertBlockType == UIConvertBlockType.ToFree || (resolvedConvertBlockType.HasValue && resolvedConvertBlockType.Value == ConvertBlockType.Sweepable)) && ConvertSolidElementShapeType == ElementShapeType.Tetrahedral);
             }
 
             /// <summary>
@@ -75,10 +75,10 @@ namespace OblaLio.UserInterface
                 {
                     return;
                 }
-                bool flag = AmiMeshSettingsHelper.CheckModelHasVolumeBlocking(handler.Window);
-                base.Visible = (flag || handler.SelectMode == MappedMeshControlSelectMode.Bodies || handler.SelectMode == MappedMeshControlSelectMode.SweepFaces);
+                bool hasVolumeBlocking = AmiMeshSettingsHelper.CheckModelHasVolumeBlocking(handler.Window);
+                base.Visible = (hasVolumeBlocking || handler.SelectMode == MappedMeshControlSelectMode.Bodies || handler.SelectMode == MappedMeshControlSelectMode.SweepFaces);
                 // Without volume blocking the current target and conversion choice are kept.
-                if (!flag)
+                if (!hasVolumeBlocking)
                 {
                     return;
                 }
