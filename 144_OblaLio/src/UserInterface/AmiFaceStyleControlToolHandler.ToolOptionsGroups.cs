@@ -277,14 +277,14 @@ namespace OblaLio.UserInterface
                         // control whose count is 0 therefore acts as unset, and the next count
                         // found replaces it.
                         int? nullable = new int?(0);
-                        bool flag = false;
+                        bool meshedWithBlocking = false;
                         foreach (INominalFace face in this.handler.SelectedFaces)
                         {
                             IAnalysisMeshFaceStyleControl control = AnalysisMeshFaceStyleControl.GetControl(face);
                             // Once any face is found meshed with blocking, the short-circuit OR
                             // skips the check for the remaining faces. The flag only covers faces
                             // visited before a conflict break.
-                            flag = flag || AmiMeshHelper.IsTopologyMeshedWithBlocking(face);
+                            meshedWithBlocking = meshedWithBlocking || AmiMeshHelper.IsTopologyMeshedWithBlocking(face);
                             if ((control != null) && control.NumberDivision.HasValue)
                             {
                                 // The first count found replaces the 0 marker. For example, counts
@@ -312,7 +312,7 @@ namespace OblaLio.UserInterface
                             {
                                 this.NumberDivision.DefaultValue = new double?((double)nullable.Value);
                             }
-                            else if (flag)
+                            else if (meshedWithBlocking)
                             {
                                 this.NumberDivision.ClearValue();
                                 this.NumberDivision.ShowDefaultWatermark = true;
@@ -404,10 +404,10 @@ namespace OblaLio.UserInterface
                 }
                 // Any selected face meshed with blocking disables the division field, even if a
                 // division count was passed in.
-                bool flag = false;
+                bool meshedWithBlocking = false;
                 foreach (INominalFace face in this.handler.SelectedFaces)
                 {
-                    flag = flag || AmiMeshHelper.IsTopologyMeshedWithBlocking(face);
+                    meshedWithBlocking = meshedWithBlocking || AmiMeshHelper.IsTopologyMeshedWithBlocking(face);
                 }
                 if (this.handler.ConflictsList.Contains(AnalysisFaceStyleControlParameterType.RadialDivision))
                 {
@@ -419,12 +419,12 @@ namespace OblaLio.UserInterface
                     this.NumberDivision.HasConflicts = false;
                     // A count passed in for unblocked faces is shown as the default. With no count
                     // and no blocked faces, the field keeps its previous state.
-                    if (numDivisions.HasValue && !flag)
+                    if (numDivisions.HasValue && !meshedWithBlocking)
                     {
                         this.NumberDivision.ShowDefaultWatermark = false;
                         this.NumberDivision.DefaultValue = new double?((double)numDivisions.Value);
                     }
-                    else if (flag)
+                    else if (meshedWithBlocking)
                     {
                         this.NumberDivision.ClearValue();
                         this.NumberDivision.ShowDefaultWatermark = true;
