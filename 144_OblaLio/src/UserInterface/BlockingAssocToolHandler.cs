@@ -641,20 +641,20 @@ namespace OblaLio.UserInterface
             if (!this.IsActive)
                 return;
             UICommand uiCommand = (UICommand)sender;
-            int num = 0;
+            int edgeCount = 0;
             // The count stops once it passes 1, because the only thing checked is whether at least
             // two geometry edges are cached.
             foreach (IEvaluation geometryObject in (IEnumerable<IEvaluation>)this.geometryObjects)
             {
-                if (num > 1)
+                if (edgeCount > 1)
                     break;
                 if (geometryObject is INominalEdge)
-                    ++num;
+                    ++edgeCount;
             }
             // Associate is enabled when any block source is cached, when two or more geometry
             // edges are cached, when decompose has any geometry, or whenever grouping or
             // closest-refresh is on. The last two enable it even with nothing selected.
-            uiCommand.Enabled = this.blockingObjects.Any<IEvaluation>() || num > 1 || this.DecomposeEdges && this.geometryObjects.Any<IEvaluation>() || this.GroupEdgesByAngle || this.UpdateAssociations;
+            uiCommand.Enabled = this.blockingObjects.Any<IEvaluation>() || edgeCount > 1 || this.DecomposeEdges && this.geometryObjects.Any<IEvaluation>() || this.GroupEdgesByAngle || this.UpdateAssociations;
         }
 
         private void BlockingAssocDelete_Execute(object sender, UICommandEventArgs e)
