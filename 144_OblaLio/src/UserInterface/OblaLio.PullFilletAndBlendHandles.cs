@@ -503,15 +503,15 @@ namespace OblaLio.UserInterface {
         
         private bool RenderSprites(IGraphics view, double pixelSize, bool highLight) {
             int spriteNameUsed = 0;
-            int num = loftSections.Count;
+            int sectionCount = loftSections.Count;
             PullTool tool = ((IHostWindow)Window).ActiveTool as PullTool;
             List<Point3D[]> lineArray = new List<Point3D[]>();
             if (tool != null) {
                 // Straight lines join points with the same index in neighbouring sections.
                 // Rotational blends with three or more sections draw guide curves in Render
                 // instead.
-                if (num < 3 || !tool.Options.RotationalBlend) {
-                    for (int k = 0; k < num - 1; k++) {
+                if (sectionCount < 3 || !tool.Options.RotationalBlend) {
+                    for (int k = 0; k < sectionCount - 1; k++) {
                         int pointCount = loftSections[k].Points.Count;
                         for (int l = 0; l < pointCount; l++) {
                             if (l < (loftSections[k + 1]).Points.Count) {
@@ -525,11 +525,11 @@ namespace OblaLio.UserInterface {
                     // A periodic blend also closes the loop from the last section back to the
                     // first. This assumes there is at least one section.
                     if (tool.Options.PeriodicBlend) {
-                        int beginCount = loftSections[num - 1].Points.Count;
+                        int beginCount = loftSections[sectionCount - 1].Points.Count;
                         for (int l = 0; l < beginCount; l++) {
                             if (l < (loftSections[0]).Points.Count) {
                                 Point3D[] beginLines = new Point3D[2];
-                                beginLines[0] = (loftSections[num - 1]).Points[l].Point;
+                                beginLines[0] = (loftSections[sectionCount - 1]).Points[l].Point;
                                 beginLines[1] = (loftSections[0]).Points[l].Point;
                                 lineArray.Add(beginLines);
                             }
@@ -591,10 +591,10 @@ namespace OblaLio.UserInterface {
         // Render handles
         public override bool Render(IGraphics render, double pixelSize, bool highLight){
             RenderSprites(render, pixelSize, highLight);
-            int num = loftSections.Count;
+            int sectionCount = loftSections.Count;
             PullTool tool = ((IHostWindow)Window).ActiveTool as PullTool;
             if (tool != null) {
-                if (num > 2 && tool.Options.RotationalBlend) {
+                if (sectionCount > 2 && tool.Options.RotationalBlend) {
                     // Render loft from calculated body
                     for (int j = 0; loftSet.RenderGuides != null && j < loftSet.RenderGuides.Count; j++) {
                         Pair<ITrimmedCurve, int> curveIndexPair = loftSet.RenderGuides[j];
