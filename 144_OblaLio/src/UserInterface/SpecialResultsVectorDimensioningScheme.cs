@@ -144,7 +144,7 @@ namespace OblaLio.UserInterface
                 ILine line = null;
                 // Only rotating-wall conditions use the face's axis of revolution; when the face
                 // has no such axis, the inward normal is used instead.
-                bool flag = dimensionSchemeType == BoundaryConditionType.RotatingWallBc && FaceGeometry.TryGetAxisOfRevolution(modelerFace, out line);
+                bool rotatingWallAxis = dimensionSchemeType == BoundaryConditionType.RotatingWallBc && FaceGeometry.TryGetAxisOfRevolution(modelerFace, out line);
                 if (currentVector.HasValue)
                 {
                     vector = currentVector.Value;
@@ -153,7 +153,7 @@ namespace OblaLio.UserInterface
                 {
                     vector = Vector.Zero;
                 }
-                else if (flag)
+                else if (rotatingWallAxis)
                 {
                     vector = line.Direction * magnitude;
                 }
@@ -166,7 +166,7 @@ namespace OblaLio.UserInterface
                 // For a rotating wall with several selected items, the callout sits at the centre
                 // of the combined selection box instead of the midpoint of this one face.
                 origin = (((dimensionSchemeType == BoundaryConditionType.RotatingWallBc && collection.Count > 1) ? box.Center : FaceGeometry.MidPoint(modelerFace)));
-                if (flag && (dimensionSchemeType != BoundaryConditionType.RotatingWallBc || collection.Count == 1))
+                if (rotatingWallAxis && (dimensionSchemeType != BoundaryConditionType.RotatingWallBc || collection.Count == 1))
                 {
                     // Snapping the origin onto the axis keeps a single rotating face's callout on
                     // its axis of rotation.
@@ -252,7 +252,7 @@ namespace OblaLio.UserInterface
                 return;
             }
             Vector oldValue = vector;
-            double num = magnitude;
+            double newMagnitude = magnitude;
             double x = vector.X;
             double y = vector.Y;
             double z = vector.Z;
@@ -278,22 +278,22 @@ namespace OblaLio.UserInterface
             {
                 if (e.FieldIndex == 0)
                 {
-                    num = e.NewValue;
+                    newMagnitude = e.NewValue;
                 }
                 // Direction fallback order: the current vector, then the condition's stored
                 // direction, then defaultVector, then the last non-zero vector. Setting a
                 // magnitude on a zero vector therefore still gives a direction.
                 if (!vector.Direction.IsZero)
                 {
-                    vector = num * oldValue.Direction;
+                    vector = newMagnitude * oldValue.Direction;
                 }
                 else if (NominalHelper.IsAlive(bc) && bc.VectorDirection.HasValue)
                 {
-                    vector = num * bc.VectorDirection.Value;
+                    vector = newMagnitude * bc.VectorDirection.Value;
                 }
                 else
                 {
-                    vector = num * (defaultVector.Direction.IsZero ? lastNoneZeroVector.Direction : defaultVector.Direction);
+                    vector = newMagnitude * (defaultVector.Direction.IsZero ? lastNoneZeroVector.Direction : defaultVector.Direction);
                 }
             }
             EditResult = e.Result;
