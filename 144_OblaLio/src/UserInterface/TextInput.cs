@@ -615,7 +615,7 @@ namespace OblaLio.UserInterface
 
 		protected override void ValueChanged(string valueString)
 		{
-			bool flag = true;
+			bool changed = true;
 			// For string inputs, the text is stored as is. Any number parsed from it becomes
 			// cachedValue, range errors are not caught here, and the parent is notified only
 			// through Refresh.
@@ -641,7 +641,7 @@ namespace OblaLio.UserInterface
 					this.ErrorLabelItem.Tooltip = string.Empty;
 					// Listeners are told only when the value moves beyond the tolerance. If
 					// parsing fails or throws, flag stays true, so listeners are still notified.
-					flag = !Accuracy.EqualDoubles(this.cachedValue, d);
+					changed = !Accuracy.EqualDoubles(this.cachedValue, d);
 					this.cachedValue = d;
 					this.isCleared = false;
 					// Reformats the text to its canonical form and moves the slider to match.
@@ -655,7 +655,7 @@ namespace OblaLio.UserInterface
 				this.ErrorLabelItem.Tooltip = ex.Message;
 				this.Parent.Refresh();
 			}
-			if (flag)
+			if (changed)
 			{
 				this.NotifyOnValueChanged();
 			}
@@ -898,8 +898,8 @@ namespace OblaLio.UserInterface
                     // centre.
                     int left = cursorPos.X < this.initialWindowRect.Left ? cursorPos.X : this.initialWindowRect.Left;
                     int width = cursorPos.X > this.initialWindowRect.Right ? cursorPos.X : this.initialWindowRect.Right;
-                    int num = width - left;
-                    UnsafeNativeMethods.SetWindowPos(this.Handle, System.IntPtr.Zero, left, this.initialWindowRect.Top, num, this.initialWindowRect.Height, 80U);
+                    int newWidth = width - left;
+                    UnsafeNativeMethods.SetWindowPos(this.Handle, System.IntPtr.Zero, left, this.initialWindowRect.Top, newWidth, this.initialWindowRect.Height, 80U);
                 }
                 this.Refresh();
                 this.delta = cursorPos.X - (this.initialWindowRect.Left + this.initialWindowRect.Width / 2);
