@@ -442,13 +442,13 @@ namespace OblaLio.UserInterface
             {
                 //if this case, the source/target is empty, and is invalid to compute the deviation
                 //we need to disable all the buttons, text box items and e.t.c
-                bool flag = true;
+                bool enabled = true;
                 // Only a non-empty data set with no source turns the boxes off. Empty data leaves
-                // flag true, so the boxes stay enabled.
+                // enabled true, so the boxes stay enabled.
                 if (!data.IsEmpty && data.Source == null)
-                    flag = false;
-                sampleLengthTextBoxItem.Enabled = flag;
-                samplePercentageTextBoxItem.Enabled = flag;
+                    enabled = false;
+                sampleLengthTextBoxItem.Enabled = enabled;
+                samplePercentageTextBoxItem.Enabled = enabled;
                 // Written as !(x > 0) so that a zero, negative or NaN diameter all stop here. This
                 // guards the division in the Percentage branch.
                 if (!(data.SourceDiameter > 0d))
