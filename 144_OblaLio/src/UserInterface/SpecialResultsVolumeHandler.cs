@@ -250,16 +250,16 @@ namespace OblaLio.UserInterface
 			{
 				if (!loop.IsOuter)
 				{
-					bool flag = false;
+					bool hasLoopEdge = false;
 					foreach (IEdge edge in loop.Edges)
 					{
 						if (SpecialResultsVolumeHandler.IsLoopEdge(masterFace, edge))
 						{
 							edges.Add(edge);
-							flag = true;
+							hasLoopEdge = true;
 						}
 					}
-					if (flag)
+					if (hasLoopEdge)
 						++count;
 				}
 			}
@@ -740,16 +740,16 @@ namespace OblaLio.UserInterface
 			{
 				if (evaluation is INominalFace nomFace)
 				{
-					bool flag = true;
+					bool isNewPort = true;
 					foreach (Port port in this.ports)
 					{
 						if (((object) port.NomFace).Equals((object) nomFace))
 						{
-							flag = false;
+							isNewPort = false;
 							break;
 						}
 					}
-					if (flag)
+					if (isNewPort)
 						newFaces.Add(nomFace);
 				}
 			}
