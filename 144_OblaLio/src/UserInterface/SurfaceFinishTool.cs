@@ -129,24 +129,24 @@ namespace OblaLio.UserInterface
 				return;
 			}
 			IEvaluatedAnnotationFrame frame = null;
-			bool flag = true;
+			bool useLeaders = true;
 			IDerivedPointGeometry newDerivedPoint = GetNewDerivedPoint();
-			List<IDerivedPointGeometry> list = new List<IDerivedPointGeometry>(derivedGeometries);
+			List<IDerivedPointGeometry> points = new List<IDerivedPointGeometry>(derivedGeometries);
 			if (newDerivedPoint != null)
 			{
-				list.Add(newDerivedPoint);
+				points.Add(newDerivedPoint);
 			}
 			// With exactly one point, a non-free preselection point anchors the symbol to that
 			// geometry and no leader points are passed; otherwise a free frame at the cursor uses
 			// all points as leaders.
-			if (list.Count == 1)
+			if (points.Count == 1)
 			{
 				SelectionPoint preselectionPoint = base.Window.RootContext.PreselectionPoint;
 				IDerivedPointGeometry derivedPointGeometry = DerivedPointGeometryFactory.TryCreatePointGeometry(preselectionPoint.Target, preselectionPoint.RefinedPoint);
 				if (derivedPointGeometry != null && !(derivedPointGeometry is FreePoint))
 				{
 					frame = new OblaLio.Annotations.AnnotationOnDatumAndGeometryFrame(planarEvaluation, derivedPointGeometry, Frame.World);
-					flag = false;
+					useLeaders = false;
 				}
 			}
 			if (frame == null)
@@ -155,7 +155,7 @@ namespace OblaLio.UserInterface
 				planarEvaluation.Plane.TryGetPointInPlane(cursorRay.Ray, out var point);
 				frame = AnnotationFrameFactory.CreateFreeFrame(planarEvaluation, point);
 			}
-			command = new CreateSurfaceFinishCommand(base.Window, planarEvaluation, flag ? (ICollection<IDerivedPointGeometry>)list : EmptyCollection<IDerivedPointGeometry>.Default, frame, allowance);
+			command = new CreateSurfaceFinishCommand(base.Window, planarEvaluation, useLeaders ? (ICollection<IDerivedPointGeometry>)points : EmptyCollection<IDerivedPointGeometry>.Default, frame, allowance);
 			Session.Current.ApplyCommand(command);
 		}
 
@@ -194,7 +194,7 @@ namespace OblaLio.UserInterface
 		private IDerivedPointGeometry GetNewDerivedPoint()
 		{
 			SelectionPoint preselectionPoint = base.Window.RootContext.PreselectionPoint;
-			bool flag = false;
+			bool alreadyPicked = false;
 			IDerivedPointGeometry derivedPointGeometry = DerivedPointGeometryFactory.TryCreatePointGeometry(preselectionPoint.Target, preselectionPoint.RefinedPoint);
 			if (derivedPointGeometry != null && !(derivedPointGeometry is FreePoint))
 			{
@@ -204,11 +204,11 @@ namespace OblaLio.UserInterface
 					// the same geometry is never added twice.
 					if (derivedGeometries[i].Determinants(preselectionPoint.Target.Context).Contains(preselectionPoint.Target))
 					{
-						flag = true;
+						alreadyPicked = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!alreadyPicked)
 				{
 					return derivedPointGeometry;
 				}
