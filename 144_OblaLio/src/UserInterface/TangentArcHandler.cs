@@ -235,13 +235,13 @@ namespace OblaLio.UserInterface
                     Direction direction = (this.EndVertex - this.StartVertex).Direction;
                     if (!direction.IsZero)
                     {
-                        double num = Vector.Dot(direction, this.GetTangentDir());
+                        double alongTangent = Vector.Dot(direction, this.GetTangentDir());
                         // Tolerant zero test, so small jitter across the normal does not choose a
                         // side.
-                        if (Accuracy.LengthIsZero(num))
+                        if (Accuracy.LengthIsZero(alongTangent))
                             this.reversalSign = 0;
                         else
-                            this.reversalSign = Accuracy.LengthIsNegative(num) ? -1 : 1;
+                            this.reversalSign = Accuracy.LengthIsNegative(alongTangent) ? -1 : 1;
                     }
                     InitializeCreationDimensionsWithDefault();
                 }
@@ -603,8 +603,8 @@ namespace OblaLio.UserInterface
                 Point3D point = hasCurve.ProjectPoint(cursorPoint).Point;
                 if (point == this.handler.StartVertex)
                 {
-                    double num = hasCurve.ProjectPoint(point).Param;
-                    point = hasCurve.Evaluate(num + Math.PI).Point;
+                    double param = hasCurve.ProjectPoint(point).Param;
+                    point = hasCurve.Evaluate(param + Math.PI).Point;
                 }
                 return point;
             }
