@@ -71,12 +71,12 @@ namespace OblaLio.Commands
                   // Moves the chosen folder to the front so later searches try it first. When it
                   // is already at index 0 nothing changes; when it is absent (-1) it is only
                   // inserted.
-                  int num = folders.IndexOf(directoryName);
-                  if (num > 0)
+                  int folderIndex = folders.IndexOf(directoryName);
+                  if (folderIndex > 0)
                   {
-                    folders.RemoveAt(num);
+                    folders.RemoveAt(folderIndex);
                   }
-                  if (num != 0)
+                  if (folderIndex != 0)
                   {
                     folders.Insert(0, directoryName);
                   }
