@@ -71,17 +71,17 @@ namespace OblaLio.Commands
 			{
 				return false;
 			}
-			int num = 0;
+			int noteCount = 0;
 			foreach (INote item in list)
 			{
 				// Table notes count only for a nonzero limit value; a selection of only table
 				// notes with zero leaves the command disabled.
 				if (!(item is ITableNote) || textToFit != 0)
 				{
-					num++;
+					noteCount++;
 				}
 			}
-			return num > 0;
+			return noteCount > 0;
 		}
 
 		public SetTextBoundingBoxLimitsCommand(BBoxLimits textToFit, string commandName)
