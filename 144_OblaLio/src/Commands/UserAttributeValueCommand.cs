@@ -94,10 +94,10 @@ namespace OblaLio.Commands
             }
             if (type == typeof(bool))
             {
-                bool flag;
-                if (!bool.TryParse(text, out flag))
+                bool boolValue;
+                if (!bool.TryParse(text, out boolValue))
                     return false;
-                value = flag;
+                value = boolValue;
                 return true;
             }
             if (type == typeof(DateTime))
