@@ -157,8 +157,8 @@ namespace OblaLio.Disco.Handles
 			pixelSize = render.GetPixelSize(point);
 			bool isHandleSelected = IsHandleSelected;
 			bool isHandleEnabled = IsHandleEnabled;
-			double num = TranslateHandle.GetLineLength(length, render, pixelSize, DefaultLineChainScale) * SpecialResultsHandleHelper.OverallScale;
-			Point3D point2 = point + num * 0.6 * direction;
+			double lineLength = TranslateHandle.GetLineLength(length, render, pixelSize, DefaultLineChainScale) * SpecialResultsHandleHelper.OverallScale;
+			Point3D point2 = point + lineLength * 0.6 * direction;
 			hitRadius = 0.05 * TranslateHandle.GetLineLength(length, render, pixelSize, scale) * SpecialResultsHandleHelper.OverallScale;
 			if (Accuracy.EqualDoubles(hitRadius.Value, 0.0))
 			{
