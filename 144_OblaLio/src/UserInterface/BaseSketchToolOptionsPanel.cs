@@ -219,10 +219,10 @@ namespace OblaLio.UserInterface
                 uiCommand.Checked = (activeWindow != null) ? activeWindow.MeshSectionManager.FitAutoMerge : false;
                 // Auto-merge can be changed only while curve fitting is on, and never without an
                 // active window.
-                bool flag = false;
+                bool fitCurves = false;
                 if (activeWindow != null)
-                    flag = activeWindow.MeshSectionManager.EnableFitCurves;
-                uiCommand.Enabled = flag;
+                    fitCurves = activeWindow.MeshSectionManager.EnableFitCurves;
+                uiCommand.Enabled = fitCurves;
             }
 
             protected override string HeaderText
