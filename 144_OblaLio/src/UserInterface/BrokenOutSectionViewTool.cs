@@ -627,14 +627,14 @@ namespace OblaLio.UserInterface
         /// </summary>
         public void MenuOpening(MenuEventArgs e)
         {
-            int num = 0;
+            int menuIndex = 0;
             if (!this.SplineHandler.IsEnabled)
             {
                 return;
             }
 
-            e.InsertMenuItem(num++, "EndSpline");
-            e.InsertMenuSeparator(num++);
+            e.InsertMenuItem(menuIndex++, "EndSpline");
+            e.InsertMenuSeparator(menuIndex++);
         }
 
         /// <summary>
