@@ -219,14 +219,14 @@ namespace OblaLio.UserInterface
                                             // The four projected corners run from top-left to
                                             // top-right, bottom-right, and bottom-left, so the
                                             // order must stay fixed for the position test.
-                                            bool flag = DimensionUIHelper.GetCylinderTicTacToe(new Point3D[4]
+                                            bool offMiddle = DimensionUIHelper.GetCylinderTicTacToe(new Point3D[4]
                                             {
                 iplane.ProjectPoint(box.GetCorner2D(BoxSide.Negative, BoxSide.Positive)).Point,
                 iplane.ProjectPoint(box.GetCorner2D(BoxSide.Positive, BoxSide.Positive)).Point,
                 iplane.ProjectPoint(box.GetCorner2D(BoxSide.Positive, BoxSide.Negative)).Point,
                 iplane.ProjectPoint(box.GetCorner2D(BoxSide.Negative, BoxSide.Negative)).Point
                                             }, cursorPosition, cylinder.Axis.Direction) != DimensionUIHelper.CursorCylinderPosition.Middle;
-                                            if (flag)
+                                            if (offMiddle)
                                             {
                                                 CircleOfCylinder source = new CircleOfCylinder(ifaceGeometry, new ResolutionInstruction?());
                                                 // The circle and axis geometries are built from
