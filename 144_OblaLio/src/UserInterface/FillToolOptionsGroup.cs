@@ -324,19 +324,19 @@ namespace OblaLio.UserInterface
 		{
 			while (true)
 			{
-				double num = 0.0;
+				double scaleFactor = 0.0;
 				if (uVScaleDropSlider.Value > 0)
 				{
 					// Positive values shrink and negative values grow the scale, and the factor
 					// stays above zero. Example: +200 gives 1/(1+1) = 0.5, -200 gives 1+1 = 2.0,
 					// and 0 gives 1.0.
-					num = 1.0 / (1.0 + (double)uVScaleDropSlider.Value / 200.0);
+					scaleFactor = 1.0 / (1.0 + (double)uVScaleDropSlider.Value / 200.0);
 				}
 				else
 				{
-					num = 1.0 - (double)uVScaleDropSlider.Value / 200.0;
+					scaleFactor = 1.0 - (double)uVScaleDropSlider.Value / 200.0;
 				}
-				UVscale = (float)(uvScale * num);
+				UVscale = (float)(uvScale * scaleFactor);
 				tool.ToolUVscale = UVscale;
 				window.UpdateScenes();
 				break;
