@@ -82,7 +82,7 @@ namespace OblaLio.UserInterface
             IDynamicToolOptionsPanelGroup dynamicToolOptionsPanelGroup = expendedOption.CreateGroup(true);
             // Running index handed to each created control; the four colour and percent inputs
             // take 0 through 3 in creation order.
-            int num = 0;
+            int controlIndex = 0;
             IOptionGroup setOptionsContainer = dynamicToolOptionsPanelGroup.CreateItemContainer(OptionGroupOrientation.Vertical, false);
             Collection<UICommand> collection = new Collection<UICommand>
             {
@@ -101,13 +101,13 @@ namespace OblaLio.UserInterface
             IOptionGroup subOptionsContainer = dynamicToolOptionsPanelGroup.CreateIndentedContainer(dynamicToolOptionsPanelGroup.CreateCheckBox(this.hudAnalysisDeviationToolTargetTransparent.CommandName, false)); 
             optionGroup.SubItems.AddRange(new IOption[]{ item, item2, subOptionsContainer });
             IOptionGroup optionGroup2 = dynamicToolOptionsPanelGroup.CreateItemContainer(OptionGroupOrientation.Vertical, false);
-            this.hudInsideColor = dynamicToolOptionsPanelGroup.CreateColorDropdown(optionGroup2.SubItems, () => Properties.Resources.AnalysisDeviationToolInsideColorLabel, tool, num++, null);
+            this.hudInsideColor = dynamicToolOptionsPanelGroup.CreateColorDropdown(optionGroup2.SubItems, () => Properties.Resources.AnalysisDeviationToolInsideColorLabel, tool, controlIndex++, null);
             hudInsideColor.OverlayHelpId = "AnalysisDeviationToolInsideDistance";
-            this.hudOutsideColor = dynamicToolOptionsPanelGroup.CreateColorDropdown(optionGroup2.SubItems, () => Properties.Resources.AnalysisDeviationToolOutsideColorLabel, tool, num++, null);
+            this.hudOutsideColor = dynamicToolOptionsPanelGroup.CreateColorDropdown(optionGroup2.SubItems, () => Properties.Resources.AnalysisDeviationToolOutsideColorLabel, tool, controlIndex++, null);
             hudOutsideColor.OverlayHelpId = "AnalysisDeviationToolOutsideDistance";
-            this.hudToleranceColor = dynamicToolOptionsPanelGroup.CreateColorDropdown(optionGroup2.SubItems, () => Properties.Resources.AnalysisDeviationToolTolerantColorLabel, tool, num++, null);
+            this.hudToleranceColor = dynamicToolOptionsPanelGroup.CreateColorDropdown(optionGroup2.SubItems, () => Properties.Resources.AnalysisDeviationToolTolerantColorLabel, tool, controlIndex++, null);
             hudToleranceColor.OverlayHelpId = "AnalysisDeviationToolWithinTolerance";
-            this.hudTransitionPercentInput = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup2.SubItems, OptionValueType.Percentage, () => Properties.Resources.AnalysisDeviationToolTransitionPercentLabel, this.tool, num++, 0, true, true, null, null);
+            this.hudTransitionPercentInput = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup2.SubItems, OptionValueType.Percentage, () => Properties.Resources.AnalysisDeviationToolTransitionPercentLabel, this.tool, controlIndex++, 0, true, true, null, null);
             hudTransitionPercentInput.OverlayHelpId = "AnalysisDeviationToolTransition";
             // Transition is a fraction, so 0.0 to 1.0 spans 0% to 100% in the percentage field.
             this.hudTransitionPercentInput.MinimumValue = new double?(0.0);
