@@ -66,18 +66,18 @@ namespace OblaLio.UserInterface
             IDynamicToolOptionsPanelGroup dynamicToolOptionsPanelGroup = primaryOptionsPanel.CreateGroup(true);
             IOptionGroup optionGroup = dynamicToolOptionsPanelGroup.CreateItemContainer(OptionGroupOrientation.Vertical, false);
             // Indices start at 3, which follows the 0 to 3 used by the expanded options group.
-            int num = 3;
+            int controlIndex = 3;
             optionGroup.SubItems.Add(dynamicToolOptionsPanelGroup.CreateButton("AnalysisDeviationToolTargetSwap", OptionButtonStyle.ImageAndText, null));
             this.hudInsideDeviationInput = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup.SubItems, OptionValueType.Length, 
                                             () => Properties.Resources.AnalysisDeviationToolMaxInsideDeviationLabel, 
-                                            this.tool, num++, 0, false, false, null, null);
+                                            this.tool, controlIndex++, 0, false, false, null, null);
             // Maximum deviations are results to display, so they are both read-only and disabled.
             this.hudInsideDeviationInput.ReadOnly = true;
             this.hudInsideDeviationInput.Enabled = false;
             this.hudInsideDeviationInput.OverlayHelpId = "AnalysisDeviationToolMaxInside";
             this.hudOutsideDeviationInput = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup.SubItems, OptionValueType.Length, 
                                             () => Properties.Resources.AnalysisDeviationToolMaxOutsideDeviationLabel, 
-                                            this.tool, num++, 0, false, false, null, null);
+                                            this.tool, controlIndex++, 0, false, false, null, null);
             this.hudOutsideDeviationInput.ReadOnly = true;
             this.hudOutsideDeviationInput.Enabled = false;
             this.hudOutsideDeviationInput.OverlayHelpId = "AnalysisDeviationToolMaxOutside";
@@ -85,9 +85,9 @@ namespace OblaLio.UserInterface
             IOptionGroup optionGroup2 = base.CreateItemContainer(OptionGroupOrientation.Horizontal, false);
             this.hudDeviationToleranceInput = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup2.SubItems, OptionValueType.Range,
                                             () => Properties.Resources.AnalysisDeviationToolToleranceLabel,
-                                            this.tool, num++, 0, false, false, null, null);
+                                            this.tool, controlIndex++, 0, false, false, null, null);
             this.hudDeviationToleranceInput.OverlayHelpId = "AnalysisDeviationToolTolerance";
-            this.hudToleranceSlider = dynamicToolOptionsPanelGroup.CreateSliderDropdownButton(this.tool, num++, null, 8, false);
+            this.hudToleranceSlider = dynamicToolOptionsPanelGroup.CreateSliderDropdownButton(this.tool, controlIndex++, null, 8, false);
             optionGroup2.SubItems.Add(this.hudToleranceSlider);
             dynamicToolOptionsPanelGroup.SubItems.AddRange(new IOption[]
             {
