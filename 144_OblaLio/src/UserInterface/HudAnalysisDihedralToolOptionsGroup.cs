@@ -54,13 +54,13 @@ namespace OblaLio.UserInterface
         {
             IDynamicToolOptionsPanelGroup dynamicToolOptionsPanelGroup = extendedOption.CreateGroup(true);
             IOptionGroup setOptionsContainer = dynamicToolOptionsPanelGroup.CreateItemContainer(OptionGroupOrientation.Vertical, false);
-            int num = 0;
-            this.hudCurveColor = dynamicToolOptionsPanelGroup.CreateColorDropdown(setOptionsContainer.SubItems, () => Properties.Resources.AnalysisDihedralToolColorLabel, this.tool, num++, null);
+            int controlIndex = 0;
+            this.hudCurveColor = dynamicToolOptionsPanelGroup.CreateColorDropdown(setOptionsContainer.SubItems, () => Properties.Resources.AnalysisDihedralToolColorLabel, this.tool, controlIndex++, null);
             // Starts with Color.Empty and not a chosen colour.
             this.hudCurveColor.Value = Color.Empty;
             this.hudCurveColor.OverlayHelpId = "AnalysisDihedralToolColor";
             setOptionsContainer.SubItems.Add(dynamicToolOptionsPanelGroup.CreateLabel(() => Properties.Resources.AnalysisDihedralToolScaleLabel));
-            this.hudCurveScale = dynamicToolOptionsPanelGroup.CreateSlider(this.tool, num++);
+            this.hudCurveScale = dynamicToolOptionsPanelGroup.CreateSlider(this.tool, controlIndex++);
             this.hudCurveScale.Minimum = 0;
             this.hudCurveScale.Maximum = 100;
             // Scale 50 maps to a factor of 1.0 in EdgeDihedralScale; density 70 maps to 16 in
@@ -69,7 +69,7 @@ namespace OblaLio.UserInterface
             this.hudCurveScale.OverlayHelpId = "AnalysisDihedralToolScale";
             setOptionsContainer.SubItems.Add(this.hudCurveScale);
             setOptionsContainer.SubItems.Add(dynamicToolOptionsPanelGroup.CreateLabel(() => Properties.Resources.AnalysisDihedralToolDensityLabel));
-            this.hudCurveDensity = dynamicToolOptionsPanelGroup.CreateSlider(this.tool, num++);
+            this.hudCurveDensity = dynamicToolOptionsPanelGroup.CreateSlider(this.tool, controlIndex++);
             this.hudCurveDensity.Minimum = 0;
             this.hudCurveDensity.Maximum = 100;
             this.hudCurveDensity.Value = 70;
