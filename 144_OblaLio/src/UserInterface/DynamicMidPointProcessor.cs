@@ -79,7 +79,7 @@ namespace OblaLio.UserInterface
             if (trimmedCurve.Curve is IPointCurve)
                 return;
             List<double> lstDynamicIntersectionParam = new List<double>();
-            bool flag;
+            bool firstSegment;
             // Relationship parameters are cached per sketch curve on the first call, so later
             // calls reuse them without asking the drag context again. Intersections with
             // snap-provider curves below are not cached and are recomputed on every call. Nothing
@@ -150,7 +150,7 @@ namespace OblaLio.UserInterface
             // dynamicMidPointSnapProviders, so providers from an earlier call stay in place.
             if (CollectionHelper.IsEmpty(lstDynamicIntersectionParam))
                 return;
-            flag = true;
+            firstSegment = true;
             lstDynamicIntersectionParam.Add(trimmedCurve.Interval.Start);
             lstDynamicIntersectionParam.Add(trimmedCurve.Interval.End);
             // Parameters arrive unordered from two sources, and segments are built from
@@ -171,10 +171,10 @@ namespace OblaLio.UserInterface
                     midPointProvider.SnapObject = sketchCurve;
                     // The shared list is cleared only once the first real segment exists, so a
                     // call that yields no segment leaves the previous providers intact.
-                    if (flag)
+                    if (firstSegment)
                     {
                         dynamicMidPointSnapProviders.Clear();
-                        flag = false;
+                        firstSegment = false;
                     }
                     dynamicMidPointSnapProviders.Add(midPointProvider);
                 }
