@@ -525,7 +525,7 @@ namespace OblaLio.UserInterface
             IList<double> vertices = null;
             IList<IList<int>> indices = null;
 
-            var flag = false;
+            var filled = false;
             // The progress length is an estimate of twelve steps per loop; with no usable loops it
             // is zero.
             var trackerTaskLength = 12 * edges.Count;
@@ -563,10 +563,10 @@ namespace OblaLio.UserInterface
             {
                 // The last two flags select capping and separate filling; vertices and indices are
                 // only filled in when the call returns true.
-                flag = connectiviteMesh.FillHoles2A(edges, geometryList, fillOption1 == MeshBodyHelper.FillOption1.Cap, fillOption2 != MeshBodyHelper.FillOption2.Together, ref vertices, ref indices, progresstask);
+                filled = connectiviteMesh.FillHoles2A(edges, geometryList, fillOption1 == MeshBodyHelper.FillOption1.Cap, fillOption2 != MeshBodyHelper.FillOption2.Together, ref vertices, ref indices, progresstask);
             }
 
-            if(!flag)
+            if(!filled)
             {
                 return;
             }
