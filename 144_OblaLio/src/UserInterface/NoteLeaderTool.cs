@@ -373,7 +373,7 @@ namespace OblaLio.UserInterface
           return;
         if (!(parent.CalculateDisplay() is ILinearDimensionDisplay display) || !display.IsValid)
           return;
-        int num = index;
+        int insertIndex = index;
         foreach (Point3D location in jogLocations)
         {
           Vector jogVector;
@@ -381,10 +381,10 @@ namespace OblaLio.UserInterface
           // already inserted are kept.
           if (!AnnotationGeometryHelper.TryGetExtensionJogVector(curveHandle.IsStartExtension, display, location, out jogVector))
             break;
-          // Jogs go in before the hit segment's end vertex, and num advances so that a second jog
+          // Jogs go in before the hit segment's end vertex, and insertIndex advances so that a second jog
           // follows the first.
-          parent.InsertJogVector(curveHandle.IsStartExtension, num - 1, jogVector);
-          ++num;
+          parent.InsertJogVector(curveHandle.IsStartExtension, insertIndex - 1, jogVector);
+          ++insertIndex;
         }
       }), OblaLio.Properties.Resources.AddDimJogPoint);
     }
