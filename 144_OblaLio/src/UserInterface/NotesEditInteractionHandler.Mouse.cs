@@ -405,7 +405,7 @@ namespace OblaLio.UserInterface
                             RemoveAllSelectedNotes();
                             foreach (INote note in list)
                             {
-                                bool flag = false;
+                                bool hasAlignedParagraph = false;
                                 if (!note.IsDeleted &&
                                     note.CircularTextType != CircularTextType.None)
                                 {
@@ -413,13 +413,13 @@ namespace OblaLio.UserInterface
                                     {
                                         if (paragraph.Properties.TextAlign != TextAlignType.None)
                                         {
-                                            flag = true;
+                                            hasAlignedParagraph = true;
                                             note.Update();
                                             break;
                                         }
                                     }
                                 }
-                                if (flag)
+                                if (hasAlignedParagraph)
                                     UpdateScene();
                             }
                         }
