@@ -110,7 +110,7 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            bool flag = true;
+            bool isReplace = true;
 
             // In the primary bucket a picked mesh point is replaced by its parent, so primary
             // selection holds whole objects. Secondary selection keeps the raw picks, points
@@ -130,13 +130,13 @@ namespace OblaLio.UserInterface
                     }
                 }
                 // Ctrl and shift modifiers decide how the new picks combine with the existing
-                // selection. The out flag is not read afterwards.
+                // selection. The out isReplace is not read afterwards.
                 Window.RootContext.SelectionPoints = MergeSelection(
                     Window.RootContext.SelectionPoints,
                     selectionList,
                     ctrlSelection,
                     shiftSelection,
-                    out flag);
+                    out isReplace);
                 return;
             }
             Window.RootContext.SecondarySelectionPoints = MergeSelection(
@@ -144,7 +144,7 @@ namespace OblaLio.UserInterface
                 pickboxSelection,
                 ctrlSelection,
                 shiftSelection,
-                out flag);
+                out isReplace);
             return;
         }
     }
