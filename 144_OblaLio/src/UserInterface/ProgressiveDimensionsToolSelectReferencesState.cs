@@ -167,18 +167,18 @@ namespace OblaLio.UserInterface
         {
             while (true)
             {
-                bool flag = false;
+                bool completed = false;
                 this.manager.SetActivePartRootPart();
                 // The command is applied again without the cache so the committed result comes
                 // from freshly computed candidates.
                 if (this.ApplyCommand(false))
                 {
-                    flag = this.Window.Session.CompleteCommand(false, false);
-                    if (flag)
+                    completed = this.Window.Session.CompleteCommand(false, false);
+                    if (completed)
                         this.manager.Tool.FireOnPropertiesChanged();
                 }
                 this.manager.RestoreActivePart();
-                return flag;
+                return completed;
             }
         }
 
