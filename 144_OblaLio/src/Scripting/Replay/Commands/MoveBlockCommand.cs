@@ -182,7 +182,7 @@ namespace OblaLio.Scripting.Replay.Commands
             {
                 return;
             }
-            bool flag = false;
+            bool undo = false;
             if (blocks.Any((IFeatureTrackBlockViewModel b) => b.State != UndoState.Undone))
             {
                 IFeatureTrackBlockViewModel firstActive = blocks.First((IFeatureTrackBlockViewModel b) => b.State != UndoState.Undone);
@@ -193,9 +193,9 @@ namespace OblaLio.Scripting.Replay.Commands
                 if (featureTrackBlockViewModel == null)
                     return;
 
-                flag = true;
+                undo = true;
                 // Undoing both the source position and the target back to a common root is what
-                // lets the move apply cleanly; the flag is passed to the command as its undo
+                // lets the move apply cleanly; undo is passed to the command as its undo
                 // setting.
                 InsertBlockCommand.UndoToRoot(featureTrackBlockViewModel, manager, true, featureTrackBlockViewModel == blocks.First<IFeatureTrackBlockViewModel>()?.Parent);
                 InsertBlockCommand.UndoToRoot(toItem, manager, true, prepend);
@@ -204,7 +204,7 @@ namespace OblaLio.Scripting.Replay.Commands
             // blocks still being moved.
             ReplayMoveAction.Instance.Record(prepend, toItem.JournalId, blocks.Select(b => b.JournalId).ToArray());
             IFeatureTrackBlockContext featureTrackContext = Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackContext;
-            MoveBlockCommand moveBlockCommand = new MoveBlockCommand(blocks, toItem, prepend, flag, manager, featureTrackContext);
+            MoveBlockCommand moveBlockCommand = new MoveBlockCommand(blocks, toItem, prepend, undo, manager, featureTrackContext);
             Session.Current.ExecuteCommand(moveBlockCommand);
         }
     }
