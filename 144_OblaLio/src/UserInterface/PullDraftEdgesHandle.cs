@@ -48,7 +48,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         private PullDraftHandleReference ComputeHandlePosition(Direction draftRefDir, ICollection<INominalFace> facesToDraft, ICollection<INominalEdge> anchorEdges)
         {
-            double num = 0.0;
+            double longestLength = 0.0;
             this.longNomEdge = null;
             List<INominalEdge> nominalEdgeList = new List<INominalEdge>();
             foreach (INominalEdge nomEdge in anchorEdges)
@@ -64,9 +64,9 @@ namespace OblaLio.UserInterface
                         double length = ((ITrimmedCurve)edge).Length;
                         // Strict comparison keeps the first edge found among edges of equal
                         // length.
-                        if (length > num)
+                        if (length > longestLength)
                         {
-                            num = length;
+                            longestLength = length;
                             this.longNomEdge = nomEdge;
                         }
                     }
