@@ -850,12 +850,12 @@ namespace OblaLio.UserInterface
 
 		public override bool MouseMoved(Geometry.ILine cursorRay)
 		{
-			bool flag = base.MouseMoved(cursorRay);
+			bool handled = base.MouseMoved(cursorRay);
 			if (ChamferDimension != null)
 			{
 				ShowChamferDimension(true);
 			}
-			return flag;
+			return handled;
 		}
 
 		private NoLineDimension ChamferDimension
@@ -964,9 +964,9 @@ namespace OblaLio.UserInterface
 
 		public override bool OnEdited(params double[] values)
 		{
-			bool flag = base.OnEdited(values);
+			bool edited = base.OnEdited(values);
 			SenderName = null;
-			return flag;
+			return edited;
 		}
 
 		public override Point3D GetTargetPointForRuller()
