@@ -249,11 +249,11 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                double num = this.Height * this.HeightToAngleRatio;
-                num = ToolHelper.Snap(this.CurrentContext, num, DimensionValueType.Angle);
+                double angle = this.Height * this.HeightToAngleRatio;
+                angle = ToolHelper.Snap(this.CurrentContext, angle, DimensionValueType.Angle);
                 if (!this.Tool.Options.HelixRightHanded)
-                    return -num;
-                return num;
+                    return -angle;
+                return angle;
             }
         }
 
