@@ -95,7 +95,7 @@ namespace OblaLio.UserInterface
       using (new SetPartition(Partition.Display))
       {
         ICollection<IHasCurve> geometry = (ICollection<IHasCurve>)null;
-        bool flag = false;
+        bool tookLocked = false;
         // check if any dimension is locked
         foreach (SketchDimension dimension in Walk.Filter<SketchDimension>(this.Parent.UIObjects))
         {
@@ -103,10 +103,10 @@ namespace OblaLio.UserInterface
           // unlocked one can no longer replace it, but a later locked one still can. Dimensions
           // coincident with this one are skipped, because their sets would overlap rather than
           // intersect.
-          if (dimension != this && !dimension.Geometry.CoincidentWith(this.Geometry) && (!flag || dimension.IsLocked))
+          if (dimension != this && !dimension.Geometry.CoincidentWith(this.Geometry) && (!tookLocked || dimension.IsLocked))
           {
             geometry = ((IEnumerable<IHasGeometry>)dimension.Geometry.GetSolutionSet(this.handler.SectionPlane, dimension.Value)).   OfType<IHasCurve>().   ToArray<IHasCurve>();
-            flag = dimension.IsLocked;
+            tookLocked = dimension.IsLocked;
             // Every other dimension that is used gives up its lock here, so the new value becomes
             // the one that constrains the point.
             dimension.isLocked = false;
