@@ -462,23 +462,23 @@ namespace OblaLio.UserInterface
       {
         Set<ITrimmedCurve> innerLines = new Set<ITrimmedCurve>();
         Set<ITrimmedCurve> outerLines = new Set<ITrimmedCurve>();
-        bool flag;
+        bool computed;
         // With one face, both the inner and outer output are the same set, so every line lands in
         // innerLines.
         if (modelerFace != face)
         {
-          flag = BendUpSheetMetalCommand.ComputeOffsetLines(masterFace.Parent,
+          computed = BendUpSheetMetalCommand.ComputeOffsetLines(masterFace.Parent,
             CollectionHelper.Create<IFace>(new IFace[] { modelerFace, face }), masterCurve, line1, line2,
             transformFromMaster, (ICollection<ITrimmedCurve>)innerLines, (ICollection<ITrimmedCurve>)outerLines);
         }
         else
         {
-          flag = BendUpSheetMetalCommand.ComputeOffsetLines(masterFace.Parent,
+          computed = BendUpSheetMetalCommand.ComputeOffsetLines(masterFace.Parent,
             CollectionHelper.Create<IFace>(new IFace[] { modelerFace }), masterCurve, line1, line2,
             transformFromMaster, (ICollection<ITrimmedCurve>)innerLines, (ICollection<ITrimmedCurve>)innerLines);
         }
 
-        if (flag)
+        if (computed)
         {
           extentLines.AddRange((IEnumerable<ITrimmedCurve>)innerLines);
           extentLines.AddRange((IEnumerable<ITrimmedCurve>)outerLines);
