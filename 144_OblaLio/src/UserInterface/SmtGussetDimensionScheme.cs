@@ -94,15 +94,15 @@ namespace OblaLio.UserInterface {
 			double proportion = dependOnCurve.Interval.GetProportion(param);
 			// A percent value is used as a fraction as it stands, while a length is divided by the
 			// curve length, e.g. 0.005 on a 0.02 edge gives 0.25.
-			double num = percentUIdimension != null ? e.NewValue : (e.NewValue / length);
+			double fraction = percentUIdimension != null ? e.NewValue : (e.NewValue / length);
 			Direction tangent = dependOnCurve.EvalProportion(0.5).Tangent;
 			Direction direction = (sizeUIdimension.TargetPoint - sizeUIdimension.BasePoint).Direction;
 			// The offset is applied against the curve direction when the dimension points opposite
 			// to the tangent at the middle of the curve.
 			if (Vector.Dot(tangent, direction) < 0)
-				proportion -= num;
+				proportion -= fraction;
 			else
-				proportion += num;
+				proportion += fraction;
 			Point3D point = dependOnCurve.EvalProportion(proportion).Point;
 			this.handler.OnSetDimension(e.Result == SnapEditFormResult.Enter, point);
 		}
