@@ -256,10 +256,10 @@ namespace OblaLio.UserInterface
             {
                 return false;
             }
-            double num;
-            if (sheetMetalBendGeometry.ComputeBendArcAngle(out num))
+            double bendArcAngle;
+            if (sheetMetalBendGeometry.ComputeBendArcAngle(out bendArcAngle))
             {
-                this.optionsGroup.AngleInput.SetValue(0.5 * num);
+                this.optionsGroup.AngleInput.SetValue(0.5 * bendArcAngle);
             }
             else
             {
