@@ -63,12 +63,12 @@ namespace OblaLio.UserInterface
         public override bool TryParse(string valueString, IUnits units, out double value)
         {
             value = 0.0;
-            double num;
+            double userValue;
             // Parses the number, then converts it from user to system units. On failure value is
             // 0.
-            if (SpecialResultsBCHelper.TryParseValue(valueString, out num))
+            if (SpecialResultsBCHelper.TryParseValue(valueString, out userValue))
             {
-                value = this.ConvertFrom(num, units);
+                value = this.ConvertFrom(userValue, units);
                 return true;
             }
             return false;
@@ -93,8 +93,8 @@ namespace OblaLio.UserInterface
             // Inverse of ConvertToImpl: with a factor of 1000, user 2.5 becomes system 0.0025.
             if (units.UnitsType == UnitsType.Metric)
             {
-                double num = userValue / this.ConversionFactor;
-                return Math.Abs(num) < Accuracy.DoubleAccuracy ? 0.0 : num;
+                double systemValue = userValue / this.ConversionFactor;
+                return Math.Abs(systemValue) < Accuracy.DoubleAccuracy ? 0.0 : systemValue;
             }
             return userValue;
         }
