@@ -25,8 +25,8 @@ namespace OblaLio.UserInterface
                 return;
             // Any mesh anywhere under the root part shows the group. A design without meshes hides
             // it.
-            bool flag = activeContext.RootPart.WalkChildren<IMesh>().Any<IMesh>();
-            this.meshGroup.Visible = flag;
+            bool hasMesh = activeContext.RootPart.WalkChildren<IMesh>().Any<IMesh>();
+            this.meshGroup.Visible = hasMesh;
         }
 
         private sealed partial class SplitBodyToolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
