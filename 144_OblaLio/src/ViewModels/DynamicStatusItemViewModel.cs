@@ -433,18 +433,18 @@ namespace OblaLio.ViewModels
                 return;
             }
             IEvaluation[] objArray = _Objects.ToArray();
-            int num = objArray.Length;
-            if (num <= 1)
+            int count = objArray.Length;
+            if (count <= 1)
             {
                 return;
             }
-            if (_currentObjectIndex >= num)
+            if (_currentObjectIndex >= count)
             {
                 _currentObjectIndex = 0;
             }
             else if (_currentObjectIndex < 0)
             {
-                _currentObjectIndex = num - 1;
+                _currentObjectIndex = count - 1;
             }
             SelectObjects(new Collection<IEvaluation> { objArray[_currentObjectIndex] }, zoom);
         }
