@@ -403,7 +403,7 @@ namespace OblaLio.Commands
       int elementCount)
     {
       if (entry.Type == FileTypes.Parasolid11Text)
-        return string.Format("{0} Body{1}", (object) importedPartName, (object) (elementCount + 1));
+        return string.Format("{0} Body{1}", importedPartName, (elementCount + 1));
       // For these types the data's Name is used; every other type falls through to a name built
       // from RefLink.
       if (entry.ExeType == ExeType.SolidWorksNET && !IncubatorOptions.EBOMTransfer && data != null || entry.Type == FileTypes.CNT && data != null)

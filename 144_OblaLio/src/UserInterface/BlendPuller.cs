@@ -670,11 +670,11 @@ namespace OblaLio.UserInterface
                 if (ModifierKeyHelper.IsPressed(Keys.Control))
                     return OblaLio.Properties.HintResources.BlendWithCtrl;
                 if (count1 > 1)
-                    return string.Format(OblaLio.Properties.HintResources.BlendFaces, (object)count1);
+                    return string.Format(OblaLio.Properties.HintResources.BlendFaces, count1);
                 if (pointCount > 1)
-                    return string.Format(OblaLio.Properties.HintResources.BlendPoints, (object)pointCount);
+                    return string.Format(OblaLio.Properties.HintResources.BlendPoints, pointCount);
                 if (count2 > 1)
-                    return string.Format(OblaLio.Properties.HintResources.BlendEdgesOrCurves, (object)count2);
+                    return string.Format(OblaLio.Properties.HintResources.BlendEdgesOrCurves, count2);
                 if (pointCount == 1)
                     return OblaLio.Properties.HintResources.BlendOnePoint;
                 if (count1 == 1)

@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
                 // Picks the singular or plural resource text from the count of selected or
                 // preselected edges.
                 int count = (int) this.SelectionCache.SelectedOrPreselectedEdges.Count;
-                return string.Format(count == 1 ? Resources.PullActionExtrudeEdge : Resources.PullActionExtrudeEdges, (object) count);
+                return string.Format(count == 1 ? Resources.PullActionExtrudeEdge : Resources.PullActionExtrudeEdges, count);
             }
         }
 

@@ -23,7 +23,7 @@ namespace OblaLio.UserInterface
                 // expected and actual counts.
                 if (e.Parameters.Length < 1)
                 {
-                    throw new ArgumentException(string.Format(Resources.NumberArgumentsException, (object)1, (object)e.Parameters.Length));
+                    throw new ArgumentException(string.Format(Resources.NumberArgumentsException, 1, e.Parameters.Length));
                 }
 
                 // Only a parsable length updates the offset and raises OffsetChanged; bad text is

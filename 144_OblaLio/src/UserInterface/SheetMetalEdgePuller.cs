@@ -488,7 +488,7 @@ namespace OblaLio.UserInterface
                                 this.sheetSide = string.Empty;
                                 break;
                         }
-                        var str = string.Format(count == 1 ? Properties.Resources.PullActionExtrudeSheetMetalEdge : Properties.Resources.PullActionExtrudeSheetMetalEdges, (object)count, (object)sheetSide);
+                        var str = string.Format(count == 1 ? Properties.Resources.PullActionExtrudeSheetMetalEdge : Properties.Resources.PullActionExtrudeSheetMetalEdges, count, sheetSide);
                         this.sheetSide = string.Empty;
                         return str;
                     }

@@ -1413,7 +1413,7 @@ namespace OblaLio.UserInterface
                             }
                         }
                     }
-                    Trace.WriteLine(string.Format("***Volume Extract Template: Make Temporary Bodies for {0} = {1} s", (object)port.PortType, (object)(SwissClock.SecondsTick - makeBodiesStart)));
+                    Trace.WriteLine(string.Format("***Volume Extract Template: Make Temporary Bodies for {0} = {1} s", port.PortType, (SwissClock.SecondsTick - makeBodiesStart)));
                     double findFacesStart = SwissClock.SecondsTick;
                     foreach (INominalFace face in (IEnumerable<INominalFace>)((INominalBody)newVolumeBody).Faces)
                     {
@@ -1442,7 +1442,7 @@ namespace OblaLio.UserInterface
                             ((IDisposable)solidBody).Dispose();
                     }
                     solidBodyList.Clear();
-                    Trace.WriteLine(string.Format("***Volume Extract Template: Find Boundary Condition Faces for {0} = {1} s", (object)port.PortType, (object)(SwissClock.SecondsTick - findFacesStart)));
+                    Trace.WriteLine(string.Format("***Volume Extract Template: Find Boundary Condition Faces for {0} = {1} s", port.PortType, (SwissClock.SecondsTick - findFacesStart)));
                     this.CreateSingleCondition(port, (ICollection<INominalFace>)bcFaces);
                 }
             }

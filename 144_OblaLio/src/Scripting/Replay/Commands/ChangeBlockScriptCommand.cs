@@ -20,7 +20,7 @@ namespace OblaLio.Scripting.Replay.Commands
             this._block = block;
             // The name is built from the block id at construction and does not follow later id
             // changes.
-            this.Name = string.Format("Edit Block {0} Script", (object)this._block.BlockIdText);
+            this.Name = string.Format("Edit Block {0} Script", this._block.BlockIdText);
             this._newScript = script;
         }
 
