@@ -250,16 +250,16 @@ namespace OblaLio.UserInterface
 			{
 				if (!loop.IsOuter)
 				{
-					bool flag = false;
+					bool hasLoopEdge = false;
 					foreach (IEdge edge in loop.Edges)
 					{
 						if (SpecialResultsVolumeHandler.IsLoopEdge(masterFace, edge))
 						{
 							edges.Add(edge);
-							flag = true;
+							hasLoopEdge = true;
 						}
 					}
-					if (flag)
+					if (hasLoopEdge)
 						++count;
 				}
 			}
@@ -740,16 +740,16 @@ namespace OblaLio.UserInterface
 			{
 				if (evaluation is INominalFace nomFace)
 				{
-					bool flag = true;
+					bool isNewPort = true;
 					foreach (Port port in this.ports)
 					{
 						if (((object) port.NomFace).Equals((object) nomFace))
 						{
-							flag = false;
+							isNewPort = false;
 							break;
 						}
 					}
-					if (flag)
+					if (isNewPort)
 						newFaces.Add(nomFace);
 				}
 			}
@@ -1413,7 +1413,7 @@ namespace OblaLio.UserInterface
                             }
                         }
                     }
-                    Trace.WriteLine(string.Format("***Volume Extract Template: Make Temporary Bodies for {0} = {1} s", (object)port.PortType, (object)(SwissClock.SecondsTick - makeBodiesStart)));
+                    Trace.WriteLine(string.Format("***Volume Extract Template: Make Temporary Bodies for {0} = {1} s", port.PortType, (SwissClock.SecondsTick - makeBodiesStart)));
                     double findFacesStart = SwissClock.SecondsTick;
                     foreach (INominalFace face in (IEnumerable<INominalFace>)((INominalBody)newVolumeBody).Faces)
                     {
@@ -1442,7 +1442,7 @@ namespace OblaLio.UserInterface
                             ((IDisposable)solidBody).Dispose();
                     }
                     solidBodyList.Clear();
-                    Trace.WriteLine(string.Format("***Volume Extract Template: Find Boundary Condition Faces for {0} = {1} s", (object)port.PortType, (object)(SwissClock.SecondsTick - findFacesStart)));
+                    Trace.WriteLine(string.Format("***Volume Extract Template: Find Boundary Condition Faces for {0} = {1} s", port.PortType, (SwissClock.SecondsTick - findFacesStart)));
                     this.CreateSingleCondition(port, (ICollection<INominalFace>)bcFaces);
                 }
             }

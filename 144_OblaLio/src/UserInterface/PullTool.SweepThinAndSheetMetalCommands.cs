@@ -414,8 +414,8 @@ namespace OblaLio.UserInterface
 			}
 			// End edges go to the angle check; every other input, including edges that are deleted
 			// or have no master, is dropped or kept for junction removal.
-			IList<INominalEdge> list = new List<INominalEdge>();
-			IList<IEvaluation> list2 = new List<IEvaluation>();
+			IList<INominalEdge> endEdges = new List<INominalEdge>();
+			IList<IEvaluation> junctionInputs = new List<IEvaluation>();
 			foreach (IEvaluation current in this.SelectionCache.Selection)
 			{
 				if (current is INominalEdge)
@@ -427,29 +427,29 @@ namespace OblaLio.UserInterface
 					{
 						if (SheetMetalGeometry.IsEndEdge(nominalEdge))
 						{
-							list.Add(nominalEdge);
+							endEdges.Add(nominalEdge);
 						}
 						else
 						{
-							list2.Add(current);
+							junctionInputs.Add(current);
 						}
 					}
 				}
 				else
 				{
-					list2.Add(current);
+					junctionInputs.Add(current);
 				}
 			}
 			// The removal runs before the angle check, so both commands can execute from one click
 			// when the selection mixes junctions and end edges.
-			if (this.SelectionCache.SelectedSheetMetalJunctions.Count >= 1 && list2.Count > 0)
+			if (this.SelectionCache.SelectedSheetMetalJunctions.Count >= 1 && junctionInputs.Count > 0)
 			{
-				this.Session.ExecuteCommand(new Commands.SheetMetal.RemoveSheetMetalJunctionCommand(base.Window, list2, true));
+				this.Session.ExecuteCommand(new Commands.SheetMetal.RemoveSheetMetalJunctionCommand(base.Window, junctionInputs, true));
 			}
-			if (list.Count > 0)
+			if (endEdges.Count > 0)
 			{
 				SheetMetalSettings sheetMetalSettings = UserSettings.Default.SheetMetalSettings;
-				this.Session.ExecuteCommand(new Commands.SheetMetal.CheckAngleSheetMetalCommand(base.Window, list, true, sheetMetalSettings.Create2DCorners));
+				this.Session.ExecuteCommand(new Commands.SheetMetal.CheckAngleSheetMetalCommand(base.Window, endEdges, true, sheetMetalSettings.Create2DCorners));
 			}
 		}
 
@@ -460,7 +460,7 @@ namespace OblaLio.UserInterface
 				return;
 			}
 			UICommand uICommand = (UICommand)sender;
-			bool flag = false;
+			bool hasEndEdge = false;
 			// The entry is enabled when any selected junction exists or at least one live end edge
 			// with a master is selected.
 			if (this.SelectionCache.SelectedEdges.Count > 0)
@@ -469,14 +469,14 @@ namespace OblaLio.UserInterface
 				{
 					if (!current.IsDeleted && Occurrence.GetMaster<INominalEdge>(current) != null && SheetMetalGeometry.IsEndEdge(current))
 					{
-						flag = true;
+						hasEndEdge = true;
 						break;
 					}
 				}
 			}
 			// A non-short-circuit OR; both operands are already computed, so the result equals the
 			// usual logical OR.
-			uICommand.Enabled = (this.SelectionCache.SelectedSheetMetalJunctions.Count >= 1 | flag);
+			uICommand.Enabled = (this.SelectionCache.SelectedSheetMetalJunctions.Count >= 1 | hasEndEdge);
 		}
 
 		private void ExecuteSheetMetalRemoveJunction(object sender, EventArgs e)
@@ -496,22 +496,22 @@ namespace OblaLio.UserInterface
 			}
 			// Enabled only when at least one live junction is selected and none of the live ones
 			// is a bend; a single bend disables the entry even if other junctions qualify.
-			bool flag = false;
+			bool enabled = false;
 			foreach (ISheetMetalJunction current in this.SelectionCache.SelectedSheetMetalJunctions)
 			{
 				if (current != null && !current.IsDeleted)
 				{
-					flag = true;
+					enabled = true;
 					if (current.Type == SheetMetalJunctionType.Bend)
 					{
 						// A bend junction vetoes removal outright, so the loop stops at the first
 						// one found.
-						flag = false;
+						enabled = false;
 						break;
 					}
 				}
 			}
-			((UICommand)sender).Enabled = flag;
+			((UICommand)sender).Enabled = enabled;
 		}
 
 		/// <summary>

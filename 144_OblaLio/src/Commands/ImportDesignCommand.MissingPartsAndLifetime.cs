@@ -71,12 +71,12 @@ namespace OblaLio.Commands
                   // Moves the chosen folder to the front so later searches try it first. When it
                   // is already at index 0 nothing changes; when it is absent (-1) it is only
                   // inserted.
-                  int num = folders.IndexOf(directoryName);
-                  if (num > 0)
+                  int folderIndex = folders.IndexOf(directoryName);
+                  if (folderIndex > 0)
                   {
-                    folders.RemoveAt(num);
+                    folders.RemoveAt(folderIndex);
                   }
-                  if (num != 0)
+                  if (folderIndex != 0)
                   {
                     folders.Insert(0, directoryName);
                   }
@@ -403,7 +403,7 @@ namespace OblaLio.Commands
       int elementCount)
     {
       if (entry.Type == FileTypes.Parasolid11Text)
-        return string.Format("{0} Body{1}", (object) importedPartName, (object) (elementCount + 1));
+        return string.Format("{0} Body{1}", importedPartName, (elementCount + 1));
       // For these types the data's Name is used; every other type falls through to a name built
       // from RefLink.
       if (entry.ExeType == ExeType.SolidWorksNET && !IncubatorOptions.EBOMTransfer && data != null || entry.Type == FileTypes.CNT && data != null)
