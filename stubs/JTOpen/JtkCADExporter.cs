@@ -1,5 +1,5 @@
 // Stand-in for the JT Open toolkit's JtkCADExporter::Options (the JT file version an export writes), as far as 099's
-// glue names it. JtkCADExporter's native layout is 099's (Unit_11.cs); this part adds the toolkit's nested enum.
+// glue names it. JtkCADExporter's native layout is 099's (JtkNativeLayouts.cs); this part adds the toolkit's nested enum.
 // DEFAULT 0 first, then the versions in ascending order (9 HW, 9.5 to 9.9, 10.0 to 10.8), as Writer.ConvertVersion
 // lists them.
 internal partial struct JtkCADExporter

@@ -1,5 +1,5 @@
 // Stand-in for the JT Open toolkit's JtkEntity::TypeID (the kind of a toolkit entity), as far as 099's glue names it.
-// JtkEntity's native layout is 099's (Unit_11.cs); this part adds the toolkit's nested enum. The values follow the
+// JtkEntity's native layout is 099's (JtkNativeLayouts.cs); this part adds the toolkit's nested enum. The values follow the
 // order of 099's Module1.GetJtkTypeIDString, which lists the toolkit's kinds (JtkNONE 0 first), then the generic PMI
 // entity kinds 099's PmiDimensionHelper spells (PMI_...), in its order.
 internal partial struct JtkEntity

@@ -1,4 +1,4 @@
-// Stand-in for the JT Open toolkit's JtkString assignment and destructor, which 099's glue (Unit_11.cs) reaches as
+// Stand-in for the JT Open toolkit's JtkString assignment and destructor, which 099's glue (JtkNativeLayouts.cs) reaches as
 // NativeModule.CopyString and ReleaseString on its 8-byte JtkString. The stand-in allocates no string storage: a copy
 // takes the source's 8 bytes, a release clears them. It also stands in for the toolkit calls 099's Writer reaches
 // through it: AddRef (JtkRefCounted::ref, nothing counts here), GetNameFromPath (the file name without folder and
