@@ -22,7 +22,7 @@ partial class AnnotObj : DictionaryObj
 
         // /F 68 combines the annotation flags print (4) and locked (64). PaperSize is expected to
         // return the full rectangle array text.
-        string text2 = "/Type /Annot" +
+        string annotDictionary = "/Type /Annot" +
             " /F 68" +
             " /Parent " + pageRef +
             "/Rect" + textContext +
@@ -34,6 +34,6 @@ partial class AnnotObj : DictionaryObj
             " /Subtype /3D" +
             " /3DD " + messageText;
 
-        m_writer.WriteLineSub(text2);
+        m_writer.WriteLineSub(annotDictionary);
     }
 }
