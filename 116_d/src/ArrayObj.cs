@@ -22,8 +22,8 @@ class ArrayObj : BaseObject
             do
             {
                 string name = m_writer.ObjectList()[theList[num]].Name();
-                string text2 = m_writer.MakeRef(name);
-                str = str + text2;
+                string objectRef = m_writer.MakeRef(name);
+                str = str + objectRef;
                 num = num + 1;
             } while (num < theList.Count);
         }
