@@ -61,8 +61,8 @@ internal partial class ModelerEngine : IDisposable
                 break;
         }
         // The root folder is two levels above the executable's folder.
-        string str1 = Path.GetFullPath(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\..\\..");
-        ModelerAssembly modelerAssembly = ModelerUtilities.StartTranslationModeler(modelerType, "JT", this.m_bRunningFromJournal, str1, this.m_baseFolder);
+        string rootFolder = Path.GetFullPath(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\..\\..");
+        ModelerAssembly modelerAssembly = ModelerUtilities.StartTranslationModeler(modelerType, "JT", this.m_bRunningFromJournal, rootFolder, this.m_baseFolder);
         this.m_modelerAssembly = modelerAssembly;
         IModeler modeler = modelerAssembly.Modeler;
         this.m_modeler = modeler;
