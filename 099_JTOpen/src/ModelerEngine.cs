@@ -41,7 +41,7 @@ internal class ModelerEngine : IDisposable
     /// </summary>
     public unsafe void StartJTOpenToolkit()
     {
-        String str1 = null;
+        String toolkitVersion = null;
 
         // Start the JT toolkit
         JtkSystemHelper.Start(JtkSystemHelper.jtkLicenseSite.JTK_SITE_V11_3, (Int64)0);
@@ -51,9 +51,9 @@ internal class ModelerEngine : IDisposable
         JtkEntityFactory.SetEnvironmentProperty(JtkEntityFactory.environmentOption.JTK_ENVIRONMENT_DISABLE_RELATIVE_FRUSTRUM, ((Int64)0));
 
         //Get the version string for the writer
-        JtkEnvironment.GetJtkProperty(JtkEnvironment.Options.JTK_CURRENT_TOOLKIT_VERSION, out str1);
+        JtkEnvironment.GetJtkProperty(JtkEnvironment.Options.JTK_CURRENT_TOOLKIT_VERSION, out toolkitVersion);
         
-        System.Diagnostics.Trace.WriteLine("JT toolkit version: " + str1);
+        System.Diagnostics.Trace.WriteLine("JT toolkit version: " + toolkitVersion);
     }
 
     public void StopJTOpenToolkit()
