@@ -43,15 +43,15 @@ namespace UIObjects
             // Perpendicular to the dimension line within the plane, used to place the marker off
             // to one side of the line.
             Vector vector = Vector.Cross(baseCurve.Direction, GetPlane(render).DirZ);
-            Point3D point3D2 = midPoint + vector;
+            Point3D offsetPoint = midPoint + vector;
             Point3D screenPoint = render.GetScreenPoint(midPoint);
             // The offset is measured in screen space, so the marker sits at a fixed pixel distance
             // whatever the zoom.
-            Vector vector2 = render.GetScreenPoint(point3D2) - screenPoint;
-            vector2 /= vector2.Magnitude;
+            Vector screenDirection = render.GetScreenPoint(offsetPoint) - screenPoint;
+            screenDirection /= screenDirection.Magnitude;
             // With the screen direction normalized to length 1, the sprite lands 10 pixels from
             // the line's midpoint.
-            Point3D snapPoint = screenPoint + 10.0 * vector2;
+            Point3D snapPoint = screenPoint + 10.0 * screenDirection;
             if (IsTarget)
             {
                 SnapAnnotation.RenderSpriteInScreenSpace(render, "OblaLio.Resources.Target16.png", snapPoint, Color.Empty);
