@@ -27,10 +27,10 @@ namespace OblaLio.Api.V23.Geometry
 			// RemoteObject.Result executes it.
 			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
-				var frame2 = Frame.Unwrap("frame", frame);
+				var unwrappedFrame = Frame.Unwrap("frame", frame);
 				// Only the frame's origin, X direction and Y direction are used. Parameter 0 lies
 				// along DirX, and Y sets the direction in which the angle increases.
-				return Circle.Wrap(new global::OblaLio.Geometry.Circle(frame2.Origin, frame2.DirX, frame2.DirY, radius));
+				return Circle.Wrap(new global::OblaLio.Geometry.Circle(unwrappedFrame.Origin, unwrappedFrame.DirX, unwrappedFrame.DirY, radius));
 			});
 		}
 
@@ -141,15 +141,15 @@ namespace OblaLio.Api.V23.Geometry
 		{
 			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
-				IPlane plane2 = Plane.Unwrap("plane", plane);
-				OblaLio.Geometry.ITrimmedCurve trimmedCurve = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent1", tangent1.Curve));
-				OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent2", tangent2.Curve));
+				IPlane unwrappedPlane = Plane.Unwrap("plane", plane);
+				OblaLio.Geometry.ITrimmedCurve tangentCurve1 = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent1", tangent1.Curve));
+				OblaLio.Geometry.ITrimmedCurve tangentCurve2 = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent2", tangent2.Curve));
 				// Each tangent curve is paired with its own parameter before the fillet is solved.
-				ParamPoint tangent1_ = new ParamPoint(trimmedCurve, tangent1.Param);
-				ParamPoint tangent2_ = new ParamPoint(trimmedCurve2, tangent2.Param);
+				ParamPoint tangentPoint1 = new ParamPoint(tangentCurve1, tangent1.Param);
+				ParamPoint tangentPoint2 = new ParamPoint(tangentCurve2, tangent2.Param);
 				OblaLio.Geometry.ITrimmedCurve result;
 				// A failed fillet returns null to the caller instead of an exception.
-				if (!FilletHelper.Fillet(plane2, tangent1_, tangent2_, radius, out result, false))
+				if (!FilletHelper.Fillet(unwrappedPlane, tangentPoint1, tangentPoint2, radius, out result, false))
 					return null;
 				return Circle.Wrap(result.GetGeometry<OblaLio.Geometry.ICircle>());
 			});
@@ -167,13 +167,13 @@ namespace OblaLio.Api.V23.Geometry
 		{
 			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
-				IPlane plane2 = Plane.Unwrap("plane", plane);
+				IPlane unwrappedPlane = Plane.Unwrap("plane", plane);
 				// Only the tangent is a curve. The through point and radius go to a different
 				// ThreePointCircle overload.
-				ParamPoint tangent_ = new ParamPoint(OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", tangent.Curve)), tangent.Param);
+				ParamPoint tangentPoint = new ParamPoint(OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", tangent.Curve)), tangent.Param);
 				OblaLio.Geometry.ITrimmedCurve result;
 				// Null is returned when no circle meets the tangent, point and radius together.
-				if (!FilletHelper.ThreePointCircle(plane2, tangent_, Point.Unwrap("thruPoint", thruPoint), radius, out result))
+				if (!FilletHelper.ThreePointCircle(unwrappedPlane, tangentPoint, Point.Unwrap("thruPoint", thruPoint), radius, out result))
 					return null;
 				return Circle.Wrap(result.GetGeometry<OblaLio.Geometry.ICircle>());
 			});
@@ -191,17 +191,17 @@ namespace OblaLio.Api.V23.Geometry
 		{
 			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
-				IPlane plane2 = Plane.Unwrap("plane", plane);
-				OblaLio.Geometry.ITrimmedCurve trimmedCurve = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", tangent.Curve));
-				OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("center", center.Curve));
-				ParamPoint tangent_ = new ParamPoint(trimmedCurve, tangent.Param);
+				IPlane unwrappedPlane = Plane.Unwrap("plane", plane);
+				OblaLio.Geometry.ITrimmedCurve tangentCurve = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", tangent.Curve));
+				OblaLio.Geometry.ITrimmedCurve centerCurve = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("center", center.Curve));
+				ParamPoint tangentPoint = new ParamPoint(tangentCurve, tangent.Param);
 				// The center curve's parameter is carried with it, in the same way as the
 				// tangent's.
-				ParamPoint center_ = new ParamPoint(trimmedCurve2, center.Param);
+				ParamPoint centerPoint = new ParamPoint(centerCurve, center.Param);
 				OblaLio.Geometry.ITrimmedCurve result;
 				// Null is returned when the solver finds no circle for this tangent, through point
 				// and center curve.
-				if (!FilletHelper.ThreePointCircle(plane2, tangent_, Point.Unwrap("thruPoint", thruPoint), center_, out result))
+				if (!FilletHelper.ThreePointCircle(unwrappedPlane, tangentPoint, Point.Unwrap("thruPoint", thruPoint), centerPoint, out result))
 					return null;
 				return Circle.Wrap(result.GetGeometry<OblaLio.Geometry.ICircle>());
 			});
