@@ -55,12 +55,12 @@ namespace OblaLio.Api.V19.Geometry
         {
             return RemoteObject.Result<Line>(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, (GetValue<Line>) (() =>
             {
-                Point3D thruPoint1 = Point.Unwrap(nameof (thruPoint), thruPoint);
+                Point3D thruPosition = Point.Unwrap(nameof (thruPoint), thruPoint);
                 ParamPoint curvePoint = new ParamPoint(OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", (Curve) tangent.Curve)), tangent.Param);
-                TangencyHelper.TangentTicket tangentTicket = new TangencyHelper.TangentTicket((ITrimmedCurveEvaluation) curvePoint, thruPoint1);
-                if (!TangencyHelper.GetTangentPosition(thruPoint1, ref tangentTicket))
+                TangencyHelper.TangentTicket tangentTicket = new TangencyHelper.TangentTicket((ITrimmedCurveEvaluation) curvePoint, thruPosition);
+                if (!TangencyHelper.GetTangentPosition(thruPosition, ref tangentTicket))
                     return (Line) null;
-                OblaLio.Geometry.Direction direction = (tangentTicket.ResultPoint - thruPoint1).Direction;
+                OblaLio.Geometry.Direction direction = (tangentTicket.ResultPoint - thruPosition).Direction;
                 // Null when the tangent point is the through point itself, e.g. when thruPoint
                 // already lies on the curve there.
                 if (direction.IsZero)
@@ -79,11 +79,11 @@ namespace OblaLio.Api.V19.Geometry
         {
             return RemoteObject.Result<Line>(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, (GetValue<Line>) (() =>
             {
-                OblaLio.Geometry.Direction dir1 = Direction.Unwrap(nameof (dir), dir);
+                OblaLio.Geometry.Direction direction = Direction.Unwrap(nameof (dir), dir);
                 OblaLio.Geometry.ITrimmedCurve trimmedCurve = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", (Curve) tangent.Curve));
                 ParamPoint pp = new ParamPoint(trimmedCurve, tangent.Param);
                 double paraPoint;
-                if (!TangencyHelper.GetTangentPosition(dir1, pp, out paraPoint))
+                if (!TangencyHelper.GetTangentPosition(direction, pp, out paraPoint))
                     return (Line) null;
                 // Evaluates the curve again at the parameter that was found, to get the point the
                 // line passes through.
