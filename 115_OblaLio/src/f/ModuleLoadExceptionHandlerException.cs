@@ -49,59 +49,59 @@ namespace f
         /// </summary>
         public override string ToString()
         {
-            object[] objArray;
-            string str2;
-            string str3;
+            object[] formatArgs;
+            string nestedText;
+            string innerText;
             if (InnerException != null)
             {
-                str3 = this.InnerException.ToString();
+                innerText = this.InnerException.ToString();
             }
             else
             {
-                str3 = string.Empty;
+                innerText = string.Empty;
             }
             if (NestedException != null)
             {
-                str2 = this.NestedException.ToString();
+                nestedText = this.NestedException.ToString();
             }
             else
             {
-                str2 = string.Empty;
+                nestedText = string.Empty;
             }
-            objArray = new object[4];
-            string str;
-            string str4;
-            string str5;
+            formatArgs = new object[4];
+            string nestedSection;
+            string innerSection;
+            string messageText;
             Type type = GetType();
-            objArray[0] = type;
+            formatArgs[0] = type;
             if (this.Message != null)
             {
-                str5 = this.Message;
+                messageText = this.Message;
             }
             else
             {
-                str5 = string.Empty;
+                messageText = string.Empty;
             }
-            objArray[1] = str5;
-            if (str3 != null)
+            formatArgs[1] = messageText;
+            if (innerText != null)
             {
-                str4 = str3;
+                innerSection = innerText;
             }
             else
             {
-                str4 = string.Empty;
+                innerSection = string.Empty;
             }
-            objArray[2] = str4;
-            if (str2 != null)
+            formatArgs[2] = innerSection;
+            if (nestedText != null)
             {
-                str = str2;
+                nestedSection = nestedText;
             }
             else
             {
-                str = string.Empty;
+                nestedSection = string.Empty;
             }
-            objArray[3] = str;
-            return string.Format(formatString, objArray);
+            formatArgs[3] = nestedSection;
+            return string.Format(formatString, formatArgs);
         }
 
         [System.Security.SecurityCritical]
