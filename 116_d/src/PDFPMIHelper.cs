@@ -412,11 +412,11 @@ class PdfPMIHelper
         dimensionLineEnd = dimensionLineStart;
         angleDimensionCenter = dimensionLineEnd;
 
-        PmiLeader pmiLeader1;
-        PmiLeader pmiLeader2;
-        PmiLeader pmiLeader3 = null;
-        PmiLeader pmiLeader4 = null;
-        pmiLeader1 = pmiLeader2 = null;
+        PmiLeader extensionLeader1;
+        PmiLeader extensionLeader2;
+        PmiLeader pointLeader1 = null;
+        PmiLeader pointLeader2 = null;
+        extensionLeader1 = extensionLeader2 = null;
 
         // Leaders with 2 points are collected as extension-line pairs and leaders with 1 point as
         // single-point leaders. Leaders of any other size are ignored, and the loop stops as soon
@@ -425,60 +425,60 @@ class PdfPMIHelper
         {
             if (leaderAnnotation.Count == 2)
             {
-                if (pmiLeader1 == null)
+                if (extensionLeader1 == null)
                 {
-                    pmiLeader1 = leaderAnnotation;
+                    extensionLeader1 = leaderAnnotation;
                 }
-                else if (pmiLeader2 == null)
+                else if (extensionLeader2 == null)
                 {
-                    pmiLeader2 = leaderAnnotation;
+                    extensionLeader2 = leaderAnnotation;
                     break;
                 }
             }
             else if (leaderAnnotation.Count == 1)
             {
-                if (pmiLeader3 == null)
+                if (pointLeader1 == null)
                 {
-                    pmiLeader3 = leaderAnnotation;
+                    pointLeader1 = leaderAnnotation;
                 }
-                else if (pmiLeader4 == null)
+                else if (pointLeader2 == null)
                 {
-                    pmiLeader4 = leaderAnnotation;
+                    pointLeader2 = leaderAnnotation;
                     break;
                 }
             }
         }
 
         // Two 2-point leaders take precedence over two 1-point leaders.
-        if (pmiLeader1 != null && pmiLeader2 != null)
+        if (extensionLeader1 != null && extensionLeader2 != null)
         {
             // Point 0 is the anchor and point 1 the dimension-line end, unless the leader needs
             // reversing. The reverse decision from the first leader is also applied to the second.
-            if (TranslatorModule.NeedReverseLeader(dimension, pmiLeader1))
+            if (TranslatorModule.NeedReverseLeader(dimension, extensionLeader1))
             {
-                anchor1 = new Point3D(pmiLeader1[1][0], pmiLeader1[1][1], pmiLeader1[1][2]);
-                dimensionLineStart = new Point3D(pmiLeader1[0][0], pmiLeader1[0][1], pmiLeader1[0][2]);
+                anchor1 = new Point3D(extensionLeader1[1][0], extensionLeader1[1][1], extensionLeader1[1][2]);
+                dimensionLineStart = new Point3D(extensionLeader1[0][0], extensionLeader1[0][1], extensionLeader1[0][2]);
 
-                anchor2 = new Point3D(pmiLeader2[1][0], pmiLeader2[1][1], pmiLeader2[1][2]);
-                dimensionLineEnd = new Point3D(pmiLeader2[0][0], pmiLeader2[0][1], pmiLeader2[0][2]);
+                anchor2 = new Point3D(extensionLeader2[1][0], extensionLeader2[1][1], extensionLeader2[1][2]);
+                dimensionLineEnd = new Point3D(extensionLeader2[0][0], extensionLeader2[0][1], extensionLeader2[0][2]);
             }
             else
             {
-                anchor1 = new Point3D(pmiLeader1[0][0], pmiLeader1[0][1], pmiLeader1[0][2]);
-                dimensionLineStart = new Point3D(pmiLeader1[1][0], pmiLeader1[1][1], pmiLeader1[1][2]);
+                anchor1 = new Point3D(extensionLeader1[0][0], extensionLeader1[0][1], extensionLeader1[0][2]);
+                dimensionLineStart = new Point3D(extensionLeader1[1][0], extensionLeader1[1][1], extensionLeader1[1][2]);
 
-                anchor2 = new Point3D(pmiLeader2[0][0], pmiLeader2[0][1], pmiLeader2[0][2]);
-                dimensionLineEnd = new Point3D(pmiLeader2[1][0], pmiLeader2[1][1], pmiLeader2[1][2]);
+                anchor2 = new Point3D(extensionLeader2[0][0], extensionLeader2[0][1], extensionLeader2[0][2]);
+                dimensionLineEnd = new Point3D(extensionLeader2[1][0], extensionLeader2[1][1], extensionLeader2[1][2]);
             }
             return true;
         }
-        else if (pmiLeader3 != null && pmiLeader4 != null)
+        else if (pointLeader1 != null && pointLeader2 != null)
         {
             // With single-point leaders there are no anchors; the anchors stay at the origin and
             // the extension-line centre equals the line start.
-            dimensionLineStart = new Point3D(pmiLeader3[0][0], pmiLeader3[0][1], pmiLeader3[0][2]);
+            dimensionLineStart = new Point3D(pointLeader1[0][0], pointLeader1[0][1], pointLeader1[0][2]);
             extensionLinesCenter = dimensionLineStart;
-            dimensionLineEnd = new Point3D(pmiLeader4[0][0], pmiLeader4[0][1], pmiLeader4[0][2]);
+            dimensionLineEnd = new Point3D(pointLeader2[0][0], pointLeader2[0][1], pointLeader2[0][2]);
             return true;
         }
         else
@@ -1085,20 +1085,20 @@ class PdfPMIHelper
     public static string CombineRTFString(string rtfString1, bool insertLineBreak, string rtfString2)
     {
         int lastNewf1 = 0;
-        string tempPmiRt1 = ProcessRTFString(rtfString1, ref lastNewf1);
+        string combinedRtf = ProcessRTFString(rtfString1, ref lastNewf1);
         if (insertLineBreak)
         {
             // The break takes its size from the last font in the first string, so the empty line
             // matches the text above it.
             string lineBreak = GetLineBreak(lastNewf1);
-            tempPmiRt1 += lineBreak;
+            combinedRtf += lineBreak;
         }
 
         int lastNewf2 = 0;
-        tempPmiRt1 += ProcessRTFString(rtfString2, ref lastNewf2);
+        combinedRtf += ProcessRTFString(rtfString2, ref lastNewf2);
 
         // Both processed strings share a single header and one closing brace.
-        string pmiRt = RtfHeader + tempPmiRt1 + "}";
+        string pmiRt = RtfHeader + combinedRtf + "}";
 
         return pmiRt;
     }
@@ -1143,11 +1143,11 @@ class PdfPMIHelper
 
     public static Matrix GetMatrix(AnnotationView annotationView, double annotationDepth)
     {
-        Direction dir1 = new Direction(annotationView.DirY[0], annotationView.DirY[1], annotationView.DirY[2]);
-        Direction dir2 = new Direction(annotationView.DirX[0], annotationView.DirX[1], annotationView.DirX[2]);
+        Direction dirY = new Direction(annotationView.DirY[0], annotationView.DirY[1], annotationView.DirY[2]);
+        Direction dirX = new Direction(annotationView.DirX[0], annotationView.DirX[1], annotationView.DirX[2]);
         Point3D pos = new Point3D(annotationView.Origin[0], annotationView.Origin[1], annotationView.Origin[2]);
         // The plane is built from the view's origin with DirX and DirY.
-        IPlane plane = new Plane(pos, dir2, dir1);
+        IPlane plane = new Plane(pos, dirX, dirY);
         // The plane is offset along its normal by annotationDepth, so the annotation sits at that
         // depth in front of the view plane.
         plane = plane.CreateOffsetSurface(annotationDepth);
