@@ -483,19 +483,19 @@ namespace OblaLio.Commands
                 {
                     return false;
                 }
-                bool flag = false;
+                bool isClosed = false;
                 bool flag2 = false;
                 // Closed means the trimmed UV span equals the full period span within the length
                 // tolerance.
                 if (((IHasSurface)((IDesignFace)firstMember).ModelerFace).ParameterizationU.IsPeriodic && Geometry.Accuracy.LengthIsZero(((ITrimmedSurface)((IDesignFace)firstMember).ModelerFace).BoxUV.IntervalU.Span - ((IHasSurface)((IDesignFace)firstMember).ModelerFace).ParameterizationU.Range.Span))
                 {
-                    flag = true;
+                    isClosed = true;
                 }
                 if (((IHasSurface)((IDesignFace)firstMember).ModelerFace).ParameterizationV.IsPeriodic && Geometry.Accuracy.LengthIsZero(((ITrimmedSurface)((IDesignFace)firstMember).ModelerFace).BoxUV.IntervalV.Span - ((IHasSurface)((IDesignFace)firstMember).ModelerFace).ParameterizationV.Range.Span))
                 {
-                    flag = true;
+                    isClosed = true;
                 }
-                if (flag || flag2)
+                if (isClosed || flag2)
                 {
                     return true;
                 }
