@@ -54,18 +54,18 @@ namespace OblaLio.Inference
                 // The href texts "comparison" and "size" must match the keys tested in TryGetValue
                 // and TrySetValue, or link edits stop working.
                 string urlComparison = "comparison";
-                string stg1 = StringHelper.ConvertToString(this.Comparison);
+                string comparisonText = StringHelper.ConvertToString(this.Comparison);
                 // The comparison symbols such as "≤" are encoded before they go into the HTML
                 // markup.
-                stg1 = ParameterizedRelationHelper.EncodeHtml(stg1);
-                string hrefComparison = string.Format("<a href=\"{0}\" {2}>{1}</a>", urlComparison, stg1, ParameterizedRelationHelper.HyperlinkColor);
+                comparisonText = ParameterizedRelationHelper.EncodeHtml(comparisonText);
+                string hrefComparison = string.Format("<a href=\"{0}\" {2}>{1}</a>", urlComparison, comparisonText, ParameterizedRelationHelper.HyperlinkColor);
 
                 string urlSize = "size";
                 // A local copy of the default units is used for formatting, so the shared default
                 // units are not touched.
                 IUnits units = Units.Default.CreateLocalCopy();
-                string str2 = Length.Format(this.Size, units, false);
-                string hrefSize = string.Format("<a href=\"{0}\" {2}>{1}</a>", urlSize, str2, ParameterizedRelationHelper.HyperlinkColor);
+                string sizeText = Length.Format(this.Size, units, false);
+                string hrefSize = string.Format("<a href=\"{0}\" {2}>{1}</a>", urlSize, sizeText, ParameterizedRelationHelper.HyperlinkColor);
 
                 return string.Format(Resources.AllBodiesWithElementSize + " {0} {1}", hrefComparison, hrefSize);
             }
