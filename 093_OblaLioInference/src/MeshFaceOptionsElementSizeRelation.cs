@@ -64,14 +64,14 @@ namespace OblaLio.Inference
                 // The href texts must match the keys tested in TryGetValue and TrySetValue, or
                 // link edits stop working.
                 string urlComparison = "comparison";
-                string stg1 = StringHelper.ConvertToString(this.comparison);
-                stg1 = ParameterizedRelationHelper.EncodeHtml(stg1);
-                string hrefComparison = string.Format("<a href=\"{0}\" {2}>{1}</a>", urlComparison, stg1, ParameterizedRelationHelper.HyperlinkColor);
+                string comparisonText = StringHelper.ConvertToString(this.comparison);
+                comparisonText = ParameterizedRelationHelper.EncodeHtml(comparisonText);
+                string hrefComparison = string.Format("<a href=\"{0}\" {2}>{1}</a>", urlComparison, comparisonText, ParameterizedRelationHelper.HyperlinkColor);
 
                 string urlSize = "size";
                 IUnits units = Units.Default.CreateLocalCopy();
-                string str2 = Length.Format(this.size, units, false);
-                string hrefSize = string.Format("<a href=\"{0}\" {2}>{1}</a>", urlSize, str2, ParameterizedRelationHelper.HyperlinkColor);
+                string sizeText = Length.Format(this.size, units, false);
+                string hrefSize = string.Format("<a href=\"{0}\" {2}>{1}</a>", urlSize, sizeText, ParameterizedRelationHelper.HyperlinkColor);
 
                 return string.Format(Resources.AllFacesWithElementSize + " {0} {1}", hrefComparison, hrefSize);
             }
