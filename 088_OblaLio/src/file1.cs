@@ -554,8 +554,8 @@ namespace OblaLio
             foreach (ISketchCurve childSketchCurve in block.GetChildren<ISketchCurve>())
             {
                 ITrimmedCurve trimmedCurve = TrimmedCurve.Create(childSketchCurve.TrimmedCurve, inputMatrix);
-                Box box2 = trimmedCurve.GetBoundingBox(Matrix.Identity);
-                box = box + box2;
+                Box curveBox = trimmedCurve.GetBoundingBox(Matrix.Identity);
+                box = box + curveBox;
                 curves.Add(trimmedCurve);
             }
             foreach (OblaLio.Annotations.INote note in block.GetChildren<OblaLio.Annotations.INote>())
@@ -575,23 +575,23 @@ namespace OblaLio
                     LineSegment lineSegment4 = new LineSegment(point, corner);
                     foreach (ITrimmedCurve item in Walk.Over<ITrimmedCurve>(lineSegment, lineSegment2, lineSegment3, lineSegment4))
                     {
-                        ITrimmedCurve trimmedCurve2 = TrimmedCurve.Create(item, inputMatrix);
-                        box += trimmedCurve2.GetBoundingBox(Matrix.Identity);
-                        curves.Add(trimmedCurve2);
+                        ITrimmedCurve transformedSegment = TrimmedCurve.Create(item, inputMatrix);
+                        box += transformedSegment.GetBoundingBox(Matrix.Identity);
+                        curves.Add(transformedSegment);
                     }
                 }
             }
             foreach (IBlockInstance blockInstance in block.GetChildren<IBlockInstance>())
             {
                 Matrix transformFromMaster = TransformOcc.GetTransformFromMaster(blockInstance.BlockOccurrence);
-                List<ITrimmedCurve> curves2;
-                Box box3;
+                List<ITrimmedCurve> nestedCurves;
+                Box nestedBox;
                 // Nested instances are walked with the parent transform composed with the instance
                 // transform, so their curves land in the outer block's space.
-                if (TryExtractTrimmedCurvesFromBlock(inputMatrix * transformFromMaster, blockInstance.Block, out curves2, out box3))
+                if (TryExtractTrimmedCurvesFromBlock(inputMatrix * transformFromMaster, blockInstance.Block, out nestedCurves, out nestedBox))
                 {
-                    curves.AddRange(curves2);
-                    box += box3;
+                    curves.AddRange(nestedCurves);
+                    box += nestedBox;
                 }
             }
             return true;
@@ -614,13 +614,13 @@ namespace OblaLio
             // The longest box edge is scaled to 90% of the image size. Example: size 80 and edge 2
             // gives scale 36, so the box spans 72 pixels, and dx = (80 - 72) / 2 = 4 centres it.
             Matrix transform = Matrix.CreateScale((size / box.MaxEdgeLength) * margin);
-            Box box2 = transform * box;
-            double dx = (size - box2.Size.X) / 2;
-            double dy = (size - box2.Size.Y) / 2;
-            Point3D min = box2.Min;
+            Box scaledBox = transform * box;
+            double dx = (size - scaledBox.Size.X) / 2;
+            double dy = (size - scaledBox.Size.Y) / 2;
+            Point3D min = scaledBox.Min;
             // Translating the box minimum to the origin and then adding the offsets centres the
             // drawing. Only X and Y are used, so Z is dropped.
-            Matrix matrix3 = Matrix.CreateTranslation(-min.X + dx, -min.Y + dy, 0) * transform;
+            Matrix imageTransform = Matrix.CreateTranslation(-min.X + dx, -min.Y + dy, 0) * transform;
             Bitmap image = new Bitmap(size, size);
             System.Drawing.Graphics gdiGraphics = System.Drawing.Graphics.FromImage(image);
             gdiGraphics.SmoothingMode = SmoothingMode.HighQuality;
@@ -635,17 +635,17 @@ namespace OblaLio
             foreach (ITrimmedCurve originalCurve in curves)
             {
                 GraphicsPath path = new GraphicsPath();
-                ITrimmedCurve curve2 = TrimmedCurve.Create(originalCurve, matrix3);
+                ITrimmedCurve imageCurve = TrimmedCurve.Create(originalCurve, imageTransform);
                 // Full circles are drawn as ellipses from their bounds. Other curves are
                 // tessellated into line segments.
-                if (curve2.IsGeometry<ICircle>() && TrimmedCurve.IsPeriodic(curve2))
+                if (imageCurve.IsGeometry<ICircle>() && TrimmedCurve.IsPeriodic(imageCurve))
                 {
-                    Box circleBox = curve2.GetBoundingBox(Matrix.Identity);
+                    Box circleBox = imageCurve.GetBoundingBox(Matrix.Identity);
                     path.AddEllipse((float)circleBox.Min.X, (float)circleBox.Min.Y, (float)circleBox.Size.X, (float)circleBox.Size.Y);
                 }
                 else
                 {
-                    Point3D[] polyline = curve2.GetPolyline(GraphicsSceneContext.TessellationQuality);
+                    Point3D[] polyline = imageCurve.GetPolyline(GraphicsSceneContext.TessellationQuality);
                     for (int i = 1; i < polyline.Length; i++)
                     {
                         PointF firstGdiPoint = new PointF((float)polyline[i - 1].X, (float)polyline[i - 1].Y);
