@@ -17,11 +17,11 @@ internal partial class PmiDimensionHelper
   {
     IDictionary<string, string> attributeProperities = GetAttrProperities(pmiEntity);
     string key = "ReferenceLinesCount";
-    string s = GetProperityFromAttrProperities(attributeProperities, key);
-    if (string.IsNullOrEmpty(s))
+    string countText = GetProperityFromAttrProperities(attributeProperities, key);
+    if (string.IsNullOrEmpty(countText))
       return;
-    int int32 = Convert.ToInt32(s, (IFormatProvider) CultureInfo.InvariantCulture);
-    for (int index = 0; index < int32; ++index)
+    int referenceLineCount = Convert.ToInt32(countText, (IFormatProvider) CultureInfo.InvariantCulture);
+    for (int index = 0; index < referenceLineCount; ++index)
     {
       ReferenceLine referenceLine = new ReferenceLine();
       string pre = string.Format("ReferenceLine{0}_{1}_", (object) index, (object) "ArrowSide");
@@ -84,13 +84,13 @@ internal partial class PmiDimensionHelper
       point.Origin[1] = pointFromAttrProperities.Value.Y;
       point.Origin[2] = pointFromAttrProperities.Value.Z;
     }
-    string attrProperity1 = GetTypeFromAttrProperities(attrPropDict);
-    if (!string.IsNullOrEmpty(attrProperity1))
+    string typeText = GetTypeFromAttrProperities(attrPropDict);
+    if (!string.IsNullOrEmpty(typeText))
     {
       // Enum.Parse ignores case but throws on an unknown type name. A recognised value without a
       // matching point type is reported through UnexpectedEnum and leaves DatumTargetPointType
       // unchanged.
-      DatumTargetType datumTargetType = (DatumTargetType) Enum.Parse(typeof (DatumTargetType), attrProperity1, true);
+      DatumTargetType datumTargetType = (DatumTargetType) Enum.Parse(typeof (DatumTargetType), typeText, true);
       switch (datumTargetType)
       {
         case DatumTargetType.PointDatumTarget:
@@ -110,27 +110,27 @@ internal partial class PmiDimensionHelper
     // Each size and hatch field is optional. When a value is missing, the existing one is kept,
     // and a value is parsed only when present, in invariant culture so that a decimal point is
     // always ".".
-    string attrProperity2 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.PointSize);
-    if (!string.IsNullOrEmpty(attrProperity2))
-      point.PointSize = Convert.ToDouble(attrProperity2, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity3 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Radius);
-    if (!string.IsNullOrEmpty(attrProperity3))
-      point.Radius = Convert.ToDouble(attrProperity3, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity4 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Width);
-    if (!string.IsNullOrEmpty(attrProperity4))
-      point.Width = Convert.ToDouble(attrProperity4, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity5 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Height);
-    if (!string.IsNullOrEmpty(attrProperity5))
-      point.Height = Convert.ToDouble(attrProperity5, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity6 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Rotation);
-    if (!string.IsNullOrEmpty(attrProperity6))
-      point.Rotation = Convert.ToDouble(attrProperity6, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity7 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.HatchAngle);
-    if (!string.IsNullOrEmpty(attrProperity7))
-      point.HatchAngle = Convert.ToDouble(attrProperity7, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity8 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.HatchSpacing);
-    if (!string.IsNullOrEmpty(attrProperity8))
-      point.HatchSpacing = Convert.ToDouble(attrProperity8, (IFormatProvider) CultureInfo.InvariantCulture);
+    string pointSizeText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.PointSize);
+    if (!string.IsNullOrEmpty(pointSizeText))
+      point.PointSize = Convert.ToDouble(pointSizeText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string radiusText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Radius);
+    if (!string.IsNullOrEmpty(radiusText))
+      point.Radius = Convert.ToDouble(radiusText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string widthText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Width);
+    if (!string.IsNullOrEmpty(widthText))
+      point.Width = Convert.ToDouble(widthText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string heightText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Height);
+    if (!string.IsNullOrEmpty(heightText))
+      point.Height = Convert.ToDouble(heightText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string rotationText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Rotation);
+    if (!string.IsNullOrEmpty(rotationText))
+      point.Rotation = Convert.ToDouble(rotationText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string hatchAngleText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.HatchAngle);
+    if (!string.IsNullOrEmpty(hatchAngleText))
+      point.HatchAngle = Convert.ToDouble(hatchAngleText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string hatchSpacingText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.HatchSpacing);
+    if (!string.IsNullOrEmpty(hatchSpacingText))
+      point.HatchSpacing = Convert.ToDouble(hatchSpacingText, (IFormatProvider) CultureInfo.InvariantCulture);
     point.IsValid = true;
   }
 
@@ -143,17 +143,17 @@ internal partial class PmiDimensionHelper
       line.Origin[1] = pointFromAttrProperities.Value.Y;
       line.Origin[2] = pointFromAttrProperities.Value.Z;
     }
-    string attrProperity1 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.PointSize);
-    if (!string.IsNullOrEmpty(attrProperity1))
-      line.PointSize = Convert.ToDouble(attrProperity1, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity2 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Rotation);
-    if (!string.IsNullOrEmpty(attrProperity2))
-      line.Rotation = Convert.ToDouble(attrProperity2, (IFormatProvider) CultureInfo.InvariantCulture);
+    string pointSizeText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.PointSize);
+    if (!string.IsNullOrEmpty(pointSizeText))
+      line.PointSize = Convert.ToDouble(pointSizeText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string rotationText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Rotation);
+    if (!string.IsNullOrEmpty(rotationText))
+      line.Rotation = Convert.ToDouble(rotationText, (IFormatProvider) CultureInfo.InvariantCulture);
     // ShowPoints is only overwritten when a value is present, and a value other than "True" or
     // "False" throws FormatException.
-    string attrProperity3 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.ShowPoints);
-    if (!string.IsNullOrEmpty(attrProperity3))
-      line.ShowPoints = Convert.ToBoolean(attrProperity3, (IFormatProvider) CultureInfo.InvariantCulture);
+    string showPointsText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.ShowPoints);
+    if (!string.IsNullOrEmpty(showPointsText))
+      line.ShowPoints = Convert.ToBoolean(showPointsText, (IFormatProvider) CultureInfo.InvariantCulture);
     line.IsValid = true;
   }
 
@@ -166,15 +166,15 @@ internal partial class PmiDimensionHelper
       circle.Origin[1] = pointFromAttrProperities.Value.Y;
       circle.Origin[2] = pointFromAttrProperities.Value.Z;
     }
-    string attrProperity1 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.PointSize);
-    if (!string.IsNullOrEmpty(attrProperity1))
-      circle.PointSize = Convert.ToDouble(attrProperity1, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity2 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Rotation);
-    if (!string.IsNullOrEmpty(attrProperity2))
-      circle.Rotation = Convert.ToDouble(attrProperity2, (IFormatProvider) CultureInfo.InvariantCulture);
-    string attrProperity3 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.ShowPoints);
-    if (!string.IsNullOrEmpty(attrProperity3))
-      circle.ShowPoints = Convert.ToBoolean(attrProperity3, (IFormatProvider) CultureInfo.InvariantCulture);
+    string pointSizeText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.PointSize);
+    if (!string.IsNullOrEmpty(pointSizeText))
+      circle.PointSize = Convert.ToDouble(pointSizeText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string rotationText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Rotation);
+    if (!string.IsNullOrEmpty(rotationText))
+      circle.Rotation = Convert.ToDouble(rotationText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string showPointsText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.ShowPoints);
+    if (!string.IsNullOrEmpty(showPointsText))
+      circle.ShowPoints = Convert.ToBoolean(showPointsText, (IFormatProvider) CultureInfo.InvariantCulture);
     circle.IsValid = true;
   }
 
@@ -201,24 +201,24 @@ internal partial class PmiDimensionHelper
     // Leaders are imported before the other block properties. The leader result is ignored, and
     // the block is always marked valid.
     ImportLeadersFromAttributeProperties(attrPropDict, annotationPlane, (PmiAnnotation) pmiBlock);
-    string attrProperity = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Scale);
-    if (!string.IsNullOrEmpty(attrProperity))
-      pmiBlock.Scale = Convert.ToDouble(attrProperity, (IFormatProvider) CultureInfo.InvariantCulture);
-    string s1 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.BlockID);
-    if (!string.IsNullOrEmpty(s1))
-      pmiBlock.BlockID = Convert.ToInt32(s1, (IFormatProvider) CultureInfo.InvariantCulture);
+    string scaleText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.Scale);
+    if (!string.IsNullOrEmpty(scaleText))
+      pmiBlock.Scale = Convert.ToDouble(scaleText, (IFormatProvider) CultureInfo.InvariantCulture);
+    string blockIdText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.BlockID);
+    if (!string.IsNullOrEmpty(blockIdText))
+      pmiBlock.BlockID = Convert.ToInt32(blockIdText, (IFormatProvider) CultureInfo.InvariantCulture);
     // When NumTexts is present, each "text{n}" key must exist too, because the indexer throws
     // KeyNotFoundException on a missing one. A text with no readable origin is left out of
     // BlockNoteList.
     if (attrPropDict.ContainsKey(PmiDimensionHelper.NumTexts))
     {
       pmiBlock.BlockNoteList = new BlockNoteList();
-      int int32 = Convert.ToInt32(attrPropDict[PmiDimensionHelper.NumTexts], (IFormatProvider) CultureInfo.InvariantCulture);
-      for (int index = 0; index < int32; ++index)
+      int textCount = Convert.ToInt32(attrPropDict[PmiDimensionHelper.NumTexts], (IFormatProvider) CultureInfo.InvariantCulture);
+      for (int index = 0; index < textCount; ++index)
       {
-        string str = string.Format("text{0}", (object) (index + 1));
-        string text = attrPropDict[str];
-        string key = string.Format("{0}_origin", (object) str);
+        string textKey = string.Format("text{0}", (object) (index + 1));
+        string noteText = attrPropDict[textKey];
+        string key = string.Format("{0}_origin", (object) textKey);
         Point3D? pointFromAttrProperities = GetPointFromAttrProperities(attrPropDict, key, pmiBlock.UnitScale);
         if (pointFromAttrProperities.HasValue)
         {
@@ -228,7 +228,7 @@ internal partial class PmiDimensionHelper
             pointFromAttrProperities.Value.Y,
             pointFromAttrProperities.Value.Z
           };
-          BlockNote blockNote = new BlockNote(text, origin);
+          BlockNote blockNote = new BlockNote(noteText, origin);
           pmiBlock.BlockNoteList.Add(blockNote);
         }
       }
@@ -238,27 +238,27 @@ internal partial class PmiDimensionHelper
     IFrame frameFromAttrProperities = GetFrameFromAttrProperities(attrPropDict, PmiDimensionHelper.BlockFrame, pmiBlock.UnitScale);
     if (frameFromAttrProperities != null)
     {
-      double[] numArray1 = new double[3]
+      double[] frameOrigin = new double[3]
       {
         frameFromAttrProperities.Origin.X,
         frameFromAttrProperities.Origin.Y,
         frameFromAttrProperities.Origin.Z
       };
-      pmiBlock.Origin = numArray1;
-      double[] numArray2 = new double[3]
+      pmiBlock.Origin = frameOrigin;
+      double[] frameDirX = new double[3]
       {
         ((IHasFrame) frameFromAttrProperities).DirX.X,
         ((IHasFrame) frameFromAttrProperities).DirX.Y,
         ((IHasFrame) frameFromAttrProperities).DirX.Z
       };
-      pmiBlock.DirX = numArray2;
-      double[] numArray3 = new double[3]
+      pmiBlock.DirX = frameDirX;
+      double[] frameDirY = new double[3]
       {
         ((IHasFrame) frameFromAttrProperities).DirY.X,
         ((IHasFrame) frameFromAttrProperities).DirY.Y,
         ((IHasFrame) frameFromAttrProperities).DirY.Z
       };
-      pmiBlock.DirY = numArray3;
+      pmiBlock.DirY = frameDirY;
     }
     // Polyline geometry comes from the user-defined symbol itself rather than from the attribute
     // table.
@@ -280,29 +280,29 @@ internal partial class PmiDimensionHelper
     // Built once per call from the plane's origin and X/Y axes, and reused for every point of
     // every leader below.
     Matrix matrix = Matrix.CreateTransformToFrame(annotationPlane.Origin, dirX, dirY);
-    string s1 = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.NumLeaders);
-    if (string.IsNullOrEmpty(s1))
+    string leaderCountText = GetProperityFromAttrProperities(attrPropDict, PmiDimensionHelper.NumLeaders);
+    if (string.IsNullOrEmpty(leaderCountText))
       return false;
-    int int32_1 = Convert.ToInt32(s1, (IFormatProvider) CultureInfo.InvariantCulture);
-    if (int32_1 < 0)
+    int leaderCount = Convert.ToInt32(leaderCountText, (IFormatProvider) CultureInfo.InvariantCulture);
+    if (leaderCount < 0)
       return false;
-    for (int index1 = 0; index1 < int32_1; ++index1)
+    for (int leaderIndex = 0; leaderIndex < leaderCount; ++leaderIndex)
     {
       // Keys are zero-based ("leader0", "leader1", ...), while block note keys in
       // ImportBlockInstance start at "text1".
-      string str = string.Format("leader{0}", (object) index1);
-      string s2 = GetProperityFromAttrProperities(attrPropDict, AddPrefixString(str, PmiDimensionHelper.NumLeaderPoints));
-      if (!string.IsNullOrEmpty(s2))
+      string leaderKey = string.Format("leader{0}", (object) leaderIndex);
+      string pointCountText = GetProperityFromAttrProperities(attrPropDict, AddPrefixString(leaderKey, PmiDimensionHelper.NumLeaderPoints));
+      if (!string.IsNullOrEmpty(pointCountText))
       {
-        int int32_2 = Convert.ToInt32(s2, (IFormatProvider) CultureInfo.InvariantCulture);
+        int pointCount = Convert.ToInt32(pointCountText, (IFormatProvider) CultureInfo.InvariantCulture);
         // Leaders declared with zero or a negative number of points are skipped. A point key that
         // cannot be read is skipped too, and a leader left with no points is not added.
-        if (int32_2 > 0)
+        if (pointCount > 0)
         {
           pmiLeader = new PmiLeader();
-          for (int index2 = 0; index2 < int32_2; ++index2)
+          for (int pointIndex = 0; pointIndex < pointCount; ++pointIndex)
           {
-            string key = string.Format("{0}_{1}", (object) AddPrefixString(str, PmiDimensionHelper.LeaderPoint), (object) index2);
+            string key = string.Format("{0}_{1}", (object) AddPrefixString(leaderKey, PmiDimensionHelper.LeaderPoint), (object) pointIndex);
             Point3D? pointFromAttrProperities = GetPointFromAttrProperities(attrPropDict, key, pmiAnnotation.UnitScale);
             if (pointFromAttrProperities.HasValue)
             {
@@ -310,23 +310,23 @@ internal partial class PmiDimensionHelper
               // transform expresses them in the annotation plane's own axes, so a point on the
               // plane ends up with Z of zero.
               Point3D point3D = matrix.Inverse * pointFromAttrProperities.Value;
-              double[] numArray2 = new double[3]
+              double[] leaderPoint = new double[3]
               {
                 point3D.X,
                 point3D.Y,
                 point3D.Z
               };
-              pmiLeader.Add(numArray2);
+              pmiLeader.Add(leaderPoint);
             }
           }
           // An arrow is only assigned when one is found, so a leader with no arrow data keeps the
           // PmiLeader default.
-          Arrow jtkArrow = GetArrowFromAttrProperities(attrPropDict, 1, str, pmiAnnotation.UnitScale);
+          Arrow jtkArrow = GetArrowFromAttrProperities(attrPropDict, 1, leaderKey, pmiAnnotation.UnitScale);
           if (jtkArrow != null)
             pmiLeader.Arrow = jtkArrow;
-          string s3 = GetProperityFromAttrProperities(attrPropDict, AddPrefixString(str, PmiDimensionHelper.AllAround));
-          if (!string.IsNullOrEmpty(s3))
-            pmiLeader.AllAround = Convert.ToBoolean(s3, (IFormatProvider) CultureInfo.InvariantCulture);
+          string allAroundText = GetProperityFromAttrProperities(attrPropDict, AddPrefixString(leaderKey, PmiDimensionHelper.AllAround));
+          if (!string.IsNullOrEmpty(allAroundText))
+            pmiLeader.AllAround = Convert.ToBoolean(allAroundText, (IFormatProvider) CultureInfo.InvariantCulture);
           if (pmiLeader.Count > 0)
             pmiAnnotation.Leaders.Add(pmiLeader);
         }
