@@ -615,8 +615,8 @@ namespace OblaLio.QIF
             textLocation = dimFrame.Inverse *  fcfFrame * toleranceValueHandle.Origin;
             // Tolerance and datum texts go through ReplaceSpecialSymbols, while the characteristic
             // symbol is already a token.
-            Text text1 = new Text(ReplaceSpecialSymbols(toleranceValueHandle.Text.SimpleString), textLocation);
-            texts.Add(text1);
+            Text toleranceText = new Text(ReplaceSpecialSymbols(toleranceValueHandle.Text.SimpleString), textLocation);
+            texts.Add(toleranceText);
             // Creat FrameRectangular of text
             FrameRectangular toleranceValueFrame = new FrameRectangular(textLocation, toleranceValueHandle.Width, toleranceValueHandle.Height);
             frames.Add(toleranceValueFrame);
