@@ -283,7 +283,7 @@ namespace OblaLio.Sketch
 
         public double[] GetPointFromParameter(double param)
         {
-            double[] numArray = new double[2];
+            double[] coordinates = new double[2];
             ITrimmedCurve trimmedCurve = this.TrimmedCurve;
             if (this.ShadowCurve != null)
                 trimmedCurve = this.ShadowCurve;
@@ -296,12 +296,12 @@ namespace OblaLio.Sketch
                 case CurveType.Circle:
                 case CurveType.Ellipse:
                 case CurveType.Spline:
-                    Point3D point3D2 = this.TransformToDCMPlane * ((IHasCurve)((IHasCurve)trimmedCurve).Curve).Evaluate(param).Point;
-                    numArray[0] = point3D2.X;
-                    numArray[1] = point3D2.Y;
-                    return numArray;
+                    Point3D planePoint = this.TransformToDCMPlane * ((IHasCurve)((IHasCurve)trimmedCurve).Curve).Evaluate(param).Point;
+                    coordinates[0] = planePoint.X;
+                    coordinates[1] = planePoint.Y;
+                    return coordinates;
                 default:
-                    return numArray;
+                    return coordinates;
             }
         }
     }
