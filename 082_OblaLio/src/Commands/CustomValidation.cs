@@ -135,22 +135,22 @@ namespace OblaLio.Commands {
         /// </summary>
         public ICollection<string> ActualStringList {
             get {
-                ICollection<string> list = new List<string>();
+                ICollection<string> actualLabels = new List<string>();
                 foreach( ValidationMatch match in this.matches ) {
                     if( match.Actual != null )
-                        list.Add( match.Actual.Label );
+                        actualLabels.Add( match.Actual.Label );
                 }
-                return list;
+                return actualLabels;
             }
         }
         public ICollection<string> ExpectedStringList {
             get {
-                ICollection<string> list = new List<string>();
+                ICollection<string> expectedLabels = new List<string>();
                 foreach( ValidationMatch match in this.matches ) {
                     if( match.Expected != null )
-                        list.Add( match.Expected.Label );
+                        expectedLabels.Add( match.Expected.Label );
                 }
-                return list;
+                return expectedLabels;
             }
         }
 
@@ -527,11 +527,11 @@ namespace OblaLio.Commands {
         /// </summary>
         public ICollection<string> DifferentPropertyList {
             get {
-                ICollection<string> list = new List<string>();
+                ICollection<string> propertyNames = new List<string>();
                 foreach( PropertyDifference difference in this.differences ) {
-                    list.Add( difference.PropertyName );
+                    propertyNames.Add( difference.PropertyName );
                 }
-                return list;
+                return propertyNames;
             }
         }
     }
