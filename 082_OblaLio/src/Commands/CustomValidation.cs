@@ -638,7 +638,7 @@ namespace OblaLio.Commands {
             return Accuracy.EqualDoubles( (double)num1, (double)num2 );
         }
         static protected bool EqualDoubles( double num1, double num2 ) {
-            return Accuracy.EqualDoubles( (double)num1, (double)num2 );
+            return Accuracy.EqualDoubles( num1, num2 );
         }
         /// <summary>
         /// Loose mode accepts a difference up to 0.1% of the summed areas. For 100 and 100.15, the
