@@ -100,9 +100,9 @@ namespace OblaLio.Api.V23 {
         protected override System.Collections.Generic.List<IDocObject> Children {
             get {
                 System.Collections.Generic.List<IDocObject> retval = base.Children;
-                LayoutGrid obj0 = this.LayoutGrid;
-                if ((obj0 != null)) {
-                    retval.Add(obj0);
+                LayoutGrid layoutGrid = this.LayoutGrid;
+                if ((layoutGrid != null)) {
+                    retval.Add(layoutGrid);
                 }
                 return retval;
             }
@@ -118,11 +118,11 @@ namespace OblaLio.Api.V23 {
                 return DocObjectHelper.Filter(CollectionHelper.Collection(this.Content), childType);
             }
             if (TypeHelper.IsType<ILayoutGrid>(childType)) {
-                LayoutGrid obj1 = this.LayoutGrid;
-                if ((obj1 == null)) {
+                LayoutGrid layoutGrid = this.LayoutGrid;
+                if ((layoutGrid == null)) {
                     return EmptyArray<IDocObject>.Default;
                 }
-                return DocObjectHelper.Filter(CollectionHelper.Collection(obj1), childType);
+                return DocObjectHelper.Filter(CollectionHelper.Collection(layoutGrid), childType);
             }
             return base.GetChildren(childType);
         }
