@@ -206,19 +206,19 @@ namespace OblaLio.UserInterface {
                                         Point3D pos1 = v1.Position;
                                         Point3D pos2 = v2.Position;
                                         Point3D pos3 = v3.Position;
-                                        Point3D pos;
-                                        Point3D point3D;
-                                        Point3D point3D1;
+                                        Point3D transformedPos1;
+                                        Point3D transformedPos2;
+                                        Point3D transformedPos3;
                                         if (matrix.IsIdentity) {
-                                            pos = pos1;
-                                            point3D = pos2;
-                                            point3D1 = pos3;
+                                            transformedPos1 = pos1;
+                                            transformedPos2 = pos2;
+                                            transformedPos3 = pos3;
                                         } else {
-                                            pos = matrix * pos1;
-                                            point3D = matrix * pos2;
-                                            point3D1 = matrix * pos3;
+                                            transformedPos1 = matrix * pos1;
+                                            transformedPos2 = matrix * pos2;
+                                            transformedPos3 = matrix * pos3;
                                         }
-                                        if (IsFacetHit(pickBoxInfo, pos, point3D, point3D1)) {
+                                        if (IsFacetHit(pickBoxInfo, transformedPos1, transformedPos2, transformedPos3)) {
                                             if (meshPoint == null) {
                                                 Point3D centroid = new Point3D((pos1.X + pos2.X + pos3.X) / 3.0, (pos1.Y + pos2.Y + pos3.Y) / 3.0, (pos1.Z + pos2.Z + pos3.Z) / 3.0);
                                                 MeshHitInfoInternal hitInfo = MeshHitInfoInternal.CreateAreaHitInfo(centroid, 0.0, index);
@@ -345,7 +345,7 @@ namespace OblaLio.UserInterface {
         /// </summary>
         private static ICollection<IEvaluation> SelectMeshSections(IPlane[] planes, IMesh mesh, List<Point3D[]> polyList, BodyDisplay bodyDisplay, bool partialSelect) {
             if (polyList != null) {
-                List<IEvaluation> list = new List<IEvaluation>();
+                List<IEvaluation> sections = new List<IEvaluation>();
                 foreach (Point3D[] points in polyList) {
                     // Without partial selection, inside ends true only if every point is between
                     // the planes, and the first point outside stops the scan. With partial
@@ -404,10 +404,10 @@ namespace OblaLio.UserInterface {
                         if(component != null) {
                             meshPoint = Occurrence.GetEquivalentOccurrence(component, meshPoint);
                         }
-                        list.Add(meshPoint);
+                        sections.Add(meshPoint);
                     }
                 }
-                return list;
+                return sections;
             }
             return EmptyCollection<IEvaluation>.Default;
         }
