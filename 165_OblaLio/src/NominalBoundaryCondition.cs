@@ -26,18 +26,18 @@ namespace OblaLio
 			Argument.IsNotNull("parent", parent);
 			// References are made persistent before the definition is built, so the definition
 			// never holds a transient mesh point.
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new NominalBoundaryConditionDef(parent.Definition, solution, evals2, bcType, value).GetEvaluation(parent.Context));
+			hashSet.Add(new NominalBoundaryConditionDef(parent.Definition, solution, persistentEvals, bcType, value).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
 		public static ICollection<INominalBoundaryCondition> Create(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, BoundaryConditionType bcType, double x, double y, double z)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new NominalBoundaryConditionDef(parent.Definition, solutionEval, evals2, bcType, x, y, z).GetEvaluation(parent.Context));
+			hashSet.Add(new NominalBoundaryConditionDef(parent.Definition, solutionEval, persistentEvals, bcType, x, y, z).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
@@ -52,9 +52,9 @@ namespace OblaLio
 		public static ICollection<INominalBoundaryCondition> CreateFullConvection(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double filmCoefficient, double temperature)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new FullConvectionConditionDef(parent.Definition, solutionEval, evals2, filmCoefficient, temperature).GetEvaluation(parent.Context));
+			hashSet.Add(new FullConvectionConditionDef(parent.Definition, solutionEval, persistentEvals, filmCoefficient, temperature).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
@@ -70,9 +70,9 @@ namespace OblaLio
 		public static ICollection<INominalBoundaryCondition> CreateFullConvectionRadiation(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double coefficient, double temperature, double emissivity, double farFieldTemperature)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new FullConvectionRadiationConditionDef(parent.Definition, solutionEval, evals2, coefficient, temperature, emissivity, farFieldTemperature).GetEvaluation(parent.Context));
+			hashSet.Add(new FullConvectionRadiationConditionDef(parent.Definition, solutionEval, persistentEvals, coefficient, temperature, emissivity, farFieldTemperature).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
@@ -88,30 +88,30 @@ namespace OblaLio
 		public static ICollection<INominalBoundaryCondition> CreateRotatingWall(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double x, double y, double z, IEvaluation originReference, Point3D? origin, bool keepOriginUpdated)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new RotatingWallConditionDef(parent.Definition, solutionEval, evals2, x, y, z, originReference, origin, keepOriginUpdated).GetEvaluation(parent.Context));
+			hashSet.Add(new RotatingWallConditionDef(parent.Definition, solutionEval, persistentEvals, x, y, z, originReference, origin, keepOriginUpdated).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
 		public static ICollection<INominalBoundaryCondition> CreateSwirlInlet(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double x, double y, double z, double velocity, IEvaluation originReference, Point3D? origin, bool keepOriginUpdated)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new SwirlInletConditionDef(parent.Definition, solutionEval, evals2, x, y, z, velocity, originReference, origin, keepOriginUpdated).GetEvaluation(parent.Context));
+			hashSet.Add(new SwirlInletConditionDef(parent.Definition, solutionEval, persistentEvals, x, y, z, velocity, originReference, origin, keepOriginUpdated).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
 		public static ICollection<INominalBoundaryCondition> CreateRemoteForce(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, IEvaluation originReference, Point3D origin, Vector vector, bool keepOriginUpdated)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			// The origin reference goes through the same persistence step, but without area
 			// conversion. Only the first result is kept, and a null reference stays null.
-			IEvaluation evals3 = ((originReference == null) ? null : ProcessMeshPoints(CollectionHelper.Create<IEvaluation>(new IEvaluation[1] { originReference }), false).FirstOrDefault<IEvaluation>());
+			IEvaluation persistentOriginReference = ((originReference == null) ? null : ProcessMeshPoints(CollectionHelper.Create<IEvaluation>(new IEvaluation[1] { originReference }), false).FirstOrDefault<IEvaluation>());
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new RemoteForceConditionDef(parent.Definition, solutionEval, evals2, evals3, origin, vector, keepOriginUpdated).GetEvaluation(parent.Context));
+			hashSet.Add(new RemoteForceConditionDef(parent.Definition, solutionEval, persistentEvals, persistentOriginReference, origin, vector, keepOriginUpdated).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
@@ -126,10 +126,10 @@ namespace OblaLio
 		public static ICollection<INominalBoundaryCondition> CreateMass(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, IEvaluation originReference, Point3D? origin, double mass, bool keepOriginUpdated)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
-			IEvaluation evals3 = ((originReference == null) ? null : ProcessMeshPoints(CollectionHelper.Create<IEvaluation>(new IEvaluation[1] { originReference }), false).FirstOrDefault<IEvaluation>());
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
+			IEvaluation persistentOriginReference = ((originReference == null) ? null : ProcessMeshPoints(CollectionHelper.Create<IEvaluation>(new IEvaluation[1] { originReference }), false).FirstOrDefault<IEvaluation>());
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new MassConditionDef(parent.Definition, solutionEval, evals2, evals3, origin, mass, keepOriginUpdated).GetEvaluation(parent.Context));
+			hashSet.Add(new MassConditionDef(parent.Definition, solutionEval, persistentEvals, persistentOriginReference, origin, mass, keepOriginUpdated).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
@@ -145,18 +145,18 @@ namespace OblaLio
 		public static ICollection<INominalBoundaryCondition> CreateInsulatedFace(IPart parent, ISpecialResultsSolution solution, ICollection<IEvaluation> evals)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new NominalBoundaryConditionDef(parent.Definition, solution, evals2).GetEvaluation(parent.Context));
+			hashSet.Add(new NominalBoundaryConditionDef(parent.Definition, solution, persistentEvals).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
 		public static ICollection<INominalBoundaryCondition> CreateSupport(IPart parent, ISpecialResultsSolution solution, ICollection<IEvaluation> evals, IFrame frame, SupportType supportType)
 		{
 			Argument.IsNotNull("parent", parent);
-			ICollection<IEvaluation> evals2 = ProcessMeshPoints(evals);
+			ICollection<IEvaluation> persistentEvals = ProcessMeshPoints(evals);
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
-			hashSet.Add(new SupportConditionDef(parent.Definition, solution, evals2, frame, supportType).GetEvaluation(parent.Context));
+			hashSet.Add(new SupportConditionDef(parent.Definition, solution, persistentEvals, frame, supportType).GetEvaluation(parent.Context));
 			return hashSet;
 		}
 
@@ -205,7 +205,7 @@ namespace OblaLio
 		/// </summary>
 		public static ICollection<IEvaluation> ProcessMeshPoints(ICollection<IEvaluation> evals, bool convertToAreaMeshPoint = true)
 		{
-			List<IEvaluation> list = new List<IEvaluation>();
+			List<IEvaluation> processedEvals = new List<IEvaluation>();
 			foreach (IEvaluation eval in evals)
 			{
 				IMeshPoint meshPoint = eval as IMeshPoint;
@@ -217,14 +217,14 @@ namespace OblaLio
 					{
 						meshPoint = meshPoint.ConvertToAreaMeshPoint();
 					}
-					list.Add(meshPoint.CreatePersistentMeshPoint());
+					processedEvals.Add(meshPoint.CreatePersistentMeshPoint());
 				}
 				else
 				{
-					list.Add(eval);
+					processedEvals.Add(eval);
 				}
 			}
-			return list;
+			return processedEvals;
 		}
 
 		/// <summary>
@@ -890,30 +890,30 @@ namespace OblaLio
 					{
 						return;
 					}
-					Point3D? arrowStart2 = null;
-					Direction? direction2 = null;
+					Point3D? forceOrigin = null;
+					Direction? forceDirection = null;
 					IRemoteForceCondition remoteForceCondition = this as IRemoteForceCondition;
 					if (remoteForceCondition != null)
 					{
-						arrowStart2 = new Point3D?(remoteForceCondition.Origin);
+						forceOrigin = new Point3D?(remoteForceCondition.Origin);
 					}
 					if (this.VectorDirection != null)
 					{
-						direction2 = new Direction?(this.VectorDirection.Value);
+						forceDirection = new Direction?(this.VectorDirection.Value);
 					}
-					if (arrowStart2 != null && direction2 != null)
+					if (forceOrigin != null && forceDirection != null)
 					{
-						this.renderInfoCache.Add(this, new BcRenderInfo(arrowStart2.Value, direction2.Value));
+						this.renderInfoCache.Add(this, new BcRenderInfo(forceOrigin.Value, forceDirection.Value));
 						return;
 					}
 				}
 				else
 				{
-					foreach (IEvaluation eval2 in this.Evals)
+					foreach (IEvaluation referenceEval in this.Evals)
 					{
 						// Each reference is processed at most once, and dead references are
 						// skipped.
-						if (eval2.IsAlive() && !this.renderInfoCache.ContainsKey(eval2))
+						if (referenceEval.IsAlive() && !this.renderInfoCache.ContainsKey(referenceEval))
 						{
 							// The check runs before each addition, so at most six references get
 							// markers. Named selections can add more, because one call may add
@@ -922,7 +922,7 @@ namespace OblaLio
 							{
 								return;
 							}
-							this.ProcessEvalRenderInfo(eval2, getMeshBBox);
+							this.ProcessEvalRenderInfo(referenceEval, getMeshBBox);
 						}
 					}
 				}
@@ -945,9 +945,9 @@ namespace OblaLio
 			IMesh mesh = eval as IMesh;
 			if (mesh != null && AppearanceHelper.IsVisible(mesh, null) && getMeshBBox != null)
 			{
-				Point3D center2 = getMeshBBox(mesh).Center;
-				Direction zero2 = Direction.Zero;
-				this.renderInfoCache.Add(eval, new BcRenderInfo(center2, zero2));
+				Point3D meshCenter = getMeshBBox(mesh).Center;
+				Direction zeroDirection = Direction.Zero;
+				this.renderInfoCache.Add(eval, new BcRenderInfo(meshCenter, zeroDirection));
 				return;
 			}
 			INominalFace nominalFace = eval as INominalFace;
