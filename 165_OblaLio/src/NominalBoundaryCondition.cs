@@ -1033,9 +1033,9 @@ namespace OblaLio
 				{
 					// A named selection is expanded into its primary selection, and each member is
 					// processed recursively.
-					foreach (IEvaluation eval2 in namedSelection.PrimarySelection)
+					foreach (IEvaluation member in namedSelection.PrimarySelection)
 					{
-						this.ProcessEvalRenderInfo(eval2, getMeshBBox);
+						this.ProcessEvalRenderInfo(member, getMeshBBox);
 					}
 				}
 				return;
