@@ -376,10 +376,10 @@ namespace OblaLio.UserInterface
 
         public SelectionUpdateState GetUpdateState(SelectionBucket bucket)
         {
-            SelectionList list;
-            if (selectionLists.TryGetValue(bucket, out list))
+            SelectionList selectionList;
+            if (selectionLists.TryGetValue(bucket, out selectionList))
             {
-                return list.UpdateState;
+                return selectionList.UpdateState;
             }
             // Only registered buckets have an update state; an unknown bucket throws instead of
             // returning a default.
