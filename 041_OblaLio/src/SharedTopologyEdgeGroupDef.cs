@@ -182,7 +182,7 @@ namespace OblaLio
                     Point3D pos1 = Point3D.Origin, pos2 = Point3D.Origin;
 
                     double toleranceSquared = curTolerance * curTolerance;
-                    ITrimmedCurve trimmedCurve1 = null;
+                    ITrimmedCurve referenceCurve = null;
                     foreach (INominalEdge edge in curEdges)
                     {
                         if (isFirstEdge)
@@ -193,7 +193,7 @@ namespace OblaLio
                                 pos1 = (pointsOnCurrentEdge.FirstOrDefault<IEdgePoint>() as ICurveEvaluation).Point;
                                 pos2 = (pointsOnCurrentEdge.LastOrDefault<IEdgePoint>() as ICurveEvaluation).Point;
                             }
-                            trimmedCurve1 = (edge as IDesignEdge).ModelerEdge;
+                            referenceCurve = (edge as IDesignEdge).ModelerEdge;
                             // With a near-zero tolerance, the squared tolerance becomes a
                             // hundredth of the squared length of the first member, with a floor of
                             // 1.1e-10. For example, ends 10 apart give 100 / 100 = 1, so a
@@ -222,8 +222,8 @@ namespace OblaLio
                             }
                             else
                             {
-                                var trimmedCurve2 = (edge as IDesignEdge).ModelerEdge;
-                                if (areModelerEdgesCoincident(trimmedCurve1, trimmedCurve2, curTolerance))
+                                var nextCurve = (edge as IDesignEdge).ModelerEdge;
+                                if (areModelerEdgesCoincident(referenceCurve, nextCurve, curTolerance))
                                     return true;
                             }
                         }
@@ -248,14 +248,14 @@ namespace OblaLio
                                 pos1 = (pointsOnCurrentBeam.FirstOrDefault() as ICurveEvaluation).Point;
                                 pos2 = (pointsOnCurrentBeam.LastOrDefault() as ICurveEvaluation).Point;
                                 
-                                beam.TryGetPath(out trimmedCurve1);
+                                beam.TryGetPath(out referenceCurve);
                             }
                             else
                             {
                                 // A beam with no end points and no path cannot serve as the
                                 // reference. It is skipped, and the next beam is tried as the
                                 // first member.
-                                if (!beam.TryGetPath(out trimmedCurve1))
+                                if (!beam.TryGetPath(out referenceCurve))
                                     continue;
                             }
 
@@ -281,14 +281,14 @@ namespace OblaLio
                             }
                             else
                             {
-                                ITrimmedCurve trimmedCurve2;
+                                ITrimmedCurve nextCurve;
                                 // Beams with no path are skipped. They are not recorded in
                                 // beamToUpdateStates, so the next check finds them missing and
                                 // reports expired.
-                                if (!beam.TryGetPath(out trimmedCurve2))
+                                if (!beam.TryGetPath(out nextCurve))
                                     continue;
                                 
-                                if (areModelerEdgesCoincident(trimmedCurve1, trimmedCurve2, curTolerance))
+                                if (areModelerEdgesCoincident(referenceCurve, nextCurve, curTolerance))
                                     return true;
                             }
                         }
