@@ -203,9 +203,9 @@ namespace OblaLio
     public bool TryGetTrimmedCurve(out ITrimmedCurve trimmedCurve)
     {
       trimmedCurve = (ITrimmedCurve) null;
-      if (!((ISegment) this.Master).TryGetTrimmedCurve(out ITrimmedCurve trimmedCurve1))
+      if (!((ISegment) this.Master).TryGetTrimmedCurve(out ITrimmedCurve masterCurve))
         return false;
-      trimmedCurve = TrimmedCurve.Create(trimmedCurve1, this.TransformFromMaster);
+      trimmedCurve = TrimmedCurve.Create(masterCurve, this.TransformFromMaster);
       return trimmedCurve != null;
     }
 
