@@ -134,9 +134,9 @@ namespace OblaLio
                                                 throw AnnotationError.InvalidDimension;
                                         // Both endpoints move by the same offset, so the dimension
                                         // line stays parallel to the measured endpoints.
-                                        Geometry.Point3D point3D1 = this.MeasurementStartPoint + this.extDistance * this.geometry.ExtensionDirection;
-                                        Geometry.Point3D point3D2 = this.MeasurementEndPoint + this.extDistance * this.geometry.ExtensionDirection;
-                                        this.segment = new Geometry.LineSegment(point3D1, point3D2);
+                                        Geometry.Point3D segmentStart = this.MeasurementStartPoint + this.extDistance * this.geometry.ExtensionDirection;
+                                        Geometry.Point3D segmentEnd = this.MeasurementEndPoint + this.extDistance * this.geometry.ExtensionDirection;
+                                        this.segment = new Geometry.LineSegment(segmentStart, segmentEnd);
                                 }
                                 return this.segment;
                         }
