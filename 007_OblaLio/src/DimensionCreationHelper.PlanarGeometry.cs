@@ -330,18 +330,18 @@ namespace OblaLio
 			// updated when the second one fails. Any exception is turned into false.
 			try
 			{
-				ITrimmedCurve trimmedCurve0 = TrimmedCurve.Create(extensionLine0, interval0);
-				ITrimmedCurve trimmedCurve1 = TrimmedCurve.Create(extensionLine1, interval1);
+				ITrimmedCurve extensionCurve0 = TrimmedCurve.Create(extensionLine0, interval0);
+				ITrimmedCurve extensionCurve1 = TrimmedCurve.Create(extensionLine1, interval1);
 				
 				// Check direction relations to see if the references were swapped.
 				if (!(curve0relation ^ curve1relation))
 				{
 					if (trimFirstReference)
 					{
-						trimmedCurve0 = AnnotationViewHelper.ClipTrimmedCurve(DimensionCreationHelper.GetSecondAnnotationView(view0, view1), trimmedCurve0);
+						extensionCurve0 = AnnotationViewHelper.ClipTrimmedCurve(DimensionCreationHelper.GetSecondAnnotationView(view0, view1), extensionCurve0);
 						// Clipping can return a curve that is not a line, and that ends the trim
 						// as a failure.
-						extensionLine0 = trimmedCurve0.GetCurve<ILine>();
+						extensionLine0 = extensionCurve0.GetCurve<ILine>();
 						if (extensionLine0 == null)
 						{
 							return false;
@@ -349,43 +349,43 @@ namespace OblaLio
 
 						// The interval is taken from the clipped curve so it stays paired with the
 						// new line.
-						interval0 = trimmedCurve0.Interval;
+						interval0 = extensionCurve0.Interval;
 					}
 					if (trimSecondReference)
 					{
-						trimmedCurve1 = AnnotationViewHelper.ClipTrimmedCurve(DimensionCreationHelper.GetFirstAnnotationView(view0, view1), trimmedCurve1);
-						extensionLine1 = trimmedCurve1.GetCurve<ILine>();
+						extensionCurve1 = AnnotationViewHelper.ClipTrimmedCurve(DimensionCreationHelper.GetFirstAnnotationView(view0, view1), extensionCurve1);
+						extensionLine1 = extensionCurve1.GetCurve<ILine>();
 						if (extensionLine1 == null)
 						{
 							return false;
 						}
 
-						interval1 = trimmedCurve1.Interval;
+						interval1 = extensionCurve1.Interval;
 					}
 				}
 				else
 				{
 					if (trimFirstReference)
 					{
-						trimmedCurve0 = AnnotationViewHelper.ClipTrimmedCurve(DimensionCreationHelper.GetFirstAnnotationView(view0, view1), trimmedCurve0);
-						extensionLine0 = trimmedCurve0.GetCurve<ILine>();
+						extensionCurve0 = AnnotationViewHelper.ClipTrimmedCurve(DimensionCreationHelper.GetFirstAnnotationView(view0, view1), extensionCurve0);
+						extensionLine0 = extensionCurve0.GetCurve<ILine>();
 						if (extensionLine0 == null)
 						{
 							return false;
 						}
 
-						interval0 = trimmedCurve0.Interval;
+						interval0 = extensionCurve0.Interval;
 					}
 					if (trimSecondReference)
 					{
-						trimmedCurve1 = AnnotationViewHelper.ClipTrimmedCurve(DimensionCreationHelper.GetSecondAnnotationView(view0, view1), trimmedCurve1);
-						extensionLine1 = trimmedCurve1.GetCurve<ILine>();
+						extensionCurve1 = AnnotationViewHelper.ClipTrimmedCurve(DimensionCreationHelper.GetSecondAnnotationView(view0, view1), extensionCurve1);
+						extensionLine1 = extensionCurve1.GetCurve<ILine>();
 						if (extensionLine1 == null)
 						{
 							return false;
 						}
 
-						interval1 = trimmedCurve1.Interval;
+						interval1 = extensionCurve1.Interval;
 					}
 				}
 				return true;
