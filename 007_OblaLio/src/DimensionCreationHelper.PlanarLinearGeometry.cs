@@ -179,14 +179,14 @@ namespace OblaLio
                 return InvalidDimensionData.Instance;
 
 
-            var trimmedCurve0 = derivedTrimCurve0 as IHasResolutionInstruction;
-            var trimmedCurve1 = derivedTrimCurve1 as IHasResolutionInstruction;
+            var resolvable0 = derivedTrimCurve0 as IHasResolutionInstruction;
+            var resolvable1 = derivedTrimCurve1 as IHasResolutionInstruction;
 
             // A circle, arc or other curve can only be reduced to a point when the derived trim
             // curve carries a resolution instruction. Lines and points are used as they are.
-            if (!curve0Line && !isPoint0 && (!(trimmedCurve0?.ResolutionInstruction).HasValue))
+            if (!curve0Line && !isPoint0 && (!(resolvable0?.ResolutionInstruction).HasValue))
                 return InvalidDimensionData.Instance;
-            if (!curve1Line && !isPoint1 && (!(trimmedCurve1?.ResolutionInstruction).HasValue))
+            if (!curve1Line && !isPoint1 && (!(resolvable1?.ResolutionInstruction).HasValue))
                 return InvalidDimensionData.Instance;
 
             resolvedTrimmedCurves = new ITrimmedCurve[2];
@@ -279,7 +279,7 @@ namespace OblaLio
                 // UseProjectedResult on an arc resolves it to its centre rather than to a point on
                 // the curve.
                 if (curve0Arc
-                    && trimmedCurve0?.ResolutionInstruction == ResolutionInstruction.UseProjectedResult)
+                    && resolvable0?.ResolutionInstruction == ResolutionInstruction.UseProjectedResult)
                 {
                     resolvedTrimmedCurves[0]
                         = TrimmedCurve.Create((ICurve)new PointGeometryCurve(arc0.Origin));
@@ -304,7 +304,7 @@ namespace OblaLio
             }
             else if (curve0Circle)
             {
-                if (trimmedCurve0?.ResolutionInstruction == ResolutionInstruction.UseProjectedResult)
+                if (resolvable0?.ResolutionInstruction == ResolutionInstruction.UseProjectedResult)
                 {
                     resolvedTrimmedCurves[0]
                         = TrimmedCurve.Create((ICurve)new PointGeometryCurve(circle0.Origin));
@@ -327,7 +327,7 @@ namespace OblaLio
             if (!curve1Circle && !curve1Line && !isPoint1)
             {
                 if (curve1Arc
-                    && trimmedCurve1?.ResolutionInstruction == ResolutionInstruction.UseProjectedResult)
+                    && resolvable1?.ResolutionInstruction == ResolutionInstruction.UseProjectedResult)
                 {
                     resolvedTrimmedCurves[1]
                         = TrimmedCurve.Create((ICurve)new PointGeometryCurve(arc1.Origin));
@@ -349,7 +349,7 @@ namespace OblaLio
             }
             else if (curve1Circle)
             {
-                if (trimmedCurve1?.ResolutionInstruction == ResolutionInstruction.UseProjectedResult)
+                if (resolvable1?.ResolutionInstruction == ResolutionInstruction.UseProjectedResult)
                 {
                     resolvedTrimmedCurves[1]
                         = TrimmedCurve.Create((ICurve)new PointGeometryCurve(circle1.Origin));
@@ -371,13 +371,13 @@ namespace OblaLio
                 // Only UseMaximum selects the far extreme; any other instruction, or none, falls
                 // back to the near one.
                 Point3D? point
-                    = trimmedCurve0?.ResolutionInstruction == ResolutionInstruction.UseMaximum ? projectedMax0 : projectedMin0;
+                    = resolvable0?.ResolutionInstruction == ResolutionInstruction.UseMaximum ? projectedMax0 : projectedMin0;
                 resolvedTrimmedCurves[0] = TrimmedCurve.Create((ICurve)new PointGeometryCurve(point.Value));
             }
             if (trimSecondEndPoint)
             {
                 Point3D? point
-                    = trimmedCurve1?.ResolutionInstruction == ResolutionInstruction.UseMaximum ? projectedMax1 : projectedMin1;
+                    = resolvable1?.ResolutionInstruction == ResolutionInstruction.UseMaximum ? projectedMax1 : projectedMin1;
                 resolvedTrimmedCurves[1] = TrimmedCurve.Create((ICurve)new PointGeometryCurve(point.Value));
             }
 
