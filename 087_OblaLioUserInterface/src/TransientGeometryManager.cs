@@ -202,10 +202,10 @@ namespace OblaLio.UserInterface
 				// The box is degenerate, so include the bounding boxes of the parents
 				foreach (IEvaluation current in this._touchedObjects)
 				{
-					IBounded bounded2 = current.Parent as IBounded;
-					if (bounded2 != null)
+					IBounded parentBounded = current.Parent as IBounded;
+					if (parentBounded != null)
 					{
-						empty += bounded2.GetBoundingBox(Matrix.Identity);
+						empty += parentBounded.GetBoundingBox(Matrix.Identity);
 					}
 				}
 			}
@@ -228,9 +228,9 @@ namespace OblaLio.UserInterface
 						// Exact comparison suppresses only identical points; points differing by
 						// rounding are both kept.
 						bool pointExists = false;
-						foreach (Point3D current in points)
+						foreach (Point3D existingPoint in points)
 						{
-							if (current == point.Value)
+							if (existingPoint == point.Value)
 							{
 								pointExists = true;
 							}
@@ -246,10 +246,10 @@ namespace OblaLio.UserInterface
 					if (line != null)
 					{
 						bool lineExists = false;
-						foreach (ILine current2 in lines)
+						foreach (ILine existingLine in lines)
 						{
 							// Lines that coincide within geometric tolerance are offered once.
-							if (GeometryComparisonHelper.CoincidentForms(current2, line))
+							if (GeometryComparisonHelper.CoincidentForms(existingLine, line))
 							{
 								lineExists = true;
 							}
@@ -265,10 +265,10 @@ namespace OblaLio.UserInterface
 					ITrimmedCurve trimmedCurve = obj as ITrimmedCurve;
 					if (trimmedCurve != null)
 					{
-						ILine line2 = (trimmedCurve as IHasCurve).GetCurve<ILine>();
-						if (line2 != null)
+						ILine curveLine = (trimmedCurve as IHasCurve).GetCurve<ILine>();
+						if (curveLine != null)
 						{
-							transientGeometryObject = TransientLine.CreateTransientLine(parent, line2,
+							transientGeometryObject = TransientLine.CreateTransientLine(parent, curveLine,
 																						transientGeometryBoundingBox,
 																						this, _touchedObjects);
 						}
@@ -398,23 +398,23 @@ namespace OblaLio.UserInterface
 				ICollection<object> collection = new List<object>();
 				if (plane != null && plane2 != null && plane3 != null)
 				{
-					ILine line4;
-					SurfaceHelper.TryIntersectPlanes(plane, plane2, out line4);
-					if (line4 != null)
+					ILine planesLine;
+					SurfaceHelper.TryIntersectPlanes(plane, plane2, out planesLine);
+					if (planesLine != null)
 					{
-						Point3D point4;
-						if (plane3.TryGetPointInPlane(line4, out point4))
+						Point3D commonPoint;
+						if (plane3.TryGetPointInPlane(planesLine, out commonPoint))
 						{
-							collection.Add(point4);
+							collection.Add(commonPoint);
 						}
 					}
 				}
 				if (point.HasValue && point2.HasValue && point3.HasValue)
 				{
-					IPlane plane4 = Plane.Create(point.Value, point2.Value, point3.Value);
-					if (plane4 != null)
+					IPlane planeThroughPoints = Plane.Create(point.Value, point2.Value, point3.Value);
+					if (planeThroughPoints != null)
 					{
-						collection.Add(plane4);
+						collection.Add(planeThroughPoints);
 					}
 				}
 				return collection;
@@ -447,26 +447,26 @@ namespace OblaLio.UserInterface
 				Direction direction = plane.DirZ;
 				if (direction.IsParallelTo(plane2.DirZ))
 				{
-					Point3D point3 = plane.Origin;
-					Point3D point4 = plane2.ProjectPoint(point3).Point;
-					Point3D plane3Origin = point3;
-					if (point3 != point4)
+					Point3D planeOrigin = plane.Origin;
+					Point3D projectedOrigin = plane2.ProjectPoint(planeOrigin).Point;
+					Point3D plane3Origin = planeOrigin;
+					if (planeOrigin != projectedOrigin)
 					{
-						plane3Origin = new LineSegment(point3, point4).MidPoint;
+						plane3Origin = new LineSegment(planeOrigin, projectedOrigin).MidPoint;
 					}
-					Plane plane5 = new Plane(plane3Origin, plane.DirX, plane.DirY);
-					collection.Add(plane5);
+					Plane midPlane = new Plane(plane3Origin, plane.DirX, plane.DirY);
+					collection.Add(midPlane);
 				}
 				else
 				{
-					ILine line3 = plane.Intersect(plane2);
-					collection.Add(line3);
-					IPlane plane4 = new Plane(line3.Origin, line3.Direction,
+					ILine intersectionLine = plane.Intersect(plane2);
+					collection.Add(intersectionLine);
+					IPlane bisectorPlane = new Plane(intersectionLine.Origin, intersectionLine.Direction,
 											  new Direction(1.0 * plane.Direction + 1.0 * plane2.Direction));
-					IPlane plane5 = new Plane(line3.Origin, line3.Direction,
+					IPlane otherBisectorPlane = new Plane(intersectionLine.Origin, intersectionLine.Direction,
 											  new Direction(1.0 * plane.Direction - 1.0 * plane2.Direction));
-					collection.Add(plane4);
-					collection.Add(plane5);
+					collection.Add(bisectorPlane);
+					collection.Add(otherBisectorPlane);
 				}
 			}
 			// Only when at least one side is a face rather than a plane are surfaces intersected
@@ -496,10 +496,10 @@ namespace OblaLio.UserInterface
 			}
 			if (line2 != null && plane != null)
 			{
-				Point3D point5;
-				if (plane.TryGetPointInPlane(line2, out point5))
+				Point3D pointInPlane;
+				if (plane.TryGetPointInPlane(line2, out pointInPlane))
 				{
-					collection.Add(point5);
+					collection.Add(pointInPlane);
 				}
 				else
 				{
@@ -516,56 +516,56 @@ namespace OblaLio.UserInterface
 					}
 				}
 			}
-			Point3D point6;
+			Point3D intersectionPoint;
 			LineIntersection lineIntersection;
 			if (line != null && line2 != null)
 			{
-				lineIntersection = CurvesHelper.TryIntersectLines(line, line2, out point6);
+				lineIntersection = CurvesHelper.TryIntersectLines(line, line2, out intersectionPoint);
 				if (lineIntersection == LineIntersection.OK)
 				{
 					// Two segments already meet at their curve intersection, added below, so the
 					// crossing point is not added a second time.
 					if (segment == null || segment2 == null)
 					{
-						collection.Add(point6);
+						collection.Add(intersectionPoint);
 					}
 					// Sum and difference of the line directions give the two angle bisectors
 					// through the crossing point.
-					collection.Add(new Line(point6,
+					collection.Add(new Line(intersectionPoint,
 											  new Direction(1.0 * line.Direction + 1.0 * line2.Direction)));
-					collection.Add(new Line(point6,
+					collection.Add(new Line(intersectionPoint,
 											  new Direction(1.0 * line.Direction - 1.0 * line2.Direction)));
 				}
 				else if (lineIntersection == LineIntersection.Parallel)
 				{
 					Point3D origin = line.Origin;
-					Point3D point7 = line2.ProjectPoint(origin).Point;
-					if (origin != point7)
+					Point3D projectedOrigin = line2.ProjectPoint(origin).Point;
+					if (origin != projectedOrigin)
 					{
 						// Half the offset from one line to its projection onto the other gives the
 						// point midway between the parallel lines; e.g. lines 4 apart give a point
 						// 2 from each.
-						Vector vector = (point7 - origin) * 0.5;
-						Point3D point8 = origin + vector;
-						collection.Add(new Line(point8, line.Direction));
+						Vector vector = (projectedOrigin - origin) * 0.5;
+						Point3D midPoint = origin + vector;
+						collection.Add(new Line(midPoint, line.Direction));
 						if (!in2D)
 						{
-							collection.Add(new Plane(point8, Vector.Cross(line.Direction, vector).Direction));
-							collection.Add(new Plane(point8, vector.Direction));
+							collection.Add(new Plane(midPoint, Vector.Cross(line.Direction, vector).Direction));
+							collection.Add(new Plane(midPoint, vector.Direction));
 						}
 					}
 				}
 				else if (lineIntersection == LineIntersection.NonCoplanar)
 				{
-					Vector vector2 = line2.Origin - line.Origin;
-					Direction direction2 = line.Direction;
-					Direction direction3 = line2.Direction;
-					double cosine = Vector.Dot(direction2, direction3);
+					Vector originOffset = line2.Origin - line.Origin;
+					Direction firstDirection = line.Direction;
+					Direction secondDirection = line2.Direction;
+					double cosine = Vector.Dot(firstDirection, secondDirection);
 					// Closest points between skew lines: with d = dot of the two unit directions,
 					// t1 and t2 are the parameters along the first and second line; 1 - d*d is
 					// nonzero here because parallel lines are handled above.
-					double t2 = (Vector.Dot(vector2, direction2) * cosine - Vector.Dot(vector2, direction3)) / (1.0 - cosine * cosine);
-					double t1 = -(Vector.Dot(vector2, direction3) * cosine - Vector.Dot(vector2, direction2)) / (1.0 - cosine * cosine);
+					double t2 = (Vector.Dot(originOffset, firstDirection) * cosine - Vector.Dot(originOffset, secondDirection)) / (1.0 - cosine * cosine);
+					double t1 = -(Vector.Dot(originOffset, secondDirection) * cosine - Vector.Dot(originOffset, firstDirection)) / (1.0 - cosine * cosine);
 					// The touched point values are replaced by the closest points so the midpoint
 					// and segment code below builds the common perpendicular of the skew lines.
 					point = line.Origin + t1 * line.Direction;
@@ -574,138 +574,138 @@ namespace OblaLio.UserInterface
 			}
 			if (point.HasValue && point2.HasValue && point.Value != point2.Value)
 			{
-				Point3D value = point.Value;
-				Point3D value2 = point2.Value;
-				Point3D point9 = value + (value2 - value) * 0.5;
-				LineSegment lineSegment = new LineSegment(value, value2);
+				Point3D firstPoint = point.Value;
+				Point3D secondPoint = point2.Value;
+				Point3D midPoint = firstPoint + (secondPoint - firstPoint) * 0.5;
+				LineSegment lineSegment = new LineSegment(firstPoint, secondPoint);
 				collection.Add(lineSegment);
 				// A sketch normal from either object makes the perpendicular bisector a line
 				// within the sketch plane; without one, 3D mode offers the bisecting plane.
 				Direction? sketchNormal = GetSketchNormal(firstMember);
-				Direction? direction5;
+				Direction? sketchPlaneNormal;
 				if (!sketchNormal.HasValue)
 				{
-					Direction? sketchNormal2 = GetSketchNormal(lastMember);
-					direction5 = sketchNormal2;
+					Direction? lastSketchNormal = GetSketchNormal(lastMember);
+					sketchPlaneNormal = lastSketchNormal;
 				}
 				else
 				{
-					direction5 = sketchNormal.Value;
+					sketchPlaneNormal = sketchNormal.Value;
 				}
 
-				Direction? value3 = direction5;
-				if (value3.HasValue)
+				Direction? normal = sketchPlaneNormal;
+				if (normal.HasValue)
 				{
-					collection.Add(new Line(point9, Vector.Cross(value3.Value, lineSegment.Direction).Direction));
+					collection.Add(new Line(midPoint, Vector.Cross(normal.Value, lineSegment.Direction).Direction));
 				}
 				else if (!in2D)
 				{
-					collection.Add(new Plane(point9, lineSegment.Direction));
+					collection.Add(new Plane(midPoint, lineSegment.Direction));
 				}
-				collection.Add(point9);
+				collection.Add(midPoint);
 			}
 			if ((point.HasValue && line2 != null) || (point2.HasValue && line != null))
 			{
-				Point3D origin2;
+				Point3D touchedPoint;
 				if (point.HasValue)
 				{
-					origin2 = point.Value;
+					touchedPoint = point.Value;
 				}
 				else
 				{
-					origin2 = point2.Value;
+					touchedPoint = point2.Value;
 				}
 				ILine curve = line ?? line2;
-				Point3D point10 = curve.ProjectPoint(origin2).Point;
-				Vector vector3 = point10 - origin2;
-				Direction direction6 = vector3.Direction;
+				Point3D projectedPoint = curve.ProjectPoint(touchedPoint).Point;
+				Vector toCurve = projectedPoint - touchedPoint;
+				Direction toCurveDirection = toCurve.Direction;
 				// A point already on the line gives a zero direction, so no perpendicular line is
 				// built.
-				if (!direction6.IsZero)
+				if (!toCurveDirection.IsZero)
 				{
-					collection.Add(new Line(origin2, direction6));
-					collection.Add(new Line(origin2, curve.Direction));
+					collection.Add(new Line(touchedPoint, toCurveDirection));
+					collection.Add(new Line(touchedPoint, curve.Direction));
 				}
-				if (point10 != origin2)
+				if (projectedPoint != touchedPoint)
 				{
-					collection.Add(point10);
+					collection.Add(projectedPoint);
 				}
-				collection.Add(new Plane(origin2, curve.Direction));
+				collection.Add(new Plane(touchedPoint, curve.Direction));
 			}
 			if ((point.HasValue && line2 == null && segment2 != null) || (point2.HasValue && line == null && segment != null))
 			{
-				ISegment segment3 = segment ?? segment2;
-				Point3D point11;
+				ISegment soleSegment = segment ?? segment2;
+				Point3D touchedPoint;
 				if (point.HasValue)
 				{
-					point11 = point.Value;
+					touchedPoint = point.Value;
 				}
 				else
 				{
-					point11 = point2.Value;
+					touchedPoint = point2.Value;
 				}
 				ITrimmedCurve trimmedCurve;
-				if (segment3.TryGetTrimmedCurve(out trimmedCurve))
+				if (soleSegment.TryGetTrimmedCurve(out trimmedCurve))
 				{
-					ICurveEvaluation curveEvaluation = trimmedCurve.ProjectPoint(point11);
+					ICurveEvaluation curveEvaluation = trimmedCurve.ProjectPoint(touchedPoint);
 					collection.Add(curveEvaluation.Point);
 					collection.Add(new Plane(curveEvaluation.Point, curveEvaluation.Tangent));
 				}
 			}
 			if (((line != null || segment != null) && (nominalFace2 != null || plane2 != null)) || ((line2 != null || segment2 != null) && (nominalFace != null || plane != null)))
 			{
-				ISegment segment4 = segment ?? segment2;
-				INominalFace nominalFace3 = nominalFace ?? nominalFace2;
-				ITrimmedCurve trimmedCurve2;
-				if (segment4 != null)
+				ISegment soleSegment = segment ?? segment2;
+				INominalFace soleFace = nominalFace ?? nominalFace2;
+				ITrimmedCurve curveToIntersect;
+				if (soleSegment != null)
 				{
-					segment4.TryGetTrimmedCurve(out trimmedCurve2);
+					soleSegment.TryGetTrimmedCurve(out curveToIntersect);
 				}
 				else
 				{
-					ILine curve2 = line ?? line2;
-					if (nominalFace3 != null)
+					ILine soleLine = line ?? line2;
+					if (soleFace != null)
 					{
-						Point3D point12 = curve2.ProjectPoint(box.Center).Point;
+						Point3D boxCenterOnLine = soleLine.ProjectPoint(box.Center).Point;
 						// Extending the line by the scene diameter each way from the point nearest
 						// the box centre keeps the face intersection within the visible scene.
-						trimmedCurve2 = new LineSegment(point12 + box.Diameter * curve2.Direction,
-													point12 - box.Diameter * curve2.Direction);
+						curveToIntersect = new LineSegment(boxCenterOnLine + box.Diameter * soleLine.Direction,
+													boxCenterOnLine - box.Diameter * soleLine.Direction);
 					}
 					else
 					{
 						// Against a plane the line is cut to a segment 100 units each way from its
 						// origin before intersecting.
-						trimmedCurve2 = new LineSegment(curve2.Origin - 100.0 * curve2.Direction,
-													curve2.Origin + 100.0 * curve2.Direction);
+						curveToIntersect = new LineSegment(soleLine.Origin - 100.0 * soleLine.Direction,
+													soleLine.Origin + 100.0 * soleLine.Direction);
 					}
 				}
-				if (trimmedCurve2 != null)
+				if (curveToIntersect != null)
 				{
-					ISurface surface3 = null;
-					if (nominalFace3 != null)
+					ISurface soleSurface = null;
+					if (soleFace != null)
 					{
-						surface3 = nominalFace3.ModelerFace.Surface;
+						soleSurface = soleFace.ModelerFace.Surface;
 					}
 					else
 					{
-						surface3 = plane ?? plane2;
+						soleSurface = plane ?? plane2;
 					}
-					foreach (ISurfaceCurveIntPoint surfaceCurveIntPoint in DefaultModeler.Modeler.Intersect(surface3, trimmedCurve2))
+					foreach (ISurfaceCurveIntPoint surfaceCurveIntPoint in DefaultModeler.Modeler.Intersect(soleSurface, curveToIntersect))
 					{
 						collection.Add(surfaceCurveIntPoint.Point);
 						collection.Add(new Line(surfaceCurveIntPoint.Point, surfaceCurveIntPoint.Second.Tangent));
 					}
 				}
 			}
-			ITrimmedCurve curve3;
-			ITrimmedCurve curve4;
-			if (segment != null && segment2 != null && segment.TryGetTrimmedCurve(out curve3) && segment2.TryGetTrimmedCurve(out curve4))
+			ITrimmedCurve firstCurve;
+			ITrimmedCurve secondCurve;
+			if (segment != null && segment2 != null && segment.TryGetTrimmedCurve(out firstCurve) && segment2.TryGetTrimmedCurve(out secondCurve))
 			{
 				// The segments are intersected as whole curves, so intersections beyond their ends
 				// are also offered.
-				ICollection<ICurveCurveIntPoint> intersections = TrimHelper.IntersectCurves(TrimmedCurve.Create(curve3.Curve),
-																			TrimmedCurve.Create(curve4.Curve));
+				ICollection<ICurveCurveIntPoint> intersections = TrimHelper.IntersectCurves(TrimmedCurve.Create(firstCurve.Curve),
+																			TrimmedCurve.Create(secondCurve.Curve));
 				foreach (ICurveCurveIntPoint curveCurveIntPoint in intersections)
 				{
 					collection.Add(curveCurveIntPoint.Point);
