@@ -238,18 +238,18 @@ namespace OblaLio.UserInterface
             {
                 streamWriter.Write(this.perFaceInfo.Count);
                 IRawFormTemplate rawFormTemplate = ((INominalBody)this.body).Definition.RawFormTemplate;
-                foreach (KeyValuePair<IFace, IFaceInfo> current in this.perFaceInfo)
+                foreach (KeyValuePair<IFace, IFaceInfo> faceEntry in this.perFaceInfo)
                 {
-                    ObjectId designFaceId = rawFormTemplate.GetDesignFaceId(current.Key);
-                    WriteFaceInfo(streamWriter, (FaceInfo)current.Value, designFaceId);
+                    ObjectId designFaceId = rawFormTemplate.GetDesignFaceId(faceEntry.Key);
+                    WriteFaceInfo(streamWriter, (FaceInfo)faceEntry.Value, designFaceId);
                 }
             }
             else
             {
                 streamWriter.Write(this.perFaceInfoIncomplete.Count);
-                foreach (KeyValuePair<ObjectId, IFaceInfo> current2 in this.perFaceInfoIncomplete)
+                foreach (KeyValuePair<ObjectId, IFaceInfo> faceEntry in this.perFaceInfoIncomplete)
                 {
-                    WriteFaceInfo(streamWriter, (FaceInfo)current2.Value, current2.Key);
+                    WriteFaceInfo(streamWriter, (FaceInfo)faceEntry.Value, faceEntry.Key);
                 }
             }
             streamWriter.Write(0);
@@ -316,22 +316,22 @@ namespace OblaLio.UserInterface
             {
                 if (this.perFaceInfoIncomplete != null)
                 {
-                    foreach (IFaceInfo current in this.perFaceInfoIncomplete.Values)
+                    foreach (IFaceInfo info in this.perFaceInfoIncomplete.Values)
                     {
-                        yield return (FaceInfo)current;
+                        yield return (FaceInfo)info;
                     }
                     yield break;
                 }
                 if (this.perFaceInfo != null)
                 {
-                    foreach (IFaceInfo current2 in this.perFaceInfo.Values)
+                    foreach (IFaceInfo info in this.perFaceInfo.Values)
                     {
-                        yield return (FaceInfo)current2;
+                        yield return (FaceInfo)info;
                     }
                 }
                 yield break;
             }
-            foreach (IFace current3 in faces)
+            foreach (IFace face in faces)
             {
                 FaceInfo faceInfo = null;
                 if (this.perFaceInfoIncomplete != null)
@@ -339,14 +339,14 @@ namespace OblaLio.UserInterface
                     // The indexer of the incomplete map is used here rather than TryGetValue, so a
                     // face whose design id is missing is not skipped the way it is in the other
                     // branch.
-                    faceInfo = (FaceInfo)this.perFaceInfoIncomplete[((INominalBody)this.body).Definition.RawFormTemplate.GetDesignFaceId(current3)];
+                    faceInfo = (FaceInfo)this.perFaceInfoIncomplete[((INominalBody)this.body).Definition.RawFormTemplate.GetDesignFaceId(face)];
                 }
                 else
                 {
-                    IFaceInfo faceInfo2;
-                    if (this.perFaceInfo.TryGetValue(current3, out faceInfo2))
+                    IFaceInfo storedInfo;
+                    if (this.perFaceInfo.TryGetValue(face, out storedInfo))
                     {
-                        faceInfo = (FaceInfo)faceInfo2;
+                        faceInfo = (FaceInfo)storedInfo;
                     }
                 }
                 if (faceInfo != null)
@@ -365,13 +365,13 @@ namespace OblaLio.UserInterface
             int vertexOffset = 0;
             BodyDisplay.StreamWriter streamWriter = new BodyDisplay.StreamWriter(xmlWriter);
             xmlWriter.WriteStartAttribute("Positions");
-            foreach (FaceInfo current in this.WalkAllOrSpecifiedFaces(faces))
+            foreach (FaceInfo faceInfo in this.WalkAllOrSpecifiedFaces(faces))
             {
-                if (((FaceInfoInternal)current).FacetsVerticesCount <= 0)
+                if (((FaceInfoInternal)faceInfo).FacetsVerticesCount <= 0)
                 {
                     continue;
                 }
-                FacetsVertices facetsVertices = ((FaceInfoInternal)current).GetFacetsVertices();
+                FacetsVertices facetsVertices = ((FaceInfoInternal)faceInfo).GetFacetsVertices();
                 // Lengths are converted only when the target unit is not meters. The pending
                 // transform is applied before conversion.
                 if (lengthType != LengthType.Meter)
@@ -391,11 +391,11 @@ namespace OblaLio.UserInterface
                     {
                         for (int index = 0; index < facetsVertices.Count; index++)
                         {
-                            Point3D position2 = facetsVertices[index].Position;
-                            position2.X = Length.ConvertTo(position2.X, lengthType);
-                            position2.Y = Length.ConvertTo(position2.Y, lengthType);
-                            position2.Z = Length.ConvertTo(position2.Z, lengthType);
-                            streamWriter.Write((float)position2.X, (float)position2.Y, (float)position2.Z);
+                            Point3D position = facetsVertices[index].Position;
+                            position.X = Length.ConvertTo(position.X, lengthType);
+                            position.Y = Length.ConvertTo(position.Y, lengthType);
+                            position.Z = Length.ConvertTo(position.Z, lengthType);
+                            streamWriter.Write((float)position.X, (float)position.Y, (float)position.Z);
                         }
                     }
                 }
@@ -403,57 +403,57 @@ namespace OblaLio.UserInterface
                 {
                     for (int index = 0; index < facetsVertices.Count; index++)
                     {
-                        Point3D position3 = this.pendingTransform * facetsVertices[index].Position;
-                        streamWriter.Write((float)position3.X, (float)position3.Y, (float)position3.Z);
+                        Point3D position = this.pendingTransform * facetsVertices[index].Position;
+                        streamWriter.Write((float)position.X, (float)position.Y, (float)position.Z);
                     }
                 }
                 else
                 {
                     for (int index = 0; index < facetsVertices.Count; index++)
                     {
-                        Point3D position4 = facetsVertices[index].Position;
-                        streamWriter.Write((float)position4.X, (float)position4.Y, (float)position4.Z);
+                        Point3D position = facetsVertices[index].Position;
+                        streamWriter.Write((float)position.X, (float)position.Y, (float)position.Z);
                     }
                 }
             }
             streamWriter.Flush();
             xmlWriter.WriteEndAttribute();
             xmlWriter.WriteStartAttribute("Normals");
-            foreach (FaceInfo current2 in this.WalkAllOrSpecifiedFaces(faces))
+            foreach (FaceInfo faceInfo in this.WalkAllOrSpecifiedFaces(faces))
             {
-                if (((FaceInfoInternal)current2).FacetsVerticesCount <= 0)
+                if (((FaceInfoInternal)faceInfo).FacetsVerticesCount <= 0)
                 {
                     continue;
                 }
-                FacetsVertices facetsVertices2 = ((FaceInfoInternal)current2).GetFacetsVertices();
+                FacetsVertices facetsVertices = ((FaceInfoInternal)faceInfo).GetFacetsVertices();
                 if (this.isTransformPending)
                 {
-                    for (int index = 0; index < facetsVertices2.Count; index++)
+                    for (int index = 0; index < facetsVertices.Count; index++)
                     {
                         // Normals get the pending transform but no unit conversion.
-                        Direction normal = this.pendingTransform * facetsVertices2[index].Normal;
+                        Direction normal = this.pendingTransform * facetsVertices[index].Normal;
                         streamWriter.Write((float)normal.X, (float)normal.Y, (float)normal.Z);
                     }
                 }
                 else
                 {
-                    for (int index = 0; index < facetsVertices2.Count; index++)
+                    for (int index = 0; index < facetsVertices.Count; index++)
                     {
-                        Direction normal2 = facetsVertices2[index].Normal;
-                        streamWriter.Write((float)normal2.X, (float)normal2.Y, (float)normal2.Z);
+                        Direction normal = facetsVertices[index].Normal;
+                        streamWriter.Write((float)normal.X, (float)normal.Y, (float)normal.Z);
                     }
                 }
             }
             streamWriter.Flush();
             xmlWriter.WriteEndAttribute();
             xmlWriter.WriteStartAttribute("TriangleIndices");
-            foreach (FaceInfo current3 in this.WalkAllOrSpecifiedFaces(faces))
+            foreach (FaceInfo faceInfo in this.WalkAllOrSpecifiedFaces(faces))
             {
-                if (((FaceInfoInternal)current3).FacetsVerticesCount <= 0)
+                if (((FaceInfoInternal)faceInfo).FacetsVerticesCount <= 0)
                 {
                     continue;
                 }
-                FacetsIndices facetsIndices = ((FaceInfoInternal)current3).GetFacetsIndices();
+                FacetsIndices facetsIndices = ((FaceInfoInternal)faceInfo).GetFacetsIndices();
                 int indexPosition = 0;
                 for (int triangle = 0; triangle < facetsIndices.Count / 3; triangle++)
                 {
@@ -465,7 +465,7 @@ namespace OblaLio.UserInterface
                 // This offset has to track the Positions attribute exactly. That attribute skips
                 // the same faces, those with a vertex count of zero or less, and writes
                 // FacetsVerticesCount vertices for every face it keeps.
-                vertexOffset += ((FaceInfoInternal)current3).FacetsVerticesCount;
+                vertexOffset += ((FaceInfoInternal)faceInfo).FacetsVerticesCount;
             }
             streamWriter.Flush();
             xmlWriter.WriteEndAttribute();
@@ -508,30 +508,30 @@ namespace OblaLio.UserInterface
             xmlWriter.WriteStartAttribute("Positions");
             if (lengthType != LengthType.Meter)
             {
-                foreach (Point3D current in BodyDisplay.WalkConnectedMeshPositions(verticesPositions, faces, transform))
+                foreach (Point3D position in BodyDisplay.WalkConnectedMeshPositions(verticesPositions, faces, transform))
                 {
-                    float x = (float)Length.ConvertTo(current.X, lengthType);
-                    float y = (float)Length.ConvertTo(current.Y, lengthType);
-                    float z = (float)Length.ConvertTo(current.Z, lengthType);
+                    float x = (float)Length.ConvertTo(position.X, lengthType);
+                    float y = (float)Length.ConvertTo(position.Y, lengthType);
+                    float z = (float)Length.ConvertTo(position.Z, lengthType);
                     streamWriter.Write(x, y, z);
                 }
             }
             else
             {
-                foreach (Point3D current2 in BodyDisplay.WalkConnectedMeshPositions(verticesPositions, faces, transform))
+                foreach (Point3D position in BodyDisplay.WalkConnectedMeshPositions(verticesPositions, faces, transform))
                 {
-                    streamWriter.Write((float)current2.X, (float)current2.Y, (float)current2.Z);
+                    streamWriter.Write((float)position.X, (float)position.Y, (float)position.Z);
                 }
             }
             streamWriter.Flush();
             xmlWriter.WriteEndAttribute();
             xmlWriter.WriteStartAttribute("Normals");
-            foreach (Direction current3 in BodyDisplay.WalkConnectedMeshNormals(verticesPositions, faces, transform))
+            foreach (Direction normal in BodyDisplay.WalkConnectedMeshNormals(verticesPositions, faces, transform))
             {
-                float x2 = (float)current3.X;
-                float y2 = (float)current3.Y;
-                float z2 = (float)current3.Z;
-                streamWriter.Write(x2, y2, z2);
+                float x = (float)normal.X;
+                float y = (float)normal.Y;
+                float z = (float)normal.Z;
+                streamWriter.Write(x, y, z);
             }
             streamWriter.Flush();
             xmlWriter.WriteEndAttribute();
@@ -594,14 +594,14 @@ namespace OblaLio.UserInterface
                 {
                     foreach (FaceInfo current in collection)
                     {
-                        MeshHitInfoInternal meshHitInfoInternal2;
-                        if (((FaceInfoInternal)current).FacetsVerticesCount > 0 && D3DHelper.HitTestFaceMesh(ref ray, (FaceInfoInternal)current, out meshHitInfoInternal2))
+                        MeshHitInfoInternal faceHit;
+                        if (((FaceInfoInternal)current).FacetsVerticesCount > 0 && D3DHelper.HitTestFaceMesh(ref ray, (FaceInfoInternal)current, out faceHit))
                         {
-                            double distance2 = meshHitInfoInternal2.Distance;
-                            if (distance2 < nearestDistance)
+                            double distance = faceHit.Distance;
+                            if (distance < nearestDistance)
                             {
-                                info = meshHitInfoInternal2;
-                                nearestDistance = distance2;
+                                info = faceHit;
+                                nearestDistance = distance;
                             }
                         }
                     }
@@ -709,8 +709,8 @@ namespace OblaLio.UserInterface
         /// </summary>
         public static bool TryGetThreadOverlay(IDesignBody bodyOcc, bool checkVisibility, out ICollection<PerfaceThreadInfo> perfaceMaterial, bool wantEvalsForVisibilityCheck, out IList<IEvaluation> evalsForVisibilityCheck)
         {
-            Collections.LazyList<PerfaceThreadInfo> lazyList = default(Collections.LazyList<PerfaceThreadInfo>);
-            Collections.LazyList<IEvaluation> lazyList2 = default(Collections.LazyList<IEvaluation>);
+            Collections.LazyList<PerfaceThreadInfo> threadInfos = default(Collections.LazyList<PerfaceThreadInfo>);
+            Collections.LazyList<IEvaluation> visibilityEvals = default(Collections.LazyList<IEvaluation>);
             INominalBody nominalBody = bodyOcc as INominalBody;
             if (nominalBody != null)
             {
@@ -737,23 +737,23 @@ namespace OblaLio.UserInterface
                                 if (lastSeedThreadedFace != null)
                                 {
                                     IFace modelerFace = ((IDesignFace)lastSeedThreadedFace).ModelerFace;
-                                    foreach (KeyValuePair<INominalFace, BoxUV> current2 in master.ThreadedFaces)
+                                    foreach (KeyValuePair<INominalFace, BoxUV> threadedFace in master.ThreadedFaces)
                                     {
-                                        IFace modelerFace2 = ((IDesignFace)current2.Key).ModelerFace;
-                                        if (FaceHelper.CoincidentForms(modelerFace, modelerFace2))
+                                        IFace threadedModelerFace = ((IDesignFace)threadedFace.Key).ModelerFace;
+                                        if (FaceHelper.CoincidentForms(modelerFace, threadedModelerFace))
                                         {
                                             // The hint is the face radius. For a cone, it is the
                                             // radius at the centre V of the face, taken as base
                                             // radius + v * tan(half angle). It stays 0 for
                                             // surfaces that have no radius.
                                             double meshScaleHint = 0.0;
-                                            IHasRadius hasRadius = ((IHasSurface)modelerFace2).Surface as IHasRadius;
+                                            IHasRadius hasRadius = ((IHasSurface)threadedModelerFace).Surface as IHasRadius;
                                             if (hasRadius != null)
                                             {
                                                 ICone cone = hasRadius as ICone;
                                                 if (cone != null)
                                                 {
-                                                    double v = ((ITrimmedSurface)modelerFace2).BoxUV.Center.V;
+                                                    double v = ((ITrimmedSurface)threadedModelerFace).BoxUV.Center.V;
                                                     // For example, a radius of 5, v = 2 and a 45° half
                                                     // angle give 5 + 2 * 1 = 7.
                                                     meshScaleHint = ((IHasRadius)cone).Radius + v * Math.Tan(cone.HalfAngle);
@@ -763,10 +763,10 @@ namespace OblaLio.UserInterface
                                                     meshScaleHint = hasRadius.Radius;
                                                 }
                                             }
-                                            lazyList.Add(new PerfaceThreadInfo(modelerFace2, current2.Value, meshScaleHint));
+                                            threadInfos.Add(new PerfaceThreadInfo(threadedModelerFace, threadedFace.Value, meshScaleHint));
                                             if (wantEvalsForVisibilityCheck)
                                             {
-                                                lazyList2.Add((IEvaluation)current);
+                                                visibilityEvals.Add((IEvaluation)current);
                                             }
                                         }
                                     }
@@ -776,16 +776,16 @@ namespace OblaLio.UserInterface
                     }
                 }
             }
-            perfaceMaterial = lazyList.List;
+            perfaceMaterial = threadInfos.List;
             if (wantEvalsForVisibilityCheck)
             {
-                evalsForVisibilityCheck = lazyList2.List;
+                evalsForVisibilityCheck = visibilityEvals.List;
             }
             else
             {
                 evalsForVisibilityCheck = null;
             }
-            return lazyList.Count > 0;
+            return threadInfos.Count > 0;
         }
 
         public override string ToString()
