@@ -113,9 +113,9 @@ namespace OblaLio.UserInterface
             Color lightGreen;
             double cylRadius;
             double coneLength;
-            AxisColor colors = scene.AxisXColor;
-            AxisColor coordinateSystemColor = scene.AxisYColor;
-            AxisColor coordinateSystemColor2 = scene.AxisZColor;
+            AxisColor xAxisColors = scene.AxisXColor;
+            AxisColor yAxisColors = scene.AxisYColor;
+            AxisColor zAxisColors = scene.AxisZColor;
             // A left-handed system flips only Z. The shafts, cones, labels and hit test all use
             // this same direction, so they stay consistent.
             Direction zAxisDir = (leftHanded ? (-Direction.DirZ) : Direction.DirZ);
@@ -128,9 +128,9 @@ namespace OblaLio.UserInterface
             Point3D dirX = transformation * (origin + (double)axisLength * pixelSize * Direction.DirX);
             Point3D dirY = transformation * (origin + (double)axisLength * pixelSize * Direction.DirY);
             Point3D dirZ = transformation * (origin + (double)axisLength * pixelSize * zAxisDir);
-            Point3D point3D = transformation * GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, origin, Direction.DirX);
-            Point3D point3D2 = transformation * GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, origin, Direction.DirY);
-            Point3D point3D3 = transformation * GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, origin, zAxisDir);
+            Point3D xAxisEnd = transformation * GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, origin, Direction.DirX);
+            Point3D yAxisEnd = transformation * GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, origin, Direction.DirY);
+            Point3D zAxisEnd = transformation * GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, origin, zAxisDir);
             int blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
             Point3D cylStart = transformation * origin;
             // For a highlight that is also selected, a wide opaque set of shafts is drawn first. A
@@ -142,18 +142,18 @@ namespace OblaLio.UserInterface
                 if (selectionStyle.IsPrimary || selectionStyle.IsSecondary)
                 {
                     Color gray = Color.Gray;
-                    Color red2 = Color.Red;
+                    Color highlightRed = Color.Red;
                     Color green = Color.Green;
                     Color royalBlue = Color.RoyalBlue;
-                    double cylRadius2 = pixelSize * 3.0;
-                    double coneLength2 = pixelSize * 5.5;
-                    scene.DrawSphere(cylStart, transformation * (cylRadius2 * 2.0), gray, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCylinder(cylStart, dirX, transformation * cylRadius2, red2, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirX, point3D, transformation * coneLength2, 0.0, red2, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCylinder(cylStart, dirY, transformation * cylRadius2, green, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirY, point3D2, transformation * coneLength2, 0.0, green, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCylinder(cylStart, dirZ, transformation * cylRadius2, royalBlue, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirZ, point3D3, transformation * coneLength2, 0.0, royalBlue, DepthBuffer.Backup, false, false, true);
+                    double wideCylRadius = pixelSize * 3.0;
+                    double wideConeLength = pixelSize * 5.5;
+                    scene.DrawSphere(cylStart, transformation * (wideCylRadius * 2.0), gray, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCylinder(cylStart, dirX, transformation * wideCylRadius, highlightRed, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirX, xAxisEnd, transformation * wideConeLength, 0.0, highlightRed, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCylinder(cylStart, dirY, transformation * wideCylRadius, green, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirY, yAxisEnd, transformation * wideConeLength, 0.0, green, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCylinder(cylStart, dirZ, transformation * wideCylRadius, royalBlue, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirZ, zAxisEnd, transformation * wideConeLength, 0.0, royalBlue, DepthBuffer.Backup, false, false, true);
                     cylRadius = pixelSize * 1.5;
                     coneLength = pixelSize * 3.5;
                     // A secondary selection without alt uses opaque light colours. Every other
@@ -161,40 +161,40 @@ namespace OblaLio.UserInterface
                     if (selectionStyle.IsSecondary && !alt)
                     {
                         gray = Color.FromArgb(255, Color.White);
-                        red2 = Color.FromArgb(255, Color.LightPink);
+                        highlightRed = Color.FromArgb(255, Color.LightPink);
                         green = Color.FromArgb(255, Color.LightGreen);
                         royalBlue = Color.FromArgb(255, Color.LightBlue);
                     }
                     else
                     {
                         gray = Color.FromArgb(180, Color.White);
-                        red2 = Color.FromArgb(180, Color.LightPink);
+                        highlightRed = Color.FromArgb(180, Color.LightPink);
                         green = Color.FromArgb(180, Color.LightGreen);
                         royalBlue = Color.FromArgb(180, Color.LightBlue);
                     }
                     scene.DrawSphere(cylStart, transformation * (cylRadius * 2.0), gray, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, red2, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirX, point3D, transformation * coneLength, 0.0, red2, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, highlightRed, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirX, xAxisEnd, transformation * coneLength, 0.0, highlightRed, DepthBuffer.Backup, false, false, true);
                     scene.DrawCylinder(cylStart, dirY, transformation * cylRadius, green, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirY, point3D2, transformation * coneLength, 0.0, green, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirY, yAxisEnd, transformation * coneLength, 0.0, green, DepthBuffer.Backup, false, false, true);
                     scene.DrawCylinder(cylStart, dirZ, transformation * cylRadius, royalBlue, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirZ, point3D3, transformation * coneLength, 0.0, royalBlue, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirZ, zAxisEnd, transformation * coneLength, 0.0, royalBlue, DepthBuffer.Backup, false, false, true);
                     // The non-short-circuit | evaluates both operands. The result is the same as
                     // ||, since both operands are plain booleans.
                     if (selectionStyle.IsSecondary | alt)
                     {
                         cylRadius = pixelSize * 4.0;
-                        red2 = Color.FromArgb(100, ColorHelper.BlendColors(Color.Red, Color.Blue, 100));
+                        highlightRed = Color.FromArgb(100, ColorHelper.BlendColors(Color.Red, Color.Blue, 100));
                         green = Color.FromArgb(100, ColorHelper.BlendColors(Color.Green, Color.Blue, 100));
                         royalBlue = Color.FromArgb(100, ColorHelper.BlendColors(Color.RoyalBlue, Color.Blue, 100));
-                        scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, red2, DepthBuffer.Backup, false, false, true);
+                        scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, highlightRed, DepthBuffer.Backup, false, false, true);
                         scene.DrawCylinder(cylStart, dirY, transformation * cylRadius, green, DepthBuffer.Backup, false, false, true);
                         scene.DrawCylinder(cylStart, dirZ, transformation * cylRadius, royalBlue, DepthBuffer.Backup, false, false, true);
                     }
                 }
                 else
                 {
-                    Color red2;
+                    Color highlightRed;
                     Color green;
                     Color royalBlue;
                     // A plain highlight draws a thick translucent outer layer, then the
@@ -203,42 +203,42 @@ namespace OblaLio.UserInterface
                     coneLength = pixelSize * 6.0;
                     if (alt)
                     {
-                        red2 = Color.FromArgb(180, ColorHelper.BlendColors(Color.LightPink, Color.Blue, 150));
+                        highlightRed = Color.FromArgb(180, ColorHelper.BlendColors(Color.LightPink, Color.Blue, 150));
                         green = Color.FromArgb(180, ColorHelper.BlendColors(Color.LightGreen, Color.Blue, 150));
                         royalBlue = Color.FromArgb(180, ColorHelper.BlendColors(Color.LightBlue, Color.Blue, 150));
                     }
                     else
                     {
-                        red2 = Color.FromArgb(190, Color.LightPink);
+                        highlightRed = Color.FromArgb(190, Color.LightPink);
                         green = Color.FromArgb(190, Color.LightGreen);
                         royalBlue = Color.FromArgb(190, Color.LightBlue);
                     }
-                    scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, red2, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirX, point3D, transformation * coneLength, 0.0, red2, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, highlightRed, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirX, xAxisEnd, transformation * coneLength, 0.0, highlightRed, DepthBuffer.Backup, false, false, true);
                     scene.DrawCylinder(cylStart, dirY, transformation * cylRadius, green, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirY, point3D2, transformation * coneLength, 0.0, green, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirY, yAxisEnd, transformation * coneLength, 0.0, green, DepthBuffer.Backup, false, false, true);
                     scene.DrawCylinder(cylStart, dirZ, transformation * cylRadius, royalBlue, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirZ, point3D3, transformation * coneLength, 0.0, royalBlue, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirZ, zAxisEnd, transformation * coneLength, 0.0, royalBlue, DepthBuffer.Backup, false, false, true);
                     cylRadius = pixelSize * 1.5;
                     coneLength = pixelSize * 3.5;
                     if (alt)
                     {
-                        red2 = ColorHelper.BlendColors(Color.Red, Color.Blue, 200);
+                        highlightRed = ColorHelper.BlendColors(Color.Red, Color.Blue, 200);
                         green = ColorHelper.BlendColors(Color.Green, Color.Blue, 200);
                         royalBlue = ColorHelper.BlendColors(Color.RoyalBlue, Color.Blue, 200);
                     }
                     else
                     {
-                        red2 = Color.Red;
+                        highlightRed = Color.Red;
                         green = Color.Green;
                         royalBlue = Color.RoyalBlue;
                     }
-                    scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, red2, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirX, point3D, transformation * coneLength, 0.0, red2, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, highlightRed, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirX, xAxisEnd, transformation * coneLength, 0.0, highlightRed, DepthBuffer.Backup, false, false, true);
                     scene.DrawCylinder(cylStart, dirY, transformation * cylRadius, green, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirY, point3D2, transformation * coneLength, 0.0, green, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirY, yAxisEnd, transformation * coneLength, 0.0, green, DepthBuffer.Backup, false, false, true);
                     scene.DrawCylinder(cylStart, dirZ, transformation * cylRadius, royalBlue, DepthBuffer.Backup, false, false, true);
-                    scene.DrawCone(dirZ, point3D3, transformation * coneLength, 0.0, royalBlue, DepthBuffer.Backup, false, false, true);
+                    scene.DrawCone(dirZ, zAxisEnd, transformation * coneLength, 0.0, royalBlue, DepthBuffer.Backup, false, false, true);
                 }
             }
             else if (selectionStyle.IsPrimary || selectionStyle.IsSecondary)
@@ -250,11 +250,11 @@ namespace OblaLio.UserInterface
                 lightGreen = Color.RoyalBlue;
                 scene.DrawSphere(cylStart, transformation * (cylRadius * 2.0), Color.Gray, DepthBuffer.Primary, true, true, true);
                 scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, red, DepthBuffer.Primary, true, true, true);
-                scene.DrawCone(dirX, point3D, transformation * coneLength, 0.0, red, DepthBuffer.Primary, true, true, true);
+                scene.DrawCone(dirX, xAxisEnd, transformation * coneLength, 0.0, red, DepthBuffer.Primary, true, true, true);
                 scene.DrawCylinder(cylStart, dirY, transformation * cylRadius, lightPink, DepthBuffer.Primary, true, true, true);
-                scene.DrawCone(dirY, point3D2, transformation * coneLength, 0.0, lightPink, DepthBuffer.Primary, true, true, true);
+                scene.DrawCone(dirY, yAxisEnd, transformation * coneLength, 0.0, lightPink, DepthBuffer.Primary, true, true, true);
                 scene.DrawCylinder(cylStart, dirZ, transformation * cylRadius, lightGreen, DepthBuffer.Primary, true, true, true);
-                scene.DrawCone(dirZ, point3D3, transformation * coneLength, 0.0, lightGreen, DepthBuffer.Primary, true, true, true);
+                scene.DrawCone(dirZ, zAxisEnd, transformation * coneLength, 0.0, lightGreen, DepthBuffer.Primary, true, true, true);
                 if (selectionStyle.IsSecondary)
                 {
                     cylRadius = pixelSize * 4.0;
@@ -270,32 +270,32 @@ namespace OblaLio.UserInterface
             {
                 // The unselected marker takes the scene's axis colours with the shared axis alpha
                 // for the shafts.
-                red = Color.FromArgb(axisAlpha, colors.MainColor);
-                lightPink = Color.FromArgb(axisAlpha, coordinateSystemColor.MainColor);
-                lightGreen = Color.FromArgb(axisAlpha, coordinateSystemColor2.MainColor);
+                red = Color.FromArgb(axisAlpha, xAxisColors.MainColor);
+                lightPink = Color.FromArgb(axisAlpha, yAxisColors.MainColor);
+                lightGreen = Color.FromArgb(axisAlpha, zAxisColors.MainColor);
                 cylRadius = pixelSize * 1.5;
                 coneLength = pixelSize * 3.5;
                 scene.DrawSphere(cylStart, transformation * (cylRadius * 2.0), Color.Gray, DepthBuffer.Primary, true, true, true);
                 scene.DrawCylinder(cylStart, dirX, transformation * cylRadius, red, DepthBuffer.Primary, true, true, true);
-                scene.DrawCone(dirX, point3D, transformation * coneLength, 0.0, colors.MainColor, DepthBuffer.Primary, true, true, true);
+                scene.DrawCone(dirX, xAxisEnd, transformation * coneLength, 0.0, xAxisColors.MainColor, DepthBuffer.Primary, true, true, true);
                 scene.DrawCylinder(cylStart, dirY, transformation * cylRadius, lightPink, DepthBuffer.Primary, true, true, true);
-                scene.DrawCone(dirY, point3D2, transformation * coneLength, 0.0, coordinateSystemColor.MainColor, DepthBuffer.Primary, true, true, true);
+                scene.DrawCone(dirY, yAxisEnd, transformation * coneLength, 0.0, yAxisColors.MainColor, DepthBuffer.Primary, true, true, true);
                 scene.DrawCylinder(cylStart, dirZ, transformation * cylRadius, lightGreen, DepthBuffer.Primary, true, true, true);
-                scene.DrawCone(dirZ, point3D3, transformation * coneLength, 0.0, coordinateSystemColor2.MainColor, DepthBuffer.Primary, true, true, true);
+                scene.DrawCone(dirZ, zAxisEnd, transformation * coneLength, 0.0, zAxisColors.MainColor, DepthBuffer.Primary, true, true, true);
             }
             // Labels are drawn without the depth test, with an identity world transform. Both are
             // restored at the end so later scene drawing is unaffected.
             int depthState = Gx.Device.SetDepthState(Device.DepthState0);
             Gx.Device.SetWorldTransform(Matrix4.Identity, Matrix4.Identity);
-            Direction dir = transformation * Direction.DirX;
-            Direction direction = transformation * Direction.DirY;
-            Direction direction2 = transformation * zAxisDir;
+            Direction xDirection = transformation * Direction.DirX;
+            Direction yDirection = transformation * Direction.DirY;
+            Direction zDirection = transformation * zAxisDir;
             // Labels sit 10 pixel units beyond the cone length past the shaft end. For example,
             // with an axis length of 60 that gives (60 + 20 + 10) * pixelSize.
             double cylLength = (double)(axisLength + coneAxisLength + 10) * pixelSize;
-            Point3D origin2 = transformation * (origin + cylLength * Direction.DirX);
-            Point3D origin3 = transformation * (origin + cylLength * Direction.DirY);
-            Point3D origin4 = transformation * (origin + cylLength * zAxisDir);
+            Point3D xLabelOrigin = transformation * (origin + cylLength * Direction.DirX);
+            Point3D yLabelOrigin = transformation * (origin + cylLength * Direction.DirY);
+            Point3D zLabelOrigin = transformation * (origin + cylLength * zAxisDir);
             GraphicsBufferPositionColoredIndexed dynamicPositionColoredIndexed = Gx.Device.DynamicPositionColoredIndexed;
             // Lazy, so the rotation inverse is computed only if at least one text label is
             // actually drawn.
@@ -308,10 +308,10 @@ namespace OblaLio.UserInterface
                 quadWidth = 3f;
             }
             Vector2 quadSize = new Vector2(quadWidth, quadWidth);
-            Color labelColor = colors.LabelColor;
+            Color labelColor = xAxisColors.LabelColor;
             int alpha = labelColor.A;
-            Direction to = (origin2 - scene.Eye).Direction;
-            Vector.TryGetAngleBetween(dir, to, out var angle);
+            Direction to = (xLabelOrigin - scene.Eye).Direction;
+            Vector.TryGetAngleBetween(xDirection, to, out var angle);
             // TryGetAngleBetween may report an angle beyond pi. These two folds map any angle into
             // 0 to pi/2, so an axis pointing toward the eye and one pointing away fade the same
             // way.
@@ -335,14 +335,14 @@ namespace OblaLio.UserInterface
             // invisibly.
             if (alpha > 5)
             {
-                Color color = Color.FromArgb(alpha, colors.LabelColor);
+                Color color = Color.FromArgb(alpha, xAxisColors.LabelColor);
                 int argb = color.ToArgb();
                 if (labelX != null)
                 {
                     // The inverse of the view rotation turns the text to face the screen. The run
                     // is then offset by half its width, and by descent plus half its ascent, so it
                     // is centred on the label point.
-                    Matrix transform = Matrix.CreateTranslation(origin2 - Point3D.Origin) * lazy.Value;
+                    Matrix transform = Matrix.CreateTranslation(xLabelOrigin - Point3D.Origin) * lazy.Value;
                     RegularTextRun labelTextRun = GetLabelTextRun(labelX, color, pixelSize);
                     scene.DrawRegularTextRun(labelTextRun, new Point3D((0.0 - labelTextRun.Width) / 2.0, 0.0 - (labelTextRun.Descent + labelTextRun.Ascent / 2.0), 0.0), transform);
                 }
@@ -356,10 +356,10 @@ namespace OblaLio.UserInterface
                     // Exactly four vertices are locked, written and unlocked before the buffer is
                     // bound. DrawPrimitives must read the same count.
                     Gx.Device.DynamicSmall.Lock(4, dynamicPositionColoredIndexed);
-                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 0f);
-                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 1f);
-                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 3f);
-                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 2f);
+                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(xLabelOrigin.X, xLabelOrigin.Y, xLabelOrigin.Z, argb, 0f);
+                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(xLabelOrigin.X, xLabelOrigin.Y, xLabelOrigin.Z, argb, 1f);
+                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(xLabelOrigin.X, xLabelOrigin.Y, xLabelOrigin.Z, argb, 3f);
+                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(xLabelOrigin.X, xLabelOrigin.Y, xLabelOrigin.Z, argb, 2f);
                     Gx.Device.DynamicSmall.Unlock();
                     // The previous program and texture are captured here and put back after the
                     // draw. Other draw methods depend on the device state they set earlier.
@@ -374,10 +374,10 @@ namespace OblaLio.UserInterface
                     Gx.Device.SetProgram(effectHandle);
                 }
             }
-            labelColor = coordinateSystemColor.LabelColor;
+            labelColor = yAxisColors.LabelColor;
             alpha = labelColor.A;
-            to = (origin3 - scene.Eye).Direction;
-            Vector.TryGetAngleBetween(direction, to, out angle);
+            to = (yLabelOrigin - scene.Eye).Direction;
+            Vector.TryGetAngleBetween(yDirection, to, out angle);
             if (angle > Math.PI)
             {
                 angle = Math.PI * 2.0 - angle;
@@ -393,38 +393,38 @@ namespace OblaLio.UserInterface
             }
             if (alpha > 5)
             {
-                Color color2 = Color.FromArgb(alpha, coordinateSystemColor.LabelColor);
-                int argb2 = color2.ToArgb();
+                Color color = Color.FromArgb(alpha, yAxisColors.LabelColor);
+                int argb = color.ToArgb();
                 if (labelY != null)
                 {
-                    Matrix transform2 = Matrix.CreateTranslation(origin3 - Point3D.Origin) * lazy.Value;
-                    RegularTextRun labelTextRun2 = GetLabelTextRun(labelY, color2, pixelSize);
-                    scene.DrawRegularTextRun(labelTextRun2, new Point3D((0.0 - labelTextRun2.Width) / 2.0, 0.0 - (labelTextRun2.Descent + labelTextRun2.Ascent / 2.0), 0.0), transform2);
+                    Matrix transform = Matrix.CreateTranslation(yLabelOrigin - Point3D.Origin) * lazy.Value;
+                    RegularTextRun labelTextRun = GetLabelTextRun(labelY, color, pixelSize);
+                    scene.DrawRegularTextRun(labelTextRun, new Point3D((0.0 - labelTextRun.Width) / 2.0, 0.0 - (labelTextRun.Descent + labelTextRun.Ascent / 2.0), 0.0), transform);
                 }
                 else if (quadWidth > 1f)
                 {
                     int yVertex = 0;
                     Gx.Device.DynamicSmall.Lock(4, dynamicPositionColoredIndexed);
-                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 0f);
-                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 1f);
-                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 3f);
-                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 2f);
+                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(yLabelOrigin.X, yLabelOrigin.Y, yLabelOrigin.Z, argb, 0f);
+                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(yLabelOrigin.X, yLabelOrigin.Y, yLabelOrigin.Z, argb, 1f);
+                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(yLabelOrigin.X, yLabelOrigin.Y, yLabelOrigin.Z, argb, 3f);
+                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(yLabelOrigin.X, yLabelOrigin.Y, yLabelOrigin.Z, argb, 2f);
                     Gx.Device.DynamicSmall.Unlock();
-                    EffectHandle effectHandle2 = Gx.Device.SetProgram(Device.ShaderQuadColored);
+                    EffectHandle effectHandle = Gx.Device.SetProgram(Device.ShaderQuadColored);
                     Gx.Device.SetQuadSize(quadSize);
-                    Texture texture2 = Gx.Device.SetTexture(0, GraphicsSceneContext.LabelY);
+                    Texture texture = Gx.Device.SetTexture(0, GraphicsSceneContext.LabelY);
                     Gx.Device.BeginProgram();
                     Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, CustomVertex.PositionColoredIndexed.StrideSize);
                     Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
                     Gx.Device.EndProgram();
-                    Gx.Device.SetTexture(0, texture2);
-                    Gx.Device.SetProgram(effectHandle2);
+                    Gx.Device.SetTexture(0, texture);
+                    Gx.Device.SetProgram(effectHandle);
                 }
             }
-            labelColor = coordinateSystemColor2.LabelColor;
+            labelColor = zAxisColors.LabelColor;
             alpha = labelColor.A;
-            to = (origin4 - scene.Eye).Direction;
-            Vector.TryGetAngleBetween(direction2, to, out angle);
+            to = (zLabelOrigin - scene.Eye).Direction;
+            Vector.TryGetAngleBetween(zDirection, to, out angle);
             if (angle > Math.PI)
             {
                 angle = Math.PI * 2.0 - angle;
@@ -440,32 +440,32 @@ namespace OblaLio.UserInterface
             }
             if (alpha > 5)
             {
-                Color color3 = Color.FromArgb(alpha, coordinateSystemColor2.LabelColor);
-                int argb3 = color3.ToArgb();
+                Color color = Color.FromArgb(alpha, zAxisColors.LabelColor);
+                int argb = color.ToArgb();
                 if (labelZ != null)
                 {
-                    Matrix transform3 = Matrix.CreateTranslation(origin4 - Point3D.Origin) * lazy.Value;
-                    RegularTextRun labelTextRun3 = GetLabelTextRun(labelZ, color3, pixelSize);
-                    scene.DrawRegularTextRun(labelTextRun3, new Point3D((0.0 - labelTextRun3.Width) / 2.0, 0.0 - (labelTextRun3.Descent + labelTextRun3.Ascent / 2.0), 0.0), transform3);
+                    Matrix transform = Matrix.CreateTranslation(zLabelOrigin - Point3D.Origin) * lazy.Value;
+                    RegularTextRun labelTextRun = GetLabelTextRun(labelZ, color, pixelSize);
+                    scene.DrawRegularTextRun(labelTextRun, new Point3D((0.0 - labelTextRun.Width) / 2.0, 0.0 - (labelTextRun.Descent + labelTextRun.Ascent / 2.0), 0.0), transform);
                 }
                 else if (quadWidth > 1f)
                 {
                     int zVertex = 0;
                     Gx.Device.DynamicSmall.Lock(4, dynamicPositionColoredIndexed);
-                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 0f);
-                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 1f);
-                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 3f);
-                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 2f);
+                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(zLabelOrigin.X, zLabelOrigin.Y, zLabelOrigin.Z, argb, 0f);
+                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(zLabelOrigin.X, zLabelOrigin.Y, zLabelOrigin.Z, argb, 1f);
+                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(zLabelOrigin.X, zLabelOrigin.Y, zLabelOrigin.Z, argb, 3f);
+                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(zLabelOrigin.X, zLabelOrigin.Y, zLabelOrigin.Z, argb, 2f);
                     Gx.Device.DynamicSmall.Unlock();
-                    EffectHandle effectHandle3 = Gx.Device.SetProgram(Device.ShaderQuadColored);
+                    EffectHandle effectHandle = Gx.Device.SetProgram(Device.ShaderQuadColored);
                     Gx.Device.SetQuadSize(quadSize);
-                    Texture texture3 = Gx.Device.SetTexture(0, GraphicsSceneContext.LabelZ);
+                    Texture texture = Gx.Device.SetTexture(0, GraphicsSceneContext.LabelZ);
                     Gx.Device.BeginProgram();
                     Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, CustomVertex.PositionColoredIndexed.StrideSize);
                     Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
                     Gx.Device.EndProgram();
-                    Gx.Device.SetTexture(0, texture3);
-                    Gx.Device.SetProgram(effectHandle3);
+                    Gx.Device.SetTexture(0, texture);
+                    Gx.Device.SetProgram(effectHandle);
                 }
             }
             // This restores exactly the device state changed above. It runs in reverse order of
@@ -518,7 +518,7 @@ namespace OblaLio.UserInterface
             Direction direction = trans * dir;
             // cylLength and coneLength here are in pixel units and are scaled by the graphics
             // pixel size.
-            Point3D origin2 = trans * (origin + (cylLength + coneLength + 10.0) * gx.PixelSize * dir);
+            Point3D labelOrigin = trans * (origin + (cylLength + coneLength + 10.0) * gx.PixelSize * dir);
             Vector2 quadSize = new Vector2(6f, 6f);
             int alpha = 160;
             Vector.TryGetAngleBetween(direction, dirZ, out var angle);
@@ -540,19 +540,19 @@ namespace OblaLio.UserInterface
                 int argb = Color.FromArgb(alpha, color).ToArgb();
                 GraphicsBufferPositionColoredIndexed dynamicPositionColoredIndexed = Gx.Device.DynamicPositionColoredIndexed;
                 Gx.Device.DynamicSmall.Lock(4, dynamicPositionColoredIndexed);
-                dynamicPositionColoredIndexed[0] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 0f);
-                dynamicPositionColoredIndexed[1] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 1f);
-                dynamicPositionColoredIndexed[2] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 3f);
-                dynamicPositionColoredIndexed[3] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 2f);
+                dynamicPositionColoredIndexed[0] = new CustomVertex.PositionColoredIndexed(labelOrigin.X, labelOrigin.Y, labelOrigin.Z, argb, 0f);
+                dynamicPositionColoredIndexed[1] = new CustomVertex.PositionColoredIndexed(labelOrigin.X, labelOrigin.Y, labelOrigin.Z, argb, 1f);
+                dynamicPositionColoredIndexed[2] = new CustomVertex.PositionColoredIndexed(labelOrigin.X, labelOrigin.Y, labelOrigin.Z, argb, 3f);
+                dynamicPositionColoredIndexed[3] = new CustomVertex.PositionColoredIndexed(labelOrigin.X, labelOrigin.Y, labelOrigin.Z, argb, 2f);
                 Gx.Device.DynamicSmall.Unlock();
                 EffectHandle effectHandle = Gx.Device.SetProgram(Device.ShaderQuadColored);
                 Gx.Device.SetQuadSize(quadSize);
-                Texture texture2 = Gx.Device.SetTexture(0, texture);
+                Texture previousTexture = Gx.Device.SetTexture(0, texture);
                 Gx.Device.BeginProgram();
                 Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, CustomVertex.PositionColoredIndexed.StrideSize);
                 Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
                 Gx.Device.EndProgram();
-                Gx.Device.SetTexture(0, texture2);
+                Gx.Device.SetTexture(0, previousTexture);
                 Gx.Device.SetProgram(effectHandle);
             }
             Gx.Device.SetBlendState(blendState);
@@ -573,8 +573,8 @@ namespace OblaLio.UserInterface
         /// </summary>
         public SelectionHit GetSelectionHit(IEvaluation subject, ICursorRay cursorRay)
         {
-            CursorRay cursorRay2 = (CursorRay)cursorRay;
-            GraphicsScene view = cursorRay2.View;
+            CursorRay frameRay = (CursorRay)cursorRay;
+            GraphicsScene view = frameRay.View;
             ICoordinateSystem csys = subject as ICoordinateSystem;
             if (CoordinateSystemAndAxisDrawMethods.IsInvisibleWorldOrigin(csys, view.HostWindow))
             {
@@ -590,15 +590,15 @@ namespace OblaLio.UserInterface
                 toWorld = ((ITransformOcc)masterOcc).TransformFromMaster;
             }
             OblaLio.Geometry.Matrix matrix = Matrix.CreateTransformToFrame(((IFramedEvaluation)csys).Frame).Inverse * toWorld;
-            cursorRay2 = matrix * cursorRay2;
+            frameRay = matrix * frameRay;
             Direction direction = (csys.IsLeftHanded ? (-Direction.DirZ) : Direction.DirZ);
             Point3D intPoint;
             // The origin is tested first and returns the origin itself as the hit point. Axis hits
             // return the frame origin instead.
-            if (CursorRay.IsSelectPoint(cursorRay2, Origin))
+            if (CursorRay.IsSelectPoint(frameRay, Origin))
             {
-                double param3 = cursorRay2.Ray.ProjectPoint(Origin).Param;
-                return new SelectionHit(subject, toWorld * matrix.Inverse * Origin, param3);
+                double param = frameRay.Ray.ProjectPoint(Origin).Param;
+                return new SelectionHit(subject, toWorld * matrix.Inverse * Origin, param);
             }
             // Under the legacy behaviour only the origin can be picked, not the axes.
             if (LegacyBehavior.IsLegacy(1.285))
@@ -610,34 +610,34 @@ namespace OblaLio.UserInterface
             pixelSize *= view.DpiScale;
             int axisLength = OblaLio.ApplicationSettings.Default.CoordSysAxisLength;
             int coneAxisLength = 20;
-            if (CursorRay.IsSelectPolyline(cursorRay2, new Point3D[2]
+            if (CursorRay.IsSelectPolyline(frameRay, new Point3D[2]
             {
             Origin,
             GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, Origin, Direction.DirX)
             }, out intPoint))
             {
-                double param2 = cursorRay2.Ray.ProjectPoint(intPoint).Param;
-                return new SelectionHit(subject, toWorld * matrix.Inverse * frame.Origin, param2);
+                double param = frameRay.Ray.ProjectPoint(intPoint).Param;
+                return new SelectionHit(subject, toWorld * matrix.Inverse * frame.Origin, param);
             }
-            if (CursorRay.IsSelectPolyline(cursorRay2, new Point3D[2]
+            if (CursorRay.IsSelectPolyline(frameRay, new Point3D[2]
             {
             Origin,
             GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, Origin, Direction.DirY)
             }, out intPoint))
             {
-                double param = cursorRay2.Ray.ProjectPoint(intPoint).Param;
+                double param = frameRay.Ray.ProjectPoint(intPoint).Param;
                 return new SelectionHit(subject, toWorld * matrix.Inverse * frame.Origin, param);
             }
             // The Z test uses the possibly flipped direction, so picking follows a left-handed
             // marker.
-            if (CursorRay.IsSelectPolyline(cursorRay2, new Point3D[2]
+            if (CursorRay.IsSelectPolyline(frameRay, new Point3D[2]
             {
             Origin,
             GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, Origin, direction)
             }, out intPoint))
             {
-                double param4 = cursorRay2.Ray.ProjectPoint(intPoint).Param;
-                return new SelectionHit(subject, toWorld * matrix.Inverse * frame.Origin, param4);
+                double param = frameRay.Ray.ProjectPoint(intPoint).Param;
+                return new SelectionHit(subject, toWorld * matrix.Inverse * frame.Origin, param);
             }
             return null;
         }
