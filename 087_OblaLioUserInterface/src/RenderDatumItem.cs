@@ -139,26 +139,26 @@ namespace OblaLio.UserInterface
 
                                 foreach (var constraint in constraints)
                                 {
-                                    SketchConstraintItem item2;
+                                    SketchConstraintItem constraintItem;
                                     // An old constraint item is reused only if it exists and
                                     // Compare still matches. A reused item that fails
                                     // TryUpdateConstraintItem is dropped, not re-created.
-                                    if (oldSketchConstraints == null || !oldSketchConstraints.TryGetValue(constraint, out item2) || !item2.Compare(constraint))
+                                    if (oldSketchConstraints == null || !oldSketchConstraints.TryGetValue(constraint, out constraintItem) || !constraintItem.Compare(constraint))
                                     {
-                                        item2 = SketchConstraintItem.TryCreateConstraintItem(constraint, plane, planeNormal, visualOverride);
+                                        constraintItem = SketchConstraintItem.TryCreateConstraintItem(constraint, plane, planeNormal, visualOverride);
                                     }
-                                    else if (!item2.TryUpdateConstraintItem(constraint, planeNormal, visualOverride))
+                                    else if (!constraintItem.TryUpdateConstraintItem(constraint, planeNormal, visualOverride))
                                     {
-                                        item2 = null;
+                                        constraintItem = null;
                                     }
 
-                                    if (item2 != null)
+                                    if (constraintItem != null)
                                     {
                                         // Dictionary.Add throws on a duplicate key, so a
                                         // constraint proxy must not already be in
                                         // newSketchConstraints. The dictionary must be non-null
                                         // whenever tips are on and the datum has constraints.
-                                        newSketchConstraints.Add(constraint, item2);
+                                        newSketchConstraints.Add(constraint, constraintItem);
                                     }
                                 }
                             }
@@ -556,9 +556,9 @@ namespace OblaLio.UserInterface
             // searched.
             if (sketchItem != null && (showWindowLayoutCurves))
             {
-                foreach (SelectionHit current2 in sketchItem.Select(masterRay, item.path, item.transform, true, showConstructionCurvesOffPlane, masterSketchPlane.MasterPlane, true, scene, crossSize))
+                foreach (SelectionHit hit in sketchItem.Select(masterRay, item.path, item.transform, true, showConstructionCurvesOffPlane, masterSketchPlane.MasterPlane, true, scene, crossSize))
                 {
-                    yield return current2;
+                    yield return hit;
                 }
             }
 
@@ -566,18 +566,18 @@ namespace OblaLio.UserInterface
             {
                 foreach (RenderSketchItem sketchItem in inactiveSuperSketchItems)
                 {
-                    foreach (SelectionHit current2 in sketchItem.Select(masterRay, item.path, item.transform, true, showConstructionCurvesOffPlane, masterSketchPlane.MasterPlane, true, scene, crossSize))
+                    foreach (SelectionHit hit in sketchItem.Select(masterRay, item.path, item.transform, true, showConstructionCurvesOffPlane, masterSketchPlane.MasterPlane, true, scene, crossSize))
                     {
-                        yield return current2;
+                        yield return hit;
                     }
                 }
             }
 
             // Annotations are searched against the section view plane, while sketches use the
             // sketch plane.
-            foreach (SelectionHit current3 in this.SelectAnnotationsOnDatums(masterSectionViewPlane.MasterPlane, item, scene, cursorRay, selectAnnotations, selectSymbolInserts))
+            foreach (SelectionHit hit in this.SelectAnnotationsOnDatums(masterSectionViewPlane.MasterPlane, item, scene, cursorRay, selectAnnotations, selectSymbolInserts))
             {
-                yield return current3;
+                yield return hit;
             }
         }
 
