@@ -169,20 +169,20 @@ namespace OblaLio.UserInterface
 				int vertexIndex = 0;
 				while (faceIndex < faces.Count)
 				{
-					ConnectedMeshFace connectedMeshFace = faces[faceIndex];
-					Direction normal = connectedMeshFace.Normal;
-					Point3D point3D = verticesPositions[connectedMeshFace.V0];
-					double textureX = (thickness[connectedMeshFace.V0] - this.minThickness) * scale;
-					facetsVertices[vertexIndex++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
-					box += point3D;
-					point3D = verticesPositions[connectedMeshFace.V1];
-					textureX = (thickness[connectedMeshFace.V1] - this.minThickness) * scale;
-					facetsVertices[vertexIndex++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
-					box += point3D;
-					point3D = verticesPositions[connectedMeshFace.V2];
-					textureX = (thickness[connectedMeshFace.V2] - this.minThickness) * scale;
-					facetsVertices[vertexIndex++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
-					box += point3D;
+					ConnectedMeshFace meshFace = faces[faceIndex];
+					Direction normal = meshFace.Normal;
+					Point3D position = verticesPositions[meshFace.V0];
+					double textureX = (thickness[meshFace.V0] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(position, normal, new ParamUV(textureX, 0.0));
+					box += position;
+					position = verticesPositions[meshFace.V1];
+					textureX = (thickness[meshFace.V1] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(position, normal, new ParamUV(textureX, 0.0));
+					box += position;
+					position = verticesPositions[meshFace.V2];
+					textureX = (thickness[meshFace.V2] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(position, normal, new ParamUV(textureX, 0.0));
+					box += position;
 					faceIndex++;
 				}
 			}
@@ -192,20 +192,20 @@ namespace OblaLio.UserInterface
 				int vertexIndex = 0;
 				while (faceIndex < faces.Count)
 				{
-					ConnectedMeshFace connectedMeshFace2 = faces[faceIndex];
-					Direction normal2 = connectedMeshFace2.Normal;
-					Point3D point3D2 = verticesPositions[connectedMeshFace2.V0];
-					double texture_X = (thickness[vertexIndex] - this.minThickness) * scale;
-					facetsVertices[vertexIndex++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
-					box += point3D2;
-					point3D2 = verticesPositions[connectedMeshFace2.V1];
-					texture_X = (thickness[vertexIndex] - this.minThickness) * scale;
-					facetsVertices[vertexIndex++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
-					box += point3D2;
-					point3D2 = verticesPositions[connectedMeshFace2.V2];
-					texture_X = (thickness[vertexIndex] - this.minThickness) * scale;
-					facetsVertices[vertexIndex++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
-					box += point3D2;
+					ConnectedMeshFace meshFace = faces[faceIndex];
+					Direction normal = meshFace.Normal;
+					Point3D position = verticesPositions[meshFace.V0];
+					double textureX = (thickness[vertexIndex] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(position, normal, new ParamUV(textureX, 0.0));
+					box += position;
+					position = verticesPositions[meshFace.V1];
+					textureX = (thickness[vertexIndex] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(position, normal, new ParamUV(textureX, 0.0));
+					box += position;
+					position = verticesPositions[meshFace.V2];
+					textureX = (thickness[vertexIndex] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(position, normal, new ParamUV(textureX, 0.0));
+					box += position;
 					faceIndex++;
 				}
 			}
