@@ -60,7 +60,7 @@ namespace OblaLio.UserInterface
             // out of the other print passes.
             if (printGraphics == null || printPass == PrintPass.Shaded)
             {
-                int state2 = Gx.Device.SetDepthState(Device.DepthState2);
+                int previousDepthState = Gx.Device.SetDepthState(Device.DepthState2);
                 // Only the first visibleImagesCount entries are drawn, so the array may be longer
                 // than that count.
                 for (int index = 0; index < visibleImagesCount; ++index)
@@ -68,7 +68,7 @@ namespace OblaLio.UserInterface
                     IRefImage image = images[index];
                     DrawRefImage(image, Matrix.Identity, SelectionStyle.None);
                 }
-                Gx.Device.SetDepthState(state2);
+                Gx.Device.SetDepthState(previousDepthState);
             }
         }
 
@@ -76,21 +76,21 @@ namespace OblaLio.UserInterface
         {
             // The first opaqueRefImageCnt sorted items are drawn with the current depth state. The
             // remaining items are drawn under DepthState2, which is then restored.
-            int cnt1 = renderList.opaqueRefImageCnt;
+            int opaqueCount = renderList.opaqueRefImageCnt;
             int index;
-            for (index = 0; index < cnt1; ++index)
+            for (index = 0; index < opaqueCount; ++index)
             {
                 var renderRefImageItem = renderList.visibleRefImageItemsSorted[index];
                 DrawRefImage(renderRefImageItem.image, renderRefImageItem.part.Transform, SelectionStyle.None);
             }
-            int cnt2 = renderList.visibleRefImageItemsSorted.Length;
-            int state2 = Gx.Device.SetDepthState(Device.DepthState2);
-            for (; index < cnt2; ++index)
+            int imageCount = renderList.visibleRefImageItemsSorted.Length;
+            int previousDepthState = Gx.Device.SetDepthState(Device.DepthState2);
+            for (; index < imageCount; ++index)
             {
                 RenderRefImageItem refImageItem = renderList.visibleRefImageItemsSorted[index];
                 DrawRefImage(refImageItem.image, refImageItem.part.Transform, SelectionStyle.None);
             }
-            Gx.Device.SetDepthState(state2);
+            Gx.Device.SetDepthState(previousDepthState);
         }
         #endregion
 
@@ -472,11 +472,11 @@ namespace OblaLio.UserInterface
                         if (debugClosestPoint)
                         {
                             int width = nearTestTexture[k + 1].Width, height = nearTestTexture[k + 1].Height;
-                            var surface2 = Gx.Device.CreateOffscreenPlainSurface(width, height, GraphicsScene.hitTestFormat);
-                            if (surface2 != null)
+                            var debugSurface = Gx.Device.CreateOffscreenPlainSurface(width, height, GraphicsScene.hitTestFormat);
+                            if (debugSurface != null)
                             {
-                                Gx.Device.GetRenderTargetData(nearTestSurface[k + 1], surface2);
-                                using (var area = surface2.Lock(null, LockFlags.ReadOnly))
+                                Gx.Device.GetRenderTargetData(nearTestSurface[k + 1], debugSurface);
+                                using (var area = debugSurface.Lock(null, LockFlags.ReadOnly))
                                 {
                                     if (area.Pitch != 0)
                                     {
@@ -490,9 +490,9 @@ namespace OblaLio.UserInterface
                                             }
                                         }
                                     }
-                                    surface2.Unlock();
+                                    debugSurface.Unlock();
                                 }
-                                surface2.Dispose();
+                                debugSurface.Dispose();
                             }
                         }
                     }
@@ -507,10 +507,10 @@ namespace OblaLio.UserInterface
                     // The read is made only when every reduction pass ran.
                     if (k == passCount)
                     {
-                        using (Surface surface3 = Gx.Device.CreateOffscreenPlainSurface(1, 1, GraphicsScene.hitTestFormat))
+                        using (Surface resultSurface = Gx.Device.CreateOffscreenPlainSurface(1, 1, GraphicsScene.hitTestFormat))
                         {
-                            Gx.Device.GetRenderTargetData(nearTestSurface[k], surface3);
-                            using (var vertexBuffer = surface3.Lock(null, LockFlags.ReadOnly))
+                            Gx.Device.GetRenderTargetData(nearTestSurface[k], resultSurface);
+                            using (var vertexBuffer = resultSurface.Lock(null, LockFlags.ReadOnly))
                             {
                                 if (vertexBuffer.Pitch != 0)
                                 {
@@ -555,7 +555,7 @@ namespace OblaLio.UserInterface
                                         }
                                     }
                                 }
-                                surface3.Unlock();
+                                resultSurface.Unlock();
                             }
                         }
                     }
