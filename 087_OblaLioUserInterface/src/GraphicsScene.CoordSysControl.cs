@@ -252,7 +252,7 @@ namespace OblaLio.UserInterface
                     // so the triangle count is count / 3; a polyline of N points gives N - 1
                     // triangles.
                     xDiskStart = 0;
-                    PositionOnly center2 = new PositionOnly(originAt.X, originAt.Y, originAt.Z);
+                    PositionOnly discCenter = new PositionOnly(originAt.X, originAt.Y, originAt.Z);
                     Point3D pt = pointsX[0];
                     PositionOnly rp = new PositionOnly(pt.X, pt.Y, pt.Z);
                     for (int ii = 1; ii < pointsX.Length; ii++)
@@ -261,7 +261,7 @@ namespace OblaLio.UserInterface
                         pt = pointsX[ii];
                         rp = new PositionOnly(pt.X, pt.Y, pt.Z);
                         buffer.SetData(count++, rp);
-                        buffer.SetData(count++, center2);
+                        buffer.SetData(count++, discCenter);
                     }
                     // For X the start is 0, so count / 3 equals the triangles added; Y and Z
                     // subtract their own start.
@@ -276,7 +276,7 @@ namespace OblaLio.UserInterface
                         pt = pointsY[ii];
                         rp = new PositionOnly(pt.X, pt.Y, pt.Z);
                         buffer.SetData(count++, rp);
-                        buffer.SetData(count++, center2);
+                        buffer.SetData(count++, discCenter);
                     }
                     yDiskCount = (count - yDiskStart) / 3;
 
@@ -289,7 +289,7 @@ namespace OblaLio.UserInterface
                         pt = pointsZ[ii];
                         rp = new PositionOnly(pt.X, pt.Y, pt.Z);
                         buffer.SetData(count++, rp);
-                        buffer.SetData(count++, center2);
+                        buffer.SetData(count++, discCenter);
                     }
                     zDiskCount = (count - zDiskStart) / 3;
 
@@ -403,9 +403,9 @@ namespace OblaLio.UserInterface
                 device.EndProgram();
             }
 
-            // The previous depth buffer and program are kept in buf8 and effectHandle and restored
+            // The previous depth buffer and program are kept in previousDepthBuffer and effectHandle and restored
             // after the labels.
-            DepthBuffer buf8 = SetDepthBuffer(DepthBuffer.ZDefaultZDefault);
+            DepthBuffer previousDepthBuffer = SetDepthBuffer(DepthBuffer.ZDefaultZDefault);
             EffectHandle effectHandle = device.SetProgram(Device.ShaderCosmeticPhong);
             DrawBox(Matrix.Identity, originAt, scale, scale, scale, boxColor, shadowColor, DepthBuffer.ZDefaultZDefault, true, true, true);
 
@@ -705,7 +705,7 @@ namespace OblaLio.UserInterface
             // state go back before the camera fields.
             Vector2 vsize = new Vector2(viewRect.Width, viewRect.Height);
             device.SetViewSize(vsize);
-            SetDepthBuffer(buf8);
+            SetDepthBuffer(previousDepthBuffer);
             device.SetDepthState(depthState);
             device.SetBlendState(blendState);
 
