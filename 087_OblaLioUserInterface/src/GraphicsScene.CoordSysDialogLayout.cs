@@ -284,8 +284,8 @@ namespace OblaLio.UserInterface
 				if (shiftPressed)
 				{
 					Box box = refImage.Box;
-					Point3D point3D2 = altPressed ? refImage.Anchor : box.Min;
-					Direction direction = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box.Max.X, box.Max.Y, 0.0)).Direction;
+					Point3D pullStart = altPressed ? refImage.Anchor : box.Min;
+					Direction direction = new Vector(new Point3D(pullStart.X, pullStart.Y, 0.0), new Point3D(box.Max.X, box.Max.Y, 0.0)).Direction;
 					this.DrawPullDirection(point3D, a * direction, scale, flags);
 				}
 				else
@@ -297,10 +297,10 @@ namespace OblaLio.UserInterface
 			case RefImage2DTransformType.ResizeBottomRight:
 				if (shiftPressed)
 				{
-					Box box2 = refImage.Box;
-					Point3D point3D2 = altPressed ? refImage.Anchor : box2.Max;
-					Direction direction2 = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box2.Min.X, box2.Min.Y, 0.0)).Direction;
-					this.DrawPullDirection(point3D, a * direction2, scale, flags);
+					Box box = refImage.Box;
+					Point3D pullStart = altPressed ? refImage.Anchor : box.Max;
+					Direction direction = new Vector(new Point3D(pullStart.X, pullStart.Y, 0.0), new Point3D(box.Min.X, box.Min.Y, 0.0)).Direction;
+					this.DrawPullDirection(point3D, a * direction, scale, flags);
 				}
 				else
 				{
@@ -311,10 +311,10 @@ namespace OblaLio.UserInterface
 			case RefImage2DTransformType.ResizeTopLeft:
 				if (shiftPressed)
 				{
-					Box box3 = refImage.Box;
-					Point3D point3D2 = altPressed ? refImage.Anchor : new Point3D(box3.Max.X, box3.Min.Y, 0.0);
-					Direction direction3 = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box3.Min.X, box3.Max.Y, 0.0)).Direction;
-					this.DrawPullDirection(point3D, a * direction3, scale, flags);
+					Box box = refImage.Box;
+					Point3D pullStart = altPressed ? refImage.Anchor : new Point3D(box.Max.X, box.Min.Y, 0.0);
+					Direction direction = new Vector(new Point3D(pullStart.X, pullStart.Y, 0.0), new Point3D(box.Min.X, box.Max.Y, 0.0)).Direction;
+					this.DrawPullDirection(point3D, a * direction, scale, flags);
 				}
 				else
 				{
@@ -325,10 +325,10 @@ namespace OblaLio.UserInterface
 			case RefImage2DTransformType.ResizeTopRight:
 				if (shiftPressed)
 				{
-					Box box4 = refImage.Box;
-					Point3D point3D2 = altPressed ? refImage.Anchor : new Point3D(box4.Min.X, box4.Max.Y, 0.0);
-					Direction direction4 = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box4.Max.X, box4.Min.Y, 0.0)).Direction;
-					this.DrawPullDirection(point3D, a * direction4, scale, flags);
+					Box box = refImage.Box;
+					Point3D pullStart = altPressed ? refImage.Anchor : new Point3D(box.Min.X, box.Max.Y, 0.0);
+					Direction direction = new Vector(new Point3D(pullStart.X, pullStart.Y, 0.0), new Point3D(box.Max.X, box.Min.Y, 0.0)).Direction;
+					this.DrawPullDirection(point3D, a * direction, scale, flags);
 				}
 				else
 				{
