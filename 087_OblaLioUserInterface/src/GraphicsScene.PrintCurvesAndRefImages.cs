@@ -22,29 +22,29 @@ namespace OblaLio.UserInterface
         /// </summary>
         internal bool PrintEllipse(IFrame frame, IPlane plane, Point3D startPoint, Point3D endPoint, double r1, double r2, double span, System.Drawing.Pen pen)
         {
-            Point3D point3D = frame.Origin;
-            Point3D endPt1 = point3D + frame.DirX * 1.0;
-            Point3D endPt2 = point3D + frame.DirY * 1.0;
-            this.Project(ref point3D);
-            this.Project(ref endPt1);
-            this.Project(ref endPt2);
+            Point3D center = frame.Origin;
+            Point3D xAxisEnd = center + frame.DirX * 1.0;
+            Point3D yAxisEnd = center + frame.DirY * 1.0;
+            this.Project(ref center);
+            this.Project(ref xAxisEnd);
+            this.Project(ref yAxisEnd);
             r1 = this.Project(r1);
             r2 = this.Project(r2);
             // The axes are flattened to Z = 0 so that only their on-screen direction counts toward
             // the angles below.
-            Direction direction = (new Point3D(endPt1.X, endPt1.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-            Direction direction2 = (new Point3D(endPt2.X, endPt2.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-            if (!direction.IsZero && !direction2.IsZero)
+            Direction xAxisDir = (new Point3D(xAxisEnd.X, xAxisEnd.Y, 0.0) - new Point3D(center.X, center.Y, 0.0)).Direction;
+            Direction yAxisDir = (new Point3D(yAxisEnd.X, yAxisEnd.Y, 0.0) - new Point3D(center.X, center.Y, 0.0)).Direction;
+            if (!xAxisDir.IsZero && !yAxisDir.IsZero)
             {
-                double x = Vector.Dot(direction, Direction.DirX);
-                double y = Vector.Dot(direction, Direction.DirY);
+                double x = Vector.Dot(xAxisDir, Direction.DirX);
+                double y = Vector.Dot(xAxisDir, Direction.DirY);
                 // This is the screen rotation of the ellipse's first axis, in degrees, which
                 // DrawArc takes as its rotation argument.
                 double rotation = Math.Atan2(y, x) * 180.0 / Math.PI;
                 // DrawArc expects the top-left corner of the bounding box, so the projected centre
                 // is offset by the projected radii.
-                x = point3D.X - r1;
-                y = point3D.Y - r2;
+                x = center.X - r1;
+                y = center.Y - r2;
                 double startAngle;
                 double endAngle;
                 // When the frame normal points against the plane normal, the arc runs the other
@@ -53,29 +53,29 @@ namespace OblaLio.UserInterface
                 // covers the same span.
                 if (Vector.Dot(frame.DirZ, plane.DirZ) < 0.0)
                 {
-                    Point3D endPt3 = endPoint;
-                    Point3D point3D2 = startPoint;
-                    this.Project(ref endPt3);
-                    this.Project(ref point3D2);
-                    Direction direction2_ = (new Point3D(endPt3.X, endPt3.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-                    double cosine = Vector.Dot(direction2_, direction);
-                    endAngle = Math.Atan2(Vector.Dot(direction2_, direction2), cosine) * 180.0 / Math.PI;
-                    Direction direction3 = (new Point3D(point3D2.X, point3D2.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-                    cosine = Vector.Dot(direction3, direction);
-                    startAngle = Math.Atan2(Vector.Dot(direction3, direction2), cosine) * 180.0 / Math.PI;
+                    Point3D end = endPoint;
+                    Point3D start = startPoint;
+                    this.Project(ref end);
+                    this.Project(ref start);
+                    Direction endDir = (new Point3D(end.X, end.Y, 0.0) - new Point3D(center.X, center.Y, 0.0)).Direction;
+                    double cosine = Vector.Dot(endDir, xAxisDir);
+                    endAngle = Math.Atan2(Vector.Dot(endDir, yAxisDir), cosine) * 180.0 / Math.PI;
+                    Direction startDir = (new Point3D(start.X, start.Y, 0.0) - new Point3D(center.X, center.Y, 0.0)).Direction;
+                    cosine = Vector.Dot(startDir, xAxisDir);
+                    startAngle = Math.Atan2(Vector.Dot(startDir, yAxisDir), cosine) * 180.0 / Math.PI;
                 }
                 else
                 {
-                    Point3D endPt3 = endPoint;
-                    Point3D point3D2 = startPoint;
-                    this.Project(ref endPt3);
-                    this.Project(ref point3D2);
-                    Direction direction2_ = (new Point3D(endPt3.X, endPt3.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-                    double cosine = Vector.Dot(direction2_, direction);
-                    startAngle = -Math.Atan2(Vector.Dot(direction2_, direction2), cosine) * 180.0 / Math.PI;
-                    Direction direction3 = (new Point3D(point3D2.X, point3D2.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-                    cosine = Vector.Dot(direction3, direction);
-                    endAngle = -Math.Atan2(Vector.Dot(direction3, direction2), cosine) * 180.0 / Math.PI;
+                    Point3D end = endPoint;
+                    Point3D start = startPoint;
+                    this.Project(ref end);
+                    this.Project(ref start);
+                    Direction endDir = (new Point3D(end.X, end.Y, 0.0) - new Point3D(center.X, center.Y, 0.0)).Direction;
+                    double cosine = Vector.Dot(endDir, xAxisDir);
+                    startAngle = -Math.Atan2(Vector.Dot(endDir, yAxisDir), cosine) * 180.0 / Math.PI;
+                    Direction startDir = (new Point3D(start.X, start.Y, 0.0) - new Point3D(center.X, center.Y, 0.0)).Direction;
+                    cosine = Vector.Dot(startDir, xAxisDir);
+                    endAngle = -Math.Atan2(Vector.Dot(startDir, yAxisDir), cosine) * 180.0 / Math.PI;
                 }
                 // Atan2 returns values in (-180, 180]. Both angles are moved into [0, 360) so the
                 // sweep below stays non-negative.
@@ -123,26 +123,26 @@ namespace OblaLio.UserInterface
                     item.GetNurbsData(out var _, out var points);
                     if (points.Count == 3)
                     {
-                        Point3D endpt = points[0].Position;
-                        this.Project(ref endpt);
-                        Point3D point3D = points[1].Position;
-                        this.Project(ref point3D);
-                        Point3D endpt2 = points[2].Position;
-                        this.Project(ref endpt2);
+                        Point3D first = points[0].Position;
+                        this.Project(ref first);
+                        Point3D middle = points[1].Position;
+                        this.Project(ref middle);
+                        Point3D last = points[2].Position;
+                        this.Project(ref last);
                         // Quadratic segments are raised to cubic degree because DrawBezier takes
                         // four points. Each inner control point is (endpoint + 2 * middle) / 3.
                         // For example, P0 = (0,0), P1 = (3,3) and P2 = (6,0) give inner points
                         // (2,2) and (4,2).
-                        double x = 2.0 * point3D.X;
-                        double y = 2.0 * point3D.Y;
-                        double x2 = (x + endpt.X) / 3.0;
-                        double y2 = (y + endpt.Y) / 3.0;
-                        x = (x + endpt2.X) / 3.0;
-                        y = (y + endpt2.Y) / 3.0;
-                        list.Add(new PointF((float)endpt.X, (float)endpt.Y));
+                        double x = 2.0 * middle.X;
+                        double y = 2.0 * middle.Y;
+                        double x2 = (x + first.X) / 3.0;
+                        double y2 = (y + first.Y) / 3.0;
+                        x = (x + last.X) / 3.0;
+                        y = (y + last.Y) / 3.0;
+                        list.Add(new PointF((float)first.X, (float)first.Y));
                         list.Add(new PointF((float)x2, (float)y2));
                         list.Add(new PointF((float)x, (float)y));
-                        list.Add(new PointF((float)endpt2.X, (float)endpt2.Y));
+                        list.Add(new PointF((float)last.X, (float)last.Y));
                     }
                     else
                     {
@@ -154,9 +154,9 @@ namespace OblaLio.UserInterface
                         _ = new PointF[points.Count];
                         for (int i = 0; i < points.Count; i++)
                         {
-                            Point3D endpt3 = points[i].Position;
-                            this.Project(ref endpt3);
-                            list.Add(new PointF((float)endpt3.X, (float)endpt3.Y));
+                            Point3D controlPoint = points[i].Position;
+                            this.Project(ref controlPoint);
+                            list.Add(new PointF((float)controlPoint.X, (float)controlPoint.Y));
                         }
                     }
                     pointCount += 4;
@@ -464,12 +464,12 @@ namespace OblaLio.UserInterface
                 _ = surface.ParameterizationU;
                 _ = surface.ParameterizationV;
                 BodyDisplay.CalculateUVToArcLengthScales(face, out var uToArcLength, out var vToArcLength);
-                Point3D point2 = new Point3D((data.FaceBoxUV.IntervalU.High - data.FaceBoxUV.IntervalU.Low) / 2.0 * uToArcLength, 0.0, 0.0);
-                Point3D point3 = new Point3D(0.0, (data.FaceBoxUV.IntervalV.High - data.FaceBoxUV.IntervalV.Low) / 2.0 * vToArcLength, 0.0);
+                Point3D halfU = new Point3D((data.FaceBoxUV.IntervalU.High - data.FaceBoxUV.IntervalU.Low) / 2.0 * uToArcLength, 0.0, 0.0);
+                Point3D halfV = new Point3D(0.0, (data.FaceBoxUV.IntervalV.High - data.FaceBoxUV.IntervalV.Low) / 2.0 * vToArcLength, 0.0);
                 // These signs decide which side of the image origin counts as the minimum in each
                 // parameter direction.
-                double signU = ((Vector.Dot(Direction.DirX, new Vector(point2.X, point2.Y, point2.Z)) <= 0.0) ? 1 : (-1));
-                double signV = ((Vector.Dot(Direction.DirY, new Vector(point3.X, point3.Y, point3.Z)) <= 0.0) ? (-1) : 1);
+                double signU = ((Vector.Dot(Direction.DirX, new Vector(halfU.X, halfU.Y, halfU.Z)) <= 0.0) ? 1 : (-1));
+                double signV = ((Vector.Dot(Direction.DirY, new Vector(halfV.X, halfV.Y, halfV.Z)) <= 0.0) ? (-1) : 1);
                 // The half size of the image in parameter units is the face's UV span divided by
                 // the image scale, then halved. For example, a span of 2 and a scale of 0.5 give a
                 // half size of 2.
