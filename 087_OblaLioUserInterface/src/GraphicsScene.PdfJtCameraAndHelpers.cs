@@ -425,15 +425,15 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private static void PolyLinesToLines(ICollection<ICollection<Point3D[]>> polyChain, ref bo state, ref bp buffer)
 		{
-			foreach (ICollection<Point3D[]> current in polyChain)
+			foreach (ICollection<Point3D[]> chain in polyChain)
 			{
-				foreach (Point3D[] current2 in current)
+				foreach (Point3D[] polyline in chain)
 				{
-					Point3D point3D = current2[0];
+					Point3D point3D = polyline[0];
 					CustomVertex.PositionOnly positionOnly = new CustomVertex.PositionOnly(point3D.X, point3D.Y, point3D.Z);
 					// A single point becomes a zero-length line, both vertices the same, so it
 					// still takes two slots.
-					if (current2.Length == 1)
+					if (polyline.Length == 1)
 					{
 						buffer.tmp[state.lineCnt++] = positionOnly;
 						buffer.tmp[state.lineCnt++] = positionOnly;
@@ -442,10 +442,10 @@ namespace OblaLio.UserInterface
 					{
 						// A polyline of n points becomes n-1 separate segments of two vertices
 						// each, the inner points written twice.
-						for (int i = 1; i < current2.Length; i++)
+						for (int i = 1; i < polyline.Length; i++)
 						{
 							buffer.tmp[state.lineCnt++] = positionOnly;
-							point3D = current2[i];
+							point3D = polyline[i];
 							positionOnly = new CustomVertex.PositionOnly(point3D.X, point3D.Y, point3D.Z);
 							buffer.tmp[state.lineCnt++] = positionOnly;
 						}
@@ -484,13 +484,13 @@ namespace OblaLio.UserInterface
 				{
 					ICollection<ICollection<Point3D[]>> lineStyleRendering = objectLineStyleData.GetLineStyleRendering(false, null, null);
 					chainList.Add(lineStyleRendering);
-					foreach (ICollection<Point3D[]> current in lineStyleRendering)
+					foreach (ICollection<Point3D[]> chain in lineStyleRendering)
 					{
-						foreach (Point3D[] current2 in current)
+						foreach (Point3D[] polyline in chain)
 						{
 							// Counts two vertices per segment, and two for a single point,
 							// matching what PolyLinesToLines writes for the same data.
-							int segmentCount = current2.Length - 1;
+							int segmentCount = polyline.Length - 1;
 							if (segmentCount == 0)
 							{
 								state.lineCnt += 2;
@@ -512,9 +512,9 @@ namespace OblaLio.UserInterface
 			chainList.Add(new IList<Point3D[]>[] { polyMesh });
 			// Counts two vertices per segment, and two for a single point, the same per-segment
 			// count used for sketch curves.
-			foreach (Point3D[] current in polyMesh)
+			foreach (Point3D[] polyline in polyMesh)
 			{
-				int segmentCount = current.Length - 1;
+				int segmentCount = polyline.Length - 1;
 				state.lineCnt += segmentCount == 0 ? 2 : segmentCount * 2;
 			}
 		}
