@@ -63,7 +63,7 @@ scene.DrawPolyline(((OblaLio.Sketch.ISketchCurve)meshSectionCurve).TrimmedCurve.
 if (selectionStyle.IsHighlight)
 {
 System.Collections.Generic.IList<OblaLio.Sketch.ICurvePoint> children = ((OblaLio.IEvaluation)curve).GetChildren<OblaLio.Sketch.ICurvePoint>();
-IDrawMethods extension2 = DrawMethods.Manager.GetExtension(typeof(OblaLio.Sketch.ICurvePoint));
+IDrawMethods pointDrawMethods = DrawMethods.Manager.GetExtension(typeof(OblaLio.Sketch.ICurvePoint));
 foreach (OblaLio.Sketch.ICurvePoint curvePoint in children)
 {
 // If we're superdrawing and we have a sketch plane,
@@ -73,7 +73,7 @@ OblaLio.IDatum sketchPlane = Session.ApplicationContext.SuperSketchContext.GetAc
 // active sketch datum's plane are drawn, and none if that container's parent is not a datum.
 if (!Session.ApplicationContext.SuperSketchContext.IsSuperSketching(null) || (sketchPlane != null && ((ISpatial)((OblaLio.IPlanarEvaluation)sketchPlane).Plane).ContainsPoint(((ICurveEvaluation)curvePoint).Point)))
 {
-extension2.Draw(new DrawMethodsParams(curvePoint, scene, selectionStyle, false));
+pointDrawMethods.Draw(new DrawMethodsParams(curvePoint, scene, selectionStyle, false));
 }
 }
 }
@@ -91,7 +91,7 @@ ControlPointDrawMethods.Instance.DrawControlPointPolylineAndPointsWithExceptions
 /// </summary>
 public static void PreselectionChanged(object sender, System.EventArgs e)
 {
-System.Collections.Generic.List<OblaLio.Annotations.ITable> list = null;
+System.Collections.Generic.List<OblaLio.Annotations.ITable> highlightedTables = null;
 try
 {
 IHostWindow hostWindow = sender as IHostWindow;
@@ -114,31 +114,31 @@ using (System.Collections.Generic.IEnumerator<OblaLio.IDatum> enumerator = datum
 {
 while (enumerator.MoveNext())
 {
-foreach (OblaLio.Annotations.ITable current in ((OblaLio.IEvaluation)enumerator.Current).GetChildren<OblaLio.Annotations.ITable>())
+foreach (OblaLio.Annotations.ITable table in ((OblaLio.IEvaluation)enumerator.Current).GetChildren<OblaLio.Annotations.ITable>())
 {
-current.ClearHighlightedRects();
-OblaLio.Annotations.IMfgCurveTable mfgCurveTable = current.DataSource as OblaLio.Annotations.IMfgCurveTable;
+table.ClearHighlightedRects();
+OblaLio.Annotations.IMfgCurveTable mfgCurveTable = table.DataSource as OblaLio.Annotations.IMfgCurveTable;
 if (mfgCurveTable != null)
 {
-System.Collections.Generic.List<OblaLio.Annotations.TableRow> rows = current.Grid.Rows;
+System.Collections.Generic.List<OblaLio.Annotations.TableRow> rows = table.Grid.Rows;
 int rowIndex = 0;
-foreach (OblaLio.Annotations.TableRow current2 in rows)
+foreach (OblaLio.Annotations.TableRow row in rows)
 {
-if (current2.DataSource != null)
+if (row.DataSource != null)
 {
-OblaLio.IMoniker<OblaLio.Sketch.ISketchCurve> moniker = current2.DataSource.Data as OblaLio.IMoniker<OblaLio.Sketch.ISketchCurve>;
+OblaLio.IMoniker<OblaLio.Sketch.ISketchCurve> moniker = row.DataSource.Data as OblaLio.IMoniker<OblaLio.Sketch.ISketchCurve>;
 if (moniker != null)
 {
-OblaLio.Sketch.ISketchCurve sketchCurve2 = moniker.Resolve(((OblaLio.IEvaluation)sketchCurve).Context);
-if (sketchCurve2 != null && sketchCurve2.Equals(sketchCurve))
+OblaLio.Sketch.ISketchCurve rowCurve = moniker.Resolve(((OblaLio.IEvaluation)sketchCurve).Context);
+if (rowCurve != null && rowCurve.Equals(sketchCurve))
 {
-rowIndex = rows.IndexOf(current2);
-current.AddHighlightedRect(0, rowIndex, current.Grid.Columns.Count - 1, rowIndex);
-if (list == null)
+rowIndex = rows.IndexOf(row);
+table.AddHighlightedRect(0, rowIndex, table.Grid.Columns.Count - 1, rowIndex);
+if (highlightedTables == null)
 {
-list = new System.Collections.Generic.List<OblaLio.Annotations.ITable>();
+highlightedTables = new System.Collections.Generic.List<OblaLio.Annotations.ITable>();
 }
-list.Add(current);
+highlightedTables.Add(table);
 // Only the first matching row in each table is highlighted.
 break;
 }
@@ -157,21 +157,21 @@ finally
 {
 if (SketchCurveDrawMethods.tablesWithHighlightedRow.Count > 0)
 {
-foreach (OblaLio.Annotations.ITable current3 in SketchCurveDrawMethods.tablesWithHighlightedRow.ToArray())
+foreach (OblaLio.Annotations.ITable table in SketchCurveDrawMethods.tablesWithHighlightedRow.ToArray())
 {
-if (OblaLio.NominalHelper.IsAlive((OblaLio.IEvaluation)current3))
+if (OblaLio.NominalHelper.IsAlive((OblaLio.IEvaluation)table))
 {
 // Tables that were removed are skipped, and tables still matching keep the highlight just set.
-if (list == null || !list.Contains(current3))
+if (highlightedTables == null || !highlightedTables.Contains(table))
 {
-current3.ClearHighlightedRects();
+table.ClearHighlightedRects();
 }
 }
 }
 }
-if (list != null)
+if (highlightedTables != null)
 {
-SketchCurveDrawMethods.tablesWithHighlightedRow = list;
+SketchCurveDrawMethods.tablesWithHighlightedRow = highlightedTables;
 }
 else
 {
