@@ -165,15 +165,15 @@ namespace OblaLio.PolylineCurveFitter
 						p = q;
 
 						// Scan backwards for a potential double back where two similarly sloped segments only differ by distance.
-						int count2 = 0;
+						int behindCount = 0;
 						// Counts unvisited coincident entries before q, up to two. Two of them
 						// means a junction of three or more segments, so the chain stops there.
-						while (count2 < 2 && q > 0 && !this.segmentPoints[q - 1].IsVisited && this.points[this.segmentPoints[q - 1].Offset] == pnt)
+						while (behindCount < 2 && q > 0 && !this.segmentPoints[q - 1].IsVisited && this.points[this.segmentPoints[q - 1].Offset] == pnt)
 						{
-							count2++;
+							behindCount++;
 							q--;
 						}
-						if (count2 == 2)
+						if (behindCount == 2)
 						{
 							this.segmentPoints[p].offset = -this.segmentPoints[p].offset;
 							break;
@@ -181,22 +181,22 @@ namespace OblaLio.PolylineCurveFitter
 
 						// Scan ahead for a potential double back where two similarly sloped segments only differ by distance.
 						int ahead = p;
-						int count3 = 0;
-						while (count3 < 2 && ahead < count - 1 && !this.segmentPoints[ahead + 1].IsVisited && this.points[this.segmentPoints[ahead + 1].Offset] == pnt)
+						int aheadCount = 0;
+						while (aheadCount < 2 && ahead < count - 1 && !this.segmentPoints[ahead + 1].IsVisited && this.points[this.segmentPoints[ahead + 1].Offset] == pnt)
 						{
 							ahead++;
-							count3++;
+							aheadCount++;
 						}
 
 						// If we found the same number on both sides, this is the back and forth case we are avoiding
-						if (count3 == 2 || count3 == count2)
+						if (aheadCount == 2 || aheadCount == behindCount)
 						{
 							this.segmentPoints[p].offset = -this.segmentPoints[p].offset;
 							break;
 						}
 
 						// If we didn't find it before, mark the the new id found forward to be found.
-						if (count2 == 0)
+						if (behindCount == 0)
 						{
 							q = ahead;
 						}
