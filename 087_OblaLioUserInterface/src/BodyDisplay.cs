@@ -147,16 +147,16 @@ namespace OblaLio.UserInterface
 				{
 					ISelectedGeometry selectedGeometry = (ISelectedGeometry)null;
 					double nearestParam = double.MaxValue;
-					foreach (ISelectedGeometry selectedGeometry2 in selectedGeometries)
+					foreach (ISelectedGeometry candidate in selectedGeometries)
 					{
-						if (selectedGeometry2 != null)
+						if (candidate != null)
 						{
-							double param = ((IHasCurve)cursorRay.Ray).ProjectPoint(selectedGeometry2.Point).Param;
+							double param = ((IHasCurve)cursorRay.Ray).ProjectPoint(candidate.Point).Param;
 							// The strict negative test keeps the earlier entry when two hits are
 							// at the same distance within accuracy.
 							if (selectedGeometry == null || Geometry.Accuracy.LengthIsNegative(param - nearestParam))
 							{
-								selectedGeometry = selectedGeometry2;
+								selectedGeometry = candidate;
 								nearestParam = param;
 							}
 						}
@@ -170,16 +170,16 @@ namespace OblaLio.UserInterface
 			}
 			else
 			{
-				object obj = null;
+				object modelerTarget = null;
 				if (hit.TargetEvaluation is IDesignFace designFace && !designFace.IsDeleted)
 				{
-					obj = designFace.ModelerFace;
+					modelerTarget = designFace.ModelerFace;
 				}
 				// When a target is both a face and an edge, the edge's modeler object wins because
 				// it is assigned last.
-				if (hit.TargetEvaluation is IDesignEdge designEdge2 && !designEdge2.IsDeleted)
+				if (hit.TargetEvaluation is IDesignEdge targetEdge && !targetEdge.IsDeleted)
 				{
-					obj = designEdge2.ModelerEdge;
+					modelerTarget = targetEdge.ModelerEdge;
 				}
 				if (hit.TargetEvaluation is IEdgePoint edgePoint && !((IDeleteStateProvider)edgePoint).IsDeleted)
 				{
@@ -190,14 +190,14 @@ namespace OblaLio.UserInterface
 					}
 					return SelectionHit.Empty;
 				}
-				else if (obj != null)
+				else if (modelerTarget != null)
 				{
-					using (IEnumerator<ISelectedGeometry> enumerator2 = ((IBodyWithFacesInternal)this.Form.Body).SelectGeometry(cursorRay.Ray, (ICollection<IFace>)null, cursorRay.HitRadius, false).GetEnumerator())
+					using (IEnumerator<ISelectedGeometry> enumerator = ((IBodyWithFacesInternal)this.Form.Body).SelectGeometry(cursorRay.Ray, (ICollection<IFace>)null, cursorRay.HitRadius, false).GetEnumerator())
 					{
-						while (enumerator2.MoveNext())
+						while (enumerator.MoveNext())
 						{
-							ISelectedGeometry current = enumerator2.Current;
-							if (current.Target == obj)
+							ISelectedGeometry current = enumerator.Current;
+							if (current.Target == modelerTarget)
 							{
 								return new SelectionHit(hit, current.Point, ((IHasCurve)cursorRay.Ray).ProjectPoint(current.Point).Param);
 							}
@@ -205,11 +205,11 @@ namespace OblaLio.UserInterface
 							{
 								SelectionHitList hitList = new SelectionHitList();
 								this.PostprocessEdgeSelection(current, edge, cursorRay, hitList, renderer);
-								foreach (SelectionHit selectionHit2 in (List<OblaLio.UserInterface.SelectionHit>)hitList)
+								foreach (SelectionHit edgeHit in (List<OblaLio.UserInterface.SelectionHit>)hitList)
 								{
-									if (selectionHit2.Target == hit.Target)
+									if (edgeHit.Target == hit.Target)
 									{
-										return new SelectionHit(hit, selectionHit2.ApproximatePoint, selectionHit2.DistanceAlong);
+										return new SelectionHit(hit, edgeHit.ApproximatePoint, edgeHit.DistanceAlong);
 									}
 								}
 							}
@@ -272,13 +272,13 @@ namespace OblaLio.UserInterface
 				IFacePoint facePoint = nominalFace.GetFacePoint();
 				if (facePoint != null)
 				{
-					PointAndEval pointAndEval2 = new BodyDisplay.PointAndEval
+					PointAndEval pointAndEval = new BodyDisplay.PointAndEval
 					{
 						point = facePoint.Point,
 						eval = facePoint
 					};
-					lazyList.Add(pointAndEval2);
-					this.edgeAndFaceCenterBox += pointAndEval2.point;
+					lazyList.Add(pointAndEval);
+					this.edgeAndFaceCenterBox += pointAndEval.point;
 				}
 			}
 			this.edgeAndFaceCenters = lazyList.ToArray();
@@ -331,8 +331,8 @@ namespace OblaLio.UserInterface
 			}
 			// Edge and face maps keyed by design object; an Empty value marks one that was hit
 			// directly, so the later edge-on candidate is not added twice for it.
-			Dictionary<IDesignEdge, SelectionHit> dictionary = new Dictionary<IDesignEdge, SelectionHit>();
-			Dictionary<IDesignFace, SelectionHit> dictionary2 = new Dictionary<IDesignFace, SelectionHit>();
+			Dictionary<IDesignEdge, SelectionHit> edgeHits = new Dictionary<IDesignEdge, SelectionHit>();
+			Dictionary<IDesignFace, SelectionHit> faceHits = new Dictionary<IDesignFace, SelectionHit>();
 			try
 			{
 				foreach (ISelectedGeometry selectedGeometry in ((IBodyWithFacesInternal)this.Form.Body).SelectGeometry(cursorRay.Ray, (ICollection<IFace>)null, cursorRay.HitRadius, false))
@@ -363,7 +363,7 @@ namespace OblaLio.UserInterface
 							}
 							// Marks this edge as directly hit so an edge-on candidate found from a
 							// neighbour's end point cannot replace it.
-							dictionary[designEdge] = SelectionHit.Empty;
+							edgeHits[designEdge] = SelectionHit.Empty;
 							foreach (SelectionHit selectionHit in BodyDisplay.SelectEdgePoints(designEdge, edge, cursorRay, renderer))
 							{
 								SelectionHitList.AddHit(ref selectionHitList, selectionHit);
@@ -381,20 +381,20 @@ namespace OblaLio.UserInterface
 								// Line edges meeting at this end vertex and parallel to the ray
 								// are seen end-on as a single point, so they are offered as hits
 								// at the same place.
-								foreach (IEdge edge2 in edge.GetEdgesAtVertex(endPoint.IsStart ? EdgeVertex.Start : EdgeVertex.End))
+								foreach (IEdge adjacentEdge in edge.GetEdgesAtVertex(endPoint.IsStart ? EdgeVertex.Start : EdgeVertex.End))
 								{
-									ILine curve = edge2.GetCurve<ILine>();
+									ILine curve = adjacentEdge.GetCurve<ILine>();
 									if (curve != null && curve.Direction.IsParallelTo(((IHasDirection)cursorRay.Ray).Direction))
 									{
-										IDesignEdge designEdge2 = designEdge.Parent.Form.GetDesignEdge(edge2);
-										SelectionHit selectionHit2;
+										IDesignEdge adjacentDesignEdge = designEdge.Parent.Form.GetDesignEdge(adjacentEdge);
+										SelectionHit storedHit;
 										// An end-on candidate is stored only when the edge is
 										// unseen so far, or when a stored candidate lies farther
 										// along the ray; a direct hit (Empty) is never
 										// overwritten.
-										if (!dictionary.TryGetValue(designEdge2, out selectionHit2) || (!selectionHit2.IsEmpty && Geometry.Accuracy.LengthIsPositive(selectionHit2.DistanceAlong - curveEvaluation.Param)))
+										if (!edgeHits.TryGetValue(adjacentDesignEdge, out storedHit) || (!storedHit.IsEmpty && Geometry.Accuracy.LengthIsPositive(storedHit.DistanceAlong - curveEvaluation.Param)))
 										{
-											dictionary[designEdge2] = new SelectionHit(designEdge2, selectedGeometry.Point, curveEvaluation.Param);
+											edgeHits[adjacentDesignEdge] = new SelectionHit(adjacentDesignEdge, selectedGeometry.Point, curveEvaluation.Param);
 										}
 									}
 								}
@@ -409,10 +409,10 @@ namespace OblaLio.UserInterface
 									ISurfaceEvaluation surfaceEvaluation = ((IHasSurface)designFace.ModelerFace).ProjectPointToSurface(selectedGeometry.Point);
 									if (surfaceEvaluation != null && surfaceEvaluation.Normal.IsPerpendicularTo(((IHasDirection)cursorRay.Ray).Direction) && (!checkMeshVisibility || this.melmedexMesh.IsFaceVisible(designFace.ModelerFace)))
 									{
-										SelectionHit selectionHit3;
-										if (!dictionary2.TryGetValue(designFace, out selectionHit3) || (!selectionHit3.IsEmpty && Geometry.Accuracy.LengthIsPositive(selectionHit3.DistanceAlong - curveEvaluation.Param)))
+										SelectionHit storedHit;
+										if (!faceHits.TryGetValue(designFace, out storedHit) || (!storedHit.IsEmpty && Geometry.Accuracy.LengthIsPositive(storedHit.DistanceAlong - curveEvaluation.Param)))
 										{
-											dictionary2[designFace] = new SelectionHit(designFace, selectedGeometry.Point, curveEvaluation.Param);
+											faceHits[designFace] = new SelectionHit(designFace, selectedGeometry.Point, curveEvaluation.Param);
 										}
 									}
 								}
@@ -421,17 +421,17 @@ namespace OblaLio.UserInterface
 					}
 					// A direct face hit marks the face with Empty so it is not also added as an
 					// edge-on candidate.
-					if (selectedGeometry.Target is IFace face2)
+					if (selectedGeometry.Target is IFace hitFace)
 					{
-						if (checkMeshVisibility && !this.melmedexMesh.IsFaceVisible(face2))
+						if (checkMeshVisibility && !this.melmedexMesh.IsFaceVisible(hitFace))
 						{
 							continue;
 						}
-						evaluation = this.Form.GetDesignFace(face2);
+						evaluation = this.Form.GetDesignFace(hitFace);
 						IDesignFace key = evaluation as IDesignFace;
 						if (key != null)
 						{
-							dictionary2[key] = SelectionHit.Empty;
+							faceHits[key] = SelectionHit.Empty;
 						}
 					}
 					if (evaluation != null)
@@ -441,14 +441,14 @@ namespace OblaLio.UserInterface
 				}
 				// Candidates are added only after every ray hit has been seen, because a later
 				// direct hit may clear one found earlier.
-				foreach (KeyValuePair<IDesignEdge, SelectionHit> keyValuePair in dictionary)
+				foreach (KeyValuePair<IDesignEdge, SelectionHit> keyValuePair in edgeHits)
 				{
 					if (!keyValuePair.Value.IsEmpty)
 					{
 						SelectionHitList.AddHit(ref selectionHitList, keyValuePair.Value);
 					}
 				}
-				foreach (KeyValuePair<IDesignFace, SelectionHit> kvp in dictionary2)
+				foreach (KeyValuePair<IDesignFace, SelectionHit> kvp in faceHits)
 				{
 					// An edge-on face candidate must also pass CheckFaceHit, which rejects curved
 					// faces that do not contain the ray line.
@@ -521,8 +521,8 @@ namespace OblaLio.UserInterface
 					}
 					foreach (IEdgePoint point in CurvePointDrawMethods.Instance.GetSelectablePoints(renderer, desEdge, origin, perpendicular))
 					{
-						ICurveEvaluation point2 = ((IHasCurve)cursorRay.Ray).ProjectPoint(((ICurveEvaluation)point).Point);
-						yield return new SelectionHit(point, point2.Point, point2.Param);
+						ICurveEvaluation projection = ((IHasCurve)cursorRay.Ray).ProjectPoint(((ICurveEvaluation)point).Point);
+						yield return new SelectionHit(point, projection.Point, projection.Param);
 					}
 				}
 			}
