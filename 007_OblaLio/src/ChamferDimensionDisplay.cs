@@ -207,10 +207,10 @@ namespace OblaLio
                                 // extension direction. Both points shift by extDistance, so this
                                 // usually equals StartPointToCurveDistance. Values within
                                 // tolerance of zero snap to exactly 0.
-                                double num = OblaLio.Geometry.Vector.Dot(this.geometry.ExtensionDirection, this.DrawThroughPoint - this.MeasurementEndPoint);
-                                if (OblaLio.Geometry.Accuracy.LengthIsZero(num))
+                                double offset = OblaLio.Geometry.Vector.Dot(this.geometry.ExtensionDirection, this.DrawThroughPoint - this.MeasurementEndPoint);
+                                if (OblaLio.Geometry.Accuracy.LengthIsZero(offset))
                                         return 0.0;
-                                return num;
+                                return offset;
                         }
                 }
         }
