@@ -464,12 +464,12 @@ namespace OblaLio.UserInterface
                 _ = surface.ParameterizationU;
                 _ = surface.ParameterizationV;
                 BodyDisplay.CalculateUVToArcLengthScales(face, out var uToArcLength, out var vToArcLength);
-                Point3D halfU = new Point3D((data.FaceBoxUV.IntervalU.High - data.FaceBoxUV.IntervalU.Low) / 2.0 * uToArcLength, 0.0, 0.0);
-                Point3D halfV = new Point3D(0.0, (data.FaceBoxUV.IntervalV.High - data.FaceBoxUV.IntervalV.Low) / 2.0 * vToArcLength, 0.0);
+                Point3D uSpanPoint = new Point3D((data.FaceBoxUV.IntervalU.High - data.FaceBoxUV.IntervalU.Low) / 2.0 * uToArcLength, 0.0, 0.0);
+                Point3D vSpanPoint = new Point3D(0.0, (data.FaceBoxUV.IntervalV.High - data.FaceBoxUV.IntervalV.Low) / 2.0 * vToArcLength, 0.0);
                 // These signs decide which side of the image origin counts as the minimum in each
                 // parameter direction.
-                double signU = ((Vector.Dot(Direction.DirX, new Vector(halfU.X, halfU.Y, halfU.Z)) <= 0.0) ? 1 : (-1));
-                double signV = ((Vector.Dot(Direction.DirY, new Vector(halfV.X, halfV.Y, halfV.Z)) <= 0.0) ? (-1) : 1);
+                double signU = ((Vector.Dot(Direction.DirX, new Vector(uSpanPoint.X, uSpanPoint.Y, uSpanPoint.Z)) <= 0.0) ? 1 : (-1));
+                double signV = ((Vector.Dot(Direction.DirY, new Vector(vSpanPoint.X, vSpanPoint.Y, vSpanPoint.Z)) <= 0.0) ? (-1) : 1);
                 // The half size of the image in parameter units is the face's UV span divided by
                 // the image scale, then halved. For example, a span of 2 and a scale of 0.5 give a
                 // half size of 2.
