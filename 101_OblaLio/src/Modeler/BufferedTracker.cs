@@ -174,9 +174,9 @@ namespace OblaLio.Modeler
                         SplitFaceEvent splitFaceEvent = current as SplitFaceEvent;
                         if (splitFaceEvent.Original == itopology)
                         {
-                            foreach (var current2 in splitFaceEvent.Fragments)
-                                if (!list.Contains(current2))
-                                    list.Add(current2);
+                            foreach (var fragment in splitFaceEvent.Fragments)
+                                if (!list.Contains(fragment))
+                                    list.Add(fragment);
                         }
                     }
 
@@ -185,9 +185,9 @@ namespace OblaLio.Modeler
                         SplitEdgeEvent splitEdgeEvent = current as SplitEdgeEvent;
                         if (splitEdgeEvent.Original == itopology)
                         {
-                            foreach (var current3 in splitEdgeEvent.Fragments)
-                                if (!list.Contains(current3))
-                                    list.Add(current3);
+                            foreach (var fragment in splitEdgeEvent.Fragments)
+                                if (!list.Contains(fragment))
+                                    list.Add(fragment);
                         }
                     }
                 }
@@ -247,9 +247,9 @@ namespace OblaLio.Modeler
                         origin2Fragments.Add(splitFaceEvent.Original, set);
                     }
 
-                    foreach (IFace current2 in splitFaceEvent.Fragments)
-                        if (!wantAliveFragment || !((ITopology) current2).IsDeleted)
-                            set.Add(current2);
+                    foreach (IFace fragment in splitFaceEvent.Fragments)
+                        if (!wantAliveFragment || !((ITopology) fragment).IsDeleted)
+                            set.Add(fragment);
                 }
                 else if (current is SplitEdgeEvent)
                 {
@@ -261,9 +261,9 @@ namespace OblaLio.Modeler
                         origin2Fragments.Add(splitEdgeEvent.Original, set);
                     }
 
-                    foreach (IEdge current3 in splitEdgeEvent.Fragments)
-                        if (!wantAliveFragment || !((ITopology) current3).IsDeleted)
-                            set.Add(current3);
+                    foreach (IEdge fragment in splitEdgeEvent.Fragments)
+                        if (!wantAliveFragment || !((ITopology) fragment).IsDeleted)
+                            set.Add(fragment);
                 }
             }
         }
@@ -311,11 +311,11 @@ namespace OblaLio.Modeler
                     if (convertFace && (current is SplitFaceEvent))
                     {
                         collectionModifier.Remove(current);
-                        foreach (IFace current3 in ((SplitFaceEvent) current).Fragments)
+                        foreach (IFace fragment in ((SplitFaceEvent) current).Fragments)
                         {
-                            if (current3.IsDeleted == false)
+                            if (fragment.IsDeleted == false)
                             {
-                                collectionModifier.Add(new CreateFaceEvent(current3));
+                                collectionModifier.Add(new CreateFaceEvent(fragment));
                             }
                         }
                     }
@@ -323,11 +323,11 @@ namespace OblaLio.Modeler
                     if (convertEdge && (current is SplitEdgeEvent))
                     {
                         collectionModifier.Remove(current);
-                        foreach (IEdge current3 in ((SplitEdgeEvent) current).Fragments)
+                        foreach (IEdge fragment in ((SplitEdgeEvent) current).Fragments)
                         {
-                            if (current3.IsDeleted == false)
+                            if (fragment.IsDeleted == false)
                             {
-                                collectionModifier.Add(new CreateEdgeEvent(current3));
+                                collectionModifier.Add(new CreateEdgeEvent(fragment));
                             }
                         }
                     }
