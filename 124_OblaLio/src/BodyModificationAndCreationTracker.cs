@@ -74,11 +74,11 @@ namespace OblaLio
 			if( this.createdBodies.Count > 0 )
 			{
 				List<INominalBody> list = new List<INominalBody>();
-				foreach( ISolidBody current in this.createdBodies )
+				foreach( ISolidBody createdBody in this.createdBodies )
 				{
-					if( current != null && !current.IsDeleted && !this.modelerBodyToNominalBody.ContainsKey( current ) )
+					if( createdBody != null && !createdBody.IsDeleted && !this.modelerBodyToNominalBody.ContainsKey( createdBody ) )
 					{
-						INominalBodyDef existingNominalBodyDefFromModelerBody = NominalBodyToBodyCrossReferenceTable.Instance.GetExistingNominalBodyDefFromModelerBody( current );
+						INominalBodyDef existingNominalBodyDefFromModelerBody = NominalBodyToBodyCrossReferenceTable.Instance.GetExistingNominalBodyDefFromModelerBody( createdBody );
 						INominalBody nominalBody;
 						// A modeler body that already belongs to a live nominal body is reused.
 						// Only unmapped bodies get a new nominal body with the target's
@@ -89,11 +89,11 @@ namespace OblaLio
 						}
 						else
 						{
-							nominalBody = ( nominalBody = this.TargetBody.CreateNewBody( this.part, current, LabelOptions.None ) );
+							nominalBody = ( nominalBody = this.TargetBody.CreateNewBody( this.part, createdBody, LabelOptions.None ) );
 							this.appear.Apply( nominalBody );
 						}
 						list.Add( nominalBody );
-						this.modelerBodyToNominalBody.Add( current, nominalBody );
+						this.modelerBodyToNominalBody.Add( createdBody, nominalBody );
 					}
 				}
 				if( this.NominalBodyTracker != null )
@@ -104,10 +104,10 @@ namespace OblaLio
 			base.StopCore( modeler );
 			if( this.createdBodies.Count > 0 )
 			{
-				foreach( ISolidBody current2 in this.createdBodies )
+				foreach( ISolidBody createdBody in this.createdBodies )
 				{
 					INominalBody nominalBody;
-					if( current2 != null && !current2.IsDeleted && this.modelerBodyToNominalBody.TryGetValue( current2, out nominalBody ) )
+					if( createdBody != null && !createdBody.IsDeleted && this.modelerBodyToNominalBody.TryGetValue( createdBody, out nominalBody ) )
 					{
 						DeleteIfEmptyOrSetModified( nominalBody );
 						this.TargetBody.OnFacesSeparated( Collections.CollectionHelper.Collection( nominalBody ), this.faceFragmentToOriginal );
@@ -127,11 +127,11 @@ namespace OblaLio
 				if( collection.Count != 0 )
 				{
 					IPart parent = nominalBody.Parent;
-					foreach( ISolidBody current in collection )
+					foreach( ISolidBody piece in collection )
 					{
-						INominalBody value = NominalBody.Create( parent, current, LabelOptions.None );
-						this.modelerBodyToNominalBody[current] = value;
-						this.appear.Apply( value );
+						INominalBody pieceBody = NominalBody.Create( parent, piece, LabelOptions.None );
+						this.modelerBodyToNominalBody[piece] = pieceBody;
+						this.appear.Apply( pieceBody );
 					}
 					list.Add( nominalBody );
 				}
@@ -148,12 +148,12 @@ namespace OblaLio
 			get
 			{
 				Collections.LazyList<INominalBody> l = new Collections.LazyList<INominalBody>( this.createdBodies.Count );
-				foreach( ISolidBody current in this.createdBodies )
+				foreach( ISolidBody createdBody in this.createdBodies )
 				{
-					INominalBody item;
-					if( this.modelerBodyToNominalBody.TryGetValue( current, out item ) && item != null && !item.IsDeleted )
+					INominalBody nominalBody;
+					if( this.modelerBodyToNominalBody.TryGetValue( createdBody, out nominalBody ) && nominalBody != null && !nominalBody.IsDeleted )
 					{
-						l.Add( item );
+						l.Add( nominalBody );
 					}
 				}
 				return l.List;
