@@ -89,7 +89,7 @@ namespace OblaLio
 						}
 						else
 						{
-							nominalBody = ( nominalBody = this.TargetBody.CreateNewBody( this.part, createdBody, LabelOptions.None ) );
+							nominalBody = this.TargetBody.CreateNewBody( this.part, createdBody, LabelOptions.None );
 							this.appear.Apply( nominalBody );
 						}
 						list.Add( nominalBody );
