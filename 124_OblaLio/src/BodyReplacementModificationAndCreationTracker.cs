@@ -41,34 +41,34 @@ namespace OblaLio
 		{
 			if( this.replacedBodies.Count > 0 )
 			{
-				foreach( KeyValuePair<ISolidBody, ISolidBody> current in this.replacedBodies )
+				foreach( KeyValuePair<ISolidBody, ISolidBody> replacement in this.replacedBodies )
 				{
-					ISolidBody key = current.Key;
-					ISolidBody value = current.Value;
-					if( value != null && !value.IsDeleted )
+					ISolidBody oldBody = replacement.Key;
+					ISolidBody newBody = replacement.Value;
+					if( newBody != null && !newBody.IsDeleted )
 					{
-						INominalBodyDef existingNominalBodyDefFromModelerBody = NominalBodyToBodyCrossReferenceTable.Instance.GetExistingNominalBodyDefFromModelerBody( key );
+						INominalBodyDef existingNominalBodyDefFromModelerBody = NominalBodyToBodyCrossReferenceTable.Instance.GetExistingNominalBodyDefFromModelerBody( oldBody );
 						if( existingNominalBodyDefFromModelerBody != null && !existingNominalBodyDefFromModelerBody.IsDeleted )
 						{
 							// The old template has to be captured before ReplaceContents, because
 							// its edge and face lookups by Id are needed to relabel the new
 							// contents.
 							IRawFormTemplate rawFormTemplate = existingNominalBodyDefFromModelerBody.RawFormTemplate;
-							new RawFormTemplate( value );
-							INominalBodyDef nominalBodyDef = NominalBodyDef.Create( (IPartDef)existingNominalBodyDefFromModelerBody.Parent, value, LabelOptions.None );
+							new RawFormTemplate( newBody );
+							INominalBodyDef nominalBodyDef = NominalBodyDef.Create( (IPartDef)existingNominalBodyDefFromModelerBody.Parent, newBody, LabelOptions.None );
 							existingNominalBodyDefFromModelerBody.ReplaceContents( nominalBodyDef );
-							foreach( INominalEdgeDef current2 in existingNominalBodyDefFromModelerBody.GetChildren<INominalEdgeDef>() )
+							foreach( INominalEdgeDef edgeDef in existingNominalBodyDefFromModelerBody.GetChildren<INominalEdgeDef>() )
 							{
-								existingNominalBodyDefFromModelerBody.RawFormTemplate.LabelEdge( rawFormTemplate.GetModelerEdge( current2.Id ), current2.Id );
+								existingNominalBodyDefFromModelerBody.RawFormTemplate.LabelEdge( rawFormTemplate.GetModelerEdge( edgeDef.Id ), edgeDef.Id );
 							}
-							foreach( INominalFaceDef current3 in existingNominalBodyDefFromModelerBody.GetChildren<INominalFaceDef>() )
+							foreach( INominalFaceDef faceDef in existingNominalBodyDefFromModelerBody.GetChildren<INominalFaceDef>() )
 							{
-								existingNominalBodyDefFromModelerBody.RawFormTemplate.LabelFace( rawFormTemplate.GetModelerFace( current3.Id ), current3.Id );
+								existingNominalBodyDefFromModelerBody.RawFormTemplate.LabelFace( rawFormTemplate.GetModelerFace( faceDef.Id ), faceDef.Id );
 							}
 							// Throws KeyNotFoundException if the old body was never mapped. The
 							// map is moved over to the new body before base.StopCore reads it.
-							this.modelerBodyToNominalBody[value] = this.modelerBodyToNominalBody[key];
-							this.modelerBodyToNominalBody.Remove( key );
+							this.modelerBodyToNominalBody[newBody] = this.modelerBodyToNominalBody[oldBody];
+							this.modelerBodyToNominalBody.Remove( oldBody );
 							// The temporary definition only carried the new contents. After the
 							// swap it is deleted.
 							nominalBodyDef.Delete();
@@ -92,11 +92,11 @@ namespace OblaLio
 		/// </summary>
 		public void OnReplaceBody( IBody oldBody, IBody newBody )
 		{
-			ISolidBody key = oldBody as ISolidBody;
-			ISolidBody value = newBody as ISolidBody;
-			if( key != null && DefaultModeler.Modeler.GetPartition( oldBody ) != Partition.TemporaryBody && value != null && DefaultModeler.Modeler.GetPartition( newBody ) != Partition.TemporaryBody )
+			ISolidBody oldSolidBody = oldBody as ISolidBody;
+			ISolidBody newSolidBody = newBody as ISolidBody;
+			if( oldSolidBody != null && DefaultModeler.Modeler.GetPartition( oldBody ) != Partition.TemporaryBody && newSolidBody != null && DefaultModeler.Modeler.GetPartition( newBody ) != Partition.TemporaryBody )
 			{
-				this.replacedBodies.Add( key, value );
+				this.replacedBodies.Add( oldSolidBody, newSolidBody );
 			}
 		}
 	}
