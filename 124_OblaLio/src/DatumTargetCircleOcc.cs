@@ -59,10 +59,10 @@ namespace OblaLio
 		public bool TryGetTrimmedCurve(out ITrimmedCurve trimmedCurve)
 		{
 			trimmedCurve = null;
-			ITrimmedCurve trimmedCurve2;
-			if (((ISegment)Master).TryGetTrimmedCurve(out trimmedCurve2))
+			ITrimmedCurve masterCurve;
+			if (((ISegment)Master).TryGetTrimmedCurve(out masterCurve))
 			{
-				trimmedCurve = TrimmedCurve.Create(trimmedCurve2, TransformFromMaster);
+				trimmedCurve = TrimmedCurve.Create(masterCurve, TransformFromMaster);
 				return trimmedCurve != null;
 			}
 			return false;
