@@ -131,10 +131,10 @@ namespace OblaLio
         public bool TryGetTrimmedCurve(out ITrimmedCurve trimmedCurve)
         {
             trimmedCurve = null;
-            if(((ISegment)Master).TryGetTrimmedCurve(out ITrimmedCurve trimmedCurve1))
+            if(((ISegment)Master).TryGetTrimmedCurve(out ITrimmedCurve masterCurve))
             {
                     // TrimmedCurve.Create may give null, and then the method reports failure.
-                    trimmedCurve = TrimmedCurve.Create(trimmedCurve1, TransformFromMaster);
+                    trimmedCurve = TrimmedCurve.Create(masterCurve, TransformFromMaster);
                 return trimmedCurve != null;
             }
             return false;
