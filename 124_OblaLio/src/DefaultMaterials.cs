@@ -80,12 +80,12 @@ namespace OblaLio
         /// <returns></returns>
         public static MaterialFromXMLProxy Create(MaterialFromXML materialFromXml)
         {
-            MaterialPropertyFromXMLProxy[] array1 = ((IEnumerable<MaterialProperty>)materialFromXml.MaterialProperties.ListCopy).Select<MaterialProperty, MaterialPropertyFromXMLProxy>((System.Func<MaterialProperty, MaterialPropertyFromXMLProxy>)(p => MaterialPropertyFromXMLProxy.Create(p))).ToArray<MaterialPropertyFromXMLProxy>();
+            MaterialPropertyFromXMLProxy[] propertyProxies = ((IEnumerable<MaterialProperty>)materialFromXml.MaterialProperties.ListCopy).Select<MaterialProperty, MaterialPropertyFromXMLProxy>((System.Func<MaterialProperty, MaterialPropertyFromXMLProxy>)(p => MaterialPropertyFromXMLProxy.Create(p))).ToArray<MaterialPropertyFromXMLProxy>();
             // This always builds a one-element array, even when GaugeTable is null, because Create
             // then returns null. XmlSerializer writes no item for a null array element, so reading
             // the XML back takes the empty-list path in GetMaterialFromXML.
-            MaterialGaugeTableFromXMLProxy[] array2 = new MaterialGaugeTableFromXMLProxy[1] { MaterialGaugeTableFromXMLProxy.Create(materialFromXml.GaugeTable) };
-            return new MaterialFromXMLProxy() { name = materialFromXml.Name, properties = array1, gaugeTables = array2 };
+            MaterialGaugeTableFromXMLProxy[] gaugeTableProxies = new MaterialGaugeTableFromXMLProxy[1] { MaterialGaugeTableFromXMLProxy.Create(materialFromXml.GaugeTable) };
+            return new MaterialFromXMLProxy() { name = materialFromXml.Name, properties = propertyProxies, gaugeTables = gaugeTableProxies };
         }
         #endregion
     }
@@ -134,24 +134,24 @@ namespace OblaLio
             MaterialUnitType unitType = MaterialProperty.DefaultNewMaterialProperties[this.prop].UnitType;
             // Spaces are removed from both unit strings before comparing, so "kg m^-3" and
             // "kgm^-3" count as the same unit.
-            string str1 = MaterialProperty.UnitSymbols[unitType].Replace(" ", string.Empty);
-            string str2 = this.siunits.Replace(" ", string.Empty);
-            string str3 = this.values[0];
-            double result = 0.0;
-            // ConvertToSIUnit rewrites str2 to its SI form and sets result to the scale factor.
+            string defaultUnit = MaterialProperty.UnitSymbols[unitType].Replace(" ", string.Empty);
+            string unit = this.siunits.Replace(" ", string.Empty);
+            string value = this.values[0];
+            double factor = 0.0;
+            // ConvertToSIUnit rewrites unit to its SI form and sets factor to the scale factor.
             // Only the first value is scaled.
-            MaterialProperty.ConvertToSIUnit(str2, out str2, out result);
-            double res;
+            MaterialProperty.ConvertToSIUnit(unit, out unit, out factor);
+            double number;
             // A value that does not parse is kept as written and is not scaled. For example, with
             // a factor of 1000, "2.5" becomes "2500".
-            if (double.TryParse(str3, out res))
+            if (double.TryParse(value, out number))
             {
-                double scaled = result * res;
-                str3 = string.Format(string.Format("{0}", (object)scaled), Array.Empty<object>());
+                double scaled = factor * number;
+                value = string.Format(string.Format("{0}", (object)scaled), Array.Empty<object>());
             }
             // The property is kept only if the converted unit matches the default unit for its
             // type, ignoring case. Otherwise it is dropped.
-            return string.Equals(str1, str2, StringComparison.OrdinalIgnoreCase) ? new MaterialProperty(this.prop, this.name, str3, false) : (MaterialProperty)null;
+            return string.Equals(defaultUnit, unit, StringComparison.OrdinalIgnoreCase) ? new MaterialProperty(this.prop, this.name, value, false) : (MaterialProperty)null;
         }
 
         /// <summary>
