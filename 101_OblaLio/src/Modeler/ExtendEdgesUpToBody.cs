@@ -179,23 +179,23 @@ namespace OblaLio.Modeler
                     }
                     IEdge startLineEdge = null;
                     IEdge endLineEdge = null;
-                    foreach (IFace face2 in face.AdjacentFaces)
+                    foreach (IFace adjacentFace in face.AdjacentFaces)
                     {
-                        foreach (IEdge edge3 in face.Edges)
+                        foreach (IEdge laminarEdge in face.Edges)
                         {
-                            if (edge3.Type != EdgeType.Laminar)
+                            if (laminarEdge.Type != EdgeType.Laminar)
                             {
                                 continue;
                             }
-                            if (edge3.Start.Faces.Contains(face2) || edge3.End.Faces.Contains(face2))
+                            if (laminarEdge.Start.Faces.Contains(adjacentFace) || laminarEdge.End.Faces.Contains(adjacentFace))
                             {
                                 if (startLineEdge == null)
                                 {
-                                    startLineEdge = edge3;
+                                    startLineEdge = laminarEdge;
                                 }
                                 else if (endLineEdge == null)
                                 {
-                                    endLineEdge = edge3;
+                                    endLineEdge = laminarEdge;
                                     break;
                                 }
                             }
@@ -215,20 +215,20 @@ namespace OblaLio.Modeler
                     usedEdges.Add(endLineEdge);
                     List<ITrimmedCurve> patchCurves = new List<ITrimmedCurve>();
                     patchCurves.Add(startLineEdge);
-                    IFin fin = CollectionHelper.GetFirstMember<IFin>(startLineEdge.Fins);
-                    IFin fin2 = CollectionHelper.GetFirstMember<IFin>(endLineEdge.Fins);
+                    IFin startFin = CollectionHelper.GetFirstMember<IFin>(startLineEdge.Fins);
+                    IFin endFin = CollectionHelper.GetFirstMember<IFin>(endLineEdge.Fins);
                     // The fin direction orders each edge's end points as they run around the face
                     // loop. The patch outline can then go startLineEdge, arc, endLineEdge, arc
                     // without crossing itself.
-                    Point3D point3D = fin.IsReversed ? startLineEdge.StartVertexPoint : startLineEdge.EndVertexPoint;
-                    Point3D point3D2 = fin.IsReversed ? startLineEdge.EndVertexPoint : startLineEdge.StartVertexPoint;
-                    Point3D point3D3 = fin2.IsReversed ? endLineEdge.StartVertexPoint : endLineEdge.EndVertexPoint;
-                    Point3D point3D4 = fin2.IsReversed ? endLineEdge.EndVertexPoint : endLineEdge.StartVertexPoint;
+                    Point3D startEdgeEnd = startFin.IsReversed ? startLineEdge.StartVertexPoint : startLineEdge.EndVertexPoint;
+                    Point3D startEdgeStart = startFin.IsReversed ? startLineEdge.EndVertexPoint : startLineEdge.StartVertexPoint;
+                    Point3D endEdgeEnd = endFin.IsReversed ? endLineEdge.StartVertexPoint : endLineEdge.EndVertexPoint;
+                    Point3D endEdgeStart = endFin.IsReversed ? endLineEdge.EndVertexPoint : endLineEdge.StartVertexPoint;
                     // Arc 0 joins the start of startLineEdge to the end of endLineEdge. Arc 1
                     // joins the start of endLineEdge to the end of startLineEdge. Inserting
                     // endLineEdge at index 2 gives the order edge, arc, edge, arc.
-                    Point3D[] segBegains = new Point3D[] { point3D2, point3D4 };
-                    Point3D[] segEnds = new Point3D[] { point3D3, point3D };
+                    Point3D[] segBegains = new Point3D[] { startEdgeStart, endEdgeStart };
+                    Point3D[] segEnds = new Point3D[] { endEdgeEnd, startEdgeEnd };
                     int i = 0;
                     for (; i < 2; i++)
                     {
