@@ -219,7 +219,7 @@ namespace OblaLio.Modeler
         public bool CheckGuideCurves(IList<CompositeCurve> guideCurves, out string message, bool periodicLoft)
         {
             message = string.Empty;
-            IList<Geoms.ITrimmedCurve> list = new List<Geoms.ITrimmedCurve>();
+            IList<Geoms.ITrimmedCurve> mergedGuides = new List<Geoms.ITrimmedCurve>();
             foreach (CompositeCurve guideCurve in guideCurves)
             {
                 // The vertex tolerance is squared, so its root gives the merge precision as a
@@ -228,7 +228,7 @@ namespace OblaLio.Modeler
                 Geoms.ITrimmedCurve guide = MergeTrimmedCurvesSmooth(new List<Geoms.ITrimmedCurve>(guideCurve.TrimmedCurves), tolerance);
                 if (guide != null)
                 {
-                    list.Add(guide);
+                    mergedGuides.Add(guide);
                     this.guideTolerance = Math.Max(this.guideTolerance, tolerance + Geoms.Accuracy.LengthAccuracy);
                 }
                 else
@@ -241,34 +241,34 @@ namespace OblaLio.Modeler
             // Gaps up to five fit tolerances are absorbed by widening the guide tolerance; larger
             // ones reshape the guide through snapping.
             double snapTolerance = 5.0 * Geoms.Accuracy.FitTolerance;
-            foreach (Geoms.ITrimmedCurve guide2 in list)
+            foreach (Geoms.ITrimmedCurve guide in mergedGuides)
             {
                 List<Collects.Pair<LoftSectionLoop, Geoms.Point3D>> guideXLoops;
                 IList<Geoms.Point3D> xPointsOnGuide = new List<Geoms.Point3D>();
                 IList<Geoms.Point3D> xPointOnProfile = new List<Geoms.Point3D>();
-                double num = 0.0;
-                if (!CheckGuideCurve(guide2, this.sections, xTolerance, snapTolerance, out guideXLoops, out xPointsOnGuide, out xPointOnProfile, out num))
+                double gap = 0.0;
+                if (!CheckGuideCurve(guide, this.sections, xTolerance, snapTolerance, out guideXLoops, out xPointsOnGuide, out xPointOnProfile, out gap))
                 {
                     message = message + " GuideCurveNotIntersect";
                     return false;
                 }
                 // When snapping, the guide is moved onto the profiles, so the gap should not widen
                 // the tolerance.
-                bool needsSnapping = num > snapTolerance;
+                bool needsSnapping = gap > snapTolerance;
                 if (!needsSnapping)
                 {
-                    this.guideTolerance = Math.Max(this.guideTolerance, num);
+                    this.guideTolerance = Math.Max(this.guideTolerance, gap);
                 }
-                Geoms.ITrimmedCurve item = TrimGuideCurve(guide2, periodicLoft, xPointsOnGuide, xPointOnProfile, needsSnapping);
-                this.guideXLoops.AddRange(item, guideXLoops);
+                Geoms.ITrimmedCurve trimmedGuide = TrimGuideCurve(guide, periodicLoft, xPointsOnGuide, xPointOnProfile, needsSnapping);
+                this.guideXLoops.AddRange(trimmedGuide, guideXLoops);
             }
             // A periodic loop needs closed guides; this is checked after trimming, which has
             // already returned a non-periodic guide unchanged.
             if (periodicLoft)
             {
-                foreach (Geoms.ITrimmedCurve item2 in list)
+                foreach (Geoms.ITrimmedCurve guide in mergedGuides)
                 {
-                    if (!Geoms.TrimmedCurve.IsPeriodic(item2))
+                    if (!Geoms.TrimmedCurve.IsPeriodic(guide))
                     {
                         message += "PeriodicGuideCurveRequired";
                         return false;
@@ -320,47 +320,47 @@ namespace OblaLio.Modeler
             {
                 return null;
             }
-            bool flag = true;
-            IList<ISolidBody> list = new List<ISolidBody>();
+            bool allBuilt = true;
+            IList<ISolidBody> bodies = new List<ISolidBody>();
             if (!ops.SheetMetalBlend)
             {
                 for (int i = 0; i < count; i++)
                 {
                     string itemMessage = null;
-                    ISolidBody item = this.SingleLoft(i, ops, startTracker, endTracker, out itemMessage);
+                    ISolidBody body = this.SingleLoft(i, ops, startTracker, endTracker, out itemMessage);
                     message += itemMessage;
-                    if (item == null)
+                    if (body == null)
                     {
-                        flag = false;
+                        allBuilt = false;
                         break;
                     }
-                    list.Add(item);
+                    bodies.Add(body);
                 }
             }
             else
             {
                 for (int j = 0; j < count; j++)
                 {
-                    string itemMessage2 = null;
-                    ISolidBody item2 = this.SheetMetalLoft(j, ops, startTracker, endTracker, out itemMessage2);
-                    message += itemMessage2;
-                    if (item2 == null)
+                    string itemMessage = null;
+                    ISolidBody body = this.SheetMetalLoft(j, ops, startTracker, endTracker, out itemMessage);
+                    message += itemMessage;
+                    if (body == null)
                     {
-                        flag = false;
+                        allBuilt = false;
                         break;
                     }
-                    list.Add(item2);
+                    bodies.Add(body);
                 }
             }
-            if (!flag)
+            if (!allBuilt)
             {
-                foreach (ISolidBody item3 in list)
+                foreach (ISolidBody body in bodies)
                 {
-                    item3.Dispose();
+                    body.Dispose();
                 }
                 return null;
             }
-            return list;
+            return bodies;
         }
 
         /// <summary>
@@ -684,29 +684,29 @@ namespace OblaLio.Modeler
         {
             if (!periodicLoft)
             {
-                double param = guide.ProjectPoint(Collects.CollectionHelper.GetFirstMember<Geoms.Point3D>(xPointsOnGuide)).Param;
-                double param2 = guide.ProjectPoint(Collects.CollectionHelper.GetLastMember<Geoms.Point3D>(xPointsOnGuide)).Param;
+                double firstParam = guide.ProjectPoint(Collects.CollectionHelper.GetFirstMember<Geoms.Point3D>(xPointsOnGuide)).Param;
+                double lastParam = guide.ProjectPoint(Collects.CollectionHelper.GetLastMember<Geoms.Point3D>(xPointsOnGuide)).Param;
                 Geoms.ITrimmedCurve trimmedCurve;
                 if (Geoms.TrimmedCurve.IsPeriodic(guide))
                 {
                     double period = guide.Parameterization.Period;
-                    Geoms.ITrimmedCurve trimmedCurve2 = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(param, param2));
+                    Geoms.ITrimmedCurve directArc = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(firstParam, lastParam));
                     // For a closed guide the two arcs between the hits are both built, by wrapping
                     // the lower end by one period.
-                    double start = (param < param2) ? (param + period) : param;
-                    double end = (param < param2) ? param2 : (param2 + period);
-                    Geoms.ITrimmedCurve trimmedCurve3 = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(start, end));
+                    double start = (firstParam < lastParam) ? (firstParam + period) : firstParam;
+                    double end = (firstParam < lastParam) ? lastParam : (lastParam + period);
+                    Geoms.ITrimmedCurve wrappedArc = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(start, end));
                     // With only two hits the shorter arc is used; with more, the arc holding every
                     // middle hit.
                     if (2 == xPointsOnGuide.Count)
                     {
-                        if (trimmedCurve2.Length <= trimmedCurve3.Length)
+                        if (directArc.Length <= wrappedArc.Length)
                         {
-                            trimmedCurve = trimmedCurve2;
+                            trimmedCurve = directArc;
                         }
                         else
                         {
-                            trimmedCurve = trimmedCurve3;
+                            trimmedCurve = wrappedArc;
                         }
                     }
                     else
@@ -714,7 +714,7 @@ namespace OblaLio.Modeler
                         bool containsAllPoints = true;
                         for (int i = 1; i < xPointsOnGuide.Count - 1; i++)
                         {
-                            if (!trimmedCurve2.ContainsPoint(xPointsOnGuide[i]))
+                            if (!directArc.ContainsPoint(xPointsOnGuide[i]))
                             {
                                 containsAllPoints = false;
                                 break;
@@ -722,11 +722,11 @@ namespace OblaLio.Modeler
                         }
                         if (containsAllPoints)
                         {
-                            trimmedCurve = trimmedCurve2;
+                            trimmedCurve = directArc;
                         }
                         else
                         {
-                            trimmedCurve = trimmedCurve3;
+                            trimmedCurve = wrappedArc;
                         }
                     }
                 }
@@ -735,15 +735,15 @@ namespace OblaLio.Modeler
                     // The guide becomes a spline fitted through the profile points, then is
                     // trimmed by parameters taken on the original guide.
                     trimmedCurve = SnapGuideCurveToPoints(guide, xPointsOnProfile);
-                    Geoms.ICurve iCurve = trimmedCurve.Curve;
-                    Geoms.Interval interval = Geoms.Interval.CreatePositive(param, param2);
-                    trimmedCurve = new Geoms.TrimmedCurve(iCurve, interval);
+                    Geoms.ICurve snappedCurve = trimmedCurve.Curve;
+                    Geoms.Interval interval = Geoms.Interval.CreatePositive(firstParam, lastParam);
+                    trimmedCurve = new Geoms.TrimmedCurve(snappedCurve, interval);
                 }
                 else
                 {
-                    Geoms.ICurve iCurve2 = guide.Curve;
-                    Geoms.Interval interval = Geoms.Interval.CreatePositive(param, param2);
-                    trimmedCurve = new Geoms.TrimmedCurve(iCurve2, interval);
+                    Geoms.ICurve guideCurve = guide.Curve;
+                    Geoms.Interval interval = Geoms.Interval.CreatePositive(firstParam, lastParam);
+                    trimmedCurve = new Geoms.TrimmedCurve(guideCurve, interval);
                 }
                 return trimmedCurve;
             }
@@ -751,8 +751,8 @@ namespace OblaLio.Modeler
             {
                 return guide;
             }
-            double param3 = guide.ProjectPoint(Collects.CollectionHelper.GetFirstMember<Geoms.Point3D>(xPointsOnGuide)).Param;
-            Geoms.ITrimmedCurve trimmedCurve4 = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(param3, param3 + guide.Parameterization.Period));
+            double startParam = guide.ProjectPoint(Collects.CollectionHelper.GetFirstMember<Geoms.Point3D>(xPointsOnGuide)).Param;
+            Geoms.ITrimmedCurve periodCurve = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(startParam, startParam + guide.Parameterization.Period));
             double shortestStep = double.MaxValue;
             Geoms.Vector shortestVector = Geoms.Vector.Zero;
             Geoms.Point3D stepStart = Geoms.Point3D.Origin;
@@ -790,10 +790,10 @@ namespace OblaLio.Modeler
             Geoms.ISpline spline = DefaultModeler.Modeler.ConvertToSpline(guide, true, Geoms.Accuracy.LengthAccuracy);
             if (spline != null)
             {
-                Geoms.ISpline spline2 = DefaultModeler.Modeler.SnapCurveToPoints(spline, intPoints);
-                if (spline2 != null)
+                Geoms.ISpline snappedSpline = DefaultModeler.Modeler.SnapCurveToPoints(spline, intPoints);
+                if (snappedSpline != null)
                 {
-                    trimmedCurve = Geoms.TrimmedCurve.Create(spline2);
+                    trimmedCurve = Geoms.TrimmedCurve.Create(snappedSpline);
                 }
             }
             return trimmedCurve;
