@@ -396,19 +396,19 @@ namespace OblaLio.Geometry
 			}
 			List<ITrimmedCurve> ordered = new List<ITrimmedCurve>(splitCurves.Count);
 			List<ITrimmedCurve> closedCurves = new List<ITrimmedCurve>();
-			foreach (ITrimmedCurve item in splitCurves)
+			foreach (ITrimmedCurve piece in splitCurves)
 			{
-				if (item.StartPoint == item.EndPoint)
+				if (piece.StartPoint == piece.EndPoint)
 				{
-					ordered.Add(item);
-					closedCurves.Add(item);
+					ordered.Add(piece);
+					closedCurves.Add(piece);
 				}
 			}
-			foreach (ITrimmedCurve item2 in splitCurves)
+			foreach (ITrimmedCurve piece in splitCurves)
 			{
-				if (!closedCurves.Contains(item2))
+				if (!closedCurves.Contains(piece))
 				{
-					ordered.Add(item2);
+					ordered.Add(piece);
 				}
 			}
 			return ordered;
@@ -478,11 +478,11 @@ namespace OblaLio.Geometry
 				return false;
 			}
 			List<ICurveCurveIntPoint> commonPoints = new List<ICurveCurveIntPoint>();
-			foreach (ICurveCurveIntPoint item in intersections)
+			foreach (ICurveCurveIntPoint intPoint in intersections)
 			{
-				if (part1.TrimmedCurveOwner.ContainsPoint(item.Point) && part2.TrimmedCurveOwner.ContainsPoint(item.Point))
+				if (part1.TrimmedCurveOwner.ContainsPoint(intPoint.Point) && part2.TrimmedCurveOwner.ContainsPoint(intPoint.Point))
 				{
-					commonPoints.Add(item);
+					commonPoints.Add(intPoint);
 				}
 			}
 			if (commonPoints.Count == 0)
@@ -494,12 +494,12 @@ namespace OblaLio.Geometry
 			{
 				IList<ITrimmedCurve> splitItems;
 				List<ICurveEvaluation> points = new List<ICurveEvaluation>();
-				foreach (ICurveCurveIntPoint item2 in commonPoints)
+				foreach (ICurveCurveIntPoint intPoint in commonPoints)
 				{
 					// Each intersection point carries an evaluation per curve: First belongs to
 					// part1 and Second to part2. Reference identity picks the side, so passing the
 					// same ParamPoint as both parts treats both as part1.
-					points.Add(ReferenceEquals(paramPoint, part1) ? item2.First : item2.Second);
+					points.Add(ReferenceEquals(paramPoint, part1) ? intPoint.First : intPoint.Second);
 				}
 				if (!SplitOne(paramPoint.TrimmedCurveOwner, points, out splitItems))
 				{
@@ -576,40 +576,40 @@ namespace OblaLio.Geometry
 		/// </summary>
 		public static bool CombineCurves(ITrimmedCurve firstCurve, ITrimmedCurve secondCurve, out ITrimmedCurve combinedCurve)
 		{
-			ICurve curve = firstCurve.Curve;
-			ICurve curve2 = secondCurve.Curve;
-			if (!GeometryComparisonHelper.CoincidentForms((IGeometry)curve, (IGeometry)curve2))
+			ICurve firstBase = firstCurve.Curve;
+			ICurve secondBase = secondCurve.Curve;
+			if (!GeometryComparisonHelper.CoincidentForms((IGeometry)firstBase, (IGeometry)secondBase))
 			{
 				return TryGetHelper.Failed(out combinedCurve);
 			}
-			Interval interval = firstCurve.Interval;
-			Interval mappedInterval = MapInterval(curve2, curve, secondCurve.Interval);
-			if (!curve.Parameterization.IsPeriodic)
+			Interval firstInterval = firstCurve.Interval;
+			Interval mappedInterval = MapInterval(secondBase, firstBase, secondCurve.Interval);
+			if (!firstBase.Parameterization.IsPeriodic)
 			{
 				// Non-periodic case: takes the smallest and largest of the four ends. Disjoint
 				// pieces, for example [0,1] and [3,4], give [0,4], so any gap between them is
 				// included.
 				List<double> ends = new List<double>(4);
-				ends.Add(interval.Start);
+				ends.Add(firstInterval.Start);
 				ends.Add(mappedInterval.Start);
-				ends.Add(interval.End);
+				ends.Add(firstInterval.End);
 				ends.Add(mappedInterval.End);
 				ends.Sort();
-				combinedCurve = TrimmedCurve.Create(curve, new Interval(ends[0], ends[3]));
+				combinedCurve = TrimmedCurve.Create(firstBase, new Interval(ends[0], ends[3]));
 				return true;
 			}
-			IntervalSet firstSet = new IntervalSet(curve.Parameterization, interval);
-			IntervalSet secondSet = new IntervalSet(curve.Parameterization, mappedInterval);
+			IntervalSet firstSet = new IntervalSet(firstBase.Parameterization, firstInterval);
+			IntervalSet secondSet = new IntervalSet(firstBase.Parameterization, mappedInterval);
 			IntervalSet union = (firstSet + secondSet).RemoveOverlaps();
 			// Periodic case: overlapping or touching arcs form one interval. If the union is still
 			// two separate intervals, the result is the full period.
 			if (union.Intervals.Count == 1)
 			{
-				combinedCurve = TrimmedCurve.Create(curve, union.Intervals[0]);
+				combinedCurve = TrimmedCurve.Create(firstBase, union.Intervals[0]);
 			}
 			else
 			{
-				combinedCurve = TrimmedCurve.Create(curve, curve.Parameterization.Range);
+				combinedCurve = TrimmedCurve.Create(firstBase, firstBase.Parameterization.Range);
 			}
 			return true;
 		}
@@ -782,14 +782,14 @@ namespace OblaLio.Geometry
 		/// <returns>True if the two intersection references describe a valid common intersection point.</returns>
 		public static bool ContainsIntersection(ITrimmedCurve curve1, ITrimmedCurve curve2, ref double param1, ref double param2)
 		{
-			IParameterization parameterization = curve1.Parameterization;
-			IParameterization parameterization2 = curve2.Parameterization;
-			Interval interval = curve1.Interval;
-			Interval interval2 = curve2.Interval;
-			double projected1 = interval.Project(param1, parameterization);
-			double projected2 = interval2.Project(param2, parameterization2);
-			bool onFirst = parameterization.ClampedEqualParameters(param1, projected1);
-			bool onSecond = parameterization2.ClampedEqualParameters(param2, projected2);
+			IParameterization firstParameterization = curve1.Parameterization;
+			IParameterization secondParameterization = curve2.Parameterization;
+			Interval firstInterval = curve1.Interval;
+			Interval secondInterval = curve2.Interval;
+			double projected1 = firstInterval.Project(param1, firstParameterization);
+			double projected2 = secondInterval.Project(param2, secondParameterization);
+			bool onFirst = firstParameterization.ClampedEqualParameters(param1, projected1);
+			bool onSecond = secondParameterization.ClampedEqualParameters(param2, projected2);
 			if (onFirst == onSecond)
 			{
 				param1 = projected1;
@@ -801,30 +801,30 @@ namespace OblaLio.Geometry
 				// ClampAround brings a periodic parameter next to the interval end before
 				// comparing it. This way, a parameter one period away is not mistaken for one
 				// lying past that end.
-				if (parameterization.ClampAround(param1, interval.Start) < interval.Start && curve2.ContainsPoint(curve1.StartPoint))
+				if (firstParameterization.ClampAround(param1, firstInterval.Start) < firstInterval.Start && curve2.ContainsPoint(curve1.StartPoint))
 				{
-					param1 = interval.Start;
+					param1 = firstInterval.Start;
 					param2 = curve2.ProjectPoint(curve1.StartPoint).Param;
 					return true;
 				}
-				if (parameterization.ClampAround(param1, interval.End) > interval.End && curve2.ContainsPoint(curve1.EndPoint))
+				if (firstParameterization.ClampAround(param1, firstInterval.End) > firstInterval.End && curve2.ContainsPoint(curve1.EndPoint))
 				{
-					param1 = interval.End;
+					param1 = firstInterval.End;
 					param2 = curve2.ProjectPoint(curve1.EndPoint).Param;
 					return true;
 				}
 				return false;
 			}
-			if (parameterization2.ClampAround(param2, interval2.Start) < interval2.Start && curve1.ContainsPoint(curve2.StartPoint))
+			if (secondParameterization.ClampAround(param2, secondInterval.Start) < secondInterval.Start && curve1.ContainsPoint(curve2.StartPoint))
 			{
 				param1 = curve1.ProjectPoint(curve2.StartPoint).Param;
-				param2 = interval2.Start;
+				param2 = secondInterval.Start;
 				return true;
 			}
-			if (parameterization2.ClampAround(param2, interval2.End) > interval2.End && curve1.ContainsPoint(curve2.EndPoint))
+			if (secondParameterization.ClampAround(param2, secondInterval.End) > secondInterval.End && curve1.ContainsPoint(curve2.EndPoint))
 			{
 				param1 = curve1.ProjectPoint(curve2.EndPoint).Param;
-				param2 = interval2.End;
+				param2 = secondInterval.End;
 				return true;
 			}
 			return false;
@@ -861,33 +861,33 @@ namespace OblaLio.Geometry
 			}
 			if (firstInfinite && secondInfinite)
 			{
-				ILine line = curve1.GetCurve<ILine>();
-				ILine line2 = curve2.GetCurve<ILine>();
-				if (line == null || line2 == null)
+				ILine firstLine = curve1.GetCurve<ILine>();
+				ILine secondLine = curve2.GetCurve<ILine>();
+				if (firstLine == null || secondLine == null)
 				{
 					return EmptyCollection<IIntersectionGeometry>.Default;
 				}
-				switch (CurvesHelper.TryIntersectLines(line, line2, out var paramOnFirst, out var paramOnSecond))
+				switch (CurvesHelper.TryIntersectLines(firstLine, secondLine, out var paramOnFirst, out var paramOnSecond))
 				{
 					case LineIntersection.Parallel:
 						{
 							// Coincident here means parallel. The lines overlap only if one origin
 							// lies along the other's direction, and otherwise they never meet.
-							if (line.Origin != line2.Origin && !(line.Origin - line2.Origin).Direction.IsParallelTo(line.Direction))
+							if (firstLine.Origin != secondLine.Origin && !(firstLine.Origin - secondLine.Origin).Direction.IsParallelTo(firstLine.Direction))
 							{
 								return EmptyCollection<IIntersectionGeometry>.Default;
 							}
 							Interval range = Line.LineParameterization.Range;
-							double from = line.ProjectPoint(curve2.Evaluate(range.Start).Point).Param;
-							double to = line.ProjectPoint(curve2.Evaluate(range.End).Point).Param;
+							double from = firstLine.ProjectPoint(curve2.Evaluate(range.Start).Point).Param;
+							double to = firstLine.ProjectPoint(curve2.Evaluate(range.End).Point).Param;
 							Interval overlap = Interval.Intersect(Interval.CreatePositive(from, to), range, Accuracy.LengthAccuracy);
 							if (overlap.IsEmpty)
 							{
 								return EmptyCollection<IIntersectionGeometry>.Default;
 							}
-							double startOnSecond = line2.ProjectPoint(line.Evaluate(overlap.Start).Point).Param;
-							double endOnSecond = line2.ProjectPoint(line.Evaluate(overlap.End).Point).Param;
-							return CollectionHelper.Create<IIntersectionGeometry>(new CurveCurveIntersectionCurve(line, overlap.Start, startOnSecond, overlap.End, endOnSecond));
+							double startOnSecond = secondLine.ProjectPoint(firstLine.Evaluate(overlap.Start).Point).Param;
+							double endOnSecond = secondLine.ProjectPoint(firstLine.Evaluate(overlap.End).Point).Param;
+							return CollectionHelper.Create<IIntersectionGeometry>(new CurveCurveIntersectionCurve(firstLine, overlap.Start, startOnSecond, overlap.End, endOnSecond));
 						}
 					case LineIntersection.OK:
 						return CollectionHelper.Create<IIntersectionGeometry>(new CurveCurveIntPoint(curve1, curve2, paramOnFirst, paramOnSecond));
@@ -897,33 +897,33 @@ namespace OblaLio.Geometry
 			}
 			if (firstInfinite)
 			{
-				ILine line3 = curve1.GetCurve<ILine>();
-				if (line3 == null)
+				ILine firstLine = curve1.GetCurve<ILine>();
+				if (firstLine == null)
 				{
 					return EmptyCollection<IIntersectionGeometry>.Default;
 				}
 				// An infinite line is clipped to the other curve's bounding box. No intersection
 				// can lie outside that box, and a finite trim is needed for the general
 				// intersector.
-				if (!secondTrimmedCurve.GetBoundingBox(Matrix.Identity).Intersect(line3, out var start, out var end))
+				if (!secondTrimmedCurve.GetBoundingBox(Matrix.Identity).Intersect(firstLine, out var start, out var end))
 				{
 					return EmptyCollection<IIntersectionGeometry>.Default;
 				}
-				firstTrimmedCurve = TrimmedCurve.Create(new Line(line3), Interval.CreatePositive(start, end));
+				firstTrimmedCurve = TrimmedCurve.Create(new Line(firstLine), Interval.CreatePositive(start, end));
 				return null;
 			}
 			if (secondInfinite)
 			{
-				ILine line4 = curve2.GetCurve<ILine>();
-				if (line4 == null)
+				ILine secondLine = curve2.GetCurve<ILine>();
+				if (secondLine == null)
 				{
 					return EmptyCollection<IIntersectionGeometry>.Default;
 				}
-				if (!firstTrimmedCurve.GetBoundingBox(Matrix.Identity).Intersect(line4, out var start2, out var end2))
+				if (!firstTrimmedCurve.GetBoundingBox(Matrix.Identity).Intersect(secondLine, out var start, out var end))
 				{
 					return EmptyCollection<IIntersectionGeometry>.Default;
 				}
-				secondTrimmedCurve = TrimmedCurve.Create(new Line(line4), Interval.CreatePositive(start2, end2));
+				secondTrimmedCurve = TrimmedCurve.Create(new Line(secondLine), Interval.CreatePositive(start, end));
 				return null;
 			}
 			return null;
@@ -936,11 +936,11 @@ namespace OblaLio.Geometry
 		/// </summary>
 		public static ICollection<IIntersectionGeometry> PreIntersectTrimmedCurves(ITrimmedCurve curve1, ITrimmedCurve curve2)
 		{
-			ILine line = curve1.GetCurve<ILine>();
-			ILine line2 = curve2.GetCurve<ILine>();
-			if (line != null && line2 != null)
+			ILine firstLine = curve1.GetCurve<ILine>();
+			ILine secondLine = curve2.GetCurve<ILine>();
+			if (firstLine != null && secondLine != null)
 			{
-				switch (CurvesHelper.TryIntersectLines(line, line2, out var paramOnFirst, out var paramOnSecond))
+				switch (CurvesHelper.TryIntersectLines(firstLine, secondLine, out var paramOnFirst, out var paramOnSecond))
 				{
 					case LineIntersection.OK:
 						if (curve1.Interval.Contains(paramOnFirst, Accuracy.LengthAccuracy) && curve2.Interval.Contains(paramOnSecond, Accuracy.LengthAccuracy))
@@ -953,59 +953,59 @@ namespace OblaLio.Geometry
 							// TryIntersectLines reports parallel lines as coincident too. Lines
 							// whose origins are more than LengthAccuracy apart still need the
 							// returned pair of points to meet before an overlap is reported.
-							Point3D origin = line.Origin;
-							Point3D point = line2.ProjectPoint(origin).Point;
+							Point3D origin = firstLine.Origin;
+							Point3D point = secondLine.ProjectPoint(origin).Point;
 							Vector vector = origin - point;
 							if (vector.MagnitudeSquared > Accuracy.LengthAccuracySquared)
 							{
-								ICurveEvaluation evaluationOnFirst = line.Evaluate(paramOnFirst);
-								ICurveEvaluation evaluationOnSecond = line2.Evaluate(paramOnSecond);
+								ICurveEvaluation evaluationOnFirst = firstLine.Evaluate(paramOnFirst);
+								ICurveEvaluation evaluationOnSecond = secondLine.Evaluate(paramOnSecond);
 								if ((evaluationOnFirst.Point - evaluationOnSecond.Point).MagnitudeSquared > Accuracy.LengthAccuracySquared)
 								{
 									return EmptyCollection<IIntersectionGeometry>.Default;
 								}
 							}
-							double from = line.ProjectPoint(curve2.StartPoint).Param;
-							double to = line.ProjectPoint(curve2.EndPoint).Param;
+							double from = firstLine.ProjectPoint(curve2.StartPoint).Param;
+							double to = firstLine.ProjectPoint(curve2.EndPoint).Param;
 							Interval interval = Interval.Intersect(Interval.CreatePositive(from, to), curve1.Interval, Accuracy.LengthAccuracy);
 							if (interval.IsEmpty)
 							{
 								return EmptyCollection<IIntersectionGeometry>.Default;
 							}
-							double startOnSecond = line2.ProjectPoint(line.Evaluate(interval.Start).Point).Param;
-							double endOnSecond = line2.ProjectPoint(line.Evaluate(interval.End).Point).Param;
-							return CollectionHelper.Create<IIntersectionGeometry>(new CurveCurveIntersectionCurve(line, interval.Start, startOnSecond, interval.End, endOnSecond));
+							double startOnSecond = secondLine.ProjectPoint(firstLine.Evaluate(interval.Start).Point).Param;
+							double endOnSecond = secondLine.ProjectPoint(firstLine.Evaluate(interval.End).Point).Param;
+							return CollectionHelper.Create<IIntersectionGeometry>(new CurveCurveIntersectionCurve(firstLine, interval.Start, startOnSecond, interval.End, endOnSecond));
 						}
 					default:
 						return EmptyCollection<IIntersectionGeometry>.Default;
 				}
 			}
-			IPointCurve pointCurve = curve1.GetCurve<IPointCurve>();
-			if (pointCurve != null)
+			IPointCurve firstPointCurve = curve1.GetCurve<IPointCurve>();
+			if (firstPointCurve != null)
 			{
-				if (curve2.ContainsPoint(pointCurve.Origin))
+				if (curve2.ContainsPoint(firstPointCurve.Origin))
 				{
 					// A point curve is given parameter 0 on itself.
-					return new CurveCurveIntPoint[1] { new CurveCurveIntPoint(curve1, curve2, 0.0, curve2.ProjectPoint(pointCurve.Origin).Param) };
+					return new CurveCurveIntPoint[1] { new CurveCurveIntPoint(curve1, curve2, 0.0, curve2.ProjectPoint(firstPointCurve.Origin).Param) };
 				}
 				return EmptyCollection<IIntersectionGeometry>.Default;
 			}
-			IPointCurve pointCurve2 = curve2.GetCurve<IPointCurve>();
-			if (pointCurve2 != null)
+			IPointCurve secondPointCurve = curve2.GetCurve<IPointCurve>();
+			if (secondPointCurve != null)
 			{
-				if (curve1.ContainsPoint(pointCurve2.Origin))
+				if (curve1.ContainsPoint(secondPointCurve.Origin))
 				{
-					return new CurveCurveIntPoint[1] { new CurveCurveIntPoint(curve1, curve2, curve1.ProjectPoint(pointCurve2.Origin).Param, 0.0) };
+					return new CurveCurveIntPoint[1] { new CurveCurveIntPoint(curve1, curve2, curve1.ProjectPoint(secondPointCurve.Origin).Param, 0.0) };
 				}
 				return EmptyCollection<IIntersectionGeometry>.Default;
 			}
-			IQuickIntersectRejectCurve rejector = curve1.GetCurve<IQuickIntersectRejectCurve>();
-			if (rejector != null && QuickIntersectReject(rejector, curve2, line2))
+			IQuickIntersectRejectCurve firstRejector = curve1.GetCurve<IQuickIntersectRejectCurve>();
+			if (firstRejector != null && QuickIntersectReject(firstRejector, curve2, secondLine))
 			{
 				return EmptyCollection<IIntersectionGeometry>.Default;
 			}
-			IQuickIntersectRejectCurve rejector2 = curve2.GetCurve<IQuickIntersectRejectCurve>();
-			if (rejector2 != null && QuickIntersectReject(rejector2, curve1, line))
+			IQuickIntersectRejectCurve secondRejector = curve2.GetCurve<IQuickIntersectRejectCurve>();
+			if (secondRejector != null && QuickIntersectReject(secondRejector, curve1, firstLine))
 			{
 				return EmptyCollection<IIntersectionGeometry>.Default;
 			}
@@ -1218,9 +1218,9 @@ namespace OblaLio.Geometry
 				}
 				else if (TrimmedCurve.IsPeriodic(trimmedCurve1))
 				{
-					ICurve curve = trimmedCurve1.Curve;
-					double from = curve.ProjectPoint(trimmedCurve2.StartPoint).Param;
-					double to = curve.ProjectPoint(trimmedCurve2.EndPoint).Param;
+					ICurve baseCurve = trimmedCurve1.Curve;
+					double from = baseCurve.ProjectPoint(trimmedCurve2.StartPoint).Param;
+					double to = baseCurve.ProjectPoint(trimmedCurve2.EndPoint).Param;
 					if (comparison == GeometryComparison.OppositeSense)
 					{
 						Variables.Swap(ref from, ref to);
@@ -1230,9 +1230,9 @@ namespace OblaLio.Geometry
 				}
 				else
 				{
-					ICurve curve2 = trimmedCurve1.Curve;
-					double startParam = curve2.ProjectPoint(trimmedCurve2.StartPoint).Param;
-					double endParam = curve2.ProjectPoint(trimmedCurve2.EndPoint).Param;
+					ICurve baseCurve = trimmedCurve1.Curve;
+					double startParam = baseCurve.ProjectPoint(trimmedCurve2.StartPoint).Param;
+					double endParam = baseCurve.ProjectPoint(trimmedCurve2.EndPoint).Param;
 					if (comparison == GeometryComparison.OppositeSense)
 					{
 						Variables.Swap(ref startParam, ref endParam);
@@ -1537,13 +1537,13 @@ namespace OblaLio.Geometry
 				{
 					return null;
 				}
-				ITrimmedCurveEvaluation trimmedCurveEvaluation = firstCurveEvaluation.Clone(newFirstCurve);
-				ITrimmedCurve trimmedCurve = TrimmedCurve.Create(newSecondCurve.Curve);
-				if (!trimmedCurve.ContainsPoint(trimmedCurveEvaluation.Point))
+				ITrimmedCurveEvaluation clonedEvaluation = firstCurveEvaluation.Clone(newFirstCurve);
+				ITrimmedCurve fullSecondCurve = TrimmedCurve.Create(newSecondCurve.Curve);
+				if (!fullSecondCurve.ContainsPoint(clonedEvaluation.Point))
 				{
 					return null;
 				}
-				return new CurveCurveIntPoint(trimmedCurveEvaluation, trimmedCurve.ProjectPoint(trimmedCurveEvaluation.Point));
+				return new CurveCurveIntPoint(clonedEvaluation, fullSecondCurve.ProjectPoint(clonedEvaluation.Point));
 			}
 			if (!secondCurveEvaluation.IsOnCurve)
 			{
@@ -1551,13 +1551,13 @@ namespace OblaLio.Geometry
 				{
 					return null;
 				}
-				ITrimmedCurveEvaluation trimmedCurveEvaluation2 = secondCurveEvaluation.Clone(newSecondCurve);
-				ITrimmedCurve trimmedCurve2 = TrimmedCurve.Create(newFirstCurve.Curve);
-				if (!trimmedCurve2.ContainsPoint(trimmedCurveEvaluation2.Point))
+				ITrimmedCurveEvaluation clonedEvaluation = secondCurveEvaluation.Clone(newSecondCurve);
+				ITrimmedCurve fullFirstCurve = TrimmedCurve.Create(newFirstCurve.Curve);
+				if (!fullFirstCurve.ContainsPoint(clonedEvaluation.Point))
 				{
 					return null;
 				}
-				return new CurveCurveIntPoint(trimmedCurve2.ProjectPoint(trimmedCurveEvaluation2.Point), trimmedCurveEvaluation2);
+				return new CurveCurveIntPoint(fullFirstCurve.ProjectPoint(clonedEvaluation.Point), clonedEvaluation);
 			}
 			if (intersections.Count == 0)
 			{
