@@ -285,12 +285,12 @@ namespace OblaLio.Modeler
 					(p2.Point == e2.TrimmedCurveOwner.StartPoint && !forwardFillet))
 			{
 				var circle = (ICircle) fillet.Curve;
-				var circle2 = new Circle(circle.Origin, circle.DirX, -circle.DirY, circle.Radius);
-				var start = circle2.ProjectPoint(p1.Point).Param;
-				var end = circle2.ProjectPoint(p2.Point).Param;
+				var reversedCircle = new Circle(circle.Origin, circle.DirX, -circle.DirY, circle.Radius);
+				var start = reversedCircle.ProjectPoint(p1.Point).Param;
+				var end = reversedCircle.ProjectPoint(p2.Point).Param;
 				// ClampMin keeps the end angle at or after the start so the interval runs forward
 				// on the flipped circle.
-				fillet = new TrimmedCurve(circle2, new Interval(start, AngleHelper.ClampMin(end, start)));
+				fillet = new TrimmedCurve(reversedCircle, new Interval(start, AngleHelper.ClampMin(end, start)));
 			}
 			else
 			{
@@ -433,15 +433,15 @@ namespace OblaLio.Modeler
 					continue;
 				}
 
-				var circle1 = current.Curve.GetCurve<ICircle>();
-				if (circle1 != null)
+				var sourceCircle = current.Curve.GetCurve<ICircle>();
+				if (sourceCircle != null)
 				{
-					var circle2 = (ICircle)initialOffset[0].Curve;
+					var offsetCircle = (ICircle)initialOffset[0].Curve;
 					// Offsetting a circle inward by its radius or more cannot give a valid circle;
 					// a result smaller than the source in that case is discarded.
-					if (distance > circle1.Radius || Accuracy.EqualDoubles(distance, circle1.Radius))
+					if (distance > sourceCircle.Radius || Accuracy.EqualDoubles(distance, sourceCircle.Radius))
 					{
-						if (circle2.Radius < circle1.Radius)
+						if (offsetCircle.Radius < sourceCircle.Radius)
 						{
 							// bad offset, dont use it
 							initialOffset = null;
