@@ -28,9 +28,9 @@ namespace OblaLio.Geometry
                 {
                     ICollection<ISurfaceCurveIntPoint> intersections = null;
                     var surfaceTransform = Matrix.Identity;
-                    if (target is ITrimmedSurface trimmedSurface1)
+                    if (target is ITrimmedSurface trimmedSurface)
                     {
-                        var s = trimmedSurface1;
+                        var s = trimmedSurface;
                         var curve = trimmedCurve;
                         if (s is TransformedFace transfromedFace)
                         {
@@ -157,12 +157,12 @@ namespace OblaLio.Geometry
                     }
 
                     var targetTrimmedCurve = target as ITrimmedCurve;
-                    var target2 = targetTrimmedCurve ?? TrimmedCurve.Create(((IHasCurve)target).Curve);
+                    var targetCurve = targetTrimmedCurve ?? TrimmedCurve.Create(((IHasCurve)target).Curve);
                     // The target is sampled at its mid parameter, which only seeds the
                     // reconnection.
-                    var paramPoint2 = new ParamPoint(target2, target2.Interval[0.5]);
+                    var targetPoint = new ParamPoint(targetCurve, targetCurve.Interval[0.5]);
 
-                    if (paramPoint.Curve is ILine line1 && paramPoint2.Curve is ILine line2)
+                    if (paramPoint.Curve is ILine line1 && targetPoint.Curve is ILine line2)
                     {
                         // Parallel lines never intersect, so the line is stretched along itself to
                         // the projection of the nearer target end. This requires a trimmed target,
@@ -191,7 +191,7 @@ namespace OblaLio.Geometry
 
                     // Only the first curve is constrained to an end. The target may be trimmed at
                     // either end.
-                    if (ReconnectBothOrUpToClosest(ref paramPoint, ref paramPoint2, isStart, null))
+                    if (ReconnectBothOrUpToClosest(ref paramPoint, ref targetPoint, isStart, null))
                         return paramPoint.TrimmedCurveOwner;
                 }
 
