@@ -1577,29 +1577,29 @@ namespace OblaLio
             {
                 uorv = (filletFace.IsAlongU ? Geometry.UorV.U : Geometry.UorV.V);
             }
-            IList<double> list;
+            IList<double> gridParams;
             Geometry.ITrimmedCurve trimmedCurve;
             
-            if (face.GetUVgridCurve(uorv, out list, out trimmedCurve) != Geometry.SurfaceHelper.uvGridRes.Success || trimmedCurve == null)
+            if (face.GetUVgridCurve(uorv, out gridParams, out trimmedCurve) != Geometry.SurfaceHelper.uvGridRes.Success || trimmedCurve == null)
             {
                 // When no grid curve can be had, cylinders and cones fall back to a line between
                 // the mid-points of the ends.
                 if (((Geometry.IHasSurface)face).SurfaceType == Geometry.SurfaceType.Cylinder || ((Geometry.IHasSurface)face).SurfaceType == Geometry.SurfaceType.Cone)
                 {
-                    Geometry.Point3D point3D;
-                    Geometry.Point3D point3D2;
+                    Geometry.Point3D startMid;
+                    Geometry.Point3D endMid;
                     if (filletFace.IsAlongU)
                     {
-                        point3D = ((Geometry.ITrimmedSurface)face).EvalProportion(0.0, 0.5).Point;
-                        point3D2 = ((Geometry.ITrimmedSurface)face).EvalProportion(1.0, 0.5).Point;
+                        startMid = ((Geometry.ITrimmedSurface)face).EvalProportion(0.0, 0.5).Point;
+                        endMid = ((Geometry.ITrimmedSurface)face).EvalProportion(1.0, 0.5).Point;
                     }
                     else
                     {
-                        point3D = ((Geometry.ITrimmedSurface)face).EvalProportion(0.5, 0.0).Point;
-                        point3D2 = ((Geometry.ITrimmedSurface)face).EvalProportion(0.5, 1.0).Point;
+                        startMid = ((Geometry.ITrimmedSurface)face).EvalProportion(0.5, 0.0).Point;
+                        endMid = ((Geometry.ITrimmedSurface)face).EvalProportion(0.5, 1.0).Point;
                     }
-                    AdjustEndPoints(Occurrence.GetMaster<INominalFace>(nomFace), ref point3D, ref point3D2);
-                    trimmedCurve = new Geometry.LineSegment(point3D, point3D2);
+                    AdjustEndPoints(Occurrence.GetMaster<INominalFace>(nomFace), ref startMid, ref endMid);
+                    trimmedCurve = new Geometry.LineSegment(startMid, endMid);
                 }
             }
             Geometry.Matrix transformFromMaster = TransformOcc.GetTransformFromMaster(nomFace.GetParent<IPart>());
