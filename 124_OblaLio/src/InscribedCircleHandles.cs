@@ -381,11 +381,11 @@ namespace OblaLio
         {
             get
             {
-                Point3D[] chain0;
+                Point3D[] sidePoints;
                 // A side that cannot be computed, for instance on a target that is not
                 // rectangular, gives an empty array rather than null.
-                if (Parent.TryGetRectangleSide((RectangleSide)side, out chain0))
-                    return chain0;
+                if (Parent.TryGetRectangleSide((RectangleSide)side, out sidePoints))
+                    return sidePoints;
                 return EmptyArray<Point3D>.Default;
             }
         }
@@ -620,15 +620,15 @@ namespace OblaLio
             {
                 // TryGetRectangleSide is taken to yield at least two points; only the first two
                 // are used as the segment's start and end, so any further points are ignored.
-                Point3D point3D1 = chainPts[0], point3D2 = chainPts[1];
+                Point3D sideStart = chainPts[0], sideEnd = chainPts[1];
                 // Coincident or degenerate end points give no curve, so a zero-length side reports
                 // failure instead of building a line with no direction.
-                if (!LineSegment.IsValidLine(point3D1, point3D2))
+                if (!LineSegment.IsValidLine(sideStart, sideEnd))
                     return false;
-                trimCurve = (ITrimmedCurve)new LineSegment(point3D1, point3D2);
+                trimCurve = (ITrimmedCurve)new LineSegment(sideStart, sideEnd);
                 // The axis starts at the first point and runs toward the second, so the side's
                 // point order fixes the axis direction.
-                axis = (ILine)new Line(point3D1, (point3D2 - point3D1).Direction);
+                axis = (ILine)new Line(sideStart, (sideEnd - sideStart).Direction);
                 return true;
             }
             return false;
@@ -702,9 +702,9 @@ namespace OblaLio
           RemapEvaluation remapDelegate,
           out IDerivedObject copy)
         {
-            IDerivedGeometry copy1;
-            bool remappedCopy = this.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out copy1);
-            copy = (IDerivedObject)copy1;
+            IDerivedGeometry derivedCopy;
+            bool remappedCopy = this.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out derivedCopy);
+            copy = (IDerivedObject)derivedCopy;
             return remappedCopy;
         }
 
@@ -733,9 +733,9 @@ namespace OblaLio
 
         public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedObject copy)
         {
-            IDerivedGeometry copy1;
-            bool remappedCopy = this.TryCreateRemappedCopy(remapDelegate, out copy1);
-            copy = (IDerivedObject)copy1;
+            IDerivedGeometry derivedCopy;
+            bool remappedCopy = this.TryCreateRemappedCopy(remapDelegate, out derivedCopy);
+            copy = (IDerivedObject)derivedCopy;
             return remappedCopy;
         }
 
