@@ -204,15 +204,15 @@ namespace OblaLio
 					return new LineSegment(startPoint, endPoint);
 				else if (curve is CurveConstraintSolver.Circle)
 				{
-					var startParam1 = trimmedCurve.ProjectPointToCurve(startPoint).Param;
-					var endParam1 = trimmedCurve.ProjectPointToCurve(endPoint).Param;
+					var startOnCurve = trimmedCurve.ProjectPointToCurve(startPoint).Param;
+					var endOnCurve = trimmedCurve.ProjectPointToCurve(endPoint).Param;
 					// Clamps the end angle into [start, start + 2π) so the arc runs forward from
 					// the start.
-					endParam1 = AngleHelper.ClampMin(endParam1, startParam1, 2 * Math.PI, OblaLio.Geometry.Accuracy.DoubleAccuracy);
+					endOnCurve = AngleHelper.ClampMin(endOnCurve, startOnCurve, 2 * Math.PI, OblaLio.Geometry.Accuracy.DoubleAccuracy);
 					// When the ends meet, the piece is treated as a full turn rather than as an
 					// empty interval.
-					if (OblaLio.Geometry.Accuracy.EqualDoubles(startParam1, endParam1))
-						endParam1 += 2 * Math.PI;
+					if (OblaLio.Geometry.Accuracy.EqualDoubles(startOnCurve, endOnCurve))
+						endOnCurve += 2 * Math.PI;
 					// A circle solved by the constraint solver has no orientation, so both senses
 					// are built. The sense whose start and end directions match those recorded
 					// from the input arc is kept.
@@ -222,7 +222,7 @@ namespace OblaLio
 					endParam1Rev = AngleHelper.ClampMin(endParam1Rev, startParam1Rev, 2 * Math.PI, OblaLio.Geometry.Accuracy.DoubleAccuracy);
 					if (OblaLio.Geometry.Accuracy.EqualDoubles(startParam1Rev, endParam1Rev))
 						endParam1Rev += 2 * Math.PI;
-					var newTrimmedCurve = TrimmedCurve.Create(trimmedCurve.Curve, new Interval(startParam1, endParam1));
+					var newTrimmedCurve = TrimmedCurve.Create(trimmedCurve.Curve, new Interval(startOnCurve, endOnCurve));
 					var newTrimmedCurveRev = TrimmedCurve.Create(trimmedCurve1Rev.Curve, new Interval(startParam1Rev, endParam1Rev));
 					var newCurveWithInt = CurveWithInterval.TryCreate(newTrimmedCurve, plane);
 					var newCurveWithIntRev = CurveWithInterval.TryCreate(newTrimmedCurveRev, plane);
@@ -441,12 +441,12 @@ namespace OblaLio
 			for (int i = 0; i < curveInfos.Count; i++)
 			{
 				var curveInfo = curveInfos[i];
-				var thisFixedEndPoint1 = curveInfo.prevEndPoint as FixedEndPoint;
-				var thisFixedEndPoint2 = curveInfo.nextEndPoint as FixedEndPoint;
-				if (thisFixedEndPoint1 != null)
-					fixedEndPoints.Add(thisFixedEndPoint1);
-				if (thisFixedEndPoint2 != null)
-					fixedEndPoints.Add(thisFixedEndPoint2);
+				var prevFixedEndPoint = curveInfo.prevEndPoint as FixedEndPoint;
+				var nextFixedEndPoint = curveInfo.nextEndPoint as FixedEndPoint;
+				if (prevFixedEndPoint != null)
+					fixedEndPoints.Add(prevFixedEndPoint);
+				if (nextFixedEndPoint != null)
+					fixedEndPoints.Add(nextFixedEndPoint);
 			}
 
 			// fixing the specific points that user moves (only used for optimization after the next step)
@@ -490,22 +490,22 @@ namespace OblaLio
 				var circle = curve as CurveConstraintSolver.Circle;
 				var line = curve as CurveConstraintSolver.Line;
 
-				var thisFixedEndPoint1 = curveInfo.prevEndPoint as FixedEndPoint;
-				var thisFixedEndPoint2 = curveInfo.nextEndPoint as FixedEndPoint;
-				var thisIntersectionPoint1 = curveInfo.prevEndPoint as IntersectionPoint;
+				var prevFixedEndPoint = curveInfo.prevEndPoint as FixedEndPoint;
+				var nextFixedEndPoint = curveInfo.nextEndPoint as FixedEndPoint;
+				var prevIntersectionPoint = curveInfo.prevEndPoint as IntersectionPoint;
 
 				// A fixed end that the user drags is skipped here, because its
 				// UpdateablePointConstraint already pins it.
-				if (thisFixedEndPoint1 != null && !pointEndPoints.Contains(thisFixedEndPoint1))
-					constraints.Add(CurveConstraintSolver.TryCreatePointOnCurveConstraint(curve, thisFixedEndPoint1.uvPoint));
-				else if (thisIntersectionPoint1 != null && thisIntersectionPoint1.intersectionSign == 0)
+				if (prevFixedEndPoint != null && !pointEndPoints.Contains(prevFixedEndPoint))
+					constraints.Add(CurveConstraintSolver.TryCreatePointOnCurveConstraint(curve, prevFixedEndPoint.uvPoint));
+				else if (prevIntersectionPoint != null && prevIntersectionPoint.intersectionSign == 0)
 				{
 					var tangentConstraint = CurveConstraintSolver.TryCreateTangentConstraint(prevCurveInfo.curveWithInterval.curve, curve);
 					if (tangentConstraint != null)
 						constraints.Add(tangentConstraint);
 				}
-				if (thisFixedEndPoint2 != null && !pointEndPoints.Contains(thisFixedEndPoint2))
-					constraints.Add(CurveConstraintSolver.TryCreatePointOnCurveConstraint(curve, thisFixedEndPoint2.uvPoint));
+				if (nextFixedEndPoint != null && !pointEndPoints.Contains(nextFixedEndPoint))
+					constraints.Add(CurveConstraintSolver.TryCreatePointOnCurveConstraint(curve, nextFixedEndPoint.uvPoint));
 
 				var isCenterIncl = false;
 				for (int j = 0; j < points.Count; j++)
@@ -621,12 +621,12 @@ namespace OblaLio
 			}
 
 			// Fixed ends that are not dragged are held at their original coordinates.
-			foreach (var p1 in fixedEndPoints)
+			foreach (var fixedEndPoint in fixedEndPoints)
 			{
-				if (!pointEndPoints.Contains(p1))
+				if (!pointEndPoints.Contains(fixedEndPoint))
 				{
-					constraints.Add(new ConstantConstraint(p1.uvPoint.u));
-					constraints.Add(new ConstantConstraint(p1.uvPoint.v));
+					constraints.Add(new ConstantConstraint(fixedEndPoint.uvPoint.u));
+					constraints.Add(new ConstantConstraint(fixedEndPoint.uvPoint.v));
 				}
 			}
 
@@ -660,8 +660,8 @@ namespace OblaLio
 			if (line != null)
 			{
 				var param = plane.ProjectPoint(line.Origin).Param;
-				var param1 = plane.ProjectPoint(line.Origin + 1 * line.Direction).Param;
-				return new CurveConstraintSolver.Line(param.U, param.V, param1.U, param1.V);
+				var directionParam = plane.ProjectPoint(line.Origin + 1 * line.Direction).Param;
+				return new CurveConstraintSolver.Line(param.U, param.V, directionParam.U, directionParam.V);
 			}
 			return null;
 		}
