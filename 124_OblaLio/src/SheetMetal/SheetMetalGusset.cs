@@ -228,12 +228,12 @@ namespace OblaLio.SheetMetal
 		{
 			get
 			{
-				ISheetMetalObjectParameterValue val;
-				if (TryGetParameter(SheetMetalGussetParameterType.Angle, out val))
+				ISheetMetalObjectParameterValue parameterValue;
+				if (TryGetParameter(SheetMetalGussetParameterType.Angle, out parameterValue))
 				{
 					// Angle is read only when it is stored as an angle value. The other parameters
 					// accept any numeric value.
-					if (val is SheetMetalObjectAngleParameterValue par)
+					if (parameterValue is SheetMetalObjectAngleParameterValue par)
 						return par.Value;
 				}
 				return null;
@@ -249,10 +249,10 @@ namespace OblaLio.SheetMetal
 		{
 			get
 			{
-				ISheetMetalObjectParameterValue val;
-				if (TryGetParameter(SheetMetalGussetParameterType.Depth, out val))
+				ISheetMetalObjectParameterValue parameterValue;
+				if (TryGetParameter(SheetMetalGussetParameterType.Depth, out parameterValue))
 				{
-					if (val is ISheetMetalObjectNumericParameterValue par)
+					if (parameterValue is ISheetMetalObjectNumericParameterValue par)
 						return par.Value;
 				}
 				return null;
@@ -267,10 +267,10 @@ namespace OblaLio.SheetMetal
 		{
 			get
 			{
-				ISheetMetalObjectParameterValue val;
-				if (TryGetParameter(SheetMetalGussetParameterType.Radius, out val))
+				ISheetMetalObjectParameterValue parameterValue;
+				if (TryGetParameter(SheetMetalGussetParameterType.Radius, out parameterValue))
 				{
-					if (val is ISheetMetalObjectNumericParameterValue par)
+					if (parameterValue is ISheetMetalObjectNumericParameterValue par)
 						return par.Value;
 				}
 				return null;
@@ -285,10 +285,10 @@ namespace OblaLio.SheetMetal
 		{
 			get
 			{
-				ISheetMetalObjectParameterValue val;
-				if (TryGetParameter(SheetMetalGussetParameterType.RoundRadius, out val))
+				ISheetMetalObjectParameterValue parameterValue;
+				if (TryGetParameter(SheetMetalGussetParameterType.RoundRadius, out parameterValue))
 				{
-					if (val is ISheetMetalObjectNumericParameterValue par)
+					if (parameterValue is ISheetMetalObjectNumericParameterValue par)
 						return par.Value;
 				}
 				return null;
@@ -303,10 +303,10 @@ namespace OblaLio.SheetMetal
 		{
 			get
 			{
-				ISheetMetalObjectParameterValue val;
-				if (TryGetParameter(SheetMetalGussetParameterType.Width, out val))
+				ISheetMetalObjectParameterValue parameterValue;
+				if (TryGetParameter(SheetMetalGussetParameterType.Width, out parameterValue))
 				{
-					if (val is ISheetMetalObjectNumericParameterValue par)
+					if (parameterValue is ISheetMetalObjectNumericParameterValue par)
 						return par.Value;
 				}
 				return null;
@@ -369,10 +369,10 @@ namespace OblaLio.SheetMetal
 			// below then also catches any other stored parameter that differs.
 			if (obj1.Parameters.Count != obj2.Parameters.Count)
 				return false;
-			foreach (KeyValuePair<SheetMetalGussetParameterType, ISheetMetalObjectParameterValue> kvp1 in obj1.Parameters.AsReadOnlyDictionary)
+			foreach (KeyValuePair<SheetMetalGussetParameterType, ISheetMetalObjectParameterValue> pair in obj1.Parameters.AsReadOnlyDictionary)
 			{
-				SheetMetalGussetParameterType parameterType = kvp1.Key;
-				ISheetMetalObjectParameterValue par1 = kvp1.Value;
+				SheetMetalGussetParameterType parameterType = pair.Key;
+				ISheetMetalObjectParameterValue par1 = pair.Value;
 				ISheetMetalObjectParameterValue par2;
 				if (!obj2.TryGetParameter(parameterType, out par2) || !par1.Equals(par2))
 				{
