@@ -370,10 +370,10 @@ namespace OblaLio.SheetMetal
             if (obj1.Width != obj2.Width) return false;
             if (obj1.ReliefDepth != obj2.ReliefDepth) return false;
             if (obj1.Parameters.Count != obj2.Parameters.Count) return false;
-            foreach (var p1 in obj1.Parameters.AsReadOnlyDictionary)
+            foreach (var pair in obj1.Parameters.AsReadOnlyDictionary)
             {
-               var param1Key = p1.Key;
-               var param1Value = p1.Value;
+               var param1Key = pair.Key;
+               var param1Value = pair.Value;
 
                if (!obj2.TryGetParameter(param1Key, out var param2Value) || !param1Value.Equals(param2Value)) return false;
             }
