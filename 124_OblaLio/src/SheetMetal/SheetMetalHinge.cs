@@ -309,10 +309,10 @@ namespace OblaLio.SheetMetal
 			{
 				return false;
 			}
-			foreach (var entry1 in obj1.Parameters.AsReadOnlyDictionary)
+			foreach (var pair in obj1.Parameters.AsReadOnlyDictionary)
 			{
-				SheetMetalHingeParameterType paramType1 = entry1.Key;
-				ISheetMetalObjectParameterValue param1 = entry1.Value;
+				SheetMetalHingeParameterType paramType1 = pair.Key;
+				ISheetMetalObjectParameterValue param1 = pair.Value;
 				ISheetMetalObjectParameterValue param2;
 				if (obj2.TryGetParameter(paramType1, out param2) == false ||
 				    param1.Equals(param2) == false)
