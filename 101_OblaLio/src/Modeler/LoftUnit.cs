@@ -770,14 +770,14 @@ namespace OblaLio.Modeler
                 }
             }
             Geoms.Point3D midPoint = stepStart + shortestVector / 2.0;
-            double param4 = trimmedCurve4.ProjectPoint(midPoint).Param;
+            double midParam = periodCurve.ProjectPoint(midPoint).Param;
             // The midpoint tangent opposing that step means the curve runs backwards, so it is
             // reversed.
-            if (Geoms.Vector.Dot(guide.Evaluate(param4).Tangent, shortestVector.Direction) < 0.0)
+            if (Geoms.Vector.Dot(guide.Evaluate(midParam).Tangent, shortestVector.Direction) < 0.0)
             {
-                trimmedCurve4 = Geoms.TrimmedCurve.ReverseTrimmedCurve(trimmedCurve4);
+                periodCurve = Geoms.TrimmedCurve.ReverseTrimmedCurve(periodCurve);
             }
-            return trimmedCurve4;
+            return periodCurve;
         }
 
         /// <summary>
