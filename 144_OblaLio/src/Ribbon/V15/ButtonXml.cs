@@ -16,9 +16,9 @@ namespace OblaLio.Ribbon.V15
             // The button is created or reused before its children are read, so child nodes land in
             // the button's own sub-item collection.
             SubItemsCollection subItems = CreateButton(parentSubItems, node).SubItems;
-            foreach (XmlNode node2 in node.ChildNodes)
+            foreach (XmlNode childNode in node.ChildNodes)
             {
-                ItemXml.ReadControl(subItems, node2);
+                ItemXml.ReadControl(subItems, childNode);
             }
         }
 
@@ -29,13 +29,13 @@ namespace OblaLio.Ribbon.V15
         private static void InsertItem(SubItemsCollection parentSubItems, XmlNode node, ButtonItem button)
         {
             int index = -1;
-            string str = ItemXml.ReadAttribute(node, "insertBefore");
-            if (!string.IsNullOrEmpty(str))
+            string insertBefore = ItemXml.ReadAttribute(node, "insertBefore");
+            if (!string.IsNullOrEmpty(insertBefore))
             {
                 for (int i = 0; i < parentSubItems.Count; i++)
                 {
                     ButtonItem item = parentSubItems[i] as ButtonItem;
-                    if ((item != null) && (item.Name == str))
+                    if ((item != null) && (item.Name == insertBefore))
                     {
                         index = i;
                         break;
@@ -67,53 +67,53 @@ namespace OblaLio.Ribbon.V15
                 int maximumLength = ItemXml.ReadIntegerAttribute(node, "maximumLength");
                 if (maximumLength > 0)
                 {
-                    TruncatedButtonItem item2 = new TruncatedButtonItem();
-                    item2.Name = name;
-                    ribbonItem = item2;
-                    item2.MaxTextLength = maximumLength;
+                    TruncatedButtonItem truncatedItem = new TruncatedButtonItem();
+                    truncatedItem.Name = name;
+                    ribbonItem = truncatedItem;
+                    truncatedItem.MaxTextLength = maximumLength;
                 }
                 else
                 {
-                    ButtonItem item3 = new ButtonItem();
-                    item3.Name = name;
-                    ribbonItem = item3;
+                    ButtonItem plainItem = new ButtonItem();
+                    plainItem.Name = name;
+                    ribbonItem = plainItem;
                 }
                 InsertItem(parentSubItems, node, ribbonItem);
             }
-            string str = ItemXml.ReadAttribute(node, "size");
-            if (!string.IsNullOrEmpty(str))
+            string size = ItemXml.ReadAttribute(node, "size");
+            if (!string.IsNullOrEmpty(size))
             {
-                if (ItemXml.EqualNames(str, "large"))
+                if (ItemXml.EqualNames(size, "large"))
                 {
                     ribbonItem.ImagePosition = eImagePosition.Top;
                     ribbonItem.Tag = UICommandFormatAttributes.LargeImage;
                 }
-                else if (ItemXml.EqualNames(str, "small"))
+                else if (ItemXml.EqualNames(size, "small"))
                 {
                     ribbonItem.ImagePosition = eImagePosition.Left;
                 }
             }
             // This runs after "size", so an explicit "tag" replaces the LargeImage marker set for
             // large buttons.
-            string str2 = ItemXml.ReadAttribute(node, "tag");
-            if (!string.IsNullOrEmpty(str2))
+            string tag = ItemXml.ReadAttribute(node, "tag");
+            if (!string.IsNullOrEmpty(tag))
             {
-                ribbonItem.Tag = str2;
+                ribbonItem.Tag = tag;
             }
             ItemXml.ReadCanCustomizeAttribute(node, ribbonItem);
             ItemXml.ReadCommandAttributes(node, ribbonItem);
-            string str3 = ItemXml.ReadAttribute(node, "style");
-            if (!string.IsNullOrEmpty(str3))
+            string style = ItemXml.ReadAttribute(node, "style");
+            if (!string.IsNullOrEmpty(style))
             {
-                if (ItemXml.EqualNames(str3, eButtonStyle.Default))
+                if (ItemXml.EqualNames(style, eButtonStyle.Default))
                 {
                     ribbonItem.ButtonStyle = eButtonStyle.Default;
                 }
-                else if (ItemXml.EqualNames(str3, eButtonStyle.ImageAndText))
+                else if (ItemXml.EqualNames(style, eButtonStyle.ImageAndText))
                 {
                     ribbonItem.ButtonStyle = eButtonStyle.ImageAndText;
                 }
-                else if (ItemXml.EqualNames(str3, eButtonStyle.TextOnlyAlways))
+                else if (ItemXml.EqualNames(style, eButtonStyle.TextOnlyAlways))
                 {
                     ribbonItem.ButtonStyle = eButtonStyle.TextOnlyAlways;
                 }
@@ -163,9 +163,9 @@ namespace OblaLio.Ribbon.V15
                     }
                 }
                 WriteCommandAttributes(writer, item);
-                foreach (BaseItem item2 in item.SubItems)
+                foreach (BaseItem subItem in item.SubItems)
                 {
-                    ItemXml.WriteControl(writer, item2);
+                    ItemXml.WriteControl(writer, subItem);
                 }
             }
         }
