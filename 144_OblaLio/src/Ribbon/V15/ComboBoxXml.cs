@@ -13,25 +13,25 @@ namespace OblaLio.Ribbon.V15
         {
             AutoSizeComboBoxItem item = DemandComponent<AutoSizeComboBoxItem>(parentSubItems, node);
             item.IsStandalone = true;
-            string str = ItemXml.ReadAttribute(node, "width");
-            if (!string.IsNullOrEmpty(str))
+            string width = ItemXml.ReadAttribute(node, "width");
+            if (!string.IsNullOrEmpty(width))
             {
                 // "width" sets both the combo width and the preferred width used for auto-sizing.
                 // Convert.ToInt32 throws on a non-numeric value.
-                item.ComboWidth = Convert.ToInt32(str);
+                item.ComboWidth = Convert.ToInt32(width);
                 item.PreferredWidth = new int?(item.ComboWidth);
             }
             item.AnchorRight = ItemXml.ReadBooleanAttribute(node, "anchorRight", false);
-            string str2 = ItemXml.ReadAttribute(node, "itemHeight");
-            if (!string.IsNullOrEmpty(str2))
+            string itemHeight = ItemXml.ReadAttribute(node, "itemHeight");
+            if (!string.IsNullOrEmpty(itemHeight))
             {
-                item.ItemHeight = Convert.ToInt32(str2);
+                item.ItemHeight = Convert.ToInt32(itemHeight);
             }
-            string str3 = ItemXml.ReadAttribute(node, "type");
-            if (!string.IsNullOrEmpty(str3))
+            string type = ItemXml.ReadAttribute(node, "type");
+            if (!string.IsNullOrEmpty(type))
             {
                 // Any "type" other than "font" clears FontCombo.
-                item.FontCombo = ItemXml.EqualNames(str3, "font");
+                item.FontCombo = ItemXml.EqualNames(type, "font");
             }
             bool readOnly = ItemXml.ReadBooleanAttribute(node, "textEditable");
             // If "textEditable" is true, the style is an editable DropDown. Otherwise it is
