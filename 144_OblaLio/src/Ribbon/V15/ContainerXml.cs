@@ -19,73 +19,73 @@ namespace OblaLio.Ribbon.V15
         public void Read(SubItemsCollection parentSubItems, XmlNode node)
         {
             SubItemsCollection subItems = CreateContainer(parentSubItems, node).SubItems;
-            foreach (XmlNode node2 in node.ChildNodes)
+            foreach (XmlNode childNode in node.ChildNodes)
             {
-                ItemXml.ReadControl(subItems, node2);
+                ItemXml.ReadControl(subItems, childNode);
             }
         }
 
         private static ItemContainer CreateContainer(SubItemsCollection parentSubItems, XmlNode node)
         {
             ItemContainer container = DemandComponent<ItemContainer>(parentSubItems, node);
-            string b = ItemXml.ReadAttribute(node, "isGroup");
+            string isGroup = ItemXml.ReadAttribute(node, "isGroup");
             // Only a value equal to "true" under EqualNames sets the group break. Any other value,
             // or no attribute, clears it.
-            container.BeginGroup = ItemXml.EqualNames(b, "true");
+            container.BeginGroup = ItemXml.EqualNames(isGroup, "true");
             int itemSpacing = ItemXml.ReadSizeAttribute(node, "itemSpacing", -1);
             // Zero is a valid spacing; only negative values fall back to 1.
             container.ItemSpacing = (itemSpacing >= 0) ? itemSpacing : 1;
-            string str2 = ItemXml.ReadAttribute(node, "verticalAlign");
-            if (!string.IsNullOrEmpty(str2))
+            string verticalAlign = ItemXml.ReadAttribute(node, "verticalAlign");
+            if (!string.IsNullOrEmpty(verticalAlign))
             {
                 // Names that match none of the options leave the current alignment or orientation
                 // unchanged.
-                if (ItemXml.EqualNames(str2, eVerticalItemsAlignment.Middle))
+                if (ItemXml.EqualNames(verticalAlign, eVerticalItemsAlignment.Middle))
                 {
                     container.VerticalItemAlignment = eVerticalItemsAlignment.Middle;
                 }
-                else if (ItemXml.EqualNames(str2, eVerticalItemsAlignment.Bottom))
+                else if (ItemXml.EqualNames(verticalAlign, eVerticalItemsAlignment.Bottom))
                 {
                     container.VerticalItemAlignment = eVerticalItemsAlignment.Bottom;
                 }
-                else if (ItemXml.EqualNames(str2, eVerticalItemsAlignment.Top))
+                else if (ItemXml.EqualNames(verticalAlign, eVerticalItemsAlignment.Top))
                 {
                     container.VerticalItemAlignment = eVerticalItemsAlignment.Top;
                 }
             }
-            string str3 = ItemXml.ReadAttribute(node, "horizontalAlign");
-            if (!string.IsNullOrEmpty(str3))
+            string horizontalAlign = ItemXml.ReadAttribute(node, "horizontalAlign");
+            if (!string.IsNullOrEmpty(horizontalAlign))
             {
-                if (ItemXml.EqualNames(str3, eHorizontalItemsAlignment.Center))
+                if (ItemXml.EqualNames(horizontalAlign, eHorizontalItemsAlignment.Center))
                 {
                     container.HorizontalItemAlignment = eHorizontalItemsAlignment.Center;
                 }
-                else if (ItemXml.EqualNames(str3, eHorizontalItemsAlignment.Left))
+                else if (ItemXml.EqualNames(horizontalAlign, eHorizontalItemsAlignment.Left))
                 {
                     container.HorizontalItemAlignment = eHorizontalItemsAlignment.Left;
                 }
-                else if (ItemXml.EqualNames(str3, eHorizontalItemsAlignment.Right))
+                else if (ItemXml.EqualNames(horizontalAlign, eHorizontalItemsAlignment.Right))
                 {
                     container.HorizontalItemAlignment = eHorizontalItemsAlignment.Right;
                 }
             }
-            string str4 = ItemXml.ReadAttribute(node, "layoutOrientation");
-            if (!string.IsNullOrEmpty(str4))
+            string layoutOrientation = ItemXml.ReadAttribute(node, "layoutOrientation");
+            if (!string.IsNullOrEmpty(layoutOrientation))
             {
-                if (ItemXml.EqualNames(str4, eOrientation.Vertical))
+                if (ItemXml.EqualNames(layoutOrientation, eOrientation.Vertical))
                 {
                     container.LayoutOrientation = eOrientation.Vertical;
                 }
-                else if (ItemXml.EqualNames(str4, eOrientation.Horizontal))
+                else if (ItemXml.EqualNames(layoutOrientation, eOrientation.Horizontal))
                 {
                     container.LayoutOrientation = eOrientation.Horizontal;
                 }
             }
             container.ResizeItemsToFit = ItemXml.ReadBooleanAttribute(node, "resizeItemsToFit", container.ResizeItemsToFit);
-            Color? nullable2 = ItemXml.ReadColorAttribute(node, "backColor");
-            if (nullable2.HasValue)
+            Color? backColor = ItemXml.ReadColorAttribute(node, "backColor");
+            if (backColor.HasValue)
             {
-                container.BackgroundStyle.BackColor = nullable2.Value;
+                container.BackgroundStyle.BackColor = backColor.Value;
             }
             int width = ItemXml.ReadSizeAttribute(node, "minimumWidth", -1);
             int height = ItemXml.ReadSizeAttribute(node, "minimumHeight", -1);
