@@ -47,8 +47,8 @@ namespace OblaLio.Ribbon.V23
 
     private static ButtonItem CreateButton(SubItemsCollection parentSubItems, XmlNode node)
     {
-      string str1 = ItemXml.ReadAttribute(node, "id");
-      ButtonItem component = ItemXml.FindRibbonItem(str1) as ButtonItem;
+      string name = ItemXml.ReadAttribute(node, "id");
+      ButtonItem component = ItemXml.FindRibbonItem(name) as ButtonItem;
       // Placement and subclass choice happen only for a new button; an existing one found by id
       // keeps its position and type.
       if (component == null)
@@ -59,44 +59,44 @@ namespace OblaLio.Ribbon.V23
         if (maximumLength > 0)
         {
           TruncatedButtonItem truncatedButtonItem = new TruncatedButtonItem();
-          truncatedButtonItem.Name = str1;
+          truncatedButtonItem.Name = name;
           component = (ButtonItem) truncatedButtonItem;
           ((TruncatedButtonItem) component).MaxTextLength = maximumLength;
         }
         else
         {
           ButtonItem buttonItem = new ButtonItem();
-          buttonItem.Name = str1;
+          buttonItem.Name = name;
           component = buttonItem;
         }
         ButtonXml.InsertItem(parentSubItems, node, component);
       }
-      string str2 = ItemXml.ReadAttribute(node, "size");
-      if (!string.IsNullOrEmpty(str2))
+      string size = ItemXml.ReadAttribute(node, "size");
+      if (!string.IsNullOrEmpty(size))
       {
-        if (ItemXml.EqualNames(str2, "large"))
+        if (ItemXml.EqualNames(size, "large"))
         {
           component.ImagePosition = eImagePosition.Top;
           // A tag attribute below replaces this large-image tag, and command attributes then may
           // replace the tag again.
           component.Tag = (object) UICommandFormatAttributes.LargeImage;
         }
-        else if (ItemXml.EqualNames(str2, "small"))
+        else if (ItemXml.EqualNames(size, "small"))
           component.ImagePosition = eImagePosition.Left;
       }
-      string str3 = ItemXml.ReadAttribute(node, "tag");
-      if (!string.IsNullOrEmpty(str3))
-        component.Tag = (object) str3;
+      string tag = ItemXml.ReadAttribute(node, "tag");
+      if (!string.IsNullOrEmpty(tag))
+        component.Tag = (object) tag;
       ItemXml.ReadCanCustomizeAttribute(node, (IComponent) component);
       ItemXml.ReadCommandAttributes(node, (IComponent) component);
-      string str4 = ItemXml.ReadAttribute(node, "style");
-      if (!string.IsNullOrEmpty(str4))
+      string style = ItemXml.ReadAttribute(node, "style");
+      if (!string.IsNullOrEmpty(style))
       {
-        if (ItemXml.EqualNames(str4, eButtonStyle.Default))
+        if (ItemXml.EqualNames(style, eButtonStyle.Default))
           component.ButtonStyle = eButtonStyle.Default;
-        else if (ItemXml.EqualNames(str4, eButtonStyle.ImageAndText))
+        else if (ItemXml.EqualNames(style, eButtonStyle.ImageAndText))
           component.ButtonStyle = eButtonStyle.ImageAndText;
-        else if (ItemXml.EqualNames(str4, eButtonStyle.TextOnlyAlways))
+        else if (ItemXml.EqualNames(style, eButtonStyle.TextOnlyAlways))
           component.ButtonStyle = eButtonStyle.TextOnlyAlways;
       }
       // BeginGroup is reset to false when isGroup is absent, unlike the other flags which keep
