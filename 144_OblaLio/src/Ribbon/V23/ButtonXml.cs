@@ -60,7 +60,7 @@ namespace OblaLio.Ribbon.V23
         {
           TruncatedButtonItem truncatedButtonItem = new TruncatedButtonItem();
           truncatedButtonItem.Name = name;
-          component = (ButtonItem) truncatedButtonItem;
+          component = truncatedButtonItem;
           ((TruncatedButtonItem) component).MaxTextLength = maximumLength;
         }
         else
@@ -79,14 +79,14 @@ namespace OblaLio.Ribbon.V23
           component.ImagePosition = eImagePosition.Top;
           // A tag attribute below replaces this large-image tag, and command attributes then may
           // replace the tag again.
-          component.Tag = (object) UICommandFormatAttributes.LargeImage;
+          component.Tag = UICommandFormatAttributes.LargeImage;
         }
         else if (ItemXml.EqualNames(size, "small"))
           component.ImagePosition = eImagePosition.Left;
       }
       string tag = ItemXml.ReadAttribute(node, "tag");
       if (!string.IsNullOrEmpty(tag))
-        component.Tag = (object) tag;
+        component.Tag = tag;
       ItemXml.ReadCanCustomizeAttribute(node, (IComponent) component);
       ItemXml.ReadCommandAttributes(node, (IComponent) component);
       string style = ItemXml.ReadAttribute(node, "style");
