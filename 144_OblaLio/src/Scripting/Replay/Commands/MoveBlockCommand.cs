@@ -102,11 +102,11 @@ namespace OblaLio.Scripting.Replay.Commands
             {
                 // Only blocks that are not undone get suppressed; undone blocks are left as they
                 // are.
-                foreach (IFeatureTrackBlockViewModel current in this._views)
+                foreach (IFeatureTrackBlockViewModel view in this._views)
                 {
-                    if (current.State != UndoState.Undone)
+                    if (view.State != UndoState.Undone)
                     {
-                        SuppressBlockCommand.UndoThenExecuteCommand(current.List<IFeatureTrackBlockViewModel>(), this._manager, true);
+                        SuppressBlockCommand.UndoThenExecuteCommand(view.List<IFeatureTrackBlockViewModel>(), this._manager, true);
                     }
                 }
             }
@@ -115,9 +115,9 @@ namespace OblaLio.Scripting.Replay.Commands
             Session.Current.ExecuteCommand(new RemoveBlockCommand(this._views, this._manager, this._context, this._undo, null));
             // Each insert goes next to the same target, so reinserting in reverse order keeps the
             // original order. For example, A, B prepended to T go in as B then A, giving A B T.
-            foreach (IFeatureTrackBlockViewModel current2 in this._views.Reverse<IFeatureTrackBlockViewModel>())
+            foreach (IFeatureTrackBlockViewModel view in this._views.Reverse<IFeatureTrackBlockViewModel>())
             {
-                Session.Current.ExecuteCommand(new InsertBlockCommand(current2, this._blockMap[current2], this._toItem, this._prepend, this._manager, this._context, true));
+                Session.Current.ExecuteCommand(new InsertBlockCommand(view, this._blockMap[view], this._toItem, this._prepend, this._manager, this._context, true));
             }
         }
 
@@ -160,7 +160,7 @@ namespace OblaLio.Scripting.Replay.Commands
                 bool forceDouble = methodBlock != null && methodBlock.__ForceDouble;
                 // A block whose recreation fails is skipped and stays in blocks, so it gets moved
                 // normally instead.
-                if (!blockFactory.TryCreateToolBlock(script, blockName, false, forceDouble, out var result, out var block2))
+                if (!blockFactory.TryCreateToolBlock(script, blockName, false, forceDouble, out var result, out var newBlock))
                     continue;
                 var spvm = result as IOblaLioFeatureTrackBlockViewModel;
                 if (spvm == null)
@@ -170,7 +170,7 @@ namespace OblaLio.Scripting.Replay.Commands
                 // The recreated block replaces the original, so the original must not be moved as
                 // well.
                 blocks.Remove(viewModel);
-                InsertBlockCommand.UndoThenExecuteCommand(spvm, block2, toItem, prepend, manager, true);
+                InsertBlockCommand.UndoThenExecuteCommand(spvm, newBlock, toItem, prepend, manager, true);
                 spvm.SetComplete();
             }
             if (toolBlocks.Any<IOblaLioFeatureTrackToolBlockViewModel>())
