@@ -36,14 +36,14 @@ namespace OblaLio.UserInterface
             {
                 IEvalContext context = DocManager.Instance.GetContext(document);
                 var renderListsWithIds = new List<ViewIdWithRenderList>();
-                foreach (IDrawing current in OblaLio.Drawing.Drawing.GetDrawings(context))
+                foreach (IDrawing drawing in OblaLio.Drawing.Drawing.GetDrawings(context))
                 {
                     // Format drawings are skipped, so their sheet views are never saved.
-                    if (!current.IsFormat)
+                    if (!drawing.IsFormat)
                     {
-                        foreach (IDrawingSheet current2 in ((IEnumerable<IDrawingSheet>)current.Sheets))
+                        foreach (IDrawingSheet sheet in ((IEnumerable<IDrawingSheet>)drawing.Sheets))
                         {
-                            foreach (IDrawingView v in ((IEnumerable<IDrawingView>)current2.Views))
+                            foreach (IDrawingView v in ((IEnumerable<IDrawingView>)sheet.Views))
                             {
                                 // Only views whose root part belongs to the document being saved
                                 // are captured; views of other documents are skipped.
