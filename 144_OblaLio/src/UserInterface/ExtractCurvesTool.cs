@@ -399,11 +399,11 @@ namespace OblaLio.UserInterface
 						evaluations.AddRange(this.GetAllMeshSketches(datum.Plane));
 					}
 				}
-				MeshFitCurvesToolCommand meshFitCurvesToolCommand2 = new MeshFitCurvesToolCommand(base.Window, evaluations, true);
+				MeshFitCurvesToolCommand meshFitCurvesToolCommand = new MeshFitCurvesToolCommand(base.Window, evaluations, true);
 				List<IEvaluation> list = new List<IEvaluation>();
-				if (Session.Current.ExecuteCommand(meshFitCurvesToolCommand2))
+				if (Session.Current.ExecuteCommand(meshFitCurvesToolCommand))
 				{
-					list.AddRange(meshFitCurvesToolCommand2.ResultSketchCurves);
+					list.AddRange(meshFitCurvesToolCommand.ResultSketchCurves);
 				}
 				// Selection is replaced even on failure, leaving it empty rather than holding
 				// datums that were already used.
@@ -429,26 +429,26 @@ namespace OblaLio.UserInterface
 			{
 				return new List<IEvaluation>();
 			}
-			foreach (IMesh current in rootPart.WalkChildren<IMesh>())
+			foreach (IMesh mesh in rootPart.WalkChildren<IMesh>())
 			{
-				if (AppearanceHelper.IsVisible(current, null))
+				if (AppearanceHelper.IsVisible(mesh, null))
 				{
-					IMeshSectionSketch meshSectionSketch = MeshSectionSketch.DemandMasterSketch(current.GetMaster(), plane.Plane);
+					IMeshSectionSketch meshSectionSketch = MeshSectionSketch.DemandMasterSketch(mesh.GetMaster(), plane.Plane);
 					// Section curves are given in world space; the inverse of the
 					// occurrence-from-master transform maps them into master space before they are
 					// stored on the master sketch.
-					Matrix transformFromMaster = current.GetTransformFromMaster().Inverse;
+					Matrix transformFromMaster = mesh.GetTransformFromMaster().Inverse;
 					ICollection<ITrimmedCurve> collection;
-					if (base.Window.ActiveView.TryGetMeshSectionCurves(current, plane.Plane, out collection))
+					if (base.Window.ActiveView.TryGetMeshSectionCurves(mesh, plane.Plane, out collection))
 					{
 						LazyList<IMeshSectionCurve> meshSectionCurves = default(LazyList<IMeshSectionCurve>);
-						foreach (ITrimmedCurve current2 in collection)
+						foreach (ITrimmedCurve sectionCurve in collection)
 						{
-							IMeshSectionCurve meshSectionCurve = new MeshSectionCurve(meshSectionSketch, current.GetMaster(), TrimmedCurve.Create(current2, transformFromMaster));
+							IMeshSectionCurve meshSectionCurve = new MeshSectionCurve(meshSectionSketch, mesh.GetMaster(), TrimmedCurve.Create(sectionCurve, transformFromMaster));
 							// Each curve is created on the master and then mapped back to this
 							// mesh occurrence, so instances of the same master give separate
 							// curves.
-							meshSectionCurves.Add(current.GetEquivalentOccurrence(meshSectionCurve));
+							meshSectionCurves.Add(mesh.GetEquivalentOccurrence(meshSectionCurve));
 						}
 						list.AddRange(meshSectionCurves);
 					}
