@@ -473,9 +473,9 @@ namespace OblaLio.UserInterface {
 				JournaledOrientation orient = new JournaledOrientation(Array.ConvertAll<object, string>(parameters, (obj) => (obj as string) ));
 				if (!GeometryComparisonHelper.EquivalentForms(orient.frame, this.lastOrientation.frame)) {
 					var current = orient.ToStrings();
-					var str1 = JournalHelper.ParamsToString(current, false);
+					var orientationText = JournalHelper.ParamsToString(current, false);
 					current = this.lastOrientation.ToStrings();
-					var str2 = JournalHelper.ParamsToString(current, false);
+					var lastOrientationText = JournalHelper.ParamsToString(current, false);
 					return;
 				}
 
