@@ -416,11 +416,11 @@ namespace OblaLio.UserInterface
 			// or have no master, is dropped or kept for junction removal.
 			IList<INominalEdge> endEdges = new List<INominalEdge>();
 			IList<IEvaluation> junctionInputs = new List<IEvaluation>();
-			foreach (IEvaluation current in this.SelectionCache.Selection)
+			foreach (IEvaluation selected in this.SelectionCache.Selection)
 			{
-				if (current is INominalEdge)
+				if (selected is INominalEdge)
 				{
-					INominalEdge nominalEdge = current as INominalEdge;
+					INominalEdge nominalEdge = selected as INominalEdge;
 					// Edges that are deleted or have no master are skipped entirely, landing in
 					// neither list.
 					if (!nominalEdge.IsDeleted && Occurrence.GetMaster<INominalEdge>(nominalEdge) != null)
@@ -431,13 +431,13 @@ namespace OblaLio.UserInterface
 						}
 						else
 						{
-							junctionInputs.Add(current);
+							junctionInputs.Add(selected);
 						}
 					}
 				}
 				else
 				{
-					junctionInputs.Add(current);
+					junctionInputs.Add(selected);
 				}
 			}
 			// The removal runs before the angle check, so both commands can execute from one click
@@ -465,9 +465,9 @@ namespace OblaLio.UserInterface
 			// with a master is selected.
 			if (this.SelectionCache.SelectedEdges.Count > 0)
 			{
-				foreach (INominalEdge current in this.SelectionCache.SelectedEdges)
+				foreach (INominalEdge edge in this.SelectionCache.SelectedEdges)
 				{
-					if (!current.IsDeleted && Occurrence.GetMaster<INominalEdge>(current) != null && SheetMetalGeometry.IsEndEdge(current))
+					if (!edge.IsDeleted && Occurrence.GetMaster<INominalEdge>(edge) != null && SheetMetalGeometry.IsEndEdge(edge))
 					{
 						hasEndEdge = true;
 						break;
@@ -497,12 +497,12 @@ namespace OblaLio.UserInterface
 			// Enabled only when at least one live junction is selected and none of the live ones
 			// is a bend; a single bend disables the entry even if other junctions qualify.
 			bool enabled = false;
-			foreach (ISheetMetalJunction current in this.SelectionCache.SelectedSheetMetalJunctions)
+			foreach (ISheetMetalJunction junction in this.SelectionCache.SelectedSheetMetalJunctions)
 			{
-				if (current != null && !current.IsDeleted)
+				if (junction != null && !junction.IsDeleted)
 				{
 					enabled = true;
-					if (current.Type == SheetMetalJunctionType.Bend)
+					if (junction.Type == SheetMetalJunctionType.Bend)
 					{
 						// A bend junction vetoes removal outright, so the loop stops at the first
 						// one found.
@@ -524,22 +524,22 @@ namespace OblaLio.UserInterface
 			// even when no command runs.
 			this.Options.SheetMetalJunctionMode = type;
 			ICollection<ISheetMetalJunction> collection = new List<ISheetMetalJunction>();
-			foreach (INominalEdge current in Walk.Filter<INominalEdge>(this.SelectionCache.SelectedEdges))
+			foreach (INominalEdge edge in Walk.Filter<INominalEdge>(this.SelectionCache.SelectedEdges))
 			{
-				if (SheetMetalGeometry.IsEndEdge(current))
+				if (SheetMetalGeometry.IsEndEdge(edge))
 				{
 					// An end edge maps to its flange junction; the Contains test keeps a junction
 					// from being added twice when it is also directly selected.
-					ISheetMetalJunction flangeJunction = Commands.SheetMetal.SheetMetalJunctionHelper.GetFlangeJunction(current);
+					ISheetMetalJunction flangeJunction = Commands.SheetMetal.SheetMetalJunctionHelper.GetFlangeJunction(edge);
 					if (flangeJunction != null && !this.SelectionCache.SelectedSheetMetalJunctions.Contains(flangeJunction))
 					{
 						collection.Add(flangeJunction);
 					}
 				}
 			}
-			foreach (ISheetMetalJunction current2 in this.SelectionCache.SelectedSheetMetalJunctions)
+			foreach (ISheetMetalJunction junction in this.SelectionCache.SelectedSheetMetalJunctions)
 			{
-				collection.Add(current2);
+				collection.Add(junction);
 			}
 			// Existing junctions take priority; once any are found, no fold or creation happens.
 			if (collection.Count > 0)
@@ -692,11 +692,11 @@ namespace OblaLio.UserInterface
 				}
 				if (this.SelectionCache.SelectedEdges.Count > 0)
 				{
-					foreach (INominalEdge current in this.SelectionCache.SelectedEdges)
+					foreach (INominalEdge edge in this.SelectionCache.SelectedEdges)
 					{
-						if (!current.IsDeleted)
+						if (!edge.IsDeleted)
 						{
-							INominalEdge master = Occurrence.GetMaster<INominalEdge>(current);
+							INominalEdge master = Occurrence.GetMaster<INominalEdge>(edge);
 							if (master != null)
 							{
 								OblaLio.Modeler.IEdge modelerEdge = ((IDesignEdge)master).ModelerEdge;
