@@ -403,8 +403,8 @@ namespace OblaLio.UserInterface
         static void TryConvertHoleCalloutValueGroup(IReferenceTextRun referenceTextRun, IReferenceTextRun simpleValuegroup, IText text, int refRunPos)
         {
             IText localText = simpleValuegroup.LocalText;
-            string str = referenceTextRun.LocalTextString;
-            text.InsertText(refRunPos, str);
+            string referenceString = referenceTextRun.LocalTextString;
+            text.InsertText(refRunPos, referenceString);
         }
 
         /// <summary>
@@ -423,8 +423,8 @@ namespace OblaLio.UserInterface
             IReferenceTextRun suffix = localText.TryGetReferenceTextRunByTag(DimensionTextReferenceBase.SuffixTag, true);
             if (prefix == null || value == null || tolerance == null || suffix == null)
             {
-                var str = referenceTextRun.LocalTextString;
-                text.InsertText(refRunPos, str);
+                var referenceString = referenceTextRun.LocalTextString;
+                text.InsertText(refRunPos, referenceString);
                 return;
             }
             var s = suffix.LocalTextString;
@@ -440,27 +440,27 @@ namespace OblaLio.UserInterface
                 IReferenceTextRun toleranceMinus = toleranceText.TryGetReferenceTextRunByTag("-", false);
                 if (tolerancePlus == null)
                 {
-                    var str1 = tolerance.LocalTextString;
-                    text.InsertText(refRunPos, str1);
+                    var toleranceString = tolerance.LocalTextString;
+                    text.InsertText(refRunPos, toleranceString);
                 }
                 else if (toleranceMinus == null)
                 {
                     IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), false);
-                    string s1 = (string.Empty);
+                    string plusString = (string.Empty);
 
                     if (plusMinus != null)
                     {
-                        s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
+                        plusString = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
                     }
-                    s1 = s1 + tolerancePlus.LocalTextString;
-                    text.InsertText(refRunPos, s1);
+                    plusString = plusString + tolerancePlus.LocalTextString;
+                    text.InsertText(refRunPos, plusString);
                 }
                 else
                 {
-                    var ref1 = new EditableEmbeddedTextReference();
-                    var reference = text.InsertReference(refRunPos, ref1);
-                    string s1 = tolerancePlus.LocalTextString + "\n" + toleranceMinus.LocalTextString;
-                    reference.LocalText.InsertText(1, s1);
+                    var embeddedReference = new EditableEmbeddedTextReference();
+                    var reference = text.InsertReference(refRunPos, embeddedReference);
+                    string stackedString = tolerancePlus.LocalTextString + "\n" + toleranceMinus.LocalTextString;
+                    reference.LocalText.InsertText(1, stackedString);
                     // These offsets shift the stacked plus-over-minus block down and slightly
                     // right of the baseline text.
                     reference.VerticalOffset = -0.25;
@@ -487,12 +487,12 @@ namespace OblaLio.UserInterface
                         valueFrameColor = props.BorderLineColor.Value;
                 }
             }
-            var str2 = prefix.LocalTextString + value.LocalTextString;
+            var prefixedValue = prefix.LocalTextString + value.LocalTextString;
             if (valueFrameColor != null)
             {
-                var ref1 = new EditableEmbeddedTextReference();
-                var reference = text.InsertReference(refRunPos, ref1);
-                reference.LocalText.InsertText(1, str2);
+                var embeddedReference = new EditableEmbeddedTextReference();
+                var reference = text.InsertReference(refRunPos, embeddedReference);
+                reference.LocalText.InsertText(1, prefixedValue);
                 var props = reference.LocalText.Properties;
                 props.BorderLineColor = valueFrameColor;
                 // Margins scale with the text height. For example, a height of 4 gives left and
@@ -504,7 +504,7 @@ namespace OblaLio.UserInterface
                 props.SpaceBefore = margin;
             }
             else
-                text.InsertText(refRunPos, str2);
+                text.InsertText(refRunPos, prefixedValue);
         }
 
         /// <summary>
@@ -528,10 +528,10 @@ namespace OblaLio.UserInterface
             }
             else
             {
-                string str = suffix.LocalTextString;
+                string suffixString = suffix.LocalTextString;
                 // "]" goes in before the secondary suffix so that it ends up after it.
                 text.InsertText(refRunPos, "]");
-                text.InsertText(refRunPos, str);
+                text.InsertText(refRunPos, suffixString);
                 if (tolerance.LocalTextString.Length > 0)
                 {
                     IText toleranceText = tolerance.LocalText;
@@ -539,34 +539,34 @@ namespace OblaLio.UserInterface
                     IReferenceTextRun toleranceMinus = toleranceText.TryGetReferenceTextRunByTag("-", false);
                     if (tolerancePlus == null)
                     {
-                        var str1 = tolerance.LocalTextString;
-                        text.InsertText(refRunPos, str1);
+                        var toleranceString = tolerance.LocalTextString;
+                        text.InsertText(refRunPos, toleranceString);
                     }
                     else if (toleranceMinus == null)
                     {
                         IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), false);
-                        string s1 = (string.Empty);
+                        string plusString = (string.Empty);
 
                         if (plusMinus != null)
                         {
-                            s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
+                            plusString = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
                         }
-                        s1 = s1 + tolerancePlus.LocalTextString;
-                        text.InsertText(refRunPos, s1);
+                        plusString = plusString + tolerancePlus.LocalTextString;
+                        text.InsertText(refRunPos, plusString);
                     }
                     else
                     {
-                        var ref1 = new EditableEmbeddedTextReference();
-                        var reference = text.InsertReference(refRunPos, ref1);
-                        string s1 = tolerancePlus.LocalTextString + "\n" + toleranceMinus.LocalTextString;
-                        reference.LocalText.InsertText(1, s1);
+                        var embeddedReference = new EditableEmbeddedTextReference();
+                        var reference = text.InsertReference(refRunPos, embeddedReference);
+                        string stackedString = tolerancePlus.LocalTextString + "\n" + toleranceMinus.LocalTextString;
+                        reference.LocalText.InsertText(1, stackedString);
                         reference.VerticalOffset = -0.25;
                         reference.HorizontalOffset = 0.05;
                     }
                 }
 
-                string str2 = value.LocalTextString;
-                text.InsertText(refRunPos, str2);
+                string valueString = value.LocalTextString;
+                text.InsertText(refRunPos, valueString);
                 text.InsertText(refRunPos, "[");
             }
 
@@ -594,33 +594,33 @@ namespace OblaLio.UserInterface
                 IReferenceTextRun toleranceMinus = toleranceText.TryGetReferenceTextRunByTag("-", false);
                 if (tolerancePlus == null)
                 {
-                    var str1 = tolerance.LocalTextString;
-                    text.InsertText(refRunPos, str1);
+                    var toleranceString = tolerance.LocalTextString;
+                    text.InsertText(refRunPos, toleranceString);
                 }
                 else if (toleranceMinus == null)
                 {
                     IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), false);
-                    string s1 = (string.Empty);
+                    string plusString = (string.Empty);
 
                     if (plusMinus != null)
                     {
-                        s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
+                        plusString = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
                     }
-                    s1 = s1 + tolerancePlus.LocalTextString;
-                    text.InsertText(refRunPos, s1);
+                    plusString = plusString + tolerancePlus.LocalTextString;
+                    text.InsertText(refRunPos, plusString);
                 }
                 else
                 {
-                    var ref1 = new EditableEmbeddedTextReference();
-                    var reference = text.InsertReference(refRunPos, ref1);
-                    string s1 = tolerancePlus.LocalTextString + "\n" + toleranceMinus.LocalTextString;
-                    reference.LocalText.InsertText(1, s1);
+                    var embeddedReference = new EditableEmbeddedTextReference();
+                    var reference = text.InsertReference(refRunPos, embeddedReference);
+                    string stackedString = tolerancePlus.LocalTextString + "\n" + toleranceMinus.LocalTextString;
+                    reference.LocalText.InsertText(1, stackedString);
                     reference.VerticalOffset = -0.25;
                     reference.HorizontalOffset = 0.05;
                 }
             }
-            var str3 = prefix.LocalTextString + value.LocalTextString;
-            text.InsertText(refRunPos, str3);
+            var prefixedValue = prefix.LocalTextString + value.LocalTextString;
+            text.InsertText(refRunPos, prefixedValue);
         }
 
         /// <summary>
