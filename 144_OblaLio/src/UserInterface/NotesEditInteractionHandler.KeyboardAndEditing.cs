@@ -17,7 +17,7 @@ namespace OblaLio.UserInterface
             if (!this.enterReferenceRun)
                 return false;
             Geometry.Matrix transformFromModel = ((Annotations.IAnnotation)this.FirstSelectedNote.Note).TransformFromModel;
-            Geometry.Point3D p1 = transformFromModel * this.mousePos;
+            Geometry.Point3D clickPoint = transformFromModel * this.mousePos;
             List<Collections.Pair<List<Annotations.IReferenceTextRun>, Geometry.Point3D[]>> editableReferenceRunBoxes = this.FirstSelectedNote.EditableReferenceRunBoxes;
             List<Collections.Pair<List<Annotations.IReferenceTextRun>, Geometry.Point3D[]>> fieldReferenceRunBoxes = this.FirstSelectedNote.FieldReferenceRunBoxes;
             // This is true when the note's whole text is a single editable reference and no field
@@ -26,11 +26,11 @@ namespace OblaLio.UserInterface
             bool wholeTextIsReference = ((Annotations.IText)this.FirstSelectedNote.Note.NoteText).TextLength == editableReferenceRunBoxes.Count + fieldReferenceRunBoxes.Count && editableReferenceRunBoxes.Count == 1 && fieldReferenceRunBoxes.Count == 0;
             for (int index = 0; index < editableReferenceRunBoxes.Count; ++index)
             {
-                Geometry.Point3D point3D1 = transformFromModel * editableReferenceRunBoxes[index].Second[0];
-                Geometry.Point3D point3D2 = transformFromModel * editableReferenceRunBoxes[index].Second[2];
+                Geometry.Point3D boxMin = transformFromModel * editableReferenceRunBoxes[index].Second[0];
+                Geometry.Point3D boxMax = transformFromModel * editableReferenceRunBoxes[index].Second[2];
                 // Box corners 0 and 2 are taken as the min and max corners in note space. The
                 // click must lie inside them on both X and Y.
-                if (this.datumSymbolJustInserted | wholeTextIsReference || p1.X >= point3D1.X && p1.X <= point3D2.X && (p1.Y >= point3D1.Y && p1.Y <= point3D2.Y))
+                if (this.datumSymbolJustInserted | wholeTextIsReference || clickPoint.X >= boxMin.X && clickPoint.X <= boxMax.X && (clickPoint.Y >= boxMin.Y && clickPoint.Y <= boxMax.Y))
                 {
                     this.datumSymbolJustInserted = false;
                     // This flag is held while runs are pushed onto the edit stack and is cleared
@@ -54,9 +54,9 @@ namespace OblaLio.UserInterface
             }
             for (int index = 0; index < fieldReferenceRunBoxes.Count; ++index)
             {
-                Geometry.Point3D point3D1 = transformFromModel * fieldReferenceRunBoxes[index].Second[0];
-                Geometry.Point3D point3D2 = transformFromModel * fieldReferenceRunBoxes[index].Second[2];
-                if (p1.X >= point3D1.X && p1.X <= point3D2.X && (p1.Y >= point3D1.Y && p1.Y <= point3D2.Y))
+                Geometry.Point3D boxMin = transformFromModel * fieldReferenceRunBoxes[index].Second[0];
+                Geometry.Point3D boxMax = transformFromModel * fieldReferenceRunBoxes[index].Second[2];
+                if (clickPoint.X >= boxMin.X && clickPoint.X <= boxMax.X && (clickPoint.Y >= boxMin.Y && clickPoint.Y <= boxMax.Y))
                 {
                     this.caret.Coord = this.mousePos;
                     Annotations.IFieldTextReference textReference = fieldReferenceRunBoxes[index].First[0].TextReference as Annotations.IFieldTextReference;
@@ -200,22 +200,22 @@ namespace OblaLio.UserInterface
                     ((IText)this.FirstSelectedNote.Note.NoteText).ClearSelection(this.Mode);
                     ITable parent = ((ITableNote)this.FirstSelectedNote.Note).Parent;
                     ITableGrid grid = parent.Grid;
-                    int nColumn1 = parent.ActiveColumn;
-                    int nRow1 = parent.ActiveRow;
-                    int nColumn2;
-                    int nRow2;
+                    int column = parent.ActiveColumn;
+                    int row = parent.ActiveRow;
+                    int targetColumn;
+                    int targetRow;
                     if (!this.shiftPressed)
-                        grid.TryGetNextVisibleCell(nColumn1, nRow1, out nColumn2, out nRow2);
+                        grid.TryGetNextVisibleCell(column, row, out targetColumn, out targetRow);
                     else
-                        grid.TryGetPreviousVisibleCell(nColumn1, nRow1, out nColumn2, out nRow2);
+                        grid.TryGetPreviousVisibleCell(column, row, out targetColumn, out targetRow);
                     // A result of -1 in either index means there is no next or previous visible
                     // cell, so the active cell stays the same.
-                    if (nColumn2 > -1 && nRow2 > -1)
+                    if (targetColumn > -1 && targetRow > -1)
                     {
-                        parent.SetActiveCell(nColumn2, nRow2);
+                        parent.SetActiveCell(targetColumn, targetRow);
                         this.nSequentialInsert = this.nSequentialDelete = 0;
                         TableCell tableCell;
-                        if (grid.TryGetTableCell(nColumn2, nRow2, out tableCell))
+                        if (grid.TryGetTableCell(targetColumn, targetRow, out tableCell))
                         {
                             ((IText)tableCell.Text).SelectAll(this.Mode);
                             this.DestroyCaret();
@@ -736,18 +736,18 @@ namespace OblaLio.UserInterface
                 if (!this.caret.CaretCreated)
                     return;
                 Annotations.IText getText = this.FirstSelectedNote.GetText;
-                Annotations.ITextPosition textPosition1 = this.caret.TextPosition;
-                Annotations.TextPosition textPosition2 = new Annotations.TextPosition(textPosition1);
+                Annotations.ITextPosition caretPosition = this.caret.TextPosition;
+                Annotations.TextPosition previousPosition = new Annotations.TextPosition(caretPosition);
                 // This builds a one-character range ending at the caret. At position 0 the start
                 // would be -1, and what happens then is decided by IText.
-                textPosition2.Position = textPosition1.Position - 1;
-                ((Annotations.IText)getText).SetSelection((Annotations.ITextPosition)textPosition2, textPosition1);
+                previousPosition.Position = caretPosition.Position - 1;
+                ((Annotations.IText)getText).SetSelection((Annotations.ITextPosition)previousPosition, caretPosition);
                 ((Annotations.IText)getText).DeleteSelected(this.Mode);
-                this.caret.Position = textPosition2.Position;
+                this.caret.Position = previousPosition.Position;
                 // If the caret could not be placed at one past the text length, it is pulled back
                 // by one.
-                if (!this.caret.CaretCreated && textPosition2.Position == ((Annotations.IText)getText).TextLength + 1)
-                    this.caret.Position = textPosition2.Position - 1;
+                if (!this.caret.CaretCreated && previousPosition.Position == ((Annotations.IText)getText).TextLength + 1)
+                    this.caret.Position = previousPosition.Position - 1;
                 ((IEvaluation)this.FirstSelectedNote.Note).Update();
                 this.UpdateDependeptGraphics();
                 this.UpdateScene();
@@ -769,12 +769,12 @@ namespace OblaLio.UserInterface
                 if (!this.caret.CaretCreated)
                     return;
                 Annotations.IText getText = this.FirstSelectedNote.GetText;
-                Annotations.ITextPosition textPosition1 = this.caret.TextPosition;
-                Annotations.ITextPosition textPosition2 = (Annotations.ITextPosition)new Annotations.TextPosition((Annotations.ITextPosition)textPosition1);
-                textPosition2.Position = textPosition1.Position + 1;
-                ((Annotations.IText)getText).SetSelection(textPosition1, textPosition2);
+                Annotations.ITextPosition caretPosition = this.caret.TextPosition;
+                Annotations.ITextPosition nextPosition = (Annotations.ITextPosition)new Annotations.TextPosition((Annotations.ITextPosition)caretPosition);
+                nextPosition.Position = caretPosition.Position + 1;
+                ((Annotations.IText)getText).SetSelection(caretPosition, nextPosition);
                 ((Annotations.IText)getText).DeleteSelected(this.Mode);
-                this.caret.Position = textPosition1.Position;
+                this.caret.Position = caretPosition.Position;
                 ((IEvaluation)this.FirstSelectedNote.Note).Update();
                 this.UpdateDependeptGraphics();
                 this.UpdateScene();
