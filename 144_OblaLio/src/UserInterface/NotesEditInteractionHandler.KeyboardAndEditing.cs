@@ -770,7 +770,7 @@ namespace OblaLio.UserInterface
                     return;
                 Annotations.IText getText = this.FirstSelectedNote.GetText;
                 Annotations.ITextPosition caretPosition = this.caret.TextPosition;
-                Annotations.ITextPosition nextPosition = (Annotations.ITextPosition)new Annotations.TextPosition((Annotations.ITextPosition)caretPosition);
+                Annotations.ITextPosition nextPosition = (Annotations.ITextPosition)new Annotations.TextPosition(caretPosition);
                 nextPosition.Position = caretPosition.Position + 1;
                 ((Annotations.IText)getText).SetSelection(caretPosition, nextPosition);
                 ((Annotations.IText)getText).DeleteSelected(this.Mode);
