@@ -55,14 +55,14 @@ namespace OblaLio.Commands
             {
               // Starts the prompt in the folder of the file being imported.
               string fullname = Path.GetDirectoryName(this.fileName) + "\\" + fileName;
-              string str = "";
+              string fileFilters = "";
               foreach (string fileFilter in FileFilters.GetFileFiltersForType(entry.Type))
               {
-                // Joins the filters with "|"; with no filters str stays empty.
-                str = string.IsNullOrEmpty(str) ? fileFilter : str + "|" + fileFilter;
+                // Joins the filters with "|"; with no filters fileFilters stays empty.
+                fileFilters = string.IsNullOrEmpty(fileFilters) ? fileFilter : fileFilters + "|" + fileFilter;
               }
               // An empty or null result means no file was chosen, and the entry stays missing.
-              filename = loadDocumentFromFile.AskMissingFilePath(fullname, str);
+              filename = loadDocumentFromFile.AskMissingFilePath(fullname, fileFilters);
               if (!string.IsNullOrEmpty(filename))
               {
                 if (UserSettings.Default.FileSettings.RememberMissingFileDirectories)
@@ -97,10 +97,10 @@ namespace OblaLio.Commands
     private void ApplyAssemblyCutFeatures(IList<DataArray> data, TranUtil.SuffixAndType entry)
     {
       List<DataArray> source = new List<DataArray>();
-      foreach (DataArray dataArray1 in (IEnumerable<DataArray>) data)
+      foreach (DataArray candidate in (IEnumerable<DataArray>) data)
       {
-        if (dataArray1.AffectedChildren != null && dataArray1.AffectedChildren.Count > 0)
-          source.Add(dataArray1);
+        if (candidate.AffectedChildren != null && candidate.AffectedChildren.Count > 0)
+          source.Add(candidate);
       }
       if (source.Count != 0)
       {
@@ -113,32 +113,32 @@ namespace OblaLio.Commands
         foreach (DataArray dataArray in source)
         {
           string extension = Path.GetExtension(dataArray.TranslatedFile);
-          string translatedFile1 = dataArray.TranslatedFile;
+          string translatedFile = dataArray.TranslatedFile;
           int? localLoadedBodiesCount = new int?();
-          if (TranslatorHelper.LoadModelerBodies(localLoadedBodiesCount, model, translatedFile1, extension, dataArray, entry, scaleFactor, ref geometryContainer))
+          if (TranslatorHelper.LoadModelerBodies(localLoadedBodiesCount, model, translatedFile, extension, dataArray, entry, scaleFactor, ref geometryContainer))
           {
             try
             {
               foreach (string affectedChild in dataArray.AffectedChildren)
               {
-                DataArray affectedChild1 = this.FindAffectedChild(data, affectedChild);
-                if (affectedChild1 != null && !string.IsNullOrWhiteSpace(affectedChild1.TranslatedFile) && File.Exists(affectedChild1.TranslatedFile))
+                DataArray childData = this.FindAffectedChild(data, affectedChild);
+                if (childData != null && !string.IsNullOrWhiteSpace(childData.TranslatedFile) && File.Exists(childData.TranslatedFile))
                 {
-                  string extension1 = Path.GetExtension(affectedChild1.TranslatedFile);
-                  string translatedFile2 = affectedChild1.TranslatedFile;
+                  string childExtension = Path.GetExtension(childData.TranslatedFile);
+                  string childTranslatedFile = childData.TranslatedFile;
                   int? loadedBodiesCount = new int?();
                   GeometryContainer container = new GeometryContainer();
-                  if (TranslatorHelper.LoadModelerBodies(loadedBodiesCount, model, translatedFile2, extension1, affectedChild1, entry, scaleFactor, ref container))
+                  if (TranslatorHelper.LoadModelerBodies(loadedBodiesCount, model, childTranslatedFile, childExtension, childData, entry, scaleFactor, ref container))
                   {
                     // Builds the child's placement relative to the feature's level by multiplying
                     // parent placements on the left while walking up to the feature's depth. For
                     // example, a child two levels deeper gives parent.Placement * child.Placement.
-                    Matrix matrix = affectedChild1.Placement;
-                    DataArray source1 = affectedChild1;
-                    while (source1.Depth > dataArray.Depth)
+                    Matrix matrix = childData.Placement;
+                    DataArray ancestor = childData;
+                    while (ancestor.Depth > dataArray.Depth)
                     {
-                      source1 = data[source1.ParentId];
-                      matrix = source1.Placement * matrix;
+                      ancestor = data[ancestor.ParentId];
+                      matrix = ancestor.Placement * matrix;
                     }
                     BooleanOperation booleanOperation = BooleanOperation.Cut;
                     BooleanOptions booleanOptions = new BooleanOptions()
@@ -186,17 +186,17 @@ namespace OblaLio.Commands
                     // Appends "_" + Identifier to the file name and to RefLink, so a cut instance
                     // gets its own file and shares none with other uses of the same part. The
                     // EndsWith check stops the suffix being added twice.
-                    if (!Path.GetFileNameWithoutExtension(affectedChild1.TranslatedFile).EndsWith("_" + affectedChild1.Identifier))
+                    if (!Path.GetFileNameWithoutExtension(childData.TranslatedFile).EndsWith("_" + childData.Identifier))
                     {
-                      string fileName = Path.GetFileNameWithoutExtension(affectedChild1.TranslatedFile) + "_" + affectedChild1.Identifier + Path.GetExtension(affectedChild1.TranslatedFile);
-                      affectedChild1.BodyFile = affectedChild1.TranslatedFile = Path.Combine(Path.GetDirectoryName(affectedChild1.TranslatedFile), fileName);
-                      affectedChild1.RefLink += "_" + affectedChild1.Identifier;
+                      string fileName = Path.GetFileNameWithoutExtension(childData.TranslatedFile) + "_" + childData.Identifier + Path.GetExtension(childData.TranslatedFile);
+                      childData.BodyFile = childData.TranslatedFile = Path.Combine(Path.GetDirectoryName(childData.TranslatedFile), fileName);
+                      childData.RefLink += "_" + childData.Identifier;
                     }
                     ICollection<ISolidBody> allBodies = container.AllBodies;
                     // The additional save option depends on the feature file's extension (.sab or
                     // .x_b), not on the child's.
                     bool additional = extension.Equals(".sab", StringComparison.CurrentCultureIgnoreCase) || extension.Equals(".x_b", StringComparison.CurrentCultureIgnoreCase);
-                    model.SaveBody(affectedChild1.TranslatedFile, allBodies, (IModelerFileSaveOptions) new ModelerFileSaveOptions(additional), DocumentUnitHelper.IsLengthScaleSmall(context), DocumentUnitHelper.IsLengthScaleLarge(context));
+                    model.SaveBody(childData.TranslatedFile, allBodies, (IModelerFileSaveOptions) new ModelerFileSaveOptions(additional), DocumentUnitHelper.IsLengthScaleSmall(context), DocumentUnitHelper.IsLengthScaleLarge(context));
                     foreach (ISolidBody target in allBodies)
                     {
                       if (target != null)
@@ -250,13 +250,13 @@ namespace OblaLio.Commands
       for (int index = 0; index < data.Count; ++index)
       {
         DataArray dataArray = data[index];
-        string str1 = dataArray.OriginalFile;
-        if (!string.IsNullOrEmpty(str1))
+        string originalFile = dataArray.OriginalFile;
+        if (!string.IsNullOrEmpty(originalFile))
         {
-          string str2 = PathHelper.ChangeExtension(str1, FileName.OblaLioFileExtension);
-          if (File.Exists(str2))
+          string oblaLioFile = PathHelper.ChangeExtension(originalFile, FileName.OblaLioFileExtension);
+          if (File.Exists(oblaLioFile))
           {
-            IEvalContext evalContext = Session.Current.OpenDocument(str2);
+            IEvalContext evalContext = Session.Current.OpenDocument(oblaLioFile);
             if (evalContext != null)
             {
               dataArray.Part = Design.GetDesign(evalContext).RootPart;
@@ -283,17 +283,17 @@ namespace OblaLio.Commands
       if (entry.Class == TranUtil.FileClass.Design)
         return false;
       List<DataArray> dataList = new List<DataArray>();
-      using (Translator.Translator translator1 = TranslatorHelper.CreateTranslator(entry, DefaultModeler.Type, TranslatorHelper.GetTranslatorDirectory()))
+      using (Translator.Translator pieceTranslator = TranslatorHelper.CreateTranslator(entry, DefaultModeler.Type, TranslatorHelper.GetTranslatorDirectory()))
       {
         IDictionary<string, IList<UdaData>> udaData;
-        if (TranslatorHelper.Import(translator1, (IList<DataArray>) dataList, file, (string) null, entry, false, false, false, (string) null, false, out udaData) == 0)
+        if (TranslatorHelper.Import(pieceTranslator, (IList<DataArray>) dataList, file, (string) null, entry, false, false, false, (string) null, false, out udaData) == 0)
         {
           DataArray data = dataList[0];
           // TempFilesFolder is joined by plain concatenation, so it must already end with a
           // separator.
-          string str = translator.TempFilesFolder + Path.GetFileName(data.TranslatedFile);
-          System.IO.File.Move(data.TranslatedFile, str);
-          dataElement.TranslatedFile = str;
+          string movedFile = translator.TempFilesFolder + Path.GetFileName(data.TranslatedFile);
+          System.IO.File.Move(data.TranslatedFile, movedFile);
+          dataElement.TranslatedFile = movedFile;
           dataElement.Intermediate = data.Intermediate;
           return true;
         }
