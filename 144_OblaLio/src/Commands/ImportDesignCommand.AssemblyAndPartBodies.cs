@@ -142,18 +142,18 @@ namespace OblaLio.Commands
 						}
 						else
 						{
-							IPart part3 = null;
+							IPart newPart = null;
 
 							if (UserSettings.Default.FastImport && data[j].Part != null)
 							{
-								part3 = data[j].Part;
+								newPart = data[j].Part;
 								reusesPart = true;
 							}
 							else
 							{
-								part3 = ImportHelper.CreateNewPart(this.design, false, visibleName);
+								newPart = ImportHelper.CreateNewPart(this.design, false, visibleName);
 							}
-							part = part3;
+							part = newPart;
 						}
 					}
 					data[j].Part = part;
@@ -171,8 +171,8 @@ namespace OblaLio.Commands
 						{
 							if (sameSourceIndex >= 0)
 							{
-								IPart part2 = data[j + 1 + sourceOffset].Part;
-								data[j + 1].Part = part2;
+								IPart matchedPart = data[j + 1 + sourceOffset].Part;
+								data[j + 1].Part = matchedPart;
 							}
 							j++;
 						}
@@ -212,77 +212,77 @@ namespace OblaLio.Commands
 						{
 							// Only do once
 							dataArrayNeedsSurgery = false;
-							GeometryContainer geometryContainer2 = new GeometryContainer();
+							GeometryContainer mergedSatGeometry = new GeometryContainer();
 
 							if (documentImportType != DocumentImportType.BruteForce)
 							{
 								IModel model = DefaultModeler.Modeler.CreateModel();
 								IDictionary<string, GeometryContainer> loadedSatFiles = new Dictionary<string, GeometryContainer>();
-								foreach (TranUtil.DataArray dataArray2 in autoCadSatData)
+								foreach (TranUtil.DataArray satData in autoCadSatData)
 								{
-									string extension2 = Path.GetExtension(dataArray2.TranslatedFile);
-									string satFile = dataArray2.TranslatedFile;
+									string satExtension = Path.GetExtension(satData.TranslatedFile);
+									string satFile = satData.TranslatedFile;
 									if (!string.IsNullOrEmpty(satFile))
 									{
-										GeometryContainer geometryContainer3 = null;
+										GeometryContainer loadedGeometry = null;
 										// Each distinct SAT file is loaded once and cached. Every
 										// placement then gets a transformed copy, so the cached
 										// originals are disposed below once all copies have been
 										// made.
-										if (!loadedSatFiles.TryGetValue(satFile, out geometryContainer3))
+										if (!loadedSatFiles.TryGetValue(satFile, out loadedGeometry))
 										{
-											if (!TranslatorHelper.LoadModelerBodies(null, model, satFile, extension2, null, translatedFile, this.entry, scaleFactor, out geometryContainer3, null))
+											if (!TranslatorHelper.LoadModelerBodies(null, model, satFile, satExtension, null, translatedFile, this.entry, scaleFactor, out loadedGeometry, null))
 											{
 												continue;
 											}
-											loadedSatFiles.Add(satFile, geometryContainer3);
+											loadedSatFiles.Add(satFile, loadedGeometry);
 										}
-										GeometryContainer geometryContainer4 = geometryContainer3.TransformedCopy(dataArray2.Placement);
-										geometryContainer2.Add(geometryContainer4);
-										if (dataArray2.UseOverrideColor)
+										GeometryContainer placedGeometry = loadedGeometry.TransformedCopy(satData.Placement);
+										mergedSatGeometry.Add(placedGeometry);
+										if (satData.UseOverrideColor)
 										{
-											foreach (ISolidBody solidBody in geometryContainer4.Bodies)
+											foreach (ISolidBody solidBody in placedGeometry.Bodies)
 											{
 												// Dictionary.Add throws if the same body appears
 												// twice. Each transformed copy is expected to hold
 												// new body instances.
-												autoCADBodyColors.Add(solidBody, dataArray2.OverrideColor);
+												autoCADBodyColors.Add(solidBody, satData.OverrideColor);
 											}
 										}
-										if (dataArray2.Layer != null)
+										if (satData.Layer != null)
 										{
-											foreach (ISolidBody solidBody2 in geometryContainer4.Bodies)
+											foreach (ISolidBody solidBody in placedGeometry.Bodies)
 											{
-												autoCADBodyLayers.Add(solidBody2, dataArray2.Layer);
+												autoCADBodyLayers.Add(solidBody, satData.Layer);
 											}
 										}
 									}
 								}
-								using (IEnumerator<GeometryContainer> enumerator4 = loadedSatFiles.Values.GetEnumerator())
+								using (IEnumerator<GeometryContainer> cacheEnumerator = loadedSatFiles.Values.GetEnumerator())
 								{
-									while (enumerator4.MoveNext())
+									while (cacheEnumerator.MoveNext())
 									{
-										GeometryContainer geometryContainer5 = enumerator4.Current;
-										using (IEnumerator<ISolidBody> enumerator6 = geometryContainer5.AllBodies.GetEnumerator())
+										GeometryContainer cachedGeometry = cacheEnumerator.Current;
+										using (IEnumerator<ISolidBody> bodyEnumerator = cachedGeometry.AllBodies.GetEnumerator())
 										{
-											while (enumerator6.MoveNext())
+											while (bodyEnumerator.MoveNext())
 											{
-												ISolidBody solidBody3 = enumerator6.Current;
-												solidBody3.Dispose();
+												ISolidBody body = bodyEnumerator.Current;
+												body.Dispose();
 											}
 										}
-										geometryContainer5.Clear();
+										cachedGeometry.Clear();
 									}
 								}
-								if (!geometryContainer2.IsEmpty())
+								if (!mergedSatGeometry.IsEmpty())
 								{
 									// The merged SAT bodies go into the first entry's container,
 									// which makes LoadPartBodies skip reading a file for it. Clear
 									// empties only this temporary holder.
-									data[0].PartGeometryContainer.Add(geometryContainer2);
+									data[0].PartGeometryContainer.Add(mergedSatGeometry);
 									data[0].TranslatedFile = translatedFile;
-									geometryContainer2.Clear();
-									geometryContainer2 = null;
+									mergedSatGeometry.Clear();
+									mergedSatGeometry = null;
 								}
 							}
 							else
@@ -293,20 +293,20 @@ namespace OblaLio.Commands
 								loadedAsLightweight = true;
 								using (new Transaction())
 								{
-									IModel model2 = DefaultModeler.Modeler.CreateModel();
-									foreach (TranUtil.DataArray dataArray3 in autoCadSatData)
+									IModel lightweightModel = DefaultModeler.Modeler.CreateModel();
+									foreach (TranUtil.DataArray satData in autoCadSatData)
 									{
-										string extension3 = Path.GetExtension(dataArray3.TranslatedFile);
-										string lightweightSatFile = dataArray3.TranslatedFile;
-										if (TranslatorHelper.LoadModelerBodies(null, model2, lightweightSatFile, extension3, null, translatedFile, this.entry, scaleFactor, out geometryContainer, null))
+										string satExtension = Path.GetExtension(satData.TranslatedFile);
+										string lightweightSatFile = satData.TranslatedFile;
+										if (TranslatorHelper.LoadModelerBodies(null, lightweightModel, lightweightSatFile, satExtension, null, translatedFile, this.entry, scaleFactor, out geometryContainer, null))
 										{
-											geometryContainer2.Add(geometryContainer);
+											mergedSatGeometry.Add(geometryContainer);
 										}
 									}
-									if (!geometryContainer2.IsEmpty())
+									if (!mergedSatGeometry.IsEmpty())
 									{
-										ImportLightWeightHelper.LoadModelerBodiesAsLightWeight(null, this.importedPart, data[0], geometryContainer2);
-										geometryContainer2.Clear();
+										ImportLightWeightHelper.LoadModelerBodiesAsLightWeight(null, this.importedPart, data[0], mergedSatGeometry);
+										mergedSatGeometry.Clear();
 									}
 								}
 							}
@@ -461,9 +461,9 @@ namespace OblaLio.Commands
 						loadSeconds
 					}));
 					
-					foreach (ISolidBody item2 in geometryContainer.Bodies)
+					foreach (ISolidBody body in geometryContainer.Bodies)
 					{
-						data[i].PartGeometryContainer.Bodies.Add(item2);
+						data[i].PartGeometryContainer.Bodies.Add(body);
 					}
 					CollectionHelper.AddUnique<KeyValuePair<ISolidBody, LatticeDensityData>>(data[i].PartGeometryContainer.LatticeDensityMap, geometryContainer.LatticeDensityMap);
 				}
@@ -504,12 +504,12 @@ namespace OblaLio.Commands
 				CreateNamedSelections(part, solidToNominal, geometryContainer.NamedSelectionAttributeData);
 				CreateWelds(part, solidToNominal, geometryContainer.WeldData);
 			}
-			using (IEnumerator<UdaData> enumerator4 = geometryContainer.UserDefinedAttributeData.GetEnumerator())
+			using (IEnumerator<UdaData> udaEnumerator = geometryContainer.UserDefinedAttributeData.GetEnumerator())
 			{
-				while (enumerator4.MoveNext())
+				while (udaEnumerator.MoveNext())
 				{
-					UdaData data2 = enumerator4.Current;
-					CreateCustomUserAttribute(part, data2);
+					UdaData udaData = udaEnumerator.Current;
+					CreateCustomUserAttribute(part, udaData);
 				}
 			}
 			if (documentImportType == DocumentImportType.FullWithPmi || documentImportType == DocumentImportType.LightOnly)
@@ -696,10 +696,10 @@ namespace OblaLio.Commands
                 if (componentData.Count == 1)
                 {
                     data[k].TranslatedFile = componentData[0].TranslatedFile;
-                    string file2 = componentData[0].BodyFile + ".info";
+                    string infoFile = componentData[0].BodyFile + ".info";
                     if (!IncubatorOptions.PreserveTemporaryTranslatorFiles)
                     {
-                        TranslatorHelper.DeleteFile(file2);
+                        TranslatorHelper.DeleteFile(infoFile);
                     }
                 }
             }
