@@ -77,10 +77,10 @@ namespace OblaLio.UserInterface
 								}
 								var pointOnEdge = false;
 								var adjacentFace = ConnectivityHelper.GetAdjacentFace(nominalEdge, 0);
-								var adjacentFace2 = ConnectivityHelper.GetAdjacentFace(nominalEdge, 1);
+								var otherAdjacentFace = ConnectivityHelper.GetAdjacentFace(nominalEdge, 1);
 								// The same face on both sides of the edge (for example a seam or a
 								// laminar edge) counts as an extrudable edge.
-								var sameFaceBothSides = adjacentFace == adjacentFace2;
+								var sameFaceBothSides = adjacentFace == otherAdjacentFace;
 								if (sameFaceBothSides)
 								{
 									result2 = true;
@@ -132,18 +132,18 @@ namespace OblaLio.UserInterface
 								}
 								Point3D midPoint = modelerEdge.MidPoint;
 								IFace modelerFace = adjacentFace.ModelerFace;
-								IFace modelerFace2 = adjacentFace2.ModelerFace;
+								IFace otherModelerFace = otherAdjacentFace.ModelerFace;
 								// The normals are compared at the edge midpoint, so curved faces
 								// are judged only there.
 								Direction direction = FaceGeometry.Normal(modelerFace, midPoint);
-								Direction direction2 = FaceGeometry.Normal(modelerFace2, midPoint);
-								var normalsParallel = direction.IsParallelTo(direction2);
+								Direction otherNormal = FaceGeometry.Normal(otherModelerFace, midPoint);
+								var normalsParallel = direction.IsParallelTo(otherNormal);
 								if (normalsParallel)
 								{
 									// Parallel but opposite normals mean the faces fold back on
 									// each other, which is not extrudable; only same-direction
 									// normals (a flat, tangent pair) return true.
-									var normalsOpposite = Vector.Dot(direction, direction2) < 0.0;
+									var normalsOpposite = Vector.Dot(direction, otherNormal) < 0.0;
 									if (normalsOpposite)
 									{
 										result2 = false;
@@ -197,18 +197,18 @@ namespace OblaLio.UserInterface
 							return true;
 						}
 					}
-					foreach (INominalFace current in selectedOrPreselectedFaces)
+					foreach (INominalFace face in selectedOrPreselectedFaces)
 					{
 						IPatternMember patternMember;
 						int memberIndex;
 						// Faces belonging to a pattern member or to a composite relationship are
 						// always offset so that the related faces follow.
-						var isPatternMember = Pattern.TryGetMember(current.GetParent<IPart>(), current, out patternMember, out memberIndex);
+						var isPatternMember = Pattern.TryGetMember(face.GetParent<IPart>(), face, out patternMember, out memberIndex);
 						if (isPatternMember)
 						{
 							return true;
 						}
-						var relation = CompositeRelationshipHelper.FindFaceRelationship(current);
+						var relation = CompositeRelationshipHelper.FindFaceRelationship(face);
 						var hasRelation = relation != null;
 						if (hasRelation)
 						{
@@ -230,10 +230,10 @@ namespace OblaLio.UserInterface
 					{
 						return false;
 					}
-					Direction direction2;
+					Direction commonNormal;
 					// When all faces share one normal the pull is a plain translation rather than
 					// an offset; an empty face set also reaches this check.
-					var hasCommonNormal = CollectionHelper.TryGetCommonValue<INominalFace, Direction>(selectedOrPreselectedFaces, (INominalFace nomFace) => FaceGeometry.Normal(((IDesignFace)nomFace).ModelerFace), out direction2);
+					var hasCommonNormal = CollectionHelper.TryGetCommonValue<INominalFace, Direction>(selectedOrPreselectedFaces, (INominalFace nomFace) => FaceGeometry.Normal(((IDesignFace)nomFace).ModelerFace), out commonNormal);
 					var allShareNormal = hasCommonNormal;
 					if (allShareNormal)
 					{
@@ -262,14 +262,14 @@ namespace OblaLio.UserInterface
 					var enumerator = nomFaces.GetEnumerator();
 					while (enumerator.MoveNext())
 					{
-						INominalFace current = enumerator.Current;
-						IFace modelerFace = current.ModelerFace;
+						INominalFace face = enumerator.Current;
+						IFace modelerFace = face.ModelerFace;
 						var notPlanar = modelerFace.SurfaceType != SurfaceType.Plane;
 						if (notPlanar)
 						{
 							return false;
 						}
-						var body = current.Parent.Form.Body;
+						var body = face.Parent.Form.Body;
 						var isClosed = body.IsClosedBody;
 						if (isClosed)
 						{
@@ -305,12 +305,12 @@ namespace OblaLio.UserInterface
 								var enumerator = SelectionCache.SelectedOrPreselectedFaces.GetEnumerator();
 								while (enumerator.MoveNext())
 								{
-									INominalFace current = enumerator.Current;
-									offsetRelation = FaceRelationshipHelper.FindRelationship<IOffsetRelationship>(current, null);
+									INominalFace face = enumerator.Current;
+									offsetRelation = FaceRelationshipHelper.FindRelationship<IOffsetRelationship>(face, null);
 									var hasRelation = offsetRelation != null;
 									if (hasRelation)
 									{
-										master = current;
+										master = face;
 										break;
 									}
 								}
@@ -323,10 +323,10 @@ namespace OblaLio.UserInterface
 							var onSolidPart = parent != null && parent.Type == PartType.Solid;
 							if (onSolidPart)
 							{
-								var enumerator2 = SelectionCache.SelectedOrPreselectedFaces.GetEnumerator();
-								while (enumerator2.MoveNext())
+								var faceEnumerator = SelectionCache.SelectedOrPreselectedFaces.GetEnumerator();
+								while (faceEnumerator.MoveNext())
 								{
-									INominalFace current2 = enumerator2.Current;
+									INominalFace face = faceEnumerator.Current;
 									ISheetMetalBehavior behavior = SheetMetalBehavior.GetBehavior(parent);
 									// On sheet metal the offset must equal the sheet thickness
 									// within LengthAccuracy; for example, a thickness of 2 with an
@@ -400,8 +400,8 @@ namespace OblaLio.UserInterface
 					{
 						while (enumerator.MoveNext())
 						{
-							INominalFace current = enumerator.Current;
-							var coincidentNeighbour = !selectedNomFaces.Contains(current) && GeometryComparisonHelper.CoincidentForms(nomFace.ModelerFace, current.ModelerFace);
+							INominalFace neighbour = enumerator.Current;
+							var coincidentNeighbour = !selectedNomFaces.Contains(neighbour) && GeometryComparisonHelper.CoincidentForms(nomFace.ModelerFace, neighbour.ModelerFace);
 							if (coincidentNeighbour)
 							{
 								return false;
