@@ -55,25 +55,21 @@ namespace OblaLio.UserInterface
 								// An explicit edge pull mode decides at once, before any geometry
 								// test below is run.
 								var edgePullMode = pullMode == PullMode.ExtrudeEdge || pullMode == PullMode.CopyEdge || pullMode == PullMode.PivotEdge;
-								bool result2;
 								if (edgePullMode)
 								{
-									result2 = true;
-									return result2;
+									return true;
 								}
 								var sweepOrUnusualFillet = IsSweep || tool.Options.UnusualPullFillet;
 								if (sweepOrUnusualFillet)
 								{
-									result2 = false;
-									return result2;
+									return false;
 								}
 								// A possible 2D vertex fillet takes precedence over extruding the
 								// edge.
 								var vertexFillet2D = tool.PossibleVertexFillet2D();
 								if (vertexFillet2D)
 								{
-									result2 = false;
-									return result2;
+									return false;
 								}
 								var pointOnEdge = false;
 								var adjacentFace = ConnectivityHelper.GetAdjacentFace(nominalEdge, 0);
@@ -83,8 +79,7 @@ namespace OblaLio.UserInterface
 								var sameFaceBothSides = adjacentFace == otherAdjacentFace;
 								if (sameFaceBothSides)
 								{
-									result2 = true;
-									return result2;
+									return true;
 								}
 								// Scanning stops at the first secondary object that yields no
 								// point, so later edge points are not considered.
@@ -119,16 +114,14 @@ namespace OblaLio.UserInterface
 								var hasPointOnEdge = pointOnEdge;
 								if (hasPointOnEdge)
 								{
-									result2 = true;
-									return result2;
+									return true;
 								}
 								// Smooth cross-section edges of a 3D fillet are left to the fillet
 								// behaviour instead.
 								var smoothCrossSectionEdge = EdgeHelper.EdgeIsSmooth(modelerEdge) && Fillet3DHelper.IsCrossSectionEdge(nominalEdge);
 								if (smoothCrossSectionEdge)
 								{
-									result2 = false;
-									return result2;
+									return false;
 								}
 								Point3D midPoint = modelerEdge.MidPoint;
 								IFace modelerFace = adjacentFace.ModelerFace;
@@ -146,12 +139,10 @@ namespace OblaLio.UserInterface
 									var normalsOpposite = Vector.Dot(direction, otherNormal) < 0.0;
 									if (normalsOpposite)
 									{
-										result2 = false;
-										return result2;
+										return false;
 									}
 								}
-								result2 = normalsParallel;
-								return result2;
+								return normalsParallel;
 							}
 						}
 						return false;
@@ -425,20 +416,16 @@ namespace OblaLio.UserInterface
 					{
 						var action = this.tool.Action;
 						var isRevolve = action == PullAction.Revolve;
-						string result2;
 						if (isRevolve)
 						{
-							result2 = HintResources.PullRotateUpToBody;
-							return result2;
+							return HintResources.PullRotateUpToBody;
 						}
 						var isSweep = action == PullAction.Sweep;
 						if (isSweep)
 						{
-							result2 = HintResources.PullSweepUpTo;
-							return result2;
+							return HintResources.PullSweepUpTo;
 						}
-						result2 = HintResources.PullUpToBody;
-						return result2;
+						return HintResources.PullUpToBody;
 					}
 					var scaleGuide = this.tool != null && this.tool.IsScaleToolGuideChecked;
 					if (scaleGuide)
@@ -446,20 +433,16 @@ namespace OblaLio.UserInterface
 						return HintResources.PullScalePickAnchor;
 					}
 					var pickTargetOverBody = this.SelectionCache.SecondarySelectedPoints.Count == 1 && this.SelectionCache.SelectedBodies.Count < 1 && this.SelectionCache.PreselectionContext.Preselection != null && this.SelectionCache.PreselectionContext.Preselection is INominalBody;
-					string result4;
 					if (pickTargetOverBody)
 					{
-						result4 = HintResources.PullScalePickTarget;
-						return result4;
+						return HintResources.PullScalePickTarget;
 					}
 					var pickTarget = this.SelectionCache.SecondarySelectedPoints.Count == 1 && this.SelectionCache.SelectedBodies.Count < 1;
 					if (pickTarget)
 					{
-						result4 = HintResources.PullScalePickTarget;
-						return result4;
+						return HintResources.PullScalePickTarget;
 					}
-					result4 = HintResources.PullSelect;
-					return result4;
+					return HintResources.PullSelect;
 				}
 			}
 		}
@@ -493,25 +476,21 @@ namespace OblaLio.UserInterface
 				{
 					IInteractionContext preferredContext = this.GetPreferredContext(window);
 					var hasPreferred = preferredContext != null;
-					bool result;
 					if (hasPreferred)
 					{
 						contextObj = preferredContext.ConvertToContext(windowObj);
 						context = preferredContext;
 						var converted = contextObj != null;
-						result = converted;
-						return result;
+						return converted;
 					}
 					// Without a window there is nothing to convert against, so both outputs are
 					// set to their failed values.
 					var noWindow = this.tool.Window == null;
 					if (noWindow)
 					{
-						result = TryGetHelper.Failed<IEvaluation, IInteractionContext>(out contextObj, out context);
-						return result;
+						return TryGetHelper.Failed<IEvaluation, IInteractionContext>(out contextObj, out context);
 					}
-					result = this.tool.SelectionCache.TryConvertToPreferredContext(tool.Window, windowObj, out contextObj, out context);
-					return result;
+					return this.tool.SelectionCache.TryConvertToPreferredContext(tool.Window, windowObj, out contextObj, out context);
 				}
 			}
 		}
