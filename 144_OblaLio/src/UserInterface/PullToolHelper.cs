@@ -59,8 +59,8 @@ namespace OblaLio.UserInterface
         /// </summary>
         public static void DrawDraftArrow(IGraphics view, double pixelSize, Matrix transformation, ICircle circle, Color color, double interval, bool isLocked)
         {
-            ICircle circle2 = new Geometry.Circle(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirY, circle.Radius);
-            view.DrawRoundelPart(circle2, 0.0, interval, color);
+            ICircle transformedCircle = new Geometry.Circle(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirY, circle.Radius);
+            view.DrawRoundelPart(transformedCircle, 0.0, interval, color);
             DrawArcArrow(view, pixelSize, transformation, circle, circle.Radius * 0.075 * 1.5, color, interval, CursorHintFlags.RotateHandle, isLocked);
         }
 
@@ -152,37 +152,37 @@ namespace OblaLio.UserInterface
             {
                 color = GetLockedHandleColor();
             }
-            // The frame is built from end to start. direction2 is an arbitrary perpendicular, so
+            // The frame is built from end to start. sideDirection is an arbitrary perpendicular, so
             // the side on which the squiggle bends is not fixed by the caller.
             Direction direction = (start - end).Direction;
-            Direction direction2 = direction.ArbitraryPerpendicular;
-            Direction direction3 = Vector.Cross(direction, direction2).Direction;
-            Point3D point3D = end;
-            Point3D point3D2 = end + radius * 7.0 * direction;
-            Point3D point3D3 = point3D2 + radius * 2.0 * direction;
+            Direction sideDirection = direction.ArbitraryPerpendicular;
+            Direction normalDirection = Vector.Cross(direction, sideDirection).Direction;
+            Point3D tip = end;
+            Point3D headBase = end + radius * 7.0 * direction;
+            Point3D shaftEnd = headBase + radius * 2.0 * direction;
             
             // The angle is about 78.3 degrees, despite what the name says. Both torus arcs sweep
             // this angle.
             double rad8degree = 1.3659098493868667;
-            // num is the bend radius of the two arcs. It is chosen so that two arcs, each
+            // arcRadius is the bend radius of the two arcs. It is chosen so that two arcs, each
             // subtending the angle, span the remaining distance from the straight section to the
             // start point. If start coincides with that point, num is zero.
-            double arcRadius = (point3D3 - start).Magnitude / Math.Sin(rad8degree) / 2.0;
+            double arcRadius = (shaftEnd - start).Magnitude / Math.Sin(rad8degree) / 2.0;
             // The straight section and the cone are shifted sideways by the lateral rise of the
             // two arcs, so that the S-curve meets them with matching tangents.
-            Vector vector = direction2 * (2.0 * arcRadius * (1.0 - Math.Cos(rad8degree)));
-            point3D -= vector;
-            point3D2 -= vector;
-            point3D3 -= vector;
-            Point3D point3D4 = point3D3 + direction2 * arcRadius;
-            Point3D point3D5 = point3D4 - 2.0 * arcRadius * Math.Cos(rad8degree) * direction2 + 2.0 * arcRadius * Math.Sin(rad8degree) * direction;
+            Vector vector = sideDirection * (2.0 * arcRadius * (1.0 - Math.Cos(rad8degree)));
+            tip -= vector;
+            headBase -= vector;
+            shaftEnd -= vector;
+            Point3D firstArcCenter = shaftEnd + sideDirection * arcRadius;
+            Point3D secondArcCenter = firstArcCenter - 2.0 * arcRadius * Math.Cos(rad8degree) * sideDirection + 2.0 * arcRadius * Math.Sin(rad8degree) * direction;
             // The head cone is 7 radii long and the straight shaft is another 2 radii. The small
             // back cone closes off the rear of the head.
-            view.DrawCone(point3D2, point3D, radius * 1.75, radius * 0.2, color);
-            view.DrawCone(point3D2, point3D2 - (point3D - point3D2) / 3.0, radius * 1.75, 0.0, color);
-            view.DrawCylinder(point3D2, point3D3, radius, color);
-            view.DrawTorus(point3D4, direction2, direction3, arcRadius, radius, Math.PI, rad8degree, color);
-            view.DrawTorus(point3D5, direction2, direction3, arcRadius, radius, 0.0, rad8degree, color);
+            view.DrawCone(headBase, tip, radius * 1.75, radius * 0.2, color);
+            view.DrawCone(headBase, headBase - (tip - headBase) / 3.0, radius * 1.75, 0.0, color);
+            view.DrawCylinder(headBase, shaftEnd, radius, color);
+            view.DrawTorus(firstArcCenter, sideDirection, normalDirection, arcRadius, radius, Math.PI, rad8degree, color);
+            view.DrawTorus(secondArcCenter, sideDirection, normalDirection, arcRadius, radius, 0.0, rad8degree, color);
             view.DrawSphere(start, radius, color);
         }
 
@@ -464,11 +464,11 @@ namespace OblaLio.UserInterface
             }
             if (selectionCache.HasSelectedOrPreselectedEdges && selectionCache.Selection.Count == 1)
             {
-                INominalEdge firstMember2 = CollectionHelper.GetFirstMember(selectionCache.SelectedOrPreselectedEdges);
-                if (firstMember2 != null && !firstMember2.IsDeleted)
+                INominalEdge firstEdge = CollectionHelper.GetFirstMember(selectionCache.SelectedOrPreselectedEdges);
+                if (firstEdge != null && !firstEdge.IsDeleted)
                 {
                     IList<INominalFace> filletFaces;
-                    Fillet3DHelper.IsCrossSectionEdge(firstMember2, out filletFaces, out radius);
+                    Fillet3DHelper.IsCrossSectionEdge(firstEdge, out filletFaces, out radius);
                 }
             }
             return radius;
