@@ -129,8 +129,8 @@ namespace OblaLio.UserInterface
 
             // Without a sketching plane, a hint point takes priority over the face midpoint, so
             // the plane passes through where the user picked.
-            Point3D point1 = sketchingPlane == null && hintPoint.HasValue && !LegacyBehavior.IsLegacy(1.342) ? hintPoint.Value : FaceGeometry.MidPoint(face);
-            return new Plane(hasAxis.Axis.ProjectPoint(point1).Point, ((IHasDirection)hasAxis).Direction);
+            Point3D planePoint = sketchingPlane == null && hintPoint.HasValue && !LegacyBehavior.IsLegacy(1.342) ? hintPoint.Value : FaceGeometry.MidPoint(face);
+            return new Plane(hasAxis.Axis.ProjectPoint(planePoint).Point, ((IHasDirection)hasAxis).Direction);
         }
 
         protected bool ShowDimension
@@ -301,27 +301,27 @@ namespace OblaLio.UserInterface
 
         private bool SetupTrack3D(ILine cursorRay, SelectionHit hit)
         {
-            Point3D point3D1;
+            Point3D pickPoint;
             if (!LegacyBehavior.IsLegacy(1.342) && hintPoint.HasValue)
             {
-                point3D1 = hintPoint.Value;
+                pickPoint = hintPoint.Value;
             }
             else if (sphere != null)
             {
                 if (!NominalHelper.HitTest(
-                    nomFace, cursorRay, 0.0, out point3D1))
+                    nomFace, cursorRay, 0.0, out pickPoint))
                 {
-                    point3D1 = Origin;
+                    pickPoint = Origin;
                 }
             }
             else if (!((IPlane)Surface)
-                     .TryGetPointInPlane(cursorRay, out point3D1))
+                     .TryGetPointInPlane(cursorRay, out pickPoint))
             {
-                point3D1 = Origin;
+                pickPoint = Origin;
             }
 
             Modeler.IFace face = ((IDesignFace)nomFace).ModelerFace;
-            Point3D point2 = Origin;
+            Point3D handlePoint = Origin;
             if (cone != null)
             {
                 if (!face.IsDeleted)
@@ -329,7 +329,7 @@ namespace OblaLio.UserInterface
                     // For a cone the pick point is projected along the line from the plane origin
                     // toward it, and the first face crossing becomes the handle point.
                     Vector vectorToApex =
-                        plane.Origin - point3D1;
+                        plane.Origin - pickPoint;
                     if (!vectorToApex.Direction
                             .IsZero)
                     {
@@ -352,7 +352,7 @@ namespace OblaLio.UserInterface
                                 linNormal);
                         if (surfaceCurveIntPoints.Count > 0)
                         {
-                            point2 = surfaceCurveIntPoints.GetFirstMember().Point;
+                            handlePoint = surfaceCurveIntPoints.GetFirstMember().Point;
                         }
                     }
                 }
@@ -360,16 +360,16 @@ namespace OblaLio.UserInterface
             else
             {
                 ISurfaceEvaluation surfaceEvaluation = ((IHasSurface)surface)
-                    .ProjectPoint(point3D1);
-                point2 = surfaceEvaluation.Point;
+                    .ProjectPoint(pickPoint);
+                handlePoint = surfaceEvaluation.Point;
                 if (torus != null)
                 {
-                    Point3D point3D2 = LegacyBehavior.IsLegacy(1.342) || !hintPoint.HasValue ? FaceGeometry.MidPoint(((IDesignFace)Face).ModelerFace) :
+                    Point3D uSourcePoint = LegacyBehavior.IsLegacy(1.342) || !hintPoint.HasValue ? FaceGeometry.MidPoint(((IDesignFace)Face).ModelerFace) :
                         hintPoint.Value;
                     // For a torus the U parameter comes from the hint point or face midpoint and V
                     // from the pick, keeping the handle on the picked tube section.
-                    point2 = torus.Evaluate(new ParamUV(
-                        ((IHasSurface)torus).ProjectPoint(point3D2)
+                    handlePoint = torus.Evaluate(new ParamUV(
+                        ((IHasSurface)torus).ProjectPoint(uSourcePoint)
                         .Param.U, surfaceEvaluation.Param.V)).Point;
                 }
             }
@@ -380,9 +380,9 @@ namespace OblaLio.UserInterface
                 Location = hit.RefinedPoint;
             }
             else if (!face.IsDeleted
-                     && ((ISpatial)face).ContainsPoint(point2))
+                     && ((ISpatial)face).ContainsPoint(handlePoint))
             {
-                Location = point2;
+                Location = handlePoint;
             }
             else if (Location == Point3D.Origin)
             {
@@ -408,30 +408,30 @@ namespace OblaLio.UserInterface
                     double dotLimit = 0.59999999999999998;
                     int gridSteps = 4;
                     double gridStep = 1.0 / gridSteps;
-                    for (int index1 = 0; index1 <= gridSteps; ++index1)
+                    for (int uIndex = 0; uIndex <= gridSteps; ++uIndex)
                     {
                         if (bestDot < dotLimit)
                         {
                             break;
                         }
 
-                        double u = index1 == gridSteps ? 1.0 : index1 * gridStep;
-                        for (int index2 = 0; index2 <= gridSteps; ++index2)
+                        double u = uIndex == gridSteps ? 1.0 : uIndex * gridStep;
+                        for (int vIndex = 0; vIndex <= gridSteps; ++vIndex)
                         {
-                            double v = index2 == gridSteps ? 1.0 : index2 * gridStep;
-                            Point3D point3D3 =
+                            double v = vIndex == gridSteps ? 1.0 : vIndex * gridStep;
+                            Point3D gridPoint =
                                 FaceGeometry.Point(face, u, v);
-                            Direction direction1 =
-                                FaceGeometry.Normal(face, point3D3);
+                            Direction gridNormal =
+                                FaceGeometry.Normal(face, gridPoint);
                             double dot =
                                 System.Math.Abs(
-                                    Vector.Dot(direction1,
+                                    Vector.Dot(gridNormal,
                                         screenDirZ));
                             if (bestDot > dot)
                             {
                                 bestDot = dot;
-                                Location = point3D3;
-                                direction = direction1;
+                                Location = gridPoint;
+                                direction = gridNormal;
                             }
 
                             if (bestDot < dotLimit)
