@@ -70,16 +70,16 @@ namespace OblaLio.UserInterface
         return;
       ICursorRay cursorRay = this.Window.ActiveView.CursorRay;
       SelectionHitList hitlist = e.Hitlist;
-      for (int index1 = 0; index1 < ((List<SelectionHit>) hitlist).Count; ++index1)
+      for (int hitIndex = 0; hitIndex < ((List<SelectionHit>) hitlist).Count; ++hitIndex)
       {
-        if (((List<SelectionHit>) hitlist)[index1].Target is ISketchCurve target)
+        if (((List<SelectionHit>) hitlist)[hitIndex].Target is ISketchCurve target)
         {
           foreach (ISubSketchCurve child in target.GetChildren<ISubSketchCurve>())
           {
             Point3D closestPoint;
             if (CursorRay.IsSelectPolyline(cursorRay, (IList<Point3D>) child.TrimmedCurve.GetPolyline(PolylineAccuracy.Low), out closestPoint))
             {
-              ((List<SelectionHit>) hitlist)[index1] = new SelectionHit((object) child, closestPoint, cursorRay.Ray.ProjectPoint(closestPoint).Param);
+              ((List<SelectionHit>) hitlist)[hitIndex] = new SelectionHit((object) child, closestPoint, cursorRay.Ray.ProjectPoint(closestPoint).Param);
               // Only the first matching child replaces the hit; later children are not tested.
               break;
             }
@@ -160,19 +160,19 @@ namespace OblaLio.UserInterface
       }, cursorLine, leaderPlane, lineWeight, hitDistance, screenDirZ, out location, out param, out firstIndex, out secondIndex))
         return false;
       index = secondIndex;
-      Point3D point3D1 = leaderPlane.ProjectPoint(polyline[firstIndex]).Point;
-      Point3D point3D2 = leaderPlane.ProjectPoint(polyline[secondIndex]).Point;
-      Direction direction = (point3D2 - point3D1).Direction;
+      Point3D segmentStart = leaderPlane.ProjectPoint(polyline[firstIndex]).Point;
+      Point3D segmentEnd = leaderPlane.ProjectPoint(polyline[secondIndex]).Point;
+      Direction direction = (segmentEnd - segmentStart).Direction;
       // Coincident end points give no usable direction once projected onto the leader plane.
       if (direction.IsZero)
         return false;
-      double distance = (point3D1 - point3D2).Magnitude;
+      double distance = (segmentStart - segmentEnd).Magnitude;
       if (splitSegment)
       {
-        Point3D point3D3 = point3D1 + direction * (distance / 3.0);
-        Point3D point3D4 = point3D1 + direction * (2.0 * distance / 3.0);
-        Point3D pt = point3D4 + jogDirection * (distance / 20.0);
-        jogLocations = new Point3D[2]{ point3D3, pt };
+        Point3D firstThird = segmentStart + direction * (distance / 3.0);
+        Point3D secondThird = segmentStart + direction * (2.0 * distance / 3.0);
+        Point3D pt = secondThird + jogDirection * (distance / 20.0);
+        jogLocations = new Point3D[2]{ firstThird, pt };
       }
       else
       {
@@ -205,20 +205,20 @@ namespace OblaLio.UserInterface
       }, cursorLine, leaderPlane, lineWeight, hitDistance, screenDirZ, out location, out param, out firstIndex, out secondIndex))
         return false;
       index = secondIndex;
-      Point3D point3D1 = leaderPlane.ProjectPoint(polyline[firstIndex]).Point;
-      Point3D point3D2 = leaderPlane.ProjectPoint(polyline[secondIndex]).Point;
-      Direction direction1 = (point3D2 - point3D1).Direction;
-      if (direction1.IsZero)
+      Point3D segmentStart = leaderPlane.ProjectPoint(polyline[firstIndex]).Point;
+      Point3D segmentEnd = leaderPlane.ProjectPoint(polyline[secondIndex]).Point;
+      Direction segmentDirection = (segmentEnd - segmentStart).Direction;
+      if (segmentDirection.IsZero)
         return false;
       // The offset runs in the plane, perpendicular to the segment; the cross product is zero if
       // the segment lies along the plane normal.
-      Direction direction2 = Vector.Cross(leaderPlane.DirZ, direction1).Direction;
-      if (direction2.IsZero)
+      Direction offsetDirection = Vector.Cross(leaderPlane.DirZ, segmentDirection).Direction;
+      if (offsetDirection.IsZero)
         return false;
-      double magnitude = (point3D1 - point3D2).Magnitude;
+      double magnitude = (segmentStart - segmentEnd).Magnitude;
       // The hit location is pushed one twentieth of the segment length off the segment; a 40-unit
       // segment gives an offset of 2.
-      location += direction2 * (magnitude / 20.0);
+      location += offsetDirection * (magnitude / 20.0);
       return true;
     }
 
@@ -236,17 +236,17 @@ namespace OblaLio.UserInterface
       if (leader == null || window == null || window.ActiveView == null || window.ActiveView.CursorLine == null)
         return false;
       double hitDistance = window.ActiveView.CalculateHitRadius(window.ActiveView.CursorLine);
-      double val;
+      double weight;
       double? lineWeight;
       double scale;
-      LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, (IHasLayer) leader, window.VisualOverrides, new double?(), false, out val, out lineWeight, out scale);
-      double? nullable1 = new double?(val);
+      LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, (IHasLayer) leader, window.VisualOverrides, new double?(), false, out weight, out lineWeight, out scale);
+      double? hitLineWeight = new double?(weight);
       // A zero effective line weight is passed on as no weight, so the hit test uses its own
       // default.
-      if (Accuracy.LengthIsZero(val))
-        nullable1 = new double?();
+      if (Accuracy.LengthIsZero(weight))
+        hitLineWeight = new double?();
       // Hitting a segment is not enough; LeaderHelper must also allow a jog at that index.
-      return NoteLeaderTool.TryGetPolylineSegmentInformation(window.ActiveView.CursorLine, window.ActiveView.ScreenDirZ, hitDistance, nullable1, LeaderHelper.GetLeaderAnnotationPlane(leader), leader.GetPolyline(), out index, out location) && LeaderHelper.CanAddJog(leader, index);
+      return NoteLeaderTool.TryGetPolylineSegmentInformation(window.ActiveView.CursorLine, window.ActiveView.ScreenDirZ, hitDistance, hitLineWeight, LeaderHelper.GetLeaderAnnotationPlane(leader), leader.GetPolyline(), out index, out location) && LeaderHelper.CanAddJog(leader, index);
     }
 
     public static bool ValidForAddDimJogPoint(
@@ -265,17 +265,17 @@ namespace OblaLio.UserInterface
       if (linearDimensionDisplay == null || !linearDimensionDisplay.IsValid)
         return false;
       double hitDistance = window.ActiveView.CalculateHitRadius(window.ActiveView.CursorLine);
-      double val;
+      double weight;
       double? lineWeight;
       double scale;
-      LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, (IHasLayer) curveHandle.Parent.Parent, window.VisualOverrides, new double?(), false, out val, out lineWeight, out scale);
-      double? nullable1 = new double?(val);
-      if (Accuracy.LengthIsZero(val))
-        nullable1 = new double?();
+      LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, (IHasLayer) curveHandle.Parent.Parent, window.VisualOverrides, new double?(), false, out weight, out lineWeight, out scale);
+      double? hitLineWeight = new double?(weight);
+      if (Accuracy.LengthIsZero(weight))
+        hitLineWeight = new double?();
       Point3D[] polyline;
       if (!curveHandle.TryGetExtensionLineChains(out polyline))
         return false;
-      Direction direction1;
+      Direction jogDirection;
       // The jog direction depends on the extension. The start extension points against the
       // measurement direction. An end extension on a base ordinate dimension uses the opposite of
       // the direction shared by all valid ordinate presentations, or the display's own direction
@@ -283,35 +283,35 @@ namespace OblaLio.UserInterface
       // direction as it is.
       if (curveHandle.IsStartExtension)
       {
-        direction1 = -linearDimensionDisplay.Geometry.MeasurementDirection;
+        jogDirection = -linearDimensionDisplay.Geometry.MeasurementDirection;
       }
       else
       {
         IDimension dimension = parent.Dimension;
         if (dimension != null && dimension is IBaseOrdinateDimension)
         {
-          direction1 = Direction.Zero;
+          jogDirection = Direction.Zero;
           foreach (IDimensionPresentation ordinatePresentation in parent.TryGetOrdinatePresentations())
           {
             if (ordinatePresentation.CalculateGeometry() is ILinearDimensionGeometry linearDimensionGeometry && linearDimensionGeometry.IsValid)
             {
-              if (direction1.IsZero)
-                direction1 = linearDimensionGeometry.MeasurementDirection;
-              else if (!direction1.IsSameAs(linearDimensionGeometry.MeasurementDirection))
+              if (jogDirection.IsZero)
+                jogDirection = linearDimensionGeometry.MeasurementDirection;
+              else if (!jogDirection.IsSameAs(linearDimensionGeometry.MeasurementDirection))
               {
-                direction1 = Direction.Zero;
+                jogDirection = Direction.Zero;
                 break;
               }
             }
           }
-          direction1 = direction1.IsZero ? -linearDimensionDisplay.Geometry.MeasurementDirection : -direction1;
+          jogDirection = jogDirection.IsZero ? -linearDimensionDisplay.Geometry.MeasurementDirection : -jogDirection;
         }
         else
-          direction1 = linearDimensionDisplay.Geometry.MeasurementDirection;
+          jogDirection = linearDimensionDisplay.Geometry.MeasurementDirection;
       }
       // A two-point chain is a single straight extension line, so it is split into two jogs;
       // longer chains get one jog at the hit.
-      return NoteLeaderTool.TryGetDimPolylineSegment(direction1, window.ActiveView.CursorLine, window.ActiveView.ScreenDirZ, hitDistance, nullable1, polyline.Length == 2, curveHandle.Parent.Parent.Plane, polyline, out index, out jogLocations);
+      return NoteLeaderTool.TryGetDimPolylineSegment(jogDirection, window.ActiveView.CursorLine, window.ActiveView.ScreenDirZ, hitDistance, hitLineWeight, polyline.Length == 2, curveHandle.Parent.Parent.Plane, polyline, out index, out jogLocations);
     }
 
     public static void AddLeaderContextMenu(IInteractionWindow window, MenuEventArgs e)
