@@ -427,34 +427,34 @@ namespace OblaLio.UserInterface
       Point3D point2 = midPoint + length / 2.0 * -offsetDirection;
       ILine line1 = new Line(point1, ((IHasDirection)line).Direction);
       ILine line2 = new Line(point2, ((IHasDirection)line).Direction);
-      ITrimmedCurve trimmedCurve2 = TrimHelper.TrimLineWithFlatFace(point1, line1, modelerFace);
-      ITrimmedCurve trimmedCurve3 = TrimHelper.TrimLineWithFlatFace(point2, line2, face);
+      ITrimmedCurve firstExtent = TrimHelper.TrimLineWithFlatFace(point1, line1, modelerFace);
+      ITrimmedCurve secondExtent = TrimHelper.TrimLineWithFlatFace(point2, line2, face);
       if (createObjectType == SmtBendUpHandler.CreateObjectType.Bead)
       {
         if (transformFromMaster.IsIdentity)
         {
-          if (trimmedCurve2 != null)
+          if (firstExtent != null)
           {
-            extentLines.Add(trimmedCurve2);
+            extentLines.Add(firstExtent);
           }
 
-          if (trimmedCurve3 != null)
+          if (secondExtent != null)
           {
-            extentLines.Add(trimmedCurve3);
+            extentLines.Add(secondExtent);
           }
         }
         else
         {
-          if (trimmedCurve2 != null)
+          if (firstExtent != null)
           {
             extentLines.Add(
-              OblaLio.Geometry.TrimmedCurve.Create(trimmedCurve2, transformFromMaster));
+              OblaLio.Geometry.TrimmedCurve.Create(firstExtent, transformFromMaster));
           }
 
-          if (trimmedCurve3 != null)
+          if (secondExtent != null)
           {
             extentLines.Add(
-              OblaLio.Geometry.TrimmedCurve.Create(trimmedCurve3, transformFromMaster));
+              OblaLio.Geometry.TrimmedCurve.Create(secondExtent, transformFromMaster));
           }
         }
       }
@@ -486,16 +486,16 @@ namespace OblaLio.UserInterface
         else
         {
           // If offset lines cannot be computed, the plain trimmed lines are used instead.
-          if (trimmedCurve2 != null)
+          if (firstExtent != null)
           {
             extentLines.Add(
-              OblaLio.Geometry.TrimmedCurve.Create(trimmedCurve2, transformFromMaster));
+              OblaLio.Geometry.TrimmedCurve.Create(firstExtent, transformFromMaster));
           }
 
-          if (trimmedCurve3 != null)
+          if (secondExtent != null)
           {
             extentLines.Add(
-              OblaLio.Geometry.TrimmedCurve.Create(trimmedCurve3, transformFromMaster));
+              OblaLio.Geometry.TrimmedCurve.Create(secondExtent, transformFromMaster));
           }
         }
       }
