@@ -86,20 +86,20 @@ namespace OblaLio.UserInterface
             {
                 return SelectionHit.Empty;
             }
-            Point3D po;
+            Point3D firstCurveHit;
             // Curves are tested before faces, so a curve lying on a face is picked first.
             if ( trimmedCurve1 != null )
             {
-                if ( CursorRay.IsSelectPolyline( cursorRay, trimmedCurve1.GetPolyline( GraphicsSceneContext.TessellationQuality ), out po ) )
+                if ( CursorRay.IsSelectPolyline( cursorRay, trimmedCurve1.GetPolyline( GraphicsSceneContext.TessellationQuality ), out firstCurveHit ) )
                 {
-                    return new SelectionHit( this, po, cursorRay.Ray );
+                    return new SelectionHit( this, firstCurveHit, cursorRay.Ray );
                 }
             }
             if ( trimmedCurve2 != null )
             {
-                if ( CursorRay.IsSelectPolyline( cursorRay, trimmedCurve2.GetPolyline( GraphicsSceneContext.TessellationQuality ), out var po2 ) )
+                if ( CursorRay.IsSelectPolyline( cursorRay, trimmedCurve2.GetPolyline( GraphicsSceneContext.TessellationQuality ), out var secondCurveHit ) )
                 {
-                    return new SelectionHit( this, po2, cursorRay.Ray );
+                    return new SelectionHit( this, secondCurveHit, cursorRay.Ray );
                 }
             }
             if ( faceRendering1 != null )
@@ -116,9 +116,9 @@ namespace OblaLio.UserInterface
                             transform1 * vertices[ facet.Vertex0 ].Position,
                             transform1 * vertices[ facet.Vertex1 ].Position,
                             transform1 * vertices[ facet.Vertex2 ].Position
-                        }, out var po3 ) )
+                        }, out var firstFaceHit ) )
                         {
-                            return new SelectionHit( this, po3, cursorRay.Ray );
+                            return new SelectionHit( this, firstFaceHit, cursorRay.Ray );
                         }
                     }
                 }
@@ -135,9 +135,9 @@ namespace OblaLio.UserInterface
                             transform2 * vertices[ facet.Vertex0 ].Position,
                             transform2 * vertices[ facet.Vertex1 ].Position,
                             transform2 * vertices[ facet.Vertex2 ].Position
-                        }, out var po4 ) )
+                        }, out var secondFaceHit ) )
                         {
-                            return new SelectionHit( this, po4, cursorRay.Ray );
+                            return new SelectionHit( this, secondFaceHit, cursorRay.Ray );
                         }
                     }
                 }
