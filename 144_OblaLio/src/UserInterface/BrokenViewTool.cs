@@ -425,8 +425,8 @@ namespace OblaLio.UserInterface
             }
             else
             {
-              ITrimmedCurve trimmedCurve1 = TrimmedCurve.Create((ICurve) splineCurve);
-              if ((trimmedCurve1 == null))
+              ITrimmedCurve splineTrimmedCurve = TrimmedCurve.Create((ICurve) splineCurve);
+              if ((splineTrimmedCurve == null))
               {
                 isValidCut = false;
               }
@@ -434,7 +434,7 @@ namespace OblaLio.UserInterface
               {
                 // Later steps assume a curve lying in the sheet's XY plane, so the sketch is
                 // flattened first.
-                trimmedCurve = ProjectionHelper.ProjectTrimmedCurve(trimmedCurve1, Plane.PlaneXY);
+                trimmedCurve = ProjectionHelper.ProjectTrimmedCurve(splineTrimmedCurve, Plane.PlaneXY);
                 if ((trimmedCurve == null))
                 {
                   isValidCut = false;
@@ -895,12 +895,12 @@ namespace OblaLio.UserInterface
           return false;
         if (!CrossSectionViewToolInitialState.TryGetThroughRefDerivedPlanarGeometry(approximatePoint.Value, target, view, out alignmentDerivation))
           return false;
-        ILine alignmentDirection1;
+        ILine alignmentLine;
         bool flipCutDirection;
         Point3D attachPoint;
-        if (!BrokenViewCutOrientation.TryGetAlignmentDirection(view.Context, (IDerivedGeometry) alignmentDerivation, new CutOrientation?(), view.TransformToSheet, out alignmentDirection1, out flipCutDirection, out attachPoint))
+        if (!BrokenViewCutOrientation.TryGetAlignmentDirection(view.Context, (IDerivedGeometry) alignmentDerivation, new CutOrientation?(), view.TransformToSheet, out alignmentLine, out flipCutDirection, out attachPoint))
           return false;
-        alignmentDirection = alignmentDirection1.Direction;
+        alignmentDirection = alignmentLine.Direction;
         // A zero direction would give a degenerate cut frame, so it counts as failure even when
         // the geometry was found.
         return !alignmentDirection.IsZero;
@@ -909,9 +909,9 @@ namespace OblaLio.UserInterface
       private void ProcessClick(ILine cursorRay)
       {
         IDerivedGeometry derivedGeometry;
-        IDrawingView view1;
+        IDrawingView cursorView;
         Point3D paperSpacePt;
-        if (!this.TryGetCurrentAttachmentInformation(out derivedGeometry, out view1, out paperSpacePt))
+        if (!this.TryGetCurrentAttachmentInformation(out derivedGeometry, out cursorView, out paperSpacePt))
           return;
         // The first click stores the view, location and sheet point. The second click runs the
         // break command and clears the stored picks. Both StartClick and Click route here, and a
@@ -924,15 +924,15 @@ namespace OblaLio.UserInterface
           if (this.manager.Tool.CutDirection == BrokenViewCutDirection.Aligned)
           {
             IDerivedPlanarGeometry alignmentDerivation;
-            IDrawingView view2;
+            IDrawingView alignmentView;
             Geometry.Direction alignmentDirection;
-            if (!this.TryGetCurrentAlignmentDerivation(out alignmentDerivation, out view2, out alignmentDirection))
+            if (!this.TryGetCurrentAlignmentDerivation(out alignmentDerivation, out alignmentView, out alignmentDirection))
               return;
-            if (!ConvertToBrokenViewCommand.AreViewsCompatibleForBreak(view2, view1))
+            if (!ConvertToBrokenViewCommand.AreViewsCompatibleForBreak(alignmentView, cursorView))
               return;
             this.manager.AlignmentGeometry = alignmentDerivation;
           }
-          this.manager.ViewToBreak = view1;
+          this.manager.ViewToBreak = cursorView;
           this.manager.FirstBreakLocation = derivedGeometry;
           this.manager.FirstBreakPoint = paperSpacePt;
           // Freehand mode with no spline yet switches to sketching right after the first pick. The
@@ -942,7 +942,7 @@ namespace OblaLio.UserInterface
         }
         else
         {
-          if ((!ConvertToBrokenViewCommand.AreViewsCompatibleForBreak(this.manager.ViewToBreak, view1)))
+          if ((!ConvertToBrokenViewCommand.AreViewsCompatibleForBreak(this.manager.ViewToBreak, cursorView)))
             return;
           BrokenViewTool.IBrokenViewWorkflowManager manager = this.manager;
           IDerivedPlanarGeometry derivedPlanarGeometry = manager.AlignmentGeometry;
@@ -964,7 +964,7 @@ namespace OblaLio.UserInterface
               cutOrientation = new CutOrientation?(CutOrientation.Horizontal);
             derivedPlanarGeometry = (IDerivedPlanarGeometry) null;
           }
-          ConvertToBrokenViewCommand.Execute(this.Window, manager.FirstBreakPoint, paperSpacePt, manager.ViewToBreak, view1, manager.FirstBreakLocation, derivedGeometry, this.manager.Tool.DefaultGap, cutOrientation, derivedPlanarGeometry, this.manager.Tool.SplineCurveDefinition, this.manager.Tool.CutStyle);
+          ConvertToBrokenViewCommand.Execute(this.Window, manager.FirstBreakPoint, paperSpacePt, manager.ViewToBreak, cursorView, manager.FirstBreakLocation, derivedGeometry, this.manager.Tool.DefaultGap, cutOrientation, derivedPlanarGeometry, this.manager.Tool.SplineCurveDefinition, this.manager.Tool.CutStyle);
           // Reset keeps FirstBreakPoint and the tool's spline definition. Only the null
           // FirstBreakLocation marks the workflow as waiting for a first pick again.
           this.Reset();
@@ -1005,35 +1005,35 @@ namespace OblaLio.UserInterface
             breakLines.Add(breakLine);
         }
         IDerivedGeometry derivedGeometry;
-        IDrawingView view1;
+        IDrawingView cursorView;
         Point3D paperSpacePt;
-        if (!this.TryGetCurrentAttachmentInformation(out derivedGeometry, out view1, out paperSpacePt))
+        if (!this.TryGetCurrentAttachmentInformation(out derivedGeometry, out cursorView, out paperSpacePt))
           return;
         if (this.manager.ViewToBreak != null)
         {
-          if ((!ConvertToBrokenViewCommand.AreViewsCompatibleForBreak(this.manager.ViewToBreak, view1)))
+          if ((!ConvertToBrokenViewCommand.AreViewsCompatibleForBreak(this.manager.ViewToBreak, cursorView)))
             return;
         }
         // Once a view has been picked, the second preview is always drawn in that view, even when
         // the cursor is over another compatible view.
         if (this.manager.ViewToBreak != null)
-          view1 = this.manager.ViewToBreak;
+          cursorView = this.manager.ViewToBreak;
         IDerivedPlanarGeometry alignmentGeometry = this.manager.AlignmentGeometry;
         if (alignmentGeometry == null)
         {
-          IDrawingView view2;
+          IDrawingView alignmentView;
           Geometry.Direction alignmentDirection;
           // The return value is ignored. When nothing alignable is under the cursor,
           // alignmentGeometry stays null, and TryGetAlignmentFrame fails for the Aligned
           // direction, so no cursor line is drawn.
-          this.TryGetCurrentAlignmentDerivation(out alignmentGeometry, out view2, out alignmentDirection);
+          this.TryGetCurrentAlignmentDerivation(out alignmentGeometry, out alignmentView, out alignmentDirection);
         }
-        IFrame alignmentFrame1 = (IFrame) null;
-        Point3D attachPt1;
-        Matrix transToCurve1;
-        if (!BrokenViewTool.TryGetAlignmentFrame(view1, paperSpacePt, alignmentGeometry, this.manager.Tool.CutDirection, out alignmentFrame1, out attachPt1, out transToCurve1))
+        IFrame cursorFrame = (IFrame) null;
+        Point3D cursorAttachPt;
+        Matrix cursorTransToCurve;
+        if (!BrokenViewTool.TryGetAlignmentFrame(cursorView, paperSpacePt, alignmentGeometry, this.manager.Tool.CutDirection, out cursorFrame, out cursorAttachPt, out cursorTransToCurve))
           return;
-        ITrimmedCurve curve1 = (ITrimmedCurve) null;
+        ITrimmedCurve cursorCurve = (ITrimmedCurve) null;
         if (this.manager.Tool.SplineCurveDefinition != null && this.manager.Tool.CutStyle == BrokenViewCutStyle.FreehandSpline)
         {
           // With no first break line yet, the spline preview is placed at the cursor frame. Once
@@ -1041,23 +1041,23 @@ namespace OblaLio.UserInterface
           // orientation.
           if (alignmentFrame == null)
           {
-            Matrix m = Matrix.CreateScaleAboutPoint(1.0 / view1.Scale, Point3D.Origin) * Matrix.CreateTransformToFrame(alignmentFrame1.CreateTransformedCopy(Matrix.CreateTranslation(attachPt1 - alignmentFrame1.Origin))).Inverse;
-            curve1 = TrimmedCurve.Create(this.manager.Tool.SplineCurveDefinition, m.Inverse);
+            Matrix m = Matrix.CreateScaleAboutPoint(1.0 / cursorView.Scale, Point3D.Origin) * Matrix.CreateTransformToFrame(cursorFrame.CreateTransformedCopy(Matrix.CreateTranslation(cursorAttachPt - cursorFrame.Origin))).Inverse;
+            cursorCurve = TrimmedCurve.Create(this.manager.Tool.SplineCurveDefinition, m.Inverse);
           }
           else
           {
-            Matrix m = Matrix.CreateScaleAboutPoint(1.0 / view1.Scale, Point3D.Origin) * Matrix.CreateTransformToFrame(alignmentFrame.CreateTransformedCopy(Matrix.CreateTranslation(attachPt - alignmentFrame.Origin))).Inverse;
+            Matrix m = Matrix.CreateScaleAboutPoint(1.0 / cursorView.Scale, Point3D.Origin) * Matrix.CreateTransformToFrame(alignmentFrame.CreateTransformedCopy(Matrix.CreateTranslation(attachPt - alignmentFrame.Origin))).Inverse;
             // The second spline starts as a copy placed like the first break line. It is then slid
             // along the first frame's DirX by the offset of the cursor frame's origin projected
             // onto that axis. The two previewed spline cuts keep the same shape and stay parallel,
             // offset only along the cut.
-            curve1 = TrimmedCurve.Create(TrimmedCurve.Create(this.manager.Tool.SplineCurveDefinition, m.Inverse), Matrix.CreateTranslation(new Line(alignmentFrame.Origin, alignmentFrame.DirX).ProjectPoint(alignmentFrame1.Origin).Point - alignmentFrame.Origin));
+            cursorCurve = TrimmedCurve.Create(TrimmedCurve.Create(this.manager.Tool.SplineCurveDefinition, m.Inverse), Matrix.CreateTranslation(new Line(alignmentFrame.Origin, alignmentFrame.DirX).ProjectPoint(cursorFrame.Origin).Point - alignmentFrame.Origin));
           }
         }
-        Point3D[] breakLine1;
-        if (!this.TryGetBreakLine(attachPt1, view1, alignmentFrame1, this.manager.Tool.CutStyle, curve1, out breakLine1))
+        Point3D[] cursorBreakLine;
+        if (!this.TryGetBreakLine(cursorAttachPt, cursorView, cursorFrame, this.manager.Tool.CutStyle, cursorCurve, out cursorBreakLine))
           return;
-        breakLines.Add(breakLine1);
+        breakLines.Add(cursorBreakLine);
       }
 
       public override void StartClick(ILine cursorRay)
