@@ -407,7 +407,7 @@ namespace OblaLio.UserInterface
       else
       {
         bool isValidCut = true;
-        ITrimmedCurve trimmedCurve = (ITrimmedCurve) null;
+        ITrimmedCurve trimmedCurve = null;
         try
         {
           // If the first and last vertices are equal, the sketch is a closed loop, and a closed
@@ -985,11 +985,11 @@ namespace OblaLio.UserInterface
       private void GetBreakLines(out ICollection<Point3D[]> breakLines)
       {
         breakLines = (ICollection<Point3D[]>) new List<Point3D[]>();
-        IFrame alignmentFrame = (IFrame) null;
+        IFrame alignmentFrame = null;
         Point3D attachPt = Point3D.Origin;
         if (this.manager.FirstBreakLocation != null && BrokenViewTool.TryGetAlignmentFrame(this.manager.ViewToBreak, this.manager.FirstBreakPoint, this.manager.AlignmentGeometry, this.manager.Tool.CutDirection, out alignmentFrame, out attachPt, out Matrix _))
         {
-          ITrimmedCurve curve = (ITrimmedCurve) null;
+          ITrimmedCurve curve = null;
           if (this.manager.Tool.SplineCurveDefinition != null && this.manager.Tool.CutStyle == BrokenViewCutStyle.FreehandSpline)
           {
             // Both preview lines take their spline from SplineCurveDefinition, which is stored in
@@ -1028,12 +1028,12 @@ namespace OblaLio.UserInterface
           // direction, so no cursor line is drawn.
           this.TryGetCurrentAlignmentDerivation(out alignmentGeometry, out alignmentView, out alignmentDirection);
         }
-        IFrame cursorFrame = (IFrame) null;
+        IFrame cursorFrame = null;
         Point3D cursorAttachPt;
         Matrix cursorTransToCurve;
         if (!BrokenViewTool.TryGetAlignmentFrame(cursorView, paperSpacePt, alignmentGeometry, this.manager.Tool.CutDirection, out cursorFrame, out cursorAttachPt, out cursorTransToCurve))
           return;
-        ITrimmedCurve cursorCurve = (ITrimmedCurve) null;
+        ITrimmedCurve cursorCurve = null;
         if (this.manager.Tool.SplineCurveDefinition != null && this.manager.Tool.CutStyle == BrokenViewCutStyle.FreehandSpline)
         {
           // With no first break line yet, the spline preview is placed at the cursor frame. Once
