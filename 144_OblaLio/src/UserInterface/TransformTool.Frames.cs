@@ -97,17 +97,17 @@ namespace OblaLio.UserInterface
             // Patterns are replaced by their members before filtering, so reference images inside
             // patterns are filtered as members.
             selections = TransformTool.DownSelectPatternToMembers(selections);
-            List<IEvaluation> selections1 = new List<IEvaluation>(selections.Count);
+            List<IEvaluation> validSelections = new List<IEvaluation>(selections.Count);
             foreach (IEvaluation evaluation in (IEnumerable<IEvaluation>)selections)
             {
                 // Reference images are kept only when valid; every other selection is kept
                 // unconditionally.
                 if (!(evaluation is IRefImage) || this.IsValid(evaluation, false))
                 {
-                    selections1.Add(evaluation);
+                    validSelections.Add(evaluation);
                 }
             }
-            return TransformHelper.GetFrameForObjects((ICollection<IEvaluation>)selections1,
+            return TransformHelper.GetFrameForObjects((ICollection<IEvaluation>)validSelections,
                 previousFrame, this.CurrentContext, this.SelectionCache.Selection,
                 this.SelectionCache.ModifiedSelection, this.SelectionCache.SelectionPoints,
                 this.SelectionCache.SelectedFaces, this.SelectionCache.FirstSelectedFace,
@@ -299,24 +299,24 @@ namespace OblaLio.UserInterface
             moveAlongCurve = (CurvedPatternGenerator)null;
             flipX = flipY = false;
             freedom = (PlacementFreedomType)0;
-            // The selection frame is kept as currentFrame1 so the final transformations can be
+            // The selection frame is kept as selectionFrame so the final transformations can be
             // updated relative to where the selection itself sits, not the adjusted handle.
-            IFrame currentFrame1 = this.GetSelectionFrame((IFrame)null, ref freedom, (ICollection<IEvaluation>)null, out transformations);
-            if (currentFrame1 == null)
+            IFrame selectionFrame = this.GetSelectionFrame((IFrame)null, ref freedom, (ICollection<IEvaluation>)null, out transformations);
+            if (selectionFrame == null)
             {
                 return (Geometry.IFrame)null;
             }
-            IFrame frame = this.ModifyFrameForAnchor(currentFrame1);
-            IFrame currentFrame2 = TransformHelper.ModifyFrameForRadialMove(frame, currentFrame1, this.radialMoveInformation);
+            IFrame frame = this.ModifyFrameForAnchor(selectionFrame);
+            IFrame adjustedFrame = TransformHelper.ModifyFrameForRadialMove(frame, selectionFrame, this.radialMoveInformation);
             // Origin before stored orientation, saved handle state, sketched point, trajectory and
             // plane adjustments; compared at the end to decide whether the anchor must be reset.
-            Geometry.Point3D origin = currentFrame2.Origin;
+            Geometry.Point3D origin = adjustedFrame.Origin;
             // A stored orientation for this selection replaces only the axes; the origin from
             // anchor and radial adjustment is kept.
             Geometry.Matrix orientation = StoreTransformToolOrientationCommand.GetStoredOrientation(this.Window).GetOrientation(this.SelectionCache.ModifiedSelection);
             if (orientation != (Geometry.Matrix)null)
             {
-                currentFrame2 = new Frame(currentFrame2.Origin, orientation.DirX, orientation.DirY);
+                adjustedFrame = new Frame(adjustedFrame.Origin, orientation.DirX, orientation.DirY);
             }
             // The remembered handle orientation and center are applied only outside the legacy
             // behavior, and after the stored orientation, so they take precedence over it.
@@ -328,46 +328,46 @@ namespace OblaLio.UserInterface
                     // still fits the radial move at the handle position; otherwise flips stay
                     // false too.
                     if (this.radialMoveInformation == null || this.radialMoveInformation.IsHandleFitForRadial(
-                        this.handleCenter ?? currentFrame2.Origin, this.handleOrientation.DirX))
+                        this.handleCenter ?? adjustedFrame.Origin, this.handleOrientation.DirX))
                     {
-                        currentFrame2 = new Frame(currentFrame2.Origin, this.handleOrientation.DirX, this.handleOrientation.DirY);
+                        adjustedFrame = new Frame(adjustedFrame.Origin, this.handleOrientation.DirX, this.handleOrientation.DirY);
                         flipX = this.flipX;
                         flipY = this.flipY;
                     }
                 }
                 if (this.handleCenter.HasValue)
                 {
-                    currentFrame2 = new Frame(this.handleCenter.Value, currentFrame2.DirX, currentFrame2.DirY);
+                    adjustedFrame = new Frame(this.handleCenter.Value, adjustedFrame.DirX, adjustedFrame.DirY);
                 }
             }
             // In section-plane mode the last sketched point overrides every earlier origin,
             // including the remembered handle center.
             if (this.mode == TransformToolMode.SectionPlane && this.LastSketchedPoint.HasValue)
             {
-                currentFrame2 = new Frame(this.LastSketchedPoint.Value, currentFrame2.DirX, currentFrame2.DirY);
+                adjustedFrame = new Frame(this.LastSketchedPoint.Value, adjustedFrame.DirX, adjustedFrame.DirY);
             }
             if (this.mode != TransformToolMode.SectionPlane)
             {
-                currentFrame2 = this.ModifyFrameForMoveAlongTrajectory(currentFrame2, out moveAlongCurve);
+                adjustedFrame = this.ModifyFrameForMoveAlongTrajectory(adjustedFrame, out moveAlongCurve);
             }
             // Forcing onto the sketching plane runs last among the frame edits so that no later
             // step can move the origin off that plane.
-            currentFrame2 = this.ModifyFrameToForceGizmoOnPlane(currentFrame2);
+            adjustedFrame = this.ModifyFrameToForceGizmoOnPlane(adjustedFrame);
             // If the origin moved away from the anchor-adjusted origin, the anchor is dropped so
             // the move handle follows the new origin instead of pulling back to the old anchor.
-            if (this.MoveToolHandle != null && currentFrame2.Origin != origin)
+            if (this.MoveToolHandle != null && adjustedFrame.Origin != origin)
             {
                 this.MoveToolHandle.ResetAnchor();
-                this.MoveToolHandle.UpdateLocation(currentFrame2.Origin);
+                this.MoveToolHandle.UpdateLocation(adjustedFrame.Origin);
             }
             // For radial moves the transformations are set by ModifyHandlesForRadialMove instead
             // of being derived from the two frames.
             if (this.radialMoveInformation == null)
             {
-                transformations = Geometry.TransformationsHelper.Update(transformations, currentFrame1, currentFrame2);
+                transformations = Geometry.TransformationsHelper.Update(transformations, selectionFrame, adjustedFrame);
             }
-            this.ModifyHandlesForRadialMove(currentFrame1, ref currentFrame2, ref transformations);
-            return currentFrame2;
+            this.ModifyHandlesForRadialMove(selectionFrame, ref adjustedFrame, ref transformations);
+            return adjustedFrame;
         }
 
         private void ModifyHandlesForRadialMove(Geometry.IFrame selectionFrame, 
@@ -384,14 +384,14 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            Geometry.Point3D point3D1 = this.handleCenter.HasValue
+            Geometry.Point3D frameOrigin = this.handleCenter.HasValue
                 ? ((Geometry.IHasOrigin)currentFrame).Origin
                 : ((Geometry.IHasOrigin)this.radialMoveInformation.RadialMoveAxis).Origin;
 
             Geometry.Direction direction = ((Geometry.IHasDirection)this.radialMoveInformation.RadialMoveAxis).Direction;
             // Radial direction from the axis to the selection origin; it is zero when the
             // selection origin lies on the axis.
-            Geometry.Direction direction1 = (((Geometry.IHasOrigin)selectionFrame).Origin - ((Geometry.IHasCurve)this.radialMoveInformation.RadialMoveAxis)
+            Geometry.Direction radialDirection = (((Geometry.IHasOrigin)selectionFrame).Origin - ((Geometry.IHasCurve)this.radialMoveInformation.RadialMoveAxis)
                 .ProjectPoint(((Geometry.IHasOrigin)selectionFrame).Origin).Point).Direction;
             // The frame is realigned to the radial axes only when away/toward sectioning with a
             // sketching plane is not active, so that forced plane alignment is kept.
@@ -401,19 +401,19 @@ namespace OblaLio.UserInterface
             {
                 Geometry.Direction dirX = this.handleOrientation != null
                     ? ((Geometry.IHasFrame)currentFrame).DirX
-                    : direction1;
-                Geometry.Direction direction2 = this.handleOrientation != null
+                    : radialDirection;
+                Geometry.Direction dirY = this.handleOrientation != null
                     ? ((Geometry.IHasFrame)currentFrame).DirY
                     : Geometry.Vector.Cross(direction, dirX).Direction;
                 // When the radial direction is zero the frame is built from the axis direction
                 // alone.
                 if (!dirX.IsZero)
                 {
-                    currentFrame = (Geometry.IFrame)new Frame((Geometry.Point3D)point3D1, dirX, direction2);
+                    currentFrame = (Geometry.IFrame)new Frame((Geometry.Point3D)frameOrigin, dirX, dirY);
                 }
                 else
                 {
-                    currentFrame = (Geometry.IFrame)new Frame((Geometry.Point3D)point3D1, direction);
+                    currentFrame = (Geometry.IFrame)new Frame((Geometry.Point3D)frameOrigin, direction);
                 }
             }
             if (!needRadialDirection)
@@ -423,10 +423,10 @@ namespace OblaLio.UserInterface
             // The transformations value becomes TranslateX, TranslateY or TranslateZ, for the
             // handle axis that lies closest to the radial direction.
             transformations = Geometry.Transformations.TranslateX;
-            double bestComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirX));
+            double bestComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)radialDirection, ((Geometry.IHasFrame)currentFrame).DirX));
             // If the radial direction is zero or has a component along X, X is kept unless X runs
             // along the radial axis, when Y is used.
-            if (direction1.IsZero || !Geometry.Accuracy.LengthIsZero(bestComponent))
+            if (radialDirection.IsZero || !Geometry.Accuracy.LengthIsZero(bestComponent))
             {
                 if (((Geometry.IHasFrame)currentFrame).DirX.IsParallelTo(direction))
                 {
@@ -438,13 +438,13 @@ namespace OblaLio.UserInterface
             {
                 // Otherwise X is perpendicular to the radial direction, and the larger of the Y
                 // and Z components decides between them; a tie keeps the earlier choice.
-                double yComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirY));
+                double yComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)radialDirection, ((Geometry.IHasFrame)currentFrame).DirY));
                 if (yComponent > bestComponent)
                 {
                     bestComponent = yComponent;
                     transformations = Geometry.Transformations.TranslateY;
                 }
-                double zComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirZ));
+                double zComponent = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)radialDirection, ((Geometry.IHasFrame)currentFrame).DirZ));
                 if (zComponent <= bestComponent)
                 {
                     return;
@@ -524,50 +524,50 @@ namespace OblaLio.UserInterface
             snapPlaneRotate = (Geometry.IPlane)null;
             // Rotate-plane source in priority: first face, first edge, sketch curve (mode 0 only),
             // coordinate system, reference image whose placement is not locked.
-            IEvaluation evaluation1 = CommandHelper.GetFirstNominalFace(
+            IEvaluation firstObject = CommandHelper.GetFirstNominalFace(
                 this.selectionCache.ModifiedSelection);
-            if (evaluation1 == null)
+            if (firstObject == null)
             {
-                evaluation1 = ToolHelper.GetFirstObject<INominalEdge>(
+                firstObject = ToolHelper.GetFirstObject<INominalEdge>(
                     this.selectionCache.ModifiedSelection);
             }
-            if (evaluation1 == null && this.Mode == 0)
+            if (firstObject == null && this.Mode == 0)
             {
-                evaluation1 = ToolHelper.GetFirstObject<ISketchCurve>(
+                firstObject = ToolHelper.GetFirstObject<ISketchCurve>(
                     this.selectionCache.ModifiedSelection);
             }
-            if (evaluation1 == null)
+            if (firstObject == null)
             {
-                evaluation1 = this.selectionCache.FirstSelectedObject as ICoordinateSystem;
+                firstObject = this.selectionCache.FirstSelectedObject as ICoordinateSystem;
             }
-            if (evaluation1 == null && this.selectionCache.FirstSelectedObject is IRefImage
+            if (firstObject == null && this.selectionCache.FirstSelectedObject is IRefImage
                     firstSelectedObject && (firstSelectedObject.Lock & RefImageLock.Placement) != RefImageLock.Placement)
             {
-                evaluation1 = (IEvaluation)firstSelectedObject;
+                firstObject = (IEvaluation)firstSelectedObject;
             }
-            if (evaluation1 != null && evaluation1.IsDeleted)
+            if (firstObject != null && firstObject.IsDeleted)
             {
-                evaluation1 = (IEvaluation)null;
+                firstObject = (IEvaluation)null;
             }
             // Section-plane mode always uses the section datum for rotation; otherwise the datum
             // found above is the last fallback.
-            IEvaluation evaluation2 = mode != TransformToolMode.SectionPlane
-                ? (evaluation1 ?? (IEvaluation)datum)
+            IEvaluation planeSource = mode != TransformToolMode.SectionPlane
+                ? (firstObject ?? (IEvaluation)datum)
                 : (IEvaluation)this.sectionDatum;
             // A face gives a plane at its midpoint with its normal; a datum gives its own plane;
             // anything else leaves the rotate plane null.
-            if (evaluation2 is INominalFace nominalFace)
+            if (planeSource is INominalFace nominalFace)
             {
                 Modeler.IFace modelerFace = nominalFace.ModelerFace;
                 snapPlaneRotate = (Geometry.IPlane)new Plane((Geometry.Point3D)Modeler.FaceGeometry.MidPoint(modelerFace), (Geometry.Direction)Modeler.FaceGeometry.Normal(modelerFace));
             }
             else
             {
-                if (!(evaluation2 is IDatum datum1))
+                if (!(planeSource is IDatum planeDatum))
                 {
                     return;
                 }
-                snapPlaneRotate = datum1.Plane;
+                snapPlaneRotate = planeDatum.Plane;
             }
         }
 
