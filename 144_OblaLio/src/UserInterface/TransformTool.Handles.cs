@@ -88,10 +88,10 @@ namespace OblaLio.UserInterface
                     // Handles are drawn at half size outside objects mode: 0.05 in objects mode,
                     // 0.025 in other modes.
                     double radius = (this.mode == TransformToolMode.Objects) ? 0.05 : 0.025;
-                    IPlane plane;
-                    IPlane plane2;
+                    IPlane snapPlaneTranslate;
+                    IPlane snapPlaneRotate;
                     IDatumBase datum;
-                    this.DetermineTransformSnapPlanes(handleFrame, out plane, out plane2, out datum);
+                    this.DetermineTransformSnapPlanes(handleFrame, out snapPlaneTranslate, out snapPlaneRotate, out datum);
                     // The xyz request replaces the frame with one aligned to the world axes at the
                     // same origin. It then allows only the three translations, with no rotation or
                     // mirror.
@@ -120,7 +120,7 @@ namespace OblaLio.UserInterface
                         if (notFromProxy)
                         {
                             this.RemoveHandles();
-                            this.PlaceTransformHandles(base.Window, journaledOrientation.frame, journaledOrientation.flipX, journaledOrientation.flipY, journaledOrientation.radius, this.mode, plane, plane2, datum, transformsAlongCurve, transformations);
+                            this.PlaceTransformHandles(base.Window, journaledOrientation.frame, journaledOrientation.flipX, journaledOrientation.flipY, journaledOrientation.radius, this.mode, snapPlaneTranslate, snapPlaneRotate, datum, transformsAlongCurve, transformations);
                         }
                         this.UpdateDimScheme();
                         this.UpdateSelectedHandle(previousSelectedHandle);
@@ -156,9 +156,9 @@ namespace OblaLio.UserInterface
         {
             Point3D point3D = default(Point3D);
             Nullable<Point3D> commonBasePoint = default(Point3D?);
-            foreach (ICustomObject current in this.selectionCache.Selection.OfType<ICustomObject>())
+            foreach (ICustomObject customObject in this.selectionCache.Selection.OfType<ICustomObject>())
             {
-                bool hasOrigin = current.TryGetPositionOrigin(ref point3D);
+                bool hasOrigin = customObject.TryGetPositionOrigin(ref point3D);
                 if (hasOrigin)
                 {
                     bool originDiffers = commonBasePoint.HasValue && commonBasePoint.Value != point3D;
@@ -179,9 +179,9 @@ namespace OblaLio.UserInterface
         /// </summary>
         private void FocusHandlesBasedOnFreedom(PlacementFreedomType freedom)
         {
-            foreach (IInteractionHandler current in base.Handles)
+            foreach (IInteractionHandler handle in base.Handles)
             {
-                TranslateHandle translateHandle = current as TranslateHandle;
+                TranslateHandle translateHandle = handle as TranslateHandle;
                 bool isTranslateHandle = translateHandle != null;
                 if (isTranslateHandle)
                 {
@@ -193,11 +193,11 @@ namespace OblaLio.UserInterface
                         bool isZForTranslate = handleAxis == HandleAxis.Z && freedom == PlacementFreedomType.Translate;
                         if (isZForTranslate)
                         {
-                            this.SelectedHandle = (this.FocusedHandle = current);
+                            this.SelectedHandle = (this.FocusedHandle = handle);
                         }
                     }
                 }
-                RotateHandle rotateHandle = current as RotateHandle;
+                RotateHandle rotateHandle = handle as RotateHandle;
                 bool isRotateHandle = rotateHandle != null;
                 if (isRotateHandle)
                 {
@@ -212,7 +212,7 @@ namespace OblaLio.UserInterface
                             bool isZForRotate = handleAxis == HandleAxis.Z && freedom == PlacementFreedomType.Rotate;
                             if (isZForRotate)
                             {
-                                this.SelectedHandle = (this.FocusedHandle = current);
+                                this.SelectedHandle = (this.FocusedHandle = handle);
                             }
                         }
                     }
@@ -250,21 +250,21 @@ namespace OblaLio.UserInterface
                 if (!notJunction)
                 {
                     ISheetMetalJunction sheetMetalJunction = sheetMetalBase as ISheetMetalJunction;
-                    INominalFace nominalFace;
-                    INominalFace nominalFace2;
-                    bool foundBendFaces = SheetMetalBendHelper.TryGetBendFaces(sheetMetalBehavior, sheetMetalJunction, out nominalFace, out nominalFace2);
+                    INominalFace firstBendFace;
+                    INominalFace secondBendFace;
+                    bool foundBendFaces = SheetMetalBendHelper.TryGetBendFaces(sheetMetalBehavior, sheetMetalJunction, out firstBendFace, out secondBendFace);
                     if (foundBendFaces)
                     {
                         ILine line = null;
-                        INominalFace nominalFace3 = null;
+                        INominalFace bendFace = null;
                         // The bend face next to the selected face gives the rotation axis. When
                         // the first bend face matches, the axis has to pass through the handle
                         // center. Otherwise the handle would circle a point off the bend.
-                        bool nextToFirstBendFace = nominalFace.AdjacentFaces.Contains(firstSelectedFace);
+                        bool nextToFirstBendFace = firstBendFace.AdjacentFaces.Contains(firstSelectedFace);
                         if (nextToFirstBendFace)
                         {
-                            nominalFace3 = nominalFace;
-                            IHasAxis hasAxis = ((IHasSurface)((IDesignFace)nominalFace3).ModelerFace).Surface as IHasAxis;
+                            bendFace = firstBendFace;
+                            IHasAxis hasAxis = ((IHasSurface)((IDesignFace)bendFace).ModelerFace).Surface as IHasAxis;
                             bool noAxis = hasAxis == null;
                             if (noAxis)
                             {
@@ -282,19 +282,19 @@ namespace OblaLio.UserInterface
                             // For the second bend face the test is weaker. The offset from the
                             // rotation frame origin to the center only has to be zero or parallel
                             // to the bend axis.
-                            bool nextToSecondBendFace = nominalFace2.AdjacentFaces.Contains(firstSelectedFace);
+                            bool nextToSecondBendFace = secondBendFace.AdjacentFaces.Contains(firstSelectedFace);
                             if (nextToSecondBendFace)
                             {
-                                nominalFace3 = nominalFace2;
-                                IHasAxis hasAxis2 = ((IHasSurface)((IDesignFace)nominalFace3).ModelerFace).Surface as IHasAxis;
-                                bool noSecondAxis = hasAxis2 == null;
+                                bendFace = secondBendFace;
+                                IHasAxis secondHasAxis = ((IHasSurface)((IDesignFace)bendFace).ModelerFace).Surface as IHasAxis;
+                                bool noSecondAxis = secondHasAxis == null;
                                 if (noSecondAxis)
                                 {
                                     return;
                                 }
                                 Vector vector = center - handleFrame.Origin;
                                 Direction direction = vector.Direction;
-                                line = hasAxis2.Axis;
+                                line = secondHasAxis.Axis;
                                 bool offsetNotAlongAxis = !direction.IsZero && !direction.IsParallelTo(line.Direction);
                                 if (offsetNotAlongAxis)
                                 {
@@ -302,12 +302,12 @@ namespace OblaLio.UserInterface
                                 }
                             }
                         }
-                        bool noBendFace = nominalFace3 == null;
+                        bool noBendFace = bendFace == null;
                         if (!noBendFace)
                         {
                             // The bend arc angle, in radians, decides which way the handle's
                             // reference direction points further down.
-                            SheetMetalBendGeometry sheetMetalBendGeometry = SheetMetalBendGeometry.Find(nominalFace3.GetMaster<INominalFace>(), sheetMetalBehavior.Thickness);
+                            SheetMetalBendGeometry sheetMetalBendGeometry = SheetMetalBendGeometry.Find(bendFace.GetMaster<INominalFace>(), sheetMetalBehavior.Thickness);
                             bool noBendGeometry = sheetMetalBendGeometry == null;
                             if (!noBendGeometry)
                             {
@@ -315,11 +315,11 @@ namespace OblaLio.UserInterface
                                 bool noArcAngle = !sheetMetalBendGeometry.ComputeBendArcAngle(out bendArcAngle);
                                 if (!noArcAngle)
                                 {
-                                    INominalFace nominalFace4 = firstSelectedFace;
+                                    INominalFace selectedWall = firstSelectedFace;
                                     // The selected wall face must have an opposite sheet face.
                                     // That face is used to work out which junction edge the
                                     // selection belongs to.
-                                    INominalFace sheetOffsetFace = SheetMetalGeometry.GetSheetOffsetFace(nominalFace4);
+                                    INominalFace sheetOffsetFace = SheetMetalGeometry.GetSheetOffsetFace(selectedWall);
                                     bool noOffsetFace = sheetOffsetFace == null;
                                     if (!noOffsetFace)
                                     {
@@ -333,44 +333,44 @@ namespace OblaLio.UserInterface
                                         {
                                             firstEdgeFaces.Add(((IEvaluation)sheetMetalJunction).GetEquivalentOccurrence<INominalFace>(master));
                                         }
-                                        foreach (INominalFace master2 in sheetMetalJunction.GetMaster<ISheetMetalJunction>().SecondEdge.Faces)
+                                        foreach (INominalFace masterFace in sheetMetalJunction.GetMaster<ISheetMetalJunction>().SecondEdge.Faces)
                                         {
-                                            secondEdgeFaces.Add(((IEvaluation)sheetMetalJunction).GetEquivalentOccurrence<INominalFace>(master2));
+                                            secondEdgeFaces.Add(((IEvaluation)sheetMetalJunction).GetEquivalentOccurrence<INominalFace>(masterFace));
                                         }
-                                        IPlane plane = ((IDesignFace)nominalFace4).ModelerFace.GetSurface<IPlane>();
+                                        IPlane plane = ((IDesignFace)selectedWall).ModelerFace.GetSurface<IPlane>();
                                         // Takes the faces of the opposite edge: if either side of
                                         // the selected wall is on the first edge, the other wall
                                         // is on the second edge, and the reverse.
-                                        ICollection<INominalFace> otherEdgeFaces = firstEdgeFaces.Contains(nominalFace4) || firstEdgeFaces.Contains(sheetOffsetFace) ? secondEdgeFaces : firstEdgeFaces;
-                                        INominalFace nominalFace5 = null;
-                                        foreach (INominalFace nominalFace6 in otherEdgeFaces)
+                                        ICollection<INominalFace> otherEdgeFaces = firstEdgeFaces.Contains(selectedWall) || firstEdgeFaces.Contains(sheetOffsetFace) ? secondEdgeFaces : firstEdgeFaces;
+                                        INominalFace otherWall = null;
+                                        foreach (INominalFace edgeFace in otherEdgeFaces)
                                         {
                                             // Skips the bend faces and keeps the first remaining
                                             // face on the other side. If that face does not touch
                                             // the bend face, its offset face is used instead. The
                                             // loop always stops at the first face that is not a
                                             // bend face.
-                                            bool isNotBendFace = nominalFace6 != nominalFace && nominalFace6 != nominalFace2;
+                                            bool isNotBendFace = edgeFace != firstBendFace && edgeFace != secondBendFace;
                                             if (isNotBendFace)
                                             {
-                                                bool touchesBendFace = nominalFace3.AdjacentFaces.Contains(nominalFace6);
+                                                bool touchesBendFace = bendFace.AdjacentFaces.Contains(edgeFace);
                                                 if (touchesBendFace)
                                                 {
-                                                    nominalFace5 = nominalFace6;
+                                                    otherWall = edgeFace;
                                                     break;
                                                 }
-                                                nominalFace5 = SheetMetalGeometry.GetSheetOffsetFace(nominalFace6);
+                                                otherWall = SheetMetalGeometry.GetSheetOffsetFace(edgeFace);
                                                 break;
                                             }
                                         }
-                                        bool noOtherWall = nominalFace5 == null;
+                                        bool noOtherWall = otherWall == null;
                                         if (!noOtherWall)
                                         {
-                                            IPlane plane2 = ((IDesignFace)nominalFace5).ModelerFace.GetSurface<IPlane>();
+                                            IPlane otherWallPlane = ((IDesignFace)otherWall).ModelerFace.GetSurface<IPlane>();
                                             // Both walls must be planar, because the in-plane
                                             // directions below come from projecting onto those
                                             // planes.
-                                            bool wallNotPlanar = plane == null || plane2 == null;
+                                            bool wallNotPlanar = plane == null || otherWallPlane == null;
                                             if (!wallNotPlanar)
                                             {
                                                 // The bend face midpoint is projected onto the bend
@@ -379,17 +379,17 @@ namespace OblaLio.UserInterface
                                                 // wall toward the axis. A zero result means the
                                                 // midpoint lies on the axis in that plane, so no
                                                 // direction can be found.
-                                                Point3D point3D = FaceGeometry.MidPoint(((IDesignFace)nominalFace3).ModelerFace);
-                                                Point3D hitPoint = ((IHasCurve)line).ProjectPoint(point3D).Point;
-                                                Vector vector = ((IHasSurface)plane).ProjectPoint(hitPoint).Point - ((IHasSurface)plane).ProjectPoint(point3D).Point;
-                                                Direction direction2 = vector.Direction;
-                                                vector = ((IHasSurface)plane2).ProjectPoint(hitPoint).Point - ((IHasSurface)plane2).ProjectPoint(point3D).Point;
-                                                Direction direction3 = vector.Direction;
-                                                bool noWallDirection = direction2.IsZero || direction3.IsZero;
+                                                Point3D bendMidPoint = FaceGeometry.MidPoint(((IDesignFace)bendFace).ModelerFace);
+                                                Point3D hitPoint = ((IHasCurve)line).ProjectPoint(bendMidPoint).Point;
+                                                Vector vector = ((IHasSurface)plane).ProjectPoint(hitPoint).Point - ((IHasSurface)plane).ProjectPoint(bendMidPoint).Point;
+                                                Direction selectedWallDirection = vector.Direction;
+                                                vector = ((IHasSurface)otherWallPlane).ProjectPoint(hitPoint).Point - ((IHasSurface)otherWallPlane).ProjectPoint(bendMidPoint).Point;
+                                                Direction otherWallDirection = vector.Direction;
+                                                bool noWallDirection = selectedWallDirection.IsZero || otherWallDirection.IsZero;
                                                 if (!noWallDirection)
                                                 {
-                                                    vector = Vector.Cross(direction3, line.Direction);
-                                                    Direction direction4 = vector.Direction;
+                                                    vector = Vector.Cross(otherWallDirection, line.Direction);
+                                                    Direction arcDirection = vector.Direction;
                                                     // For bends up to pi radians the reference direction
                                                     // is turned to the same side as the selected wall's
                                                     // direction. Above pi it is turned to the opposite
@@ -398,21 +398,21 @@ namespace OblaLio.UserInterface
                                                     bool bendUpToPi = bendArcAngle <= 3.141592653589793;
                                                     if (bendUpToPi)
                                                     {
-                                                        bool pointsAway = Vector.Dot(direction2, direction4) < 0.0;
+                                                        bool pointsAway = Vector.Dot(selectedWallDirection, arcDirection) < 0.0;
                                                         if (pointsAway)
                                                         {
-                                                            direction4 = -direction4;
+                                                            arcDirection = -arcDirection;
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        bool pointsAlong = Vector.Dot(direction2, direction4) > 0.0;
+                                                        bool pointsAlong = Vector.Dot(selectedWallDirection, arcDirection) > 0.0;
                                                         if (pointsAlong)
                                                         {
-                                                            direction4 = -direction4;
+                                                            arcDirection = -arcDirection;
                                                         }
                                                     }
-                                                    Point3D point3D2 = center;
+                                                    Point3D circleCenter = center;
                                                     // Moves the circle center one pixel along the bend
                                                     // axis, which keeps the handle from lying exactly on
                                                     // the bend geometry. With no scene this step is
@@ -420,17 +420,17 @@ namespace OblaLio.UserInterface
                                                     bool hasScene = window.Scenes.Count > 0;
                                                     if (hasScene)
                                                     {
-                                                        point3D2 += line.Direction * window.Scenes[0].PixelSize;
+                                                        circleCenter += line.Direction * window.Scenes[0].PixelSize;
                                                     }
                                                     // The ruler target point sits one handle radius from
                                                     // the shifted center, toward the selected wall. For
                                                     // example, with radius 0.05 it is 0.05 along that
                                                     // direction.
-                                                    Point3D point3D3 = point3D2 + direction2 * radius;
-                                                    RotateBendWallHandle rotateBendWallHandle = new RotateBendWallHandle(base.Window, new Circle(point3D2, -direction3, direction4, radius), snapPlaneRotate, HandleAxis.Z, point3D3);
+                                                    Point3D rulerTarget = circleCenter + selectedWallDirection * radius;
+                                                    RotateBendWallHandle rotateBendWallHandle = new RotateBendWallHandle(base.Window, new Circle(circleCenter, -otherWallDirection, arcDirection, radius), snapPlaneRotate, HandleAxis.Z, rulerTarget);
                                                     this.AddHandle(rotateBendWallHandle);
                                                     rotateBendWallHandle.CreateRulerDimension(false, true, default(Point3D?));
-                                                    rotateBendWallHandle.RulerDimension.TargetPoint = point3D3;
+                                                    rotateBendWallHandle.RulerDimension.TargetPoint = rulerTarget;
                                                 }
                                             }
                                         }
@@ -457,11 +457,11 @@ namespace OblaLio.UserInterface
                 if (!notAllFaces)
                 {
                     ICollection<INominalFace> selectedFaces = this.SelectionCache.SelectedFaces;
-                    foreach (INominalFace current in selectedFaces)
+                    foreach (INominalFace face in selectedFaces)
                     {
                         // If any selected face is not a wall face, the method returns and every
                         // handle keeps its state.
-                        bool notWallFace = !SheetMetalHelper.IsWallFace(current, null, true);
+                        bool notWallFace = !SheetMetalHelper.IsWallFace(face, null, true);
                         if (notWallFace)
                         {
                             return;
@@ -478,41 +478,41 @@ namespace OblaLio.UserInterface
                     if (isJunction)
                     {
                         ISheetMetalJunction sheetMetalJunction = sheetMetalBase as ISheetMetalJunction;
-                        INominalFace nominalFace;
-                        INominalFace nominalFace2;
-                        bool foundBendFaces = SheetMetalBendHelper.TryGetBendFaces(sheetMetalBehavior, sheetMetalJunction, out nominalFace, out nominalFace2);
+                        INominalFace firstBendFace;
+                        INominalFace secondBendFace;
+                        bool foundBendFaces = SheetMetalBendHelper.TryGetBendFaces(sheetMetalBehavior, sheetMetalJunction, out firstBendFace, out secondBendFace);
                         if (foundBendFaces)
                         {
                             IHasAxis hasAxis = null;
-                            INominalFace nominalFace3 = null;
-                            bool nextToFirstBendFace = nominalFace.AdjacentFaces.Contains(firstSelectedFace);
+                            INominalFace bendFace = null;
+                            bool nextToFirstBendFace = firstBendFace.AdjacentFaces.Contains(firstSelectedFace);
                             if (nextToFirstBendFace)
                             {
-                                nominalFace3 = nominalFace;
-                                hasAxis = (((IHasSurface)((IDesignFace)nominalFace3).ModelerFace).Surface as IHasAxis);
+                                bendFace = firstBendFace;
+                                hasAxis = (((IHasSurface)((IDesignFace)bendFace).ModelerFace).Surface as IHasAxis);
                             }
                             else
                             {
-                                bool nextToSecondBendFace = nominalFace2.AdjacentFaces.Contains(firstSelectedFace);
+                                bool nextToSecondBendFace = secondBendFace.AdjacentFaces.Contains(firstSelectedFace);
                                 if (nextToSecondBendFace)
                                 {
-                                    nominalFace3 = nominalFace2;
-                                    hasAxis = (((IHasSurface)((IDesignFace)nominalFace3).ModelerFace).Surface as IHasAxis);
+                                    bendFace = secondBendFace;
+                                    hasAxis = (((IHasSurface)((IDesignFace)bendFace).ModelerFace).Surface as IHasAxis);
                                 }
                             }
-                            bool hasBendAxis = hasAxis != null && nominalFace3 != null;
+                            bool hasBendAxis = hasAxis != null && bendFace != null;
                             if (hasBendAxis)
                             {
-                                foreach (IInteractionHandler current2 in base.Handles)
+                                foreach (IInteractionHandler handle in base.Handles)
                                 {
-                                    RotateHandle rotateHandle = current2 as RotateHandle;
+                                    RotateHandle rotateHandle = handle as RotateHandle;
                                     bool isBendRotateHandle = rotateHandle != null;
                                     if (isBendRotateHandle)
                                     {
                                         // Rotate handles whose axis is not parallel to the bend
                                         // axis are disabled, but only while the adjacent bend face
                                         // is planar.
-                                        bool crossesBendAxis = !rotateHandle.Direction.IsParallelTo(hasAxis.Axis.Direction) && ((IDesignFace)nominalFace3).ModelerFace.SurfaceType == SurfaceType.Plane;
+                                        bool crossesBendAxis = !rotateHandle.Direction.IsParallelTo(hasAxis.Axis.Direction) && ((IDesignFace)bendFace).ModelerFace.SurfaceType == SurfaceType.Plane;
                                         if (crossesBendAxis)
                                         {
                                             rotateHandle.IsEnabled = false;
@@ -529,12 +529,12 @@ namespace OblaLio.UserInterface
                     // Only handles still enabled after the bend check are looked at again. Setting
                     // IsEnabled below can re-enable a handle, but handles disabled above are
                     // skipped here.
-                    foreach (IInteractionHandler current3 in base.Handles)
+                    foreach (IInteractionHandler handle in base.Handles)
                     {
-                        bool isEnabled = current3.IsEnabled;
+                        bool isEnabled = handle.IsEnabled;
                         if (isEnabled)
                         {
-                            TranslateHandle translateHandle = current3 as TranslateHandle;
+                            TranslateHandle translateHandle = handle as TranslateHandle;
                             bool isTranslateHandle = translateHandle != null;
                             if (isTranslateHandle)
                             {
@@ -542,12 +542,12 @@ namespace OblaLio.UserInterface
                                 // selection leaves the handle enabled. Dead faces are skipped and
                                 // leave the value as it is.
                                 bool translateEnabled = selectedFaces.IsEmpty<INominalFace>();
-                                foreach (INominalFace current4 in selectedFaces)
+                                foreach (INominalFace face in selectedFaces)
                                 {
-                                    bool isAlive = NominalHelper.IsAlive(current4);
+                                    bool isAlive = NominalHelper.IsAlive(face);
                                     if (isAlive)
                                     {
-                                        IPlane plane = ((IDesignFace)current4).ModelerFace.GetSurface<IPlane>();
+                                        IPlane plane = ((IDesignFace)face).ModelerFace.GetSurface<IPlane>();
                                         // A translate handle stays enabled when it is not in the
                                         // face plane, that is, when it is not perpendicular to the
                                         // face normal or the face is not planar.
@@ -559,22 +559,22 @@ namespace OblaLio.UserInterface
                                         else
                                         {
                                             bool allNeighboursWalls = true;
-                                            foreach (INominalFace current5 in current4.AdjacentFaces)
+                                            foreach (INominalFace adjacentFace in face.AdjacentFaces)
                                             {
                                                 // An in-plane move is allowed when all adjacent
                                                 // faces are wall or wall side faces. It is also
                                                 // allowed when a bend relief portion face has its
                                                 // normal parallel to the handle.
-                                                bool notWallOrSide = !SheetMetalHelper.IsWallFace(current5, null, true) && !SheetMetalHelper.IsWallSideFace(current5, null, true);
+                                                bool notWallOrSide = !SheetMetalHelper.IsWallFace(adjacentFace, null, true) && !SheetMetalHelper.IsWallSideFace(adjacentFace, null, true);
                                                 if (notWallOrSide)
                                                 {
                                                     allNeighboursWalls = false;
                                                 }
-                                                foreach (ISheetMetalBendRelief current6 in SheetMetalBendRelief.GetBendReliefs(current5))
+                                                foreach (ISheetMetalBendRelief bendRelief in SheetMetalBendRelief.GetBendReliefs(adjacentFace))
                                                 {
-                                                    foreach (INominalFace current7 in current6.GetFaces(SheetMetalBendReliefFaceType.Portion))
+                                                    foreach (INominalFace portionFace in bendRelief.GetFaces(SheetMetalBendReliefFaceType.Portion))
                                                     {
-                                                        plane = ((IDesignFace)current7).ModelerFace.GetSurface<IPlane>();
+                                                        plane = ((IDesignFace)portionFace).ModelerFace.GetSurface<IPlane>();
                                                         bool isPlanar = plane != null;
                                                         if (isPlanar)
                                                         {
@@ -612,19 +612,19 @@ namespace OblaLio.UserInterface
                                 translateHandle.IsEnabled = translateEnabled;
                             }
                             {
-                                RotateHandle rotateHandle2 = current3 as RotateHandle;
-                                bool isRotateHandle = rotateHandle2 != null;
+                                RotateHandle rotateHandle = handle as RotateHandle;
+                                bool isRotateHandle = rotateHandle != null;
                                 if (isRotateHandle)
                                 {
                                     bool rotateEnabled = selectedFaces.IsEmpty<INominalFace>();
-                                    foreach (INominalFace current8 in selectedFaces)
+                                    foreach (INominalFace face in selectedFaces)
                                     {
-                                        bool isAliveFace = NominalHelper.IsAlive(current8);
+                                        bool isAliveFace = NominalHelper.IsAlive(face);
                                         if (isAliveFace)
                                         {
                                             bool faceAllowsRotate = true;
-                                            IPlane plane2 = ((IDesignFace)current8).ModelerFace.GetSurface<IPlane>();
-                                            bool isPlanarFace = plane2 != null;
+                                            IPlane facePlane = ((IDesignFace)face).ModelerFace.GetSurface<IPlane>();
+                                            bool isPlanarFace = facePlane != null;
                                             if (isPlanarFace)
                                             {
                                                 // A rotate handle whose axis is parallel to a face
@@ -632,26 +632,26 @@ namespace OblaLio.UserInterface
                                                 // is also disabled when a neighbour that is not a
                                                 // side face belongs to a junction or tab. Handles
                                                 // whose axis is not parallel stay enabled.
-                                                bool axisAlongNormal = rotateHandle2.Direction.IsParallelTo(plane2.Direction);
+                                                bool axisAlongNormal = rotateHandle.Direction.IsParallelTo(facePlane.Direction);
                                                 if (axisAlongNormal)
                                                 {
-                                                    bool faceNotWall = !SheetMetalHelper.IsWallFace(current8, null, true);
+                                                    bool faceNotWall = !SheetMetalHelper.IsWallFace(face, null, true);
                                                     if (faceNotWall)
                                                     {
                                                         faceAllowsRotate = false;
                                                     }
                                                     else
                                                     {
-                                                        foreach (INominalFace nominalFace4 in current8.AdjacentFaces)
+                                                        foreach (INominalFace adjacentFace in face.AdjacentFaces)
                                                         {
-                                                            bool notWallSide = !SheetMetalHelper.IsWallSideFace(nominalFace4, null, true);
+                                                            bool notWallSide = !SheetMetalHelper.IsWallSideFace(adjacentFace, null, true);
                                                             if (notWallSide)
                                                             {
-                                                                ISheetMetalBase sheetMetalBase2;
-                                                                bool hasFeature = SheetMetalHelper.TryGetSheetMetalFeature(nominalFace4, out sheetMetalBase2, null);
+                                                                ISheetMetalBase feature;
+                                                                bool hasFeature = SheetMetalHelper.TryGetSheetMetalFeature(adjacentFace, out feature, null);
                                                                 if (hasFeature)
                                                                 {
-                                                                    bool isJunctionOrTab = sheetMetalBase2 is ISheetMetalJunction || sheetMetalBase2 is ISheetMetalTab;
+                                                                    bool isJunctionOrTab = feature is ISheetMetalJunction || feature is ISheetMetalTab;
                                                                     if (isJunctionOrTab)
                                                                     {
                                                                         faceAllowsRotate = false;
@@ -671,7 +671,7 @@ namespace OblaLio.UserInterface
                                             }
                                         }
                                     }
-                                    rotateHandle2.IsEnabled = rotateEnabled;
+                                    rotateHandle.IsEnabled = rotateEnabled;
                                 }
                             }
                         }
@@ -687,7 +687,7 @@ namespace OblaLio.UserInterface
         private bool AllAreLayoutCurvesInDrawingSheet(ICollection<IEvaluation> entities)
         {
             bool? allLayoutCurves = default(bool?);
-            foreach (IEvaluation current in entities)
+            foreach (IEvaluation entity in entities)
             {
                 bool? soFar = allLayoutCurves;
                 bool notYetSet = !soFar.HasValue;
@@ -695,7 +695,7 @@ namespace OblaLio.UserInterface
                 {
                     allLayoutCurves = new bool?(true);
                 }
-                bool isLayoutCurve = current is ISketchCurve && (current as ISketchCurve).Parent is DrawingSheet;
+                bool isLayoutCurve = entity is ISketchCurve && (entity as ISketchCurve).Parent is DrawingSheet;
                 if (!isLayoutCurve)
                 {
                     allLayoutCurves = new bool?(false);
@@ -807,15 +807,15 @@ namespace OblaLio.UserInterface
                     // Locking is applied after every handle exists, so all lockable handles and
                     // the move tool handle get the same locked state.
                     bool locked = this.selectionCache.AnyLockedBodies || this.selectionCache.AnyAnchoredComponents;
-                    foreach (IInteractionHandler current in base.Handles)
+                    foreach (IInteractionHandler handle in base.Handles)
                     {
-                        ILockableHandle lockableHandle = current as ILockableHandle;
+                        ILockableHandle lockableHandle = handle as ILockableHandle;
                         bool isLockable = lockableHandle != null;
                         if (isLockable)
                         {
                             lockableHandle.IsLocked = locked;
                         }
-                        MoveToolHandle moveToolHandle = current as MoveToolHandle;
+                        MoveToolHandle moveToolHandle = handle as MoveToolHandle;
                         bool isMoveToolHandle = moveToolHandle != null;
                         if (isMoveToolHandle)
                         {
@@ -839,12 +839,12 @@ namespace OblaLio.UserInterface
             bool onlyPinnedDatums = this.SelectionCache.SelectedPinnedDatum.Count == this.SelectionCache.Selection.Count && this.SelectionCache.Selection.Count > 0;
             if (onlyPinnedDatums)
             {
-                foreach (IInteractionHandler current in base.Handles)
+                foreach (IInteractionHandler handle in base.Handles)
                 {
-                    bool isTranslateOrRotate = current is TranslateHandle || current is RotateHandle;
+                    bool isTranslateOrRotate = handle is TranslateHandle || handle is RotateHandle;
                     if (isTranslateOrRotate)
                     {
-                        current.IsEnabled = enabled;
+                        handle.IsEnabled = enabled;
                     }
                 }
             }
@@ -852,9 +852,9 @@ namespace OblaLio.UserInterface
 
         private void LockAllTranslateRotateHandles()
         {
-            foreach (IInteractionHandler current in base.Handles)
+            foreach (IInteractionHandler handle in base.Handles)
             {
-                ILockableHandle lockableHandle = current as ILockableHandle;
+                ILockableHandle lockableHandle = handle as ILockableHandle;
                 bool isLockable = lockableHandle != null;
                 if (isLockable)
                 {
