@@ -214,10 +214,10 @@ namespace OblaLio.UserInterface
                     if (score < bestScore)
                     {
                         bestScore = score;
-                        Pair<object, Point3D>? selectedPhysicalPoint1 = this.loftSet.Sections[index].SelectedPhysicalPoint;
-                        point3D1 = selectedPhysicalPoint1.HasValue ? selectedPhysicalPoint1.Value.Second : Point3D.UnDefined;
-                        Pair<object, Point3D>? selectedPhysicalPoint2 = this.loftSet.Sections[index + 1].SelectedPhysicalPoint;
-                        point3D2 = selectedPhysicalPoint2.HasValue ? selectedPhysicalPoint2.Value.Second : Point3D.UnDefined;
+                        Pair<object, Point3D>? firstSelection = this.loftSet.Sections[index].SelectedPhysicalPoint;
+                        point3D1 = firstSelection.HasValue ? firstSelection.Value.Second : Point3D.UnDefined;
+                        Pair<object, Point3D>? secondSelection = this.loftSet.Sections[index + 1].SelectedPhysicalPoint;
+                        point3D2 = secondSelection.HasValue ? secondSelection.Value.Second : Point3D.UnDefined;
                     }
                 }
                 // A direction is made only when both sections carry a picked physical point and
@@ -537,10 +537,10 @@ namespace OblaLio.UserInterface
                 // locations get no handle at all.
                 if (!defaultAtLocation.Direction.IsZero)
                 {
-                    ICollection<Direction> directionCollection1 = (ICollection<Direction>)new List<Direction>((IEnumerable<Direction>)tangentAverager.tangents);
-                    ICollection<Direction> directionCollection2 = (ICollection<Direction>)new List<Direction>();
-                    Set<INominalFace> set1 = new Set<INominalFace>();
-                    directionCollection1.Add(defaultAtLocation.Direction);
+                    ICollection<Direction> tangentDirections = (ICollection<Direction>)new List<Direction>((IEnumerable<Direction>)tangentAverager.tangents);
+                    ICollection<Direction> faceNormals = (ICollection<Direction>)new List<Direction>();
+                    Set<INominalFace> touchedFaces = new Set<INominalFace>();
+                    tangentDirections.Add(defaultAtLocation.Direction);
                     foreach (TakeOffId tangentAveragerId in tangentAverager.ids)
                     {
                         IEdge curve = tangentAveragerId.curve as IEdge;
@@ -549,13 +549,13 @@ namespace OblaLio.UserInterface
                             foreach (INominalFace nominalFace in (IEnumerable<INominalFace>)dictionary[curve].Faces)
                             {
                                 if (set.Contains(nominalFace))
-                                    set1.Add(nominalFace);
-                                directionCollection2.Add(FaceGeometry.Normal(nominalFace.ModelerFace, point3D1));
+                                    touchedFaces.Add(nominalFace);
+                                faceNormals.Add(FaceGeometry.Normal(nominalFace.ModelerFace, point3D1));
                             }
                         }
                     }
-                    Direction direction1 = Direction.Zero;
-                    Direction direction2 = Direction.Zero;
+                    Direction axisDirection = Direction.Zero;
+                    Direction faceNormal = Direction.Zero;
                     foreach (ITrimmedCurve trimmedCurve in (IEnumerable<ITrimmedCurve>)selectedTrimmedCurves)
                     {
                         // A secondary-selected curve that starts or ends at the handle point fixes
@@ -563,22 +563,22 @@ namespace OblaLio.UserInterface
                         // point away from the point, along the curve. If several curves match, the
                         // last match wins.
                         if (trimmedCurve.StartPoint == point3D1)
-                            direction1 = trimmedCurve.EvalProportion(0.0).Tangent;
+                            axisDirection = trimmedCurve.EvalProportion(0.0).Tangent;
                         if (trimmedCurve.EndPoint == point3D1)
-                            direction1 = -trimmedCurve.EvalProportion(1.0).Tangent;
+                            axisDirection = -trimmedCurve.EvalProportion(1.0).Tangent;
                     }
                     // Exactly one secondary-selected face adjacent to the edge supplies a normal
                     // that constrains the handle.
-                    if (set1.Count == 1)
-                        direction2 = FaceGeometry.Normal(CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)set1).ModelerFace, point3D1);
+                    if (touchedFaces.Count == 1)
+                        faceNormal = FaceGeometry.Normal(CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)touchedFaces).ModelerFace, point3D1);
                     // With two such faces and no curve direction, the cross product of their
                     // normals gives the direction along their common edge.
-                    if (direction1.IsZero && set1.Count == 2)
+                    if (axisDirection.IsZero && touchedFaces.Count == 2)
                     {
-                        INominalFace firstMember = CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)set1);
-                        INominalFace lastMember = CollectionHelper.GetLastMember<INominalFace>((IEnumerable<INominalFace>)set1);
-                        Vector vector1 = Vector.Cross(FaceGeometry.Normal(firstMember.ModelerFace, point3D1), FaceGeometry.Normal(lastMember.ModelerFace, point3D1));
-                        direction1 = vector1.Direction;
+                        INominalFace firstMember = CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)touchedFaces);
+                        INominalFace lastMember = CollectionHelper.GetLastMember<INominalFace>((IEnumerable<INominalFace>)touchedFaces);
+                        Vector normalsCross = Vector.Cross(FaceGeometry.Normal(firstMember.ModelerFace, point3D1), FaceGeometry.Normal(lastMember.ModelerFace, point3D1));
+                        axisDirection = normalsCross.Direction;
                     }
                     // Start and end locations allow one more degree of freedom: handleKind rises
                     // by one at those locations.
@@ -589,9 +589,9 @@ namespace OblaLio.UserInterface
                     // handleKind 3 has no constraint and gets both a theta and a phi handle.
                     // handleKind 2 is free to rotate in theta. handleKind 1 is locked along a
                     // direction.
-                    if (direction1.IsZero)
+                    if (axisDirection.IsZero)
                     {
-                        if (direction2.IsZero)
+                        if (faceNormal.IsZero)
                         {
                             primaryAxis = defaultAtLocation.Direction;
                             secondaryAxis = tangentAverager.Average();
@@ -600,28 +600,28 @@ namespace OblaLio.UserInterface
                         else
                         {
                             primaryAxis = tangentAverager.Average();
-                            secondaryAxis = direction2;
+                            secondaryAxis = faceNormal;
                             handleKind = isAtEndPoint ? 2 : 1;
                             // Projects the vector into the face's tangent plane. If the projection
                             // vanishes because the vector lies along the normal, any perpendicular
                             // is used and the length is kept.
-                            Vector vector1 = Vector.Cross(Vector.Cross(direction2, vector.Direction), direction2);
-                            Direction direction3 = vector1.Direction;
-                            vector = !direction3.IsZero ? vector.Magnitude * direction3 : vector.Magnitude * direction2.ArbitraryPerpendicular;
+                            Vector perpendicular = Vector.Cross(Vector.Cross(faceNormal, vector.Direction), faceNormal);
+                            Direction perpendicularDirection = perpendicular.Direction;
+                            vector = !perpendicularDirection.IsZero ? vector.Magnitude * perpendicularDirection : vector.Magnitude * faceNormal.ArbitraryPerpendicular;
                         }
                     }
                     else
                     {
                         // The axis is flipped when it opposes the default by more than the angle
                         // tolerance, so the handle keeps the default's side.
-                        if (Vector.Dot(defaultAtLocation.Direction, direction1) < -Accuracy.AngleAccuracy)
-                            primaryAxis = -direction1;
+                        if (Vector.Dot(defaultAtLocation.Direction, axisDirection) < -Accuracy.AngleAccuracy)
+                            primaryAxis = -axisDirection;
                         else
-                            primaryAxis = direction1;
-                        secondaryAxis = direction1.ArbitraryPerpendicular;
+                            primaryAxis = axisDirection;
+                        secondaryAxis = axisDirection.ArbitraryPerpendicular;
                         // The vector is snapped onto the curve direction, keeping its length and
                         // the sign of its projection.
-                        vector = Vector.Dot(vector, direction1) >= -Accuracy.AngleAccuracy ? vector.Magnitude * direction1 : -vector.Magnitude * direction1;
+                        vector = Vector.Dot(vector, axisDirection) >= -Accuracy.AngleAccuracy ? vector.Magnitude * axisDirection : -vector.Magnitude * axisDirection;
                         handleKind = 1;
                     }
                     // Re-orthogonalises the secondary axis against the primary axis so the frame
@@ -636,12 +636,12 @@ namespace OblaLio.UserInterface
                         secondaryAxis = primaryAxis.ArbitraryPerpendicular;
                     }
                     SphericalCoordinatesVector coordinatesVector = new SphericalCoordinatesVector(new Frame(tangentAverager.point, primaryAxis, secondaryAxis), vector);
-                    ThetaHandle thetaHandle = new ThetaHandle(this.Window, coordinatesVector, directionCollection1, directionCollection2, defaultAtLocation.Magnitude, color, handleKind >= 2);
+                    ThetaHandle thetaHandle = new ThetaHandle(this.Window, coordinatesVector, tangentDirections, faceNormals, defaultAtLocation.Magnitude, color, handleKind >= 2);
                     thetaHandle.IsEnabled = true;
                     this.Handles.Add((IInteractionHandler)thetaHandle);
                     if (handleKind == 3)
                     {
-                        PhiHandle phiHandle = new PhiHandle(this.Window, coordinatesVector, directionCollection1, defaultAtLocation.Magnitude);
+                        PhiHandle phiHandle = new PhiHandle(this.Window, coordinatesVector, tangentDirections, defaultAtLocation.Magnitude);
                         phiHandle.IsEnabled = true;
                         this.Handles.Add((IInteractionHandler)phiHandle);
                     }
@@ -664,22 +664,22 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                int count1 = this.selectedFaces.Count;
-                int count2 = this.selectedTrimmedCurves.Count;
+                int faceCount = this.selectedFaces.Count;
+                int curveCount = this.selectedTrimmedCurves.Count;
                 int pointCount = this.selectedPhysicalPoints == null ? 0 : this.selectedPhysicalPoints.Count;
                 if (ModifierKeyHelper.IsPressed(Keys.Control))
                     return OblaLio.Properties.HintResources.BlendWithCtrl;
-                if (count1 > 1)
-                    return string.Format(OblaLio.Properties.HintResources.BlendFaces, count1);
+                if (faceCount > 1)
+                    return string.Format(OblaLio.Properties.HintResources.BlendFaces, faceCount);
                 if (pointCount > 1)
                     return string.Format(OblaLio.Properties.HintResources.BlendPoints, pointCount);
-                if (count2 > 1)
-                    return string.Format(OblaLio.Properties.HintResources.BlendEdgesOrCurves, count2);
+                if (curveCount > 1)
+                    return string.Format(OblaLio.Properties.HintResources.BlendEdgesOrCurves, curveCount);
                 if (pointCount == 1)
                     return OblaLio.Properties.HintResources.BlendOnePoint;
-                if (count1 == 1)
+                if (faceCount == 1)
                     return OblaLio.Properties.HintResources.BlendOneFace;
-                if (count2 == 1)
+                if (curveCount == 1)
                     return OblaLio.Properties.HintResources.BlendOneEdge;
                 return OblaLio.Properties.Resources.PullActionBlend;
             }
@@ -760,13 +760,13 @@ namespace OblaLio.UserInterface
             Point3D targetPoint;
             if (!TangentSurfaceHelper.GetSectionDirection(designContext.SecondarySelection, out direction, out targetPoint))
                 return (ICommand)null;
-            INominalFace targetFace1;
-            IBoundedGeometry targetCurve1;
-            Point3D? targetPoint1 = new Point3D?();
-            Point3D? targetPoint2 = new Point3D?();
-            if (!TangentSurfaceHelper.GetTargets(designContext.SelectionPoints, designContext.PreselectionPoint, (ICursorRay)null, direction, out targetFace1, out targetCurve1, out targetPoint1, out targetPoint2))
+            INominalFace targetFace;
+            IBoundedGeometry targetCurve;
+            Point3D? faceTargetPoint = new Point3D?();
+            Point3D? curveTargetPoint = new Point3D?();
+            if (!TangentSurfaceHelper.GetTargets(designContext.SelectionPoints, designContext.PreselectionPoint, (ICursorRay)null, direction, out targetFace, out targetCurve, out faceTargetPoint, out curveTargetPoint))
                 return (ICommand)null;
-            return (ICommand)new TangentSurfacingCommand(rootContext, targetFace1, targetPoint1, targetCurve1, targetPoint2, direction);
+            return (ICommand)new TangentSurfacingCommand(rootContext, targetFace, faceTargetPoint, targetCurve, curveTargetPoint, direction);
         }
 
         private ICommand TryGetLoftCommand(IInteractionHandler handle, double offset, PullResults pullResults)
@@ -792,29 +792,29 @@ namespace OblaLio.UserInterface
             {
                 TransformedFace startFace = this.LoftStartFace as TransformedFace;
                 TransformedFace endFace = this.LoftEndFace as TransformedFace;
-                Modeler.IFace face1;
+                Modeler.IFace startModelerFace;
                 if (startFace != null)
-                    face1 = startFace.Master;
+                    startModelerFace = startFace.Master;
                 else
-                    face1 = this.LoftStartFace;
+                    startModelerFace = this.LoftStartFace;
                 // Only the start face is checked for deletion.
-                if (face1.IsDeleted)
+                if (startModelerFace.IsDeleted)
                     return (ICommand)null;
-                Modeler.IFace face2;
+                Modeler.IFace endModelerFace;
                 if (endFace != null)
-                    face2 = endFace.Master;
+                    endModelerFace = endFace.Master;
                 else
-                    face2 = this.LoftEndFace;
-                IBody body1 = face1.Body;
-                IBody body2 = face2.Body;
-                if (body1 != null && body2 != null && body1.Equals((object)body2))
+                    endModelerFace = this.LoftEndFace;
+                IBody startBody = startModelerFace.Body;
+                IBody endBody = endModelerFace.Body;
+                if (startBody != null && endBody != null && startBody.Equals((object)endBody))
                 {
-                    Direction n1 = FaceGeometry.Normal(face1);
-                    Direction n2 = FaceGeometry.Normal(face2);
-                    if (Vector.Dot(n1, n2) <= -Accuracy.AngularPerpendicularityThresholdCos)
+                    Direction startNormal = FaceGeometry.Normal(startModelerFace);
+                    Direction endNormal = FaceGeometry.Normal(endModelerFace);
+                    if (Vector.Dot(startNormal, endNormal) <= -Accuracy.AngularPerpendicularityThresholdCos)
                     {
-                        Vector vector = new Vector(face1.EvalProportion(0.5, 0.5).Point, face2.EvalProportion(0.5, 0.5).Point);
-                        if (Vector.Dot(n1, vector) > 0.1)
+                        Vector vector = new Vector(startModelerFace.EvalProportion(0.5, 0.5).Point, endModelerFace.EvalProportion(0.5, 0.5).Point);
+                        if (Vector.Dot(startNormal, vector) > 0.1)
                             extrudeType = ExtrudeType.ForceCut;
                     }
                 }
