@@ -204,9 +204,9 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            foreach (IOrientationViewRelationship current in orientation.Relationships)
+            foreach (IOrientationViewRelationship relationship in orientation.Relationships)
             {
-                if (current is ICrossSectionAuxiliaryViewRelationship && CrossSectionViewToolDragCrossSectionFeature.TryGetArrowPlacementMode(arrow, out placementMode))
+                if (relationship is ICrossSectionAuxiliaryViewRelationship && CrossSectionViewToolDragCrossSectionFeature.TryGetArrowPlacementMode(arrow, out placementMode))
                 {
                     selectionMode = CrossSectionViewToolSelectionMode.ReferenceGeometry;
                     break;
@@ -509,15 +509,15 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            IPlane iPlane2 = iPlane.CreateTransformedCopy(manager.DraggedCrossSection.ArrowView.TransformToSheet);
-            Line line = new Line(point, iPlane2.DirZ);
+            IPlane sheetPlane = iPlane.CreateTransformedCopy(manager.DraggedCrossSection.ArrowView.TransformToSheet);
+            Line line = new Line(point, sheetPlane.DirZ);
             // The values start at the extremes so the first corner sets both the minimum and the
             // maximum.
             double minParam = double.MaxValue;
             double maxParam = double.MinValue;
-            foreach (Point3D current in boundingBox.Corners)
+            foreach (Point3D corner in boundingBox.Corners)
             {
-                double cornerParam = line.ProjectPoint(current).Param;
+                double cornerParam = line.ProjectPoint(corner).Param;
                 if (cornerParam < minParam)
                 {
                     minParam = cornerParam;
@@ -630,9 +630,9 @@ namespace OblaLio.UserInterface
                         ICollection<IDrawingView> collection;
                         if (CrossSectionHelper.TrySplitCrossSection(manager.BreakTransferGeometry, manager.SelectionMode == CrossSectionViewToolSelectionMode.CutAligned, parent, manager.FirstProjectedPickPoint, this.cursorPosition, index, segmentIndex, cuttingPlaneGeometry.Point, manager.PivotTransferGeometry, manager.PivotPoint, hitRadius, out collection))
                         {
-                            foreach (IDrawingView current in collection)
+                            foreach (IDrawingView view in collection)
                             {
-                                CrossSectionViewToolPositioningCuttingPlaneState.EnableFastPreview(base.Window, current, false);
+                                CrossSectionViewToolPositioningCuttingPlaneState.EnableFastPreview(base.Window, view, false);
                             }
                         }
                         
@@ -770,9 +770,9 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            IPlane iPlane2 = crossSection.ProfilePlane.CreateTransformedCopy(transformToSheet);
+            IPlane sheetProfilePlane = crossSection.ProfilePlane.CreateTransformedCopy(transformToSheet);
             IPlane xy = Plane.PlaneXY;
-            if (!iPlane2.DirZ.IsParallelTo(xy.DirZ))
+            if (!sheetProfilePlane.DirZ.IsParallelTo(xy.DirZ))
             {
                 return;
             }
@@ -792,8 +792,8 @@ namespace OblaLio.UserInterface
                 sectionSegmentIndices.Add(compositeSegment.SectionSegmentIndex);
             }
             List<ISectionSegment> segments = new List<ISectionSegment>(crossSection.Segments);
-            CompositeSegment compositeSegment2 = compositeSegments[index];
-            ILine arcParamLine = compositeSegment2.ArcParamLine;
+            CompositeSegment draggedSegment = compositeSegments[index];
+            ILine arcParamLine = draggedSegment.ArcParamLine;
             if (arcParamLine == null)
             {
                 return;
@@ -804,7 +804,7 @@ namespace OblaLio.UserInterface
             // copy takes as having no arc radius. Otherwise the distance is divided by the view
             // scale to get model units. Example: a distance of 20 on a sheet at scale 2 gives a
             // radius of 10.
-            double magnitude = (iPlane2.ProjectPoint(line.Origin).Point - iPlane2.ProjectPoint(cursorPosition).Point).Magnitude;
+            double magnitude = (sheetProfilePlane.ProjectPoint(line.Origin).Point - sheetProfilePlane.ProjectPoint(cursorPosition).Point).Magnitude;
             double param = line.ProjectPoint(cursorPosition).Param;
             double? radius = null;
             if (magnitude > hitRadius)
@@ -898,11 +898,11 @@ namespace OblaLio.UserInterface
                 return;
             }
             IPlane profilePlane = crossSection.ProfilePlane;
-            IPlane iPlane2 = profilePlane.CreateTransformedCopy(transformToSheet);
+            IPlane sheetProfilePlane = profilePlane.CreateTransformedCopy(transformToSheet);
             IPlane xy = Plane.PlaneXY;
             // Only profiles lying in the sheet plane are handled. The sheet-space perpendicularity
             // tests below assume XY-projected curves.
-            if (!iPlane2.DirZ.IsParallelTo(xy.DirZ))
+            if (!sheetProfilePlane.DirZ.IsParallelTo(xy.DirZ))
             {
                 return;
             }
@@ -924,39 +924,39 @@ namespace OblaLio.UserInterface
                 sheetCurves.Add(iTrimmedCurve);
                 sectionSegmentIndices.Add(compositeSegment.SectionSegmentIndex);
             }
-            ITrimmedCurve iTrimmedCurve2 = sheetCurves[index - 1];
-            if (iTrimmedCurve2 == null)
+            ITrimmedCurve previousSheetCurve = sheetCurves[index - 1];
+            if (previousSheetCurve == null)
             {
                 return;
             }
-            ITrimmedCurve iTrimmedCurve3 = sheetCurves[index + 1];
-            if (iTrimmedCurve3 == null)
+            ITrimmedCurve nextSheetCurve = sheetCurves[index + 1];
+            if (nextSheetCurve == null)
             {
                 return;
             }
-            ITrimmedCurve iTrimmedCurve4 = sheetCurves[index];
-            if (iTrimmedCurve4 == null)
+            ITrimmedCurve draggedSheetCurve = sheetCurves[index];
+            if (draggedSheetCurve == null)
             {
                 return;
             }
-            ILine line = iTrimmedCurve4.GetCurve<ILine>();
+            ILine line = draggedSheetCurve.GetCurve<ILine>();
             if (line == null)
             {
                 return;
             }
-            ILine curve = iTrimmedCurve2.GetCurve<ILine>();
-            if (curve == null)
+            ILine previousLine = previousSheetCurve.GetCurve<ILine>();
+            if (previousLine == null)
             {
                 return;
             }
-            ILine curve2 = iTrimmedCurve3.GetCurve<ILine>();
-            if (curve2 == null)
+            ILine nextLine = nextSheetCurve.GetCurve<ILine>();
+            if (nextLine == null)
             {
                 return;
             }
             // A step drag needs the dragged line to be perpendicular to both neighbours. Any other
             // shape is left unchanged.
-            if (!line.Direction.IsPerpendicularTo(curve.Direction) || !line.Direction.IsPerpendicularTo(curve2.Direction))
+            if (!line.Direction.IsPerpendicularTo(previousLine.Direction) || !line.Direction.IsPerpendicularTo(nextLine.Direction))
             {
                 return;
             }
@@ -971,16 +971,16 @@ namespace OblaLio.UserInterface
             // Params along the left neighbour line mark the outer borders: the start of the left
             // neighbour and the end of the right neighbour. Dragging past either border, or to
             // within hitRadius of it, counts as an over-drag on that side.
-            double param = curve.ProjectPoint(iTrimmedCurve2.StartPoint).Param;
-            double param2 = curve.ProjectPoint(iTrimmedCurve3.EndPoint).Param;
-            Point3D point = curve.ProjectPoint(iTrimmedCurve2.StartPoint).Point;
-            Point3D point2 = curve.ProjectPoint(iTrimmedCurve3.EndPoint).Point;
-            double param3 = curve.ProjectPoint(cursorPosition).Param;
-            // Example: with param = 10, hitRadius = 0.5 and the cursor at 10.3, the cursor is
+            double startParam = previousLine.ProjectPoint(previousSheetCurve.StartPoint).Param;
+            double endParam = previousLine.ProjectPoint(nextSheetCurve.EndPoint).Param;
+            Point3D startPoint = previousLine.ProjectPoint(previousSheetCurve.StartPoint).Point;
+            Point3D endPoint = previousLine.ProjectPoint(nextSheetCurve.EndPoint).Point;
+            double cursorParam = previousLine.ProjectPoint(cursorPosition).Param;
+            // Example: with startParam = 10, hitRadius = 0.5 and the cursor at 10.3, the cursor is
             // within hitRadius, so a left over-drag is triggered even though it has not reached
             // the border.
-            bool overDragLeft = param3 <= param || Math.Abs(param3 - param) < hitRadius;
-            bool overDragRight = param3 >= param2 || Math.Abs(param3 - param2) < hitRadius;
+            bool overDragLeft = cursorParam <= startParam || Math.Abs(cursorParam - startParam) < hitRadius;
+            bool overDragRight = cursorParam >= endParam || Math.Abs(cursorParam - endParam) < hitRadius;
             List<ISectionSegment> segments = new List<ISectionSegment>(crossSection.Segments);
             List<double?> breakParams = CrossSectionArrow.GetBreakParams(crossSection);
             List<Pair<Point3D, Point3D>?> lastSegments = CrossSectionArrow.GetLastSegments(crossSection);
@@ -991,7 +991,7 @@ namespace OblaLio.UserInterface
                 List<ISectionSegment> newLeftSegments;
                 List<double?> newLeftBreakParams;
                 List<Pair<Point3D, Point3D>?> source;
-                if (CrossSectionViewToolDragCrossSectionFeature.TryOverDrag(true, parent.Context, sectionPlane, profilePlane, sectionSegmentIndices, segmentIndex, segments, breakParams, lastSegments, cursorPosition, transformToSheet, paramLine, hasThreeLeft, index - 3, curve2, line, sheetCurves, index - 2, index - 1, point, out newLeftSegments, out newLeftBreakParams, out source))
+                if (CrossSectionViewToolDragCrossSectionFeature.TryOverDrag(true, parent.Context, sectionPlane, profilePlane, sectionSegmentIndices, segmentIndex, segments, breakParams, lastSegments, cursorPosition, transformToSheet, paramLine, hasThreeLeft, index - 3, nextLine, line, sheetCurves, index - 2, index - 1, startPoint, out newLeftSegments, out newLeftBreakParams, out source))
                 {
                     // When only one horizontal segment remains, the composite section has become
                     // straight and is collapsed to a planar section instead of being rebuilt.
@@ -1011,8 +1011,8 @@ namespace OblaLio.UserInterface
                 {
                     List<ISectionSegment> newRightSegments;
                     List<double?> newRightBreakParams;
-                    List<Pair<Point3D, Point3D>?> source2;
-                    if (CrossSectionViewToolDragCrossSectionFeature.TryOverDrag(false, parent.Context, sectionPlane, profilePlane, sectionSegmentIndices, segmentIndex, segments, breakParams, lastSegments, cursorPosition, transformToSheet, paramLine, hasThreeRight, index + 3, curve, line, sheetCurves, index + 2, index + 1, point2, out newRightSegments, out newRightBreakParams, out source2))
+                    List<Pair<Point3D, Point3D>?> rightSource;
+                    if (CrossSectionViewToolDragCrossSectionFeature.TryOverDrag(false, parent.Context, sectionPlane, profilePlane, sectionSegmentIndices, segmentIndex, segments, breakParams, lastSegments, cursorPosition, transformToSheet, paramLine, hasThreeRight, index + 3, previousLine, line, sheetCurves, index + 2, index + 1, endPoint, out newRightSegments, out newRightBreakParams, out rightSource))
                     {
                         if (newRightSegments.Count == 1 && newRightSegments[0] is HorizontalSegment)
                         {
@@ -1020,7 +1020,7 @@ namespace OblaLio.UserInterface
                         }
                         else
                         {
-                            DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, newRightSegments.ToArray(), newRightBreakParams.ToArray(), source2.ToArray());
+                            DrawingViewFactory.ModifyCompositeCrossSectionView(parent.CrossSectionView, null, newRightSegments.ToArray(), newRightBreakParams.ToArray(), rightSource.ToArray());
                         }
                     }
                 }
@@ -1094,12 +1094,12 @@ namespace OblaLio.UserInterface
             bool canMerge = false;
             if (tryMerge && parallelToTwoAway)
             {
-                ILine curve2 = allExistingTrimCurves[mergeIndex].GetCurve<ILine>();
-                if (curve2 == null)
+                ILine existingLine = allExistingTrimCurves[mergeIndex].GetCurve<ILine>();
+                if (existingLine == null)
                 {
                     return false;
                 }
-                GeometryComparison geometryComparison = Line.CompareLines(curve2, mergeSecond);
+                GeometryComparison geometryComparison = Line.CompareLines(existingLine, mergeSecond);
                 // With a merge, both the dragged segment and the segment at the merge or one-away
                 // position are dropped, so the collinear pieces join.
                 if (geometryComparison == GeometryComparison.Similar || geometryComparison == GeometryComparison.Same)
@@ -1182,17 +1182,17 @@ namespace OblaLio.UserInterface
                 // border point instead of being merged.
                 if (isLeft)
                 {
-                    ISectionSegment sectionSegment2 = segments[indexes[twoAwayIndex]];
-                    if (sectionSegment2 == null)
+                    ISectionSegment twoAwaySegment = segments[indexes[twoAwayIndex]];
+                    if (twoAwaySegment == null)
                     {
                         return false;
                     }
-                    ISectionSegment segmentCopyAtBreakLocation2 = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(lastSegments[indexes[twoAwayIndex]], sectionSegment2, transToSheet.Inverse * borderPt, context, principalPlane, profilePlane, paramLine, SectionStepType.Reset);
-                    if (segmentCopyAtBreakLocation2 == null)
+                    ISectionSegment twoAwaySegmentCopy = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(lastSegments[indexes[twoAwayIndex]], twoAwaySegment, transToSheet.Inverse * borderPt, context, principalPlane, profilePlane, paramLine, SectionStepType.Reset);
+                    if (twoAwaySegmentCopy == null)
                     {
                         return false;
                     }
-                    segments[indexes[twoAwayIndex]] = segmentCopyAtBreakLocation2;
+                    segments[indexes[twoAwayIndex]] = twoAwaySegmentCopy;
                     resultingSegments = new List<ISectionSegment>();
                     for (int m = 0; m < segments.Count; m++)
                     {
@@ -1205,17 +1205,17 @@ namespace OblaLio.UserInterface
                     }
                     return true;
                 }
-                ISectionSegment sectionSegment3 = segments[address];
-                if (sectionSegment3 == null)
+                ISectionSegment borderSegment = segments[address];
+                if (borderSegment == null)
                 {
                     return false;
                 }
-                ISectionSegment segmentCopyAtBreakLocation3 = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(lastSegments[address], sectionSegment3, transToSheet.Inverse * borderPt, context, principalPlane, profilePlane, paramLine, SectionStepType.Reset);
-                if (segmentCopyAtBreakLocation3 == null)
+                ISectionSegment borderSegmentCopy = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(lastSegments[address], borderSegment, transToSheet.Inverse * borderPt, context, principalPlane, profilePlane, paramLine, SectionStepType.Reset);
+                if (borderSegmentCopy == null)
                 {
                     return false;
                 }
-                segments[address] = segmentCopyAtBreakLocation3;
+                segments[address] = borderSegmentCopy;
                 resultingSegments = new List<ISectionSegment>();
                 for (int n = 0; n < segments.Count; n++)
                 {
