@@ -110,10 +110,10 @@ namespace OblaLio.UserInterface
             // direction is -X, so the drag is 3 units along +X and param is negative. The else
             // branch then yields (0,3)-(4,3), (4,3)-(4,0), (4,0)-(10,0), with newSegmentIndex 0.
             double param = line.ProjectPoint(dragPoint).Param;
-            ILine line2 = new Line(dragPoint, lineSegment.Direction);
+            ILine dragLine = new Line(dragPoint, lineSegment.Direction);
             // point3D4 is the split point carried over onto the offset line through dragPoint. The
             // step segment runs between it and point3D3.
-            Geometry.Point3D point3D4 =line2.ProjectPoint(point3D3).Point;
+            Geometry.Point3D point3D4 =dragLine.ProjectPoint(point3D3).Point;
             result = new List<ITrimmedCurve>();
             // Drag on the start side: the start part stays in place, and the end part is moved
             // onto the offset line.
@@ -121,12 +121,12 @@ namespace OblaLio.UserInterface
             {
                 result.Add(new LineSegment(point3D, point3D3));
                 result.Add(new LineSegment(point3D3, point3D4));
-                result.Add(new LineSegment(point3D4, line2.ProjectPoint(point3D2).Point));
+                result.Add(new LineSegment(point3D4, dragLine.ProjectPoint(point3D2).Point));
                 newSegmentIndex = 1;
             }
             else
             {
-                result.Add(new LineSegment(line2.ProjectPoint(point3D).Point, point3D4));
+                result.Add(new LineSegment(dragLine.ProjectPoint(point3D).Point, point3D4));
                 result.Add(new LineSegment(point3D4, point3D3));
                 result.Add(new LineSegment(point3D3, point3D2));
                 newSegmentIndex = 0;
@@ -261,7 +261,7 @@ namespace OblaLio.UserInterface
                     return false;
                 }
                 IPlane iPlane = input.CreateTransformedCopy(arrowView.TransformToSheet);
-                IPlane iPlane2 = planeModel.CreateTransformedCopy(arrowView.TransformToSheet);
+                IPlane sheetPlane = planeModel.CreateTransformedCopy(arrowView.TransformToSheet);
                 // The base plane, seen in sheet space, must lie in the sheet (XY). Otherwise the
                 // projections below would not work in sheet coordinates.
                 if (!plane.DirZ.IsParallelTo(iPlane.DirZ))
@@ -272,37 +272,37 @@ namespace OblaLio.UserInterface
                 {
                     return false;
                 }
-                if (!CompositeSectionHelper.TryGetIntersectionLine(iPlane2, iPlane, out ILine line2))
+                if (!CompositeSectionHelper.TryGetIntersectionLine(sheetPlane, iPlane, out ILine cuttingLine))
                 {
                     return false;
                 }
                 splitPoint = iPlane.ProjectPoint(splitPoint).Point;
                 dragPoint = iPlane.ProjectPoint(dragPoint).Point;
-                double param = line2.ProjectPoint(splitPoint).Param;
-                ICurveEvaluation curveEvaluation = line2.ProjectPoint(dragPoint);
+                double splitParam = cuttingLine.ProjectPoint(splitPoint).Param;
+                ICurveEvaluation curveEvaluation = cuttingLine.ProjectPoint(dragPoint);
                 // A drag within hitRadius of the cutting line is too small to mean a side, so
                 // nothing changes.
                 if ((curveEvaluation.Point - dragPoint).Magnitude <= hitRadius)
                 {
                     return false;
                 }
-                double param2 = curveEvaluation.Param;
+                double dragParam = curveEvaluation.Param;
                 // The split position is measured on the model-space line, after the sheet point is
                 // mapped back to model space. It becomes the break location of the horizontal
                 // segment when that segment comes first.
-                double param3 = line.ProjectPoint(arrowView.TransformToModel * splitPoint).Param;
+                double modelSplitParam = line.ProjectPoint(arrowView.TransformToModel * splitPoint).Param;
                 bool horizontalFirst = false;
-                // flag true puts the horizontal part first and the aligned part after it. With a
+                // horizontalFirst true puts the horizontal part first and the aligned part after it. With a
                 // pivot, the split-versus-pivot order decides this. Without one, the drag side
                 // relative to the split decides.
                 if (pivotPoint.HasValue)
                 {
-                    double param4 = line2.ProjectPoint(pivotPoint.Value).Param;
-                    horizontalFirst = param > param4;
+                    double pivotParam = cuttingLine.ProjectPoint(pivotPoint.Value).Param;
+                    horizontalFirst = splitParam > pivotParam;
                 }
                 else
                 {
-                    horizontalFirst = (param2 > param);
+                    horizontalFirst = (dragParam > splitParam);
                 }
                 // The identity and name are captured before Delete, so the new composite section
                 // can take over the same object id and name.
@@ -315,19 +315,19 @@ namespace OblaLio.UserInterface
                 IDerivedGeometry derivedGeometry = null;
                 if (pivotPoint.HasValue)
                 {
-                    Geometry.Point3D point3D2 = line2.ProjectPoint(pivotPoint.Value).Point;
-                    Geometry.Point3D point3D3 = line2.ProjectPoint(splitPoint).Point;
+                    Geometry.Point3D pivotOnLine = cuttingLine.ProjectPoint(pivotPoint.Value).Point;
+                    Geometry.Point3D splitOnLine = cuttingLine.ProjectPoint(splitPoint).Point;
                     // The pivot-to-split distance is converted from sheet units to model units by
                     // dividing by the view scale. Example: 20 on the sheet at scale 2 gives 10.
                     // Its sign follows which side comes first.
-                    pivotOffset = (point3D2 - point3D3).Magnitude / arrowView.Scale;
+                    pivotOffset = (pivotOnLine - splitOnLine).Magnitude / arrowView.Scale;
                     if (!horizontalFirst)
                     {
                         pivotOffset = -pivotOffset;
                     }
                     // With a pivot, the aligned part turns about the pivot rather than the split
                     // point.
-                    point3D = point3D2;
+                    point3D = pivotOnLine;
                 }
                 // The aligned pivot is taken in this order: the explicit aligned pivot reference,
                 // then the break reference, then a free model point at the pivot or split point.
@@ -355,7 +355,7 @@ namespace OblaLio.UserInterface
                 // The second segment gets the default step type and no offset.
                 if (horizontalFirst)
                 {
-                    segments.Add(new HorizontalSegment(SectionStepType.e_Max, param3, derivedPivotModel, pivotOffset));
+                    segments.Add(new HorizontalSegment(SectionStepType.e_Max, modelSplitParam, derivedPivotModel, pivotOffset));
                     segments.Add(new AlignedSegment(SectionStepType.Default, 0.0, derivedGeometry, derivedReference, null));
                 }
                 else
@@ -436,31 +436,31 @@ namespace OblaLio.UserInterface
                     return false;
                 }
                 IPlane iPlane = input.CreateTransformedCopy(arrowView.TransformToSheet);
-                IPlane iPlane2 = planeModel.CreateTransformedCopy(arrowView.TransformToSheet);
+                IPlane sheetPlane = planeModel.CreateTransformedCopy(arrowView.TransformToSheet);
                 IPlane sectionPlane = planarSection.SectionPlane;
                 if (!plane.DirZ.IsParallelTo(iPlane.DirZ))
                 {
                     return false;
                 }
-                if (!CompositeSectionHelper.TryGetIntersectionLine(iPlane2, iPlane, out ILine line))
+                if (!CompositeSectionHelper.TryGetIntersectionLine(sheetPlane, iPlane, out ILine line))
                 {
                     return false;
                 }
                 // The upper contour end points set the extent of the cutting line. They are sorted
                 // by parameter, so startPt always has the lower one.
-                double param = line.ProjectPoint(data.UpperRightContourEndPoint).Param;
-                double param2 = line.ProjectPoint(data.UpperLeftContourEndPoint).Param;
+                double rightEndParam = line.ProjectPoint(data.UpperRightContourEndPoint).Param;
+                double leftEndParam = line.ProjectPoint(data.UpperLeftContourEndPoint).Param;
                 Geometry.Point3D startPt;
                 Geometry.Point3D endPt;
-                if (param > param2)
+                if (rightEndParam > leftEndParam)
                 {
-                    startPt = line.Evaluate(param2).Point;
-                    endPt = line.Evaluate(param).Point;
+                    startPt = line.Evaluate(leftEndParam).Point;
+                    endPt = line.Evaluate(rightEndParam).Point;
                 }
                 else
                 {
-                    startPt = line.Evaluate(param).Point;
-                    endPt = line.Evaluate(param2).Point;
+                    startPt = line.Evaluate(rightEndParam).Point;
+                    endPt = line.Evaluate(leftEndParam).Point;
                 }
                 if (!TrySplitLineSegment(hitRadius, startPt, endPt, splitPoint, dragPoint, plane, out IList<ITrimmedCurve> result, out int item))
                 {
@@ -469,7 +469,7 @@ namespace OblaLio.UserInterface
                 Matrix transformToModel = arrowView.TransformToModel;
                 // The sheet plane is mapped into model space, matching the profile curves, which
                 // are converted to model space below.
-                IPlane planeModel2 = plane.CreateTransformedCopy(transformToModel);
+                IPlane modelPlane = plane.CreateTransformedCopy(transformToModel);
                 List<ITrimmedCurve> profileCurves = new List<ITrimmedCurve>();
                 foreach (ITrimmedCurve trimmedCurve in result)
                 {
@@ -481,7 +481,7 @@ namespace OblaLio.UserInterface
                 // The old section is deleted before the new segments are built from its
                 // derivation.
                 planarSection.Delete();
-                if (!TryGetCompositeDerivedGeometry(arrow.Context, arrowView, profileCurves.ToArray(), planeModel2, derivedPlanarGeometry, out ISectionSegment[] segments, out IMoniker<ITransformInstance> orientationMoniker))
+                if (!TryGetCompositeDerivedGeometry(arrow.Context, arrowView, profileCurves.ToArray(), modelPlane, derivedPlanarGeometry, out ISectionSegment[] segments, out IMoniker<ITransformInstance> orientationMoniker))
                 {
                     return false;
                 }
@@ -523,11 +523,11 @@ namespace OblaLio.UserInterface
                 }
                 // The saved arrow end points are restored in a nested transaction, committed only
                 // if the restore succeeds. A failed restore does not stop the outer commit.
-                using (Transaction transaction2 = new Transaction())
+                using (Transaction transaction = new Transaction())
                 {
                     if (DrawingViewHelper.TryRestoreCompositeCrossSectionArrowEndPoints(arrow, leftArrowEnd, rightArrowEnd, leftPlane, rightPlane))
                     {
-                        transaction2.Commit();
+                        transaction.Commit();
                     }
                 }
                 transaction.Commit();
@@ -690,12 +690,12 @@ namespace OblaLio.UserInterface
                 IPlane leftPlane = data.LeftPlane;
                 IPlane rightPlane = data.RightPlane;
                 CompositeSegment compositeSegment = compositeSegments[index];
-                ITrimmedCurve trimmedCurve2 = sheetCurves[index];
-                if (trimmedCurve2 == null)
+                ITrimmedCurve sheetCurve = sheetCurves[index];
+                if (sheetCurve == null)
                 {
                     return false;
                 }
-                ILine line = trimmedCurve2.GetCurve<ILine>();
+                ILine line = sheetCurve.GetCurve<ILine>();
                 if (line == null)
                 {
                     return false;
@@ -757,23 +757,23 @@ namespace OblaLio.UserInterface
                 DrawingViewHelper.ResetCrossSectionArrow(arrow, arrowView, arrow.CrossSectionView);
                 compositeSection.Update();
                 arrow.Update();
-                Collections.Set<int> set2 = new Collections.Set<int>();
+                Collections.Set<int> addedKeys = new Collections.Set<int>();
                 // Keys present now but not before belong to the chunks just added.
                 foreach (int key in compositeSection.SectionChunksDictionary.Keys)
                 {
                     if (!set.Contains(key))
                     {
-                        set2.Add(key);
+                        addedKeys.Add(key);
                     }
                 }
-                if (set2.Count > 0)
+                if (addedKeys.Count > 0)
                 {
                     Collections.LazyList<IDrawingView> lazyList = default(Collections.LazyList<IDrawingView>);
                     foreach (IDrawingView principalView in DrawingViewHelper.GetAllPrincipalViewsWithCrossSection(arrowView.Parent.Parent, compositeSection))
                     {
-                        foreach (int item2 in set2)
+                        foreach (int addedKey in addedKeys)
                         {
-                            IDrawingView drawingView = DrawingViewHelper.CreateAlignedView(item2, compositeSection, principalView);
+                            IDrawingView drawingView = DrawingViewHelper.CreateAlignedView(addedKey, compositeSection, principalView);
                             if (drawingView != null)
                             {
                                 lazyList.Add(drawingView);
@@ -873,115 +873,115 @@ namespace OblaLio.UserInterface
                 Geometry.Point3D rightArrowEnd = data.RightArrowEnd;
                 IPlane leftPlane = data.LeftPlane;
                 IPlane rightPlane = data.RightPlane;
-                // Neighbour lookups: line is the previous segment, line5 the next. previousPreviousParallel and nextNextParallel
+                // Neighbour lookups: previousLine is the previous segment, nextLine the next. previousPreviousParallel and nextNextParallel
                 // are set when the segment two before or two after is parallel to the one being
                 // split, so the shifted piece might join it.
                 CompositeSegment compositeSegment = compositeSegments[index];
-                ITrimmedCurve trimmedCurve2 = null;
-                ITrimmedCurve trimmedCurve3 = null;
-                ILine line = null;
-                ILine line5 = null;
-                ILine line2 = null;
-                ITrimmedCurve trimmedCurve4 = null;
+                ITrimmedCurve previousCurve = null;
+                ITrimmedCurve nextCurve = null;
+                ILine previousLine = null;
+                ILine nextLine = null;
+                ILine splitLine = null;
+                ITrimmedCurve splitCurve = null;
                 bool nextNextParallel = false;
                 bool previousPreviousParallel = false;
-                trimmedCurve4 = sheetCurves[index];
-                if (trimmedCurve4 == null)
+                splitCurve = sheetCurves[index];
+                if (splitCurve == null)
                 {
                     return false;
                 }
-                line2 = trimmedCurve4.GetCurve<ILine>();
-                if (line2 == null)
+                splitLine = splitCurve.GetCurve<ILine>();
+                if (splitLine == null)
                 {
                     return false;
                 }
                 if (index > 0)
                 {
-                    trimmedCurve2 = sheetCurves[index - 1];
-                    if (trimmedCurve2 == null)
+                    previousCurve = sheetCurves[index - 1];
+                    if (previousCurve == null)
                     {
                         return false;
                     }
-                    line = trimmedCurve2.GetCurve<ILine>();
-                    if (line == null)
+                    previousLine = previousCurve.GetCurve<ILine>();
+                    if (previousLine == null)
                     {
                         return false;
                     }
                 }
                 if (index > 1)
                 {
-                    ITrimmedCurve trimmedCurve5 = sheetCurves[index - 2];
-                    if (trimmedCurve5 == null)
+                    ITrimmedCurve previousPreviousCurve = sheetCurves[index - 2];
+                    if (previousPreviousCurve == null)
                     {
                         return false;
                     }
-                    ILine line3 = trimmedCurve5.GetCurve<ILine>();
-                    if (line3 == null)
+                    ILine previousPreviousLine = previousPreviousCurve.GetCurve<ILine>();
+                    if (previousPreviousLine == null)
                     {
                         return false;
                     }
-                    Direction direction2 = line3.Direction;
-                    previousPreviousParallel = direction2.IsParallelTo(line2.Direction);
+                    Direction previousPreviousDirection = previousPreviousLine.Direction;
+                    previousPreviousParallel = previousPreviousDirection.IsParallelTo(splitLine.Direction);
                 }
                 if (index < sheetCurves.Count - 2)
                 {
-                    ITrimmedCurve trimmedCurve6 = sheetCurves[index + 2];
-                    if (trimmedCurve6 == null)
+                    ITrimmedCurve nextNextCurve = sheetCurves[index + 2];
+                    if (nextNextCurve == null)
                     {
                         return false;
                     }
-                    ILine line4 = trimmedCurve6.GetCurve<ILine>();
-                    if (line4 == null)
+                    ILine nextNextLine = nextNextCurve.GetCurve<ILine>();
+                    if (nextNextLine == null)
                     {
                         return false;
                     }
-                    Direction direction3 = line4.Direction;
-                    nextNextParallel = direction3.IsParallelTo(line2.Direction);
+                    Direction nextNextDirection = nextNextLine.Direction;
+                    nextNextParallel = nextNextDirection.IsParallelTo(splitLine.Direction);
                 }
                 if (index < sheetCurves.Count - 1)
                 {
-                    trimmedCurve3 = sheetCurves[index + 1];
-                    if (trimmedCurve3 == null)
+                    nextCurve = sheetCurves[index + 1];
+                    if (nextCurve == null)
                     {
                         return false;
                     }
-                    line5 = trimmedCurve3.GetCurve<ILine>();
-                    if (line5 == null)
+                    nextLine = nextCurve.GetCurve<ILine>();
+                    if (nextLine == null)
                     {
                         return false;
                     }
                 }
                 // A lone segment with no neighbours cannot be stepped here.
-                if (trimmedCurve2 == null && trimmedCurve3 == null)
+                if (previousCurve == null && nextCurve == null)
                 {
                     return false;
                 }
                 // Every neighbour must meet the split segment at a right angle. The rebuild below
                 // assumes a right-angled stepped profile.
-                if (line != null)
+                if (previousLine != null)
                 {
-                    Direction direction4 = line.Direction;
-                    if (!direction4.IsPerpendicularTo(line2.Direction))
+                    Direction previousDirection = previousLine.Direction;
+                    if (!previousDirection.IsPerpendicularTo(splitLine.Direction))
                     {
                         return false;
                     }
                 }
-                if (line5 != null)
+                if (nextLine != null)
                 {
-                    Direction direction5 = line5.Direction;
-                    if (!direction5.IsPerpendicularTo(line2.Direction))
+                    Direction nextDirection = nextLine.Direction;
+                    if (!nextDirection.IsPerpendicularTo(splitLine.Direction))
                     {
                         return false;
                     }
                 }
-                if (!TrySplitLineSegment(hitRadius, trimmedCurve4.StartPoint, trimmedCurve4.EndPoint, splitPoint, dragPoint, iPlane, out IList<ITrimmedCurve> result, out int item2))
+                if (!TrySplitLineSegment(hitRadius, splitCurve.StartPoint, splitCurve.EndPoint, splitPoint, dragPoint, iPlane, out IList<ITrimmedCurve> result, out int newSegmentIndex))
                 {
                     return false;
                 }
                 List<ITrimmedCurve> profileCurves = new List<ITrimmedCurve>();
-                foreach (ITrimmedCurve trimmedCurve7 in result)
+                foreach (ITrimmedCurve splitPiece in result)
                 {
-                    profileCurves.Add(TrimmedCurve.Create(trimmedCurve7, transformToModel));
+                    profileCurves.Add(TrimmedCurve.Create(splitPiece, transformToModel));
                 }
                 IDerivedPlanarGeometry derivedPlanarGeometry = compositeSection.PrincipalPlanarGeometry;
                 if (derivedPlanarGeometry == null)
@@ -998,20 +998,20 @@ namespace OblaLio.UserInterface
                 }
                 if (!(derivedReference is FreePoint))
                 {
-                    newSegments[item2] = new HorizontalSegment(SectionStepType.Default , newSegments[item2].BreakLocation, derivedReference, newSegments[item2].ArcRadius);
+                    newSegments[newSegmentIndex] = new HorizontalSegment(SectionStepType.Default , newSegments[newSegmentIndex].BreakLocation, derivedReference, newSegments[newSegmentIndex].ArcRadius);
                 }
                 List<Pair<Geometry.Point3D, Geometry.Point3D>?> lastSegments = CrossSectionArrow.GetLastSegments(compositeSection);
                 ISectionSegment sectionSegment = compositeSection.Segments[address];
-                Pair<Geometry.Point3D, Geometry.Point3D>? item3 = lastSegments[address];
+                Pair<Geometry.Point3D, Geometry.Point3D>? lastSegment = lastSegments[address];
                 // The unshifted piece keeps the original section segment's settings. When the
                 // start side moves, the original segment is copied at the break location instead.
-                if (item2 == 0)
+                if (newSegmentIndex == 0)
                 {
                     newSegments[1] = sectionSegment;
                 }
                 else
                 {
-                    ISectionSegment segmentCopyAtBreakLocation  = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(item3, sectionSegment, transformToModel * splitPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, sectionSegment.StepType);
+                    ISectionSegment segmentCopyAtBreakLocation  = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(lastSegment, sectionSegment, transformToModel * splitPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, sectionSegment.StepType);
                     if (segmentCopyAtBreakLocation == null)
                     {
                         return false;
@@ -1022,11 +1022,11 @@ namespace OblaLio.UserInterface
                 List<Pair<Geometry.Point3D, Geometry.Point3D>?> newLastSegments = new List<Pair<Geometry.Point3D, Geometry.Point3D>?>();
                 // First segment being split: the new pieces come first, then the remaining section
                 // segments from index + 2.
-                if (trimmedCurve2 == null)
+                if (previousCurve == null)
                 {
                     int resumeIndex = 0;
                     int lastAddedSegment;
-                    if (item2 == 1)
+                    if (newSegmentIndex == 1)
                     {
                         if (index + 2 < sheetCurves.Count && sheetCurves[index + 2] == null)
                         {
@@ -1034,7 +1034,7 @@ namespace OblaLio.UserInterface
                         }
                         double magnitude = (index + 2 < sheetCurves.Count) ? (result[2].EndPoint - sheetCurves[index + 2].StartPoint).Magnitude : double.MaxValue;
                         newSectionSegments.Add(newSegments[0]);
-                        newLastSegments.Add(item3);
+                        newLastSegments.Add(lastSegment);
                         // The shifted end lies within hitRadius of the start of the segment two
                         // further on. When those are parallel, the shifted piece is merged into
                         // that segment, else it is kept.
@@ -1047,7 +1047,7 @@ namespace OblaLio.UserInterface
                             else
                             {
                                 newSectionSegments.Add(newSegments[1]);
-                                newLastSegments.Add(item3);
+                                newLastSegments.Add(lastSegment);
                                 resumeIndex = index + 2;
                             }
                         }
@@ -1059,21 +1059,21 @@ namespace OblaLio.UserInterface
                                 return false;
                             }
                             newSectionSegments.Add(segmentCopyAtBreakLocation);
-                            newLastSegments.Add(item3);
+                            newLastSegments.Add(lastSegment);
                             resumeIndex = index + 2;
                         }
                     }
                     else
                     {
                         newSectionSegments.Add(newSegments[0]);
-                        newLastSegments.Add(item3);
-                        ISectionSegment segmentCopyAtBreakLocation  = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(item3, newSegments[1], transformToSheet.Inverse * result[2].EndPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, newSegments[1].StepType);
+                        newLastSegments.Add(lastSegment);
+                        ISectionSegment segmentCopyAtBreakLocation  = CompositeSectionHelper.GetSegmentCopyAtBreakLocation(lastSegment, newSegments[1], transformToSheet.Inverse * result[2].EndPoint, compositeSection.Context, sectionPlane, profilePlane, paramLine, newSegments[1].StepType);
                         if (segmentCopyAtBreakLocation == null)
                         {
                             return false;
                         }
                         newSectionSegments.Add(segmentCopyAtBreakLocation);
-                        newLastSegments.Add(item3);
+                        newLastSegments.Add(lastSegment);
                         resumeIndex = index + 2;
                     }
                     lastAddedSegment = -1;
@@ -1089,7 +1089,7 @@ namespace OblaLio.UserInterface
                         }
                     }
                 }
-                else if (trimmedCurve3 == null)
+                else if (nextCurve == null)
                 {
                     int lastAddedSegment = -1;
                     for (int k = 0; k <= index - 2; k++)
@@ -1101,7 +1101,7 @@ namespace OblaLio.UserInterface
                             lastAddedSegment = sectionSegmentIndices[k];
                         }
                     }
-                    if (item2 == 0)
+                    if (newSegmentIndex == 0)
                     {
                         if (sheetCurves[index - 1] == null)
                         {
@@ -1121,30 +1121,30 @@ namespace OblaLio.UserInterface
                                 }
                                 newSectionSegments[newSectionSegments.Count - 1] = segmentCopyAtBreakLocation;
                                 newSectionSegments.Add(newSegments[1]);
-                                newLastSegments.Add(item3);
+                                newLastSegments.Add(lastSegment);
                             }
                             else
                             {
                                 newSectionSegments.Add(newSegments[0]);
                                 newSectionSegments.Add(newSegments[1]);
-                                newLastSegments.Add(item3);
-                                newLastSegments.Add(item3);
+                                newLastSegments.Add(lastSegment);
+                                newLastSegments.Add(lastSegment);
                             }
                         }
                         else
                         {
                             newSectionSegments.Add(newSegments[0]);
                             newSectionSegments.Add(newSegments[1]);
-                            newLastSegments.Add(item3);
-                            newLastSegments.Add(item3);
+                            newLastSegments.Add(lastSegment);
+                            newLastSegments.Add(lastSegment);
                         }
                     }
                     else
                     {
                         newSectionSegments.Add(newSegments[0]);
                         newSectionSegments.Add(newSegments[1]);
-                        newLastSegments.Add(item3);
-                        newLastSegments.Add(item3);
+                        newLastSegments.Add(lastSegment);
+                        newLastSegments.Add(lastSegment);
                     }
                 }
                 else
@@ -1161,16 +1161,16 @@ namespace OblaLio.UserInterface
                         }
                     }
                     resumeIndex = 0;
-                    if (item2 == 1)
+                    if (newSegmentIndex == 1)
                     {
                         if (index + 2 < sheetCurves.Count && sheetCurves[index + 2] == null)
                         {
                             return false;
                         }
-                        double magnitude2 = (index + 2 < sheetCurves.Count) ? (result[2].EndPoint - sheetCurves[index + 2].StartPoint).Magnitude : double.MaxValue;
+                        double gapToNextNext = (index + 2 < sheetCurves.Count) ? (result[2].EndPoint - sheetCurves[index + 2].StartPoint).Magnitude : double.MaxValue;
                         newSectionSegments.Add(newSegments[0]);
-                        newLastSegments.Add(item3);
-                        if (magnitude2 <= hitRadius)
+                        newLastSegments.Add(lastSegment);
+                        if (gapToNextNext <= hitRadius)
                         {
                             if (nextNextParallel)
                             {
@@ -1179,7 +1179,7 @@ namespace OblaLio.UserInterface
                             else
                             {
                                 newSectionSegments.Add(newSegments[1]);
-                                newLastSegments.Add(item3);
+                                newLastSegments.Add(lastSegment);
                                 resumeIndex = index + 2;
                             }
                         }
@@ -1191,7 +1191,7 @@ namespace OblaLio.UserInterface
                                 return false;
                             }
                             newSectionSegments.Add(segmentCopyAtBreakLocation);
-                            newLastSegments.Add(item3);
+                            newLastSegments.Add(lastSegment);
                             resumeIndex = index + 2;
                         }
                     }
@@ -1212,22 +1212,22 @@ namespace OblaLio.UserInterface
                                 }
                                 newSectionSegments[newSectionSegments.Count - 1] = segmentCopyAtBreakLocation;
                                 newSectionSegments.Add(newSegments[1]);
-                                newLastSegments.Add(item3);
+                                newLastSegments.Add(lastSegment);
                             }
                             else
                             {
                                 newSectionSegments.Add(newSegments[0]);
                                 newSectionSegments.Add(newSegments[1]);
-                                newLastSegments.Add(item3);
-                                newLastSegments.Add(item3);
+                                newLastSegments.Add(lastSegment);
+                                newLastSegments.Add(lastSegment);
                             }
                         }
                         else
                         {
                             newSectionSegments.Add(newSegments[0]);
                             newSectionSegments.Add(newSegments[1]);
-                            newLastSegments.Add(item3);
-                            newLastSegments.Add(item3);
+                            newLastSegments.Add(lastSegment);
+                            newLastSegments.Add(lastSegment);
                         }
                         resumeIndex = index + 2;
                     }
