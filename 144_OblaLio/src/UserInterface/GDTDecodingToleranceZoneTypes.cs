@@ -61,14 +61,14 @@ namespace OblaLio.UserInterface
 				{
 					return false;
 				}
-				Feature.TryGetResourceString("Slot", out var resultString);
-				Feature.TryGetResourceString("Slab", out var resultString2);
-				Feature.TryGetResourceString("AllAround", out var resultString3);
-				if (((IHasName)feature).Name == resultString || ((IHasName)feature).Name == resultString2)
+				Feature.TryGetResourceString("Slot", out var slotName);
+				Feature.TryGetResourceString("Slab", out var slabName);
+				Feature.TryGetResourceString("AllAround", out var allAroundName);
+				if (((IHasName)feature).Name == slotName || ((IHasName)feature).Name == slabName)
 				{
-					return CreateSlabOrSlotToleranceZone(nominalFaces, scale, transformFromMaster, ((IHasName)feature).Name == resultString2);
+					return CreateSlabOrSlotToleranceZone(nominalFaces, scale, transformFromMaster, ((IHasName)feature).Name == slabName);
 				}
-				if (((IHasName)feature).Name == resultString3)
+				if (((IHasName)feature).Name == allAroundName)
 				{
 					return CreateAllAroundToleranceZone(nominalFaces, scale, transformFromMaster);
 				}
@@ -338,8 +338,8 @@ namespace OblaLio.UserInterface
 							{
 								value *= 1000.0;
 							}
-							string arg2 = string.Format(Properties.Resources.GDTModifierModLMCText, value);
-							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
+							string modifierText = string.Format(Properties.Resources.GDTModifierModLMCText, value);
+							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, modifierText, arg);
 							break;
 						}
 						case MaterialConditionModifier.LMC:
@@ -349,8 +349,8 @@ namespace OblaLio.UserInterface
 							{
 								value *= 1000.0;
 							}
-							string arg2 = string.Format(Properties.Resources.GDTModifierModMMCText, value);
-							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
+							string modifierText = string.Format(Properties.Resources.GDTModifierModMMCText, value);
+							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, modifierText, arg);
 							break;
 						}
 						}
@@ -416,14 +416,14 @@ namespace OblaLio.UserInterface
 				{
 				case MaterialConditionModifier.MMC:
 				{
-					string arg2 = string.Format(Properties.Resources.GDTModifierModLMCText, shownRadius);
-					tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
+					string modifierText = string.Format(Properties.Resources.GDTModifierModLMCText, shownRadius);
+					tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, modifierText, arg);
 					break;
 				}
 				case MaterialConditionModifier.LMC:
 				{
-					string arg2 = string.Format(Properties.Resources.GDTModifierModMMCText, shownRadius);
-					tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
+					string modifierText = string.Format(Properties.Resources.GDTModifierModMMCText, shownRadius);
+					tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, modifierText, arg);
 					Direction direction = circle.Axis.Direction;
 					ITrimmedCurve path = new LineSegment(circle.Origin, circle.Origin + nominalDistance * direction);
 					IModel model = DefaultModeler.Modeler.CreateModel();
@@ -532,12 +532,12 @@ namespace OblaLio.UserInterface
 				}
 				if (outerBody != null && innerBody != null)
 				{
-					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(outerBody, createBodyCopy: true);
-					BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
-					bodyDisplayTmp.EnsureGraphics();
-					bodyDisplayTmp2.EnsureGraphics();
-					displayListYellow.Add(bodyDisplayTmp);
-					displayListRed.Add(bodyDisplayTmp2);
+					BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(outerBody, createBodyCopy: true);
+					BodyDisplayTmp redDisplay = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+					yellowDisplay.EnsureGraphics();
+					redDisplay.EnsureGraphics();
+					displayListYellow.Add(yellowDisplay);
+					displayListRed.Add(redDisplay);
 					if (!relatesToFrameworks)
 					{
 						return true;
@@ -634,9 +634,9 @@ namespace OblaLio.UserInterface
 					item.Dispose();
 				}
 				displayListRed.Clear();
-				foreach (BodyDisplayTmp item2 in displayListYellow)
+				foreach (BodyDisplayTmp bodyDisplay in displayListYellow)
 				{
-					item2.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListYellow.Clear();
 			}
@@ -785,19 +785,19 @@ namespace OblaLio.UserInterface
 								solidBody2.Transform(matrix);
 								solidBody.Transform(matrix);
 								solidBody3.Transform(matrix);
-								BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
-								bodyDisplayTmp.EnsureGraphics();
-								displayListYellow.Add(bodyDisplayTmp);
+								BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+								yellowDisplay.EnsureGraphics();
+								displayListYellow.Add(yellowDisplay);
 								if (sliderPosition > 25)
 								{
-									BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-									bodyDisplayTmp2.EnsureGraphics();
-									displayListRed.Add(bodyDisplayTmp2);
+									BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+									redDisplay.EnsureGraphics();
+									displayListRed.Add(redDisplay);
 									if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 									{
-										BodyDisplayTmp bodyDisplayTmp3 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
-										bodyDisplayTmp3.EnsureGraphics();
-										displayListOrange.Add(bodyDisplayTmp3);
+										BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+										orangeDisplay.EnsureGraphics();
+										displayListOrange.Add(orangeDisplay);
 									}
 								}
 							}
@@ -833,19 +833,19 @@ namespace OblaLio.UserInterface
 								solidBody2.Transform(matrix);
 								solidBody.Transform(matrix);
 								solidBody3.Transform(matrix);
-								BodyDisplayTmp bodyDisplayTmp4 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
-								bodyDisplayTmp4.EnsureGraphics();
-								displayListRed.Add(bodyDisplayTmp4);
+								BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+								redDisplay.EnsureGraphics();
+								displayListRed.Add(redDisplay);
 								if (sliderPosition > 25)
 								{
-									BodyDisplayTmp bodyDisplayTmp5 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-									bodyDisplayTmp5.EnsureGraphics();
-									displayListYellow.Add(bodyDisplayTmp5);
+									BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+									yellowDisplay.EnsureGraphics();
+									displayListYellow.Add(yellowDisplay);
 									if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 									{
-										BodyDisplayTmp bodyDisplayTmp6 = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
-										bodyDisplayTmp6.EnsureGraphics();
-										displayListOrange.Add(bodyDisplayTmp6);
+										BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+										orangeDisplay.EnsureGraphics();
+										displayListOrange.Add(orangeDisplay);
 									}
 								}
 							}
@@ -937,37 +937,37 @@ namespace OblaLio.UserInterface
 						solidBody5.Transform(matrix);
 						if (isBore)
 						{
-							BodyDisplayTmp bodyDisplayTmp7 = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
-							bodyDisplayTmp7.EnsureGraphics();
-							displayListYellow.Add(bodyDisplayTmp7);
+							BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
+							yellowDisplay.EnsureGraphics();
+							displayListYellow.Add(yellowDisplay);
 							if (sliderPosition > 25)
 							{
-								BodyDisplayTmp bodyDisplayTmp8 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-								bodyDisplayTmp8.EnsureGraphics();
-								displayListRed.Add(bodyDisplayTmp8);
+								BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+								redDisplay.EnsureGraphics();
+								displayListRed.Add(redDisplay);
 								if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 								{
-									BodyDisplayTmp bodyDisplayTmp9 = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
-									bodyDisplayTmp9.EnsureGraphics();
-									displayListOrange.Add(bodyDisplayTmp9);
+									BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
+									orangeDisplay.EnsureGraphics();
+									displayListOrange.Add(orangeDisplay);
 								}
 							}
 						}
 						else
 						{
-							BodyDisplayTmp bodyDisplayTmp10 = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
-							bodyDisplayTmp10.EnsureGraphics();
-							displayListRed.Add(bodyDisplayTmp10);
+							BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
+							redDisplay.EnsureGraphics();
+							displayListRed.Add(redDisplay);
 							if (sliderPosition > 25)
 							{
-								BodyDisplayTmp bodyDisplayTmp11 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-								bodyDisplayTmp11.EnsureGraphics();
-								displayListYellow.Add(bodyDisplayTmp11);
+								BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+								yellowDisplay.EnsureGraphics();
+								displayListYellow.Add(yellowDisplay);
 								if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 								{
-									BodyDisplayTmp bodyDisplayTmp12 = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
-									bodyDisplayTmp12.EnsureGraphics();
-									displayListOrange.Add(bodyDisplayTmp12);
+									BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
+									orangeDisplay.EnsureGraphics();
+									displayListOrange.Add(orangeDisplay);
 								}
 							}
 						}
@@ -988,14 +988,14 @@ namespace OblaLio.UserInterface
 					item.Dispose();
 				}
 				displayListRed.Clear();
-				foreach (BodyDisplayTmp item2 in displayListYellow)
+				foreach (BodyDisplayTmp bodyDisplay in displayListYellow)
 				{
-					item2.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListYellow.Clear();
-				foreach (BodyDisplayTmp item3 in displayListOrange)
+				foreach (BodyDisplayTmp bodyDisplay in displayListOrange)
 				{
-					item3.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListOrange.Clear();
 				originalBodyEdges.Clear();
@@ -1333,13 +1333,13 @@ namespace OblaLio.UserInterface
 						case ToleranceValueElementType.ToleranceValueType:
 						{
 							double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
-							string arg2 = Properties.Resources.GDTUnitsMillimeters;
+							string unitsText = Properties.Resources.GDTUnitsMillimeters;
 							if (units.UnitsType == UnitsType.English)
 							{
 								shownTolerance = FCF.ToleranceValue.Value;
-								arg2 = Properties.Resources.GDTUnitsInches;
+								unitsText = Properties.Resources.GDTUnitsInches;
 							}
-							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, tooltipDisplaySize, shownTolerance, arg2);
+							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, tooltipDisplaySize, shownTolerance, unitsText);
 							arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
 							TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 							break;
@@ -1453,12 +1453,12 @@ namespace OblaLio.UserInterface
 					solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out bodyCount);
 					if (solidBody != null && innerBody != null)
 					{
-						BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-						BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
-						bodyDisplayTmp.EnsureGraphics();
-						bodyDisplayTmp2.EnsureGraphics();
-						displayListRed.Add(bodyDisplayTmp);
-						displayListYellow.Add(bodyDisplayTmp2);
+						BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+						redDisplay.EnsureGraphics();
+						yellowDisplay.EnsureGraphics();
+						displayListRed.Add(redDisplay);
+						displayListYellow.Add(yellowDisplay);
 						zoneBuilt = true;
 					}
 				}
@@ -1467,12 +1467,12 @@ namespace OblaLio.UserInterface
 					solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out bodyCount);
 					if (solidBody != null && innerBody != null)
 					{
-						BodyDisplayTmp bodyDisplayTmp3 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-						BodyDisplayTmp bodyDisplayTmp4 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
-						bodyDisplayTmp3.EnsureGraphics();
-						bodyDisplayTmp4.EnsureGraphics();
-						displayListRed.Add(bodyDisplayTmp3);
-						displayListYellow.Add(bodyDisplayTmp4);
+						BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+						redDisplay.EnsureGraphics();
+						yellowDisplay.EnsureGraphics();
+						displayListRed.Add(redDisplay);
+						displayListYellow.Add(yellowDisplay);
 						zoneBuilt = true;
 					}
 				}
@@ -1481,12 +1481,12 @@ namespace OblaLio.UserInterface
 					solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out bodyCount);
 					if (solidBody != null && innerBody != null)
 					{
-						BodyDisplayTmp bodyDisplayTmp5 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-						BodyDisplayTmp bodyDisplayTmp6 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
-						bodyDisplayTmp5.EnsureGraphics();
-						bodyDisplayTmp6.EnsureGraphics();
-						displayListRed.Add(bodyDisplayTmp5);
-						displayListYellow.Add(bodyDisplayTmp6);
+						BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+						redDisplay.EnsureGraphics();
+						yellowDisplay.EnsureGraphics();
+						displayListRed.Add(redDisplay);
+						displayListYellow.Add(yellowDisplay);
 						zoneBuilt = true;
 					}
 				}
@@ -1507,14 +1507,14 @@ namespace OblaLio.UserInterface
 						case ToleranceValueElementType.ToleranceValueType:
 						{
 							double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
-							string arg2 = Properties.Resources.GDTUnitsMillimeters;
+							string unitsText = Properties.Resources.GDTUnitsMillimeters;
 							if (units.UnitsType == UnitsType.English)
 							{
 								shownTolerance = FCF.ToleranceValue.Value;
-								arg2 = Properties.Resources.GDTUnitsInches;
+								unitsText = Properties.Resources.GDTUnitsInches;
 							}
-							string arg3 = string.Format(Properties.Resources.GDTToleranceValueValueCylindricalText, shownTolerance);
-							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeRadiusText, arg3, arg2);
+							string valueText = string.Format(Properties.Resources.GDTToleranceValueValueCylindricalText, shownTolerance);
+							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeRadiusText, valueText, unitsText);
 							arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
 							TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 							break;
@@ -1558,9 +1558,9 @@ namespace OblaLio.UserInterface
 					item.Dispose();
 				}
 				displayListRed.Clear();
-				foreach (BodyDisplayTmp item2 in displayListYellow)
+				foreach (BodyDisplayTmp bodyDisplay in displayListYellow)
 				{
-					item2.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListYellow.Clear();
 			}
@@ -1614,14 +1614,14 @@ namespace OblaLio.UserInterface
 					case ToleranceValueElementType.ToleranceValueType:
 					{
 						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
-						string arg2 = Properties.Resources.GDTUnitsMillimeters;
+						string unitsText = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
 							shownTolerance = FCF.ToleranceValue.Value;
-							arg2 = Properties.Resources.GDTUnitsInches;
+							unitsText = Properties.Resources.GDTUnitsInches;
 						}
-						string arg3 = string.Format(Properties.Resources.GDTToleranceValueValueTubeLikeCylindricityText, shownTolerance);
-						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTubeLikeText, arg3, arg2);
+						string valueText = string.Format(Properties.Resources.GDTToleranceValueValueTubeLikeCylindricityText, shownTolerance);
+						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTubeLikeText, valueText, unitsText);
 						arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
@@ -1650,12 +1650,12 @@ namespace OblaLio.UserInterface
 				}
 				if (solidBody != null && innerBody != null)
 				{
-					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-					BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
-					bodyDisplayTmp.EnsureGraphics();
-					bodyDisplayTmp2.EnsureGraphics();
-					displayListRed.Add(bodyDisplayTmp);
-					displayListYellow.Add(bodyDisplayTmp2);
+					BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+					BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+					redDisplay.EnsureGraphics();
+					yellowDisplay.EnsureGraphics();
+					displayListRed.Add(redDisplay);
+					displayListYellow.Add(yellowDisplay);
 					return true;
 				}
 				return false;
@@ -1673,9 +1673,9 @@ namespace OblaLio.UserInterface
 					item.Dispose();
 				}
 				displayListRed.Clear();
-				foreach (BodyDisplayTmp item2 in displayListYellow)
+				foreach (BodyDisplayTmp bodyDisplay in displayListYellow)
 				{
-					item2.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListYellow.Clear();
 			}
@@ -1721,12 +1721,12 @@ namespace OblaLio.UserInterface
 				ISolidBody solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out var innerBody, out var _);
 				if (solidBody != null && innerBody != null)
 				{
-					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-					BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
-					bodyDisplayTmp.EnsureGraphics();
-					bodyDisplayTmp2.EnsureGraphics();
-					displayListRed.Add(bodyDisplayTmp);
-					displayListYellow.Add(bodyDisplayTmp2);
+					BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+					BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+					redDisplay.EnsureGraphics();
+					yellowDisplay.EnsureGraphics();
+					displayListRed.Add(redDisplay);
+					displayListYellow.Add(yellowDisplay);
 				}
 				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
 				string tooltip = string.Empty;
@@ -1751,8 +1751,8 @@ namespace OblaLio.UserInterface
 							shownTolerance = FCF.ToleranceValue.Value;
 							arg = Properties.Resources.GDTUnitsInches;
 						}
-						string arg2 = string.Format(Properties.Resources.GDTToleranceValueValueSlabLikeText, shownTolerance);
-						tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, arg2, arg);
+						string valueText = string.Format(Properties.Resources.GDTToleranceValueValueSlabLikeText, shownTolerance);
+						tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, valueText, arg);
 						tooltip = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (tooltip + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (tooltip + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
@@ -1760,7 +1760,7 @@ namespace OblaLio.UserInterface
 					case ToleranceValueElementType.Modifier:
 					{
 						TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
-						string arg3 = ((!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.MaterialCondition, FCF.ToleranceValue)) ? Properties.Resources.GDTModifierConstraintNoConstraintsText : "... ");
+						string constraintText = ((!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.MaterialCondition, FCF.ToleranceValue)) ? Properties.Resources.GDTModifierConstraintNoConstraintsText : "... ");
 						switch (toleranceValueElementHandle.Parent.ToleranceValue.Modifier)
 						{
 						case MaterialConditionModifier.MMC:
@@ -1770,7 +1770,7 @@ namespace OblaLio.UserInterface
 							{
 								mmcSize *= 1000.0;
 							}
-							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg3);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), constraintText);
 							break;
 						}
 						case MaterialConditionModifier.LMC:
@@ -1780,7 +1780,7 @@ namespace OblaLio.UserInterface
 							{
 								mmcSize *= 1000.0;
 							}
-							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg3);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), constraintText);
 							break;
 						}
 						}
@@ -1823,9 +1823,9 @@ namespace OblaLio.UserInterface
 					item.Dispose();
 				}
 				displayListRed.Clear();
-				foreach (BodyDisplayTmp item2 in displayListYellow)
+				foreach (BodyDisplayTmp bodyDisplay in displayListYellow)
 				{
-					item2.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListYellow.Clear();
 			}
@@ -2106,7 +2106,7 @@ namespace OblaLio.UserInterface
 					case ToleranceValueElementType.Modifier:
 					{
 						TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
-						string arg2 = ((!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.MaterialCondition, FCF.ToleranceValue)) ? Properties.Resources.GDTModifierConstraintNoConstraintsText : "... ");
+						string constraintText = ((!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.MaterialCondition, FCF.ToleranceValue)) ? Properties.Resources.GDTModifierConstraintNoConstraintsText : "... ");
 						switch (toleranceValueElementHandle.Parent.ToleranceValue.Modifier)
 						{
 						case MaterialConditionModifier.MMC:
@@ -2116,7 +2116,7 @@ namespace OblaLio.UserInterface
 							{
 								mmcSize *= 1000.0;
 							}
-							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg2);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), constraintText);
 							break;
 						}
 						case MaterialConditionModifier.LMC:
@@ -2126,7 +2126,7 @@ namespace OblaLio.UserInterface
 							{
 								mmcSize *= 1000.0;
 							}
-							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg2);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), constraintText);
 							break;
 						}
 						}
@@ -2378,19 +2378,19 @@ namespace OblaLio.UserInterface
 						solidBody.Transform(matrix);
 						solidBody2.Transform(matrix);
 						solidBody3.Transform(matrix);
-						BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-						bodyDisplayTmp.EnsureGraphics();
-						displayListYellow.Add(bodyDisplayTmp);
+						BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						yellowDisplay.EnsureGraphics();
+						displayListYellow.Add(yellowDisplay);
 						if (value > 25)
 						{
-							BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
-							bodyDisplayTmp2.EnsureGraphics();
-							displayListRed.Add(bodyDisplayTmp2);
+							BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+							redDisplay.EnsureGraphics();
+							displayListRed.Add(redDisplay);
 							if (value > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 							{
-								BodyDisplayTmp bodyDisplayTmp3 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
-								bodyDisplayTmp3.EnsureGraphics();
-								displayListOrange.Add(bodyDisplayTmp3);
+								BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+								orangeDisplay.EnsureGraphics();
+								displayListOrange.Add(orangeDisplay);
 							}
 						}
 					}
@@ -2410,14 +2410,14 @@ namespace OblaLio.UserInterface
 					item.Dispose();
 				}
 				displayListRed.Clear();
-				foreach (BodyDisplayTmp item2 in displayListYellow)
+				foreach (BodyDisplayTmp bodyDisplay in displayListYellow)
 				{
-					item2.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListYellow.Clear();
-				foreach (BodyDisplayTmp item3 in displayListOrange)
+				foreach (BodyDisplayTmp bodyDisplay in displayListOrange)
 				{
-					item3.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListOrange.Clear();
 				originalBodyEdges.Clear();
@@ -2469,13 +2469,13 @@ namespace OblaLio.UserInterface
 					case ToleranceValueElementType.ToleranceValueType:
 					{
 						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
-						string arg2 = Properties.Resources.GDTUnitsMillimeters;
+						string unitsText = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
 							shownTolerance = FCF.ToleranceValue.Value;
-							arg2 = Properties.Resources.GDTUnitsInches;
+							unitsText = Properties.Resources.GDTUnitsInches;
 						}
-						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTotalRunoutText, shownTolerance, arg2);
+						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTotalRunoutText, shownTolerance, unitsText);
 						arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (arg + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
@@ -2522,12 +2522,12 @@ namespace OblaLio.UserInterface
 				}
 				if (solidBody != null && innerBody != null)
 				{
-					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
-					BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
-					bodyDisplayTmp.EnsureGraphics();
-					bodyDisplayTmp2.EnsureGraphics();
-					displayListYellow.Add(bodyDisplayTmp);
-					displayListRed.Add(bodyDisplayTmp2);
+					BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+					BodyDisplayTmp redDisplay = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+					yellowDisplay.EnsureGraphics();
+					redDisplay.EnsureGraphics();
+					displayListYellow.Add(yellowDisplay);
+					displayListRed.Add(redDisplay);
 					return true;
 				}
 				return false;
@@ -2545,9 +2545,9 @@ namespace OblaLio.UserInterface
 					item.Dispose();
 				}
 				displayListRed.Clear();
-				foreach (BodyDisplayTmp item2 in displayListYellow)
+				foreach (BodyDisplayTmp bodyDisplay in displayListYellow)
 				{
-					item2.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListYellow.Clear();
 			}
@@ -2817,13 +2817,13 @@ namespace OblaLio.UserInterface
 					case ToleranceValueElementType.ToleranceValueType:
 					{
 						double shownTolerance = FCF.ToleranceValue.Value * 1000.0;
-						string arg4 = Properties.Resources.GDTUnitsMillimeters;
+						string unitsText = Properties.Resources.GDTUnitsMillimeters;
 						if (units.UnitsType == UnitsType.English)
 						{
 							shownTolerance = FCF.ToleranceValue.Value;
-							arg4 = Properties.Resources.GDTUnitsInches;
+							unitsText = Properties.Resources.GDTUnitsInches;
 						}
-						arg3 = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Format(Properties.Resources.GDTToleranceValueShapeCircularRunoutText, arg), shownTolerance, arg4);
+						arg3 = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Format(Properties.Resources.GDTToleranceValueShapeCircularRunoutText, arg), shownTolerance, unitsText);
 						arg3 = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg3 + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (arg3 + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
@@ -2842,12 +2842,12 @@ namespace OblaLio.UserInterface
 				{
 					solidBody.Transform(matrix);
 					solidBody2.Transform(matrix);
-					BodyDisplayTmp bodyDisplayTmp8 = new BodyDisplayTmp(solidBody);
-					BodyDisplayTmp bodyDisplayTmp9 = new BodyDisplayTmp(solidBody2);
-					bodyDisplayTmp8.EnsureGraphics();
-					bodyDisplayTmp9.EnsureGraphics();
-					displayListRed.Add(bodyDisplayTmp8);
-					displayListYellow.Add(bodyDisplayTmp9);
+					BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody);
+					BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody2);
+					redDisplay.EnsureGraphics();
+					yellowDisplay.EnsureGraphics();
+					displayListRed.Add(redDisplay);
+					displayListYellow.Add(yellowDisplay);
 					return true;
 				}
 				return false;
@@ -2927,9 +2927,9 @@ namespace OblaLio.UserInterface
 					item.Dispose();
 				}
 				displayListRed.Clear();
-				foreach (BodyDisplayTmp item2 in displayListYellow)
+				foreach (BodyDisplayTmp bodyDisplay in displayListYellow)
 				{
-					item2.Dispose();
+					bodyDisplay.Dispose();
 				}
 				displayListYellow.Clear();
 			}
