@@ -244,48 +244,48 @@ namespace OblaLio.UserInterface
 			private bool CreateSlabOrSlotToleranceZone(List<INominalFace> nominalFaces, double scale, Matrix transformFromMaster, bool isSlab)
 			{
 				double value = FindMmcSize(FCF);
-				INominalFace nominalFace = null;
-				INominalFace nominalFace2 = null;
+				INominalFace faceWithShortestEdge = null;
+				INominalFace oppositeFace = null;
 				INominalEdge nominalEdge = null;
 				int faceIndex = 0;
 				bool result = false;
 				string text = string.Empty;
-				foreach (INominalFace nominalFace3 in nominalFaces)
+				foreach (INominalFace candidateFace in nominalFaces)
 				{
-					foreach (INominalEdge edge in nominalFace3.Edges)
+					foreach (INominalEdge edge in candidateFace.Edges)
 					{
 						if (nominalEdge == null)
 						{
 							nominalEdge = edge;
-							nominalFace = nominalFace3;
-							nominalFace2 = nominalFaces[faceIndex + 1];
+							faceWithShortestEdge = candidateFace;
+							oppositeFace = nominalFaces[faceIndex + 1];
 						}
 						else if (((ITrimmedCurve)((IDesignEdge)nominalEdge).ModelerEdge).Length > ((ITrimmedCurve)((IDesignEdge)edge).ModelerEdge).Length)
 						{
 							nominalEdge = edge;
-							nominalFace = nominalFace3;
+							faceWithShortestEdge = candidateFace;
 							if (faceIndex % 2 != 0)
 							{
-								nominalFace2 = nominalFaces[faceIndex - 1];
+								oppositeFace = nominalFaces[faceIndex - 1];
 							}
 							else
 							{
-								nominalFace2 = nominalFaces[faceIndex + 1];
+								oppositeFace = nominalFaces[faceIndex + 1];
 							}
 						}
 					}
-					if (nominalFace == null)
+					if (faceWithShortestEdge == null)
 					{
 						return false;
 					}
 					// The face copy is moved by its distance to the median plane, inward for a
 					// slab and outward for a slot, so it lands on the median plane.
-					if (nominalFace.TryGetMedianPlane(nominalFace2, out var median))
+					if (faceWithShortestEdge.TryGetMedianPlane(oppositeFace, out var median))
 					{
 						using (new SetPartition(Partition.Masters))
 						{
-							double medianDistance = (median.ProjectPoint(((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Point - ((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Magnitude;
-							ISolidBody solidBody = ((IBodyForm)nominalFace.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)nominalFace).ModelerFace });
+							double medianDistance = (median.ProjectPoint(((IDesignFace)faceWithShortestEdge).ModelerFace.GetCenterOfMass()).Point - ((IDesignFace)faceWithShortestEdge).ModelerFace.GetCenterOfMass()).Magnitude;
+							ISolidBody solidBody = ((IBodyForm)faceWithShortestEdge.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)faceWithShortestEdge).ModelerFace });
 							if (isSlab)
 							{
 								solidBody.Offset(0.0 - medianDistance, true);
@@ -515,14 +515,14 @@ namespace OblaLio.UserInterface
 						break;
 					}
 				}
-				Feature.TryGetResourceString("AllAround", out var resultString);
+				Feature.TryGetResourceString("AllAround", out var allAroundName);
 				ISolidBody innerBody = null;
 				ISolidBody outerBody = null;
 				int bodyCount = 0;
 				bool allAroundCreated = false;
 				// An all-around feature is first tried as one sewn sheet. If that fails, or the
 				// feature is not all-around, each face is thickened separately.
-				if (((IHasName)feature).Name == resultString)
+				if (((IHasName)feature).Name == allAroundName)
 				{
 					allAroundCreated = CreateAllAroundZone(feature, innerValue, FCF.ToleranceValue.Value, scale, out bodyCount, out innerBody, out outerBody);
 				}
@@ -1037,8 +1037,8 @@ namespace OblaLio.UserInterface
 					return false;
 				}
 				GDTDecodingToleranceZoneTypes.DatumFeatureType featureType = GDTDecodingToleranceZoneTypes.GetFeatureType(((IHasName)feature).Name);
-				Feature.TryGetResourceString("Slot", out var resultString);
-				_ = resultString == ((IHasName)feature).Name;
+				Feature.TryGetResourceString("Slot", out var slotName);
+				_ = slotName == ((IHasName)feature).Name;
 				using (new SetPartition(Partition.Masters))
 				{
 					foreach (INominalFace item in nominalFaces)
@@ -3292,18 +3292,18 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private static string GetFeatureTooltipString(string nameFromFeature)
 		{
-			Feature.TryGetResourceString("Bore", out var resultString);
-			if (nameFromFeature == resultString)
+			Feature.TryGetResourceString("Bore", out var featureTypeName);
+			if (nameFromFeature == featureTypeName)
 			{
 				return Properties.Resources.GDTSymbolFeatureBoreText;
 			}
-			Feature.TryGetResourceString("Shaft", out resultString);
-			if (nameFromFeature == resultString)
+			Feature.TryGetResourceString("Shaft", out featureTypeName);
+			if (nameFromFeature == featureTypeName)
 			{
 				return Properties.Resources.GDTSymbolFeatureShaftText;
 			}
-			Feature.TryGetResourceString("CylindricalSurface", out resultString);
-			if (nameFromFeature == resultString)
+			Feature.TryGetResourceString("CylindricalSurface", out featureTypeName);
+			if (nameFromFeature == featureTypeName)
 			{
 				return Properties.Resources.GDTSymbolFeatureCylindricalSurfaceText;
 			}
@@ -3402,18 +3402,18 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private static DatumFeatureType GetFeatureType(string featureName)
 		{
-			Feature.TryGetResourceString("Bore", out var resultString);
-			if (featureName == resultString)
+			Feature.TryGetResourceString("Bore", out var featureTypeName);
+			if (featureName == featureTypeName)
 			{
 				return DatumFeatureType.CylindricalConical;
 			}
-			Feature.TryGetResourceString("Shaft", out resultString);
-			if (featureName == resultString)
+			Feature.TryGetResourceString("Shaft", out featureTypeName);
+			if (featureName == featureTypeName)
 			{
 				return DatumFeatureType.CylindricalConical;
 			}
-			Feature.TryGetResourceString("CylindricalSurface", out resultString);
-			if (featureName == resultString)
+			Feature.TryGetResourceString("CylindricalSurface", out featureTypeName);
+			if (featureName == featureTypeName)
 			{
 				return DatumFeatureType.CylindricalConical;
 			}
