@@ -523,11 +523,11 @@ namespace OblaLio.UserInterface
                 }
                 // The saved arrow end points are restored in a nested transaction, committed only
                 // if the restore succeeds. A failed restore does not stop the outer commit.
-                using (Transaction transaction = new Transaction())
+                using (Transaction restoreTransaction = new Transaction())
                 {
                     if (DrawingViewHelper.TryRestoreCompositeCrossSectionArrowEndPoints(arrow, leftArrowEnd, rightArrowEnd, leftPlane, rightPlane))
                     {
-                        transaction.Commit();
+                        restoreTransaction.Commit();
                     }
                 }
                 transaction.Commit();
