@@ -3307,28 +3307,28 @@ namespace OblaLio.UserInterface
 			{
 				return Properties.Resources.GDTSymbolFeatureCylindricalSurfaceText;
 			}
-			Feature.TryGetResourceString("ConicalSurface", out resultString);
-			if (nameFromFeature == resultString)
+			Feature.TryGetResourceString("ConicalSurface", out featureTypeName);
+			if (nameFromFeature == featureTypeName)
 			{
 				return Properties.Resources.GDTSymbolFeatureConicalSurfaceText;
 			}
-			Feature.TryGetResourceString("SphericalSurface", out resultString);
-			if (nameFromFeature == resultString)
+			Feature.TryGetResourceString("SphericalSurface", out featureTypeName);
+			if (nameFromFeature == featureTypeName)
 			{
 				return Properties.Resources.GDTSymbolFeatureSphericalSurfaceText;
 			}
-			Feature.TryGetResourceString("PlanarSurface", out resultString);
-			if (nameFromFeature == resultString)
+			Feature.TryGetResourceString("PlanarSurface", out featureTypeName);
+			if (nameFromFeature == featureTypeName)
 			{
 				return Properties.Resources.GDTSymbolFeaturePlanarSurfaceText;
 			}
-			Feature.TryGetResourceString("Slab", out resultString);
-			if (nameFromFeature == resultString)
+			Feature.TryGetResourceString("Slab", out featureTypeName);
+			if (nameFromFeature == featureTypeName)
 			{
 				return Properties.Resources.GDTSymbolFeatureSlabText;
 			}
-			Feature.TryGetResourceString("Slot", out resultString);
-			if (nameFromFeature == resultString)
+			Feature.TryGetResourceString("Slot", out featureTypeName);
+			if (nameFromFeature == featureTypeName)
 			{
 				return Properties.Resources.GDTSymbolFeatureSlotText;
 			}
@@ -3417,28 +3417,28 @@ namespace OblaLio.UserInterface
 			{
 				return DatumFeatureType.CylindricalConical;
 			}
-			Feature.TryGetResourceString("ConicalSurface", out resultString);
-			if (featureName == resultString)
+			Feature.TryGetResourceString("ConicalSurface", out featureTypeName);
+			if (featureName == featureTypeName)
 			{
 				return DatumFeatureType.CylindricalConical;
 			}
-			Feature.TryGetResourceString("SphericalSurface", out resultString);
-			if (featureName == resultString)
+			Feature.TryGetResourceString("SphericalSurface", out featureTypeName);
+			if (featureName == featureTypeName)
 			{
 				return DatumFeatureType.Spherical;
 			}
-			Feature.TryGetResourceString("PlanarSurface", out resultString);
-			if (featureName == resultString)
+			Feature.TryGetResourceString("PlanarSurface", out featureTypeName);
+			if (featureName == featureTypeName)
 			{
 				return DatumFeatureType.Planar;
 			}
-			Feature.TryGetResourceString("Slab", out resultString);
-			if (featureName == resultString)
+			Feature.TryGetResourceString("Slab", out featureTypeName);
+			if (featureName == featureTypeName)
 			{
 				return DatumFeatureType.SlabSlotLike;
 			}
-			Feature.TryGetResourceString("Slot", out resultString);
-			if (featureName == resultString)
+			Feature.TryGetResourceString("Slot", out featureTypeName);
+			if (featureName == featureTypeName)
 			{
 				return DatumFeatureType.SlabSlotLike;
 			}
