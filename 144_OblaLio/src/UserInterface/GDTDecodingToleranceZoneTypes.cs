@@ -140,18 +140,18 @@ namespace OblaLio.UserInterface
 							Plane plane = new Plane(point3D, frame.DirX, frame.DirY);
 							if (FCF.ToleranceValue.Value != 0.0)
 							{
-								ISolidBody solidBody2 = ExtrudeCylinder(plane, new Circle(point3D, frame.DirZ, FCF.ToleranceValue.Value * scale), zoneLength);
-								if (solidBody2 == null)
+								ISolidBody cylinderBody = ExtrudeCylinder(plane, new Circle(point3D, frame.DirZ, FCF.ToleranceValue.Value * scale), zoneLength);
+								if (cylinderBody == null)
 								{
 									return false;
 								}
 								if (solidBody == null)
 								{
-									solidBody = solidBody2;
+									solidBody = cylinderBody;
 								}
 								else
 								{
-									solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody2));
+									solidBody.CombineDisjoint(CollectionHelper.Collection(cylinderBody));
 								}
 							}
 							foreach (SelectionHit item in ((IHostWindow)InteractionWindow.ActiveWindow).CurrentHitList)
@@ -582,10 +582,10 @@ namespace OblaLio.UserInterface
 					}
 					ISolidBody solidBody = nominalFaces.GetFirstMember().GetParent<INominalBody>().Form.Body.CopyFaces(new Collection<IFace> { nominalFaces.GetFirstMember().ModelerFace });
 					int faceIndex = 0;
-					foreach (INominalFace item2 in nominalFaces)
+					foreach (INominalFace nominalFace in nominalFaces)
 					{
-						INominalBody parent = item2.GetParent<INominalBody>();
-						Collection<IFace> target = new Collection<IFace> { item2.ModelerFace };
+						INominalBody parent = nominalFace.GetParent<INominalBody>();
+						Collection<IFace> target = new Collection<IFace> { nominalFace.ModelerFace };
 						Collection<ISolidBody> collection = new Collection<ISolidBody> { parent.Form.Body.CopyFaces(target) };
 						// The first face already seeds the sheet, so only later faces are sewn
 						// onto it.
@@ -714,9 +714,9 @@ namespace OblaLio.UserInterface
 						{
 							continue;
 						}
-						foreach (IEdge item2 in ((IBodyWithEdgesInternal)solidBody).Edges)
+						foreach (IEdge edge in ((IBodyWithEdgesInternal)solidBody).Edges)
 						{
-							originalBodyEdges.Add(((ITrimmedCurve)item2).GetPolyline(PolylineAccuracy.FinerForEndUserRepresentation));
+							originalBodyEdges.Add(((ITrimmedCurve)edge).GetPolyline(PolylineAccuracy.FinerForEndUserRepresentation));
 						}
 						int sliderPosition = value;
 						// isBore is true for a bore, meaning the face normal points toward the
@@ -742,10 +742,10 @@ namespace OblaLio.UserInterface
 								innerRadius = nominalDiameter * 0.005;
 								minusWidth = (cylinder.Radius - innerRadius) * 2.0;
 							}
-							Cylinder cylinder2 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, innerRadius);
-							Cylinder cylinder3 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, outerRadius);
-							ISolidBody solidBody2 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder2, boxUV);
-							ISolidBody solidBody3 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder3, boxUV);
+							Cylinder innerCylinder = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, innerRadius);
+							Cylinder outerCylinder = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, outerRadius);
+							ISolidBody innerSheet = DefaultModeler.Modeler.CreateModel().CreateSheet(innerCylinder, boxUV);
+							ISolidBody outerSheet = DefaultModeler.Modeler.CreateModel().CreateSheet(outerCylinder, boxUV);
 							double innerSheetGrowth = 0.0;
 							double faceGrowth = 0.0;
 							double outerSheetGrowth = 0.0;
@@ -772,7 +772,7 @@ namespace OblaLio.UserInterface
 								}
 								if (innerSheetGrowth != 0.0)
 								{
-									solidBody2.Thicken(innerSheetGrowth / 2.0, false);
+									innerSheet.Thicken(innerSheetGrowth / 2.0, false);
 								}
 								if (faceGrowth != 0.0)
 								{
@@ -780,12 +780,12 @@ namespace OblaLio.UserInterface
 								}
 								if (outerSheetGrowth != 0.0)
 								{
-									solidBody3.Thicken(outerSheetGrowth / 2.0, false);
+									outerSheet.Thicken(outerSheetGrowth / 2.0, false);
 								}
-								solidBody2.Transform(matrix);
+								innerSheet.Transform(matrix);
 								solidBody.Transform(matrix);
-								solidBody3.Transform(matrix);
-								BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+								outerSheet.Transform(matrix);
+								BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(innerSheet, createBodyCopy: true);
 								yellowDisplay.EnsureGraphics();
 								displayListYellow.Add(yellowDisplay);
 								if (sliderPosition > 25)
@@ -795,7 +795,7 @@ namespace OblaLio.UserInterface
 									displayListRed.Add(redDisplay);
 									if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 									{
-										BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+										BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(outerSheet, createBodyCopy: true);
 										orangeDisplay.EnsureGraphics();
 										displayListOrange.Add(orangeDisplay);
 									}
@@ -820,7 +820,7 @@ namespace OblaLio.UserInterface
 								}
 								if (innerSheetGrowth != 0.0)
 								{
-									solidBody2.Thicken((0.0 - innerSheetGrowth) / 2.0, false);
+									innerSheet.Thicken((0.0 - innerSheetGrowth) / 2.0, false);
 								}
 								if (faceGrowth != 0.0)
 								{
@@ -828,12 +828,12 @@ namespace OblaLio.UserInterface
 								}
 								if (outerSheetGrowth != 0.0)
 								{
-									solidBody3.Thicken((0.0 - outerSheetGrowth) / 2.0, false);
+									outerSheet.Thicken((0.0 - outerSheetGrowth) / 2.0, false);
 								}
-								solidBody2.Transform(matrix);
+								innerSheet.Transform(matrix);
 								solidBody.Transform(matrix);
-								solidBody3.Transform(matrix);
-								BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+								outerSheet.Transform(matrix);
+								BodyDisplayTmp redDisplay = new BodyDisplayTmp(outerSheet, createBodyCopy: true);
 								redDisplay.EnsureGraphics();
 								displayListRed.Add(redDisplay);
 								if (sliderPosition > 25)
@@ -843,7 +843,7 @@ namespace OblaLio.UserInterface
 									displayListYellow.Add(yellowDisplay);
 									if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 									{
-										BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+										BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(innerSheet, createBodyCopy: true);
 										orangeDisplay.EnsureGraphics();
 										displayListOrange.Add(orangeDisplay);
 									}
@@ -879,10 +879,10 @@ namespace OblaLio.UserInterface
 								zoneWidth = (cylinder.Radius * 2.0 / 2.0 - firstSheetRadius) * 2.0;
 							}
 						}
-						Cylinder cylinder4 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, firstSheetRadius);
-						ISolidBody solidBody4 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder4, boxUV);
-						Cylinder cylinder5 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, secondSheetRadius);
-						ISolidBody solidBody5 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder5, boxUV);
+						Cylinder firstCylinder = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, firstSheetRadius);
+						ISolidBody firstSheet = DefaultModeler.Modeler.CreateModel().CreateSheet(firstCylinder, boxUV);
+						Cylinder secondCylinder = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, secondSheetRadius);
+						ISolidBody secondSheet = DefaultModeler.Modeler.CreateModel().CreateSheet(secondCylinder, boxUV);
 						double firstSheetGrowth = 0.0;
 						double faceThickness = 0.0;
 						double secondSheetGrowth = 0.0;
@@ -915,7 +915,7 @@ namespace OblaLio.UserInterface
 						}
 						if (firstSheetGrowth != 0.0)
 						{
-							solidBody4.Thicken((double)thickenSign * (firstSheetGrowth / 2.0), false);
+							firstSheet.Thicken((double)thickenSign * (firstSheetGrowth / 2.0), false);
 						}
 						if (faceThickness != 0.0)
 						{
@@ -930,14 +930,14 @@ namespace OblaLio.UserInterface
 						}
 						if (secondSheetGrowth != 0.0)
 						{
-							solidBody5.Thicken((double)thickenSign * (secondSheetGrowth / 2.0), false);
+							secondSheet.Thicken((double)thickenSign * (secondSheetGrowth / 2.0), false);
 						}
-						solidBody4.Transform(matrix);
+						firstSheet.Transform(matrix);
 						solidBody.Transform(matrix);
-						solidBody5.Transform(matrix);
+						secondSheet.Transform(matrix);
 						if (isBore)
 						{
-							BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
+							BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(firstSheet, createBodyCopy: true);
 							yellowDisplay.EnsureGraphics();
 							displayListYellow.Add(yellowDisplay);
 							if (sliderPosition > 25)
@@ -947,7 +947,7 @@ namespace OblaLio.UserInterface
 								displayListRed.Add(redDisplay);
 								if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 								{
-									BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
+									BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(secondSheet, createBodyCopy: true);
 									orangeDisplay.EnsureGraphics();
 									displayListOrange.Add(orangeDisplay);
 								}
@@ -955,7 +955,7 @@ namespace OblaLio.UserInterface
 						}
 						else
 						{
-							BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
+							BodyDisplayTmp redDisplay = new BodyDisplayTmp(firstSheet, createBodyCopy: true);
 							redDisplay.EnsureGraphics();
 							displayListRed.Add(redDisplay);
 							if (sliderPosition > 25)
@@ -965,7 +965,7 @@ namespace OblaLio.UserInterface
 								displayListYellow.Add(yellowDisplay);
 								if (sliderPosition > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 								{
-									BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
+									BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(secondSheet, createBodyCopy: true);
 									orangeDisplay.EnsureGraphics();
 									displayListOrange.Add(orangeDisplay);
 								}
