@@ -1063,31 +1063,31 @@ namespace OblaLio.UserInterface
 							}
 							double length = Math.Abs(maxValue.Value - minValue.Value);
 							Point3D startPoint = axis.Evaluate(minValue.Value).Point;
-							ISolidBody solidBody3 = ExtrudeCylinder(new Plane(startPoint, frame.DirX, frame.DirY), new Circle(startPoint, frame.DirZ, value * scale), length);
-							if (solidBody3 == null)
+							ISolidBody cylinderBody = ExtrudeCylinder(new Plane(startPoint, frame.DirX, frame.DirY), new Circle(startPoint, frame.DirZ, value * scale), length);
+							if (cylinderBody == null)
 							{
 								return false;
 							}
 							if (solidBody == null)
 							{
-								solidBody = solidBody3;
+								solidBody = cylinderBody;
 							}
 							else
 							{
-								solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody3));
+								solidBody.CombineDisjoint(CollectionHelper.Collection(cylinderBody));
 							}
 						}
 						else
 						{
-							ISolidBody solidBody4 = ((IBodyForm)item.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)item).ModelerFace });
-							solidBody4.Thicken(value, true);
+							ISolidBody faceBody = ((IBodyForm)item.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)item).ModelerFace });
+							faceBody.Thicken(value, true);
 							if (solidBody == null)
 							{
-								solidBody = solidBody4;
+								solidBody = faceBody;
 							}
 							else
 							{
-								solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody4));
+								solidBody.CombineDisjoint(CollectionHelper.Collection(faceBody));
 							}
 						}
 						faceCount++;
@@ -1122,9 +1122,9 @@ namespace OblaLio.UserInterface
 					IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
 					string tooltip = string.Empty;
 					double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
-					foreach (SelectionHit item2 in ((IHostWindow)activeWindow).CurrentHitList)
+					foreach (SelectionHit hit in ((IHostWindow)activeWindow).CurrentHitList)
 					{
-						if (!(item2.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+						if (!(hit.Target is IToleranceValueElementHandle toleranceValueElementHandle))
 						{
 							continue;
 						}
@@ -1318,9 +1318,9 @@ namespace OblaLio.UserInterface
 					IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
 					string arg = string.Empty;
 					double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
-					foreach (SelectionHit item2 in ((IHostWindow)activeWindow).CurrentHitList)
+					foreach (SelectionHit hit in ((IHostWindow)activeWindow).CurrentHitList)
 					{
-						if (!(item2.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+						if (!(hit.Target is IToleranceValueElementHandle toleranceValueElementHandle))
 						{
 							continue;
 						}
@@ -1890,10 +1890,10 @@ namespace OblaLio.UserInterface
 							{
 								return false;
 							}
-							if (owner is Cylinder cylinder2)
+							if (owner is Cylinder faceCylinder)
 							{
-								IFrame frame = cylinder2.Frame;
-								ILine axis = cylinder2.Axis;
+								IFrame frame = faceCylinder.Frame;
+								ILine axis = faceCylinder.Axis;
 								using (new SetPartition(Partition.Masters))
 								{
 									double? minValue = null;
@@ -1907,16 +1907,16 @@ namespace OblaLio.UserInterface
 										return false;
 									}
 									double zoneLength = Math.Abs(maxValue.Value - minValue.Value);
-									Point3D point3D = axis.Evaluate(minValue.Value).Point;
-									ISolidBody solidBody2 = GDTDecodingToleranceZoneTypes.ExtrudeCylinder(new Plane(point3D, frame.DirX, frame.DirY), new Circle(point3D, frame.DirZ, value * scale), zoneLength);
+									Point3D zoneStart = axis.Evaluate(minValue.Value).Point;
+									ISolidBody cylinderBody = GDTDecodingToleranceZoneTypes.ExtrudeCylinder(new Plane(zoneStart, frame.DirX, frame.DirY), new Circle(zoneStart, frame.DirZ, value * scale), zoneLength);
 									if (solidBody == null)
 									{
-										solidBody = solidBody2;
+										solidBody = cylinderBody;
 										continue;
 									}
-									if (solidBody2 != null)
+									if (cylinderBody != null)
 									{
-										solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody2));
+										solidBody.CombineDisjoint(CollectionHelper.Collection(cylinderBody));
 									}
 									continue;
 								}
@@ -1928,10 +1928,10 @@ namespace OblaLio.UserInterface
 							INominalBody parent = Occurrence.GetMaster(feature.NominalFaces.GetFirstMember()).GetParent<INominalBody>();
 							using (new SetPartition(Partition.Masters))
 							{
-								ISolidBody solidBody3 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
-								ICollection<IEdge> edges = ((IBodyWithEdgesInternal)solidBody3).Edges;
-								IFace firstMember = ((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember();
-								((IBodyWithFacesInternal)solidBody3).GetSliceIntersections(plane, out var intersection);
+								ISolidBody faceCopy = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+								ICollection<IEdge> edges = ((IBodyWithEdgesInternal)faceCopy).Edges;
+								IFace firstMember = ((IBodyWithFacesInternal)faceCopy).Faces.GetFirstMember();
+								((IBodyWithFacesInternal)faceCopy).GetSliceIntersections(plane, out var intersection);
 								if (intersection != null)
 								{
 									ICollection<IVertex> vertices = intersection.Section.Vertices;
@@ -1939,39 +1939,39 @@ namespace OblaLio.UserInterface
 								}
 								else
 								{
-									IEdge iEdge = null;
-									IEdge iEdge2 = null;
+									IEdge firstEdge = null;
+									IEdge secondEdge = null;
 									bool firstTaken = false;
-									foreach (IEdge item2 in edges)
+									foreach (IEdge edge in edges)
 									{
 										if (!firstTaken)
 										{
-											iEdge = item2;
+											firstEdge = edge;
 											firstTaken = true;
 										}
 										else
 										{
-											iEdge2 = item2;
+											secondEdge = edge;
 										}
 									}
-									if (iEdge != null)
+									if (firstEdge != null)
 									{
-										linePoints.Add(iEdge.StartVertexPoint);
-										linePoints.Add(iEdge.EndVertexPoint);
+										linePoints.Add(firstEdge.StartVertexPoint);
+										linePoints.Add(firstEdge.EndVertexPoint);
 										// A closed edge has identical start and end points, so its
 										// midpoint is used as the second point.
 										if (linePoints[linePoints.Count - 2] == linePoints[linePoints.Count - 1])
 										{
-											linePoints[linePoints.Count - 1] = ((ITrimmedCurve)iEdge).MidPoint;
+											linePoints[linePoints.Count - 1] = ((ITrimmedCurve)firstEdge).MidPoint;
 										}
 									}
-									if (iEdge2 != null)
+									if (secondEdge != null)
 									{
-										linePoints.Add(iEdge2.StartVertexPoint);
-										linePoints.Add(iEdge2.EndVertexPoint);
+										linePoints.Add(secondEdge.StartVertexPoint);
+										linePoints.Add(secondEdge.EndVertexPoint);
 										if (linePoints[linePoints.Count - 2] == linePoints[linePoints.Count - 1])
 										{
-											linePoints[linePoints.Count - 1] = ((ITrimmedCurve)iEdge2).MidPoint;
+											linePoints[linePoints.Count - 1] = ((ITrimmedCurve)secondEdge).MidPoint;
 										}
 									}
 								}
@@ -1992,67 +1992,67 @@ namespace OblaLio.UserInterface
 								sameY = Math.Abs(linePoints[0].Y - linePoints[1].Y) < 1E-05;
 								sameZ = Math.Abs(linePoints[0].Z - linePoints[1].Z) < 1E-05;
 								bool pairsFirstWithSecond = (sameX && sameY) || (sameX && sameZ) || (sameY && sameZ);
-								Point3D point3D2;
-								Point3D point3D3;
-								Point3D point3D4;
-								Point3D point3D5;
+								Point3D firstLineStart;
+								Point3D firstLineEnd;
+								Point3D secondLineStart;
+								Point3D secondLineEnd;
 								if (pairsFirstWithThird)
 								{
-									point3D2 = linePoints[0];
-									point3D3 = linePoints[2];
-									point3D4 = linePoints[1];
-									point3D5 = linePoints[3];
+									firstLineStart = linePoints[0];
+									firstLineEnd = linePoints[2];
+									secondLineStart = linePoints[1];
+									secondLineEnd = linePoints[3];
 								}
 								else if (pairsFirstWithSecond)
 								{
-									point3D2 = linePoints[0];
-									point3D3 = linePoints[1];
-									point3D4 = linePoints[2];
-									point3D5 = linePoints[3];
+									firstLineStart = linePoints[0];
+									firstLineEnd = linePoints[1];
+									secondLineStart = linePoints[2];
+									secondLineEnd = linePoints[3];
 								}
 								else
 								{
-									point3D2 = linePoints[0];
-									point3D3 = linePoints[3];
-									point3D4 = linePoints[1];
-									point3D5 = linePoints[2];
+									firstLineStart = linePoints[0];
+									firstLineEnd = linePoints[3];
+									secondLineStart = linePoints[1];
+									secondLineEnd = linePoints[2];
 								}
-								double firstMidX = (point3D2.X + point3D3.X) / 2.0;
-								double firstMidY = (point3D2.Y + point3D3.Y) / 2.0;
-								double firstMidZ = (point3D2.Z + point3D3.Z) / 2.0;
-								double secondMidX = (point3D4.X + point3D5.X) / 2.0;
-								double secondMidY = (point3D4.Y + point3D5.Y) / 2.0;
-								double secondMidZ = (point3D4.Z + point3D5.Z) / 2.0;
-								Point3D point3D6 = new Point3D(firstMidX, firstMidY, firstMidZ);
-								Point3D point3D7 = new Point3D(secondMidX, secondMidY, secondMidZ);
-								Direction direction = FaceGeometry.Normal(firstMember, point3D6);
-								Direction direction2 = FaceGeometry.Normal(firstMember, point3D7);
+								double firstMidX = (firstLineStart.X + firstLineEnd.X) / 2.0;
+								double firstMidY = (firstLineStart.Y + firstLineEnd.Y) / 2.0;
+								double firstMidZ = (firstLineStart.Z + firstLineEnd.Z) / 2.0;
+								double secondMidX = (secondLineStart.X + secondLineEnd.X) / 2.0;
+								double secondMidY = (secondLineStart.Y + secondLineEnd.Y) / 2.0;
+								double secondMidZ = (secondLineStart.Z + secondLineEnd.Z) / 2.0;
+								Point3D firstMidpoint = new Point3D(firstMidX, firstMidY, firstMidZ);
+								Point3D secondMidpoint = new Point3D(secondMidX, secondMidY, secondMidZ);
+								Direction firstNormal = FaceGeometry.Normal(firstMember, firstMidpoint);
+								Direction secondNormal = FaceGeometry.Normal(firstMember, secondMidpoint);
 								// Each profile is a segment of length tolerance times scale along
 								// the face normal, centred on the line midpoint. Extruding it
 								// along the line gives the ribbon.
-								Point3D point3D8 = point3D6 - 0.5 * value * scale * direction;
-								Point3D point3D9 = point3D6 + 0.5 * value * scale * direction;
-								Point3D point3D10 = point3D7 - 0.5 * value * scale * direction2;
-								Point3D point3D11 = point3D7 + 0.5 * value * scale * direction2;
-								ITrimmedCurve firstLine = new LineSegment(point3D2, point3D3);
-								ITrimmedCurve secondLine = new LineSegment(point3D4, point3D5);
-								ITrimmedCurve firstProfile = new LineSegment(point3D8, point3D9);
-								ITrimmedCurve secondProfile = new LineSegment(point3D10, point3D11);
+								Point3D firstProfileStart = firstMidpoint - 0.5 * value * scale * firstNormal;
+								Point3D firstProfileEnd = firstMidpoint + 0.5 * value * scale * firstNormal;
+								Point3D secondProfileStart = secondMidpoint - 0.5 * value * scale * secondNormal;
+								Point3D secondProfileEnd = secondMidpoint + 0.5 * value * scale * secondNormal;
+								ITrimmedCurve firstLine = new LineSegment(firstLineStart, firstLineEnd);
+								ITrimmedCurve secondLine = new LineSegment(secondLineStart, secondLineEnd);
+								ITrimmedCurve firstProfile = new LineSegment(firstProfileStart, firstProfileEnd);
+								ITrimmedCurve secondProfile = new LineSegment(secondProfileStart, secondProfileEnd);
 								IModel model = DefaultModeler.Modeler.CreateModel();
-								ISolidBody solidBody4 = model.ExtrudeSketch(CollectionHelper.Collection(firstProfile), CollectionHelper.Collection(firstLine));
-								ISolidBody solidBody5 = model.ExtrudeSketch(CollectionHelper.Collection(secondProfile), CollectionHelper.Collection(secondLine));
-								if (solidBody5 != null)
+								ISolidBody firstRibbon = model.ExtrudeSketch(CollectionHelper.Collection(firstProfile), CollectionHelper.Collection(firstLine));
+								ISolidBody secondRibbon = model.ExtrudeSketch(CollectionHelper.Collection(secondProfile), CollectionHelper.Collection(secondLine));
+								if (secondRibbon != null)
 								{
-									solidBody4.CombineDisjoint(CollectionHelper.Collection(solidBody5));
+									firstRibbon.CombineDisjoint(CollectionHelper.Collection(secondRibbon));
 								}
 								if (solidBody == null)
 								{
-									solidBody = solidBody4;
+									solidBody = firstRibbon;
 									continue;
 								}
-								if (solidBody4 != null)
+								if (firstRibbon != null)
 								{
-									solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody4));
+									solidBody.CombineDisjoint(CollectionHelper.Collection(firstRibbon));
 								}
 								continue;
 							}
@@ -2070,9 +2070,9 @@ namespace OblaLio.UserInterface
 				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
 				string tooltip = string.Empty;
 				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
-				foreach (SelectionHit item3 in ((IHostWindow)activeWindow).CurrentHitList)
+				foreach (SelectionHit hit in ((IHostWindow)activeWindow).CurrentHitList)
 				{
-					if (!(item3.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					if (!(hit.Target is IToleranceValueElementHandle toleranceValueElementHandle))
 					{
 						continue;
 					}
