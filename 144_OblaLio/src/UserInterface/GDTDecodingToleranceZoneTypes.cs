@@ -2235,21 +2235,21 @@ namespace OblaLio.UserInterface
 							double lowerDiameter = nominalDiameter + plus - toleranceBand;
 							double radius = (nominalDiameter + plus) / 2.0;
 							Sphere surface = new Sphere(sphere.Origin, sphere.DirX, sphere.DirY, radius);
-							ISolidBody solidBody2 = DefaultModeler.Modeler.CreateModel().CreateSheet(surface, boxUV);
+							ISolidBody sphereSheet = DefaultModeler.Modeler.CreateModel().CreateSheet(surface, boxUV);
 							// This reduces to 2(|plus|+|minus|) × percent × scale. For example,
 							// ±0.1 at slider 50 with scale 1 gives 0.2.
 							double growth = (nominalDiameter + plus - lowerDiameter) * ((double)value / 100.0) * scale;
 							if (value != 0)
 							{
-								solidBody2.Thicken(0.0 - growth, false);
+								sphereSheet.Thicken(0.0 - growth, false);
 							}
 							if (solidBody == null)
 							{
-								solidBody = solidBody2;
+								solidBody = sphereSheet;
 							}
 							else
 							{
-								solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody2));
+								solidBody.CombineDisjoint(CollectionHelper.Collection(sphereSheet));
 							}
 						}
 					}
@@ -2328,12 +2328,12 @@ namespace OblaLio.UserInterface
 					using (new SetPartition(Partition.Masters))
 					{
 						INominalBody parent = item.GetParent<INominalBody>();
-						ISolidBody solidBody = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
-						ISolidBody solidBody2 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
-						ISolidBody solidBody3 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
-						foreach (IEdge item2 in ((IBodyWithEdgesInternal)solidBody2).Edges)
+						ISolidBody minusBody = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+						ISolidBody plusBody = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+						ISolidBody envelopeBody = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+						foreach (IEdge edge in ((IBodyWithEdgesInternal)plusBody).Edges)
 						{
-							originalBodyEdges.Add(((ITrimmedCurve)item2).GetPolyline(PolylineAccuracy.FinerForEndUserRepresentation));
+							originalBodyEdges.Add(((ITrimmedCurve)edge).GetPolyline(PolylineAccuracy.FinerForEndUserRepresentation));
 						}
 						// Example with minus -0.1, plus 0.2 and scale 10: the offsets are 1 and 2,
 						// and the full envelope band is 3.
@@ -2343,8 +2343,8 @@ namespace OblaLio.UserInterface
 						// The first copy is moved out by the minus side and the third copy in by
 						// the plus side. Each is then thickened back toward the face, so the bands
 						// meet at the nominal face.
-						solidBody.Offset(minusOffset, true);
-						solidBody3.Offset(0.0 - plusOffset, true);
+						minusBody.Offset(minusOffset, true);
+						envelopeBody.Offset(0.0 - plusOffset, true);
 						double plusGrowth = 0.0;
 						double envelopeGrowth = 0.0;
 						double minusGrowth;
@@ -2365,30 +2365,30 @@ namespace OblaLio.UserInterface
 						}
 						if (minusGrowth != 0.0)
 						{
-							solidBody.Thicken(0.0 - minusGrowth, false);
+							minusBody.Thicken(0.0 - minusGrowth, false);
 						}
 						if (plusGrowth != 0.0)
 						{
-							solidBody2.Thicken(0.0 - plusGrowth, false);
+							plusBody.Thicken(0.0 - plusGrowth, false);
 						}
 						if (envelopeGrowth != 0.0)
 						{
-							solidBody3.Thicken(0.0 - envelopeGrowth, false);
+							envelopeBody.Thicken(0.0 - envelopeGrowth, false);
 						}
-						solidBody.Transform(matrix);
-						solidBody2.Transform(matrix);
-						solidBody3.Transform(matrix);
-						BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						minusBody.Transform(matrix);
+						plusBody.Transform(matrix);
+						envelopeBody.Transform(matrix);
+						BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(minusBody, createBodyCopy: true);
 						yellowDisplay.EnsureGraphics();
 						displayListYellow.Add(yellowDisplay);
 						if (value > 25)
 						{
-							BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+							BodyDisplayTmp redDisplay = new BodyDisplayTmp(plusBody, createBodyCopy: true);
 							redDisplay.EnsureGraphics();
 							displayListRed.Add(redDisplay);
 							if (value > 50 && envelopeRuleChecked && !suspendEnvelopeRule)
 							{
-								BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+								BodyDisplayTmp orangeDisplay = new BodyDisplayTmp(envelopeBody, createBodyCopy: true);
 								orangeDisplay.EnsureGraphics();
 								displayListOrange.Add(orangeDisplay);
 							}
