@@ -2587,8 +2587,8 @@ namespace OblaLio.UserInterface
 					return false;
 				}
 				optionsPanel.CircularRunoutVisible = true;
-				ISolidBody solidBody = null;
-				ISolidBody solidBody2 = null;
+				ISolidBody innerBody = null;
+				ISolidBody outerBody = null;
 				double value = FCF.ToleranceValue.Value;
 				Cylinder cylinder = geom as Cylinder;
 				Plane plane = geom as Plane;
@@ -2598,9 +2598,9 @@ namespace OblaLio.UserInterface
 				bool isPlane = plane != null;
 				bool isCone = cone != null;
 				bool isRevolved = revolvedSurface != null;
-				int value2 = ((IValueOption<int>)optionsPanel.CircularRunoutSliderItem).Value;
-				bool atStart = value2 == 0;
-				string arg = string.Empty;
+				int sliderPercent = ((IValueOption<int>)optionsPanel.CircularRunoutSliderItem).Value;
+				bool atStart = sliderPercent == 0;
+				string shapeText = string.Empty;
 				if (!GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces))
 				{
 					return false;
@@ -2615,10 +2615,10 @@ namespace OblaLio.UserInterface
 						double end = boxUV.IntervalV.End;
 						double startU = boxUV.IntervalU.Start;
 						double endU = boxUV.IntervalU.End;
-						ISolidBody solidBody3 = parent.Form.Body.CopyFaces(new Collection<IFace> { ((IDesignFace)current).ModelerFace });
+						ISolidBody faceCopy = parent.Form.Body.CopyFaces(new Collection<IFace> { ((IDesignFace)current).ModelerFace });
 						if (isCylinder)
 						{
-							arg = Properties.Resources.GDTToleranceValueShapeCircularText;
+							shapeText = Properties.Resources.GDTToleranceValueShapeCircularText;
 							ILine axis = cylinder.Axis;
 							Direction direction = cylinder.Direction;
 							double sliceV = start;
@@ -2626,15 +2626,15 @@ namespace OblaLio.UserInterface
 							{
 								// Example with a V range of 0..40 and the slider at 25: the slice
 								// is taken at V = 10.
-								double sliceVOffset = (end - start) * (double)value2 / 100.0;
+								double sliceVOffset = (end - start) * (double)sliderPercent / 100.0;
 								sliceV = start + sliceVOffset;
 							}
-							ISurfaceEvaluation evaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(start, sliceV));
+							ISurfaceEvaluation evaluation = ((IHasSurface)((IBodyWithFacesInternal)faceCopy).Faces.GetFirstMember()).Evaluate(new ParamUV(start, sliceV));
 							// The slice plane passes through the axis point under the evaluated
 							// surface point and is normal to the axis, so it cuts the cylinder in
 							// a circle.
 							IPlane slicePlane = new Plane(axis.ProjectPoint(evaluation.Point).Point, direction);
-							((IBodyWithFacesInternal)solidBody3).GetSliceIntersections(slicePlane, out var intersection);
+							((IBodyWithFacesInternal)faceCopy).GetSliceIntersections(slicePlane, out var intersection);
 							ICollection<IEdge> edges = ((IBodyWithEdgesInternal)intersection.Section).Edges;
 							Point3D center = default(Point3D);
 							foreach (IEdge item in edges)
@@ -2663,114 +2663,114 @@ namespace OblaLio.UserInterface
 								double pointX = (startVertexPoint.X - center.X) * innerScale + center.X;
 								double pointY = (startVertexPoint.Y - center.Y) * innerScale + center.Y;
 								double pointZ = (startVertexPoint.Z - center.Z) * innerScale + center.Z;
-								Point3D point3D = new Point3D(pointX, pointY, pointZ);
+								Point3D innerPoint = new Point3D(pointX, pointY, pointZ);
 								pointX = (startVertexPoint.X - center.X) * outerScale + center.X;
 								pointY = (startVertexPoint.Y - center.Y) * outerScale + center.Y;
 								pointZ = (startVertexPoint.Z - center.Z) * outerScale + center.Z;
 								Point3D endPoint = new Point3D(pointX, pointY, pointZ);
-								ITrimmedCurve innerSegment = new LineSegment(point3D, startVertexPoint);
+								ITrimmedCurve innerSegment = new LineSegment(innerPoint, startVertexPoint);
 								ITrimmedCurve outerSegment = new LineSegment(startVertexPoint, endPoint);
 								ITrimmedCurve trimmedCurve = TrimmedCurve.Copy((ITrimmedCurve)item);
 								IModel model = DefaultModeler.Modeler.CreateModel();
-								ISolidBody solidBody4 = model.ExtrudeSketch(CollectionHelper.Collection(trimmedCurve), CollectionHelper.Collection(innerSegment));
-								ISolidBody solidBody5 = model.ExtrudeSketch(CollectionHelper.Collection(trimmedCurve), CollectionHelper.Collection(outerSegment));
+								ISolidBody innerRing = model.ExtrudeSketch(CollectionHelper.Collection(trimmedCurve), CollectionHelper.Collection(innerSegment));
+								ISolidBody outerRing = model.ExtrudeSketch(CollectionHelper.Collection(trimmedCurve), CollectionHelper.Collection(outerSegment));
 								// The first pair of rings seeds the results, and later pairs are
 								// merged only when both halves were created.
-								if (solidBody == null && solidBody2 == null)
+								if (innerBody == null && outerBody == null)
 								{
-									solidBody = solidBody4;
-									solidBody2 = solidBody5;
+									innerBody = innerRing;
+									outerBody = outerRing;
 								}
-								else if (solidBody4 != null && solidBody5 != null)
+								else if (innerRing != null && outerRing != null)
 								{
-									if (solidBody != null)
+									if (innerBody != null)
 									{
-										solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody4));
+										innerBody.CombineDisjoint(CollectionHelper.Collection(innerRing));
 									}
-									solidBody2.CombineDisjoint(CollectionHelper.Collection(solidBody5));
+									outerBody.CombineDisjoint(CollectionHelper.Collection(outerRing));
 								}
 							}
 						}
 						if (isPlane)
 						{
-							arg = Properties.Resources.GDTToleranceValueShapeCylindricalText;
-							Circle circle2 = ((IBodyWithEdgesInternal)solidBody3).Edges.GetFirstMember().Curve as Circle;
-							if (circle2 == null)
+							shapeText = Properties.Resources.GDTToleranceValueShapeCylindricalText;
+							Circle boundaryCircle = ((IBodyWithEdgesInternal)faceCopy).Edges.GetFirstMember().Curve as Circle;
+							if (boundaryCircle == null)
 							{
 								return false;
 							}
-							Point3D origin = ((FrameBase)circle2).Origin;
-							Direction normal = FaceGeometry.Normal(((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember(), origin);
+							Point3D origin = ((FrameBase)boundaryCircle).Origin;
+							Direction normal = FaceGeometry.Normal(((IBodyWithFacesInternal)faceCopy).Faces.GetFirstMember(), origin);
 							// On a plane, the ring radius is 1% of the boundary circle radius at
 							// the start position, otherwise the slider percentage of that radius.
 							// The plane path requires the first edge of the face to be a circle.
-							double ringRadius = circle2.Radius * 0.01;
+							double ringRadius = boundaryCircle.Radius * 0.01;
 							if (!atStart)
 							{
-								ringRadius = circle2.Radius * (double)value2 / 100.0;
+								ringRadius = boundaryCircle.Radius * (double)sliderPercent / 100.0;
 							}
-							ICurve profileCircle = new Circle(origin, ((FrameBase)circle2).DirX, ((FrameBase)circle2).DirY, ringRadius);
+							ICurve profileCircle = new Circle(origin, ((FrameBase)boundaryCircle).DirX, ((FrameBase)boundaryCircle).DirY, ringRadius);
 							// The disc straddles the face, half the scaled tolerance on each side
 							// along the normal, capped at the circle radius.
 							double halfHeight = 0.5 * value * scale;
-							if (halfHeight > circle2.Radius)
+							if (halfHeight > boundaryCircle.Radius)
 							{
-								halfHeight = circle2.Radius;
+								halfHeight = boundaryCircle.Radius;
 								optionsPanel.ExaggerationGroup.TextBox.SetValue(halfHeight * 10000.0);
 							}
 							Point3D lowerPoint = origin - halfHeight * normal;
 							Point3D upperPoint = origin + halfHeight * normal;
 							ITrimmedCurve lowerPath = new LineSegment(lowerPoint, origin);
 							ITrimmedCurve upperPath = new LineSegment(origin, upperPoint);
-							IModel model2 = DefaultModeler.Modeler.CreateModel();
+							IModel discModel = DefaultModeler.Modeler.CreateModel();
 							ITrimmedCurve profile = TrimmedCurve.Create(profileCircle);
-							ISolidBody solidBody6 = model2.ExtrudeSketch(CollectionHelper.Collection(lowerPath), CollectionHelper.Collection(profile));
-							ISolidBody solidBody7 = model2.ExtrudeSketch(CollectionHelper.Collection(upperPath), CollectionHelper.Collection(profile));
-							if (solidBody == null && solidBody2 == null)
+							ISolidBody lowerDisc = discModel.ExtrudeSketch(CollectionHelper.Collection(lowerPath), CollectionHelper.Collection(profile));
+							ISolidBody upperDisc = discModel.ExtrudeSketch(CollectionHelper.Collection(upperPath), CollectionHelper.Collection(profile));
+							if (innerBody == null && outerBody == null)
 							{
-								solidBody = solidBody6;
-								solidBody2 = solidBody7;
+								innerBody = lowerDisc;
+								outerBody = upperDisc;
 							}
-							else if (solidBody6 != null && solidBody7 != null)
+							else if (lowerDisc != null && upperDisc != null)
 							{
-								if (solidBody != null)
+								if (innerBody != null)
 								{
-									solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody6));
+									innerBody.CombineDisjoint(CollectionHelper.Collection(lowerDisc));
 								}
-								solidBody2.CombineDisjoint(CollectionHelper.Collection(solidBody7));
+								outerBody.CombineDisjoint(CollectionHelper.Collection(upperDisc));
 							}
 						}
 						if (isCone)
 						{
-							arg = Properties.Resources.GDTToleranceValueShapeConicalText;
+							shapeText = Properties.Resources.GDTToleranceValueShapeConicalText;
 							ILine coneAxis = cone.Axis;
 							Direction coneDirection = cone.Direction;
 							double coneSliceV = start;
 							if (!atStart)
 							{
-								double coneSliceVOffset = (end - start) * (double)value2 / 100.0;
+								double coneSliceVOffset = (end - start) * (double)sliderPercent / 100.0;
 								coneSliceV = start + coneSliceVOffset;
 							}
-							ISurfaceEvaluation coneEvaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(start, coneSliceV));
+							ISurfaceEvaluation coneEvaluation = ((IHasSurface)((IBodyWithFacesInternal)faceCopy).Faces.GetFirstMember()).Evaluate(new ParamUV(start, coneSliceV));
 							IPlane conePlane = new Plane(coneAxis.ProjectPoint(coneEvaluation.Point).Point, coneDirection);
-							ICollection<ISolidBody> innerBodies = SweepSegmentAroundAxis(solidBody3, coneAxis, value, scale, conePlane, out var outerBodies);
-							if (solidBody == null && solidBody2 == null)
+							ICollection<ISolidBody> innerBodies = SweepSegmentAroundAxis(faceCopy, coneAxis, value, scale, conePlane, out var outerBodies);
+							if (innerBody == null && outerBody == null)
 							{
-								solidBody = CollectionHelper.GetFirstMember(innerBodies);
-								solidBody2 = CollectionHelper.GetFirstMember(outerBodies);
+								innerBody = CollectionHelper.GetFirstMember(innerBodies);
+								outerBody = CollectionHelper.GetFirstMember(outerBodies);
 							}
 							else if (CollectionHelper.GetFirstMember(outerBodies) != null && CollectionHelper.GetFirstMember(innerBodies) != null)
 							{
-								if (solidBody != null)
+								if (innerBody != null)
 								{
-									solidBody.CombineDisjoint(innerBodies);
+									innerBody.CombineDisjoint(innerBodies);
 								}
-								solidBody2.CombineDisjoint(outerBodies);
+								outerBody.CombineDisjoint(outerBodies);
 							}
 						}
 						if (isRevolved)
 						{
-							arg = Properties.Resources.GDTToleranceValueShapeConicalText;
+							shapeText = Properties.Resources.GDTToleranceValueShapeConicalText;
 							ILine revolvedAxis = revolvedSurface.Axis;
 							Direction revolvedDirection = revolvedSurface.Direction;
 							// A revolved surface is positioned along its U range and evaluated at
@@ -2779,34 +2779,34 @@ namespace OblaLio.UserInterface
 							double sliceU = startU;
 							if (!atStart)
 							{
-								double sliceUOffset = (endU - startU) * (double)value2 / 100.0;
+								double sliceUOffset = (endU - startU) * (double)sliderPercent / 100.0;
 								sliceU = startU + sliceUOffset;
 							}
-							ISurfaceEvaluation revolvedEvaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(sliceU, end));
+							ISurfaceEvaluation revolvedEvaluation = ((IHasSurface)((IBodyWithFacesInternal)faceCopy).Faces.GetFirstMember()).Evaluate(new ParamUV(sliceU, end));
 							IPlane revolvedPlane = new Plane(revolvedAxis.ProjectPoint(revolvedEvaluation.Point).Point, revolvedDirection);
-							ICollection<ISolidBody> innerBodies2 = SweepSegmentAroundAxis(solidBody3, revolvedAxis, value, scale, revolvedPlane, out var outerBodies2);
-							if (solidBody == null && solidBody2 == null)
+							ICollection<ISolidBody> revolvedInnerBodies = SweepSegmentAroundAxis(faceCopy, revolvedAxis, value, scale, revolvedPlane, out var revolvedOuterBodies);
+							if (innerBody == null && outerBody == null)
 							{
-								solidBody = CollectionHelper.GetFirstMember(innerBodies2);
-								solidBody2 = CollectionHelper.GetFirstMember(outerBodies2);
+								innerBody = CollectionHelper.GetFirstMember(revolvedInnerBodies);
+								outerBody = CollectionHelper.GetFirstMember(revolvedOuterBodies);
 								continue;
 							}
-							if (CollectionHelper.GetFirstMember(innerBodies2) != null && CollectionHelper.GetFirstMember(outerBodies2) != null)
+							if (CollectionHelper.GetFirstMember(revolvedInnerBodies) != null && CollectionHelper.GetFirstMember(revolvedOuterBodies) != null)
 							{
-								if (solidBody != null)
+								if (innerBody != null)
 								{
-									solidBody.CombineDisjoint(innerBodies2);
+									innerBody.CombineDisjoint(revolvedInnerBodies);
 								}
-								solidBody2.CombineDisjoint(outerBodies2);
+								outerBody.CombineDisjoint(revolvedOuterBodies);
 							}
 						}
 					}
 				}
 				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
-				string arg3 = string.Empty;
-				foreach (SelectionHit item3 in ((IHostWindow)activeWindow).CurrentHitList)
+				string tooltip = string.Empty;
+				foreach (SelectionHit hit in ((IHostWindow)activeWindow).CurrentHitList)
 				{
-					if (!(item3.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					if (!(hit.Target is IToleranceValueElementHandle toleranceValueElementHandle))
 					{
 						continue;
 					}
@@ -2823,27 +2823,27 @@ namespace OblaLio.UserInterface
 							shownTolerance = FCF.ToleranceValue.Value;
 							unitsText = Properties.Resources.GDTUnitsInches;
 						}
-						arg3 = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Format(Properties.Resources.GDTToleranceValueShapeCircularRunoutText, arg), shownTolerance, unitsText);
-						arg3 = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg3 + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (arg3 + " ... "));
+						tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Format(Properties.Resources.GDTToleranceValueShapeCircularRunoutText, shapeText), shownTolerance, unitsText);
+						tooltip = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (tooltip + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (tooltip + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
 					}
 					case ToleranceValueElementType.TangentPlaneType:
-						arg3 = Properties.Resources.GDTTangentPlaneSymbolText;
+						tooltip = Properties.Resources.GDTTangentPlaneSymbolText;
 						TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
 						break;
 					case ToleranceValueElementType.StatisticalToleranceType:
-						arg3 = Properties.Resources.GDTStatisticalToleranceText;
+						tooltip = Properties.Resources.GDTStatisticalToleranceText;
 						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
 						break;
 					}
 				}
-				if (solidBody != null && solidBody2 != null)
+				if (innerBody != null && outerBody != null)
 				{
-					solidBody.Transform(matrix);
-					solidBody2.Transform(matrix);
-					BodyDisplayTmp redDisplay = new BodyDisplayTmp(solidBody);
-					BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(solidBody2);
+					innerBody.Transform(matrix);
+					outerBody.Transform(matrix);
+					BodyDisplayTmp redDisplay = new BodyDisplayTmp(innerBody);
+					BodyDisplayTmp yellowDisplay = new BodyDisplayTmp(outerBody);
 					redDisplay.EnsureGraphics();
 					yellowDisplay.EnsureGraphics();
 					displayListRed.Add(redDisplay);
@@ -2871,18 +2871,18 @@ namespace OblaLio.UserInterface
 				}
 				((IBodyWithFacesInternal)bodyCopy).GetSliceIntersections(intersectionPlane, out var intersection);
 				ICollection<IEdge> edges = ((IBodyWithEdgesInternal)intersection.Section).Edges;
-				foreach (IEdge item in edges)
+				foreach (IEdge edge in edges)
 				{
-					Point3D startVertexPoint = item.StartVertexPoint;
+					Point3D startVertexPoint = edge.StartVertexPoint;
 					double sliceRadius = 0.0;
-					if (item.Curve is Circle circle)
+					if (edge.Curve is Circle circle)
 					{
 						sliceRadius = circle.Radius;
 					}
-					Direction direction = FaceGeometry.Normal(firstFace, startVertexPoint);
-					ILine line = new Line(startVertexPoint, direction);
+					Direction faceNormal = FaceGeometry.Normal(firstFace, startVertexPoint);
+					ILine line = new Line(startVertexPoint, faceNormal);
 					_ = ((ICurve)axis).TryIntersectLine(default(Interval), line, 1000.0, out var _);
-					Direction direction2 = ((IHasDirection)line).Direction;
+					Direction lineDirection = ((IHasDirection)line).Direction;
 					double halfLength = tolerance / 2.0 * scale;
 					// The half-length is capped at the slice circle radius. A slice edge that is
 					// not a circle leaves that radius at 0, so its segment collapses.
@@ -2891,25 +2891,25 @@ namespace OblaLio.UserInterface
 						halfLength = sliceRadius;
 						optionsPanel.ExaggerationGroup.TextBox.SetValue(sliceRadius * 10000.0);
 					}
-					Vector vector = direction2.UnitVector * halfLength;
-					Point3D point3D = startVertexPoint + vector;
-					Point3D point3D2 = startVertexPoint - vector;
-					ITrimmedCurve segment = new LineSegment(point3D, point3D2);
-					ITrimmedCurve outerSegment = new LineSegment(point3D, segment.MidPoint);
-					ITrimmedCurve innerSegment = new LineSegment(segment.MidPoint, point3D2);
+					Vector vector = lineDirection.UnitVector * halfLength;
+					Point3D outerEnd = startVertexPoint + vector;
+					Point3D innerEnd = startVertexPoint - vector;
+					ITrimmedCurve segment = new LineSegment(outerEnd, innerEnd);
+					ITrimmedCurve outerSegment = new LineSegment(outerEnd, segment.MidPoint);
+					ITrimmedCurve innerSegment = new LineSegment(segment.MidPoint, innerEnd);
 					ITrimmedCurve trajectory = ModelerPullHelper.GetCircularTrajectory(segment.MidPoint, axis, 2.0 * Math.PI, true);
 					List<IEdge> profileEdges = new List<IEdge>();
-					ICollection<ISolidBody> collection = ModelerPullHelper.SweepCurves(CollectionHelper.Create(innerSegment), CollectionHelper.Create(trajectory), profileEdges, true);
-					ICollection<ISolidBody> collection2 = ModelerPullHelper.SweepCurves(CollectionHelper.Create(outerSegment), CollectionHelper.Create(trajectory), profileEdges, true);
+					ICollection<ISolidBody> innerSweep = ModelerPullHelper.SweepCurves(CollectionHelper.Create(innerSegment), CollectionHelper.Create(trajectory), profileEdges, true);
+					ICollection<ISolidBody> outerSweep = ModelerPullHelper.SweepCurves(CollectionHelper.Create(outerSegment), CollectionHelper.Create(trajectory), profileEdges, true);
 					if (result == null && outerBody == null)
 					{
-						result = collection;
-						outerBody = collection2;
+						result = innerSweep;
+						outerBody = outerSweep;
 					}
 					else
 					{
-						CollectionHelper.GetFirstMember(result).CombineDisjoint(collection);
-						CollectionHelper.GetFirstMember(outerBody).CombineDisjoint(collection2);
+						CollectionHelper.GetFirstMember(result).CombineDisjoint(innerSweep);
+						CollectionHelper.GetFirstMember(outerBody).CombineDisjoint(outerSweep);
 					}
 				}
 				return result;
