@@ -108,7 +108,7 @@ namespace OblaLio.UserInterface
 				int cylinderCount = 0;
 				string.Format(Properties.Resources.GDTSymbolCFCPositionCylinderConeText, Properties.Resources.Axis);
 				double value = FCF.ToleranceValue.Value;
-				string text = string.Empty;
+				string tooltip = string.Empty;
 				using (new SetPartition(Partition.Masters))
 				{
 					ISolidBody solidBody = null;
@@ -178,12 +178,12 @@ namespace OblaLio.UserInterface
 								case ToleranceValueElementType.ToleranceValueType:
 									if (value != 0.0)
 									{
-										text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeCylindricalText, shownTolerance, unitsLabel);
-										text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (text + " ... "));
+										tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeCylindricalText, shownTolerance, unitsLabel);
+										tooltip = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (tooltip + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (tooltip + " ... "));
 									}
 									else
 									{
-										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, shownMmcSize, unitsLabel);
+										tooltip = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, shownMmcSize, unitsLabel);
 									}
 									TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 									break;
@@ -191,20 +191,20 @@ namespace OblaLio.UserInterface
 								{
 									if (value != 0.0)
 									{
-										CreateMaterialConditionModifierZonesforBores(toleranceValueElementHandle, point3D, scale, frame, zoneLength, mmcSize, cylinderCount, isFullyConstrained, out text);
+										CreateMaterialConditionModifierZonesforBores(toleranceValueElementHandle, point3D, scale, frame, zoneLength, mmcSize, cylinderCount, isFullyConstrained, out tooltip);
 									}
 									else
 									{
-										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, shownMmcSize, unitsLabel);
+										tooltip = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, shownMmcSize, unitsLabel);
 									}
 									break;
 								}
 								case ToleranceValueElementType.TangentPlaneType:
-									text = Properties.Resources.GDTTangentPlaneSymbolText;
+									tooltip = Properties.Resources.GDTTangentPlaneSymbolText;
 									TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
 									break;
 								case ToleranceValueElementType.StatisticalToleranceType:
-									text = Properties.Resources.GDTStatisticalToleranceText;
+									tooltip = Properties.Resources.GDTStatisticalToleranceText;
 									TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
 									break;
 								case ToleranceValueElementType.PositionalModifierType:
@@ -214,13 +214,13 @@ namespace OblaLio.UserInterface
 							}
 						}
 					}
-					if (text == string.Empty)
+					if (tooltip == string.Empty)
 					{
 						TooltipText = "<topic Topics/Position.htm>The position of this feature shall be within...";
 					}
 					else
 					{
-						TooltipText = "<topic Topics/Position.htm>" + text;
+						TooltipText = "<topic Topics/Position.htm>" + tooltip;
 					}
 					// The zone is built in the master partition and then moved to the occurrence
 					// before display.
@@ -249,7 +249,7 @@ namespace OblaLio.UserInterface
 				INominalEdge nominalEdge = null;
 				int faceIndex = 0;
 				bool result = false;
-				string text = string.Empty;
+				string tooltip = string.Empty;
 				foreach (INominalFace candidateFace in nominalFaces)
 				{
 					foreach (INominalEdge edge in candidateFace.Edges)
@@ -339,7 +339,7 @@ namespace OblaLio.UserInterface
 								value *= 1000.0;
 							}
 							string modifierText = string.Format(Properties.Resources.GDTModifierModLMCText, value);
-							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, modifierText, arg);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, modifierText, arg);
 							break;
 						}
 						case MaterialConditionModifier.LMC:
@@ -350,7 +350,7 @@ namespace OblaLio.UserInterface
 								value *= 1000.0;
 							}
 							string modifierText = string.Format(Properties.Resources.GDTModifierModMMCText, value);
-							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, modifierText, arg);
+							tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, modifierText, arg);
 							break;
 						}
 						}
@@ -365,17 +365,17 @@ namespace OblaLio.UserInterface
 							shownTolerance = FCF.ToleranceValue.Value;
 							unitsLabel = Properties.Resources.GDTUnitsInches;
 						}
-						text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, shownTolerance, unitsLabel);
-						text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (text + " ... "));
+						tooltip = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, shownTolerance, unitsLabel);
+						tooltip = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (tooltip + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (tooltip + " ... "));
 						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 						break;
 					}
 					case ToleranceValueElementType.TangentPlaneType:
-						text = Properties.Resources.GDTTangentPlaneSymbolText;
+						tooltip = Properties.Resources.GDTTangentPlaneSymbolText;
 						TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
 						break;
 					case ToleranceValueElementType.StatisticalToleranceType:
-						text = Properties.Resources.GDTStatisticalToleranceText;
+						tooltip = Properties.Resources.GDTStatisticalToleranceText;
 						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
 						break;
 					}
@@ -1351,24 +1351,24 @@ namespace OblaLio.UserInterface
 							{
 							case MaterialConditionModifier.MMC:
 							{
-								string text = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+								string constraintText = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
 								mmcSize = Math.Round(mmcSize, 5);
 								if (units.UnitsType == UnitsType.Metric)
 								{
 									mmcSize *= 1000.0;
 								}
-								arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), text);
+								arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), constraintText);
 								break;
 							}
 							case MaterialConditionModifier.LMC:
 							{
-								string text = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+								string constraintText = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
 								mmcSize = Math.Round(mmcSize, 5);
 								if (units.UnitsType == UnitsType.Metric)
 								{
 									mmcSize *= 1000.0;
 								}
-								arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), text);
+								arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), constraintText);
 								break;
 							}
 							}
@@ -2487,24 +2487,24 @@ namespace OblaLio.UserInterface
 						{
 						case MaterialConditionModifier.MMC:
 						{
-							string text = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+							string constraintText = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
 							mmcSize = Math.Round(mmcSize, 5);
 							if (units.UnitsType == UnitsType.Metric)
 							{
 								mmcSize *= 1000.0;
 							}
-							arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), text);
+							arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), constraintText);
 							break;
 						}
 						case MaterialConditionModifier.LMC:
 						{
-							string text = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+							string constraintText = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
 							mmcSize = Math.Round(mmcSize, 5);
 							if (units.UnitsType == UnitsType.Metric)
 							{
 								mmcSize *= 1000.0;
 							}
-							arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), text);
+							arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), constraintText);
 							break;
 						}
 						}
@@ -3191,7 +3191,7 @@ namespace OblaLio.UserInterface
 			bodyCount = 0;
 			using (new SetPartition(Partition.Masters))
 			{
-				ISolidBody solidBody = null;
+				ISolidBody combinedOuterBody = null;
 				bool isFirstFace = true;
 				combinedInnerBody = null;
 				if (minus == 0.0 || plus == 0.0)
@@ -3212,32 +3212,32 @@ namespace OblaLio.UserInterface
 					// minus = plus = 0.02 with scale 10 gives 0.1 on each side of the face.
 					double innerThickness = minus / 2.0 * scale;
 					double outerThickness = plus / 2.0 * scale;
-					ISolidBody solidBody2 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
-					ISolidBody iSolidBody = solidBody2.Copy();
+					ISolidBody outerBody = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+					ISolidBody innerBody = outerBody.Copy();
 					// Equal values, or equal magnitudes with opposite signs, count as symmetric,
 					// so +0.02/-0.02 takes this branch as well as +0.02/+0.02.
 					if (Math.Abs(plus - minus) < 1E-10 || Math.Abs(Math.Abs(plus) - Math.Abs(minus)) < 1E-10)
 					{
 						if (simpleThicken)
 						{
-							solidBody2.Thicken(outerThickness, true);
+							outerBody.Thicken(outerThickness, true);
 						}
 						else
 						{
-							solidBody2.Thicken(outerThickness, false);
-							iSolidBody.Thicken(0.0 - outerThickness, false);
+							outerBody.Thicken(outerThickness, false);
+							innerBody.Thicken(0.0 - outerThickness, false);
 						}
 					}
 					else
 					{
-						solidBody2.Thicken(outerThickness, false);
+						outerBody.Thicken(outerThickness, false);
 						// The inner offset must always point against the outer one, so a positive
 						// minus value is flipped to negative before thickening.
 						if (innerThickness > 0.0)
 						{
 							innerThickness *= -1.0;
 						}
-						iSolidBody.Thicken(innerThickness, false);
+						innerBody.Thicken(innerThickness, false);
 						// With simpleThicken the two halves are fused into one body and no
 						// separate inner body is reported.
 						if (simpleThicken)
@@ -3247,7 +3247,7 @@ namespace OblaLio.UserInterface
 								AllowDisjoint = false,
 								MergeImprintedEdges = true
 							};
-							solidBody2.Boolean(iSolidBody, BooleanOperation.Union, options);
+							outerBody.Boolean(innerBody, BooleanOperation.Union, options);
 						}
 					}
 					// The first face seeds the result bodies, and every later face is merged in as
@@ -3255,34 +3255,34 @@ namespace OblaLio.UserInterface
 					// body.
 					if (isFirstFace)
 					{
-						solidBody = solidBody2;
+						combinedOuterBody = outerBody;
 						if (!simpleThicken)
 						{
-							combinedInnerBody = iSolidBody;
+							combinedInnerBody = innerBody;
 						}
 						isFirstFace = false;
 					}
 					else
 					{
-						solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody2));
+						combinedOuterBody.CombineDisjoint(CollectionHelper.Collection(outerBody));
 						if (!simpleThicken)
 						{
-							combinedInnerBody.CombineDisjoint(CollectionHelper.Collection(iSolidBody));
+							combinedInnerBody.CombineDisjoint(CollectionHelper.Collection(innerBody));
 						}
 					}
 					bodyCount++;
 				}
 				// Geometry is built in the master partition, so it is moved into the occurrence's
 				// placement only after all faces have been combined.
-				if (solidBody != null)
+				if (combinedOuterBody != null)
 				{
-					solidBody.Transform(transformFromMaster);
+					combinedOuterBody.Transform(transformFromMaster);
 				}
 				if (combinedInnerBody != null)
 				{
 					combinedInnerBody.Transform(transformFromMaster);
 				}
-				return solidBody;
+				return combinedOuterBody;
 			}
 		}
 
@@ -3390,9 +3390,9 @@ namespace OblaLio.UserInterface
 		{
 			IFace modelerFace = ((IDesignFace)nominalFace).ModelerFace;
 			Direction normal = FaceGeometry.Normal(modelerFace);
-			Point3D point3D = FaceGeometry.MidPoint((ITrimmedSurface)modelerFace) + cylinder.Radius * normal;
-			Point3D point3D2 = cylinder.Axis.ProjectPoint(point3D).Point;
-			return point3D != point3D2;
+			Point3D offsetPoint = FaceGeometry.MidPoint((ITrimmedSurface)modelerFace) + cylinder.Radius * normal;
+			Point3D projectedPoint = cylinder.Axis.ProjectPoint(offsetPoint).Point;
+			return offsetPoint != projectedPoint;
 		}
 
 		/// <summary>
