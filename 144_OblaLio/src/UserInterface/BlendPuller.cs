@@ -199,8 +199,8 @@ namespace OblaLio.UserInterface
             }
             else if (this.loftSet.GetType().Equals(typeof(LoftSetForCurves)) && this.loftSet.SectionsCount > 1 && this.loftSet.PointsCount > 0)
             {
-                Point3D point3D1 = Point3D.UnDefined;
-                Point3D point3D2 = Point3D.UnDefined;
+                Point3D firstPickedPoint = Point3D.UnDefined;
+                Point3D secondPickedPoint = Point3D.UnDefined;
                 double bestScore = Accuracy.MaxDouble;
                 for (int index = 0; index < this.loftSet.SectionsCount - 1; ++index)
                 {
@@ -215,16 +215,16 @@ namespace OblaLio.UserInterface
                     {
                         bestScore = score;
                         Pair<object, Point3D>? firstSelection = this.loftSet.Sections[index].SelectedPhysicalPoint;
-                        point3D1 = firstSelection.HasValue ? firstSelection.Value.Second : Point3D.UnDefined;
+                        firstPickedPoint = firstSelection.HasValue ? firstSelection.Value.Second : Point3D.UnDefined;
                         Pair<object, Point3D>? secondSelection = this.loftSet.Sections[index + 1].SelectedPhysicalPoint;
-                        point3D2 = secondSelection.HasValue ? secondSelection.Value.Second : Point3D.UnDefined;
+                        secondPickedPoint = secondSelection.HasValue ? secondSelection.Value.Second : Point3D.UnDefined;
                     }
                 }
                 // A direction is made only when both sections carry a picked physical point and
                 // the two points differ; otherwise the pull direction falls through to the
                 // common-line search below.
-                if (point3D1.IsSet && point3D2.IsSet && point3D1 != point3D2)
-                    nullable = new Direction?((point3D2 - point3D1).Direction);
+                if (firstPickedPoint.IsSet && secondPickedPoint.IsSet && firstPickedPoint != secondPickedPoint)
+                    nullable = new Direction?((secondPickedPoint - firstPickedPoint).Direction);
                 // The direction is computed from picked points in section space, so it is mapped
                 // through the first section's transform when that transform is present and not the
                 // identity.
@@ -532,7 +532,7 @@ namespace OblaLio.UserInterface
                 // The default vector is scaled by maxScale alone (0.3), and its magnitude is
                 // passed to the handles as their reference length.
                 Vector defaultAtLocation = takeOff.GetDefaultAtLocation(tangentAverager.FirstId.takeOffLocation) * maxScale;
-                Point3D point3D1 = tangentAverager.point;
+                Point3D handlePoint = tangentAverager.point;
                 // A zero default direction would leave no primary axis to fall back on, so such
                 // locations get no handle at all.
                 if (!defaultAtLocation.Direction.IsZero)
@@ -550,7 +550,7 @@ namespace OblaLio.UserInterface
                             {
                                 if (set.Contains(nominalFace))
                                     touchedFaces.Add(nominalFace);
-                                faceNormals.Add(FaceGeometry.Normal(nominalFace.ModelerFace, point3D1));
+                                faceNormals.Add(FaceGeometry.Normal(nominalFace.ModelerFace, handlePoint));
                             }
                         }
                     }
@@ -562,22 +562,22 @@ namespace OblaLio.UserInterface
                         // the handle's axis. End points use the negated tangent so that both cases
                         // point away from the point, along the curve. If several curves match, the
                         // last match wins.
-                        if (trimmedCurve.StartPoint == point3D1)
+                        if (trimmedCurve.StartPoint == handlePoint)
                             axisDirection = trimmedCurve.EvalProportion(0.0).Tangent;
-                        if (trimmedCurve.EndPoint == point3D1)
+                        if (trimmedCurve.EndPoint == handlePoint)
                             axisDirection = -trimmedCurve.EvalProportion(1.0).Tangent;
                     }
                     // Exactly one secondary-selected face adjacent to the edge supplies a normal
                     // that constrains the handle.
                     if (touchedFaces.Count == 1)
-                        faceNormal = FaceGeometry.Normal(CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)touchedFaces).ModelerFace, point3D1);
+                        faceNormal = FaceGeometry.Normal(CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)touchedFaces).ModelerFace, handlePoint);
                     // With two such faces and no curve direction, the cross product of their
                     // normals gives the direction along their common edge.
                     if (axisDirection.IsZero && touchedFaces.Count == 2)
                     {
                         INominalFace firstMember = CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)touchedFaces);
                         INominalFace lastMember = CollectionHelper.GetLastMember<INominalFace>((IEnumerable<INominalFace>)touchedFaces);
-                        Vector normalsCross = Vector.Cross(FaceGeometry.Normal(firstMember.ModelerFace, point3D1), FaceGeometry.Normal(lastMember.ModelerFace, point3D1));
+                        Vector normalsCross = Vector.Cross(FaceGeometry.Normal(firstMember.ModelerFace, handlePoint), FaceGeometry.Normal(lastMember.ModelerFace, handlePoint));
                         axisDirection = normalsCross.Direction;
                     }
                     // Start and end locations allow one more degree of freedom: handleKind rises
