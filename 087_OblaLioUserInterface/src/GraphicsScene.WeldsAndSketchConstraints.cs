@@ -461,7 +461,7 @@ namespace OblaLio.UserInterface
             int depthState = Gx.Device.SetDepthState(Device.DepthState0);
             int blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
             int samplerState = Gx.Device.SetSamplerState(0, Device.SamplerStateUcVcFlA1);
-            EffectHandle program1 = Gx.Device.SetProgram(Device.ShaderRefImage);
+            EffectHandle previousProgram = Gx.Device.SetProgram(Device.ShaderRefImage);
             Texture texture = Gx.Device.SetTexture(0, GraphicsSceneContext.constraints);
             Gx.Device.BeginProgram();
             // Closed icons are drawn fainter when a group is open, so the open group drawn later
@@ -569,7 +569,7 @@ namespace OblaLio.UserInterface
 
                 // Clip region
                 {
-                    var program2 = Gx.Device.SetProgram(Device.ShaderPositionColored);
+                    var iconProgram = Gx.Device.SetProgram(Device.ShaderPositionColored);
                     var previousAlphaScale = Gx.Device.SetAlphaScale(1.0f);
                     Gx.Device.BeginProgram();
 
@@ -608,7 +608,7 @@ namespace OblaLio.UserInterface
                     Gx.Device.EndProgram();
                     // This puts back the program that was active before the box program; the icon
                     // pass below depends on it being the textured one.
-                    Gx.Device.SetProgram(program2);
+                    Gx.Device.SetProgram(iconProgram);
                     Gx.Device.BeginProgram();
                 }
 
@@ -687,7 +687,7 @@ namespace OblaLio.UserInterface
             Gx.Device.SetAlphaScale(oldAlphaScale);
             Gx.Device.SetTexture(0, texture);
             Gx.Device.SetSamplerState(0, samplerState);
-            Gx.Device.SetProgram(program1);
+            Gx.Device.SetProgram(previousProgram);
             Gx.Device.SetBlendState(blendState);
             Gx.Device.SetDepthState(depthState);
         }
@@ -737,44 +737,44 @@ namespace OblaLio.UserInterface
                             param.r = plane.ProjectPoint(plane.Origin + dirX * rr * 3.0).Param.U;
                             param.rr = param.r * param.r;
 
-                            SketchConstraintItem3 item3 = item as SketchConstraintItem3;
-                            if (item3 != null)
+                            SketchConstraintItem3 threeAnchorItem = item as SketchConstraintItem3;
+                            if (threeAnchorItem != null)
                             {
-                                if (item3.Visible1)
-                                    CheckAddSketchCostraintRef(ref param, item, 1, item3.Anchor1, item3.Dir1);
-                                if (item3.Visible2)
-                                    CheckAddSketchCostraintRef(ref param, item, 2, item3.Anchor2, item3.Dir2);
-                                if (item3.Visible3)
-                                    CheckAddSketchCostraintRef(ref param, item, 3, item3.Anchor3, item3.Dir3);
+                                if (threeAnchorItem.Visible1)
+                                    CheckAddSketchCostraintRef(ref param, item, 1, threeAnchorItem.Anchor1, threeAnchorItem.Dir1);
+                                if (threeAnchorItem.Visible2)
+                                    CheckAddSketchCostraintRef(ref param, item, 2, threeAnchorItem.Anchor2, threeAnchorItem.Dir2);
+                                if (threeAnchorItem.Visible3)
+                                    CheckAddSketchCostraintRef(ref param, item, 3, threeAnchorItem.Anchor3, threeAnchorItem.Dir3);
                             }
                             else
                             {
-                                SketchConstraintItem4 item4 = item as SketchConstraintItem4;
-                                if (item4 != null)
+                                SketchConstraintItem4 fourAnchorItem = item as SketchConstraintItem4;
+                                if (fourAnchorItem != null)
                                 {
-                                    if (item4.Visible1)
-                                        CheckAddSketchCostraintRef(ref param, item, 1, item4.Anchor1, item4.Dir1);
-                                    if (item4.Visible2)
-                                        CheckAddSketchCostraintRef(ref param, item, 2, item4.Anchor2, item4.Dir2);
-                                    if (item4.Visible3)
-                                        CheckAddSketchCostraintRef(ref param, item, 3, item4.Anchor3, item4.Dir3);
-                                    if (item4.Visible4)
-                                        CheckAddSketchCostraintRef(ref param, item, 4, item4.Anchor4, item4.Dir4);
+                                    if (fourAnchorItem.Visible1)
+                                        CheckAddSketchCostraintRef(ref param, item, 1, fourAnchorItem.Anchor1, fourAnchorItem.Dir1);
+                                    if (fourAnchorItem.Visible2)
+                                        CheckAddSketchCostraintRef(ref param, item, 2, fourAnchorItem.Anchor2, fourAnchorItem.Dir2);
+                                    if (fourAnchorItem.Visible3)
+                                        CheckAddSketchCostraintRef(ref param, item, 3, fourAnchorItem.Anchor3, fourAnchorItem.Dir3);
+                                    if (fourAnchorItem.Visible4)
+                                        CheckAddSketchCostraintRef(ref param, item, 4, fourAnchorItem.Anchor4, fourAnchorItem.Dir4);
                                 }
                                 else
                                 {
-                                    SketchConstraintItem2 item2 = item as SketchConstraintItem2;
-                                    if (item2 != null)
+                                    SketchConstraintItem2 twoAnchorItem = item as SketchConstraintItem2;
+                                    if (twoAnchorItem != null)
                                     {
-                                        if (item2.Visible1)
+                                        if (twoAnchorItem.Visible1)
                                         {
-                                            CheckAddSketchCostraintRef(ref param, item, 1, item2.Anchor1, item2.Dir1);
+                                            CheckAddSketchCostraintRef(ref param, item, 1, twoAnchorItem.Anchor1, twoAnchorItem.Dir1);
                                         }
                                         // An Anchor2.X of double.MaxValue marks the second anchor
                                         // as unset, and it is skipped.
-                                        if (item2.Visible2 && item2.Anchor2.X < double.MaxValue)
+                                        if (twoAnchorItem.Visible2 && twoAnchorItem.Anchor2.X < double.MaxValue)
                                         {
-                                            CheckAddSketchCostraintRef(ref param, item, 2, item2.Anchor2, item2.Dir2);
+                                            CheckAddSketchCostraintRef(ref param, item, 2, twoAnchorItem.Anchor2, twoAnchorItem.Dir2);
                                         }
                                     }
                                     else
