@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
 				// The master-space ray is computed once per part, and only when the part has a
 				// body that qualifies. A part made only of hidden bodies never pays for the ray
 				// transform.
-				CursorRay cursorRay3=null;
+				CursorRay masterRay=null;
 				for (int i=0; i < part.bodies.Length; i++)
 				{
 					RenderBodyItem renderBodyItem=part.bodies[i];
@@ -55,24 +55,24 @@ namespace OblaLio.UserInterface
 					{
 						continue;
 					}
-					if (cursorRay3 == null)
+					if (masterRay == null)
 					{
 						// The matrices passed by ref are shared across parts, and ComputeMasterRay
 						// may read or update them.
-						cursorRay3 = part.ComputeMasterRay(cursorRay2, ref matrix, ref viewTransform, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
+						masterRay = part.ComputeMasterRay(cursorRay2, ref matrix, ref viewTransform, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
 					}
 					// GetHitListOrNull can return null, so emptiness is checked with
 					// SelectionHitList.IsEmptyList rather than Count.
-					SelectionHitList selectionHitList2 = ((ISelectable)bodyDisplay).GetHitListOrNull(this, cursorRay3);
+					SelectionHitList bodyHits = ((ISelectable)bodyDisplay).GetHitListOrNull(this, masterRay);
 					if (selectFaceEdgePoints)
 					{
-						bodyDisplay.SelectFaceEdgePoints(cursorRay3, ref selectionHitList2);
+						bodyDisplay.SelectFaceEdgePoints(masterRay, ref bodyHits);
 					}
-					if (convertHits && !SelectionHitList.IsEmptyList(selectionHitList2))
+					if (convertHits && !SelectionHitList.IsEmptyList(bodyHits))
 					{
-						foreach (SelectionHit item3 in (List<SelectionHit>)selectionHitList2)
+						foreach (SelectionHit hit in (List<SelectionHit>)bodyHits)
 						{
-							SelectionHit selectionHit=item3.ConvertToOccurrenceHit(part.path, part.Transform);
+							SelectionHit selectionHit=hit.ConvertToOccurrenceHit(part.path, part.Transform);
 							if (selectionHit.TargetEvaluation is INominalFace || selectionHit.TargetEvaluation is INominalEdge)
 							{
 								addBodyToHitList=true;
@@ -80,34 +80,34 @@ namespace OblaLio.UserInterface
 							}
 						}
 					}
-					if (SelectionHitList.IsEmptyList(selectionHitList2))
+					if (SelectionHitList.IsEmptyList(bodyHits))
 					{
 						continue;
 					}
 					// nearestIndex tracks the index of the nearest hit and nearestDistance its distance along the
-					// ray. The comparison uses the unconverted item4, so the distance is measured
+					// ray. The comparison uses the unconverted hit, so the distance is measured
 					// in the master ray's frame. For example, hits at 5.0, 2.5 and 3.0 give nearestIndex =
 					// 1 and nearestDistance = 2.5.
 					int hitIndex=0;
 					int nearestIndex=0;
 					double nearestDistance=double.MaxValue;
-					foreach (SelectionHit item4 in (List<SelectionHit>)selectionHitList2)
+					foreach (SelectionHit hit in (List<SelectionHit>)bodyHits)
 					{
-						SelectionHit selectionHit2=item4.ConvertToOccurrenceHit(part.path, part.Transform);
+						SelectionHit occurrenceHit=hit.ConvertToOccurrenceHit(part.path, part.Transform);
 						if (selectLoops && !(bodyDisplay is SubDivBodyDisplay))
 						{
-							if (selectionHit2.TargetEvaluation is INominalEdge nominalEdge)
+							if (occurrenceHit.TargetEvaluation is INominalEdge nominalEdge)
 							{
 								// Loops are added to the output before the edge hit they come
 								// from, so they appear first in the list.
-								AddLoops(selectionHitList, nominalEdge, selectionHit2.ApproximatePoint, selectionHit2.DistanceAlong);
+								AddLoops(selectionHitList, nominalEdge, occurrenceHit.ApproximatePoint, occurrenceHit.DistanceAlong);
 							}
 						}
-						selectionHitList.Add(selectionHit2);
-						if (item4.DistanceAlong < nearestDistance)
+						selectionHitList.Add(occurrenceHit);
+						if (hit.DistanceAlong < nearestDistance)
 						{
 							nearestIndex = hitIndex;
-							nearestDistance = item4.DistanceAlong;
+							nearestDistance = hit.DistanceAlong;
 						}
 						hitIndex++;
 					}
@@ -115,7 +115,7 @@ namespace OblaLio.UserInterface
 					{
 						// The body hit reuses the nearest hit's approximate point and its
 						// distance, so in distance order it sorts together with that hit.
-						SelectionHit item = new SelectionHit(renderBodyItem.master.eval, ((List<SelectionHit>)selectionHitList2)[nearestIndex].ApproximatePoint, nearestDistance);
+						SelectionHit item = new SelectionHit(renderBodyItem.master.eval, ((List<SelectionHit>)bodyHits)[nearestIndex].ApproximatePoint, nearestDistance);
 						selectionHitList.Add(item.ConvertToOccurrenceHit(part.path, part.Transform));
 					}
 				}
@@ -159,7 +159,7 @@ namespace OblaLio.UserInterface
 				}
 				// The ref arguments come in a different order here than in the other callers:
 				// screenToWorld and masterTransform swap places.
-				CursorRay cursorRay3=part.ComputeMasterRay(cursorRay2, ref matrix, ref viewTransform, ref screenToWorld, ref viewMasterOcc, ref masterTransform);
+				CursorRay masterRay=part.ComputeMasterRay(cursorRay2, ref matrix, ref viewTransform, ref screenToWorld, ref viewMasterOcc, ref masterTransform);
 				IPart part2=part.part;
 				// Every path entry is walked. For an empty path, lastIndex is -1 and the master body is
 				// checked for visibility as it is.
@@ -199,34 +199,34 @@ namespace OblaLio.UserInterface
 						{
 							continue;
 						}
-						IList<ISelectedGeometry> list=((IBodyWithFacesInternal)item.Value).SelectGeometry(cursorRay3.Ray, null, cursorRay.HitRadius, false);
+						IList<ISelectedGeometry> list=((IBodyWithFacesInternal)item.Value).SelectGeometry(masterRay.Ray, null, cursorRay.HitRadius, false);
 						if (list.Count <= 0)
 						{
 							continue;
 						}
 						ISelectedGeometry selectedGeometry=null;
 						double nearestParam=double.MaxValue;
-						foreach (ISelectedGeometry item2 in list)
+						foreach (ISelectedGeometry geometry in list)
 						{
-							if (item2 != null)
+							if (geometry != null)
 							{
 								// The parameter is projected onto the master-space ray
-								// cursorRay3.Ray, the same ray the hit test above used.
-								double param=((IHasCurve)cursorRay3.Ray).ProjectPoint(item2.Point).Param;
+								// masterRay.Ray, the same ray the hit test above used.
+								double param=((IHasCurve)masterRay.Ray).ProjectPoint(geometry.Point).Param;
 								// A candidate replaces the current best only when it is closer by
 								// more than the length tolerance. Near-ties keep the first
 								// candidate found.
 								if (selectedGeometry == null || Accuracy.LengthIsNegative(param - nearestParam))
 								{
-									selectedGeometry = item2;
+									selectedGeometry = geometry;
 									nearestParam = param;
 								}
 							}
 						}
 						if (selectedGeometry != null)
 						{
-							SelectionHit item3 = new SelectionHit(item.Key, selectedGeometry.Point, nearestParam, nearestParam);
-							selectionHitList.Add(item3.ConvertToOccurrenceHit(part.path, part.Transform));
+							SelectionHit glyphHit = new SelectionHit(item.Key, selectedGeometry.Point, nearestParam, nearestParam);
+							selectionHitList.Add(glyphHit.ConvertToOccurrenceHit(part.path, part.Transform));
 						}
 					}
 				}
@@ -323,7 +323,7 @@ namespace OblaLio.UserInterface
 				{
 					continue;
 				}
-				CursorRay cursorRay3=null;
+				CursorRay masterRay=null;
 				for (int i=0; i < part.bodies.Length; i++)
 				{
 					// A body with no master evaluation is tested even when it is hidden.
@@ -331,13 +331,13 @@ namespace OblaLio.UserInterface
 					{
 						continue;
 					}
-					if (cursorRay3 == null)
+					if (masterRay == null)
 					{
-						cursorRay3 = part.ComputeMasterRay(cursorRay2, ref viewTransform, ref matrix, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
+						masterRay = part.ComputeMasterRay(cursorRay2, ref viewTransform, ref matrix, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
 					}
 					RenderBodyItem renderBodyItem=part.bodies[i];
 					BodyDisplay body=renderBodyItem.actualBodyDisplay;
-					if (body != null && !cursorRay3.QuickReject(body.BoundingBox) && body.TryGetMeshIntersection(cursorRay3.Ray, cursorRay3.HitRadius, hitTestClipInfo, part.transform, true, true, out var hitInfo))
+					if (body != null && !masterRay.QuickReject(body.BoundingBox) && body.TryGetMeshIntersection(masterRay.Ray, masterRay.HitRadius, hitTestClipInfo, part.transform, true, true, out var hitInfo))
 					{
 						// Hits on occurrences are moved into part space. Hits on masters are left
 						// in master space.
@@ -383,7 +383,7 @@ namespace OblaLio.UserInterface
 				{
 					continue;
 				}
-				CursorRay cursorRay3=null;
+				CursorRay masterRay=null;
 				for (int i=0; i < part.meshes.Length; i++)
 				{
 					RenderBodyItem renderBodyItem=part.meshes[i];
@@ -391,24 +391,24 @@ namespace OblaLio.UserInterface
 					{
 						continue;
 					}
-					if (cursorRay3 == null)
+					if (masterRay == null)
 					{
-						cursorRay3 = part.ComputeMasterRay(cursorRay2, ref matrix, ref masterTransform, ref matrix2, ref viewMasterOcc, ref screenToWorld);
+						masterRay = part.ComputeMasterRay(cursorRay2, ref matrix, ref masterTransform, ref matrix2, ref viewMasterOcc, ref screenToWorld);
 					}
-					CursorRay cursorRay4=cursorRay3;
+					CursorRay bodyRay=masterRay;
 					IMesh mesh=renderBodyItem.eval.mesh;
-					Matrix matrix3=part.transform;
-					Matrix matrix4=mesh.MasterTransform;
-					if (!matrix4.IsIdentity)
+					Matrix bodyTransform=part.transform;
+					Matrix meshTransform=mesh.MasterTransform;
+					if (!meshTransform.IsIdentity)
 					{
 						// The ray is moved into the mesh's own frame, and the display transform
 						// takes in the mesh transform, so the intersection and the clipping line
 						// up.
-						cursorRay4 = matrix4.Inverse * cursorRay4;
-						matrix3 *= matrix4;
+						bodyRay = meshTransform.Inverse * bodyRay;
+						bodyTransform *= meshTransform;
 					}
 					BodyDisplay body=renderBodyItem.actualBodyDisplay;
-					if (body == null || cursorRay4.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(cursorRay4.Ray, cursorRay4.HitRadius, hitTestClipInfo, matrix3, true, hitsoft, out var hitInfo))
+					if (body == null || bodyRay.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(bodyRay.Ray, bodyRay.HitRadius, hitTestClipInfo, bodyTransform, true, hitsoft, out var hitInfo))
 					{
 						continue;
 					}
@@ -418,7 +418,7 @@ namespace OblaLio.UserInterface
 					// is.
 					bool needsUpdate=true;
 					IMeshPoint meshPoint=null;
-					IMeshPoint meshPoint2=null;
+					IMeshPoint hitMeshPoint=null;
 					bool tryGetOccurrence=part.path.Length != 0;
 					if (matchMeshPoints)
 					{
@@ -441,7 +441,7 @@ namespace OblaLio.UserInterface
 									{
 										continue;
 									}
-									meshPoint2 = key is IMeshPointOcc meshPointOcc ? meshPointOcc.Master : key;
+									hitMeshPoint = key is IMeshPointOcc meshPointOcc ? meshPointOcc.Master : key;
 									needsUpdate = false;
 									break;
 								}
@@ -473,7 +473,7 @@ namespace OblaLio.UserInterface
 								}
 								if (key.FacetIndex == hitInfo.FacetIndex)
 								{
-									meshPoint2 = key is IMeshPointOcc meshPointOcc2 ? meshPointOcc2.Master : key;
+									hitMeshPoint = key is IMeshPointOcc meshPointOcc2 ? meshPointOcc2.Master : key;
 									needsUpdate = false;
 									break;
 								}
@@ -491,7 +491,7 @@ namespace OblaLio.UserInterface
 									{
 										// Persistent points that lie on the hit also produce hits
 										// of their own, added before the transient point.
-										selectionHit=new SelectionHit(item, matrix4*hitInfo.HitPoint, matrix4*hitInfo.Distance);
+										selectionHit=new SelectionHit(item, meshTransform*hitInfo.HitPoint, meshTransform*hitInfo.Distance);
 										if (tryGetOccurrence)
 										{
 											selectionHit=selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
@@ -503,7 +503,7 @@ namespace OblaLio.UserInterface
 								{
 									if (((IMeshPoint)item).Facets.Contains(hitInfo.FacetIndex))
 									{
-										selectionHit=new SelectionHit(item, matrix4*hitInfo.HitPoint, matrix4*hitInfo.Distance);
+										selectionHit=new SelectionHit(item, meshTransform*hitInfo.HitPoint, meshTransform*hitInfo.Distance);
 										if (tryGetOccurrence)
 										{
 											selectionHit=selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
@@ -513,7 +513,7 @@ namespace OblaLio.UserInterface
 								}
 								else if (((IMeshPoint)item).FacetIndex == hitInfo.FacetIndex)
 								{
-									selectionHit=new SelectionHit(item, matrix4*hitInfo.HitPoint, matrix4*hitInfo.Distance);
+									selectionHit=new SelectionHit(item, meshTransform*hitInfo.HitPoint, meshTransform*hitInfo.Distance);
 									if (tryGetOccurrence)
 									{
 										selectionHit=selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
@@ -525,26 +525,26 @@ namespace OblaLio.UserInterface
 					}
 					// The previous preview point is reused only when it is not deleted and not
 					// already selected.
-					if (meshPoint2 == null && meshHitTable != null && meshHitTable.TryGetValue(mesh, out meshPoint) && !meshPoint.IsDeleted && (selectedmeshPoints == null || !selectedmeshPoints.ContainsKey(meshPoint)))
+					if (hitMeshPoint == null && meshHitTable != null && meshHitTable.TryGetValue(mesh, out meshPoint) && !meshPoint.IsDeleted && (selectedmeshPoints == null || !selectedmeshPoints.ContainsKey(meshPoint)))
 					{
-						meshPoint2 = meshPoint is IMeshPointOcc meshPointOcc3 ? meshPointOcc3.Master : meshPoint;
+						hitMeshPoint = meshPoint is IMeshPointOcc meshPointOcc3 ? meshPointOcc3.Master : meshPoint;
 					}
-					if (meshPoint2 == null)
+					if (hitMeshPoint == null)
 					{
-						meshPoint2 = MeshPoint.Create(renderBodyItem.master.eval, hitInfo, trimmedCurve);
+						hitMeshPoint = MeshPoint.Create(renderBodyItem.master.eval, hitInfo, trimmedCurve);
 					}
 					else if (needsUpdate)
 					{
-						meshPoint2.Update(renderBodyItem.master.eval, hitInfo, trimmedCurve);
+						hitMeshPoint.Update(renderBodyItem.master.eval, hitInfo, trimmedCurve);
 					}
-					SelectionHit selectionHit2=new SelectionHit(meshPoint2, matrix4*hitInfo.HitPoint, matrix4*hitInfo.Distance);
+					SelectionHit meshHit=new SelectionHit(hitMeshPoint, meshTransform*hitInfo.HitPoint, meshTransform*hitInfo.Distance);
 					if (tryGetOccurrence)
 					{
-						selectionHit2=selectionHit2.ConvertToOccurrenceHit(part.path, part.Transform);
+						meshHit=meshHit.ConvertToOccurrenceHit(part.path, part.Transform);
 					}
-					selectionHitList.Add(selectionHit2);
+					selectionHitList.Add(meshHit);
 					// Dictionary.Add throws if the same mesh is hit twice in one pick.
-					dictionary.Add(mesh, (IMeshPoint)selectionHit2.TargetEvaluation);
+					dictionary.Add(mesh, (IMeshPoint)meshHit.TargetEvaluation);
 				}
 			}
 			hostWindow.MeshHitTable=dictionary;
@@ -735,7 +735,7 @@ namespace OblaLio.UserInterface
 			Matrix matrix=Matrix.Identity;
 			foreach (RenderPartItem part in renderList.parts)
 			{
-				CursorRay cursorRay3=null;
+				CursorRay masterRay=null;
 				for (int i=0; i < part.bodies.Length; i++)
 				{
 					RenderBodyItem renderBodyItem=part.bodies[i];
@@ -745,19 +745,19 @@ namespace OblaLio.UserInterface
 					{
 						continue;
 					}
-					if (cursorRay3 == null)
+					if (masterRay == null)
 					{
-						cursorRay3 = part.ComputeMasterRay(cursorRay2, ref viewTransform, ref matrix, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
+						masterRay = part.ComputeMasterRay(cursorRay2, ref viewTransform, ref matrix, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
 					}
-					CursorRay cursorRay4=cursorRay3;
-					Matrix matrix2=part.transform;
+					CursorRay bodyRay=masterRay;
+					Matrix bodyTransform=part.transform;
 					if (renderBodyItem.transform != null)
 					{
-						cursorRay4 = renderBodyItem.transform.Inverse*cursorRay4;
-						matrix2 *= renderBodyItem.transform;
+						bodyRay = renderBodyItem.transform.Inverse*bodyRay;
+						bodyTransform *= renderBodyItem.transform;
 					}
 					BodyDisplay body=renderBodyItem.actualBodyDisplay;
-					if (body == null || cursorRay4.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(cursorRay4.Ray, cursorRay4.HitRadius, hitTestClipInfo, matrix2, true, true, out var hitInfo))
+					if (body == null || bodyRay.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(bodyRay.Ray, bodyRay.HitRadius, hitTestClipInfo, bodyTransform, true, true, out var hitInfo))
 					{
 						continue;
 					}
@@ -786,12 +786,12 @@ namespace OblaLio.UserInterface
 					}
 					// The hit point is mapped by viewTransform, which ComputeMasterRay has filled
 					// in, along with the body's own transform when it has one.
-					Matrix matrix3=viewTransform;
+					Matrix hitPointTransform=viewTransform;
 					if (renderBodyItem.transform != null)
 					{
-						matrix3 *= renderBodyItem.transform;
+						hitPointTransform *= renderBodyItem.transform;
 					}
-					SelectionHit item=new SelectionHit(target, matrix3*hitPoint, distance);
+					SelectionHit item=new SelectionHit(target, hitPointTransform*hitPoint, distance);
 					selectionHitList.Add(item);
 				}
 			}
