@@ -509,16 +509,16 @@ namespace ScriptEditor
                 if (dll == null)
                     return;
                 var kt = dll.LexicalPatternGroups["ScriptObjectToken"];
-                var kt2 = dll.LexicalPatternGroups["SmartVariableToken"];
-                if (kt2 == null || kt == null)
+                var smartVariablePatterns = dll.LexicalPatternGroups["SmartVariableToken"];
+                if (smartVariablePatterns == null || kt == null)
                     return;
                 language.IsUpdating = true;
                 kt.Clear();
-                kt2.Clear();
+                smartVariablePatterns.Clear();
                 foreach (var kv in objs)
                 {
                     if (kv.Value is IScriptSmartVariable)
-                        kt2.Add(new LexicalPattern(kv.Key));
+                        smartVariablePatterns.Add(new LexicalPattern(kv.Key));
                     else
                         kt.Add(new LexicalPattern(kv.Key));
                 }
@@ -1601,31 +1601,31 @@ namespace ScriptEditor
                     var remnant = remaining.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
                     if (remnant.Length != 1)
                         return;
-                    var methodName2 = remnant[0].Split(new string[] { "[" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    var memberName = remnant[0].Split(new string[] { "[" }, StringSplitOptions.RemoveEmptyEntries)[0];
                     var types = new List<Type>() { nativeType };
                     types.AddRange(nativeType.GetInterfaces());
                     var methods = new List<MethodDeclaration>();
                     foreach (var type in types)
                     {
-                        methods.AddRange(type.GetMethods().Where(info1 => info1.Name == methodName2 && info1.IsPublic).Select(info1 => new MethodDeclaration(info1, Editor)).ToList());
+                        methods.AddRange(type.GetMethods().Where(candidate => candidate.Name == memberName && candidate.IsPublic).Select(candidate => new MethodDeclaration(candidate, Editor)).ToList());
                     }
 
-                    var types2 = new Set<Type>{ nativeType };
-                    types2.AddRange(nativeType.GetInterfaces());
+                    var extensionTypes = new Set<Type>{ nativeType };
+                    extensionTypes.AddRange(nativeType.GetInterfaces());
                     var cur = nativeType.BaseType;
                     // Base types are collected as well, because extension methods may be declared
                     // on any of them.
                     while (cur != null && cur.BaseType != cur)
                     {
-                        types2.Add(cur);
+                        extensionTypes.Add(cur);
                         cur = cur.BaseType;
                     }
-                    foreach (var type in types2)
+                    foreach (var type in extensionTypes)
                     {
                         var extenions = Editor.PromptHelper.GetExtensionMethods(type);
                         // Only extension methods with the same name are added as overloads.
                         if (extenions != null)
-                            methods.AddRange(extenions.Where(info1 => info1.Name == methodName2).Select(extensions => new MethodDeclaration(extensions, Editor, true)));
+                            methods.AddRange(extenions.Where(candidate => candidate.Name == memberName).Select(extensions => new MethodDeclaration(extensions, Editor, true)));
                     }
 
                     syntaxEditor.IntelliPrompt.ParameterInfo.CloseDelimiterCharacter = ')';
@@ -2549,25 +2549,25 @@ namespace ScriptEditor
                             cur = cur.BaseType;
                         }
                     }
-                    foreach (var type2 in types)
+                    foreach (var listedType in types)
                     {
                         // Hidden types are skipped with all their members.
-                        if (type2.GetCustomAttribute(typeof(ExcludeIntellisenseAttribute), true) != null)
+                        if (listedType.GetCustomAttribute(typeof(ExcludeIntellisenseAttribute), true) != null)
                             continue;
-                        if (type2.GetCustomAttribute(typeof(AlwaysHidIntellisenseAttribute), true) != null)
+                        if (listedType.GetCustomAttribute(typeof(AlwaysHidIntellisenseAttribute), true) != null)
                             continue;
 
-                        if (!(type2.IsPublic || type2.IsNestedPublic))
+                        if (!(listedType.IsPublic || listedType.IsNestedPublic))
                             continue;
 
                         // Nested types are shown only on static access.
                         if (!isInstance)
                         {
-                            foreach (var t in type2.GetNestedTypes(BindingFlags.Public))
+                            foreach (var t in listedType.GetNestedTypes(BindingFlags.Public))
                             {
-                                if (type2.GetCustomAttribute(typeof(ExcludeIntellisenseAttribute), true) != null)
+                                if (listedType.GetCustomAttribute(typeof(ExcludeIntellisenseAttribute), true) != null)
                                     continue;
-                                if (type2.GetCustomAttribute(typeof(AlwaysHidIntellisenseAttribute), true) != null)
+                                if (listedType.GetCustomAttribute(typeof(AlwaysHidIntellisenseAttribute), true) != null)
                                     continue;
                                 AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(t.Name, 26, Tag = t), itemSet, ignore, filter, ref command);
                             }
@@ -2576,14 +2576,14 @@ namespace ScriptEditor
                         // get_/set_/add_/remove_ methods are not listed beside the property or
                         // event.
                         var methodsClaimed = new HashSet<MethodInfo>();
-                        foreach (var property in type2.GetProperties(bindingFlags))
+                        foreach (var property in listedType.GetProperties(bindingFlags))
                         {
                             // Accessors belong to the property.
                             methodsClaimed.Add(property.GetMethod);
                             methodsClaimed.Add(property.SetMethod);
                             AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(property.Name, 19, Tag = property), itemSet, ignore, filter, ref command);
                         }
-                        foreach (var e in type2.GetEvents(bindingFlags))
+                        foreach (var e in listedType.GetEvents(bindingFlags))
                         {
                             // Accessors belong to the event.
                             methodsClaimed.Add(e.AddMethod);
@@ -2591,7 +2591,7 @@ namespace ScriptEditor
                             methodsClaimed.Add(e.RaiseMethod);
                             AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(e.Name, 7, Tag = e), itemSet, ignore, filter, ref command);
                         }
-                        foreach (var method in type2.GetMethods(bindingFlags))
+                        foreach (var method in listedType.GetMethods(bindingFlags))
                         {
                             if (methodsClaimed.Contains(method))
                                 continue;
@@ -2602,19 +2602,19 @@ namespace ScriptEditor
 
                             AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(method.Name, 15, Tag = method), itemSet, ignore, filter, ref command);
                         }
-                        foreach (var fieldInfo in type2.GetFields(bindingFlags))
+                        foreach (var fieldInfo in listedType.GetFields(bindingFlags))
                         {
                             AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(fieldInfo.Name, 11, Tag = fieldInfo), itemSet, ignore, filter, ref command);
                         }
                         // Events are listed a second time.
-                        foreach (var e in type2.GetEvents(bindingFlags))
+                        foreach (var e in listedType.GetEvents(bindingFlags))
                         {
                             AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(e.Name, 7, Tag = e), itemSet, ignore, filter, ref command);
                         }
                         // Extension methods are shown only on instances.
                         if (isInstance)
                         {
-                            var methods = Editor.PromptHelper.GetExtensionMethods(type2);
+                            var methods = Editor.PromptHelper.GetExtensionMethods(listedType);
                             if (methods != null)
                             {
                                 foreach (var extension in methods)
@@ -2654,14 +2654,14 @@ namespace ScriptEditor
                     // Lets the module load its members before they are listed.
                     if (module.CompleteType != null)
                         module.CompleteType();
-                    foreach (var function2 in module.Functions)
+                    foreach (var moduleFunction in module.Functions)
                     {
                         // Dunder names are hidden.
-                        if (function2.Name.StartsWith("__"))
+                        if (moduleFunction.Name.StartsWith("__"))
                             continue;
                         AddToMemberList(
-                            new SyntaxEditor.IntelliPromptMemberListItem(function2.Name, function2 is IClass ? 26 : 15,
-                                Tag = function2), itemSet, ignore, filter, ref command);
+                            new SyntaxEditor.IntelliPromptMemberListItem(moduleFunction.Name, moduleFunction is IClass ? 26 : 15,
+                                Tag = moduleFunction), itemSet, ignore, filter, ref command);
                     }
                     // Module variables are listed.
                     foreach (var variable in module.Variables)
@@ -2681,13 +2681,13 @@ namespace ScriptEditor
                     showExtras = !cls.UserDefined;
                     if (cls.CompleteType != null)
                         cls.CompleteType();
-                    foreach (var function2 in cls.Functions)
+                    foreach (var classFunction in cls.Functions)
                     {
-                        if (function2.Name.StartsWith("__"))
+                        if (classFunction.Name.StartsWith("__"))
                             continue;
                         AddToMemberList(
-                            new SyntaxEditor.IntelliPromptMemberListItem(function2.Name, function2 is IClass ? 26 : 15,
-                                Tag = function2), itemSet, ignore, filter, ref command);
+                            new SyntaxEditor.IntelliPromptMemberListItem(classFunction.Name, classFunction is IClass ? 26 : 15,
+                                Tag = classFunction), itemSet, ignore, filter, ref command);
                     }
                     // Class variables are listed.
                     foreach (var variable in cls.Variables)
@@ -2696,8 +2696,8 @@ namespace ScriptEditor
                 else if (namespac != null && string.IsNullOrEmpty(matchText))
                 {
                     // Types come first, then inner namespaces.
-                    foreach (var type2 in namespac.Types)
-                        AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(type2.Name, 26, type2), itemSet, ignore, filter, ref command);
+                    foreach (var namespaceType in namespac.Types)
+                        AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(namespaceType.Name, 26, namespaceType), itemSet, ignore, filter, ref command);
                     foreach (var innerNamespac in namespac.NameSpaces)
                         AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(innerNamespac.Name, 22, innerNamespac),
                             itemSet, ignore, filter, ref command);
@@ -2720,16 +2720,16 @@ namespace ScriptEditor
                                 continue;
                             // The snippet's tag carries the position, so the snippet knows where
                             // it applies.
-                            var item1 = new SyntaxEditor.IntelliPromptMemberListItem(snippet.Title, 52, new ScriptTypeInfoTag(info, lineNumber, offset, line, snippet));
-                            editor.IntelliPrompt.MemberList.Add(item1);
+                            var snippetItem = new SyntaxEditor.IntelliPromptMemberListItem(snippet.Title, 52, new ScriptTypeInfoTag(info, lineNumber, offset, line, snippet));
+                            editor.IntelliPrompt.MemberList.Add(snippetItem);
                         }
                     }
                     // "Cast..." is offered only when more than one derived type is known to choose
                     // from.
                     if (info != null && info.DerivedTypesAll.Count > 1)
                     {
-                        var item1 = new SyntaxEditor.IntelliPromptMemberListItem("Cast...", 52, new ScriptTypeInfoTag(info, lineNumber, offset, line));
-                        editor.IntelliPrompt.MemberList.Add(item1);
+                        var castItem = new SyntaxEditor.IntelliPromptMemberListItem("Cast...", 52, new ScriptTypeInfoTag(info, lineNumber, offset, line));
+                        editor.IntelliPrompt.MemberList.Add(castItem);
                         editor.IntelliPrompt.ParameterInfo.ArrowKeySelectionEnabled = false;
                         editor.IntelliPrompt.MemberList.Show(Math.Min(editor.SelectedView.Selection.StartOffset, editor.SelectedView.Selection.EndOffset), Math.Abs(editor.SelectedView.Selection.EndOffset - editor.SelectedView.Selection.StartOffset));
                         // Opening the cast list records the caret, so that its text can be
@@ -2776,12 +2776,12 @@ namespace ScriptEditor
                             methodCheck.Add(match);
                             AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(match, 51), itemSet, ignore, filter, ref command);
                         }
-                        foreach (var function2 in functions)
+                        foreach (var scriptFunction in functions)
                         {
-                            methodCheck.Add(function2.Name);
+                            methodCheck.Add(scriptFunction.Name);
                             AddToMemberList(
-                                new SyntaxEditor.IntelliPromptMemberListItem(function2.Name,
-                                    function2 is IClass ? 26 : 15, function2), itemSet, ignore, filter, ref command);
+                                new SyntaxEditor.IntelliPromptMemberListItem(scriptFunction.Name,
+                                    scriptFunction is IClass ? 26 : 15, scriptFunction), itemSet, ignore, filter, ref command);
                         }
                         // Classes are listed.
                         foreach (var cla in classes)
@@ -2841,11 +2841,11 @@ namespace ScriptEditor
                                         continue;
                                     if (!wellKnown.IsValid(info, line))
                                         continue;
-                                    var item1 = new SyntaxEditor.IntelliPromptMemberListItem(snippet.Title,
+                                    var snippetItem = new SyntaxEditor.IntelliPromptMemberListItem(snippet.Title,
                                         52,
                                         new ScriptTypeInfoTag(cheatCache, lineNumber, offset, line,
                                             snippet));
-                                    itemSet.Add(snippet.Title, item1);
+                                    itemSet.Add(snippet.Title, snippetItem);
                                 }
                             }
                         }
@@ -2881,13 +2881,13 @@ namespace ScriptEditor
                     var memberTypes = new HashSet<Type>();
                     MethodInfo methodWithParms = null;
                     SyntaxEditor.IntelliPromptMemberListItem methodWithParmsItem = null;
-                    foreach (var item1 in itemSet.GetValues(key))
+                    foreach (var listItem in itemSet.GetValues(key))
                     {
                         // A second item with the same tag type under one name is dropped.
-                        if (item1.Tag != null && !memberTypes.Add(item1.Tag.GetType()))
+                        if (listItem.Tag != null && !memberTypes.Add(listItem.Tag.GetType()))
                         {
-                            var method = item1.Tag as MethodInfo;
-                            var item = item1;
+                            var method = listItem.Tag as MethodInfo;
+                            var item = listItem;
                             // A method without parameters replaces the one with parameters.
                             if (method != null && methodWithParms != null && methodWithParms.GetParameters().Length != 0 && method.GetParameters().Length == 0)
                             {
@@ -2898,13 +2898,13 @@ namespace ScriptEditor
                             continue;
                         }
                         // Remembers the first method.
-                        methodWithParms = item1.Tag as MethodInfo;
+                        methodWithParms = listItem.Tag as MethodInfo;
                         // The last method item is remembered so that an overload without
                         // parameters can take its place.
                         if (methodWithParms != null)
-                            methodWithParmsItem = item1;
+                            methodWithParmsItem = listItem;
                         // Adds the item.
-                        editor.IntelliPrompt.MemberList.Add(item1);
+                        editor.IntelliPrompt.MemberList.Add(listItem);
                     }
                 }
                 // Extras follow .NET or built-in members.
@@ -2916,8 +2916,8 @@ namespace ScriptEditor
                     // Adds a cast entry.
                     if (info.DerivedTypesAll.Count > 1)
                     {
-                        var item1 = new SyntaxEditor.IntelliPromptMemberListItem("Cast...", 52, new ScriptTypeInfoTag(info, lineNumber, offset, line));
-                        editor.IntelliPrompt.MemberList.Add(item1);
+                        var castItem = new SyntaxEditor.IntelliPromptMemberListItem("Cast...", 52, new ScriptTypeInfoTag(info, lineNumber, offset, line));
+                        editor.IntelliPrompt.MemberList.Add(castItem);
                     }
                     // Adds typed snippets.
                     if (!hitSnippets)
@@ -2933,16 +2933,16 @@ namespace ScriptEditor
                                 // Snippets for a specific type are shown when the cast type can be
                                 // assigned to that type. When no cast type is known, only snippets
                                 // for plain objects are shown.
-                                var nativeType2 = info.CastedType as Type;
+                                var castedType = info.CastedType as Type;
                                 // A snippet with a type needs a resolved type.
                                 if (wellKnown != null && wellKnown.ActivateType != null)
                                 {
                                     // Matches the cast type.
-                                    if (!(nativeType2 == null ? wellKnown.ActivateType != typeof(object) : !wellKnown.ActivateType.IsAssignableFrom(nativeType2)))
+                                    if (!(castedType == null ? wellKnown.ActivateType != typeof(object) : !wellKnown.ActivateType.IsAssignableFrom(castedType)))
                                         if (wellKnown.IsValid(info, line))
                                         {
-                                            var item1 = new SyntaxEditor.IntelliPromptMemberListItem(snippet.Title, 52, new ScriptTypeInfoTag(info, lineNumber, offset, line, snippet));
-                                            editor.IntelliPrompt.MemberList.Add(item1);
+                                            var snippetItem = new SyntaxEditor.IntelliPromptMemberListItem(snippet.Title, 52, new ScriptTypeInfoTag(info, lineNumber, offset, line, snippet));
+                                            editor.IntelliPrompt.MemberList.Add(snippetItem);
                                         }
                                 }
                             }
@@ -2966,15 +2966,15 @@ namespace ScriptEditor
                         if (asInfo != null)
                         {
                             // A .NET type only.
-                            var nativeType2 = asInfo.AssumedType as Type;
-                            if (nativeType2 != null)
+                            var assumedType = asInfo.AssumedType as Type;
+                            if (assumedType != null)
                             {
                                 var found = false;
                                 // Looks for the type by name.
                                 foreach (SyntaxEditor.IntelliPromptMemberListItem item in editor.IntelliPrompt.MemberList)
                                 {
                                     // An exact name match.
-                                    if (item.Text == nativeType2.Name)
+                                    if (item.Text == assumedType.Name)
                                     {
                                         editor.IntelliPrompt.MemberList.SelectedItem = item;
                                         found = true;
@@ -2983,16 +2983,16 @@ namespace ScriptEditor
                                 }
                                 // Only API types are looked up again in the current API assembly,
                                 // so that the import uses that version.
-                                if (!found && nativeType2.Namespace.StartsWith("OblaLio.Api"))
+                                if (!found && assumedType.Namespace.StartsWith("OblaLio.Api"))
                                 {
                                     try
                                     {
                                         // Looks in the current API.
-                                        var newType = Editor.Context.ApiAssembly.GetType(nativeType2.FullName);
+                                        var newType = Editor.Context.ApiAssembly.GetType(assumedType.FullName);
                                         if (newType != null)
                                         {
                                             // Enums use another icon.
-                                            var item = !nativeType2.IsEnum ? new SyntaxEditor.IntelliPromptMemberListItem(newType.GetSimpleNameNoGenScript(), 26, Tag = new ImportTag(newType)) : new SyntaxEditor.IntelliPromptMemberListItem(newType.GetSimpleNameNoGenScript(), 38, Tag = new ImportTag(newType));
+                                            var item = !assumedType.IsEnum ? new SyntaxEditor.IntelliPromptMemberListItem(newType.GetSimpleNameNoGenScript(), 26, Tag = new ImportTag(newType)) : new SyntaxEditor.IntelliPromptMemberListItem(newType.GetSimpleNameNoGenScript(), 38, Tag = new ImportTag(newType));
                                             editor.IntelliPrompt.MemberList.Add(item);
                                             editor.IntelliPrompt.MemberList.SelectedItem = item;
                                         }
