@@ -290,14 +290,14 @@ namespace OblaLio
 					return null;
 
 				// トラジェクト側のサークルを参照フェイスのSurface平面に投影する（プロジェクト後にちょっと中心は動いてしまう）
-				ITrimmedCurve adjustCircle1 = ProjectionHelper.ProjectTrimmedCurve(pathThat, circlePlane);
-				circles[1] = adjustCircle1.GetGeometry<ICircle>();
+				ITrimmedCurve projectedCircle = ProjectionHelper.ProjectTrimmedCurve(pathThat, circlePlane);
+				circles[1] = projectedCircle.GetGeometry<ICircle>();
 
 				// 投影後の中心が一致しない場合は結合しない
 				if (circles[1].Origin != circles[0].Origin)
 					return null;
 
-				ITrimmedCurve adjustProfile = adjustCircle1;
+				ITrimmedCurve adjustProfile = projectedCircle;
 				// The difference in radius is applied as an offset so the neighbour's circle can
 				// be compared with this trajectory. Its sign is flipped when the two circles run
 				// in opposite directions.
@@ -310,7 +310,7 @@ namespace OblaLio
 						diameter = -diameter;
 					}
 
-					if (!OffsetHelper.Offset(adjustCircle1, diameter, circlePlane).TryGetSingleMember(out adjustProfile))
+					if (!OffsetHelper.Offset(projectedCircle, diameter, circlePlane).TryGetSingleMember(out adjustProfile))
 					{
 						return null;
 					}
@@ -393,29 +393,29 @@ namespace OblaLio
 			else if (curveType == CurveType.Circle)
 			{
 				// 同じ方向の円である
-				ICircle circle1 = trajCurve.GetGeometry<ICircle>();
-				ICircle circle2 = pathThat.GetGeometry<ICircle>();
-				Direction direction = circle1.Direction;
-				if (!direction.IsParallelTo(circle2.Direction))
+				ICircle trajectoryCircle = trajCurve.GetGeometry<ICircle>();
+				ICircle pathCircle = pathThat.GetGeometry<ICircle>();
+				Direction direction = trajectoryCircle.Direction;
+				if (!direction.IsParallelTo(pathCircle.Direction))
 					return null;
 
-				normal = circle1.Direction;
+				normal = trajectoryCircle.Direction;
 
 				// トラジェクト側のサークルを参照フェイスのSurface平面に投影する（プロジェクト後にちょっと中心は動いてしまう）
-				ITrimmedCurve adjustCircle2 = ProjectionHelper.ProjectTrimmedCurve(pathThat, circle1.Plane);
-				circle2 = adjustCircle2.GetGeometry<ICircle>();
-				if (circle2 == null)
+				ITrimmedCurve projectedCircle = ProjectionHelper.ProjectTrimmedCurve(pathThat, trajectoryCircle.Plane);
+				pathCircle = projectedCircle.GetGeometry<ICircle>();
+				if (pathCircle == null)
 					return null;
 
 				//「ExtractBeamAlongLine」で取得される円の方向と反対方向であれば合わせる
-				if (Vector.Dot(circle2.Direction, circle1.Direction) < 0)
+				if (Vector.Dot(pathCircle.Direction, trajectoryCircle.Direction) < 0)
 				{
-					adjustCircle2 = TrimmedCurve.ReverseTrimmedCurve(adjustCircle2);
-					circle2 = adjustCircle2.GetGeometry<ICircle>();
+					projectedCircle = TrimmedCurve.ReverseTrimmedCurve(projectedCircle);
+					pathCircle = projectedCircle.GetGeometry<ICircle>();
 				}
 
 				//同じ平面の円であればいい
-				double distance = Point3D.GetDistanceOfTwoPoints(circle1.Origin, circle2.Origin);
+				double distance = Point3D.GetDistanceOfTwoPoints(trajectoryCircle.Origin, pathCircle.Origin);
 				// Circle centres more than 5 × FitTolerance apart are rejected. A smaller gap
 				// above LengthAccuracy is kept as the tolerance, and the paths are treated as
 				// already coincident (linear).
@@ -427,7 +427,7 @@ namespace OblaLio
 				}
 
 				//調整前の半径さを測って、誤差以内の場合はそのままで処理できる
-				double diameter = circle1.Radius - circle2.Radius;
+				double diameter = trajectoryCircle.Radius - pathCircle.Radius;
 				// Radius differences under 5 × FitTolerance are treated as equal, so the offset
 				// below leaves the circle unchanged.
 				if (Math.Abs(diameter) < 5 * Accuracy.FitTolerance)
@@ -436,7 +436,7 @@ namespace OblaLio
 				// 指定された面の半径と誤差以内
 				if (!linear)
 				{
-					if (!OffsetHelper.Offset(adjustCircle2, diameter, circle1.Plane).TryGetSingleMember(out adjustProfile))
+					if (!OffsetHelper.Offset(projectedCircle, diameter, trajectoryCircle.Plane).TryGetSingleMember(out adjustProfile))
 					{
 						return null;
 					}
@@ -454,9 +454,9 @@ namespace OblaLio
 					{
 						double value = interval.Start + (k * span);
 						Point3D point = splines[i].Evaluate(value).Point;
-						int i1 = i == 0 ? 1 : 0;
+						int otherIndex = i == 0 ? 1 : 0;
 
-						Point3D projectedPoint = splines[i1].ProjectPoint(point).Point;
+						Point3D projectedPoint = splines[otherIndex].ProjectPoint(point).Point;
 						double distance = Point3D.GetDistanceOfTwoPoints(point, projectedPoint);
 						if (distance > epslion)
 							epslion = distance;
@@ -553,10 +553,10 @@ namespace OblaLio
 				//断面の形状が類似しているか調べる 大きい差異の場合はマージされていない（差異が大きい場合は一体化を解除する処理に任せる方がいいか？）
 				//対象が1つしかない場合はそのまま厚膜を作成するので面積ではなく差異で判断
 				var thisPolies = new List<Point3D>(sweep.Profile.Count * 2);
-				foreach (CurveChain this1 in sweep.Profile)
+				foreach (CurveChain profileChain in sweep.Profile)
 				{
-					thisPolies.Add(this1.StartPoint);
-					thisPolies.Add(this1.EndPoint);
+					thisPolies.Add(profileChain.StartPoint);
+					thisPolies.Add(profileChain.EndPoint);
 				}
 
 				var otherPolies = new List<Point3D>(profile.Count * 2);
@@ -745,25 +745,25 @@ namespace OblaLio
 					joinCurves.Add(sweepChain.Segments[sweepChain.Count - 1]);
 
 				bool success = false;
-				for (int index1 = 0; index1 < sweepCurves.Count; index1++)
+				for (int sweepIndex = 0; sweepIndex < sweepCurves.Count; sweepIndex++)
 				{
-					for (int index2 = 0; index2 < joinCurves.Count; index2++)
+					for (int joinIndex = 0; joinIndex < joinCurves.Count; joinIndex++)
 					{
 						// 交差確認
-						var intersects = EdgeHelper.IntersectCurves(sweepCurves[index1], joinCurves[index2], Accuracy.LengthAccuracy);
+						var intersects = EdgeHelper.IntersectCurves(sweepCurves[sweepIndex], joinCurves[joinIndex], Accuracy.LengthAccuracy);
 						if (intersects.Count != 0)
 						{
 							ICurveCurveIntPoint ip;
 							if (intersects.TryGetSingleMember(out ip))
 							{
 								// 交差しているので、交差点でトリムして連結する
-								ITrimmedCurve adjustSweep = TrimmedCurve.Retrim(sweepCurves[index1], ip.First.Param);
-								CurveChain sweepAdjust = ReplaceChainCurve(sweep.Trajectory, (index1 == 0 ? 0 : sweep.Trajectory.Count - 1), adjustSweep);
+								ITrimmedCurve adjustSweep = TrimmedCurve.Retrim(sweepCurves[sweepIndex], ip.First.Param);
+								CurveChain sweepAdjust = ReplaceChainCurve(sweep.Trajectory, (sweepIndex == 0 ? 0 : sweep.Trajectory.Count - 1), adjustSweep);
 								if (sweepAdjust == null)
 									return null;
 								
-								ITrimmedCurve adjustJoin = TrimmedCurve.Retrim(joinCurves[index2], ip.Second.Param);
-								CurveChain joinAdjust = ReplaceChainCurve(sweepChain, (index2 == 0 ? 0 : sweepChain.Count - 1), adjustJoin);
+								ITrimmedCurve adjustJoin = TrimmedCurve.Retrim(joinCurves[joinIndex], ip.Second.Param);
+								CurveChain joinAdjust = ReplaceChainCurve(sweepChain, (joinIndex == 0 ? 0 : sweepChain.Count - 1), adjustJoin);
 								if (joinAdjust == null)
 									return null;
 
@@ -776,10 +776,10 @@ namespace OblaLio
 							{
 								// 交差し無くて隣り合っている
 								ITrimmedCurve combine;
-								if (TrimHelper.CombineCurves(sweepCurves[index1], joinCurves[index2], out combine) == false)
+								if (TrimHelper.CombineCurves(sweepCurves[sweepIndex], joinCurves[joinIndex], out combine) == false)
 									return null;
 
-								joinTrajectoryChain = ReplaceChainCurve(sweep.Trajectory, (index1 == 0 ? 0 : sweep.Trajectory.Count - 1), combine);
+								joinTrajectoryChain = ReplaceChainCurve(sweep.Trajectory, (sweepIndex == 0 ? 0 : sweep.Trajectory.Count - 1), combine);
 								if (joinTrajectoryChain == null)
 									return null;
 							}
@@ -1322,33 +1322,33 @@ namespace OblaLio
 				}
 				else
 				{
-					double minDistance1 = double.MaxValue;
-					foreach (SectionCut cut1 in resultCuts)
+					double nearestCutDistance = double.MaxValue;
+					foreach (SectionCut candidateCut in resultCuts)
 					{
-						double minDistance2 = double.MaxValue;
-						foreach (Point3D p1 in Walk.Over(cut1.Geometry.StartPoint, cut1.Geometry.EndPoint))
+						double cutDistance = double.MaxValue;
+						foreach (Point3D cutEnd in Walk.Over(candidateCut.Geometry.StartPoint, candidateCut.Geometry.EndPoint))
 						{
 							foreach (CurveChain sp in sweep.Profile)
 							{
-								foreach (Point3D p2 in Walk.Over(sp.StartPoint, sp.EndPoint))
+								foreach (Point3D profileEnd in Walk.Over(sp.StartPoint, sp.EndPoint))
 								{
-									double dist = Point3D.GetDistanceSquaredOfTwoPoints(p1, p2);
-									if (minDistance2 > dist)
-										minDistance2 = dist;
+									double dist = Point3D.GetDistanceSquaredOfTwoPoints(cutEnd, profileEnd);
+									if (cutDistance > dist)
+										cutDistance = dist;
 								}
 							}
 						}
 
-						if (minDistance1 > minDistance2)
+						if (nearestCutDistance > cutDistance)
 						{
-							minDistance1 = minDistance2;
-							cut = cut1;
+							nearestCutDistance = cutDistance;
+							cut = candidateCut;
 						}
 					}
 
 					// Among several cuts, the one with an end nearest a profile end is kept, and
 					// only if that squared distance is under FitTolerance².
-					if (minDistance1 < Accuracy.FitTolerance * Accuracy.FitTolerance)
+					if (nearestCutDistance < Accuracy.FitTolerance * Accuracy.FitTolerance)
 						newProfile.Add(cut.Geometry);
 				}
 			}
@@ -1366,10 +1366,10 @@ namespace OblaLio
 					nominalGap = Math.Max(nominalGap, edge.ModelerEdge.Precision);
 			}
 
-			CurveChain newProfile1;
-			if (CurveChain.Merge(joinProfiles, nominalGap * 5).TryGetSingleMember(out newProfile1))
+			CurveChain mergedProfile;
+			if (CurveChain.Merge(joinProfiles, nominalGap * 5).TryGetSingleMember(out mergedProfile))
 			{
-				return new SweepInfoAdvance(sweep.TargetFaces, sweep.Trajectory, Walk.Over(newProfile1), sweep.Plane);
+				return new SweepInfoAdvance(sweep.TargetFaces, sweep.Trajectory, Walk.Over(mergedProfile), sweep.Plane);
 			}
 
 			return sweep;
@@ -1424,9 +1424,9 @@ namespace OblaLio
 
 			//　断面の結合 実施するかトポロジーで判断する
 			bool executeMakeProfileClosed = false;
-			Point3D first1 = sweep.Profile[0].EndPoint;
+			Point3D firstEnd = sweep.Profile[0].EndPoint;
 			Point3D last = sweep.Profile[0].StartPoint;
-			var myddle = (first1 + last) * 0.50;
+			var myddle = (firstEnd + last) * 0.50;
 
 			IBodyForm parent = (IBodyForm)facesFirstAndLast.GetFirstMember().Parent.Form;
 
@@ -1435,7 +1435,7 @@ namespace OblaLio
 			{
 				foreach (INominalFace nomFace in facesFirstAndLast)
 				{
-					if (nomFace.ModelerFace.ContainsPoint(first1)
+					if (nomFace.ModelerFace.ContainsPoint(firstEnd)
 						&& nomFace.ModelerFace.ContainsPoint(last))
 					{
 						executeMakeProfileClosed = true;
@@ -1449,7 +1449,7 @@ namespace OblaLio
 
 			List<CurveChain> curves = new List<CurveChain>(CurveChain.Create(
 				new List<ITrimmedCurve>(sweep.Profile[0].Segments)
-						{ new LineSegment(first1, last) }, sweep.Profile[0].Tolerance));
+						{ new LineSegment(firstEnd, last) }, sweep.Profile[0].Tolerance));
 
 			if (curves.Count != 1)
 				return sweep;
