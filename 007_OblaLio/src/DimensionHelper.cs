@@ -1020,13 +1020,13 @@ namespace OblaLio
 				return false;
 			var sa = line0.Origin;
 			var pb = plane.Origin;
-			var normal1 = plane.DirZ;
-			var unit1 = line0.Direction;
+			var planeNormal = plane.DirZ;
+			var lineDirection = line0.Direction;
 			// scalar is the distance along the line to the plane: dot(planeOrigin - lineOrigin, n)
 			// / dot(lineDir, n).
-			var scalar = Vector.Dot(pb - sa, normal1) /
-			Vector.Dot(unit1, normal1);
-			pa = sa + (scalar * unit1);
+			var scalar = Vector.Dot(pb - sa, planeNormal) /
+			Vector.Dot(lineDirection, planeNormal);
+			pa = sa + (scalar * lineDirection);
 			return true;
 		} // LinePlaneIntersection
 
