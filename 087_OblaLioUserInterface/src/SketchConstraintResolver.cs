@@ -146,9 +146,9 @@ namespace OblaLio.UserInterface
                     result.UpdateState = master.Definition.UpdateState;
                     result.UpdateState1 = GetUpdateState(curves[0].CurveEval);
 
-                    IHasVisibility temp1 = curves[0].CurveEval as IHasVisibility;
+                    IHasVisibility curve1 = curves[0].CurveEval as IHasVisibility;
                     // Curves that do not expose visibility are treated as hidden.
-                    result.Visible1 = temp1 != null && AppearanceHelper.IsVisible(temp1, overrides);
+                    result.Visible1 = curve1 != null && AppearanceHelper.IsVisible(curve1, overrides);
 
                     var curveProxy = hasCurveProxy.ProxyTrimmedCurve;
                     var curvePoint = curves[0].Evaluation as ICurvePoint;
@@ -193,10 +193,10 @@ namespace OblaLio.UserInterface
                         UpdateState2 = GetUpdateState(curves[1].CurveEval)
                     };
 
-                    IHasVisibility temp1 = curves[0].CurveEval as IHasVisibility;
-                    IHasVisibility temp2 = curves[1].CurveEval as IHasVisibility;
-                    result.Visible1 = temp1 != null && AppearanceHelper.IsVisible(temp1, overrides);
-                    result.Visible2 = temp2 != null && AppearanceHelper.IsVisible(temp2, overrides);
+                    IHasVisibility curve1 = curves[0].CurveEval as IHasVisibility;
+                    IHasVisibility curve2 = curves[1].CurveEval as IHasVisibility;
+                    result.Visible1 = curve1 != null && AppearanceHelper.IsVisible(curve1, overrides);
+                    result.Visible2 = curve2 != null && AppearanceHelper.IsVisible(curve2, overrides);
 
                     // The two-curve item computes its own anchors and directions.
                     result.SetLocation(hasCurveProxy1, hasCurveProxy2, dirZ);
@@ -220,8 +220,8 @@ namespace OblaLio.UserInterface
                     result.UpdateState2 = GetUpdateState(curves[1].CurveEval);
                     result.UpdateState3 = GetUpdateState(curves[2].CurveEval);
 
-                    IHasVisibility temp1 = curves[0].CurveEval as IHasVisibility;
-                    result.Visible1 = temp1 != null && AppearanceHelper.IsVisible(temp1, overrides);
+                    IHasVisibility curve1 = curves[0].CurveEval as IHasVisibility;
+                    result.Visible1 = curve1 != null && AppearanceHelper.IsVisible(curve1, overrides);
 
                     var curveProxy1 = hasCurveProxy1.ProxyTrimmedCurve;
                     var circle1 = curveProxy1.Curve as ICircle;
@@ -252,8 +252,8 @@ namespace OblaLio.UserInterface
                             result.Dir2 = GetCurveDirection(anchor2, curveProxy2.StartPoint, dirZ, result.Plane);
                         }
 
-                        IHasVisibility temp2 = curves[1].CurveEval as IHasVisibility;
-                        result.Visible2 = temp2 != null && AppearanceHelper.IsVisible(temp2, overrides);
+                        IHasVisibility curve2 = curves[1].CurveEval as IHasVisibility;
+                        result.Visible2 = curve2 != null && AppearanceHelper.IsVisible(curve2, overrides);
                     }
 
                     // We can do one curve relations.  Targeting various points on the third curve
@@ -272,8 +272,8 @@ namespace OblaLio.UserInterface
                             result.Dir3 = GetCurveDirection(anchor3, curveProxy3.StartPoint, dirZ, result.Plane);
                         }
 
-                        IHasVisibility temp3 = curves[2].CurveEval as IHasVisibility;
-                        result.Visible3 = temp3 != null && AppearanceHelper.IsVisible(temp3, overrides);
+                        IHasVisibility curve3 = curves[2].CurveEval as IHasVisibility;
+                        result.Visible3 = curve3 != null && AppearanceHelper.IsVisible(curve3, overrides);
                     }
                     return result;
                 }
@@ -296,8 +296,8 @@ namespace OblaLio.UserInterface
                     result.UpdateState3 = GetUpdateState(curves[2].CurveEval);
                     result.UpdateState4 = GetUpdateState(curves[3].CurveEval);
 
-                    IHasVisibility temp1 = curves[0].CurveEval as IHasVisibility;
-                    result.Visible1 = temp1 != null && AppearanceHelper.IsVisible(temp1, overrides);
+                    IHasVisibility curve1 = curves[0].CurveEval as IHasVisibility;
+                    result.Visible1 = curve1 != null && AppearanceHelper.IsVisible(curve1, overrides);
 
                     var curveProxy1 = hasCurveProxy1.ProxyTrimmedCurve;
                     var circle1 = curveProxy1.Curve as ICircle;
@@ -328,8 +328,8 @@ namespace OblaLio.UserInterface
                             result.Dir2 = GetCurveDirection(anchor2, curveProxy2.StartPoint, dirZ, result.Plane);
                         }
 
-                        IHasVisibility temp2 = curves[1].CurveEval as IHasVisibility;
-                        result.Visible2 = temp2 != null && AppearanceHelper.IsVisible(temp2, overrides);
+                        IHasVisibility curve2 = curves[1].CurveEval as IHasVisibility;
+                        result.Visible2 = curve2 != null && AppearanceHelper.IsVisible(curve2, overrides);
                     }
 
                     // We can do one curve relations.  Targeting various points on the third curve
@@ -348,8 +348,8 @@ namespace OblaLio.UserInterface
                             result.Dir3 = GetCurveDirection(anchor3, curveProxy3.StartPoint, dirZ, result.Plane);
                         }
 
-                        IHasVisibility temp3 = curves[2].CurveEval as IHasVisibility;
-                        result.Visible3 = temp3 != null && AppearanceHelper.IsVisible(temp3, overrides);
+                        IHasVisibility curve3 = curves[2].CurveEval as IHasVisibility;
+                        result.Visible3 = curve3 != null && AppearanceHelper.IsVisible(curve3, overrides);
                     }
 
                     // The fourth curve gets a marker only when it differs from all three earlier
@@ -370,8 +370,8 @@ namespace OblaLio.UserInterface
                             result.Dir4 = GetCurveDirection(anchor4, curveProxy4.StartPoint, dirZ, result.Plane);
                         }
 
-                        IHasVisibility temp4 = curves[3].CurveEval as IHasVisibility;
-                        result.Visible4 = temp4 != null && AppearanceHelper.IsVisible(temp4, overrides);
+                        IHasVisibility curve4 = curves[3].CurveEval as IHasVisibility;
+                        result.Visible4 = curve4 != null && AppearanceHelper.IsVisible(curve4, overrides);
                     }
                     return result;
                 }
@@ -386,8 +386,8 @@ namespace OblaLio.UserInterface
         /// </summary>
         internal virtual bool TryUpdateConstraintItem(ISketchConstraintProxy constraint, Direction dirZ, IHasVisualOverride overrides)
         {
-            ISketchCurve temp1 = constraint.DimensionSelections[0].CurveEval as ISketchCurve;
-            this.Visible1 = AppearanceHelper.IsVisible(temp1, overrides);
+            ISketchCurve curve1 = constraint.DimensionSelections[0].CurveEval as ISketchCurve;
+            this.Visible1 = AppearanceHelper.IsVisible(curve1, overrides);
             return true;
         }
 
