@@ -111,14 +111,14 @@ namespace OblaLio.ComponentConstraintSolver
                     {
                         // Remembers the constraint count so that only the constraints this mate
                         // just added are credited to its two components.
-                        var c0 = info.Constraints.Count;
+                        var firstAdded = info.Constraints.Count;
                         Pair<Component, Component> mateAffectedComponents;
                         info.CreateConstraints(matingCondition, part.Context, ref worldTransform, forceEitherLineDirection, out mateAffectedComponents);
                         // Partner links are stored in both directions so the connected-component
                         // walk can reach either side of a mate.
                         partnerMap.Add(mateAffectedComponents.First, mateAffectedComponents.Second);
                         partnerMap.Add(mateAffectedComponents.Second, mateAffectedComponents.First);
-                        for (var j = c0; j < info.Constraints.Count; j++)
+                        for (var j = firstAdded; j < info.Constraints.Count; j++)
                         {
                             affectedComponentMap.Add(mateAffectedComponents.First, info.Constraints[j]);
                             affectedComponentMap.Add(mateAffectedComponents.Second, info.Constraints[j]);
@@ -135,13 +135,13 @@ namespace OblaLio.ComponentConstraintSolver
                 // anchored.
                 if (autoAnchor && worldTransform == null)
                 {
-                    var component = info.Components.FirstOrDefault(component2 => !beingMoveds.Contains(component2));
+                    var component = info.Components.FirstOrDefault(candidate => !beingMoveds.Contains(candidate));
                     if (component != null)
                     {
                         var componentInfo = info.DemandInfo(component, false);
-                        var c0 = info.Constraints.Count;
+                        var firstAdded = info.Constraints.Count;
                         TransformConstraintSolver.CreateConstantTransformConstraints(info.Constraints, componentInfo.Transform);
-                        for (var i = c0; i < info.Constraints.Count; i++)
+                        for (var i = firstAdded; i < info.Constraints.Count; i++)
                         {
                             affectedComponentMap.Add(component, info.Constraints[i]);
                         }
@@ -154,9 +154,9 @@ namespace OblaLio.ComponentConstraintSolver
                 // false). A component seen here for the first time is still read from its last
                 // evaluated transform by DemandInfo.
                 var componentInfo = info.DemandInfo(component, false);
-                var c0 = info.Constraints.Count;
+                var firstAdded = info.Constraints.Count;
                 TransformConstraintSolver.CreateConstantTransformConstraints(info.Constraints, componentInfo.Transform);
-                for (var i = c0; i < info.Constraints.Count; i++)
+                for (var i = firstAdded; i < info.Constraints.Count; i++)
                 {
                     affectedComponentMap.Add(component, info.Constraints[i]);
                 }
@@ -350,8 +350,8 @@ namespace OblaLio.ComponentConstraintSolver
             var plane2 = MatingCondition.TryGetNaturalPlane(geom2);
             var point1 = MatingCondition.TryGetPoint(geom1);
             var point2 = MatingCondition.TryGetPoint(geom2);
-            var ec1 = geom1 as ICoordinateSystem;
-            var ec2 = geom2 as ICoordinateSystem;
+            var coordinateSystem1 = geom1 as ICoordinateSystem;
+            var coordinateSystem2 = geom2 as ICoordinateSystem;
             // A circle is treated as a cylinder with the same axis and radius. Its natural plane
             // is dropped so it is matched as a round feature, not as a plane.
             if (circle1 != null)
@@ -539,9 +539,9 @@ namespace OblaLio.ComponentConstraintSolver
                     break;
 
                 case MatingConditionType.FrameAlignment:
-                    if (ec1 != null && ec2 != null)
+                    if (coordinateSystem1 != null && coordinateSystem2 != null)
                     {
-                        CreateAlignedFramesConstraints(constraints, ((IFramedEvaluation)ec1).Frame, transform1, ((IFramedEvaluation)ec2).Frame, transform2, mateIsReversed);
+                        CreateAlignedFramesConstraints(constraints, ((IFramedEvaluation)coordinateSystem1).Frame, transform1, ((IFramedEvaluation)coordinateSystem2).Frame, transform2, mateIsReversed);
                         return true;
                     }
                     break;
@@ -563,11 +563,11 @@ namespace OblaLio.ComponentConstraintSolver
                         // the face's bounding box centre. This keeps the two gear cones facing a
                         // consistent way. The subtraction is made only after the null checks,
                         // so a non-face cone is left as it is.
-                        var b1 = geom1 as INominalFace;
-                        var nf2 = geom2 as INominalFace;
-                        if (b1 != null && Vector.Dot(b1.GetBoundingBox(Matrix.Identity).Center - cone1.Apex, cone1.Direction) > -Accuracy.DoubleAccuracy)
+                        var nominalFace1 = geom1 as INominalFace;
+                        var nominalFace2 = geom2 as INominalFace;
+                        if (nominalFace1 != null && Vector.Dot(nominalFace1.GetBoundingBox(Matrix.Identity).Center - cone1.Apex, cone1.Direction) > -Accuracy.DoubleAccuracy)
                             cone1 = cone1.Mirror(new Plane(cone1.Apex, cone1.Direction));
-                        if (nf2 != null && Vector.Dot(nf2.GetBoundingBox(Matrix.Identity).Center - cone2.Apex, cone2.Direction) > -Accuracy.DoubleAccuracy)
+                        if (nominalFace2 != null && Vector.Dot(nominalFace2.GetBoundingBox(Matrix.Identity).Center - cone2.Apex, cone2.Direction) > -Accuracy.DoubleAccuracy)
                             cone2 = cone2.Mirror(new Plane(cone2.Apex, cone2.Direction));
                         CreateGearedConesConstraints(constraints, transform1, cone1, transform2, cone2, mateIsReversed, mateIsRotationDirectionReversed);
                         return true;
