@@ -464,18 +464,18 @@ namespace OblaLio
                 if (r2 > r1 + Accuracy.DoubleAccuracy)
                 {
                     double rm = r2 - r1;
-                    double int1 = dx * dx + dy * dy - rr * rr;
-                    double int2 = dx * dx + dy * dy - rm * rm;
+                    double externalResidual = dx * dx + dy * dy - rr * rr;
+                    double internalResidual = dx * dx + dy * dy - rm * rm;
                     sign2 = 1;
-                    sign1 = (Math.Abs(int1) < Math.Abs(int2) ? 1 : -1);
+                    sign1 = (Math.Abs(externalResidual) < Math.Abs(internalResidual) ? 1 : -1);
                 }
                 else
                 {
                     double rm = r1 - r2;
-                    double int1 = dx * dx + dy * dy - rr * rr;
-                    double int2 = dx * dx + dy * dy - rm * rm;
+                    double externalResidual = dx * dx + dy * dy - rr * rr;
+                    double internalResidual = dx * dx + dy * dy - rm * rm;
                     sign1 = 1;
-                    sign2 = (Math.Abs(int1) < Math.Abs(int2) ? 1 : -1);
+                    sign2 = (Math.Abs(externalResidual) < Math.Abs(internalResidual) ? 1 : -1);
                 }
             }
 
