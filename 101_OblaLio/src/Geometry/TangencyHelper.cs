@@ -155,9 +155,9 @@ namespace OblaLio.Geometry
 			public override void Calculate(double[] x, double[] fvec, double[,] fjac)
 			{
 				ICurveEvaluation curveEvaluation = curve.Evaluate(x[0]);
-				Vector vector = curveEvaluation.Point - point;
-				Vector vector2 = Vector.Cross(vector, curveEvaluation.Derivative);
-				fvec[0] = vector2.MagnitudeSquared * scale;
+				Vector offset = curveEvaluation.Point - point;
+				Vector cross = Vector.Cross(offset, curveEvaluation.Derivative);
+				fvec[0] = cross.MagnitudeSquared * scale;
 				// On the first evaluation only, scale is divided by ten until the residual is at
 				// most 1000. The scale then stays fixed, so later residuals and the Jacobian keep
 				// one consistent scale.
@@ -167,10 +167,10 @@ namespace OblaLio.Geometry
 					while (fvec[0] > 1000.0)
 					{
 						scale /= 10.0;
-						fvec[0] = vector2.MagnitudeSquared * scale;
+						fvec[0] = cross.MagnitudeSquared * scale;
 					}
 				}
-				fjac[0, 0] = 2.0 * Vector.Dot(vector2, Vector.Cross(vector, curveEvaluation.Derivative2)) * scale;
+				fjac[0, 0] = 2.0 * Vector.Dot(cross, Vector.Cross(offset, curveEvaluation.Derivative2)) * scale;
 			}
 
 			public override int GuessDomain(int variable, out double start, out double end)
@@ -273,17 +273,17 @@ namespace OblaLio.Geometry
 					param = AngleHelper.ClampMin(reevaluation.Param, 0.0);
 					return true;
 				}
-				int tangentDirection2 = TangencyHelper.GetTangentDirection(reevaluation, other);
+				int newDirection = TangencyHelper.GetTangentDirection(reevaluation, other);
 				// Opposite signs mean the tangent now points the other way relative to the other
 				// end.
-				if (tangentDirection * tangentDirection2 < 0)
+				if (tangentDirection * newDirection < 0)
 				{
 					param = AngleHelper.ClampMin(reevaluation.Param + Math.PI, 0.0);
 				}
-				else if (tangentDirection2 == 0 && geometry != null)
+				else if (newDirection == 0 && geometry != null)
 				{
-					tangentDirection2 = Accuracy.CompareDoubles(Vector.Tripple(reevaluation.Tangent, (other - reevaluation.Point).Direction, geometry.DirZ), 0.0);
-					param = AngleHelper.ClampMin(reevaluation.Param + tangentDirection * tangentDirection2 * Math.PI / 2.0, 0.0);
+					newDirection = Accuracy.CompareDoubles(Vector.Tripple(reevaluation.Tangent, (other - reevaluation.Point).Direction, geometry.DirZ), 0.0);
+					param = AngleHelper.ClampMin(reevaluation.Param + tangentDirection * newDirection * Math.PI / 2.0, 0.0);
 				}
 				else
 				{
@@ -314,43 +314,43 @@ namespace OblaLio.Geometry
 
 		public static bool GetTangentPosition(Direction tangent, ParamPoint paramPoint, out double resultParam)
 		{
-			double[] array = new double[1] { paramPoint.Param };
-			if (Newton.Solve(new OneCurveHelper(tangent, paramPoint.TrimmedCurveOwner), array) != 0)
+			double[] parameters = new double[1] { paramPoint.Param };
+			if (Newton.Solve(new OneCurveHelper(tangent, paramPoint.TrimmedCurveOwner), parameters) != 0)
 			{
 				return TryGetHelper.Failed(out resultParam);
 			}
-			resultParam = array[0];
+			resultParam = parameters[0];
 			return true;
 		}
 
 		public static bool GetTangentPosition(Point3D point, ref TangentTicket ticket)
 		{
-			double[] array = new double[1];
-			array[0] = (ticket.ResultParam = ticket.Param);
+			double[] parameters = new double[1];
+			parameters[0] = (ticket.ResultParam = ticket.Param);
 			ticket.checkPoint = point;
-			NewtonResult newtonResult = NewtonResult.NewtonDiverged;
-			PointAndCurveTangentHelper nHelper = new PointAndCurveTangentHelper(point, ticket.curve);
-			NewtonResult newtonResult2 = Newton.Solve(nHelper, array);
-			if (newtonResult2 == NewtonResult.NewtonConverged)
+			NewtonResult retryResult = NewtonResult.NewtonDiverged;
+			PointAndCurveTangentHelper tangentHelper = new PointAndCurveTangentHelper(point, ticket.curve);
+			NewtonResult newtonResult = Newton.Solve(tangentHelper, parameters);
+			if (newtonResult == NewtonResult.NewtonConverged)
 			{
-				ticket.ResultParam = array[0];
+				ticket.ResultParam = parameters[0];
 			}
-			if (newtonResult2 != 0 || !ticket.CheckTangentDirection(array[0]))
+			if (newtonResult != 0 || !ticket.CheckTangentDirection(parameters[0]))
 			{
 				// Reflect the failed parameter through the foot of the perpendicular from the
 				// point, which starts the second solve on the other side, where the other tangent
 				// usually lies.
-				array[0] = 2.0 * ((IHasCurve)ticket.curve).ProjectPoint(point).Param - array[0];
-				newtonResult = Newton.Solve(nHelper, array);
+				parameters[0] = 2.0 * ((IHasCurve)ticket.curve).ProjectPoint(point).Param - parameters[0];
+				retryResult = Newton.Solve(tangentHelper, parameters);
 			}
 			// The second solve wins over the first, which matters when the first solve found a
 			// root with the wrong tangent direction.
-			if (newtonResult == NewtonResult.NewtonConverged)
+			if (retryResult == NewtonResult.NewtonConverged)
 			{
-				ticket.ResultParam = array[0];
+				ticket.ResultParam = parameters[0];
 				return true;
 			}
-			if (newtonResult2 == NewtonResult.NewtonConverged)
+			if (newtonResult == NewtonResult.NewtonConverged)
 			{
 				return true;
 			}
@@ -366,10 +366,10 @@ namespace OblaLio.Geometry
 				perpendicularPoint = curveEval.Curve.ProjectPoint(point);
 				return curveEval.TrimmedCurveOwner.ContainsPoint(perpendicularPoint.Point);
 			}
-			double[] array = new double[1] { curveEval.Param };
-			if (Newton.Solve(new PointAndCurvePerpendicularHelper(point, curveEval.TrimmedCurveOwner), array) == NewtonResult.NewtonConverged)
+			double[] parameters = new double[1] { curveEval.Param };
+			if (Newton.Solve(new PointAndCurvePerpendicularHelper(point, curveEval.TrimmedCurveOwner), parameters) == NewtonResult.NewtonConverged)
 			{
-				perpendicularPoint = curveEval.Curve.Evaluate(array[0]);
+				perpendicularPoint = curveEval.Curve.Evaluate(parameters[0]);
 				return true;
 			}
 			return TryGetHelper.Failed(out perpendicularPoint);
@@ -382,9 +382,9 @@ namespace OblaLio.Geometry
 				// Score a candidate by its summed distance from the start parameters, each value
 				// first wrapped near its start so a full turn adds no distance; the list is sorted
 				// by this, so the nearest candidate comes first.
-				double val = Math.Abs(initial1 - AngleHelper.ClampAround(a.First, initial1)) + Math.Abs(initial2 - AngleHelper.ClampAround(a.Second, initial2));
-				double val2 = Math.Abs(initial1 - AngleHelper.ClampAround(b.First, initial1)) + Math.Abs(initial2 - AngleHelper.ClampAround(b.Second, initial2));
-				return Accuracy.CompareAngle(val, val2);
+				double scoreA = Math.Abs(initial1 - AngleHelper.ClampAround(a.First, initial1)) + Math.Abs(initial2 - AngleHelper.ClampAround(a.Second, initial2));
+				double scoreB = Math.Abs(initial1 - AngleHelper.ClampAround(b.First, initial1)) + Math.Abs(initial2 - AngleHelper.ClampAround(b.Second, initial2));
+				return Accuracy.CompareAngle(scoreA, scoreB);
 			};
 		}
 
