@@ -481,41 +481,41 @@ namespace OblaLio.Modeler
 
 		private static void SplitAllCurves(ChainLinkedList chainHead)
 		{
-			var current1 = chainHead;
-			while (current1 != null)
+			var node1 = chainHead;
+			while (node1 != null)
 			{
-				var current2 = chainHead;
-				while (current2 != null)
+				var node2 = chainHead;
+				while (node2 != null)
 				{
-					if (current2 != current1)
+					if (node2 != node1)
 					{
-						var offsetCurves1 = current1.OffsetCurves.Count;
-						var offsetCurves2 = current2.OffsetCurves.Count;
-						var prevOffsetCurves1 = 0;
-						var prevOffsetCurves2 = 0;
+						var offsetCount1 = node1.OffsetCurves.Count;
+						var offsetCount2 = node2.OffsetCurves.Count;
+						var prevOffsetCount1 = 0;
+						var prevOffsetCount2 = 0;
 						// Splitting adds segments, so the pair is rescanned until neither list
 						// changes size.
-						while (prevOffsetCurves1 != offsetCurves1 || prevOffsetCurves2 != offsetCurves2)
+						while (prevOffsetCount1 != offsetCount1 || prevOffsetCount2 != offsetCount2)
 						{
-							offsetCurves1 = current1.OffsetCurves.Count;
-							offsetCurves2 = current2.OffsetCurves.Count;
+							offsetCount1 = node1.OffsetCurves.Count;
+							offsetCount2 = node2.OffsetCurves.Count;
 
-							for (var count1 = 0; count1 < current1.OffsetCurves.Count; count1++)
+							for (var index1 = 0; index1 < node1.OffsetCurves.Count; index1++)
 							{
-								for (var count2 = 0; count2 < current2.OffsetCurves.Count; count2++)
+								for (var index2 = 0; index2 < node2.OffsetCurves.Count; index2++)
 								{
-									var box1 = current1.OffsetCurves[count1].GetBoundingBox(Matrix.Identity);
-									var box2 = current2.OffsetCurves[count2].GetBoundingBox(Matrix.Identity);
+									var box1 = node1.OffsetCurves[index1].GetBoundingBox(Matrix.Identity);
+									var box2 = node2.OffsetCurves[index2].GetBoundingBox(Matrix.Identity);
 									if (Box.Intersect(box1, box2).IsEmpty)
 									{
 										continue;
 									}
 
-									var param1 = new ParamPoint(current1.OffsetCurves[count1], current1.OffsetCurves[count1].Interval.Start);
-									var param2 = new ParamPoint(current2.OffsetCurves[count2], current2.OffsetCurves[count2].Interval.Start);
+									var param1 = new ParamPoint(node1.OffsetCurves[index1], node1.OffsetCurves[index1].Interval.Start);
+									var param2 = new ParamPoint(node2.OffsetCurves[index2], node2.OffsetCurves[index2].Interval.Start);
 
-									if (TrimmedCurve.IsBelowMinimumUISize(current1.OffsetCurves[count1]) ||
-										TrimmedCurve.IsBelowMinimumUISize(current2.OffsetCurves[count2]))
+									if (TrimmedCurve.IsBelowMinimumUISize(node1.OffsetCurves[index1]) ||
+										TrimmedCurve.IsBelowMinimumUISize(node2.OffsetCurves[index2]))
 									{
 										continue;
 									}
@@ -547,33 +547,33 @@ namespace OblaLio.Modeler
 										{
 											var curveList1 = new List<ITrimmedCurve>(curve1Segments);
 											var curveList2 = new List<ITrimmedCurve>(curve2Segments);
-											current1.OffsetCurves.RemoveAt(count1);
-											current1.OffsetCurves.InsertRange(count1, curveList1);
+											node1.OffsetCurves.RemoveAt(index1);
+											node1.OffsetCurves.InsertRange(index1, curveList1);
 
-											current2.OffsetCurves.RemoveAt(count2);
-											current2.OffsetCurves.InsertRange(count2, curveList2);
+											node2.OffsetCurves.RemoveAt(index2);
+											node2.OffsetCurves.InsertRange(index2, curveList2);
 
 											// After a split both loops are ended and the outer
 											// while starts over, because indices into the changed
 											// lists no longer match.
-											count1 = current1.OffsetCurves.Count;
-											count2 = current2.OffsetCurves.Count;
+											index1 = node1.OffsetCurves.Count;
+											index2 = node2.OffsetCurves.Count;
 										}
 									}
 								}
 							}
-							prevOffsetCurves1 = current1.OffsetCurves.Count;
-							prevOffsetCurves2 = current2.OffsetCurves.Count;
+							prevOffsetCount1 = node1.OffsetCurves.Count;
+							prevOffsetCount2 = node2.OffsetCurves.Count;
 						}
 					}
-					current2 = current2.Next;
-					if (current2 == chainHead)
+					node2 = node2.Next;
+					if (node2 == chainHead)
 					{
 						break;
 					}
 				}
-				current1 = current1.Next;
-				if (current1 == chainHead)
+				node1 = node1.Next;
+				if (node1 == chainHead)
 				{
 					break;
 				}
