@@ -92,8 +92,8 @@ namespace OblaLio
             List<IFace> faceList = new List<IFace>();
             for (int i = 0; i < nbFaces; i++)
             {
-                IFace item1 = itemsArray[i].First;
-                faceList.Add(item1);
+                IFace face = itemsArray[i].First;
+                faceList.Add(face);
             }
 
             FaceLoopData faceLoopData = new FaceLoopData(faceList);
@@ -193,9 +193,9 @@ namespace OblaLio
                     // loop, the way a hole wall joins two offset walls.
                     if (!faceLoopData.IsOuter(loop))
                     {
-                        foreach (ILoop loop2 in adjLoops)
+                        foreach (ILoop otherLoop in adjLoops)
                         {
-                            if (loop2 != loop && loop2.Face == oppFace && !faceLoopData.IsOuter(loop2))
+                            if (otherLoop != loop && otherLoop.Face == oppFace && !faceLoopData.IsOuter(otherLoop))
                                 return true;
                         }
                     }
@@ -251,14 +251,14 @@ namespace OblaLio
                     IFace oppFace = offsetFace2;
                     if (!loop.IsOuter)
                     {
-                        foreach (IEdge edge2 in face.Edges)
+                        foreach (IEdge otherEdge in face.Edges)
                         {
-                            if (edge2 == edge)
+                            if (otherEdge == edge)
                                 continue;
-                            ILoop loop2 = face.GetAdjacentLoop(edge2);
-                            if (loop2 == null)
+                            ILoop otherLoop = face.GetAdjacentLoop(otherEdge);
+                            if (otherLoop == null)
                                 continue;
-                            if (loop2.Face == oppFace && !loop2.IsOuter)
+                            if (otherLoop.Face == oppFace && !otherLoop.IsOuter)
                                 return true;
                         }
                     }
@@ -266,9 +266,9 @@ namespace OblaLio
                     {
                         // check for a face folded back onto itself (first example in HELP-9393)
                         bool foldback = true;
-                        foreach (IEdge edge2 in face.Edges)
+                        foreach (IEdge faceEdge in face.Edges)
                         {
-                            Point3D p = edge2.MidPoint;
+                            Point3D p = faceEdge.MidPoint;
                             Point3D ptOnOffsetFaceLoop = loopFace.ProjectPointToSurface(p).Point;
                             Point3D ptOnOppFaceLoop = oppFace.ProjectPointToSurface(p).Point;
                             if ((ptOnOffsetFaceLoop != p || ptOnOppFaceLoop != p)
@@ -425,10 +425,10 @@ namespace OblaLio
             // on the second face. A distance of 0 is returned when the projection coincides with
             // the point.
             ILine firstNormal = FaceGeometry.NormalLine(first);
-            Point3D first1 = firstNormal.Origin;
-            Point3D second1 = second.ProjectPointToSurface(first1).Point;
+            Point3D firstPoint = firstNormal.Origin;
+            Point3D secondPoint = second.ProjectPointToSurface(firstPoint).Point;
 
-            Direction dirAlignment = (second1 - first1).Direction;
+            Direction dirAlignment = (secondPoint - firstPoint).Direction;
             if (dirAlignment.IsZero)
             {
                 return 0;
@@ -436,22 +436,22 @@ namespace OblaLio
 
             // The projection already lies along the first face's normal, so its length is the
             // offset.
-            if (firstNormal.Direction.IsParallelTo((second1 - first1).Direction))
+            if (firstNormal.Direction.IsParallelTo((secondPoint - firstPoint).Direction))
             {
-                return (first1 - second1).Magnitude;
+                return (firstPoint - secondPoint).Magnitude;
             }
 
             // Otherwise the point is projected back onto the first face and then once more onto
             // the second face. This brings the two points closer to a common normal before their
             // distance is taken.
-            Point3D tmpfirst1 = first1;
-            first1 = first.ProjectPointToSurface(second1).Point;
-            if (tmpfirst1 != first1)
+            Point3D previousFirstPoint = firstPoint;
+            firstPoint = first.ProjectPointToSurface(secondPoint).Point;
+            if (previousFirstPoint != firstPoint)
             {
-                second1 = second.ProjectPointToSurface(first1).Point;
+                secondPoint = second.ProjectPointToSurface(firstPoint).Point;
             }
 
-            return (first1 - second1).Magnitude;
+            return (firstPoint - secondPoint).Magnitude;
         }
 
         public static double OffsetTolerance
@@ -882,27 +882,27 @@ namespace OblaLio
                 }
             }
 
-            double tol2;
+            double distanceTolerance;
             // ClosedSurface faces use the looser distance tolerance from the criteria. All other
             // faces use LengthAccuracy.
             if ((surfaceType1.HasValue && surfaceType1.Value == SurfaceType.ClosedSurface) || (
                     surfaceType2.HasValue &&
                     surfaceType2.Value == SurfaceType.ClosedSurface))
-                tol2 = criteria.OffsetDistanceTolerance;
+                distanceTolerance = criteria.OffsetDistanceTolerance;
             else
-                tol2 = Accuracy.LengthAccuracy;
+                distanceTolerance = Accuracy.LengthAccuracy;
 
             if (criteria.OffsetDistance != null &&
-                (dist > criteria.OffsetDistance + tol2
-                 || dist < criteria.OffsetDistance - tol2)
+                (dist > criteria.OffsetDistance + distanceTolerance
+                 || dist < criteria.OffsetDistance - distanceTolerance)
             )
             {
                 return false;
             }
 
             if (criteria.OffsetRangeHigh != null && criteria.OffsetRangeLow != null &&
-                (dist > criteria.OffsetRangeHigh + tol2
-                 || dist < criteria.OffsetRangeLow - tol2)
+                (dist > criteria.OffsetRangeHigh + distanceTolerance
+                 || dist < criteria.OffsetRangeLow - distanceTolerance)
             )
             {
                 return false;
@@ -911,10 +911,10 @@ namespace OblaLio
             // The angular tolerance is 0.035 radians, about 2 degrees, for ClosedSurface faces and
             // the UI angular threshold otherwise. MaxAngleDeviation, when given, overrides it for
             // the side check only.
-            const double tol1 = 0.035;
+            const double closedSurfaceTolerance = 0.035;
             double tol =
                 ((first.SurfaceType == SurfaceType.ClosedSurface) || (second.SurfaceType == SurfaceType.ClosedSurface))
-                    ? tol1
+                    ? closedSurfaceTolerance
                     : UIAccuracy.AngularThreshold;
             double t = (criteria.MaxAngleDeviation != null ? criteria.MaxAngleDeviation.Value : tol);
             double ang;
@@ -974,7 +974,7 @@ namespace OblaLio
                     return false;
 
                 double distance = -1;
-                if (!CheckDistanceBetweenDraftFaces(criteria, normalLine, normalLine2, tol2, out distance))
+                if (!CheckDistanceBetweenDraftFaces(criteria, normalLine, normalLine2, distanceTolerance, out distance))
                     return false;
                 searchResult = new DraftSearchResult(ang, distance, distance);
             }
@@ -1076,11 +1076,11 @@ namespace OblaLio
             ISurface secondSurface, out double offset)
         {
             // Sampling starts at the middle of the first surface's parameter ranges.
-            Interval interval = firstSurface.ParameterizationU.Range;
-            Interval interval2 = firstSurface.ParameterizationV.Range;
+            Interval intervalU = firstSurface.ParameterizationU.Range;
+            Interval intervalV = firstSurface.ParameterizationV.Range;
             ISurfaceEvaluation surfaceEvaluation =
-                firstSurface.Evaluate(new ParamUV((interval.Start + interval.End) / 2,
-                    (interval2.Start + interval2.End) / 2));
+                firstSurface.Evaluate(new ParamUV((intervalU.Start + intervalU.End) / 2,
+                    (intervalV.Start + intervalV.End) / 2));
 
             ILine fNormalLine = new Line(surfaceEvaluation.Point, surfaceEvaluation.Normal);
             Point3D fFirstPoint = surfaceEvaluation.Point;
@@ -1097,9 +1097,9 @@ namespace OblaLio
 
             if (!fNormalLine.Direction.IsParallelTo((sSecondPoint - fFirstPoint).Direction))
             {
-                Point3D tmpfirst1 = fFirstPoint;
+                Point3D previousFirstPoint = fFirstPoint;
                 fFirstPoint = firstSurface.ProjectPoint(sSecondPoint).Point;
-                if (tmpfirst1 != fFirstPoint)
+                if (previousFirstPoint != fFirstPoint)
                     sSecondPoint = secondSurface.ProjectPoint(fFirstPoint).Point;
             }
 
