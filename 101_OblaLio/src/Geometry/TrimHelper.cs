@@ -279,25 +279,25 @@ namespace OblaLio.Geometry
 			// Every piece that contains the pick is collected. When the pick lies exactly on a
 			// split point, two neighbouring pieces both contain it and are merged below. If no
 			// piece contains it because of tolerance, the nearest piece is taken instead.
-			foreach (ITrimmedCurve item in splitItems)
+			foreach (ITrimmedCurve piece in splitItems)
 			{
 				double distance;
-				if (item.ContainsPoint(pointOnCurve))
+				if (piece.ContainsPoint(pointOnCurve))
 				{
-					containingCurves.Add(item);
+					containingCurves.Add(piece);
 					distance = 0.0;
 				}
 				else
 				{
-					remainingCurves.Add(item);
-					distance = (item.ProjectPoint(pointOnCurve).Point - pointOnCurve).Magnitude;
+					remainingCurves.Add(piece);
+					distance = (piece.ProjectPoint(pointOnCurve).Point - pointOnCurve).Magnitude;
 				}
 				// Containing pieces get distance 0. Accuracy.CompareDoubles is used so near-ties
 				// keep the first piece found.
 				if (!closestDistance.HasValue || Accuracy.CompareDoubles(distance, closestDistance.Value) == -1)
 				{
 					closestDistance = distance;
-					closestCurve = item;
+					closestCurve = piece;
 				}
 			}
 			if (containingCurves.Count == 1)
@@ -332,9 +332,9 @@ namespace OblaLio.Geometry
 			}
 			ICollection<double> selfIntersections = spline.FindSelfIntersections(trimmedCurve.Interval);
 			List<ICurveEvaluation> points = new List<ICurveEvaluation>();
-			foreach (double item in selfIntersections)
+			foreach (double selfIntersection in selfIntersections)
 			{
-				points.Add(spline.Evaluate(item));
+				points.Add(spline.Evaluate(selfIntersection));
 			}
 			if (points.Count == 0)
 			{
@@ -355,25 +355,25 @@ namespace OblaLio.Geometry
 		public static ITrimmedCurve TrimLineWithEdgeLoops(Point3D pt, ILine line, ICollection<Modeler.IEdge> edges)
 		{
 			ITrimmedCurve curveLine = TrimmedCurve.Create(line);
-			List<double> params1 = new List<double>();
+			List<double> lineParams = new List<double>();
 			foreach (Modeler.IEdge edge in edges)
 			{
 				foreach (ICurveCurveIntPoint intPoint in IntersectCurves(curveLine, edge))
 				{
-					params1.Add(intPoint.First.Param);
+					lineParams.Add(intPoint.First.Param);
 				}
 			}
-			if (params1.Count > 1)
+			if (lineParams.Count > 1)
 			{
-				params1.Sort();
-				for (int i = 0; i < params1.Count - 1; i++)
+				lineParams.Sort();
+				for (int i = 0; i < lineParams.Count - 1; i++)
 				{
-					double x0 = params1[i];
-					double x1 = params1[i + 1];
+					double from = lineParams[i];
+					double to = lineParams[i + 1];
 					// Sorted duplicates give a zero-length gap, so those pairs are skipped.
-					if (x0 < x1)
+					if (from < to)
 					{
-						ITrimmedCurve curve = TrimmedCurve.Create(line, new Interval(x0, x1));
+						ITrimmedCurve curve = TrimmedCurve.Create(line, new Interval(from, to));
 						if (curve != null && curve.ContainsPoint(pt))
 						{
 							return curve;
@@ -435,7 +435,7 @@ namespace OblaLio.Geometry
 				return true;
 			}
 			splitItems = new List<ITrimmedCurve>();
-			foreach (Interval item in splitIntervals)
+			foreach (Interval splitInterval in splitIntervals)
 			{
 				ITrimmedCurve splitCurve = null;
 				ISpline spline = curve.GetGeometry<ISpline>();
@@ -444,19 +444,19 @@ namespace OblaLio.Geometry
 				// A failed subset on a longer interval falls back to trimming the original curve.
 				if (spline != null)
 				{
-					ICurve subset = spline.Subset(item);
+					ICurve subset = spline.Subset(splitInterval);
 					if (subset != null)
 					{
 						splitCurve = TrimmedCurve.Create(subset);
 					}
-					else if (TrimmedCurve.Create(curve.Curve, item).Length <= Accuracy.LengthAccuracy)
+					else if (TrimmedCurve.Create(curve.Curve, splitInterval).Length <= Accuracy.LengthAccuracy)
 					{
 						continue;
 					}
 				}
 				if (splitCurve == null)
 				{
-					splitCurve = TrimmedCurve.Create(curve.Curve, item);
+					splitCurve = TrimmedCurve.Create(curve.Curve, splitInterval);
 				}
 				splitItems.Add(splitCurve);
 			}
@@ -685,10 +685,10 @@ namespace OblaLio.Geometry
 				return single;
 			}
 			bool bestOnBoth = false;
-			foreach (ICurveCurveIntPoint item in intersections)
+			foreach (ICurveCurveIntPoint intersection in intersections)
 			{
-				double distance = (item.Point - part1.Point).MagnitudeSquared + (item.Point - part2.Point).MagnitudeSquared;
-				bool onBoth = part1.TrimmedCurveOwner.ContainsPoint(item.Point) && part2.TrimmedCurveOwner.ContainsPoint(item.Point);
+				double distance = (intersection.Point - part1.Point).MagnitudeSquared + (intersection.Point - part2.Point).MagnitudeSquared;
+				bool onBoth = part1.TrimmedCurveOwner.ContainsPoint(intersection.Point) && part2.TrimmedCurveOwner.ContainsPoint(intersection.Point);
 				if (!excludeIntersectionPoints || !onBoth)
 				{
 					// An on-both point always replaces an off-trim best. An off-trim point never
@@ -698,7 +698,7 @@ namespace OblaLio.Geometry
 					{
 						bestOnBoth = onBoth;
 						bestDistance = distance;
-						best = item;
+						best = intersection;
 					}
 				}
 			}
@@ -1061,8 +1061,8 @@ namespace OblaLio.Geometry
 					{
 						endOnSecond = clampedEnd;
 					}
-					IIntersectionGeometry item = new CurveCurveIntersectionCurve(curve1, intervalEnd.Start, startOnSecond, intervalEnd.End, endOnSecond);
-					return CollectionHelper.Create(intersectionGeometry, item);
+					IIntersectionGeometry endIntersectionGeometry = new CurveCurveIntersectionCurve(curve1, intervalEnd.Start, startOnSecond, intervalEnd.End, endOnSecond);
+					return CollectionHelper.Create(intersectionGeometry, endIntersectionGeometry);
 				}
 				return CollectionHelper.Create(intersectionGeometry);
 			}
