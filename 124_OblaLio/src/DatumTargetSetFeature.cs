@@ -368,15 +368,15 @@ namespace OblaLio
             }
             else
             {
-              IDatumTargetLine drtLine1minus0 = datumTargets[0] as IDatumTargetLine;
+              IDatumTargetLine drtLine0 = datumTargets[0] as IDatumTargetLine;
               IDatumTargetCircle drtArc0 = datumTargets[0] as IDatumTargetCircle;
               IDatumTargetLine drtLine1 = datumTargets[1] as IDatumTargetLine;
               IDatumTargetCircle drtArc1 = datumTargets[1] as IDatumTargetCircle;
-              if (drtLine1minus0 != null && drtLine1 != null)
+              if (drtLine0 != null && drtLine1 != null)
               {
                 LineSegment lineSegment0;
                 LineSegment lineSegment1;
-                if (drtLine1minus0.TryGetLineSegment(out lineSegment0) && drtLine1.TryGetLineSegment(out lineSegment1))
+                if (drtLine0.TryGetLineSegment(out lineSegment0) && drtLine1.TryGetLineSegment(out lineSegment1))
                 {
                   line0 = new Line(lineSegment0.Origin, lineSegment0.Direction);
                   line1 = new Line(lineSegment1.Origin, lineSegment1.Direction);
@@ -489,11 +489,11 @@ namespace OblaLio
                   }
                 }
               }
-              else if (drtLine1minus0 != null && drtLine1 == null && drtArc1 == null)
+              else if (drtLine0 != null && drtLine1 == null && drtArc1 == null)
               {
                 LineSegment lineSegment0;
                 Point3D point1;
-                if (drtLine1minus0.TryGetLineSegment(out lineSegment0) && datumTargets[1].TryGetAttachmentPoint(out point1))
+                if (drtLine0.TryGetLineSegment(out lineSegment0) && datumTargets[1].TryGetAttachmentPoint(out point1))
                 {
                   line0 = new Line(lineSegment0.Origin, lineSegment0.Direction);
                   // A point lying on the line adds no second direction, so only an axis can be
@@ -555,7 +555,7 @@ namespace OblaLio
                   }
                 }
               }
-              else if (drtLine1minus0 == null && drtArc0 == null && drtLine1 != null)
+              else if (drtLine0 == null && drtArc0 == null && drtLine1 != null)
               {
                 Point3D point0;
                 LineSegment lineSegment1;
@@ -629,7 +629,7 @@ namespace OblaLio
                 // Datum feature simulator: Drt0 & Drt1 Bestfit (Mid-Plane) // case 1: point + arc
                 // Datum feature simulator: Drt0 & Drt1 Bestfit (Mid-Plane) // case 2: arc + arc
                 // Datum feature simulator: Drt0 & Drt1 Bestfit (Mid-Plane) // case 4: arc + spherical arc
-                if (drtLine1minus0 == null && drtLine1 == null && datumTargets[0].TryGetAttachmentPoint(out point0) && datumTargets[1].TryGetAttachmentPoint(out point1))
+                if (drtLine0 == null && drtLine1 == null && datumTargets[0].TryGetAttachmentPoint(out point0) && datumTargets[1].TryGetAttachmentPoint(out point1))
                 {
                   if (datumTargets.Count == 2)
                   {
