@@ -333,7 +333,7 @@ namespace WelsaFen.Engine.COM
         ///<param name="indexList">The list of vertex indices.</param>
         /// <param name="numPoints">The number of vertices.</param>
         /// <param name="vertexList">The list of vertex coordinates.</param>
-        void SetTessellationForEdge([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] uint numIndices, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] uint[]/*size = numIndices*/ indexList, [In] uint numPoints, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGePoint3d[]/*size = numPoints*/ vertexList);
+        void SetTessellationForEdge([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] uint numIndices, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] uint[]/*size = numIndices*/ indexList, [In] uint numPoints, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 4)] idlDSGePoint3d[]/*size = numPoints*/ vertexList);
 
         /// <summary>
         /// Sets the points and indices of a face for
@@ -346,7 +346,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="numPoints">The number of vertices.</param>
         /// <param name="vertexList">The list of vertex coordinates.</param>
         /// <param name="normalList">The normal of each vertex.</param>
-        void SetTessellationForFace([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] uint numFacets, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] AnsFacetIndex[]/*size = numFacets*/ indexList, [In] uint numPoints, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGePoint3d[]/*size = numPoints*/ vertexList, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGeVector3d[] /*size = numPoints*/normalList);
+        void SetTessellationForFace([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] uint numFacets, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] AnsFacetIndex[]/*size = numFacets*/ indexList, [In] uint numPoints, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 4)] idlDSGePoint3d[]/*size = numPoints*/ vertexList, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 4)] idlDSGeVector3d[] /*size = numPoints*/normalList);
 
         /// <summary>
         /// Check parastic offset of a given edge on a circle.
