@@ -126,8 +126,8 @@ namespace Melmedex.Common.Interop.DSMesher
     }
 
     /// <summary>
-    /// pCrackCoordinateSystems is declared as a single inline struct, not a pointer, so only one
-    /// element is marshalled whatever numCrackCoordinateSystems holds.
+    /// pCrackCoordinateSystems points to numCrackCoordinateSystems elements in native memory; the
+    /// managed struct does not own that memory.
     /// </summary>
     public struct CrackCoordinateSystemList
     {
@@ -135,6 +135,6 @@ namespace Melmedex.Common.Interop.DSMesher
         public uint numCrackCoordinateSystems;
 
         /// CrackCoordinateSystem*
-        public CrackCoordinateSystem pCrackCoordinateSystems;
+        public IntPtr pCrackCoordinateSystems;
     }
 }
