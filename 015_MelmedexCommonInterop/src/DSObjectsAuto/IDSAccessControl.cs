@@ -18,10 +18,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         object UnitSystem{ [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] [return: MarshalAs(UnmanagedType.Struct)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] [param: In, MarshalAs(UnmanagedType.Struct)] set; }
 
         /// <summary>
-        /// Reads come back as a VARIANT while writes must marshal as a BSTR, so assign a string.
+        /// Reads and writes both pass the path as a VARIANT.
         /// </summary>
         [DispId(3)]
-        object HTMLPath{ [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] [return: MarshalAs(UnmanagedType.Struct)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        object HTMLPath{ [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] [return: MarshalAs(UnmanagedType.Struct)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] [param: In, MarshalAs(UnmanagedType.Struct)] set; }
 
         [DispId(4)]
         object DisplayImages{ [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] [return: MarshalAs(UnmanagedType.Struct)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] [param: In] set; }

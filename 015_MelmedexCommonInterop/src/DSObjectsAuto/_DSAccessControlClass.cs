@@ -54,12 +54,11 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
             [return: MarshalAs(UnmanagedType.Struct)]
             [DispId(0x00000003)]
             get;
-            // The setter marshals a BSTR, but the getter returns a VARIANT. A non-string assigned
-            // here fails during marshaling.
+            // The setter marshals a VARIANT, like the getter.
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(0x00000003)]
             [param: In]
-            [param: MarshalAs(UnmanagedType.BStr)]
+            [param: MarshalAs(UnmanagedType.Struct)]
             set;
         }
 
