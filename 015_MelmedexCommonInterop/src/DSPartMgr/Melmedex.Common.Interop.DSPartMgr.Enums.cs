@@ -651,11 +651,7 @@ public enum epmRefType
     /// </summary>
     kpmRefVertexRegionMesh = 1073742848,
     kpmRefFaceRegionMesh = 1073743872,
-    /// <summary>
-    /// This value has two high bits set and does not include the kpmRefMeshConfiguration bit
-    /// pattern used by the other region-mesh values.
-    /// </summary>
-    kpmRefEdgeRegionMesh = 1610612736,
+    kpmRefEdgeRegionMesh = 1073745920,
     kpmRefBodyRegionMesh = 1073750016,
     /// <summary>
     /// int.MaxValue has every flag bit set, so compare for equality against it and do not mask with
