@@ -572,6 +572,7 @@ namespace OblaLio
             info.AddValue("propertyModifiedMap", propertyModifiedMap.Create());
             info.AddValue("sweepSourceFaces", sweepSourceFaces.ToArray());
             info.AddValue("suppressedEdges", suppressedEdges.ToArray());
+            info.AddValue("protectedEdges", protectedEdges.ToArray());
             // Deserialization goes through the versioned data type named here. The keys written
             // above must match the fields SetObjectData reads from it.
             DeserializationProxy.SetType(info, typeof(Serialization.AnalysisMeshBodySettingsDef_v1));
@@ -610,7 +611,8 @@ namespace OblaLio
                 suppressedEdges.Add(item);
             }
 
-            protectedEdges = new Set<IMoniker<INominalEdge>>();
+            // Files saved before protected edges were written hold none.
+            protectedEdges = null == data.protectedEdges ? new Set<IMoniker<INominalEdge>>() : new Set<IMoniker<INominalEdge>>(data.protectedEdges);
         }
         #region Private Members
 

@@ -316,8 +316,8 @@ namespace OblaLio.Serialization
     }
 
     /// <summary>
-    /// Proxy for saved body settings; besides the shared tables it restores sweep source faces and
-    /// suppressed edges.
+    /// Proxy for saved body settings; besides the shared tables it restores sweep source faces,
+    /// suppressed edges and protected edges.
     /// </summary>
     internal class AnalysisMeshBodySettingsDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData, IXmlUnknownDataEventProvider
     {
@@ -337,6 +337,8 @@ namespace OblaLio.Serialization
 
         internal IMoniker<INominalEdge>[] suppressedEdges;
 
+        internal IMoniker<INominalEdge>[] protectedEdges;
+
         public void Deserialize(
             SerializationInfo info,
             StreamingContext context)
@@ -351,6 +353,8 @@ namespace OblaLio.Serialization
             DeserializationProxy.GetValue<KeyValuePair<ExtensibleEnum<AnalysisMeshSettingsParameterType>, bool>[]>(info, "propertyModifiedMap", out propertyModifiedMap);
             DeserializationProxy.GetValue<IMoniker<INominalFace>[]>(info, "sweepSourceFaces", out sweepSourceFaces);
             DeserializationProxy.GetValue<IMoniker<INominalEdge>[]>(info, "suppressedEdges", out suppressedEdges);
+            // TryGetValue so that files saved before protected edges were written still load.
+            SerializationInfoHelper.TryGetValue<IMoniker<INominalEdge>[]>(info, "protectedEdges", out protectedEdges);
         }
 
         public void SetObjectData(object obj)
