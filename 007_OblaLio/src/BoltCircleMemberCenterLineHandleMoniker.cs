@@ -60,7 +60,8 @@ namespace OblaLio
                 return false;
             }
 
-            return object.Equals(centerLineHandle.Parent.Parent.Moniker, boltCircleMoniker);
+            return object.Equals(centerLineHandle.Parent.Moniker, boltCircleMoniker) &&
+              centerLineHandle.MemberIndex == memberIndex;
         }
 
         public override sealed bool IsDirectlyResolvable(

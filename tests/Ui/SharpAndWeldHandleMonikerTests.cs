@@ -7,7 +7,8 @@ namespace OblaLio.Tests.Ui
     /// <summary>
     /// Handle monikers find the handle they name when the
     /// parent's moniker is a new but equal instance (VirtualSharpExtensionHandleMoniker,
-    /// VirtualSharpExtensionPointHandleMoniker, WeldingSymbolElementHandleMoniker).
+    /// VirtualSharpExtensionPointHandleMoniker, WeldingSymbolElementHandleMoniker,
+    /// BoltCircleMemberCenterLineHandleMoniker).
     /// </summary>
     public class SharpAndWeldHandleMonikerTests
     {
@@ -61,6 +62,23 @@ namespace OblaLio.Tests.Ui
                 m.Name == "get_Parent" && m.ReturnType == typeof(IWeldingSymbol) ? symbol : null);
 
             Assert.True(moniker.ResolvesTo(handle));
+        }
+
+        [Fact]
+        public void ABoltCircleMemberMonikerResolvesToTheCenterLineOfItsMemberOnly()
+        {
+            var sheet = Fake.Of<IEvaluation>((m, a) =>
+                m.Name == "get_Moniker" ? new BasicMoniker<IEvaluation>(new PersistentId(Version, 1)) : null);
+            var circle = Fake.Of<IBoltCircle>((m, a) =>
+                m.Name == "get_Parent" ? sheet
+                : m.Name == "get_Moniker" && m.ReturnType == typeof(IMoniker<IBoltCircle>) ? (object)new BasicMoniker<IBoltCircle>(new PersistentId(Version, 10))
+                : null);
+            var moniker = new BoltCircleMemberCenterLineHandleMoniker<IEvaluation>(circle.Moniker, 2);
+            Func<int, IBoltCircleMemberCenterLineHandle> member = index => Fake.Of<IBoltCircleMemberCenterLineHandle>((m, a) =>
+                m.Name == "get_Parent" && m.ReturnType == typeof(IBoltCircle) ? circle : m.Name == "get_MemberIndex" ? (object)index : null);
+
+            Assert.True(moniker.ResolvesTo(member(2)));
+            Assert.False(moniker.ResolvesTo(member(3)));
         }
     }
 }
