@@ -64,6 +64,7 @@ namespace OblaLio
 				if(!geometry.IsValid)
 				{
 					TryGetHelper.Failed(out dim, out dimPresentation);
+					return;
 				}
 			}
 			CreatePlanarOrdinateBaseDimension(presentationParent, itemA, null, geometry, textPos, dimParent, out dim, out dimPresentation);
@@ -96,6 +97,7 @@ namespace OblaLio
 				if(geometry == null || !geometry.IsValid)
 				{
 					TryGetHelper.Failed(out dim, out dimPresentation);
+					return;
 				}
 			}
 			CreatePlanarOrdinateOffsetDimension(null, presentationParent, baseDim, baseItem, itemA, null, null, geometry, textPos, dimParent,
@@ -428,6 +430,7 @@ namespace OblaLio
 				if(!geometry.IsValid)
 				{
 					TryGetHelper.Failed(out dim, out dimPresentation);
+					return;
 				}
 			}
 
