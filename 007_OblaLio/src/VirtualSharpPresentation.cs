@@ -182,7 +182,7 @@ namespace OblaLio
 
         #region CachedDataState
 
-        readonly CachedDataStateInDefAndEval cachedDataState;
+        CachedDataStateInDefAndEval cachedDataState;
 
         protected void CheckUpdate()
         {
