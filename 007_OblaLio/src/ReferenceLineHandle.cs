@@ -284,8 +284,13 @@ namespace OblaLio
 			}
 			set
 			{
-				// The first assignment only records the origin. Later ones move the built symbol
-				// by the difference, so the symbol and origin stay in step.
+				// The symbol is built first if no read has built it yet; the assignment then moves
+				// it by the difference, so the symbol and origin stay in step.
+				if (!origin.HasValue)
+				{
+					MakeReferenceLineHandleSymbol();
+				}
+
 				if (origin.HasValue)
 				{
 					Matrix mat = Matrix.CreateTranslation(value - origin.Value);

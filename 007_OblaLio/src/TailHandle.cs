@@ -153,7 +153,9 @@ namespace OblaLio
             set
             {
                 // Moving an already laid-out handle translates the cached symbol by the offset and
-                // drops the model-space copy so it is rebuilt.
+                // drops the model-space copy so it is rebuilt; one not laid out yet is built first.
+                if (!origin.HasValue)
+                    symbol = MakeTailHandleSymbol(out origin, out width, out height);
                 if (origin.HasValue)
                 {
                     Matrix transform = Matrix.CreateTranslation(value - origin.Value);

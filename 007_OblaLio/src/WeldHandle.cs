@@ -177,9 +177,10 @@ namespace OblaLio
 			}
 			set
 			{
-				// Before the first read there is nothing built to move, so only the stored origin
-				// is set. Later reads of Width or Height then take the bounding-box values from
-				// the lazy build instead.
+				// Before the first read the symbol is built here, so the assigned origin moves it
+				// instead of being replaced by the bounding-box minimum of a later build.
+				if (!origin.HasValue)
+					symbol = MakeWeldHandleSymbol(out origin, out width, out height);
 				if (origin.HasValue)
 				{
 					// Moves the built symbol and the removable text by the same offset so they

@@ -1,5 +1,6 @@
 using System;
 using OblaLio.Annotations;
+using OblaLio.Geometry;
 using Xunit;
 
 namespace OblaLio.Tests.Ui
@@ -8,7 +9,7 @@ namespace OblaLio.Tests.Ui
     /// Handle monikers find the handle they name when the
     /// parent's moniker is a new but equal instance (VirtualSharpExtensionHandleMoniker,
     /// VirtualSharpExtensionPointHandleMoniker, WeldingSymbolElementHandleMoniker,
-    /// BoltCircleMemberCenterLineHandleMoniker).
+    /// BoltCircleMemberCenterLineHandleMoniker); a weld handle keeps the origin it is given.
     /// </summary>
     public class SharpAndWeldHandleMonikerTests
     {
@@ -79,6 +80,24 @@ namespace OblaLio.Tests.Ui
 
             Assert.True(moniker.ResolvesTo(member(2)));
             Assert.False(moniker.ResolvesTo(member(3)));
+        }
+
+        [Fact]
+        public void AWeldHandleKeepsAnOriginSetBeforeItsSymbolIsBuilt()
+        {
+            var text = Fake.Of<ITextRunProperties>((m, a) => m.Name == "get_FontSize" ? (object)0.0025 : null);
+            var symbol = Fake.Of<IWeldingSymbol>((m, a) => m.Name == "get_TextProperties" ? text : null);
+            var contour = Fake.Of<IWeldContour>((m, a) => null);
+            var weld = Fake.Of<IWeld>((m, a) =>
+                m.Name == "get_WeldSymbol" ? (object)WeldSymbol.Fillet : m.Name == "get_Contour" ? contour : null);
+            var handle = new WeldHandle(symbol, Fake.Of<IReferenceLine>((m, a) => null), weld);
+
+            handle.Origin = new Point3D(0.01, 0.02, 0);
+
+            Assert.True(handle.Width > 0);
+            Assert.Equal(new Point3D(0.01, 0.02, 0), handle.Origin);
+            Assert.Equal(0.01, handle.Symbol.BoundingBox.Min.X, 9);
+            Assert.Equal(0.02, handle.Symbol.BoundingBox.Min.Y, 9);
         }
     }
 }
