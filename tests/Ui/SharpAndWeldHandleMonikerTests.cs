@@ -1,5 +1,6 @@
 using System;
 using OblaLio.Annotations;
+using OblaLio.Geometry;
 using Xunit;
 
 namespace OblaLio.Tests.Ui
@@ -7,7 +8,8 @@ namespace OblaLio.Tests.Ui
     /// <summary>
     /// Handle monikers find the handle they name when the
     /// parent's moniker is a new but equal instance (VirtualSharpExtensionHandleMoniker,
-    /// VirtualSharpExtensionPointHandleMoniker, WeldingSymbolElementHandleMoniker).
+    /// VirtualSharpExtensionPointHandleMoniker, WeldingSymbolElementHandleMoniker,
+    /// BoltCircleMemberCenterLineHandleMoniker); a weld handle keeps the origin it is given.
     /// </summary>
     public class SharpAndWeldHandleMonikerTests
     {
@@ -61,6 +63,41 @@ namespace OblaLio.Tests.Ui
                 m.Name == "get_Parent" && m.ReturnType == typeof(IWeldingSymbol) ? symbol : null);
 
             Assert.True(moniker.ResolvesTo(handle));
+        }
+
+        [Fact]
+        public void ABoltCircleMemberMonikerResolvesToTheCenterLineOfItsMemberOnly()
+        {
+            var sheet = Fake.Of<IEvaluation>((m, a) =>
+                m.Name == "get_Moniker" ? new BasicMoniker<IEvaluation>(new PersistentId(Version, 1)) : null);
+            var circle = Fake.Of<IBoltCircle>((m, a) =>
+                m.Name == "get_Parent" ? sheet
+                : m.Name == "get_Moniker" && m.ReturnType == typeof(IMoniker<IBoltCircle>) ? (object)new BasicMoniker<IBoltCircle>(new PersistentId(Version, 10))
+                : null);
+            var moniker = new BoltCircleMemberCenterLineHandleMoniker<IEvaluation>(circle.Moniker, 2);
+            Func<int, IBoltCircleMemberCenterLineHandle> member = index => Fake.Of<IBoltCircleMemberCenterLineHandle>((m, a) =>
+                m.Name == "get_Parent" && m.ReturnType == typeof(IBoltCircle) ? circle : m.Name == "get_MemberIndex" ? (object)index : null);
+
+            Assert.True(moniker.ResolvesTo(member(2)));
+            Assert.False(moniker.ResolvesTo(member(3)));
+        }
+
+        [Fact]
+        public void AWeldHandleKeepsAnOriginSetBeforeItsSymbolIsBuilt()
+        {
+            var text = Fake.Of<ITextRunProperties>((m, a) => m.Name == "get_FontSize" ? (object)0.0025 : null);
+            var symbol = Fake.Of<IWeldingSymbol>((m, a) => m.Name == "get_TextProperties" ? text : null);
+            var contour = Fake.Of<IWeldContour>((m, a) => null);
+            var weld = Fake.Of<IWeld>((m, a) =>
+                m.Name == "get_WeldSymbol" ? (object)WeldSymbol.Fillet : m.Name == "get_Contour" ? contour : null);
+            var handle = new WeldHandle(symbol, Fake.Of<IReferenceLine>((m, a) => null), weld);
+
+            handle.Origin = new Point3D(0.01, 0.02, 0);
+
+            Assert.True(handle.Width > 0);
+            Assert.Equal(new Point3D(0.01, 0.02, 0), handle.Origin);
+            Assert.Equal(0.01, handle.Symbol.BoundingBox.Min.X, 9);
+            Assert.Equal(0.02, handle.Symbol.BoundingBox.Min.Y, 9);
         }
     }
 }
