@@ -33,8 +33,8 @@ namespace OblaLio
 		private static string userWelcomeDir;
 		private static string customWelcomeDir;
 		private static string oemConfigWelcomeDir;
-        private static readonly string urlRoot = "http://downloads.example/welcomedata";
-        private static readonly string testUrlRoot = "http://downloads.example/welcomedata_test";
+        private static readonly string urlRoot = "https://downloads.example/welcomedata";
+        private static readonly string testUrlRoot = "https://downloads.example/welcomedata_test";
 
 		public WelcomeForm()
 		{

@@ -1,0 +1,38 @@
+using System;
+using System.Reflection;
+using OblaLio.IoC;
+using Unity;
+using Xunit;
+
+namespace OblaLio.Tests.Ui
+{
+    /// <summary>
+    /// A welcome-screen file that is not on this machine is fetched from the welcome data's address (WelcomeForm).
+    /// </summary>
+    public class WelcomeDownloadTests
+    {
+        /// <summary>The program's command line as a user starts it, with no arguments.</summary>
+        class NoArguments : ICommandLineArgumentProvider
+        {
+            public string[] Arguments => new[] { typeof(RuntimeHelper).Assembly.Location };
+        }
+
+        [Fact]
+        public void AWelcomeFileMissingHereIsFetchedOverHttps()
+        {
+            ContainerRepository.RootContainer.RegisterInstance<ICommandLineArgumentProvider>(new NoArguments());
+            AddIns.AddInLoaderTests.StartAsTheProgramDoes();
+            var formType = typeof(RuntimeHelper).Assembly.GetType("OblaLio.WelcomeForm");
+            var openType = formType.GetNestedType("OpenType", BindingFlags.NonPublic);
+            using (var form = (IDisposable)Activator.CreateInstance(formType))
+            {
+                var opener = formType.GetMethod("CreateFileOpener", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new[] { "Tutorials/NotHere.scdoc", Enum.Parse(openType, "External") });
+                var serverUrl = (string)opener.GetType().GetProperty("ServerUrl").GetValue(opener);
+
+                Assert.StartsWith("https://", serverUrl);
+                Assert.EndsWith("/Tutorials/NotHere.scdoc", serverUrl);
+            }
+        }
+    }
+}
