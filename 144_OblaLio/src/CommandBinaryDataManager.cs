@@ -46,6 +46,7 @@ namespace OblaLio
         public void Deserialize(IDocument doc, System.IO.Stream stream)
         {
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Binder = new ImportFileDeserializationBinder();
             DocumentBinaryDataMap dataMap = formatter.Deserialize(stream) as DocumentBinaryDataMap;
             _documentDataMap[doc.Id] = dataMap;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using OblaLio.Commands;
 using System.Runtime.Serialization;
 
@@ -6,10 +7,16 @@ namespace OblaLio
 { 
     /// <summary>
     /// Restricts deserialization to the three persisted types, matched by full type name regardless
-    /// of assembly name.
+    /// of assembly name, and to the collections and ids they hold.
     /// </summary>
     sealed class ImportFileDeserializationBinder : SerializationBinder
     {
+        static readonly Type[] HeldTypes =
+        {
+            typeof(Dictionary<string, ICommandBinaryData>), typeof(KeyValuePair<string, ICommandBinaryData>), EqualityComparer<string>.Default.GetType(),
+            typeof(Dictionary<ObjectId, string>), typeof(KeyValuePair<ObjectId, string>), EqualityComparer<ObjectId>.Default.GetType(), typeof(ObjectId)
+        };
+
         public override Type BindToType(string assemblyName, string typeName)
         {
             if (typeName == "OblaLio.Commands.ImportFilePersistenceData")
@@ -18,9 +25,11 @@ namespace OblaLio
                 return typeof(DocumentBinaryDataMap);
             if (typeName == "OblaLio.CommandBinaryDataTable")
                 return typeof(CommandBinaryDataTable);
-            // Returning null leaves resolution of any other type to the formatter's default
-            // behaviour.
-            return null; 
+            // Any other type must be one that these hold; anything else is refused.
+            var type = Type.GetType(typeName + ", " + assemblyName);
+            if (Array.IndexOf(HeldTypes, type) < 0)
+                throw new SerializationException("Unexpected type in command binary data: " + typeName);
+            return type; 
         }    
      }
 } 
