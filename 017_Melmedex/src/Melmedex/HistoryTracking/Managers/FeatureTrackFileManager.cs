@@ -207,7 +207,7 @@ namespace Melmedex.HistoryTracking.Managers
         public bool LoadImages(Stream stream)
         {
             var dictionary = StartBlock.GetForwardFlattened(includeSelf: false).Where(b => b is IFeatureTrackUpdateable).ToDictionary(b => ((IFeatureTrackUpdateable)b).ViewMoniker, b => b);
-            var binaryFormatter = new BinaryFormatter();
+            var binaryFormatter = new BinaryFormatter { Binder = new FeatureTrackImagesDeserializationBinder() };
             var dictionary2 = binaryFormatter.Deserialize(stream) as Dictionary<IFeatureTrackBlockViewMoniker, byte[]>;
             if (dictionary2 == null)
             {
