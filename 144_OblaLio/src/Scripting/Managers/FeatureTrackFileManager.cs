@@ -321,6 +321,7 @@ namespace OblaLio.Scripting.Managers
             var blockFromMoniker = this.StartBlock.GetForwardFlattened(false, false).Where(b => b is IFeatureTrackUpdateable).ToDictionary(b => ((IFeatureTrackUpdateable)b).ViewMoniker, b => b);
 
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new Melmedex.HistoryTracking.Managers.FeatureTrackImagesDeserializationBinder();
             if (!(formatter.Deserialize(stream) is Dictionary<IFeatureTrackBlockViewMoniker, byte[]> previews))
             {
                 return false;
