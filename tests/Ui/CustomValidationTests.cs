@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Reflection;
+using System.Xml.Serialization;
 using OblaLio.Commands;
 using Xunit;
 
@@ -9,7 +11,8 @@ namespace OblaLio.Tests.Ui
     /// A match that differs only in its document name no longer hides later
     /// failing matches from script replay, and the script reports skip missing objects and name a barcode
     /// data difference "Data" (CustomValidation); an array of values is wrapped item by item
-    /// (CustomObjectValidationWrapper); bolts from different source parts differ (BoltValidationWrapper);
+    /// (CustomObjectValidationWrapper); a baseline field reads back only a type the program writes there
+    /// (CustomObjectFieldFallback); bolts from different source parts differ (BoltValidationWrapper);
     /// equal negative mesh metrics match (AnalysisMeshNestedValidationWrapper).
     /// </summary>
     public class CustomValidationTests
@@ -59,6 +62,20 @@ namespace OblaLio.Tests.Ui
 
             Assert.Equal(2, field.Value.Length);
             Assert.Equal(2.5, field.Value[1].Value);
+        }
+
+        [Fact]
+        public void ABaselineFieldReadsOnlyATypeTheProgramWritesThere()
+        {
+            var serializer = new XmlSerializer(typeof(CustomObjectFieldFallback));
+            Func<Type, string, string> field = (type, value) => "<CustomObjectFieldFallback><Name>Size</Name><Type>"
+                + type.AssemblyQualifiedName + "</Type>" + value + "</CustomObjectFieldFallback>";
+
+            var read = (CustomObjectFieldFallback)serializer.Deserialize(new StringReader(field(typeof(long), "<long>12</long>")));
+
+            Assert.Equal(12L, read.Value);
+            Assert.Throws<InvalidOperationException>(() => serializer.Deserialize(new StringReader(
+                field(typeof(System.Drawing.Point), "<Point><X>1</X><Y>2</Y></Point>"))));
         }
 
         [Fact]

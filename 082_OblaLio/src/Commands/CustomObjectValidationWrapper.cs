@@ -144,7 +144,8 @@ namespace OblaLio.Commands
         {
             if (type.IsArray)
                 return IsSerializableType(type.GetElementType());
-            if (!type.IsSerializable)
+            // Only types of the core library or of this program are read; validation data holds no other.
+            if (!type.IsSerializable || (type.Assembly != typeof(object).Assembly && type.Assembly != typeof(CustomObjectField).Assembly))
                 return false;
             if (type.IsGenericType)
             {
