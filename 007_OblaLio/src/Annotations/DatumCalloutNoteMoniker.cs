@@ -42,7 +42,7 @@ namespace OblaLio.Annotations
         /// </summary>
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
         {
-            return datumCalloutMoniker.IsResolvable(doc, def);
+            return ParentMoniker.IsResolvable(doc, def);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace OblaLio.Annotations
         /// </summary>
         public override IMoniker<TOtherEvaluation> ConvertToTypedMoniker<TOtherEvaluation>()
         {
-            return new DatumCalloutNoteMoniker<TOtherEvaluation>(datumCalloutMoniker, index);
+            return new DatumCalloutNoteMoniker<TOtherEvaluation>(ParentMoniker, Index);
         }
     }
 }

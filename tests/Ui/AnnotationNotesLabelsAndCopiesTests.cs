@@ -1,0 +1,30 @@
+using System;
+using OblaLio.Annotations;
+using OblaLio.Collections;
+using Xunit;
+
+namespace OblaLio.Tests.Ui
+{
+    /// <summary>
+    /// A datum callout note's moniker converted to another evaluation type still names that note
+    /// (DatumCalloutNoteMoniker).
+    /// </summary>
+    public class AnnotationNotesLabelsAndCopiesTests
+    {
+        static readonly Guid Version = new Guid("0d4f3a52-7c61-4b9e-8e2a-6f1b3c5d7e90");
+
+        [Fact]
+        public void ADatumCalloutNoteMonikerConvertedToAnotherTypeNamesTheSameNote()
+        {
+            var callout = Fake.Of<IDatumCallout>((m, a) =>
+                m.Name == "get_Moniker" && m.ReturnType == typeof(IMoniker<IDatumCallout>)
+                    ? new BasicMoniker<IDatumCallout>(new PersistentId(Version, 1)) : null);
+            Type noteType = typeof(IDatumCallout).Assembly.GetType("OblaLio.Annotations.DatumCalloutNote", true);
+            var note = (IHasMoniker<IEvaluation>)Activator.CreateInstance(noteType, callout, new Pair<int, bool>(1, true));
+
+            IMoniker<IEvaluation> moniker = note.Moniker;
+
+            Assert.Equal<object>(moniker, moniker.ConvertToTypedMoniker<INote>());
+        }
+    }
+}
