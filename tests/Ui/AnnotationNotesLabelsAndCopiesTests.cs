@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using Xunit;
@@ -7,7 +8,7 @@ namespace OblaLio.Tests.Ui
 {
     /// <summary>
     /// A datum callout note's moniker converted to another evaluation type still names that note
-    /// (DatumCalloutNoteMoniker).
+    /// (DatumCalloutNoteMoniker); updating a datum feature symbol keeps its label (DatumFeatureSymbol).
     /// </summary>
     public class AnnotationNotesLabelsAndCopiesTests
     {
@@ -25,6 +26,26 @@ namespace OblaLio.Tests.Ui
             IMoniker<IEvaluation> moniker = note.Moniker;
 
             Assert.Equal<object>(moniker, moniker.ConvertToTypedMoniker<INote>());
+        }
+
+        [Fact]
+        public void UpdatingADatumFeatureSymbolKeepsItsLabel()
+        {
+            // Like a Text, the label is empty after DeleteAll.
+            string shown = "A";
+            var label = Fake.Of<IText>((m, a) =>
+            {
+                if (m.Name == "DeleteAll")
+                    shown = string.Empty;
+                return m.Name == "get_SimpleString" ? shown : null;
+            });
+            var definition = Fake.Of<IDatumFeatureSymbolDef>((m, a) => m.Name == "get_Label" ? label : null);
+            var symbol = (DatumFeatureSymbol)Activator.CreateInstance(typeof(DatumFeatureSymbol), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { Fake.Of<IEvalContext>((m, a) => null), definition }, null);
+
+            symbol.Update();
+
+            Assert.Equal("A", symbol.Label.SimpleString);
         }
     }
 }

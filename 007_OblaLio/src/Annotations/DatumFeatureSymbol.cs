@@ -167,8 +167,8 @@ namespace OblaLio.Annotations
                     else
                     {
                         // Update clears the cached datum feature, dimension presentation,
-                        // presentation, suppression state and label before the frame is derived
-                        // from the master or the dimension.
+                        // presentation and suppression state before the frame is derived from the
+                        // master or the dimension.
                         Update();
                         // The frame from the master note or master annotation takes precedence;
                         // the layout derived from the dimension graphics is only the fallback.
@@ -403,9 +403,6 @@ namespace OblaLio.Annotations
             dimensionPresentation = null;
             presentation = null;
             isSuppressed = null;
-            // The label's content is cleared along with the caches, so it is rebuilt on the next
-            // layout.
-            Label.DeleteAll();
             attachedToLeader = null;
         }
 
