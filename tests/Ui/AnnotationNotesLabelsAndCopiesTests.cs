@@ -1,18 +1,36 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.Serialization;
 using OblaLio.Annotations;
 using OblaLio.Collections;
+using OblaLio.Geometry;
 using Xunit;
 
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
     /// A datum callout note's moniker converted to another evaluation type still names that note
-    /// (DatumCalloutNoteMoniker); updating a datum feature symbol keeps its label (DatumFeatureSymbol).
+    /// (DatumCalloutNoteMoniker); updating a datum feature symbol keeps its label (DatumFeatureSymbol);
+    /// a copy of a polylines annotation keeps its saved attributes (PolylinesPMIDef).
     /// </summary>
     public class AnnotationNotesLabelsAndCopiesTests
     {
         static readonly Guid Version = new Guid("0d4f3a52-7c61-4b9e-8e2a-6f1b3c5d7e90");
+
+        static void SetField(object target, string name, object value)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    field.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new MissingFieldException(name);
+        }
 
         [Fact]
         public void ADatumCalloutNoteMonikerConvertedToAnotherTypeNamesTheSameNote()
@@ -46,6 +64,19 @@ namespace OblaLio.Tests.Ui
             symbol.Update();
 
             Assert.Equal("A", symbol.Label.SimpleString);
+        }
+
+        [Fact]
+        public void ACopyOfAPolylinesAnnotationKeepsItsSavedAttributes()
+        {
+            // Made as loading makes it, without a document.
+            var definition = (PolylinesPMIDef)FormatterServices.GetUninitializedObject(typeof(PolylinesPMIDef));
+            SetField(definition, "polylines", new List<List<Point3D>>());
+            SetField(definition, "savedAttributes", new Dictionary<string, byte[]> { ["Color"] = new byte[] { 1, 2, 3 } });
+
+            var copy = (PolylinesPMIDef)definition.Clone();
+
+            Assert.Equal(new byte[] { 1, 2, 3 }, copy.SavedAttributes["Color"]);
         }
     }
 }

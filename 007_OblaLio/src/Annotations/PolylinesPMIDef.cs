@@ -50,6 +50,10 @@ namespace OblaLio.Annotations
                 // The copy gets its own point lists and shares none with the source.
                 this.polylines.Add(new List<Point3D>(polyline));
             }
+            foreach (var attribute in other.savedAttributes)
+            {
+                this.savedAttributes[attribute.Key] = (byte[])attribute.Value.Clone();
+            }
         }
 
         /// <summary>
