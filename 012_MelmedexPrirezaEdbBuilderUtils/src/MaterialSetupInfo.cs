@@ -97,9 +97,8 @@ namespace Melmedex.Prireza.EdbBuilderUtils
             var materialSetupInfos = new List<MaterialSetupInfo>();
             
             XmlReader xml = reader.ReadSubtree();
-            // The do-while runs its body once even if no Material element is found, and then adds
-            // one material with no name.
-            xml.ReadToFollowing(@"Material");
+            if (!xml.ReadToFollowing(@"Material"))
+                return materialSetupInfos;
             do
             {
                 // A material that fails to parse is left out silently, and reading moves on to the
