@@ -243,8 +243,8 @@ namespace OblaLio.Annotations
 
 
         /// <summary>
-        /// Copy constructor used by Clone. Each note entry gets a new DatumCalloutNoteData, but
-        /// that wrapper takes the other definition's UpperText and LowerText objects as they are.
+        /// Copy constructor used by Clone. Each note entry gets a new DatumCalloutNoteData holding
+        /// copies of the other definition's UpperText and LowerText.
         /// </summary>
         public DatumCalloutDef(DatumCalloutDef other)
             : base(other)
