@@ -18,20 +18,6 @@ namespace OblaLio.Tests.Ui
     {
         static readonly Guid Version = new Guid("0d4f3a52-7c61-4b9e-8e2a-6f1b3c5d7e90");
 
-        static void SetField(object target, string name, object value)
-        {
-            for (var type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(name);
-        }
-
         [Fact]
         public void ADatumCalloutNoteMonikerConvertedToAnotherTypeNamesTheSameNote()
         {
@@ -71,8 +57,8 @@ namespace OblaLio.Tests.Ui
         {
             // Made as loading makes it, without a document.
             var definition = (PolylinesPMIDef)FormatterServices.GetUninitializedObject(typeof(PolylinesPMIDef));
-            SetField(definition, "polylines", new List<List<Point3D>>());
-            SetField(definition, "savedAttributes", new Dictionary<string, byte[]> { ["Color"] = new byte[] { 1, 2, 3 } });
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(definition, "polylines", new List<List<Point3D>>());
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(definition, "savedAttributes", new Dictionary<string, byte[]> { ["Color"] = new byte[] { 1, 2, 3 } });
 
             var copy = (PolylinesPMIDef)definition.Clone();
 

@@ -21,7 +21,7 @@ namespace OblaLio.Tests.Ui
     /// </summary>
     public class SheetMetalDefinitionsAndSkewLinesTests
     {
-        static void SetField(object target, string name, object value)
+        internal static void SetField(object target, string name, object value)
         {
             for (var type = target.GetType(); type != null; type = type.BaseType)
             {
