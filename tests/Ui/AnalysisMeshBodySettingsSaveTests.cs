@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Serialization;
@@ -16,24 +15,19 @@ namespace OblaLio.Tests.Ui
     {
         static readonly Guid Version = new Guid("6d1f0a93-2c47-4e8b-9a35-71b0e4c2d856");
 
-        static void Set(object target, Type type, string name, object value)
-        {
-            type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
         [Fact]
         public void ProtectedEdgesComeBackAfterSaveAndLoad()
         {
             Type type = typeof(AnalysisMeshBodySettingsDef);
             var saved = (AnalysisMeshBodySettingsDef)FormatterServices.GetUninitializedObject(type);
-            Set(saved, type.BaseType, "objectParameterMap", new Dictionary<ExtensibleEnum<AnalysisMeshSettingsParameterType>, IFlexibleParameterValue>());
-            Set(saved, type, "bodies", new Set<IMoniker<INominalBody>>());
-            Set(saved, type, "defaultsMap", new Dictionary<ExtensibleEnum<AnalysisMeshSettingsParameterType>, IFlexibleParameterValue>());
-            Set(saved, type, "propertyModifiedMap", new Dictionary<ExtensibleEnum<AnalysisMeshSettingsParameterType>, bool>());
-            Set(saved, type, "sweepSourceFaces", new Set<IMoniker<INominalFace>>());
-            Set(saved, type, "suppressedEdges", new Set<IMoniker<INominalEdge>>());
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "objectParameterMap", new Dictionary<ExtensibleEnum<AnalysisMeshSettingsParameterType>, IFlexibleParameterValue>());
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "bodies", new Set<IMoniker<INominalBody>>());
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "defaultsMap", new Dictionary<ExtensibleEnum<AnalysisMeshSettingsParameterType>, IFlexibleParameterValue>());
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "propertyModifiedMap", new Dictionary<ExtensibleEnum<AnalysisMeshSettingsParameterType>, bool>());
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "sweepSourceFaces", new Set<IMoniker<INominalFace>>());
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "suppressedEdges", new Set<IMoniker<INominalEdge>>());
             var edge = new BasicMoniker<INominalEdge>(new PersistentId(Version, 7));
-            Set(saved, type, "protectedEdges", new Set<IMoniker<INominalEdge>> { edge });
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "protectedEdges", new Set<IMoniker<INominalEdge>> { edge });
             var info = new SerializationInfo(type, new FormatterConverter());
 
             saved.GetObjectData(info, new StreamingContext());

@@ -27,7 +27,7 @@ namespace OblaLio.Tests.Ui
 
         /// <summary>The program's command line as a user starts it, with no arguments (the test runner's own arguments
         /// are not the program's: it would take the first for a file to open).</summary>
-        class NoArguments : ICommandLineArgumentProvider
+        internal class NoArguments : ICommandLineArgumentProvider
         {
             public string[] Arguments => new[] { Exe };
         }

@@ -11,16 +11,10 @@ namespace OblaLio.Tests.Ui
     /// </summary>
     public class WelcomeDownloadTests
     {
-        /// <summary>The program's command line as a user starts it, with no arguments.</summary>
-        class NoArguments : ICommandLineArgumentProvider
-        {
-            public string[] Arguments => new[] { typeof(RuntimeHelper).Assembly.Location };
-        }
-
         [Fact]
         public void AWelcomeFileMissingHereIsFetchedOverHttps()
         {
-            ContainerRepository.RootContainer.RegisterInstance<ICommandLineArgumentProvider>(new NoArguments());
+            ContainerRepository.RootContainer.RegisterInstance<ICommandLineArgumentProvider>(new ProgramStartTests.NoArguments());
             AddIns.AddInLoaderTests.StartAsTheProgramDoes();
             var formType = typeof(RuntimeHelper).Assembly.GetType("OblaLio.WelcomeForm");
             var openType = formType.GetNestedType("OpenType", BindingFlags.NonPublic);
