@@ -811,6 +811,13 @@ namespace Melmedex.Common.Interop.WBPostServer
 		void SpecifyReplicates([In]Int32 BodyID, [In]Int32 NumEntries, [In] ref Int32 Replicates);
 
 		/// <summary>
+		/// Specifies whether the post data is scalar or vector. The default is to presume scalar results.
+		/// </summary>
+		/// <param name="eResultDimension">The identification tag which identifies the dimension of the results being provided.</param>
+		[DispId( 5 )]
+		void SpecifyDimension( [In] WBPostResultDimension eResultDimension );
+
+		/// <summary>
 		/// Specifies the data domain for optimized query. The data domain is a mapping between spatial locations that a specified 
 		/// result can actually reside at given assumptions that posted results typically adhere to. For example, a field data 
 		/// type of quantity can reside anywhere—Struc_Failure_Safety_Factor, or Struc_Total_Deformation. A result that is computed 
@@ -825,13 +832,6 @@ namespace Melmedex.Common.Interop.WBPostServer
 		/// <param name="eResultDomain">Identification tag which identifies the data domain in which the results are provided.</param>
 		[DispId(6)]
 		void SpecifyDomain([In]WBPostResultDomain eResultDomain);
-
-		/// <summary>
-		/// Specifies whether the post data is scalar or vector. The default is to presume scalar results.
-		/// </summary>
-		/// <param name="eResultDimension">The identification tag which identifies the dimension of the results being provided.</param>
-		[DispId( 5 )]
-		void SpecifyDimension( [In] WBPostResultDimension eResultDimension );
 
 
 		/// <summary>
