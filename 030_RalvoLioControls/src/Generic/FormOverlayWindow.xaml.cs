@@ -27,13 +27,12 @@ namespace RalvoLio.Controls.Generic
             // Lets keyboard input reach this modeless WPF window while a Windows Forms message
             // loop is running; without it, typing and tab navigation in the overlay do not work.
             ElementHost.EnableModelessKeyboardInterop(this);
-            // Setting Control attaches its events and runs a first Sync. InteropHelper is not
-            // assigned yet at this point, so a non-null control reaches SyncParent and the Handle
-            // setter before the helper exists.
-            Control = control;
             // WindowInteropHelper can be created before the window is shown. Its Handle stays
             // IntPtr.Zero until the window's HWND exists.
             InteropHelper = new WindowInteropHelper(this);
+            // Setting Control attaches its events and runs a first Sync, whose Handle setter sets
+            // the helper's Owner, so the helper is created first.
+            Control = control;
         }
 
         /// <summary>
