@@ -288,7 +288,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             // Steps back a full page: the position drops by CurrentPageSize and is clamped, so
             // with 20 items, a page size of 6 and position 10 it lands on 4, and from 3 it stops
             // at 0 instead of going negative.
-            CurrentPosition = CoerceCurrentPosition(CurrentPosition + CurrentPageSize);
+            CurrentPosition = CoerceCurrentPosition(CurrentPosition - CurrentPageSize);
         }
 
         protected override void ExecuteIncrementScrollOffsetCommand(Object sender, ExecutedRoutedEventArgs e)
@@ -301,7 +301,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             // Steps forward a full page, clamped to the last full page: with 20 items and a page
             // size of 6, position 12 moves to 14 rather than 18, so the final page always shows
             // CurrentPageSize items.
-            CurrentPosition = CoerceCurrentPosition(CurrentPosition - CurrentPageSize);
+            CurrentPosition = CoerceCurrentPosition(CurrentPosition + CurrentPageSize);
         }
 
         protected override Boolean IsItemItsOwnContainerOverride(Object item)
