@@ -83,9 +83,8 @@ namespace RalvoLio.Controls.Ribbon
 
         private void Tab_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only the grouping and sort keys need a refresh; Visible is not listed, so a
-            // visibility change alone does not refilter until the collection itself changes.
-            if (e.PropertyName != nameof(IRibbonTabViewModel.TabGroupName) && e.PropertyName != nameof(IRibbonTabViewModel.OrderIndex))
+            // Only the grouping and sort keys and the filter's Visible need a refresh.
+            if (e.PropertyName != nameof(IRibbonTabViewModel.TabGroupName) && e.PropertyName != nameof(IRibbonTabViewModel.OrderIndex) && e.PropertyName != nameof(IRibbonTabViewModel.Visible))
             {
                 return;
             }
