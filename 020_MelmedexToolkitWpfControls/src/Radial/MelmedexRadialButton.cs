@@ -97,12 +97,14 @@ namespace Melmedex.Toolkit.Wpf.Controls.Radial
         /// <inheritdoc />
         protected override void OnPropertyChanged(System.Windows.DependencyPropertyChangedEventArgs e)
         {
-            // Brushes coerced before the wedge was known came back unchanged, so Background and
-            // BorderBrush are coerced again once the geometry changes.
+            // Brushes coerced before the wedge was known came back unchanged, so the four brush
+            // properties are coerced again once the geometry changes.
             if (e.Property == RadialGeometry.ActualGeometryProperty)
             {
                 CoerceValue(BackgroundProperty);
                 CoerceValue(BorderBrushProperty);
+                CoerceValue(MelmedexThreeStateButton.IndicatorBackgroundProperty);
+                CoerceValue(MelmedexThreeStateButton.IndicatorBorderBrushProperty);
             }
 
             base.OnPropertyChanged(e);
