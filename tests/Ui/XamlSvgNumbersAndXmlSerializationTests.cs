@@ -96,6 +96,21 @@ namespace OblaLio.Tests.Ui
             Assert.Equal("M0,0 L10,0", path.d);
         }
 
+        [Fact]
+        public void ACircularGradientOnAnEllipseIsClippedToTheEllipse()
+        {
+            var drawing = new XamlGeometryDrawing
+            {
+                GeometryDrawingGeometry = new XamlGeometryProperty { Item = new XamlEllipseGeometry { Center = "5,5", RadiusX = 4, RadiusY = 2 } },
+                CircularGradientGradientStops = new XamlGradientStopCollection { Items = new object[] { new XamlGradientStop { Color = "#FF0000FF", Offset = 0 } } }
+            };
+            var defs = new SvgDefinitions();
+            var foreignObject = Assert.IsType<SvgForeignObject>(drawing.Convert(ref defs, new SvgRect()).Single());
+            var clipPath = Assert.IsType<SvgClipPath>(defs.Items.Single());
+            Assert.Equal($"url(#{clipPath.id})", foreignObject.clippath);
+            Assert.Equal("M1,5 A4,2 0 1 0 9,5 A4,2 0 1 0 1,5 Z", Assert.IsType<SvgPath>(clipPath.Items.Single()).d);
+        }
+
         public class Note
         {
             public string Text { get; set; }

@@ -37,9 +37,8 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
             if (!string.IsNullOrEmpty(self.Geometry) || self.GeometryDrawingGeometry?.Item is XamlPathGeometry)
             {
                 pathData = !string.IsNullOrEmpty(self.Geometry) ? self.Geometry : (self.GeometryDrawingGeometry?.Item as XamlPathGeometry)?.Convert();
-                // Only this branch assigns pathData. The circular-gradient clip path below always
-                // receives it, so for an ellipse, line or combined shape the clip path is built
-                // with null data.
+                // The circular-gradient clip path below receives pathData; the ellipse and line
+                // branches give theirs as path data too, but a combined shape leaves it null.
                 pathData = pathData.ConvertPathData();
                 svgShapes.Add(new SvgPath
                 {
@@ -49,6 +48,7 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
             else if (self.GeometryDrawingGeometry?.Item is XamlEllipseGeometry eg)
             {
                 var center = ParseFunctions.ParsePoint(eg.Center);
+                pathData = string.Format(CultureInfo.InvariantCulture, "M{0},{1} A{2},{3} 0 1 0 {4},{1} A{2},{3} 0 1 0 {0},{1} Z", center.Item1 - eg.RadiusX, center.Item2, eg.RadiusX, eg.RadiusY, center.Item1 + eg.RadiusX);
                 svgShapes.Add(new SvgEllipse
                 {
                     cx = center.Item1,
@@ -61,6 +61,7 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
             {
                 var start = ParseFunctions.ParsePoint(lg.StartPoint);
                 var end = ParseFunctions.ParsePoint(lg.EndPoint);
+                pathData = $"M{lg.StartPoint} L{lg.EndPoint}";
                 svgShapes.Add(new SvgLine
                 {
                     x1 = start.Item1,
