@@ -69,9 +69,9 @@ namespace Melmedex.HistoryTracking.Managers
 
                     // The result is true when no block after the start is left unapplied. A
                     // missing start or next block also gives true, because the comparison is with
-                    // false.
+                    // true.
                     return StartBlock?.NextBlock?.GetForwardFlattened(true, false, false).Any(b => b.State != UndoState.Redo) !=
-                           false;
+                           true;
                 }
 
                 // If nothing to run, then we succeded.
