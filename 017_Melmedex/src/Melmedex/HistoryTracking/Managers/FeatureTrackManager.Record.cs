@@ -156,10 +156,10 @@ namespace Melmedex.HistoryTracking.Managers
             // it.
             while (activeBlock.Parent != null && activeBlock.Parent.Children.OfType<IOblaLioFeatureTrackBlockViewModel>().LastOrDefault() == activeBlock)
                 activeBlock = activeBlock.Parent;
-            // While the start block is not waiting for an update, any pending work is treated as a
+            // While the start block is waiting for an update, any pending work is treated as a
             // failed initial import. It is rolled back, and the user is offered an update from the
             // source CAD.
-            if (StartBlock.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)
+            if (StartBlock.State == RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)
             {
                 if (_tempScripter != null || _currentStep != null || _currentScripter != null)
                 {
