@@ -795,7 +795,7 @@ namespace OblaLio.Scripting
 
         /// <summary>
         /// Without likeScript, the initial file is reloaded, undo history purged, and everything
-        /// regenerated. The result is true if any block after the start is still not Active. With
+        /// regenerated. The result is true if no block after the start is left not Active. With
         /// likeScript, applied blocks are reset to Mixed and their model state dropped, so
         /// RunLikeScript re-executes all of them with undo tracking detached.
         /// </summary>
@@ -837,7 +837,7 @@ namespace OblaLio.Scripting
                 return true;
             }
             _runManager.Regenerate(end as IFeatureTrackUpdateable, true, true, true);
-            return StartBlock?.NextBlock?.GetForwardFlattened(true).Any(b => b.State != UndoState.Active) ?? true;
+            return StartBlock?.NextBlock?.GetForwardFlattened(true).Any(b => b.State != UndoState.Active) != true;
         }
 
         public void LoadStart()
