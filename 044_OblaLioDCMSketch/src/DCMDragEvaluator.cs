@@ -24,8 +24,8 @@ namespace OblaLio.DCMSketch
 		private readonly bool debug;
 
 		/// <summary>
-		/// Leaves transToDCM null, so ProcessArcDrag must not be reached from an evaluator built
-		/// this way.
+		/// scTransform and transToDCM are identity, as in the fuller constructor when it is given
+		/// no transToDCM.
 		/// </summary>
 		public DCMDragEvaluator(ITrimmedCurve oldCurve, ITrimmedCurve draggedCurve, IDCMGeometry oldCurveDCMGeometry, Matrix transform)
 		{
@@ -34,6 +34,7 @@ namespace OblaLio.DCMSketch
 			this.oldCurveDCMGeometry = oldCurveDCMGeometry;
 			this.transform = transform;
 			this.scTransform = Matrix.Identity;
+			this.transToDCM = Matrix.Identity;
 		}
 
 		/// <summary>

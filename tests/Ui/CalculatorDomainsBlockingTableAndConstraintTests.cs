@@ -15,7 +15,8 @@ namespace OblaLio.Tests.Ui
     /// polygon groups that differ only in how often an item repeats are not equal (ApolloCalculatorDomain,
     /// ApolloPolygonGroupDomain, ApolloPlaneDomain); setting an id again after it was stored with no
     /// blocking replaces it (BlockingTable); a solver constraint made from geometry keeps its help points
-    /// (DCMConstraint).
+    /// (DCMConstraint); an open arc dragged by an evaluator made without a solver transform moves its two
+    /// ends (DCMDragEvaluator).
     /// </summary>
     public class CalculatorDomainsBlockingTableAndConstraintTests
     {
@@ -77,6 +78,28 @@ namespace OblaLio.Tests.Ui
             Assert.True(child.HelpPoint(out double[] set, first));
             Assert.Equal(new double[] { 6, 7 }, set);
             Assert.False(child.HelpPoint(out _, second));
+        }
+
+        [Fact]
+        public void AnOpenArcDraggedWithoutASolverTransformMovesItsEnds()
+        {
+            var circle = new Circle(Point3D.Origin, Direction.DirZ, 2);
+            ITrimmedCurve Arc(Point3D from, Point3D to) => Fake.Of<ITrimmedCurve>((m, a) =>
+                m.Name == "get_Curve" ? circle : m.Name == "get_StartPoint" ? (object)from : m.Name == "get_EndPoint" ? to : null);
+            var start = Fake.Of<IDCMGeometry>((m, a) => null);
+            var end = Fake.Of<IDCMGeometry>((m, a) => null);
+            var proxy = Fake.Of<IDCMSketchCurveProxy>((m, a) => m.Name != "GetCurvePointProxy" ? null
+                : (DCMPointType)a[0] == DCMPointType.dcmPointCircleStart ? start : end);
+            var arc = Fake.Of<IDCMGeometry>((m, a) => m.Name == "Identify" ? (object)DCMGeometryType.dcmGeomCircle : null);
+            var evaluator = new DCMDragEvaluator(Arc(new Point3D(2, 0, 0), new Point3D(0, 2, 0)),
+                Arc(new Point3D(3, 0, 0), new Point3D(0, 2, 0)), arc, Matrix.Identity);
+            var data = new DCMDragData();
+
+            evaluator.AppendTableDragData(ref data, proxy);
+
+            Assert.Equal(new object[] { start, end }, data.GetGeometriesArray());
+            Assert.Equal(new double[] { 1, 0, 1, 0, 1, 0, 0, 0, 1 }, data.GetMatricesArray()[0]);
+            Assert.Equal(new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 }, data.GetMatricesArray()[1]);
         }
     }
 }
