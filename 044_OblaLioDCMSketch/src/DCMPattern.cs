@@ -154,7 +154,7 @@ namespace OblaLio.DCMSketch
         }
     }
     /// <summary>
-    /// Circular pattern whose transforms are sent to the provider and whose scale is written back
+    /// Circular pattern whose transforms are sent to the provider and whose angle is written back
     /// to the owning proxy.
     /// </summary>
     public class DCMCircularPattern : IDCMPattern, IHasDCMPatternAngle, IUpdateDCMPattern
@@ -206,18 +206,19 @@ namespace OblaLio.DCMSketch
         }
 
         /// <summary>
-        /// The scale of the converted matrix becomes the proxy value; during a drag it is also
-        /// written as the shadow value.
+        /// The rotation angle of the converted matrix becomes the proxy value; during a drag it is
+        /// also written as the shadow value.
         /// </summary>
         public void UpdatePattern(double[] mat, bool isDrag)
         {
             // mat is expected in solver order with at least 16 entries; see dcm2scMatrix.
             OblaLio.Geometry.Matrix mat_ = DCMSketchHelper.dcm2scMatrix(mat);
-            ((IDCMCircularPatternProxy)Owner).Value = mat_.Scale;
+            double angle = System.Math.Atan2(mat_.A10, mat_.A00);
+            ((IDCMCircularPatternProxy)Owner).Value = angle;
 
             if (isDrag)
             {
-                ((IDCMCircularPatternProxy)Owner).SetShadowValue(mat_.Scale);
+                ((IDCMCircularPatternProxy)Owner).SetShadowValue(angle);
             }
         }
 

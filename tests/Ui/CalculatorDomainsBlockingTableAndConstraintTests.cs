@@ -16,7 +16,7 @@ namespace OblaLio.Tests.Ui
     /// ApolloPolygonGroupDomain, ApolloPlaneDomain); setting an id again after it was stored with no
     /// blocking replaces it (BlockingTable); a solver constraint made from geometry keeps its help points
     /// (DCMConstraint); an open arc dragged by an evaluator made without a solver transform moves its two
-    /// ends (DCMDragEvaluator).
+    /// ends (DCMDragEvaluator); a circular pattern takes its angle from the solver's rotation (DCMCircularPattern).
     /// </summary>
     public class CalculatorDomainsBlockingTableAndConstraintTests
     {
@@ -100,6 +100,24 @@ namespace OblaLio.Tests.Ui
             Assert.Equal(new object[] { start, end }, data.GetGeometriesArray());
             Assert.Equal(new double[] { 1, 0, 1, 0, 1, 0, 0, 0, 1 }, data.GetMatricesArray()[0]);
             Assert.Equal(new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 }, data.GetMatricesArray()[1]);
+        }
+
+        [Fact]
+        public void ACircularPatternTakesItsAngleFromTheSolversRotation()
+        {
+            double value = 0, shadow = 0;
+            var owner = Fake.Of<IDCMCircularPatternProxy>((m, a) =>
+            {
+                if (m.Name == "set_Value") value = (double)a[0];
+                if (m.Name == "SetShadowValue") shadow = (double)a[0];
+                return null;
+            });
+            var pattern = new DCMCircularPattern(owner, new List<IDCMGeometry>(), null);
+
+            pattern.UpdatePattern(new double[] { 0, -1, 0, 1, 0, 0, 0, 0, 1 }, true);
+
+            Assert.Equal(System.Math.PI / 2, value, 9);
+            Assert.Equal(System.Math.PI / 2, shadow, 9);
         }
     }
 }
