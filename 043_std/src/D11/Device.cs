@@ -716,8 +716,8 @@ public class Device : DxWrapper.Device
 		ShaderCustomClip = createShaderHelper.CreateShaderCustomClip();
 		ShaderSection2D = createShaderHelper.CreateShaderSection2D();
 		ShaderCosmeticPhong = createShaderHelper.CreateShaderCosmeticPhong();
-		ShaderQuadColored = createShaderHelper.CreateShaderColorQuad();
-		ShaderColorQuad = createShaderHelper.CreateShaderColorQuadColored();
+		ShaderQuadColored = createShaderHelper.CreateShaderColorQuadColored();
+		ShaderColorQuad = createShaderHelper.CreateShaderColorQuad();
 		ShaderText2D = createShaderHelper.CreateShaderGxText2D();
 		ShaderBodyPhongClip = createShaderHelper.CreateShaderBodyPhongClip();
 		ShaderBodyPhongClipView = createShaderHelper.CreateShaderBodyPhongClipView();
