@@ -145,8 +145,8 @@ namespace OblaLio.CyroTra
                 reference.Moniker = MonikerUtilities.MonikerFromString(monikerString);
             }
 
-            // Extension data is read so the stream stays positioned correctly for whatever
-            // follows, but the loaded object is not attached to the reference.
+            // Extension data is read and attached to the reference, as MelmedexAttributeReference.Load
+            // does.
             if (reader.ReadBoolean())
             {
                 // The data type is written first because it selects which extension data class
@@ -154,6 +154,7 @@ namespace OblaLio.CyroTra
                 var dataType = (eExtensionDataType)reader.ReadInt32();
                 var extData = MelmedexAttributeExtensionData.CreateExtensionData(dataType);
                 extData.Load(reader);
+                reference.ExtensionData = extData;
             }
 
             return reference;

@@ -3,11 +3,23 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using OblaLio.CyroTra;
 using OblaLio.CyroTra.ComponentReferences;
+using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
 using OblaLio.CyroTra.SupplementalDataProcessing;
+using OblaLio.CyroTra.SupplementalDataProcessing.CrossSections;
+using OblaLio.CyroTra.SupplementalDataProcessing.ExtensionData;
+using OblaLio.CyroTra.Synchronization;
 using OblaLio.CyroTra.Utilities;
+using OblaLio.ElroNia;
+using OblaLio.ElroNia.ComponentReferences;
+using OblaLio.ElroNia.SupplementalDataReferences;
+using OblaLio.Geometry;
+using OblaLio.UserInterface;
+using WelsaFen.ReferenceManager.COM;
 using Xunit;
+using static OblaLio.Tests.Ui.SheetMetalDefinitionsAndSkewLinesTests;
 
 namespace OblaLio.Tests.Ui
 {
@@ -17,7 +29,8 @@ namespace OblaLio.Tests.Ui
     /// empty folder extracts (ZipUtilities), saving connectivity data over a longer file leaves no stale bytes
     /// (MelmedexConnectivityManager), equal monikers hash alike (MonikerEqualityComparer), and the named selection
     /// dictionary frees the name of an emptied selection and redoes its steps in recorded order
-    /// (MelmedexNamedSelectionReferenceDictionary).
+    /// (MelmedexNamedSelectionReferenceDictionary); a saved attribute loads with its extension data
+    /// (MelmedexReferencePersistanceHelper).
     /// </summary>
     public class ModelingBridgeNamesFilesAndSelectionsTests
     {
@@ -119,6 +132,61 @@ namespace OblaLio.Tests.Ui
             dictionary.ApplyDelta(delta.GetReverseDelta());
 
             Assert.Equal(new uint[] { 1 }, dictionary.GetNamedSelectionReference(moniker).TopologyReferences.Select(t => t.ReferenceId));
+        }
+
+        [Fact]
+        public void AnAttributeLoadedFromItsRecordKeepsItsExtensionData()
+        {
+            var modelManager = ModelManager();
+            var raw = Fake.Of<IMelvirenModelerReferenceCOM>((method, args) => null);
+            var references = (MelmedexReferenceManager)FormatterServices.GetUninitializedObject(typeof(MelmedexReferenceManager));
+            SetField(references, "_referenceManager", new Melmedex.Modeling.ModelManager.MelmedexReferenceManager(Fake.Of<IMelvirenReferenceManagerCOM>((method, args) => raw)));
+            SetField(references, "_modelManagerQuery", Query(null));
+            SetField(modelManager, "_referenceManager", references);
+            var saved = Attribute("CrossSection:Beam", 5, null);
+            saved.ExtensionData = new MelmedexCrossSectionAttributeExtensionData(3, "Rectangle", new SectionAttributeData());
+            var stream = new MemoryStream();
+            saved.Save(new BinaryWriter(stream));
+            stream.Position = 0;
+
+            var loaded = MelmedexReferencePersistanceHelper.LoadAttributeReference(new BinaryReader(stream), modelManager);
+
+            Assert.Equal("Rectangle", Assert.IsType<MelmedexCrossSectionAttributeExtensionData>(loaded.ExtensionData).SectionName);
+        }
+
+        /// <summary>
+        /// The model manager as the bridge's classes reach it, with no native model manager behind it: empty
+        /// reference dictionaries, a name generator and an engine that does nothing.
+        /// </summary>
+        static global::OblaLio.CyroTra.CyroTra ModelManager()
+        {
+            var modelManager = (global::OblaLio.CyroTra.CyroTra)FormatterServices.GetUninitializedObject(typeof(global::OblaLio.CyroTra.CyroTra));
+            SetField(modelManager, "_connectivityManager", new MelmedexConnectivityManager(modelManager));
+            SetField(modelManager, "_uniqueNameGenerator", new MelmedexUniqueNameGenerator());
+            SetField(modelManager, "_modelManagerEngine", Fake.Of<ICyroTraEngine>((method, args) => null));
+            return modelManager;
+        }
+
+        /// <summary>A query whose attribute query tells <c>valueAsked</c> each attribute whose value is read, and knows no value.</summary>
+        static ICyroTraQuery Query(Action<IMelmedexAttributeReference> valueAsked)
+        {
+            var attributes = Fake.Of<IMelmedexAttributeQuery>((method, args) =>
+            {
+                if (method.Name == "GetAttributeValue")
+                    valueAsked((IMelmedexAttributeReference)args[0]);
+                return null;
+            });
+            return Fake.Of<ICyroTraQuery>((method, args) => method.Name == "get_AttributeQuery" ? attributes : null);
+        }
+
+        /// <summary>An attribute reference as Load leaves it: named, its id known, on the given topology.</summary>
+        static MelmedexAttributeReference Attribute(string name, uint id, MelmedexTopologyReference topology)
+        {
+            var attribute = (MelmedexAttributeReference)Activator.CreateInstance(typeof(MelmedexAttributeReference), true);
+            SetField(attribute, "_cachedAttributeId", id);
+            attribute.Name = name;
+            attribute.TopologyReference = topology;
+            return attribute;
         }
 
         static void Invoke(Type type, string method, params object[] args) =>
