@@ -74,9 +74,9 @@ namespace OblaLio.CyroTra.BRep
 
         void IABrEvaluator.Project(double[] dPnt, double[] st, double[] dSurfPnt)
         {
-            // The point is projected in the curve's local space without being mapped back from
-            // world, while the returned point is mapped to world.
-            Point3D point = new Point3D(dPnt[0], dPnt[1], dPnt[2]);
+            // The world point is mapped back into the curve's local space to be projected, and
+            // the returned point is mapped to world.
+            Point3D point = _toWorldFromLocal.Inverse * new Point3D(dPnt[0], dPnt[1], dPnt[2]);
             ICurveEvaluation ce = _curve.ProjectPoint(point);
             st[0] = ce.Param;
             Point3D p = _toWorldFromLocal * ce.Point;
