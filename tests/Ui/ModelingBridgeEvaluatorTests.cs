@@ -9,8 +9,8 @@ namespace OblaLio.Tests.Ui
 {
     /// <summary>
     /// The modeling bridge's evaluators (035 CyroTra BRep) of a body placed away from its own frame: every point the
-    /// engine gets is in world space, so a world point projected onto an edge lands on it
-    /// (MelmedexEdgeEvaluatorCOM.Project).
+    /// engine gets is in world space, so a world point projected onto an edge or a face lands on it
+    /// (MelmedexEdgeEvaluatorCOM.Project, MelmedexFaceEvaluatorCOM.Project).
     /// </summary>
     public class ModelingBridgeEvaluatorTests
     {
@@ -28,6 +28,20 @@ namespace OblaLio.Tests.Ui
 
             Assert.Equal(2, st[0], 9);
             Assert.Equal(new double[] { 12, 0, 0 }, projected);
+        }
+
+        [Fact]
+        public void AWorldPointProjectsOntoAMovedFace()
+        {
+            IFace face = Fake.Of<IFace>((method, args) => method.Name == "get_Surface" ? Plane.PlaneXY : null);
+            IABrEvaluator evaluator = new MelmedexFaceEvaluator(face, null, Moved).EvaluatorCOM;
+            var st = new double[2];
+            var projected = new double[3];
+
+            evaluator.Project(new double[] { 11, 2, 5 }, st, projected);
+
+            Assert.Equal(new double[] { 1, 2 }, st);
+            Assert.Equal(new double[] { 11, 2, 0 }, projected);
         }
     }
 }

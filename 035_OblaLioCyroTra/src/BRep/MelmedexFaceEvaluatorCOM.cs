@@ -62,12 +62,12 @@ namespace OblaLio.CyroTra.BRep
         }
 
         /// <summary>
-        /// The input point goes to the surface unchanged, while the projected point is mapped to
-        /// world; a caller must pass a point in the surface's local frame.
+        /// The world input point is mapped into the surface's local frame to be projected, and the
+        /// projected point is mapped back to world.
         /// </summary>
         void Melmedex.Common.Interop.MelmedexBRep.IABrEvaluator.Project(double[] dPnt, double[] st, double[] dSurfPnt)
         {
-            Point3D point = new Point3D(dPnt[0], dPnt[1], dPnt[2]);
+            Point3D point = this._toWorldFromLocal.Inverse * new Point3D(dPnt[0], dPnt[1], dPnt[2]);
             var evaluation = this._surface.ProjectPoint(point);
             var uv = evaluation.Param;
             st[0] = uv.U;
