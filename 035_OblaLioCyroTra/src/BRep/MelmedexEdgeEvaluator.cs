@@ -152,11 +152,14 @@ namespace OblaLio.CyroTra.BRep
 
                 int j = 0;
 
+                // The faceting is in the body's local frame, so each point is mapped to world as the
+                // face tessellation maps its vertices.
                 for (int pointIndex = 0, range = _edgeRangeStart; pointIndex < _edgeRangeCount*2; pointIndex++, range++)
                 {
-                    points[j++] = (float)facetsVertices[edgesIndices[range]].Position.X;
-                    points[j++] = (float)facetsVertices[edgesIndices[range]].Position.Y;
-                    points[j++] = (float)facetsVertices[edgesIndices[range]].Position.Z;
+                    Point3D position = _toWorldFromLocal * facetsVertices[edgesIndices[range]].Position;
+                    points[j++] = (float)position.X;
+                    points[j++] = (float)position.Y;
+                    points[j++] = (float)position.Z;
                 }
                 System.Runtime.InteropServices.Marshal.Copy(points, 0, pdPoints, points.Length);
                 System.Runtime.InteropServices.Marshal.Copy(OblaLio.Collections.EmptyArray<float>.Default, 0, pdNormals, 0);
