@@ -30,7 +30,8 @@ namespace OblaLio.Tests.Ui
     /// (MelmedexConnectivityManager), equal monikers hash alike (MonikerEqualityComparer), and the named selection
     /// dictionary frees the name of an emptied selection and redoes its steps in recorded order
     /// (MelmedexNamedSelectionReferenceDictionary); a saved attribute loads with its extension data
-    /// (MelmedexReferencePersistanceHelper).
+    /// (MelmedexReferencePersistanceHelper), and a renamed body compares the name attribute of its own topology, not another
+    /// body's of the same part (MelmedexMeshBodySynchronizer).
     /// </summary>
     public class ModelingBridgeNamesFilesAndSelectionsTests
     {
@@ -154,6 +155,23 @@ namespace OblaLio.Tests.Ui
             Assert.Equal("Rectangle", Assert.IsType<MelmedexCrossSectionAttributeExtensionData>(loaded.ExtensionData).SectionName);
         }
 
+        [Fact]
+        public void ARenamedMeshBodyComparesItsOwnNameAttribute()
+        {
+            IMelmedexAttributeReference asked = null;
+            var modelManager = ModelManager();
+            SetField(modelManager, "_modelManagerQuery", Query(attribute => asked = attribute));
+            var moniker = Fake.Of<IMoniker<IMesh>>((method, args) => method.Name == "ToString" ? "mesh 2" : null);
+            var mesh = Fake.Of<IMesh>((method, args) => method.Name == "get_Moniker" ? moniker : null);
+            var own = BodyNames(modelManager, moniker);
+            var changes = new MelmedexModelSynchronizationChangeSet<IMesh>();
+            changes.ChangedEntities.Add(mesh);
+
+            new MelmedexMeshBodySynchronizer(modelManager).Synchronize(changes, eUpdateHint.NameChanged);
+
+            Assert.Same(own, asked);
+        }
+
         /// <summary>
         /// The model manager as the bridge's classes reach it, with no native model manager behind it: empty
         /// reference dictionaries, a name generator and an engine that does nothing.
@@ -187,6 +205,23 @@ namespace OblaLio.Tests.Ui
             attribute.Name = name;
             attribute.TopologyReference = topology;
             return attribute;
+        }
+
+        /// <summary>
+        /// A part of two bodies, each with its body name attribute, the other body's first; the body of
+        /// <c>moniker</c> is topology 2. Gives that body's attribute.
+        /// </summary>
+        static MelmedexAttributeReference BodyNames(global::OblaLio.CyroTra.CyroTra modelManager, IMoniker moniker)
+        {
+            var part = (IMelmedexPartReference)Activator.CreateInstance(typeof(MelmedexComponentReference).Assembly.GetType("OblaLio.CyroTra.ComponentReferences.MelmedexPartReference"), true);
+            SetField(part, "_cachedPartId", (uint?)7);
+            SetField(part, "_modelerReference", Fake.Of<IMelvirenModelerReferenceCOM>((method, args) => method.Name == "IsEqual" ? (object)true : null));
+            modelManager.ConnectivityManager.PartReferenceDictionary.Add(moniker, part);
+            modelManager.ConnectivityManager.TopologyReferenceDictionary.Add(new MelmedexMonikerLabel(moniker), Topology(2));
+            var own = Attribute("Body Name:", 2, Topology(2));
+            modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(part, Attribute("Body Name:", 1, Topology(1)));
+            modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(part, own);
+            return own;
         }
 
         static void Invoke(Type type, string method, params object[] args) =>

@@ -133,7 +133,7 @@ namespace OblaLio.CyroTra.Synchronization
 
         /// <summary>
         /// Returns null when a reference is missing, and callers must check for this; the
-        /// attributes returned cover the whole part.
+        /// attributes returned are the part's attributes on this body's topology.
         /// </summary>
         private List<IMelmedexAttributeReference> GetAttributeReferencesForMeshBody(IMesh meshBody, string attributeType)
         {
@@ -145,7 +145,8 @@ namespace OblaLio.CyroTra.Synchronization
             if (topoRef == null)
                 return null;
 
-            return _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.GetAttributesByPartReferenceAndType(partRef, attributeType).ToList();
+            return _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.GetAttributesByPartReferenceAndType(partRef, attributeType)
+                .Where(attributeRef => topoRef.Equals(attributeRef.TopologyReference)).ToList();
         }
 
         /// <summary>
