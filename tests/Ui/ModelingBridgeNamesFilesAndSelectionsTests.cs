@@ -31,7 +31,7 @@ namespace OblaLio.Tests.Ui
     /// dictionary frees the name of an emptied selection and redoes its steps in recorded order
     /// (MelmedexNamedSelectionReferenceDictionary); a saved attribute loads with its extension data
     /// (MelmedexReferencePersistanceHelper), and a renamed body compares the name attribute of its own topology, not another
-    /// body's of the same part (MelmedexMeshBodySynchronizer).
+    /// body's of the same part (MelmedexMeshBodySynchronizer, MelmedexNominalBodySynchronizer).
     /// </summary>
     public class ModelingBridgeNamesFilesAndSelectionsTests
     {
@@ -168,6 +168,22 @@ namespace OblaLio.Tests.Ui
             changes.ChangedEntities.Add(mesh);
 
             new MelmedexMeshBodySynchronizer(modelManager).Synchronize(changes, eUpdateHint.NameChanged);
+
+            Assert.Same(own, asked);
+        }
+
+        [Fact]
+        public void ARenamedSolidBodyComparesItsOwnNameAttribute()
+        {
+            IMelmedexAttributeReference asked = null;
+            var modelManager = ModelManager();
+            SetField(modelManager, "_modelManagerQuery", Query(attribute => asked = attribute));
+            var moniker = Fake.Of<IMoniker<INominalBody>>((method, args) => method.Name == "ToString" ? "body 2" : null);
+            var body = Fake.Of<INominalBody>((method, args) => method.Name == "get_Moniker" ? moniker : null);
+            var own = BodyNames(modelManager, moniker);
+
+            typeof(MelmedexNominalBodySynchronizer).GetMethod("ProcessNameChange", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(new MelmedexNominalBodySynchronizer(modelManager), new object[] { body });
 
             Assert.Same(own, asked);
         }

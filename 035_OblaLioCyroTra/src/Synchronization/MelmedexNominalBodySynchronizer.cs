@@ -158,7 +158,8 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 return new List<IMelmedexAttributeReference>();
             }
-            return _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.GetAttributesByPartReferenceAndType(part, attributeType).ToList();
+            return _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.GetAttributesByPartReferenceAndType(part, attributeType)
+                .Where(attributeRef => topRef.Equals(attributeRef.TopologyReference)).ToList();
         }
 
         /// <summary>
