@@ -30,9 +30,11 @@ namespace OblaLio.Tests.Ui
     /// (MelmedexConnectivityManager), equal monikers hash alike (MonikerEqualityComparer), and the named selection
     /// dictionary frees the name of an emptied selection and redoes its steps in recorded order
     /// (MelmedexNamedSelectionReferenceDictionary); a saved attribute loads with its extension data
-    /// (MelmedexReferencePersistanceHelper), and a renamed body compares the name attribute of its own topology, not another
-    /// body's of the same part (MelmedexMeshBodySynchronizer, MelmedexNominalBodySynchronizer).
+    /// (MelmedexReferencePersistanceHelper), a renamed body compares the name attribute of its own topology, not another
+    /// body's of the same part (MelmedexMeshBodySynchronizer, MelmedexNominalBodySynchronizer), and a coordinate system renamed to the name it has keeps it
+    /// (MelmedexCoordinateSystemData).
     /// </summary>
+    [Collection("Session")]
     public class ModelingBridgeNamesFilesAndSelectionsTests
     {
         [Fact]
@@ -156,6 +158,33 @@ namespace OblaLio.Tests.Ui
         }
 
         [Fact]
+        public void ACoordinateSystemRenamedToItsOwnNameKeepsIt()
+        {
+            TemporaryDocumentHolder holder;
+            IDesign design = Sketch.SketchCommandTests.NewDesign("Named", out holder);
+            try
+            {
+                ICoordinateSystem system = null;
+                Assert.True(Session.Current.ExecuteCommand("Coordinate system", delegate
+                {
+                    system = CoordinateSystem.Create(design.RootPart, new Frame(Point3D.Origin, Direction.DirX, Direction.DirY), "Axes");
+                }));
+                var modelManager = ModelManager();
+                var attribute = Attribute(modelManager.UniqueNameGenerator.GetUniqueName("CoordinateSystem:Axes"), 1, null);
+                attribute.Moniker = system.Moniker;
+                modelManager.ConnectivityManager.AssemblyAttributeReferencesDictionary.Add(Assembly(), attribute);
+
+                new MelmedexCoordinateSystemData(modelManager).UpdateCoordinateSystemName(system);
+
+                Assert.Equal("CoordinateSystem:Axes", attribute.Name);
+            }
+            finally
+            {
+                holder.Dispose();
+            }
+        }
+
+        [Fact]
         public void ARenamedMeshBodyComparesItsOwnNameAttribute()
         {
             IMelmedexAttributeReference asked = null;
@@ -221,6 +250,14 @@ namespace OblaLio.Tests.Ui
             attribute.Name = name;
             attribute.TopologyReference = topology;
             return attribute;
+        }
+
+        /// <summary>The root assembly's reference as Load leaves it, its id known.</summary>
+        static IMelmedexAssemblyReference Assembly()
+        {
+            var assembly = (IMelmedexAssemblyReference)Activator.CreateInstance(typeof(MelmedexComponentReference).Assembly.GetType("OblaLio.CyroTra.ComponentReferences.MelmedexAssemblyReference"), true);
+            SetField(assembly, "_cachedAssemblyId", (uint?)1);
+            return assembly;
         }
 
         /// <summary>

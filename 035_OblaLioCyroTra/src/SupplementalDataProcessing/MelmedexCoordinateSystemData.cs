@@ -136,8 +136,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // DefaultGlobalCS, DefaultRelativeCS and DefaultBodyCS does not have a name associated with it.
             if (coordinateSystem.IsDefault)
             {
-                // A new unique name is requested on each call, even when the evaluation name has
-                // not changed. This can add a suffix to the existing name.
+                // Default coordinate systems have no name, so there is no attribute name to update.
                 return;
             }
 
@@ -154,6 +153,8 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             IMelmedexAttributeReference existingAttributeReference = GetExistingAttributeByCoordinateSystem(coordinateSystem);
             if (existingAttributeReference != null)
             {
+                // The old name is released first, so an unchanged name is not given a suffix.
+                _modelManager.UniqueNameGenerator.DeleteNameIfUnique(existingAttributeReference.Name);
                 // Check for unique names so that coordinate systems with conflicting names are named uniquely.
                 coordinateSystemName = _modelManager.UniqueNameGenerator.GetUniqueName(coordinateSystemName);
                 // Both the model-side name and the cached reference name are set, so the
