@@ -31,8 +31,8 @@ namespace OblaLio.Tests.Ui
     /// dictionary frees the name of an emptied selection and redoes its steps in recorded order
     /// (MelmedexNamedSelectionReferenceDictionary); a saved attribute loads with its extension data
     /// (MelmedexReferencePersistanceHelper), a renamed body compares the name attribute of its own topology, not another
-    /// body's of the same part (MelmedexMeshBodySynchronizer, MelmedexNominalBodySynchronizer), and a coordinate system renamed to the name it has keeps it
-    /// (MelmedexCoordinateSystemData).
+    /// body's of the same part (MelmedexMeshBodySynchronizer, MelmedexNominalBodySynchronizer), and a coordinate system or plane renamed to the name it has keeps it
+    /// (MelmedexCoordinateSystemData, MelmedexPlaneData).
     /// </summary>
     [Collection("Session")]
     public class ModelingBridgeNamesFilesAndSelectionsTests
@@ -177,6 +177,34 @@ namespace OblaLio.Tests.Ui
                 new MelmedexCoordinateSystemData(modelManager).UpdateCoordinateSystemName(system);
 
                 Assert.Equal("CoordinateSystem:Axes", attribute.Name);
+            }
+            finally
+            {
+                holder.Dispose();
+            }
+        }
+
+        [Fact]
+        public void APlaneRenamedToItsOwnNameKeepsIt()
+        {
+            TemporaryDocumentHolder holder;
+            IDesign design = Sketch.SketchCommandTests.NewDesign("Planed", out holder);
+            try
+            {
+                IPlanarEvaluation datum = null;
+                Assert.True(Session.Current.ExecuteCommand("Plane", delegate
+                {
+                    datum = Datum.Create(design.RootPart, Plane.PlaneXY, DatumType.Reference);
+                }));
+                var modelManager = ModelManager();
+                var plane = (MelmedexPlaneReference)Activator.CreateInstance(typeof(MelmedexPlaneReference), true);
+                plane.Name = modelManager.UniqueNameGenerator.GetUniqueName(StaticUtilities.GetEvaluationName(datum));
+                plane.Moniker = datum.Moniker;
+                modelManager.ConnectivityManager.AssemblyPlaneReferencesDictionary.Add(Assembly(), plane);
+
+                new MelmedexPlaneData(modelManager).UpdatePlaneName(datum);
+
+                Assert.Equal(StaticUtilities.GetEvaluationName(datum), plane.Name);
             }
             finally
             {

@@ -114,6 +114,8 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 			IMelmedexPlaneReference planeReferenceToUpdateName = GetExistingPlaneReference(plane);
 			if (planeReferenceToUpdateName != null)
 			{
+				// The old name is released first, so an unchanged name is not given a suffix.
+				_modelManager.UniqueNameGenerator.DeleteNameIfUnique(planeReferenceToUpdateName.Name);
 				planeName = _modelManager.UniqueNameGenerator.GetUniqueName(planeName);
 				_modelManager.ModelManagerEngine.UpdatePlaneName(planeReferenceToUpdateName, planeName);
 				planeReferenceToUpdateName.Name = planeName;
