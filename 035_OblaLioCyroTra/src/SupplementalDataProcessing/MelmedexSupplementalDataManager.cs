@@ -317,6 +317,8 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                 return;
             }
 
+            // The old name is released first, so an unchanged name is not given a suffix.
+            _modelManager.UniqueNameGenerator.DeleteNameIfUnique(attributeReference.Name);
             string workPointName = _modelManager.UniqueNameGenerator.GetUniqueName(ATTR.WORKPOINT + StaticUtilities.GetEvaluationName(workPoint));
             _modelManager.ModelManagerEngine.SetAttributeName(attributeReference, workPointName);
             attributeReference.Name = workPointName;
