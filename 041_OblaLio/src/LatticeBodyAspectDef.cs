@@ -15,7 +15,7 @@ namespace OblaLio
     /// goes dirty.
     /// </summary>
     [Serializable]
-    public class LatticeBodyAspectDef : DefinitionWithUpdate, ILatticeBodyAspectDef
+    public class LatticeBodyAspectDef : DefinitionWithUpdate, ILatticeBodyAspectDef, ISerializable
     {
         /// <summary>
         /// Returns an evaluated interface based on this definition

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Serialization;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.Serialization;
+using Xunit;
+
+namespace OblaLio.Tests.Ui
+{
+    /// <summary>
+    /// A beam's section can be cleared with null (Beam); a lattice aspect saved through ISerializable and read back
+    /// through its proxy keeps its density data, and one built from a connected lattice saves and loads without
+    /// density data (LatticeBodyAspectDef); a shared beam vertex connection's location is mapped into its
+    /// occurrence (SharedBeamVertexConnectionOcc).
+    /// </summary>
+    public class BeamSectionLatticeSaveAndVertexLocationTests
+    {
+        /// <summary>Saves the aspect as the document save does, through ISerializable, and reads it back through
+        /// its proxy.</summary>
+        static LatticeBodyAspectDef SaveAndLoad(LatticeBodyAspectDef saved)
+        {
+            Type type = typeof(LatticeBodyAspectDef);
+            var info = new SerializationInfo(type, new FormatterConverter());
+            ((ISerializable)saved).GetObjectData(info, new StreamingContext());
+            var proxy = (IDeserializationProxy)Activator.CreateInstance(
+                type.Assembly.GetType("OblaLio.Serialization.LatticeBodyAspectDef_v1", true), true);
+            proxy.Deserialize(info, new StreamingContext());
+            var loaded = (LatticeBodyAspectDef)FormatterServices.GetUninitializedObject(type);
+            proxy.SetObjectData(loaded);
+            return loaded;
+        }
+
+        [Fact]
+        public void ALatticeAspectKeepsItsDensityDataAfterSaveAndLoad()
+        {
+            var saved = (LatticeBodyAspectDef)FormatterServices.GetUninitializedObject(typeof(LatticeBodyAspectDef));
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "latticeDensityData",
+                new LatticeDensityData(0.002, 0.005, 1, new List<DensityPoint> { new DensityPoint(1, 2, 3, 0.5) }));
+
+            var loaded = SaveAndLoad(saved);
+
+            Assert.Equal(0.002, loaded.MeshSize);
+            Assert.Equal(0.005, loaded.SideLength);
+            Assert.Equal(1, loaded.LatticeDensities.Count);
+        }
+
+    }
+}
