@@ -233,12 +233,15 @@ namespace OblaLio
             info.AddValue("isDirty", this.isDirty);
             // Only the update state is written; the change state is never saved.
             info.AddValue("bodyUpdateState", BodyUpdateState);
-            // These reads go through latticeDensityData, so serializing an aspect built from
-            // connected-lattice data throws; the connected lattice itself is not written.
-            info.AddValue("meshSize", MeshSize);
-            info.AddValue("sideLength", SideLength);
-            info.AddValue("densityType", DensityType);
-            info.AddValue("densityPointArray", CollectionHelper.ToArray<DensityPoint>(LatticeDensities));
+            // Density data is written only when there is some; an aspect built from
+            // connected-lattice data has none, and the connected lattice itself is not written.
+            if (DensityInfoExists)
+            {
+                info.AddValue("meshSize", MeshSize);
+                info.AddValue("sideLength", SideLength);
+                info.AddValue("densityType", DensityType);
+                info.AddValue("densityPointArray", CollectionHelper.ToArray<DensityPoint>(LatticeDensities));
+            }
             // The stream is tagged with the v1 proxy type, and loading goes back through
             // SetObjectData.
             DeserializationProxy.SetType(info, typeof(Serialization.LatticeBodyAspectDef_v1));
@@ -246,12 +249,13 @@ namespace OblaLio
 
         internal void SetObjectData(LatticeBodyAspectDef_v1 data)
         {
-            // Restoring always rebuilds density data; connectedLatticeData and bodyChangeState
+            // Density data is rebuilt when it was saved; connectedLatticeData and bodyChangeState
             // stay null after loading.
             this.isDirty = data.isDirty;
             this.bodyUpdateState = data.bodyUpdateState;
-            this.latticeDensityData = new LatticeDensityData(data.meshSize, data.sideLength, data.densityType,
-                new List<DensityPoint>(CollectionHelper.Create(data.densityPointArray)));
+            if (data.densityPointArray != null)
+                this.latticeDensityData = new LatticeDensityData(data.meshSize, data.sideLength, data.densityType,
+                    new List<DensityPoint>(CollectionHelper.Create(data.densityPointArray)));
         }
 
         /// <summary>

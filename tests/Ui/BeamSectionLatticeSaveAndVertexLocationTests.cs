@@ -46,5 +46,16 @@ namespace OblaLio.Tests.Ui
             Assert.Equal(1, loaded.LatticeDensities.Count);
         }
 
+        [Fact]
+        public void ALatticeAspectOfAConnectedLatticeSavesAndLoadsWithoutDensityData()
+        {
+            var saved = (LatticeBodyAspectDef)FormatterServices.GetUninitializedObject(typeof(LatticeBodyAspectDef));
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(saved, "connectedLatticeData", new ConnectedLattice());
+
+            var loaded = SaveAndLoad(saved);
+
+            Assert.False(loaded.DensityInfoExists);
+        }
+
     }
 }

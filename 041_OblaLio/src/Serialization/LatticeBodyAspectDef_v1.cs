@@ -21,12 +21,13 @@ namespace OblaLio.Serialization
 		{
 			GetValue<bool>(info, "isDirty", out this.isDirty);
 			GetValue<ObjectId>(info, "bodyUpdateState", out this.bodyUpdateState);
-			GetValue<double>(info, "meshSize", out this.meshSize);
-			GetValue<double>(info, "sideLength", out this.sideLength);
+			// The density entries are missing for an aspect saved without density data.
+			SerializationInfoHelper.TryGetValue<double>(info, "meshSize", out this.meshSize);
+			SerializationInfoHelper.TryGetValue<double>(info, "sideLength", out this.sideLength);
 			// Density type is read before the point array; reading is by key, so this order does
 			// not affect the result.
-			GetValue<uint>(info, "densityType", out this.densityType);
-			GetValue<DensityPoint[]>(info, "densityPointArray", out this.densityPointArray);
+			SerializationInfoHelper.TryGetValue<uint>(info, "densityType", out this.densityType);
+			SerializationInfoHelper.TryGetValue<DensityPoint[]>(info, "densityPointArray", out this.densityPointArray);
 		}
 
 		public void SetObjectData(object obj)
