@@ -316,7 +316,7 @@ namespace OblaLio
                 // equal value keeps the cached body and path. The setters below follow the same
                 // rule.
                 var origUpdateState = this.Definition.UpdateState;
-                this.Definition.SectionSource = new ObjectId<IPartDef>(value.Id);
+                this.Definition.SectionSource = value is object ? new ObjectId<IPartDef>(value.Id) : ObjectId<IPartDef>.Empty;
                 var newUpdateState = this.Definition.UpdateState;
                 if (newUpdateState != origUpdateState)
                     this.Update();

@@ -17,6 +17,25 @@ namespace OblaLio.Tests.Ui
     /// </summary>
     public class BeamSectionLatticeSaveAndVertexLocationTests
     {
+        [Fact]
+        public void ABeamSectionIsClearedWithNull()
+        {
+            var written = new List<object>();
+            var definition = Fake.Of<IBeamDef>((m, args) =>
+            {
+                if (m.Name == "set_SectionSource")
+                    written.Add(args[0]);
+                return null;
+            });
+            var context = Fake.Of<IEvalContext>((m, args) => null);
+            var beam = (Beam)Activator.CreateInstance(typeof(Beam), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { context, definition }, null);
+
+            beam.SectionSource = null;
+
+            Assert.Equal(new object[] { ObjectId<IPartDef>.Empty }, written);
+        }
+
         /// <summary>Saves the aspect as the document save does, through ISerializable, and reads it back through
         /// its proxy.</summary>
         static LatticeBodyAspectDef SaveAndLoad(LatticeBodyAspectDef saved)
