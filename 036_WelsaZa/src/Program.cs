@@ -916,7 +916,7 @@ namespace WelsaZa
                         break;
                     case "ePrefType.kPrefType_DecomposeDisjointGeometry":
                         int enableDecomp = (value == "True") ? 1 : 0;
-                        preferenceObject.AdvancedGeometryProcessing = enableDecomp;
+                        preferenceObject.DecomposeDisjointGeometry = enableDecomp;
                         break;
                     case "ePrefType.kPrefType_Clean":
                         int enableWELD = (value == "True") ? 1 : 0;

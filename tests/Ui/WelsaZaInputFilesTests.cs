@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using Melmedex.Common.Interop.DSPartMgr;
 using OblaLio.Tests.Programs;
 using Xunit;
 
@@ -7,8 +10,8 @@ namespace OblaLio.Tests.Ui
 {
     /// <summary>
     /// WelsaZa (Program.cs): a preference file with a blank line no
-    /// longer aborts the run before import, and a refresh whose parameters file ends in an empty line (an odd
-    /// number of lines) no longer fails.
+    /// longer aborts the run before import, a refresh whose parameters file ends in an empty line (an odd
+    /// number of lines) no longer fails, and the decompose disjoint geometry preference sets its own setting.
     /// </summary>
     public class WelsaZaInputFilesTests
     {
@@ -44,6 +47,30 @@ namespace OblaLio.Tests.Ui
             var files = new Dictionary<string, string> { ["prefs.txt"] = "ePrefType.kPrefType_Clean=True\n\nePrefType.kPrefType_Stitch=True\n" };
 
             Assert.Equal("Success:True", Run(dir, 4711, files, "-preferences", "prefs.txt")[0]);
+        }
+
+        [Fact]
+        public void TheDecomposeDisjointGeometryPreferenceSetsItsOwnSetting()
+        {
+            var dir = ProgramRunner.NewFolder();
+            var file = Path.Combine(dir, "prefs.txt");
+            File.WriteAllText(file, "ePrefType.kPrefType_DecomposeDisjointGeometry=True\n");
+            var set = new Dictionary<string, object>();
+            var preferences = Fake.Of<IPmPreferenceObject>((m, args) =>
+            {
+                if (m.Name.StartsWith("set_"))
+                    set[m.Name.Substring(4)] = args[0];
+                return null;
+            });
+            var partManager = Fake.Of<IPmPartMgr>((m, args) => m.Name == "get_PreferenceObject" ? preferences : null);
+            Type program = Type.GetType("WelsaZa.Program, WelsaZa", true);
+            object input = Activator.CreateInstance(program.GetNestedType("InputPreferences", BindingFlags.NonPublic));
+            input.GetType().GetProperty("PreferenceFile").SetValue(input, file);
+
+            program.GetMethod("ApplyPreferences", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { input, partManager, preferences });
+
+            Assert.Equal(1, set["DecomposeDisjointGeometry"]);
+            Assert.False(set.ContainsKey("AdvancedGeometryProcessing"));
         }
 
         [Fact]
