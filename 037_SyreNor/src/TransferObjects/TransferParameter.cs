@@ -15,10 +15,10 @@ namespace SyreNor.TransferObjects
             DimType = dimType;
             ParamType = GetParameterType(DimType);
 
-            // Both unit values are read from the active window units at construction, so they fix
-            // whatever units were current then.
+            // The value arrives in model units; the user value is read from the active window units
+            // at construction, so it fixes whatever units were current then.
             DimUserValue = GetUserUnitValue(ParamType, dimValue);
-            DimModelValue = GetModelUnitValue(ParamType, dimValue);
+            DimModelValue = dimValue;
 
             IsPartSpecificParameter = false;
         }
@@ -31,7 +31,7 @@ namespace SyreNor.TransferObjects
             ParamType = GetParameterType(DimType);
 
             DimUserValue = GetUserUnitValue(ParamType, dimValue);
-            DimModelValue = GetModelUnitValue(ParamType, dimValue);
+            DimModelValue = dimValue;
 
             IsPartSpecificParameter = false;
         }
