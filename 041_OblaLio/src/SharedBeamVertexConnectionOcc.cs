@@ -131,7 +131,7 @@ namespace OblaLio
         /// <summary>
         /// Location at which beam point are connected
         /// </summary>
-        public Point3D Location { get { return Original.Location; } }
+        public Point3D Location { get { return TransformFromMaster * Master.Location; } }
         /// <summary>
         /// Tolerance for point entities
         /// </summary>

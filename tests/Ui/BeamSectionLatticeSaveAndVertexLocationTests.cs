@@ -76,5 +76,17 @@ namespace OblaLio.Tests.Ui
             Assert.False(loaded.DensityInfoExists);
         }
 
+        [Fact]
+        public void AVertexConnectionLocationIsMappedIntoItsOccurrence()
+        {
+            var instance = Fake.Of<ITransformInstance>((m, args) =>
+                m.Name == "get_Transform" ? Matrix.CreateTranslation(new Vector(10, 0, 0)) : null);
+            var master = Fake.Of<ISharedBeamVertexConnection>((m, args) =>
+                m.Name == "get_Location" ? (object)new Point3D(1, 2, 3) : null);
+
+            var occurrence = new SharedBeamVertexConnectionOcc(instance, master);
+
+            Assert.Equal(new Point3D(11, 2, 3), occurrence.Location);
+        }
     }
 }
