@@ -18,10 +18,10 @@ namespace OblaLio
         private class DefinitionUpdateWorkerKeyProvider<TDefinitionUpdateWorker> where TDefinitionUpdateWorker : DefinitionUpdateWorker
         {
             /// <summary>
-            /// The key field is never assigned in this class, so it holds the default value of
-            /// DefinitionUpdateWorkerKey.
+            /// The key is made when the provider is, so each provider, and thereby each worker type,
+            /// holds its own non-empty key.
             /// </summary>
-            private DefinitionUpdateWorkerKey key;
+            private DefinitionUpdateWorkerKey key = DefinitionUpdateWorkerKey.CreateNewKey();
 
             public DefinitionUpdateWorkerKey Key
             {

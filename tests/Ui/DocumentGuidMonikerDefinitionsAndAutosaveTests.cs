@@ -11,7 +11,7 @@ namespace OblaLio.Tests.Ui
     /// (Document), an external moniker with no target document can be hashed (ExternalMoniker),
     /// definition-backed lists and dictionaries take values that have no ordering
     /// (DefinitionList, DefinitionDictionary), and purging autosave indexes of a missing folder
-    /// does nothing (Autosave).
+    /// does nothing (Autosave), and two worker types get two keys (DefinitionUpdateWorker).
     /// </summary>
     public class DocumentGuidMonikerDefinitionsAndAutosaveTests
     {
@@ -68,6 +68,16 @@ namespace OblaLio.Tests.Ui
             {
                 UserSettings.Default.AutosaveLocation = old;
             }
+        }
+
+        [Fact]
+        public void TwoWorkerTypesGetTwoKeys()
+        {
+            DefinitionUpdateWorkerKey first = DefaultDefinitionUpdateWorkerWithNoPostUpdate.StaticKey;
+            DefinitionUpdateWorkerKey second = DefaultDefinitionUpdateWorkerWithPostUpdate.StaticKey;
+
+            Assert.False(first.IsEmpty);
+            Assert.NotEqual(first, second);
         }
 
         sealed class LooseDefinition : Definition
