@@ -11,7 +11,8 @@ namespace OblaLio.Tests.Ui
     /// (Document), an external moniker with no target document can be hashed (ExternalMoniker),
     /// definition-backed lists and dictionaries take values that have no ordering
     /// (DefinitionList, DefinitionDictionary), and purging autosave indexes of a missing folder
-    /// does nothing (Autosave), and two worker types get two keys (DefinitionUpdateWorker).
+    /// does nothing (Autosave); two worker types get two keys (DefinitionUpdateWorker), and an
+    /// operation wrapper's parameters follow a changed operation (OperationWrapper).
     /// </summary>
     public class DocumentGuidMonikerDefinitionsAndAutosaveTests
     {
@@ -78,6 +79,22 @@ namespace OblaLio.Tests.Ui
 
             Assert.False(first.IsEmpty);
             Assert.NotEqual(first, second);
+        }
+
+        [Fact]
+        public void AnOperationWrapperHasAParameterForEachParameterOfItsChangedOperation()
+        {
+            var infos = new List<IValueInfo> { null };
+            var operation = Fake.Of<OblaLio.Configurations.IOperation>((m, a) => m.Name == "get_ParameterInfos" ? infos : null);
+            var def = Fake.Of<OblaLio.Configurations.IOperationWrapperDef>((m, a) => m.Name == "get_Operation" ? operation : null);
+            // Each ask gives a new state, as after each change of the document.
+            var context = Fake.Of<IEvalContext>((m, a) => m.Name == "GetUpdateState" ? Fake.Of<IUpdateState>((m2, a2) => null) : null);
+            var wrapper = new OblaLio.Configurations.OperationWrapper(context, def);
+            Assert.Single(wrapper.Parameters);
+
+            infos.Add(null);
+
+            Assert.Equal(2, wrapper.Parameters.Count);
         }
 
         sealed class LooseDefinition : Definition

@@ -14,7 +14,7 @@ namespace OblaLio.Configurations
     public class OperationWrapper : Evaluation, IOperationWrapper, IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, IHasMoniker<IOperationWrapper>
     {
 
-        private readonly CachedDataState cachedDataState;
+        private CachedDataState cachedDataState;
 
         /// <summary>
         /// Stores targets as monikers taken from the given evaluations, then returns the evaluation
