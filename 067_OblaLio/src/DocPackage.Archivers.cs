@@ -101,6 +101,15 @@ namespace OblaLio
                                                 xmlDocument.obsoleteFields,
                                                 part.Package, !isCompletable, (BuildVersion.MajorReleaseVersions)version);
 
+                        // The archiver's own tasks run next, in the same mode; the count is read on
+                        // each pass, so tasks that a task adds run too.
+                        using (new SetFlag(Definition.DisableLockedDocumentCheck, true, true))
+                        {
+                            for (int i = 0; i < globalPostreadTasks.Count; i++)
+                                globalPostreadTasks[i](Manager.HighestSavedFromReleaseVersionTableOriginal, newDocument, xmlDocument.obsoleteFields,
+                                                       part.Package, !isCompletable, (BuildVersion.MajorReleaseVersions)version);
+                        }
+
                         // Only a document that cannot be completed is turned into a lightweight
                         // copy here. A completable one stays full and gets its unknown-data log
                         // instead.
