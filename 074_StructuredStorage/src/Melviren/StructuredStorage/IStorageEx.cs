@@ -452,7 +452,7 @@ namespace Melviren.StructuredStorage
 		/// <param name="cStr">
 		///   <para>Buffer containing a string.</para>
 		/// </param>
-		void SetStringToStorageA([In] ref _ANSSTGST sStr, [In] ref char cStr);
+		void SetStringToStorageA([In] ref _ANSSTGST sStr, [In] ref sbyte cStr);
 
 		/// <summary>
 		///   <para>Sets the datatype to be STGDT_STRING and type of this is null-terminated

@@ -252,7 +252,7 @@ namespace Melviren.StructuredStorage
         /// pass the first element of a buffer that stays pinned for the call.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SetStringToStorageA([In] ref _ANSSTGST sStr, [In] ref char cStr);
+        public virtual extern void SetStringToStorageA([In] ref _ANSSTGST sStr, [In] ref sbyte cStr);
         /// <summary>
         /// This is the wide-character counterpart of SetStringToStorageA. The same pinning rule
         /// applies, with ushort code units.
