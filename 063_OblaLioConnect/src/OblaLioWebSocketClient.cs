@@ -617,9 +617,9 @@ namespace OblaLio.Connect
             OblaLioCloudCommand cmd = new OblaLioCloudCommand();
             cmd.command = "MouseMove";
             cmd.code = "";
-            // The three numbers and the key are joined with + after adding 59 to each coordinate,
-            // so the coordinates run together in the text.
-            cmd.arg1 = (x + 59) + (y + 59) + (z + 59) + key;
+            // The three numbers (in XML format) and the key are joined with ';', as in the
+            // rendering mode message.
+            cmd.arg1 = XmlConvert.ToString(x) + ";" + XmlConvert.ToString(y) + ";" + XmlConvert.ToString(z) + ";" + key;
             Send(cmd);
 
             if (ConnectEventChanged != null)
