@@ -43,11 +43,11 @@ namespace OblaLio.Api.V18
 
     /// <summary>
     /// Returns true only when the readonly state changed since the last call, and stores the new
-    /// state; always false when _canReadonlyChange is set.
+    /// state; always false when _canReadonlyChange is not set.
     /// </summary>
     public bool GetReadonlyChanged()
     {
-      if (_canReadonlyChange)
+      if (!_canReadonlyChange)
         return false;
 
       IParameterBlock block = item as IParameterBlock;

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using OblaLio.Core;
+using OblaLio.Scripting;
 using OblaLio.Sketch;
+using OblaLio.UserInterface;
 using Xunit;
 
 namespace OblaLio.Tests.Ui
@@ -12,7 +15,8 @@ namespace OblaLio.Tests.Ui
     /// The recorded script of a sketch constraint that has
     /// no script form (GenerateDelayedScript, API 18 and 23), the text of a fixed combo box with
     /// no selection (ComboBoxState, API 19 and 23), and the settings-watch suppression around an
-    /// API call made without options (ApplyOptions). Internal types are reached by name.
+    /// API call made without options (ApplyOptions), and a replay parameter that may turn
+    /// writable reports it (ReplayParameter, API 18). Internal types are reached by name.
     /// </summary>
     public class DelayedScriptComboTextAndApplyOptionsTests
     {
@@ -59,6 +63,31 @@ namespace OblaLio.Tests.Ui
             finally
             {
                 WatchSettingsProperty.IsSuppressed = wasSuppressed;
+            }
+        }
+
+        [Fact]
+        public void AReplayParameterWhoseReadonlyStateMayChangeReportsTheChange()
+        {
+            var parameter = Fake.Of<IScriptBlockParameterBase>((m, a) => null);
+            object block = Fake.Of(Program.GetType("OblaLio.Scripting.IParameterBlock", true), (m, a) => m.Name == "get___Parameter" ? parameter : null);
+            // No block depends on the parameter any more.
+            var tracker = Fake.Of<IFeatureTrackDependencyTracker>((m, a) => new HashSet<IFeatureTrackMoniker>());
+            var active = Fake.Of<IFeatureTrackBlockContext>((m, a) => m.Name == "get_BlockDependencyTracker" ? tracker : null);
+            Session session = Session.Current;
+            IScriptingContextImplementation old = session.ScriptingContext;
+            session.ScriptingContext = Fake.Of<IScriptingContextImplementation>((m, a) => m.Name == "get_ActiveContext" ? active : null);
+            try
+            {
+                var replayParameter = (OblaLio.Api.V18.ReplayParameter)Activator.CreateInstance(typeof(OblaLio.Api.V18.ReplayParameter),
+                    BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { block, "width", true, true }, null);
+
+                Assert.True(replayParameter.GetReadonlyChanged());
+                Assert.False(replayParameter.IsReadonly);
+            }
+            finally
+            {
+                session.ScriptingContext = old;
             }
         }
 
