@@ -327,13 +327,13 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// The order of the tests sets precedence. A line edge is Laminar even when it is rounded
+        /// The order of the tests sets precedence. A one-face edge is Laminar even when it is rounded
         /// or smooth, and a rounding attribute wins over seam or smooth. Seams and smooth edges
         /// both count as Tangent.
         /// </summary>
         private static EdgeByType GetEdgeType(Modeler.IEdge edge)
         {
-            if (edge.Type == EdgeType.Line)
+            if (edge.Type == EdgeType.Laminar)
             {
                 return EdgeByType.Laminar;
             }

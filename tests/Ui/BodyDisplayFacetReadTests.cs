@@ -9,7 +9,8 @@ namespace OblaLio.Tests.Ui
 {
     /// <summary>
     /// Loose facets with a trailing index are read (BodyDisplay.ReadFacets); a face's odd
-    /// count of short edge indices reads back with the data after it in place (BodyDisplay.FacetsArchive).
+    /// count of short edge indices reads back with the data after it in place (BodyDisplay.FacetsArchive);
+    /// an edge with one face is drawn as laminar, a straight edge as regular (BodyDisplay.EdgeKinds).
     /// </summary>
     public class BodyDisplayFacetReadTests
     {
@@ -53,6 +54,16 @@ namespace OblaLio.Tests.Ui
             var reader = Activator.CreateInstance(readerType, stream, 4096);
             Assert.True((bool)read.Invoke(display, new[] { reader }));
             Assert.Equal(4711, readerType.GetMethod("ReadInt32").Invoke(reader, null));
+        }
+
+        [Fact]
+        public void AnEdgeWithOneFaceIsLaminarAndAStraightEdgeRegular()
+        {
+            var getEdgeType = typeof(BodyDisplay).GetMethod("GetEdgeType", BindingFlags.NonPublic | BindingFlags.Static);
+            Func<EdgeType, object> kind = type => getEdgeType.Invoke(null, new object[] { Fake.Of<IEdge>((m, a) => m.Name == "get_Type" ? (object)type : null) });
+
+            Assert.Equal(EdgeByType.Laminar, kind(EdgeType.Laminar));
+            Assert.Equal(EdgeByType.Regular, kind(EdgeType.Line));
         }
     }
 }
