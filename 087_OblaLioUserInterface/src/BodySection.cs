@@ -136,7 +136,7 @@ namespace OblaLio.UserInterface
 
         protected bool IsComposite { get { return isComposite; } }
 
-        protected bool IsPublished { get { return isComposite; } }
+        protected bool IsPublished { get { return isPublished; } }
 
         public ICrossSection CrossSection { get { return xsec; } }
         #endregion

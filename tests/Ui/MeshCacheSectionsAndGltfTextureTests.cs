@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using OblaLio.UserInterface;
 using Xunit;
@@ -12,7 +13,8 @@ namespace OblaLio.Tests.Ui
     /// <summary>
     /// Cached box and cone meshes are found again for keys equal within the
     /// tolerance (BoxKey, ConeKey); the sections a design section destroys are handed back, not a
-    /// cleared view (DesignSection); a texture converted to PNG for a glTF export lies next to the
+    /// cleared view (DesignSection); a section on a published form that is not composite gives
+    /// its clipped curves (BodySection); a texture converted to PNG for a glTF export lies next to the
     /// written file, which names it by a relative URI (Gltf.Root).
     /// </summary>
     public class MeshCacheSectionsAndGltfTextureTests
@@ -48,6 +50,17 @@ namespace OblaLio.Tests.Ui
             destroy.Invoke(section, args);
 
             Assert.Equal(new[] { bodySection }, (ICollection<IBodySection>)args[0]);
+        }
+
+        [Fact]
+        public void ASectionOnAPublishedFormThatIsNotCompositeGivesItsClippedCurves()
+        {
+            var section = (BodySection)FormatterServices.GetUninitializedObject(typeof(BodySection));
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(section, "publishedCompositeXsec", Fake.Of<IPublishedCompositeCrossSectionBase>((m, a) => null));
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(section, "isPublished", true);
+            SheetMetalDefinitionsAndSkewLinesTests.SetField(section, "transFromMaster", OblaLio.Geometry.Matrix.Identity);
+
+            Assert.Empty(section.GetCrossSection());
         }
 
         [Fact]
