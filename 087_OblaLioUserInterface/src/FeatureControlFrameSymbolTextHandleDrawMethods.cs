@@ -36,7 +36,11 @@ namespace OblaLio.UserInterface
 
             var frame = featureControlFrameSymbol.Frame;
             var plane = new Plane(frame.Origin, frame.DirX, frame.DirY);
-            // Text handles draw no prehighlight box here, even when selected.
+            if (!selectionStyle.IsEmpty)
+            {
+                FeatureControlFrameSymbolDrawMethods.PrehighlightFeatureControlFrameSymbolElementHandle(scene, featureControlFrameSymbolTextHandle);
+            }
+
             scene.DrawText(featureControlFrameSymbolTextHandle.Text, color,
                 featureControlFrameSymbolTextHandle.Origin,
                 featureControlFrameSymbol.TransformToModel);
