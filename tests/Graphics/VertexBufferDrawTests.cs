@@ -43,5 +43,26 @@ namespace OblaLio.Tests.Graphics
             CustomVertex.PositionNormal first = call.GetVertex<CustomVertex.PositionNormal>(0);
             Assert.Equal(new[] { mesh[0].X, mesh[0].Y, mesh[0].Z, mesh[0].Nz }, new[] { first.X, first.Y, first.Z, first.Nz });
         }
+
+        [Fact]
+        public unsafe void ACurveRunThatOverflowsItsBufferGoesOnInTheNext()
+        {
+            // Two buffers of two lines each (x = 0..3, then 4..7); the run starts at the first buffer's second line.
+            int stride = CustomVertex.PositionOnly.StrideSize;
+            Device device = Device.Create(IntPtr.Zero, Renderer.Default, 64, 64, 0);
+            var buffers = new VertexBuffer[2];
+            for (int b = 0; b < 2; b++)
+            {
+                CustomVertex.PositionOnly[] lines = new CustomVertex.PositionOnly[4];
+                for (int i = 0; i < 4; i++) lines[i] = new CustomVertex.PositionOnly(4 * b + i, 0, 0);
+                fixed (CustomVertex.PositionOnly* data = lines) buffers[b] = device.CreateVertexBuffer(4 * stride, data);
+            }
+
+            device.DrawCurves(new RenderingRun(0, 2, 4), buffers, stride);
+
+            var direct3D = (Direct3DDevice9)GCHandle.FromIntPtr(*(IntPtr*)device.Native).Target;
+            Assert.Equal(new[] { 2f, 4f }, direct3D.DrawCalls.ConvertAll(call => call.GetVertex<CustomVertex.PositionOnly>(0).X));
+            Assert.All(direct3D.DrawCalls, call => Assert.Equal(1, call.PrimitiveCount));
+        }
     }
 }

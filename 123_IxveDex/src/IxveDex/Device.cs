@@ -1026,7 +1026,8 @@ public partial class Device
 
 	/// <summary>
 	/// Draws a run of curve vertices as a line list (two vertices a segment): entryCount vertices from startIndex
-	/// on in the vertex buffer of its block (stride bytes a vertex).
+	/// on in the vertex buffer of its block (stride bytes a vertex), going on in the following blocks when the run
+	/// does not end in its own.
 	/// </summary>
 	public virtual void DrawCurves(RenderingRun run, VertexBuffer[] vertices, int stride)
 	{
@@ -1034,8 +1035,19 @@ public partial class Device
 		{
 			return;
 		}
-		SetVertexBuffer(0, vertices[run.blockIndex], 0, stride);
-		DrawPrimitives(PrimitiveType.LineList, run.startIndex, run.entryCount);
+		int remaining = run.entryCount;
+		int start = run.startIndex;
+		for (int block = run.blockIndex; remaining > 0 && block < vertices.Length; block++)
+		{
+			int count = Math.Min(remaining, vertices[block].Size / stride - start);
+			if (count > 0)
+			{
+				SetVertexBuffer(0, vertices[block], 0, stride);
+				DrawPrimitives(PrimitiveType.LineList, start, count);
+				remaining -= count;
+			}
+			start = 0;
+		}
 	}
 
 	/// <summary>
