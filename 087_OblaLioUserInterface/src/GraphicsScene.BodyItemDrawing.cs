@@ -1126,6 +1126,11 @@ namespace OblaLio.UserInterface
                                                     DrawPunchFaces(ref fs, tech, per.punchOpaqueColoring, bodyDisplay);
                                                 }
 
+                                                if (per.punchOpaqueTexturing != null)
+                                                {
+                                                    DrawPunchTexturedFaces(ref fs, per.punchOpaqueTexturing, bodyDisplay, setColor);
+                                                }
+
                                                 if (per.opaqueColoring != null)
                                                 {
                                                     // When setColor is false, only the geometry is
@@ -1184,6 +1189,11 @@ namespace OblaLio.UserInterface
                                                 if (per.punchTranspColoring != null)
                                                 {
                                                     DrawPunchFaces(ref fs, tech, per.punchTranspColoring, bodyDisplay);
+                                                }
+
+                                                if (per.punchTranspTexturing != null)
+                                                {
+                                                    DrawPunchTexturedFaces(ref fs, per.punchTranspTexturing, bodyDisplay, setColor);
                                                 }
 
                                                 if (per.transpColoring != null)

@@ -919,6 +919,52 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Draws punch groups that carry a texture in the same three passes as DrawPunchFaces; the
+        /// third pass draws the faces with their texture (DrawTexturedFaces), or, when setColor is
+        /// false, with the state the caller has bound.
+        /// </summary>
+        private void DrawPunchTexturedFaces(ref MeshRenderingSet dxFaces, PerFacePdTexture[] texturing, BodyDisplay bodyDisplay, bool setColor)
+        {
+            for (int i = 0; i < texturing.Length; i++)
+            {
+                int blendState = Gx.Device.SetBlendState(Device.BlendStateNoBlendNoWrite);
+                int depthState = Gx.Device.SetDepthState(Device.DepthState5);
+                Gx.Device.DrawFacets(ref dxFaces, texturing[i].rendering, bodyDisplay.strideSize);
+                Gx.Device.EndProgram();
+                Gx.Device.SetDepthState(Device.DepthState6);
+                EffectHandle effectHandle = Gx.Device.SetProgram(this.isClipping ? Device.ShaderBodyFlatInstancedClip : Device.ShaderBodyFlatInstanced);
+                bool pushed = false;
+                if (!bodyDisplay.punchWallDisplay.transform.IsIdentity)
+                {
+                    PushTransform();
+                    AddTransform(bodyDisplay.punchWallDisplay.transform);
+                    pushed = true;
+                }
+                Gx.Device.BeginProgram();
+                texturing[i].pd.DrawPunchesCaps(bodyDisplay.punchWallDisplay.instanceVB);
+                Gx.Device.EndProgram();
+                if (pushed)
+                {
+                    PopTransform();
+                }
+                Gx.Device.SetBlendState(blendState);
+                Gx.Device.SetProgram(effectHandle);
+                Gx.Device.SetDepthState(Device.DepthState7);
+                Gx.Device.BeginProgram();
+                if (setColor)
+                {
+                    DrawTexturedFaces(ref dxFaces, new[] { new PerFaceTexture() { material = texturing[i].material, colorTexture = texturing[i].colorTexture, rendering = texturing[i].rendering } }, bodyDisplay.strideSize);
+                }
+                else
+                {
+                    Gx.Device.DrawFacets(ref dxFaces, texturing[i].rendering, bodyDisplay.strideSize);
+                }
+                Gx.Device.FlushDrawPrimitives();
+                Gx.Device.SetDepthState(depthState);
+            }
+        }
+
+        /// <summary>
         /// In the SolidWorksTriad scheme, the colour is used as given. In other schemes, the HSV
         /// value is clamped to 0.15–0.65, so 0.9 becomes 0.65 and 0.05 becomes 0.15. Specular is
         /// always grey at alpha 15.
