@@ -779,8 +779,8 @@ namespace OblaLio.UserInterface
                 HostWindow.HandleSelection();
                 // Same order as SendCtrlLeftClick but without Ctrl: finish the drag at cursor 0,
                 // select at pt, then post a new press at cursor 0.
+                InvokeMove(pt0);
                 InvokeDown(pt0);
-                InvokeMove(pt);
             }
         }
 
