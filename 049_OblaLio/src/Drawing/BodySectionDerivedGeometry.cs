@@ -177,8 +177,8 @@ namespace OblaLio.Drawing
       }
 
       // The cut is made on the master body with the view's outer section plane, not with the cross
-      // section itself.
-      var planarSection = SectionManager.DemandPlanarSection(master, sectionPlane);
+      // section itself; the plane is moved into master space first.
+      var planarSection = SectionManager.DemandPlanarSection(master, sectionPlane.CreateTransformedCopy(transformToModelSpaceFromModelSpace.Inverse));
       if (planarSection == null)
         return null;
 
