@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using OblaLio.UserInterface;
 using Xunit;
 
 namespace OblaLio.Tests.Ui
@@ -11,8 +12,10 @@ namespace OblaLio.Tests.Ui
     /// its own view's orientation; cross-section arrow handle monikers find their handle when the
     /// arrow's moniker is a new but equal instance; offset frames on one view compare their custom
     /// frames, and one without a view depends on no view; the rendering-mode converter writes null
-    /// as text.
+    /// as text; a view looks its cross-section configuration view up again once the session state
+    /// changes.
     /// </summary>
+    [Collection("Session")]
     public class DrawingViewPlanesArrowsAndFramesTests
     {
         static readonly Guid Version = new Guid("0b5e8f9a-4c1d-4a7e-9f3b-2d6c8e1a5b90");
@@ -93,6 +96,32 @@ namespace OblaLio.Tests.Ui
             Assert.True(below.Equals(new OffsetFrame(view, At(-40))));
             // A frame built for deserialization has no view yet and depends on none.
             Assert.False(new OffsetFrame().IsDependentOn(null, view));
+        }
+
+        [Fact]
+        public void AViewLooksItsCrossSectionConfigurationViewUpAgainOnceTheSessionStateChanges()
+        {
+            TemporaryDocumentHolder holder;
+            IDesign design = Sketch.SketchCommandTests.NewDesign("Configured", out holder);
+            try
+            {
+                IDrawingView view = null;
+                Assert.True(Session.Current.ExecuteCommand("Drawing view", delegate
+                {
+                    view = DrawingView.Create(DrawingSheet.Create(OblaLio.Drawing.Drawing.Create(design, 1)), design.RootPart);
+                }));
+                // A configuration source view found at an earlier session state, since gone.
+                SheetMetalDefinitionsAndSkewLinesTests.SetField(view, "configurationView", Fake.Of<IDrawingView>((m, a) => m.Name == "ConfigurationExists" ? (object)true : null));
+                SheetMetalDefinitionsAndSkewLinesTests.SetField(view, "knowsItsConfigurationView", (bool?)true);
+                Session.Current.CreateSessionUpdateState();
+
+                // No arrow makes the view a cross-section view now, so it answers from its own part.
+                Assert.False(view.ConfigurationExists("Exploded"));
+            }
+            finally
+            {
+                holder.Dispose();
+            }
         }
 
         [Fact]

@@ -557,11 +557,11 @@ namespace OblaLio.Drawing
             // not update our cached value as soon as needed.
             //
             var sessionUpdateState = Session.Current.CurrentSessionUpdateState;
-            // The same lastSessionUpdateState field is also compared and updated by
-            // TryGetDetailSourceView.
-            if (sessionUpdateState != lastSessionUpdateState)
+            // Kept apart from the lastSessionUpdateState field of TryGetDetailSourceView, which
+            // runs first and would otherwise hide the change from this lookup.
+            if (sessionUpdateState != lastConfigurationSessionUpdateState)
             {
-                lastSessionUpdateState = sessionUpdateState;
+                lastConfigurationSessionUpdateState = sessionUpdateState;
                 this.configurationView = null;
                 knowsItsConfigurationView = null;
             }

@@ -71,6 +71,7 @@ namespace OblaLio.Drawing
         private bool? hasActiveExplodableConfiguration;
         private bool? isActiveConfigurationExplodable;
         private OblaLio.SessionCore.SessionUpdateState lastSessionUpdateState;
+        private OblaLio.SessionCore.SessionUpdateState lastConfigurationSessionUpdateState;
         private IDrawingView detailSourceView;
         private bool? knowsItsDetailSourceView;
         private IDrawingView configurationView;
