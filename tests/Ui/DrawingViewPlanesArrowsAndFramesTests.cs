@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using OblaLio.Annotations;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
@@ -12,8 +13,8 @@ namespace OblaLio.Tests.Ui
     /// its own view's orientation; cross-section arrow handle monikers find their handle when the
     /// arrow's moniker is a new but equal instance; offset frames on one view compare their custom
     /// frames, and one without a view depends on no view; the rendering-mode converter writes null
-    /// as text; a view looks its cross-section configuration view up again once the session state
-    /// changes.
+    /// as text; an annotation frame proxy copied with a remap follows the remapped note; a view
+    /// looks its cross-section configuration view up again once the session state changes.
     /// </summary>
     [Collection("Session")]
     public class DrawingViewPlanesArrowsAndFramesTests
@@ -96,6 +97,21 @@ namespace OblaLio.Tests.Ui
             Assert.True(below.Equals(new OffsetFrame(view, At(-40))));
             // A frame built for deserialization has no view yet and depends on none.
             Assert.False(new OffsetFrame().IsDependentOn(null, view));
+        }
+
+        [Fact]
+        public void AnAnnotationFrameProxyCopiedWithARemapFollowsTheRemappedNote()
+        {
+            // Only the remapped note's moniker resolves, so a valid copy refers to it.
+            var remapped = Fake.Of<IMoniker<INote>>((m, a) => m.Name == "IsResolvable" ? (object)true : null);
+            var note = Fake.Of<INote>((m, a) => m.Name == "GetTargetMoniker" ? remapped : null);
+            var proxy = new EvaluatedAnnotationFrameProxy(Fake.Of<IMoniker<INote>>((m, a) => m.Name == "Resolve" ? note : null));
+            IEvaluatedAnnotationFrame copy;
+
+            Assert.True(proxy.TryCreateRemappedCopy(null, null, old => note, out copy));
+            Assert.True(copy.IsValid(null));
+            Assert.True(proxy.TryCreateRemappedCopy(old => remapped, out copy));
+            Assert.True(copy.IsValid(null));
         }
 
         [Fact]

@@ -92,24 +92,26 @@ namespace OblaLio.Drawing {
 		#region ICopyRemappable
 
 		public override bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IEvaluatedAnnotationFrame copy) {
-			if (noteMoniker == null) {
+			INote note = noteMoniker == null ? null : noteMoniker.Resolve(myOldContext);
+			INote newNote = note == null ? null : remapDelegate(note) as INote;
+			if (newNote == null) {
 				TryGetHelper.Failed(out copy);
 				return false;
 			}
-			// Both remaps copy the same moniker, so the copy still refers to the original note
-			// whatever the remap delegate does.
-			copy = new EvaluatedAnnotationFrameProxy(noteMoniker);
+			// Both remaps refer the copy to the note the remap delegate gives.
+			copy = new EvaluatedAnnotationFrameProxy(newNote.GetTargetMoniker(myNewContext));
 			return true;
 		}
 		#endregion
 
 		#region ICopyRemappable
 		public override bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IEvaluatedAnnotationFrame copy) {
-			if (noteMoniker == null) {
+			IMoniker<INote> newMoniker = noteMoniker == null ? null : remapDelegate(noteMoniker) as IMoniker<INote>;
+			if (newMoniker == null) {
 				TryGetHelper.Failed(out copy);
 				return false;
 			}
-			copy = new EvaluatedAnnotationFrameProxy(noteMoniker);
+			copy = new EvaluatedAnnotationFrameProxy(newMoniker);
 			return true;
 		}
 		#endregion
