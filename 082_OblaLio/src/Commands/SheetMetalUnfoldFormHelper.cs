@@ -193,8 +193,7 @@ namespace OblaLio.Commands
 
         /// <summary>
         /// Puts the plane on the face in the master's local frame, trying one orientation and then
-        /// the other. Returns true even when both attempts fail, so callers cannot tell whether the
-        /// face was replaced.
+        /// the other. Returns false when both attempts fail and the face was not replaced.
         /// </summary>
         private static bool ReplaceFace(INominalFace targetNomFace, IPlane replacementPlane)
         {
@@ -298,7 +297,7 @@ namespace OblaLio.Commands
                     }
                 }
             }
-            return true;
+            return false;
         }
 
         /// <summary>
