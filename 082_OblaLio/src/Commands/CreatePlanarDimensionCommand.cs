@@ -241,6 +241,14 @@ namespace OblaLio.Commands
                 return false;
             }
 
+            // A missing line position falls back to the arc midpoint, as for radius and diameter,
+            // and the text position is cleared with it.
+            if (DimensionLinePosition == null)
+            {
+                DimensionLinePosition = sketchCurve.TrimmedCurve.MidPoint;
+                DimensionTextPosition = null;
+            }
+
             var curve = CurveOfSegment.TryCreate(evaluation);
 
             var arclengthDimensionGeometry = DimensionCreationHelper.CreateArcLengthDimensionGeometry(DimensionCalculationFlags.HorizontalArcSupported, curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, DatumPlane.Context, false);
