@@ -99,11 +99,11 @@ namespace OblaLio.UserInterface
                 }
             }
 
-            // Draws whatever is left from the last, partly filled batch. Nothing is drawn for a
-            // face that has no facets.
+            // Unlocks always, to match the last Lock, and draws whatever is left from the last,
+            // partly filled batch. Nothing is drawn for a face that has no facets.
+            DxWrapper.Gx.Device.Dynamic.Unlock();
             if (index > 0)
             {
-                DxWrapper.Gx.Device.Dynamic.Unlock();
                 DxWrapper.Gx.Device.SetVertexBuffer(0, DxWrapper.Gx.Device.Dynamic, 0, DxWrapper.CustomVertex.PositionNormal.StrideSize);
                 DxWrapper.Gx.Device.DrawPrimitives(DxWrapper.PrimitiveType.TriangleList, 0, index);
             }
