@@ -147,9 +147,9 @@ namespace OblaLio.UserInterface
         double leaderArrowWidth = settings.LeaderArrowWidth;
         LeaderTerminatorFillStyle leaderTerminatorFillStyle = LeaderTerminatorFillStyle.Closed;
         LeaderTerminatorShape leaderTerminatorShape = LeaderTerminatorShape.Triangle;
-        // The arrow is placed at the first axis point and always points along X, for both the X
-        // and Y handles.
-        ArrowHeadDisplay.TryCreateAddArrowHeadDisplay((ICollection<ArrowHeadDisplay>) arrowHeads, Points[0], Direction.DirX, leaderArrowLength, leaderArrowWidth, 0, leaderTerminatorFillStyle, leaderTerminatorShape);
+        // The arrow is placed at the first axis point and points along this handle's own axis
+        // line, the X line for the X handle and the Y line for the Y handle.
+        ArrowHeadDisplay.TryCreateAddArrowHeadDisplay((ICollection<ArrowHeadDisplay>) arrowHeads, Points[0], (Points[1] - Points[0]).Direction, leaderArrowLength, leaderArrowWidth, 0, leaderTerminatorFillStyle, leaderTerminatorShape);
         var frame = holeTable.Frame;
         IPlane plane = new OblaLio.Geometry.Plane(frame.Origin, frame.DirX, frame.DirY);
         scene.DrawDimensionLeader(plane, arrowHeads[0], arrowHeads[0].Length, selectionStyle, color, lineWeight, 0.0);
