@@ -71,5 +71,16 @@ namespace OblaLio.Tests.Geometry
             Assert.Equal(0, table.Count);
             Assert.Empty(table.WalkValues(new Point3D(5, 5, -5)));
         }
+
+        [Fact]
+        public void TwoCurveTangentAtACommonTangentIsAcceptable()
+        {
+            // The line y = 1 touches the unit circle at its quarter point (0, 1).
+            ITrimmedCurve line = TrimmedCurve.Create(Line.Create(new Point3D(-5, 1, 0), Direction.DirX), new Interval(0, 10));
+            ITrimmedCurve circle = TrimmedCurve.Create(new Circle(Point3D.Origin, Direction.DirZ, 1));
+            var helper = new TangencyHelper.TwoCurveHelper(line, circle);
+
+            Assert.Equal(NewtonResult.NewtonConverged, helper.ConveredAcceptably(new[] { 2.0, System.Math.PI / 2 }));
+        }
     }
 }

@@ -240,7 +240,7 @@ namespace OblaLio.Geometry
 					{
 						return NewtonResult.NewtonDiverged;
 					}
-					return NewtonResult.NewtonDiverged;
+					return NewtonResult.NewtonConverged;
 				}
 				return NewtonResult.NewtonDiverged;
 			}
