@@ -1,4 +1,9 @@
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using DerivationHelper = IronPythonTypeDerivationEngine.HelperTypes.TypeHelper;
+using TypeHierarchy = IronPythonTypeDerivationEngine.Namespace.TypeHierarchy;
+using IReflectedMemberGroup = PythonDerivationContracts.Types.IReflectedMemberGroup;
 using Xunit;
 using PythonInterpreter = IronPythonInterpreter.Interpreter.Interpreter;
 
@@ -20,6 +25,19 @@ namespace OblaLio.Tests.Scripting
                 Assert.Equal(typeof(string), DerivationHelper.GetDotNetType(scope.ResolveType("y", 3, 1)));
                 Assert.Null(scope.ResolveType("y", 1, 1));
             }
+        }
+
+        [Fact]
+        public void ABaseTypeSharedBySeveralTypesIsListedOnce()
+        {
+            // ConfigurationSection is the base of many public types in System.Configuration.
+            var assembly = typeof(System.Configuration.ConfigurationSection).Assembly;
+            var hierarchy = new TypeHierarchy(new[] { assembly });
+            ((Thread)typeof(TypeHierarchy).GetField("_processThread", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(hierarchy)).Join();
+
+            var groups = hierarchy.GetAllTypes(new[] { assembly }).OfType<IReflectedMemberGroup>();
+
+            Assert.DoesNotContain(groups, g => g.MemberInfos.Distinct().Count() < g.MemberInfos.Count);
         }
     }
 }

@@ -173,7 +173,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
                         _typeMap[type.Assembly] = list = new Dictionary<Tuple<string, string>, IParsedType>();
                     }
 
-                    if (type.IsPublic) {
+                    if (type.IsPublic && !_nodes.ContainsKey(type)) {
                         var name = new Tuple<string, string>(type.Namespace, TypeHelper.GetNonGenericName(type));
                         if (!list.TryGetValue(name, out var existingType)) {
                             list[name] = new ReflectedMemberInfo(type, null, false);
