@@ -829,7 +829,7 @@ namespace OblaLio.UserInterface
                     ColorHls hlsColor = (ColorHls)color;
 
                     // Grey colours have no usable hue, so they are given hue 120 instead of being
-                    // saturated. A grey input therefore turns into a fixed hue rather than staying
+                    // saturated. With no saturation the hue has no effect, so a grey input stays
                     // grey.
                     if (hlsColor.Saturation < 0.0001)
                         hlsColor.Hue = 120.0f;

@@ -50,8 +50,8 @@ namespace OblaLio.UserInterface
         {
           var holeTableNote = holeTable.Note;
           // This writes the label into the table's note before the lock test, so picking changes
-          // the note. Right after the write the equality test holds, so a locked note always
-          // refuses the pick.
+          // the note. A locked note ignores the write, so it refuses the pick only while it
+          // already holds this label.
           holeTableNote.NoteText = holeTable.RectangularCoordinateOrigin.LabelX;
           if (holeTableNote.LockText && holeTableNote.NoteText == holeTable.RectangularCoordinateOrigin.LabelX)
             return null;
@@ -66,7 +66,8 @@ namespace OblaLio.UserInterface
         {
           var holeTableNote = holeTable.Note;
           // This writes the Y label into the table's note before the lock test, so picking changes
-          // the note. A locked note then always refuses the pick.
+          // the note. A locked note ignores the write, so it refuses the pick only while it
+          // already holds this label.
           holeTableNote.NoteText = holeTable.RectangularCoordinateOrigin.LabelY;
           if (holeTableNote.LockText && holeTableNote.NoteText == holeTable.RectangularCoordinateOrigin.LabelY)
             return null;
