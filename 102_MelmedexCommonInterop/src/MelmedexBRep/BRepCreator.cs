@@ -345,16 +345,16 @@ set;
 
 
 		/// <summary>
-		/// Each out double returns a single value. The counts passed in should agree with what
-		/// GetBSplineInfo reports.
+		/// Each array is filled on the way out, so allocate it to hold the values the counts
+		/// passed in ask for. The counts passed in should agree with what GetBSplineInfo reports.
 		/// </summary>
 		[ System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.InternalCall) ] 
 		void GetBSplineData([ In ] UInt32 nPoles,
 			[ In ] UInt32 nKnots,
 			[ In ] UInt32 nWeights,
-			[ Out ]out double pPoles,
-			[ Out ]out double pKnots,
-			[ Out ]out double pWeights);
+			[ Out, MarshalAs(UnmanagedType.LPArray) ] double[] pPoles,
+			[ Out, MarshalAs(UnmanagedType.LPArray) ] double[] pKnots,
+			[ Out, MarshalAs(UnmanagedType.LPArray) ] double[] pWeights);
 	}
 
 	
@@ -413,10 +413,10 @@ set;
 			[ In ] UInt32 nKnotsU, 
 			[ In ] UInt32 nKnotsV, 
 			[ In ] UInt32 nWeights, 
-			[ Out ]out double pPoles, 
-			[ Out ]out double pKnotsU,
-			[ Out ]out double pKnotsV,
-			[ Out ]out double pWeights);
+			[ Out, MarshalAs(UnmanagedType.LPArray) ] double[] pPoles, 
+			[ Out, MarshalAs(UnmanagedType.LPArray) ] double[] pKnotsU,
+			[ Out, MarshalAs(UnmanagedType.LPArray) ] double[] pKnotsV,
+			[ Out, MarshalAs(UnmanagedType.LPArray) ] double[] pWeights);
 	}
 
 }
