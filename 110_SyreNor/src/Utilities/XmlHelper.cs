@@ -184,7 +184,7 @@ namespace SyreNor.Utilities
 
                 case SectionAnchor.ShearCenter:
                     {
-                        anchorData[0] = Convert.ToDouble(SectionAnchor.Center);
+                        anchorData[0] = Convert.ToDouble(SectionAnchor.ShearCenter);
                         anchorData[1] = 0.0;
                         anchorData[2] = 0.0;
                     }
