@@ -54,7 +54,7 @@ namespace Melmedex.Common.Interop.MelmedexBRep
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void GetBSplineInfo(out uint pOrder, out uint pNumPoles, out uint pNumKnots, out sbyte pIsRational, out sbyte pIsClosed, out sbyte pIsPeriodic, out sbyte pIsPlanar, [Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] pPlaneVector);
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void GetBSplineData([In] uint nPoles, [In] uint nKnots, [In] uint nWeights, out double pPoles, out double pKnots, out double pWeights);
+		void GetBSplineData([In] uint nPoles, [In] uint nKnots, [In] uint nWeights, [Out, MarshalAs(UnmanagedType.LPArray)] double[] pPoles, [Out, MarshalAs(UnmanagedType.LPArray)] double[] pKnots, [Out, MarshalAs(UnmanagedType.LPArray)] double[] pWeights);
 	}
 	/// <summary>
 	/// Dual interface: late-bound callers reach these members by DispId, so each id must stay
@@ -97,7 +97,7 @@ namespace Melmedex.Common.Interop.MelmedexBRep
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void GetBSplineInfo([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=2)] uint[] pOrder, [Out, MarshalAs(UnmanagedType.LPArray, SizeConst=2)] uint[] pNumPoles, [Out, MarshalAs(UnmanagedType.LPArray, SizeConst=2)] uint[] pNumKnots, out sbyte pIsRational, [Out, MarshalAs(UnmanagedType.LPArray, SizeConst=2)] sbyte[] pIsClosed, [Out, MarshalAs(UnmanagedType.LPArray, SizeConst=2)] sbyte[] pIsPeriodic, out sbyte pIsPlanar);
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void GetBSplineData([In] uint nPoles, [In] uint nKnotsU, [In] uint nKnotsV, [In] uint nWeights, out double pPoles, out double pKnotsU, out double pKnotsV, out double pWeights);
+		void GetBSplineData([In] uint nPoles, [In] uint nKnotsU, [In] uint nKnotsV, [In] uint nWeights, [Out, MarshalAs(UnmanagedType.LPArray)] double[] pPoles, [Out, MarshalAs(UnmanagedType.LPArray)] double[] pKnotsU, [Out, MarshalAs(UnmanagedType.LPArray)] double[] pKnotsV, [Out, MarshalAs(UnmanagedType.LPArray)] double[] pWeights);
 	}
 	/// <summary>
 	/// The DispIds run 1 to 13 in declaration order. Late-bound clients depend on these numbers, so

@@ -80,11 +80,15 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing.CrossSections
         }
 
         /// <summary>
-        /// The offset as numbers: the anchor kind (0 centroid, 2 the section origin, 3 a point), then the point's
-        /// offset from the section origin.
+        /// The offset as numbers: the anchor kind (0 centroid, 1 shear center, 2 the section origin, 3 a point), then
+        /// the point's offset from the section origin.
         /// </summary>
         private static double[] GetOffsetData(IBeam beam, MelmedexSectionDefinition definition, Frame rotatedFrame)
         {
+            if (beam.SectionAnchor == SectionAnchor.ShearCenter)
+            {
+                return new[] { Convert.ToDouble(SectionAnchor.ShearCenter), 0.0, 0.0 };
+            }
             if (beam.SectionAnchor != SectionAnchor.Location)
             {
                 return new[] { Convert.ToDouble(SectionAnchor.Centroid), 0.0, 0.0 };
