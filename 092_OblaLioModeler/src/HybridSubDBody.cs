@@ -34,9 +34,6 @@ namespace OblaLio.Modeler
       // the CAD bodies alone.
       if(hybridTracker.outOfDateFacesWithPartners.Any())
       {
-        List<IFaceGeometry> hybridFaces = new List<IFaceGeometry>();
-        List<IEdgeGeometry> hybridEdges = new List<IEdgeGeometry>();
-
         ISubDivBody subDBody = null;
         foreach(ISolidBody smb in modelerBodies)
         {
@@ -53,6 +50,8 @@ namespace OblaLio.Modeler
         {
           if(!(smb is ISubDivBody))
           {
+            List<IFaceGeometry> hybridFaces = new List<IFaceGeometry>();
+            List<IEdgeGeometry> hybridEdges = new List<IEdgeGeometry>();
             List<HybridFace> modifiedFaces = new List<HybridFace>();
             foreach (HybridFace modFace in hybridTracker.outOfDateFacesWithPartners)
             {
@@ -127,8 +126,8 @@ namespace OblaLio.Modeler
               }
             }
 
-            // hybridFaces and hybridEdges are created once, outside the body loop, so a later body
-            // also receives the geometry gathered for earlier bodies.
+            // hybridFaces and hybridEdges are created for each body, so a body receives only the
+            // geometry gathered for its own faces.
             if (hybridFaces.Any())
             {
               RepairOptions repairOptions = new RepairOptions();
