@@ -218,12 +218,11 @@ namespace OblaLio.Inference
                             return;
                         }
 
-                        // A loop edge shared with the seed face itself means the faces beyond that
-                        // loop touch the seed, and the flag then ends the search over the loops.
+                        // Every loop edge borders the seed face itself, so only the faces on the
+                        // other side of the loop become origin faces.
                         if (originFace == face)
                         {
-                            hasReferenced = true;
-                            break;
+                            continue;
                         }
                         if (!originFaces.Contains(originFace))
                         {

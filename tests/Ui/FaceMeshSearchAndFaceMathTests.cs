@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.Inference;
+using OblaLio.Modeler;
 using Xunit;
 
 namespace OblaLio.Tests.Ui
@@ -10,7 +13,8 @@ namespace OblaLio.Tests.Ui
     /// The face mesh control search runs without a seed (RelationSearch);
     /// opposite directions whose components sum to zero compare equal (FaceMath, internal to the main
     /// assembly, so reached by name); a copied search info follows the bodies added to it later
-    /// (SearchInfo).
+    /// (SearchInfo); a face with an outer and an inner loop encloses the face inside the inner loop
+    /// (RelationSearch.FindEnclosures, private, so reached by name).
     /// </summary>
     public class FaceMeshSearchAndFaceMathTests
     {
@@ -43,6 +47,29 @@ namespace OblaLio.Tests.Ui
             copy.OtherBodies = new List<INominalBody> { body };
 
             Assert.Contains(body, copy.OtherBodiesScripting);
+        }
+
+        [Fact]
+        public void AFaceWithAnInnerLoopEnclosesTheFaceInsideIt()
+        {
+            IFace seed = null, side = null, boss = null;
+            IEdge outerEdge = Fake.Of<IEdge>((m, a) => m.Name == "get_Faces" ? new List<IFace> { seed, side } : null);
+            IEdge innerEdge = Fake.Of<IEdge>((m, a) => m.Name == "get_Faces" ? new List<IFace> { seed, boss } : null);
+            ILoop outerLoop = Fake.Of<ILoop>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { outerEdge } : null);
+            ILoop innerLoop = Fake.Of<ILoop>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { innerEdge } : null);
+            seed = Fake.Of<IFace>((m, a) => m.Name == "get_Loops" ? new List<ILoop> { outerLoop, innerLoop } : null);
+            side = Fake.Of<IFace>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { outerEdge } : null);
+            boss = Fake.Of<IFace>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { innerEdge } : null);
+            var nomSide = Fake.Of<INominalFace>((m, a) => null);
+            var nomBoss = Fake.Of<INominalFace>((m, a) => null);
+            var form = Fake.Of<INominalForm>((m, a) => m.Name != "GetDesignFace" ? null : a[0] == boss ? nomBoss : nomSide);
+            var nomBody = Fake.Of<INominalBody>((m, a) => m.Name == "get_Form" ? form : null);
+            var relations = new List<IInferredRelation>();
+
+            typeof(RelationSearch).GetMethod("FindEnclosures", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new RelationSearch(), new object[] { nomBody, seed, relations });
+
+            Assert.Same(nomBoss, relations.Single().Friends.Single());
         }
     }
 }
