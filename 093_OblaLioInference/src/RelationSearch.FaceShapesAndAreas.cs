@@ -203,6 +203,7 @@ namespace OblaLio.Inference
 
                 Set<IFace> relationFaces = new Set<IFace>();
                 Set<IFace> originFaces = new Set<IFace>();
+                hasReferenced = false;
 
                 foreach (IEdge edge in loop.Edges)
                 {
@@ -285,8 +286,8 @@ namespace OblaLio.Inference
                                     {
                                         // Getting back to the seed face without crossing the loop
                                         // means the region is not enclosed by this loop. The flag
-                                        // is never reset, so this also stops the checks of all
-                                        // later loops.
+                                        // is reset for each loop, so the later loops are still
+                                        // checked.
                                         if (face == referencingFace)
                                         {
                                             hasReferenced = true;

@@ -13,8 +13,8 @@ namespace OblaLio.Tests.Ui
     /// The face mesh control search runs without a seed (RelationSearch);
     /// opposite directions whose components sum to zero compare equal (FaceMath, internal to the main
     /// assembly, so reached by name); a copied search info follows the bodies added to it later
-    /// (SearchInfo); a face with an outer and an inner loop encloses the face inside the inner loop
-    /// (RelationSearch.FindEnclosures, private, so reached by name).
+    /// (SearchInfo); a face with an outer and an inner loop encloses the face inside the inner loop,
+    /// also after a through hole's loop (RelationSearch.FindEnclosures, private, so reached by name).
     /// </summary>
     public class FaceMeshSearchAndFaceMathTests
     {
@@ -52,14 +52,19 @@ namespace OblaLio.Tests.Ui
         [Fact]
         public void AFaceWithAnInnerLoopEnclosesTheFaceInsideIt()
         {
-            IFace seed = null, side = null, boss = null;
+            // A through hole, whose wall leads back to the seed, comes before the inner loop.
+            IFace seed = null, side = null, boss = null, hole = null;
             IEdge outerEdge = Fake.Of<IEdge>((m, a) => m.Name == "get_Faces" ? new List<IFace> { seed, side } : null);
             IEdge innerEdge = Fake.Of<IEdge>((m, a) => m.Name == "get_Faces" ? new List<IFace> { seed, boss } : null);
+            IEdge holeEdge = Fake.Of<IEdge>((m, a) => m.Name == "get_Faces" ? new List<IFace> { seed, hole } : null);
+            IEdge holeBackEdge = Fake.Of<IEdge>((m, a) => m.Name == "get_Faces" ? new List<IFace> { hole, seed } : null);
             ILoop outerLoop = Fake.Of<ILoop>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { outerEdge } : null);
             ILoop innerLoop = Fake.Of<ILoop>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { innerEdge } : null);
-            seed = Fake.Of<IFace>((m, a) => m.Name == "get_Loops" ? new List<ILoop> { outerLoop, innerLoop } : null);
+            ILoop holeLoop = Fake.Of<ILoop>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { holeEdge } : null);
+            seed = Fake.Of<IFace>((m, a) => m.Name == "get_Loops" ? new List<ILoop> { outerLoop, holeLoop, innerLoop } : null);
             side = Fake.Of<IFace>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { outerEdge } : null);
             boss = Fake.Of<IFace>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { innerEdge } : null);
+            hole = Fake.Of<IFace>((m, a) => m.Name == "get_Edges" ? new List<IEdge> { holeEdge, holeBackEdge } : null);
             var nomSide = Fake.Of<INominalFace>((m, a) => null);
             var nomBoss = Fake.Of<INominalFace>((m, a) => null);
             var form = Fake.Of<INominalForm>((m, a) => m.Name != "GetDesignFace" ? null : a[0] == boss ? nomBoss : nomSide);
