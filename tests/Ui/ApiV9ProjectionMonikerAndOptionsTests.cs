@@ -13,7 +13,9 @@ namespace OblaLio.Tests.Ui
     /// (ViewProjection, API 9); the Null moniker is found again as a key (Moniker, API 9 and 13);
     /// stored values load into a custom wrapper's collection field that is still null
     /// (CustomObject, API 9); opening without options inside an options scope keeps change
-    /// notifications suppressed (ApplyOptions, API 9). The internal types are reached by name.
+    /// notifications suppressed (ApplyOptions, API 9); text that is not an expression is refused
+    /// with false, not an exception (WindowStatic.TryParseValue, API 9). The internal types are
+    /// reached by name.
     /// </summary>
     public class ApiV9ProjectionMonikerAndOptionsTests
     {
@@ -91,6 +93,18 @@ namespace OblaLio.Tests.Ui
 
             Assert.True(suppressedAfterInnerScope);
             Assert.Equal(suppressedBefore, WatchSettingsProperty.IsSuppressed);
+        }
+
+        [Fact]
+        public void TextThatIsNotAnExpressionIsNotParsed()
+        {
+            Type windowStatic = Program.GetType("OblaLio.Api.V9.WindowStatic", true);
+            object statics = Activator.CreateInstance(windowStatic, true);
+            var args = new object[] { "1 +", null };
+
+            object parsed = windowStatic.GetMethod("TryParseValue").Invoke(statics, args);
+
+            Assert.False((bool)parsed);
         }
     }
 }
