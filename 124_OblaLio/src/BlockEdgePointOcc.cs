@@ -76,8 +76,9 @@ namespace OblaLio
             }
             set
             {
-                // Edits pass through to the original exactly as given.
-                Original.Position = value;
+                // The position is given in this occurrence's space and stored on the master in its
+                // own space.
+                Master.Position = TransformToMaster * value;
             }
         }
 

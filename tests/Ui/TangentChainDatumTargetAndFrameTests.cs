@@ -12,7 +12,8 @@ namespace OblaLio.Tests.Ui
     /// circular datum target's point handle resolves to that handle (DatumTargetCirclePointHandleMoniker);
     /// a placed datum plane's box lies at its placement (DatumOcc); the axis line of a datum
     /// reference frame and its distance-to-axis variant are different geometry
-    /// (DatumReferenceFrameGeometry).
+    /// (DatumReferenceFrameGeometry); a position set on a placed block edge point is stored on the
+    /// master in the master's space (BlockEdgePointOcc).
     /// </summary>
     public class TangentChainDatumTargetAndFrameTests
     {
@@ -110,6 +111,25 @@ namespace OblaLio.Tests.Ui
             var distanceToAxis = new DatumReferenceFrameGeometry(frame, AxisId.Z, true);
 
             Assert.False(axisLine.Equals((IDerivedGeometry)distanceToAxis));
+        }
+
+        [Fact]
+        public void APositionSetOnAPlacedBlockEdgePointIsStoredInTheMastersSpace()
+        {
+            Point3D stored = Point3D.Origin;
+            var master = Fake.Of<IBlockEdgePoint>((m, a) =>
+            {
+                if (m.Name == "set_Position")
+                    stored = (Point3D)a[0];
+                return m.Name == "get_Position" ? (object)stored : null;
+            });
+            var instance = Fake.Of<ITransformInstance>((m, a) => m.Name == "get_Transform" ? (object)Matrix.CreateTranslation(10, 0, 0) : null);
+            var occurrence = new BlockEdgePointOcc(instance, master);
+
+            occurrence.Position = new Point3D(11, 2, 3);
+
+            Assert.Equal(new Point3D(1, 2, 3), stored);
+            Assert.Equal(new Point3D(11, 2, 3), occurrence.Position);
         }
     }
 }
