@@ -163,11 +163,11 @@ namespace OblaLio
             if (blockingOcc != null)
                 parent = blockingOcc.Master;
             IBlockFace instance = new BlockFace(parent, hexaId, hexaSuperb, numSmallFaces, smallFace, loopVerts, active, structured, sourceFace, numSweep, ublockNum, neighSuperb, neighHexaId, topFace);
+            // Under an occurrence the parent now refers to the master, so it is handed the master
+            // face before that face is mapped to its occurrence.
+            parent.AddBlockFace(instance);
             if (blockingOcc != null)
                 instance = ((IOccurrence)blockingOcc).GetEquivalentOccurrence<IBlockFace>(instance);
-            // Under an occurrence the parent now refers to the master, yet it is handed the
-            // occurrence instance.
-            parent.AddBlockFace(instance);
             return instance;
         }
 

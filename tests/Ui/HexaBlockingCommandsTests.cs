@@ -12,7 +12,8 @@ namespace OblaLio.Tests.Ui
     /// Subset commands name a vertex by its own number and send the volumes
     /// of the number overload (HexaBlocking); an occurrence recorded as failed is found again
     /// (HexaBlocking.19); a mapped face without small-face corners is refused, not sent as a null
-    /// command (HexaBlocking.8).
+    /// command (HexaBlocking.8); a face made under a blocking occurrence is registered with the master
+    /// blocking as the master's own face (BlockFace.Create).
     /// </summary>
     public class HexaBlockingCommandsTests
     {
@@ -66,6 +67,26 @@ namespace OblaLio.Tests.Ui
 
             Assert.Equal(1, Blocking(commands).SplitMappedFaceAuto(face, 0.001));
             Assert.Empty(commands);
+        }
+
+        [Fact]
+        public void AFaceMadeUnderABlockingOccurrenceIsRegisteredAsTheMastersFace()
+        {
+            IBlockFace registered = null;
+            var master = Fake.Of<IBlocking>((m, a) =>
+            {
+                if (m.Name == "AddBlockFace")
+                    registered = (IBlockFace)a[0];
+                return null;
+            });
+            var faceOccurrence = Fake.Of<IBlockFace>((m, a) => null);
+            var occurrence = Fake.Of<IBlockingOcc>((m, a) =>
+                m.Name == "get_Master" ? master : m.Name == "GetEquivalentOccurrence" ? (object)faceOccurrence : null);
+
+            IBlockFace created = OblaLio.BlockFace.Create(occurrence, 1, 2, 0, null, new IBlockVertex[0][]);
+
+            Assert.Same(faceOccurrence, created);
+            Assert.IsType<OblaLio.BlockFace>(registered);
         }
     }
 }
