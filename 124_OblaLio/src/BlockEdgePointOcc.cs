@@ -66,10 +66,10 @@ namespace OblaLio
             get
             {
                 // With an identity transform the original position is returned as is, skipping the
-                // multiply.
+                // multiply. Otherwise the master's position is mapped through the whole placement.
                 if (TransformFromMaster != Matrix.Identity)
                 {
-                    return TransformFromMaster * Original.Position;
+                    return TransformFromMaster * Master.Position;
                 }
                 
                 return Original.Position;

@@ -13,7 +13,8 @@ namespace OblaLio.Tests.Ui
     /// a placed datum plane's box lies at its placement (DatumOcc); the axis line of a datum
     /// reference frame and its distance-to-axis variant are different geometry
     /// (DatumReferenceFrameGeometry); a position set on a placed block edge point is stored on the
-    /// master in the master's space (BlockEdgePointOcc).
+    /// master in the master's space, and one placed twice is read through each placement once
+    /// (BlockEdgePointOcc).
     /// </summary>
     public class TangentChainDatumTargetAndFrameTests
     {
@@ -130,6 +131,18 @@ namespace OblaLio.Tests.Ui
 
             Assert.Equal(new Point3D(1, 2, 3), stored);
             Assert.Equal(new Point3D(11, 2, 3), occurrence.Position);
+        }
+
+        [Fact]
+        public void ABlockEdgePointPlacedTwiceIsReadThroughEachPlacementOnce()
+        {
+            var master = Fake.Of<IBlockEdgePoint>((m, a) => m.Name == "get_Position" ? (object)new Point3D(1, 2, 3) : null);
+            var inner = Fake.Of<ITransformInstance>((m, a) => m.Name == "get_Transform" ? (object)Matrix.CreateTranslation(10, 0, 0) : null);
+            var outer = Fake.Of<ITransformInstance>((m, a) => m.Name == "get_Transform" ? (object)Matrix.CreateTranslation(0, 5, 0) : null);
+
+            var occurrence = new BlockEdgePointOcc(outer, new BlockEdgePointOcc(inner, master));
+
+            Assert.Equal(new Point3D(11, 7, 3), occurrence.Position);
         }
     }
 }
