@@ -66,18 +66,19 @@ namespace OblaLio
             get
             {
                 // With an identity transform the original position is returned as is, skipping the
-                // multiply.
+                // multiply. Otherwise the master's position is mapped through the whole placement.
                 if (TransformFromMaster != Matrix.Identity)
                 {
-                    return TransformFromMaster * Original.Position;
+                    return TransformFromMaster * Master.Position;
                 }
                 
                 return Original.Position;
             }
             set
             {
-                // Edits pass through to the original exactly as given.
-                Original.Position = value;
+                // The position is given in this occurrence's space and stored on the master in its
+                // own space.
+                Master.Position = TransformToMaster * value;
             }
         }
 
