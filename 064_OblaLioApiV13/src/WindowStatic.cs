@@ -141,12 +141,11 @@ namespace OblaLio.Api.V13
             Argument.ObjectIsNotNull("text", text);
             // The current culture governs the decimal and list separators, so a string such as
             // "1,5" is read differently across locales.
-            OblaLio.Numeric.Expression expression = new OblaLio.Numeric.ExpressionParser().Parse(text, null, System.Globalization.CultureInfo.CurrentCulture);
             try
             {
-                // Parse only builds the expression. Reading Value evaluates it, and an evaluation
-                // that throws is reported as a false return, not as an exception. A parse error
-                // thrown by Parse above is not caught.
+                // Parse only builds the expression. Reading Value evaluates it. A parse error or an
+                // evaluation that throws is reported as a false return, not as an exception.
+                OblaLio.Numeric.Expression expression = new OblaLio.Numeric.ExpressionParser().Parse(text, null, System.Globalization.CultureInfo.CurrentCulture);
                 value = expression.Value;
                 return true;
             }

@@ -48,18 +48,18 @@ namespace OblaLio
       Argument.IsNotNull("parent", parent);
       var occ = parent as IBlockingOcc;
       // Occurrences are unwrapped so the edge is built on the master, then mapped back; the
-      // returned edge is the occurrence while the master holds the registration.
+      // returned edge is the occurrence while the master holds the master edge.
       if (occ != null)
         parent = occ.Master;
 
       IBlockEdge blkEdge = new BlockEdge(parent, startVert, endVert, mid1VertNum, active);
 
+      parent.AddBlockEdge(blkEdge);
+
       if (occ != null)
       {
         blkEdge = occ.GetEquivalentOccurrence(blkEdge);
       }
-
-      parent.AddBlockEdge(blkEdge);
 
       return blkEdge;
     }

@@ -130,15 +130,14 @@ namespace OblaLio
         {
             Argument.IsNotNull("parent", parent);
             // An occurrence is never the parent directly: the material is built on the master
-            // blocking and then mapped back to the equivalent occurrence. The result of that
-            // mapping is what gets registered with the blocking.
+            // blocking, registered there, and then mapped back to the equivalent occurrence.
             var occ = parent as IBlockingOcc;
             if (occ != null)
                 parent = occ.Master;
             IBlockMaterial result = new BlockMaterial(parent, name, hexaId, active, colorId,overrideColor, refPoint);
+            ((IBlocking)parent).AddBlockMaterial(result);
             if (occ != null)
                 result = occ.GetEquivalentOccurrence(result);
-            ((IBlocking)parent).AddBlockMaterial(result);
             return result;
         }
 

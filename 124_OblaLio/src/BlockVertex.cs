@@ -104,9 +104,9 @@ namespace OblaLio
             if (occ != null)
                 parent = occ.Master;
             IBlockVertex vertex = new BlockVertex(parent, hexaNum, x, y, z, isSuper, active);
+            parent.AddBlockVertex(vertex);
             if (occ != null)
                 vertex = occ.GetEquivalentOccurrence(vertex);
-            parent.AddBlockVertex(vertex);
             return vertex;
         }
         

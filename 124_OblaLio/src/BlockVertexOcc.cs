@@ -62,7 +62,7 @@ namespace OblaLio
 			}
 			set
 			{
-				((IBlockPoint)Original).Position = value;
+				((IBlockPoint)Master).Position = TransformToMaster * value;
 			}
 		}
 

@@ -93,11 +93,11 @@ namespace OblaLio
                 parent = occ.Master;
             IBlockVolume volume = new BlockVolume(parent, blockMatl, superb, verts, active, structured, ubnum, 
                     faces, locked, sheet);
+            // The master volume is registered with the master before return, so every created
+            // volume is already listed there.
+            parent.AddBlockVolume(volume);
             if (occ != null)
                 volume = occ.GetEquivalentOccurrence(volume);
-            // The volume (or its occurrence) is registered with the parent before return, so every
-            // created volume is already listed there.
-            parent.AddBlockVolume(volume);
             return volume;
         }
 

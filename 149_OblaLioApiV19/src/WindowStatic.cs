@@ -360,19 +360,19 @@ namespace OblaLio.Api.V19
             Argument.ObjectIsNotNull("text", text);
             // Parsing uses the current culture, so "1,5" and "1.5" can give different results
             // depending on the user's locale.
-            OblaLio.Numeric.Expression expression = new OblaLio.Numeric.ExpressionParser().Parse(text, null, System.Globalization.CultureInfo.CurrentCulture, false);
-            // Only reading Value is guarded; an exception thrown by Parse itself reaches the
-            // caller.
+            // Parsing and reading Value are both guarded, so text that is not an expression gives
+            // false rather than an exception.
             try
             {
+                OblaLio.Numeric.Expression expression = new OblaLio.Numeric.ExpressionParser().Parse(text, null, System.Globalization.CultureInfo.CurrentCulture, false);
                 value = expression.Value;
                 return true;
             }
             catch (Exception) 
             {
             }
-            // This is reached only when evaluation throws, so value gets its failure default and
-            // the method returns false.
+            // This is reached only when parsing or evaluation throws, so value gets its failure
+            // default and the method returns false.
             return TryGetHelper.Failed(out value);
         }
     }

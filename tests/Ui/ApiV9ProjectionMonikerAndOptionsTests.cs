@@ -95,10 +95,14 @@ namespace OblaLio.Tests.Ui
             Assert.Equal(suppressedBefore, WatchSettingsProperty.IsSuppressed);
         }
 
-        [Fact]
-        public void TextThatIsNotAnExpressionIsNotParsed()
+        [Theory]
+        [InlineData("V9")]
+        [InlineData("V13")]
+        [InlineData("V19")]
+        [InlineData("V23")]
+        public void TextThatIsNotAnExpressionIsNotParsed(string version)
         {
-            Type windowStatic = Program.GetType("OblaLio.Api.V9.WindowStatic", true);
+            Type windowStatic = Program.GetType("OblaLio.Api." + version + ".WindowStatic", true);
             object statics = Activator.CreateInstance(windowStatic, true);
             var args = new object[] { "1 +", null };
 

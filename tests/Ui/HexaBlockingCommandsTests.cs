@@ -12,8 +12,8 @@ namespace OblaLio.Tests.Ui
     /// Subset commands name a vertex by its own number and send the volumes
     /// of the number overload (HexaBlocking); an occurrence recorded as failed is found again
     /// (HexaBlocking.19); a mapped face without small-face corners is refused, not sent as a null
-    /// command (HexaBlocking.8); a face made under a blocking occurrence is registered with the master
-    /// blocking as the master's own face (BlockFace.Create).
+    /// command (HexaBlocking.8); a face, vertex or material made under a blocking occurrence is registered
+    /// with the master blocking as the master's own (BlockFace/BlockVertex/BlockMaterial.Create).
     /// </summary>
     public class HexaBlockingCommandsTests
     {
@@ -70,23 +70,27 @@ namespace OblaLio.Tests.Ui
         }
 
         [Fact]
-        public void AFaceMadeUnderABlockingOccurrenceIsRegisteredAsTheMastersFace()
+        public void AFaceVertexOrMaterialMadeUnderABlockingOccurrenceIsRegisteredAsTheMastersOwn()
         {
-            IBlockFace registered = null;
+            var registered = new Dictionary<string, object>();
             var master = Fake.Of<IBlocking>((m, a) =>
             {
-                if (m.Name == "AddBlockFace")
-                    registered = (IBlockFace)a[0];
+                if (m.Name.StartsWith("AddBlock"))
+                    registered[m.Name] = a[0];
                 return null;
             });
             var faceOccurrence = Fake.Of<IBlockFace>((m, a) => null);
             var occurrence = Fake.Of<IBlockingOcc>((m, a) =>
-                m.Name == "get_Master" ? master : m.Name == "GetEquivalentOccurrence" ? (object)faceOccurrence : null);
+                m.Name == "get_Master" ? master : m.Name == "GetEquivalentOccurrence" ? (a[0] is IBlockFace ? faceOccurrence : Fake.Of(m.ReturnType, (mc, ac) => null)) : null);
 
             IBlockFace created = OblaLio.BlockFace.Create(occurrence, 1, 2, 0, null, new IBlockVertex[0][]);
+            OblaLio.BlockVertex.Create(occurrence, 1, 0, 0, 0, false);
+            OblaLio.BlockMaterial.Create(occurrence, "m", 1, true, 0, false, null);
 
             Assert.Same(faceOccurrence, created);
-            Assert.IsType<OblaLio.BlockFace>(registered);
+            Assert.IsType<OblaLio.BlockFace>(registered["AddBlockFace"]);
+            Assert.IsType<OblaLio.BlockVertex>(registered["AddBlockVertex"]);
+            Assert.IsType<OblaLio.BlockMaterial>(registered["AddBlockMaterial"]);
         }
     }
 }

@@ -12,9 +12,9 @@ namespace OblaLio.Tests.Ui
     /// circular datum target's point handle resolves to that handle (DatumTargetCirclePointHandleMoniker);
     /// a placed datum plane's box lies at its placement (DatumOcc); the axis line of a datum
     /// reference frame and its distance-to-axis variant are different geometry
-    /// (DatumReferenceFrameGeometry); a position set on a placed block edge point is stored on the
-    /// master in the master's space, and one placed twice is read through each placement once
-    /// (BlockEdgePointOcc).
+    /// (DatumReferenceFrameGeometry); a position set on a placed block edge point or vertex is stored
+    /// on the master in the master's space, and one placed twice is read through each placement once
+    /// (BlockEdgePointOcc, BlockVertexOcc).
     /// </summary>
     public class TangentChainDatumTargetAndFrameTests
     {
@@ -115,22 +115,27 @@ namespace OblaLio.Tests.Ui
         }
 
         [Fact]
-        public void APositionSetOnAPlacedBlockEdgePointIsStoredInTheMastersSpace()
+        public void APositionSetOnAPlacedBlockEdgePointOrVertexIsStoredInTheMastersSpace()
         {
             Point3D stored = Point3D.Origin;
-            var master = Fake.Of<IBlockEdgePoint>((m, a) =>
+            System.Func<System.Reflection.MethodInfo, object[], object> position = (m, a) =>
             {
                 if (m.Name == "set_Position")
                     stored = (Point3D)a[0];
                 return m.Name == "get_Position" ? (object)stored : null;
-            });
+            };
             var instance = Fake.Of<ITransformInstance>((m, a) => m.Name == "get_Transform" ? (object)Matrix.CreateTranslation(10, 0, 0) : null);
-            var occurrence = new BlockEdgePointOcc(instance, master);
+            var occurrence = new BlockEdgePointOcc(instance, Fake.Of<IBlockEdgePoint>(position));
+            var vertexOccurrence = new BlockVertexOcc(instance, Fake.Of<IBlockVertex>(position));
 
             occurrence.Position = new Point3D(11, 2, 3);
 
             Assert.Equal(new Point3D(1, 2, 3), stored);
             Assert.Equal(new Point3D(11, 2, 3), occurrence.Position);
+
+            vertexOccurrence.Position = new Point3D(12, 2, 3);
+
+            Assert.Equal(new Point3D(2, 2, 3), stored);
         }
 
         [Fact]
