@@ -25,6 +25,21 @@ namespace OblaLio.UserInterface
             vrmlEtcStream = null;
             allVertices = null;
 			elements = null;
+			points = new List<Point3D>();
+			polygons = new List<IList<int>>();
+			triangles = new List<int>();
+			colors = new List<ColorValue>();
+			colorIndices = new List<int>();
+			vertexSizes = new List<int>();
+			faceSizes = new List<int>();
+			vertexTypes = new List<VEType>();
+			faceTypes = new List<VEType>();
+			bbb = new byte[4];
+			// Commas separate values in VRML as blanks do.
+			dels = new char[] { ' ', '\t', ',' };
+			opts = StringSplitOptions.RemoveEmptyEntries;
+			// BLE marks data whose bytes must be reversed on this machine.
+			le = BitConverter.IsLittleEndian;
 			
 		}
 	
@@ -46,6 +61,7 @@ namespace OblaLio.UserInterface
 			try
 			{
 				lineNum = 0;
+				vrmlEtcStream = File.OpenRead(fileName);
 				if (fileType == FileTypes.VRML)
 					ReadVrml(progressTask );
 				else if (fileType == FileTypes.PLY)
