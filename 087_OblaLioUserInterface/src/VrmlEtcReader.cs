@@ -62,6 +62,12 @@ namespace OblaLio.UserInterface
 			{
 				lineNum = 0;
 				vrmlEtcStream = File.OpenRead(fileName);
+				// VRML coordinates always use metres. PLY uses the caller's length type when one
+				// is given. It is set before the read, because ReadPointsPLY scales by it.
+				if (fileType != FileTypes.VRML && lengthType.HasValue)
+					LengthFactor = 1.0/UnitsHelper.GetModelerLengthFactor(lengthType.Value, LengthScale.Base);
+				else
+					LengthFactor = 1.0 / UnitsHelper.GetModelerLengthFactor(LengthType.Meters, LengthScale.Base);
 				if (fileType == FileTypes.VRML)
 					ReadVrml(progressTask );
 				else if (fileType == FileTypes.PLY)
@@ -69,12 +75,6 @@ namespace OblaLio.UserInterface
 					if (ReadHeaderPLY(progressTask ))
 						ReadBodyPLY();
 				}
-				// VRML coordinates always use metres. PLY uses the caller's length type when one
-				// is given.
-				if (fileType != FileTypes.VRML && lengthType.HasValue)
-					LengthFactor = 1.0/UnitsHelper.GetModelerLengthFactor(lengthType.Value, LengthScale.Base);
-				else
-					LengthFactor = 1.0 / UnitsHelper.GetModelerLengthFactor(LengthType.Meters, LengthScale.Base);
 			}
 			catch (System.Exception )
 			{

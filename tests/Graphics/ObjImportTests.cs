@@ -43,6 +43,30 @@ namespace OblaLio.Tests.Graphics
         }
 
         /// <summary>
+        /// A PLY file read by the reader of the program's PLY import (VrmlEtcReader, which ImportFacetsHelper.LoadVRMLetc
+        /// runs; the mesh is then built by the native mesh builder, which is not here), scaled from millimetres.
+        /// </summary>
+        [Fact]
+        public void APlyFileInMillimetresIsReadIntoItsTriangleInMetres()
+        {
+            string path = WriteObj("ply\nformat ascii 1.0\nelement vertex 3\nproperty float x\nproperty float y\nproperty float z\n" +
+                "element face 1\nproperty list uchar int vertex_indices\nend_header\n0 0 0\n2 0 0\n2 3 0\n3 0 1 2\n");
+            try
+            {
+                using (VrmlEtcReader reader = VrmlEtcReader.Create(path, FileTypes.PLY, LengthType.Millimeters))
+                {
+                    Assert.True(reader.Read(null));
+                    AmfMeshTests.AssertSameTriangles(new[] { new Point3D(0, 0, 0), new Point3D(0.002, 0, 0), new Point3D(0.002, 0.003, 0) },
+                        new[] { Assert.Single(reader.AllVertices).Item1 });
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
         /// The corner forms v, v/vt, v//vn and v/vt/vn, negative indices counting back from the last read, a pentagon
         /// split into a fan of three triangles, and a corner without a normal taking its facet's.
         /// </summary>
