@@ -260,6 +260,8 @@ namespace OblaLio.UserInterface
                   transformed = true;
                 }
 
+                try
+                {
                 IFacetsStlWriter fsw = GraphicsSceneContext.GetFacetsStlWriter(this, subItem, nominalBody, xform);
 
                 if (fsw != null)
@@ -275,13 +277,16 @@ namespace OblaLio.UserInterface
 
                   WriteFacets(subItem, fsw, facetsStlWriter, fileName, header, stlSettings.OutputOption == StlOutputOption.FilePerBody, isBinary, ref currentFacetCount);
                 }
-                
-                // This undoes the in-place mirror transform so the scene is left as it was found.
-                // It only runs when the code reaches this point; an exception in between skips it.
+                }
+                finally
+                {
+                // This undoes the in-place mirror transform so the scene is left as it was found,
+                // also when the write above throws.
                 if (transformed)
                 {
                   nominalBody.Transform(subItem.item.Transform.Inverse);
                   subItem.actualBodyDisplay.Validate();
+                }
                 }
               }
             }
