@@ -37,8 +37,10 @@ namespace OblaLio.UserInterface
 				{
 					RenderDatumReferenceFrameItem renderDatumReferenceFrameItem = new RenderDatumReferenceFrameItem();
 					renderDatumReferenceFrameItem.DatumReferenceFrame = current;
-					// Only fully constrained frames are marked visible.
-					renderDatumReferenceFrameItem.IsVisible = current.IsFullyConstrained;
+					IDatumReferenceFrameEval equivalentOccurrence = Occurrence.GetEquivalentOccurrence<IDatumReferenceFrameEval, IComponent>(path, current);
+					// Only fully constrained frames are marked visible, and only when the occurrence
+					// in this path is not hidden, so per-occurrence overrides apply.
+					renderDatumReferenceFrameItem.IsVisible = current.IsFullyConstrained && AppearanceHelper.IsVisible(equivalentOccurrence, overrides);
 					items[index++] = renderDatumReferenceFrameItem;
 				}
 				result = items;

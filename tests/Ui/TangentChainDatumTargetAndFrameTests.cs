@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.UserInterface;
 using Xunit;
 
 namespace OblaLio.Tests.Ui
@@ -12,7 +15,8 @@ namespace OblaLio.Tests.Ui
     /// circular datum target's point handle resolves to that handle (DatumTargetCirclePointHandleMoniker);
     /// a placed datum plane's box lies at its placement (DatumOcc); the axis line of a datum
     /// reference frame and its distance-to-axis variant are different geometry
-    /// (DatumReferenceFrameGeometry).
+    /// (DatumReferenceFrameGeometry); a frame hidden by the window's overrides is left out of
+    /// picking (RenderDatumReferenceFrameItem).
     /// </summary>
     public class TangentChainDatumTargetAndFrameTests
     {
@@ -110,6 +114,22 @@ namespace OblaLio.Tests.Ui
             var distanceToAxis = new DatumReferenceFrameGeometry(frame, AxisId.Z, true);
 
             Assert.False(axisLine.Equals((IDerivedGeometry)distanceToAxis));
+        }
+
+        [Fact]
+        public void AFrameHiddenByTheWindowsOverridesIsLeftOutOfPicking()
+        {
+            var hidden = Fake.Of<IDatumReferenceFrameEval>((m, a) => m.Name == "get_IsFullyConstrained" ? (object)true : null);
+            var shown = Fake.Of<IDatumReferenceFrameEval>((m, a) => m.Name == "get_IsFullyConstrained" ? (object)true : null);
+            var part = Fake.Of<IPart>((m, a) => m.Name == "GetChildren" ? new List<IDatumReferenceFrameEval> { hidden, shown } : null);
+            var overrides = Fake.Of<IHasVisualOverride>((m, a) => m.Name == "GetVisibleOverrides"
+                ? ((ICollection<IHasVisibility>)a[0]).Where(e => e == hidden).Select(e => Tuple.Create(e, (bool?)false)).ToList() : null);
+
+            var items = (RenderDatumReferenceFrameItem[])typeof(RenderDatumReferenceFrameItem)
+                .GetMethod("GetDatumReferenceFrameItems", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { part, new IComponent[0], overrides });
+
+            Assert.Equal(new[] { false, true }, items.Select(i => i.IsVisible));
         }
     }
 }
