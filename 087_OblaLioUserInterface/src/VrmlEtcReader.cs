@@ -912,7 +912,7 @@ namespace OblaLio.UserInterface
 								for (k = 0; k < comps; k++, j++)
 								{
 									w = Next();
-									ok = double.TryParse(w, out Pr[0]);
+									ok = double.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Pr[0]);
 									if (!ok || Pr[0] < 0 || Pr[0] > 1)
 										return false;
 									Dc[aFirst ? (k + 3) % 4 : k] = Pr[0];
@@ -1214,7 +1214,7 @@ namespace OblaLio.UserInterface
 			                        for (k = 0; k < comps; k++, j++)
 			                        {
 										w = Next();
-										ok = double.TryParse(w, out valx);
+										ok = double.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out valx);
 										if (!ok || valx < 0 || valx > 1)
 											return false;
 									    Dc[aFirst ? (k + 3) % 4 : k] = valx;

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
@@ -62,6 +64,32 @@ namespace OblaLio.Tests.Graphics
             }
             finally
             {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// Its vertex colours in 0..1 are read with a dot whatever the locale, as its coordinates are.
+        /// </summary>
+        [Fact]
+        public void APlyFileWithFractionalVertexColoursIsReadUnderAGermanLocale()
+        {
+            string path = WriteObj("ply\nformat ascii 1.0\nelement vertex 3\nproperty float x\nproperty float y\nproperty float z\n" +
+                "property float red\nproperty float green\nproperty float blue\nelement face 1\nproperty list uchar int vertex_indices\n" +
+                "end_header\n0 0 0 0.5 0.5 0.5\n2 0 0 0.5 0.5 0.5\n2 3 0 0.5 0.5 0.5\n3 0 1 2\n");
+            var previous = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                using (VrmlEtcReader reader = VrmlEtcReader.Create(path, FileTypes.PLY, null))
+                {
+                    Assert.True(reader.Read(null));
+                    Assert.Equal(3, Assert.Single(reader.AllVertices).Item1.Length);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = previous;
                 File.Delete(path);
             }
         }
