@@ -25,6 +25,21 @@ namespace OblaLio.UserInterface
             vrmlEtcStream = null;
             allVertices = null;
 			elements = null;
+			points = new List<Point3D>();
+			polygons = new List<IList<int>>();
+			triangles = new List<int>();
+			colors = new List<ColorValue>();
+			colorIndices = new List<int>();
+			vertexSizes = new List<int>();
+			faceSizes = new List<int>();
+			vertexTypes = new List<VEType>();
+			faceTypes = new List<VEType>();
+			bbb = new byte[4];
+			// Commas separate values in VRML as blanks do.
+			dels = new char[] { ' ', '\t', ',' };
+			opts = StringSplitOptions.RemoveEmptyEntries;
+			// BLE marks data whose bytes must be reversed on this machine.
+			le = BitConverter.IsLittleEndian;
 			
 		}
 	
@@ -46,6 +61,13 @@ namespace OblaLio.UserInterface
 			try
 			{
 				lineNum = 0;
+				vrmlEtcStream = File.OpenRead(fileName);
+				// VRML coordinates always use metres. PLY uses the caller's length type when one
+				// is given. It is set before the read, because ReadPointsPLY scales by it.
+				if (fileType != FileTypes.VRML && lengthType.HasValue)
+					LengthFactor = 1.0/UnitsHelper.GetModelerLengthFactor(lengthType.Value, LengthScale.Base);
+				else
+					LengthFactor = 1.0 / UnitsHelper.GetModelerLengthFactor(LengthType.Meters, LengthScale.Base);
 				if (fileType == FileTypes.VRML)
 					ReadVrml(progressTask );
 				else if (fileType == FileTypes.PLY)
@@ -53,12 +75,6 @@ namespace OblaLio.UserInterface
 					if (ReadHeaderPLY(progressTask ))
 						ReadBodyPLY();
 				}
-				// VRML coordinates always use metres. PLY uses the caller's length type when one
-				// is given.
-				if (fileType != FileTypes.VRML && lengthType.HasValue)
-					LengthFactor = 1.0/UnitsHelper.GetModelerLengthFactor(lengthType.Value, LengthScale.Base);
-				else
-					LengthFactor = 1.0 / UnitsHelper.GetModelerLengthFactor(LengthType.Meters, LengthScale.Base);
 			}
 			catch (System.Exception )
 			{
@@ -896,7 +912,7 @@ namespace OblaLio.UserInterface
 								for (k = 0; k < comps; k++, j++)
 								{
 									w = Next();
-									ok = double.TryParse(w, out Pr[0]);
+									ok = double.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Pr[0]);
 									if (!ok || Pr[0] < 0 || Pr[0] > 1)
 										return false;
 									Dc[aFirst ? (k + 3) % 4 : k] = Pr[0];
@@ -1198,7 +1214,7 @@ namespace OblaLio.UserInterface
 			                        for (k = 0; k < comps; k++, j++)
 			                        {
 										w = Next();
-										ok = double.TryParse(w, out valx);
+										ok = double.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out valx);
 										if (!ok || valx < 0 || valx > 1)
 											return false;
 									    Dc[aFirst ? (k + 3) % 4 : k] = valx;

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
@@ -40,6 +42,56 @@ namespace OblaLio.Tests.Graphics
             Point3D[] expected = { new Point3D(0, 0, 0), new Point3D(0.002, 0, 0), new Point3D(0.002, 0.003, 0),
                 new Point3D(0, 0, 0), new Point3D(0.002, 0.003, 0), new Point3D(0, 0.003, 0) };
             AmfMeshTests.AssertSameTriangles(expected, AmfMeshTests.Triangles(mesh));
+        }
+
+        /// <summary>
+        /// A PLY file read by the reader of the program's PLY import (VrmlEtcReader, which ImportFacetsHelper.LoadVRMLetc
+        /// runs; the mesh is then built by the native mesh builder, which is not here), scaled from millimetres.
+        /// </summary>
+        [Fact]
+        public void APlyFileInMillimetresIsReadIntoItsTriangleInMetres()
+        {
+            string path = WriteObj("ply\nformat ascii 1.0\nelement vertex 3\nproperty float x\nproperty float y\nproperty float z\n" +
+                "element face 1\nproperty list uchar int vertex_indices\nend_header\n0 0 0\n2 0 0\n2 3 0\n3 0 1 2\n");
+            try
+            {
+                using (VrmlEtcReader reader = VrmlEtcReader.Create(path, FileTypes.PLY, LengthType.Millimeters))
+                {
+                    Assert.True(reader.Read(null));
+                    AmfMeshTests.AssertSameTriangles(new[] { new Point3D(0, 0, 0), new Point3D(0.002, 0, 0), new Point3D(0.002, 0.003, 0) },
+                        new[] { Assert.Single(reader.AllVertices).Item1 });
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// Its vertex colours in 0..1 are read with a dot whatever the locale, as its coordinates are.
+        /// </summary>
+        [Fact]
+        public void APlyFileWithFractionalVertexColoursIsReadUnderAGermanLocale()
+        {
+            string path = WriteObj("ply\nformat ascii 1.0\nelement vertex 3\nproperty float x\nproperty float y\nproperty float z\n" +
+                "property float red\nproperty float green\nproperty float blue\nelement face 1\nproperty list uchar int vertex_indices\n" +
+                "end_header\n0 0 0 0.5 0.5 0.5\n2 0 0 0.5 0.5 0.5\n2 3 0 0.5 0.5 0.5\n3 0 1 2\n");
+            var previous = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                using (VrmlEtcReader reader = VrmlEtcReader.Create(path, FileTypes.PLY, null))
+                {
+                    Assert.True(reader.Read(null));
+                    Assert.Equal(3, Assert.Single(reader.AllVertices).Item1.Length);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = previous;
+                File.Delete(path);
+            }
         }
 
         /// <summary>

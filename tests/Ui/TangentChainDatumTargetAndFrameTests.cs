@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.UserInterface;
 using Xunit;
 
 namespace OblaLio.Tests.Ui
@@ -14,7 +17,8 @@ namespace OblaLio.Tests.Ui
     /// reference frame and its distance-to-axis variant are different geometry
     /// (DatumReferenceFrameGeometry); a position set on a placed block edge point or vertex is stored
     /// on the master in the master's space, and one placed twice is read through each placement once
-    /// (BlockEdgePointOcc, BlockVertexOcc).
+    /// (BlockEdgePointOcc, BlockVertexOcc); a frame hidden by the window's overrides is left out of
+    /// picking (RenderDatumReferenceFrameItem).
     /// </summary>
     public class TangentChainDatumTargetAndFrameTests
     {
@@ -148,6 +152,22 @@ namespace OblaLio.Tests.Ui
             var occurrence = new BlockEdgePointOcc(outer, new BlockEdgePointOcc(inner, master));
 
             Assert.Equal(new Point3D(11, 7, 3), occurrence.Position);
+        }
+
+        [Fact]
+        public void AFrameHiddenByTheWindowsOverridesIsLeftOutOfPicking()
+        {
+            var hidden = Fake.Of<IDatumReferenceFrameEval>((m, a) => m.Name == "get_IsFullyConstrained" ? (object)true : null);
+            var shown = Fake.Of<IDatumReferenceFrameEval>((m, a) => m.Name == "get_IsFullyConstrained" ? (object)true : null);
+            var part = Fake.Of<IPart>((m, a) => m.Name == "GetChildren" ? new List<IDatumReferenceFrameEval> { hidden, shown } : null);
+            var overrides = Fake.Of<IHasVisualOverride>((m, a) => m.Name == "GetVisibleOverrides"
+                ? ((ICollection<IHasVisibility>)a[0]).Where(e => e == hidden).Select(e => Tuple.Create(e, (bool?)false)).ToList() : null);
+
+            var items = (RenderDatumReferenceFrameItem[])typeof(RenderDatumReferenceFrameItem)
+                .GetMethod("GetDatumReferenceFrameItems", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { part, new IComponent[0], overrides });
+
+            Assert.Equal(new[] { false, true }, items.Select(i => i.IsVisible));
         }
     }
 }
