@@ -268,8 +268,9 @@ namespace OblaLio.UserInterface
 				return result;
 
 			var weldNote = weldingSymbol.Note;
-			// The note text is set to this text before the lock test, so the equality check is
-			// always true and a locked note always returns no hit.
+			// The note text is set to this text before the lock test, so the note editor opens on
+			// it. A locked note ignores the write, so it returns no hit only while it already holds
+			// this text.
 			weldNote.NoteText = weldDimHandle.Text;
 			if (weldNote.LockText && (weldNote.NoteText == weldDimHandle.Text))
 				return result;
@@ -401,8 +402,8 @@ namespace OblaLio.UserInterface
 			if (WeldingSymbolDrawMethods.TrySelectWeldingSymbolText(weldingSymbol, cursorRay, weldText, plane, out var pointOnAnnoPlane))
 			{
 				var weldNote = weldingSymbol.Note;
-				// Assigned before the lock test, so a locked note always returns the null result
-				// here.
+				// Assigned before the lock test; a locked note ignores the write, so it returns the
+				// null result here only while it already holds this text.
 				weldNote.NoteText = weldText;
 				if (weldNote.LockText && (weldNote.NoteText == weldText))
 					return result;
