@@ -262,31 +262,31 @@ namespace OblaLio.UserInterface
 
                 try
                 {
-                  IFacetsStlWriter fsw = GraphicsSceneContext.GetFacetsStlWriter(this, subItem, nominalBody, xform);
+                IFacetsStlWriter fsw = GraphicsSceneContext.GetFacetsStlWriter(this, subItem, nominalBody, xform);
 
-                  if (fsw != null)
-                  {
-                    string fileName;
-                    // The first body keeps the chosen file name. Later ones get "name(n).ext", where
-                    // n is one more than the bodies already counted, so the second body becomes
-                    // "name(2).ext".
-                    if (bodyCount > 0)
-                      fileName = String.Format("{0}\\{1}({2}){3}", fileDir, fileNameWithoutExt, (bodyCount + 1), fileExt);
-                    else
-                      fileName = fileFullName;
+                if (fsw != null)
+                {
+                  string fileName;
+                  // The first body keeps the chosen file name. Later ones get "name(n).ext", where
+                  // n is one more than the bodies already counted, so the second body becomes
+                  // "name(2).ext".
+                  if (bodyCount > 0)
+                    fileName = String.Format("{0}\\{1}({2}){3}", fileDir, fileNameWithoutExt, (bodyCount + 1), fileExt);
+                  else
+                    fileName = fileFullName;
 
-                    WriteFacets(subItem, fsw, facetsStlWriter, fileName, header, stlSettings.OutputOption == StlOutputOption.FilePerBody, isBinary, ref currentFacetCount);
-                  }
+                  WriteFacets(subItem, fsw, facetsStlWriter, fileName, header, stlSettings.OutputOption == StlOutputOption.FilePerBody, isBinary, ref currentFacetCount);
+                }
                 }
                 finally
                 {
-                  // This undoes the in-place mirror transform so the scene is left as it was found,
-                  // also when the write above throws.
-                  if (transformed)
-                  {
-                    nominalBody.Transform(subItem.item.Transform.Inverse);
-                    subItem.actualBodyDisplay.Validate();
-                  }
+                // This undoes the in-place mirror transform so the scene is left as it was found,
+                // also when the write above throws.
+                if (transformed)
+                {
+                  nominalBody.Transform(subItem.item.Transform.Inverse);
+                  subItem.actualBodyDisplay.Validate();
+                }
                 }
               }
             }
